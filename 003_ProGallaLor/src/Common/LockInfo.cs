@@ -1,0 +1,21 @@
+using Pro.GallaLor.MyEnum;
+
+namespace Pro.GallaLor.Common
+{
+    /// <summary>
+    /// 锁信息
+    /// </summary>
+    public class LockInfo
+    {
+        /// <summary>
+        /// Records the creating thread's managed id alongside a new reader-writer lock.
+        /// </summary>
+        public LockInfo()
+        {
+            locker = new System.Threading.ReaderWriterLock();
+            this.ThreadID = System.Threading.Thread.CurrentThread.ManagedThreadId;
+        }
+        public System.Threading.ReaderWriterLock locker { get; set; }
+        public int ThreadID { get; set; }
+    }
+}

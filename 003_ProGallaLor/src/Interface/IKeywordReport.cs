@@ -1,0 +1,20 @@
+using Pro.GallaLor.DalModel.Baidu;
+using Pro.GallaLor.Model;
+using System.Data.Common;
+using Pro.GallaLor.Common;
+
+namespace Pro.GallaLor.Interface
+{
+    /// <summary>
+    /// Write-only contract: keyword report rows are only inserted here.
+    /// </summary>
+    public interface IKeywordReport
+    {
+        DbConnection GetDbConnection(DBKey key);
+
+        int ExecuteNonQuery(ICommand ICommand);
+
+        ICommand GetInsertCommand(DbConnection connection, MKeywordReport mbidding);
+
+    }
+}

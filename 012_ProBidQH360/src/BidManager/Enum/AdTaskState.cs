@@ -1,0 +1,16 @@
+using System;
+
+namespace Pro.BidQH360.BidManager.Enum
+{
+    /// <summary>
+    /// none is -1 so that zero stays a real state, Start.
+    /// </summary>
+    public enum AdTaskState
+    {
+        none = -1,
+        Start = 0,
+        Fail = 1,
+        Finish = 2,
+        Pause = 3,
+    }
+}

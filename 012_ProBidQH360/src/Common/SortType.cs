@@ -1,0 +1,15 @@
+namespace Pro.BidQH360.Common
+{
+    /// <summary>
+    /// 排序类型：1 长度从短到长，2 按拼音
+    /// </summary>
+    public enum SortType
+    {
+        /// <summary>
+        /// None leaves the order as it is.
+        /// </summary>
+        None = 0,
+        Length = 1,
+        Pinyin = 2
+    }
+}

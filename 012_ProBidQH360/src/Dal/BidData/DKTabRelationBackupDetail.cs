@@ -1,0 +1,16 @@
+using Pro.BidSqlite;
+using Pro.BidQH360.Model.BidData;
+using System.Data.Common;
+using Pro.Bidding.SQLite;
+using Pro.BidQH360.Model.BidData.ParamsData;
+using System.Windows;
+
+namespace Pro.BidQH360.Dal.BidData
+{
+    /// <summary>
+    /// Data access for backed-up tag relations; all behaviour is inherited from the base class.
+    /// </summary>
+    public class DKTabRelationBackupDetail : DKTabRelationBackupDetailBase
+    {
+    }
+}

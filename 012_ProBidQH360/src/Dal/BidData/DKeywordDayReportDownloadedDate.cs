@@ -1,0 +1,16 @@
+using Pro.BidQH360.Dal.BidData.Base;
+
+namespace Pro.BidQH360.Dal.BidData
+{
+    /// <summary>
+    /// Declares no members, only an empty constructor; behaviour comes from
+    /// DKeywordDayReportDownloadedDateBase.
+    /// </summary>
+    public class DKeywordDayReportDownloadedDate : DKeywordDayReportDownloadedDateBase
+    {
+        public DKeywordDayReportDownloadedDate()
+        {
+
+        }
+    }
+}

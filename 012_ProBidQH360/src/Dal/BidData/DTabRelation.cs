@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Data.SQLite;
+using Pro.BidQH360.Model.BidData;
+using Pro.BidSqlite;
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName.ETabRelation;
+namespace Pro.BidQH360.Dal.BidData
+{
+	public class DTabRelation : DTabRelationBase
+    {
+        /// <summary>
+        /// Finds the relation whose rows cover exactly the given tab IDs: it groups rows by
+        /// TabRelationID and keeps groups whose row count equals e.Count. For tabs {3, 7}, a
+        /// relation with rows for 3 and 7 matches.
+        /// </summary>
+        internal ICommand GetTabRelationByTabsCommand(DbConnection c, List<long> e)
+        {
+            List<SQLiteParameter> d = new List<SQLiteParameter>();
+            MySqlString f = new MySqlString();
+            // The IN list is built by SqlVaulesConvert and spliced into the SQL text, so the
+            // parameter list d stays empty.
+            f.Append(SqlVaulesConvert.GetSqlVaules(e.ToArray()));
+            // Drops the closing parenthesis from the converted value list, because the format
+            // string below supplies its own around {1}.
+            f.RemoveLast(")");
+            MySqlString g = new MySqlString();
+            g.Append("Select * from " + DTabRelationBase.TABLE_NAME + " where ");
+            // The count equals e.Count, so duplicate IDs in e inflate the target and can stop a
+            // real match.
+            g.Append("TabRelationID in (Select " + ColumnName.TabRelationID.ToString() + string.Format(" from (Select TabRelationID, count(*) as cou from " + DTabRelationBase.TABLE_NAME + " where TabID in ({1}) group by TabRelationID) where cou = {0})", e.Count, f.ToString()));
+            ICommand a = new ICommand();
+            a.Connection = c;
+            a.SqlText = g.ToString();
+            a.Parameters = d.ToArray();
+            return a;
+        }
+
+        /// <summary>
+        /// Builds one DELETE statement per tab ID, joined with semicolons into one command. An
+        /// empty tabid list gives empty SQL text.
+        /// </summary>
+        internal ICommand DeleteRelationByID(DbConnection connection, long tabRelationID, List<int> tabid)
+        {
+            string sql = string.Empty;
+            foreach (int item in tabid)
+            {
+                sql += $"Delete From {DTabRelationBase.TABLE_NAME} where {MTabRelation.GetColumnString(ColumnName.TabRelationID)} = {tabRelationID} and {MTabRelation.GetColumnString(ColumnName.TabID)} = {item};";
+            }
+
+            ICommand command = new ICommand
+            {
+                Connection = connection,
+                SqlText = sql
+            };
+            return command;
+        }
+
+
+        /// <summary>
+        /// MAX returns one row holding NULL on an empty table, which GetNewID turns into 1.
+        /// </summary>
+        private ICommand GetNewTabRelationIDCommand(DbConnection c)
+        {
+            string h = "SELECT MAX(TabRelationID) as TabRelationID from TabRelation";
+            ICommand a = new ICommand();
+            a.Connection = c;
+            a.SqlText = h;
+            return a;
+        }
+
+
+        /// <summary>
+        /// Always returns a model when the reader callback runs. TabRelationID stays -1 when no
+        /// relation covers the given tabs.
+        /// </summary>
+        public MTabRelation GetTabRelationByTabs(DbConnection connection, List<long> tabs)
+        {
+		    var a = this.GetTabRelationByTabsCommand(connection,tabs);
+            MTabRelation model = null;
+            GetDataReader(connection, a, delegate (DbDataReader reader)
+            {
+                model = new MTabRelation();
+                model.TabRelationID = -1;
+                if (reader.Read())
+                {
+                    object obj = null;
+                    obj = reader[MTabRelationBase.GetColumnString(ColumnName.TabRelationID)];
+                    if (obj != DBNull.Value)
+                        model.SetTabRelationID((long)obj);
+                }
+
+            });
+            return model;
+        }
+
+        /// <summary>
+        /// Returns the current maximum TabRelationID, 1 for an empty table, and -1 if no row is
+        /// read or parsing fails.
+        /// </summary>
+        public long GetNewID(DbConnection connection)
+        {
+            var a = this.GetNewTabRelationIDCommand(connection);
+            long newid = -1;
+            GetDataReader(connection, a, delegate(DbDataReader reader)
+            {
+                if (reader.Read())
+                {
+                    object obj = null;
+		            obj = reader["TabRelationID"];
+		            if (obj != DBNull.Value)
+		                long.TryParse(obj.ToString(), out newid);
+		            else
+		                newid = 1;
+                }
+
+            });
+            return newid;
+        }
+	}
+}

@@ -1,0 +1,16 @@
+using System.Data.SQLite;
+using Pro.Bidding.Models.Number;
+using Pro.BidQH360.Model.BidTaskRecord;
+using Pro.BidSqlite;
+
+namespace Pro.BidQH360.Dal.BidTaskRecord
+    {
+    /// <summary>
+    /// Adds nothing to DBidRKeywordBase; all data access is inherited unchanged.
+    /// </summary>
+    public class DBidRKeyword : DBidRKeywordBase
+        {
+        public DBidRKeyword()
+            { }
+        }
+    }

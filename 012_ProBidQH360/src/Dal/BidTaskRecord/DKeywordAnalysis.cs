@@ -1,0 +1,17 @@
+using System.Data.SQLite;
+using Pro.BidQH360.Model.BidTaskRecord;
+using Pro.BidSqlite;
+
+namespace Pro.BidQH360.Dal.BidTaskRecord
+    {
+    /// <summary>
+    /// Adds nothing to DKeywordAnalysisBase; all data access is inherited unchanged.
+    /// </summary>
+    public class DKeywordAnalysis : DKeywordAnalysisBase
+        {
+        public DKeywordAnalysis()
+            { }
+
+      
+        }
+    }

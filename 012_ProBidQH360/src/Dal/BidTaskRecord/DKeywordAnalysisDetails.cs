@@ -1,0 +1,15 @@
+using System.Data.SQLite;
+using Pro.BidQH360.Model.BidTaskRecord;
+using Pro.BidSqlite;
+
+namespace Pro.BidQH360.Dal.BidTaskRecord
+    {
+    /// <summary>
+    /// Adds nothing to DKeywordAnalysisDetailsBase; every query comes from the base.
+    /// </summary>
+    public class DKeywordAnalysisDetails : DKeywordAnalysisDetailsBase
+        {
+        public DKeywordAnalysisDetails()
+            { }
+        }
+    }

@@ -1,0 +1,15 @@
+using System.Data.SQLite;
+using Pro.BidQH360.Model.BidTaskRecord;
+using Pro.BidSqlite;
+
+namespace Pro.BidQH360.Dal.BidTaskRecord
+    {
+    /// <summary>
+    /// Adds nothing to DKeywordPriceRankBase; all data access is inherited unchanged.
+    /// </summary>
+    public class DKeywordPriceRank : DKeywordPriceRankBase
+        {
+        public DKeywordPriceRank()
+            { }
+        }
+    }

@@ -1,0 +1,33 @@
+using Pro.Common;
+
+namespace Pro.BidQH360.Model.BidData.ColumnName
+{
+    /// <summary>
+    /// Version columns; the same layout is declared for the bid data, report and task databases.
+    /// </summary>
+    public enum EDBVersion
+    {
+        #region 注意:请不要减少以下枚举项
+        /// <summary>
+        /// 数据库ID
+        /// </summary>
+        DatabaseID,
+
+        /// <summary>
+        /// 数据库版本
+        /// </summary>
+        DataBaseVer,
+
+        /// <summary>
+        /// 程序版本
+        /// </summary>
+        ProgramVer,
+
+        /// <summary>
+        /// |更新时间|YYYY-MM-DD HH:mm:ss|
+        /// </summary>
+        UpdateTime
+
+        #endregion
+    }
+}

@@ -1,0 +1,28 @@
+using System.Xml.Serialization;
+using System.Windows;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+using Pro.BidQH360.Dal.BidData;
+using Pro.BidQH360.Model;
+using Pro.Common;
+
+
+namespace Pro.BidQH360.Model.BidData
+{
+    /// <summary>
+    /// MReportDay 表示日数据报告 的摘要说明(为数据表BidData.ReportDay提供数据支持)。
+    /// </summary>
+    public class MReportDay : MReportDayBase, INotifyPropertyChanged
+    {
+        /// <summary>
+        /// 类的构造函数，使用默认值初始化各属性。
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public MReportDay()
+        {
+            
+        }
+        
+    }
+}

@@ -1,0 +1,12 @@
+namespace BidTargets
+{
+    /// <summary>
+    /// Account is the default value of this type.
+    /// </summary>
+    internal enum ObjectKind
+    {
+        Account,
+
+        Plan
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.ObjectModel;
+
+namespace ItemContainers
+{
+    internal class ItemContainer
+    {
+        public ObservableCollection<object> Items { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.ObjectModel;
+
+namespace ItemHolders
+{
+    internal class ItemHolder
+    {
+        public ObservableCollection<object> Items { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using Pro.BidQH360.BidManager.Enum;
+using Pro.BidQH360.Model.BidData;
+using static Pro.BidQH360.Client.MListModel.KeyWord.KeyRulesListViewModel;
+
+namespace Pro.BidQH360.Client.BidKeyword.Editor
+{
+	public class ListLoadStatus
+	{
+		/// <summary>
+		/// A plain field, not a property, so WPF data binding cannot use it.
+		/// </summary>
+		public EBackupStatus LoadStatus;
+	}
+}

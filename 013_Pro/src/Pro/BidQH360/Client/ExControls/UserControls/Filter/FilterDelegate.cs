@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Pro.BidQH360.Client.ExControls.UserControls.Filter
+{
+    /// <summary>
+    /// 修改过滤值的委托
+    /// </summary>
+    public delegate void FilterDelegate(string column, FilterSign sign, List<FilterItem> values, FilterEnum valueType,string HeaderName);
+}

@@ -1,0 +1,5 @@
+namespace Pro.BidShenma.AccountManager
+{
+    // delegate for event
+    public delegate void AccountEventHandler(object sernder, AccountEventArgs args);
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Pro.BidShenma.BidManager.Enum
+{
+    /// <summary>
+    /// Marks whether a filter condition is a single clause or a group of clauses.
+    /// </summary>
+    public enum EConditionType
+    {
+        None,
+        Where,
+        Group
+    }
+}

@@ -1,0 +1,7 @@
+namespace BidSources
+{
+    internal class CommandSource
+    {
+        public string Tag { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using Pro.Bidding.SQLite;
+using Pro.BidShenma.Model.BidPermission;
+
+namespace Pro.BidShenma.Bll.BidTaskRecord
+{
+    /// <summary>
+    /// A层 - 提供数据库实体表【B_KeywordAnalysisDetails】的业务层方法集合类
+    /// </summary> 
+    public class BKeywordAnalysisDetails : Model.BidTaskRecord.BKeywordAnalysisDetailsBase
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+namespace Pro.BidShenma.Common
+{
+	/// <summary>
+	/// A province with all entries whose parent code is its code.
+	/// </summary>
+	public class MRegionProvinceItem
+	{
+		public MRegionCodeItem ProvinceItem { get; set; }
+
+		public List<MRegionCodeItem> CityItems { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Pro.BidShenma.Common
+{
+    public enum WindowHeadTipType
+    {
+        TabSetting
+    }
+}

@@ -1,0 +1,19 @@
+using Pro.BidShenma.AccountManager.Backup;
+using Pro.BidShenma.Bll.BidData;
+using Pro.BidShenma.Bll.BidModel;
+using Pro.BidShenma.Enum;
+using Pro.BidShenma.HttpRequestSite.ShenMaApi;
+using Pro.BidShenma.Model.BidData;
+using Pro.BidShenma.Web.Factory;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
+
+namespace Pro.BidShenma.Dal.BidData
+{
+    /// <summary>
+    /// Adds nothing to DNotBidKeywordPriceBase; all behaviour comes from the base class.
+    /// </summary>
+    public class DNotBidKeywordPrice : DNotBidKeywordPriceBase
+    {  
+    }
+}

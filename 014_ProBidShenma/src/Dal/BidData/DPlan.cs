@@ -1,0 +1,14 @@
+using Pro.BidShenma.Enum;
+using Pro.BidSqlite;
+using System.Resources;
+using System.Runtime.CompilerServices;
+
+namespace Pro.BidShenma.Dal.BidData
+{
+    /// <summary>
+    /// 计划
+    /// </summary> 
+    public class DPlan : DPlanBase
+    {
+    }
+}

@@ -1,0 +1,123 @@
+using Pro.BidShenma.Model;
+using Pro.BidShenma.Model.BidData;
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Data.SQLite;
+using System.Linq;
+using Pro.BidSqlite;
+
+namespace Pro.BidShenma.Dal.BidData
+{
+    /// <summary>
+    /// Data access for TabRelation rows, which tie one relation ID to a set of tab IDs through the
+    /// MidTabs table.
+    /// </summary>
+    public class DTabRelation : DTabRelationBase
+    {
+        /// <summary>
+        /// Returns a relation whose TabRelationID stays -1 when no row matches, so callers test the
+        /// ID rather than null; null comes back only if the reader callback never runs.
+        /// </summary>
+        public MTabRelation GetTabRelationByTabs(DbConnection connection, List<long> tabs)
+        {
+            ICommand command = this.GetTabRelationByTabsCommand(connection, tabs);
+            MTabRelation tabRelation = null;
+            GetDataReader(connection, command, delegate(DbDataReader reader)
+            {
+                tabRelation = new MTabRelation();
+                tabRelation.TabRelationID = -1;
+                // Only the first row is read, so if several relations match, which one is returned
+                // depends on SQLite row order.
+                if (reader.Read())
+                {
+                    object oTabRelationID = null;
+                    oTabRelationID = reader[MTabRelation.GetColumnString(ColumnName.ETabRelation.TabRelationID)];
+                    if (oTabRelationID != DBNull.Value)
+                    {
+                        tabRelation.SetTabRelationID((long)oTabRelationID);
+                    }
+                }
+            });
+            return tabRelation;
+        }
+        /// <summary>
+        /// Returns the next relation ID, or -1 if the reader yields no row or the value fails to
+        /// parse.
+        /// </summary>
+        public long GetNewID(DbConnection connection)
+        {
+            ICommand command = this.GetNewIDCommand(connection);
+            long newid = -1;
+            GetDataReader(connection, command, delegate(DbDataReader reader)
+            {
+                if (reader.Read())
+                {
+                    object ob = null;
+                    ob = reader["newid"];
+                    if (ob != DBNull.Value)
+                    {
+                        long.TryParse(ob.ToString(), out newid);
+                    }
+                    else
+                    {
+                        newid = 1;
+                    }
+                }
+            });
+            return newid;
+        }
+        /// <summary>
+        /// Builds the lookup for a relation linked to every tab in the list; tab IDs are written
+        /// into the SQL text, not bound as parameters.
+        /// </summary>
+        internal ICommand GetTabRelationByTabsCommand(DbConnection c, List<long> e)
+        {
+            List<SQLiteParameter> m = new List<SQLiteParameter>();
+            var tabIDs = new MySqlString();
+            tabIDs.Append(SqlVaulesConvert.GetSqlVaules(e.ToArray()));
+            tabIDs.RemoveLast(",");
+            var sql = new MySqlString();
+            sql.Append(" select * ");
+            // HAVING count(1) equals the list length, so with tabs {3,7} a relation linked to both
+            // gives count 2 and matches. A duplicate ID in the list raises the target count, and a
+            // relation that also has other tabs still matches.
+            sql.Append(" from TabRelation where " + ColumnName.ETabRelation.TabRelationID.ToString()
+                + string.Format(" in (select TabRelationID from MidTabs where TabID in ({1}) group by TabRelationID having count(1)={0})", e.Count, tabIDs.ToString()));
+            var command = new ICommand()
+            {
+                Connection = c,
+                SqlText = sql.ToString(),
+                Parameters = m.ToArray()
+            };
+            return command;
+        }
+        internal ICommand GetTabRelationsByTabCommand(DbConnection c, long e, List<int> m)
+        {
+            var tabIDs = string.Empty;
+            foreach (int tabid in m)
+            {
+                tabIDs = " and " + MTabRelationBase.GetColumnString(ColumnName.ETabRelation.TabRelationID) + ", " + MTabRelationBase.GetColumnString(ColumnName.ETabRelation.TabID)
+                    + " = " + e + "," + tabid + " )";
+            }
+            return new ICommand()
+            {
+                Connection = c,
+                SqlText = tabIDs
+            };
+        }
+        /// <summary>
+        /// Computing MAX+1 leaves a gap between the read and the insert, so two writers on one
+        /// database could get the same ID.
+        /// </summary>
+        private ICommand GetNewIDCommand(DbConnection c)
+        {
+            string sql = "select  Max(TabRelationID)+1 as \'newid\'  from TabRelation  ";
+            return new ICommand()
+            {
+                Connection = c,
+                SqlText = sql
+            };
+        }
+    }
+}

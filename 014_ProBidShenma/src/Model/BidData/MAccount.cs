@@ -1,0 +1,22 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization.Formatters.Binary;
+using Pro.Common.Util;
+using Pro.BidShenma.Model.BidData;
+using Pro.BidShenma.Enum;
+using Prilarix.DBSqlite;
+
+namespace Pro.BidShenma.Model.BidData
+{
+    /// <summary>
+    /// All properties, set-tracking and notification come from MAccountBase.
+    /// </summary>
+    public class MAccount : MAccountBase, INotifyPropertyChanged
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public MAccount()
+        {
+
+        }
+    }
+}

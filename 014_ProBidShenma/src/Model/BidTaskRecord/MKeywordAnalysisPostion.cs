@@ -1,0 +1,13 @@
+using Pro.Bidding.Model.BidTaskRecord;
+
+namespace Pro.BidShenma.Model.BidTaskRecord
+{
+    /// <summary>
+    /// Adds nothing to MKeywordAnalysisPostionBase; all fields and behaviour come from the base
+    /// type.
+    /// </summary>
+    public class MKeywordAnalysisPostion : MKeywordAnalysisPostionBase
+    {
+
+    }
+}

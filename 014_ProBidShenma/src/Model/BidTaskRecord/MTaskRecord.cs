@@ -1,0 +1,12 @@
+using Pro.Bidding.Model.BidTaskRecord;
+
+namespace Pro.BidShenma.Model.BidTaskRecord
+{
+    /// <summary>
+    /// 任务记录
+    /// </summary>
+    public class MTaskRecord : MTaskRecordBase
+    {
+        
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace Pro.BidShenma.Client.ExControls.UserControls.Filter
+{
+    /// <summary>
+    /// 筛选应用委托
+    /// </summary>
+    /// <param name="column"></param>
+    /// <param name="sign"></param>
+    /// <param name="values"></param>
+    public delegate void FilterDelegate(
+        string column,
+        FilterSign sign,
+        List<FilterItem> values,
+        FilterEnum valueType,
+        string HeaderName
+    );
+}

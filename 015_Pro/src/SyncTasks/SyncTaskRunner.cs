@@ -1,0 +1,120 @@
+using Pro.Bidding.Common;
+using Pro.Bidding.SQLite;
+using Pro.BidShenma.Bll.BidData;
+using Pro.BidShenma.Bll.Factory;
+using Pro.BidShenma.Client.Common;
+using Pro.BidShenma.Client.Controls.ProgressBar;
+using Pro.BidShenma.Client.ExControls.Windows;
+using Pro.BidShenma.DBFactory.Model.BidData;
+using Pro.BidShenma.Enum;
+using Pro.Common;
+using PriceRatios;
+using System;
+
+namespace SyncTasks
+{
+    internal class SyncTaskRunner
+    {
+        /// <summary>
+        /// Static, so every runner shares it, and each call to TryRunSync replaces the previous
+        /// command.
+        /// </summary>
+        private static TaskCommand m_Command;
+
+        /// <summary>
+        /// 开始批量调价
+        /// </summary>
+        /// <param name="key"></param>
+        /// <param name="prices"></param>
+        /// <returns></returns>
+        internal bool TryRunSync(DBKey key, PriceRatioSettings prices)
+        {
+            try
+            {
+                m_Command = CmdManager.CreateTaskCommand(MyTools.NewGuid(), "BidKeyword--批量调整推广计划出价", "BidKeyword", PriceTaskCommand, true, false);
+                if (m_Command == null)
+                {
+                    MessageDialog.Show($"线程{nameof(m_Command)}异常", "关闭程序", System.Windows.MessageBoxButton.OK);
+                    return false;
+                }
+                // Created before Excute so the bar is bound to the command before the task starts
+                // reporting.
+                EditorProgressBar processBar = new EditorProgressBar(m_Command, 500, null);
+
+                //提交数据指令，加入到命令管理器，开始处理
+                m_Command.Report(0, 0, "BidKeyword");
+                // key and prices arrive in PriceTaskCommand as Params[0] and Params[1]; this order
+                // must match the casts there.
+                m_Command.Excute(key, prices);
+                // Blocks until the progress bar closes. It returns true even if the task itself
+                // reports failure.
+                processBar.ShowDialog();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                // Dialogs are marshalled to the UI thread because this code may run off the UI
+                // thread.
+                System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                {
+                    MessageDialog.Show("批量调整出价出错,稍候请重试！", "关闭程序", System.Windows.MessageBoxButton.OK);
+                });
+                BidShenmaClientLog.BidKeyword.Print.Error(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 实际批量调价逻辑
+        /// </summary>
+        /// <param name="cmd"></param>
+        /// <param name="Params"></param>
+        private void PriceTaskCommand(TaskCommand cmd, params object[] Params)
+        {
+            bool bflag = false;
+            try
+            {
+                if (cmd.IsCancel)//判断是否需要取消
+                {
+                    cmd.Complate(null, null, "扫描取消！");
+                    return;
+                }          
+                DBKey key = Params[0] as DBKey;
+                // A direct cast, so a wrong type throws and ends in the catch. key uses as and
+                // becomes null instead.
+                PriceRatioSettings prices = (PriceRatioSettings)Params[1];
+
+                bflag = UpdatePrice(key, prices);
+                
+                //更新缓存
+                BBidKeyword.BindingDataUpdate(key);
+            }
+            catch (Exception ex)
+            {
+                BidShenmaClientLog.BidKeyword.Print.Error("ConsumeBktBordCommand_扫描数据库出现异常", ex);
+                // The task runs through the command manager, so the message box is sent to the UI
+                // thread.
+                System.Windows.Application.Current.Dispatcher.Invoke(() =>
+                {
+                    MessageDialog.Show("批量调整出价出错,稍候请重试！", "关闭程序", System.Windows.MessageBoxButton.OK);
+                });
+            }
+            finally
+            {
+                // Runs on success, failure or exception. bflag stays false when an exception
+                // occurs before UpdatePrice returns.
+                if (bflag)
+                {
+                    cmd.Complate(true, null, "方法结束！");
+                }
+                else
+                {
+                    cmd.Complate(false, null, "批量调整推广计划出价结束");
+                }
+            }
+        }
+        private bool UpdatePrice(DBKey key, PriceRatioSettings setPrice)
+        {
+            return false;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Pro.BidSogou.AccountManager.AccountHandler
+{
+    /// <summary>
+    /// The values run from 0 in order, so Failure is 0 and the default of an unset field.
+    /// </summary>
+    public enum ResultStaus
+    {
+        Failure,
+        Succeed,
+        UserCancle,
+
+        APIFailed, //API调用失败
+
+        UpdateProserverErro,//账户归属云端推广助手
+
+        AccountAddLimit,//账户添加上限
+    }
+}

@@ -1,0 +1,23 @@
+using Pro.Common;
+using System.Data.SQLite;
+using Pro.BidSogou;
+using Pro.Common.Wpf;
+using Pro.Common.Wpf.Entity;
+using Pro.Common.Entity.BidReport;
+using Pro.DBSqlite;
+
+namespace Pro.BidSogou.Dal.BidReport
+{
+    /// <summary>
+    /// Keyword daily custom-figure report access, inherited entirely from
+    /// DKeywordDayCustomReportBase without any changes.
+    /// </summary>
+    public class DKeywordDayCustomReport : DKeywordDayCustomReportBase
+    {
+        
+        public DKeywordDayCustomReport()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Pro.Common;
+using System.Data.SQLite;
+using Pro.Common.Entity.BidReport;
+using Pro.DBSqlite;
+
+namespace Pro.BidSogou.Dal.BidReport
+{
+    /// <summary>
+    /// Keyword daily landing-page report access; behaviour is wholly that of
+    /// DKeywordDayLandingPageReportBase.
+    /// </summary>
+    public class DKeywordDayLandingPageReport : DKeywordDayLandingPageReportBase
+    {
+
+
+        public DKeywordDayLandingPageReport()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Pro.Common;
+using System.Data.SQLite;
+using Pro.BidSogou;
+using Pro.Common.Wpf;
+using Pro.Common.Wpf.Entity;
+using Pro.Common.Entity.BidReport;
+using Pro.DBSqlite;
+
+namespace Pro.BidSogou.Dal.BidReport
+{
+    /// <summary>
+    /// Keyword daily performance report access, taken unchanged from DKeywordDayReportBase with no
+    /// members added.
+    /// </summary>
+    public class DKeywordDayReport : DKeywordDayReportBase
+    {
+        
+        public DKeywordDayReport()
+        {
+            
+        }
+    }
+}

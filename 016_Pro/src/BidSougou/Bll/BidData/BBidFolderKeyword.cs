@@ -1,0 +1,17 @@
+using Pro.Bidding.Model.Common;
+using Pro.Bidding.SQLite;
+using Pro.BidSougou.Model.BidData;
+using Pro.BidSqlite;
+using Pro.BidSqlite.DBLog;
+using System.Data.Common;
+
+namespace Pro.BidSougou.Bll.BidData
+{
+	/// <summary>
+	/// Keyword-to-group link table; every member comes from the base class.
+	/// </summary>
+	public class BBidFolderKeyword : BBidFolderKeywordBase
+	{
+public BBidFolderKeyword() { }
+}
+}

@@ -1,0 +1,15 @@
+using Pro.Bidding.Entity.Dal;
+using Pro.Bidding.Model;
+using Pro.Bidding.SQLite;
+using Pro.BidSqlite;
+using Pro.BidSougou.Common;
+
+namespace Pro.BidSougou.Bll.BidData
+{
+    /// <summary>
+    /// DBVersion写入数据库方法，可以被View层调用
+    /// </summary> 
+    public class BDBVersion : BDBVersionBase
+    {
+    }
+}

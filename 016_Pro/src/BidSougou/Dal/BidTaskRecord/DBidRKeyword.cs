@@ -1,0 +1,14 @@
+namespace Pro.BidSougou.Dal.BidTaskRecord
+{
+    /// <summary>
+    /// DBidRKeyword
+    /// </summary>	
+    public class DBidRKeyword : DBidRKeywordBase
+    {
+        /// <summary>
+        /// Adds nothing of its own; only the DBidRKeywordBase constructor runs here.
+        /// </summary>
+        public DBidRKeyword()
+        { }
+    }
+}

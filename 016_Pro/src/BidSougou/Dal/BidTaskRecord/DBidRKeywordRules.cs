@@ -1,0 +1,14 @@
+namespace Pro.BidSougou.Dal.BidTaskRecord
+{
+    /// <summary>
+    /// DBidRKeywordRules
+    /// </summary>	
+    public class DBidRKeywordRules : DBidRKeywordRulesBase
+    {
+        /// <summary>
+        /// Adds nothing of its own; only the DBidRKeywordRulesBase constructor runs here.
+        /// </summary>
+        public DBidRKeywordRules()
+        { }
+    }
+}

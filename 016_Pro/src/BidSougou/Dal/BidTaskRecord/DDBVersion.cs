@@ -1,0 +1,14 @@
+namespace Pro.BidSougou.Dal.BidTaskRecord
+{
+    /// <summary>
+    /// DDBVersion
+    /// </summary>	
+    public class DDBVersion : DDBVersionBase
+    {
+        /// <summary>
+        /// Adds nothing of its own; only the DDBVersionBase constructor runs here.
+        /// </summary>
+        public DDBVersion()
+        { }
+    }
+}

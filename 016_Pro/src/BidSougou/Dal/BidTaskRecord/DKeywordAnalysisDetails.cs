@@ -1,0 +1,14 @@
+namespace Pro.BidSougou.Dal.BidTaskRecord
+{
+    /// <summary>
+    /// DKeywordAnalysisDetails
+    /// </summary>	
+    public class DKeywordAnalysisDetails : DKeywordAnalysisDetailsBase
+    {
+        /// <summary>
+        /// Adds nothing of its own; only the DKeywordAnalysisDetailsBase constructor runs here.
+        /// </summary>
+        public DKeywordAnalysisDetails()
+        { }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Pro.BidSougou.Dal.BidTaskRecord
+{
+    /// <summary>
+    /// DKeywordAnalysisPostion
+    /// </summary>	
+    public class DKeywordAnalysisPostion : DKeywordAnalysisPostionBase
+    {
+        /// <summary>
+        /// Adds nothing of its own; only the DKeywordAnalysisPostionBase constructor runs here.
+        /// </summary>
+        public DKeywordAnalysisPostion()
+        { }
+    }
+}

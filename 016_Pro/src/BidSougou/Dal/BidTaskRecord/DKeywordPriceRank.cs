@@ -1,0 +1,14 @@
+namespace Pro.BidSougou.Dal.BidTaskRecord
+{
+    /// <summary>
+    /// DKeywordPriceRank
+    /// </summary>	
+    public class DKeywordPriceRank : DKeywordPriceRankBase
+    {
+        /// <summary>
+        /// Adds nothing of its own; only the DKeywordPriceRankBase constructor runs here.
+        /// </summary>
+        public DKeywordPriceRank()
+        { }
+    }
+}

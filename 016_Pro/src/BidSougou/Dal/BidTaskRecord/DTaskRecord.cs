@@ -1,0 +1,14 @@
+namespace Pro.BidSougou.Dal.BidTaskRecord
+{
+    /// <summary>
+    /// DTaskRecord
+    /// </summary>	
+    public class DTaskRecord : DTaskRecordBase
+    {
+        /// <summary>
+        /// Adds nothing of its own; only the DTaskRecordBase constructor runs here.
+        /// </summary>
+        public DTaskRecord()
+        { }
+    }
+}

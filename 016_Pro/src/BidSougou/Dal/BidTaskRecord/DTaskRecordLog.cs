@@ -1,0 +1,14 @@
+namespace Pro.BidSougou.Dal.BidTaskRecord
+{
+    /// <summary>
+    /// DTaskRecordLog
+    /// </summary>	
+    public class DTaskRecordLog : DTaskRecordLogBase
+    {
+        /// <summary>
+        /// Adds nothing of its own; only the DTaskRecordLogBase constructor runs here.
+        /// </summary>
+        public DTaskRecordLog()
+        { }
+    }
+}

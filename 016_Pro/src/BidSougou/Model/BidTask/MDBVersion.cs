@@ -1,0 +1,19 @@
+using System.ComponentModel;
+using Pro.BidSougou.Model.Property;
+
+namespace Pro.BidSougou.Model.BidTask
+{
+	/// <summary>
+	///     版本余额表
+	/// </summary>
+	public class MDBVersion : MDBVersionBase, INotifyPropertyChanged
+	{
+		/// <summary>
+		/// Declares INotifyPropertyChanged, but no event or property is defined here; all data
+		/// comes from MDBVersionBase.
+		/// </summary>
+		public MDBVersion()
+		{
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using Pro.BidDBDaoSogou;
+using Pro.BidSogouEnum.Model.BidTaskRecord;
+using Pro.Common;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Security.Principal;
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.Serialization;
+
+namespace Pro.BidSougou.Model.BidTaskRecord
+{
+    //关键词分析-命中。
+    public class MKeywordAnalysis : MKeywordAnalysisBase, INotifyPropertyChanged
+    {
+        //创建【实例】。
+        [MethodImpl(MethodImplOptions.NoInlining)]
+
+        public MKeywordAnalysis()
+        {
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Pro.BidDBDaoSogou;
+using Pro.BidSogouEnum.Model.BidTaskRecord;
+using Pro.Common;
+using System.ComponentModel;
+using System.IO.Compression;
+using System.Runtime.CompilerServices;
+using System.Security.Principal;
+using System.Windows;
+using System.Windows.Controls;
+using System.Xml.Serialization;
+
+namespace Pro.BidSougou.Model.BidTaskRecord
+{
+    //关键词价格与排名
+    public class MKeywordPriceRank : MKeywordPriceRankBase, INotifyPropertyChanged
+    {
+        //创建【实例】。
+        [MethodImpl(MethodImplOptions.NoInlining)]
+
+        public MKeywordPriceRank()
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+using Pro.BidSogou.Client.ExControls.UserControls.Filter;
+
+namespace Pro.BidSogou.Client.BidKeyword
+{
+	public class FilterItemCurrent
+	{
+		public string ColumnName { get; set; }
+		/// <summary>
+		/// Starts as an empty list, not null, so callers can add without checking.
+		/// </summary>
+		public List<FilterItem> FilterItemList { get; set; } = new List<FilterItem>();
+	}
+}

@@ -1,0 +1,6 @@
+namespace Pro.Common.DataStore;
+
+/// <summary>
+/// Turns a stored string back into an object.
+/// </summary>
+public delegate object DecoderDelegate(string encodedValue);

@@ -1,0 +1,3 @@
+namespace Pro.Common.HTTP.Results;
+
+public record CancelledResult : IRequestResult;

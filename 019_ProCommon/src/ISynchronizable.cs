@@ -1,0 +1,11 @@
+namespace Pro.Common;
+
+/// <summary>
+/// Copies state in both directions between two instances of related types.
+/// </summary>
+public interface ISynchronizable<in T>
+{
+    void SynchronizeFrom(T source);
+
+    void SynchronizeTo(T target);
+}

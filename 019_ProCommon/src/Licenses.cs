@@ -1,0 +1,6 @@
+namespace Pro.Common;
+
+public static class Licenses
+{
+	public const string ProPresenterLicense = "";
+}

@@ -1,0 +1,6 @@
+namespace Pro.Common.Reflection;
+
+/// <summary>
+/// Reads a property value from an instance.
+/// </summary>
+public delegate object PropertyGetterDelegate(object instance);

@@ -1,0 +1,38 @@
+namespace Pro.Model.Shenma
+{
+    /// <summary>
+    /// Members count up from zero in order, so inserting or reordering shifts every later index
+    /// after Uuid.
+    /// </summary>
+    public enum EProducts
+    {
+        Uuid = 0,
+        ID,
+        PlanUUid,
+        PlanID,
+        GroupUUid,
+        GroupID,
+        LocalState,
+        OnlineStatus,
+        Cause,
+
+        ProductType,
+
+        Tag,
+        TagBak,
+        RepeatTag,
+        Content,
+        ContentBak,
+        Pause,
+        PauseBak,
+
+        RCost,
+        RClick,
+        RImpression,
+        RCpc,
+        RCtr,
+
+        CreateTime,
+        LastUpdateTime,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Pro.PromotePlatformQH360
+{
+	public class ModelAccessToken
+	{
+		public string accessToken;
+
+		public string sessionToken;
+	}
+}

@@ -1,0 +1,7 @@
+namespace Pro.PromotePlatformQH360
+{
+	public class ModelToken : ModelResu
+	{
+		public string token;
+	}
+}

@@ -1,0 +1,70 @@
+namespace Pro.PromotePlatformSogou
+{
+    public enum EState
+    {
+        /// <summary>
+        /// 未设置
+        /// </summary>
+        None,
+        /// <summary>
+        /// 取消设置
+        /// </summary>
+        Cancel,
+
+        /// <summary>
+		/// 设置成功
+		/// </summary>
+		Succeed,
+
+        /// <summary>
+        /// 设置失败
+        /// </summary>
+        Fail
+    }
+
+    /// <summary>
+    /// Written to WindowLogonResult.logon_State before the window closes; Failure leaves it open
+    /// for another try.
+    /// </summary>
+    public enum LogonState
+    {
+        /// <summary>
+        /// 登录失败
+        /// </summary>
+        Failure,
+
+        /// <summary>
+        /// 登录成功
+        /// </summary>
+        Success,
+
+        /// <summary>
+        /// 取消登录
+        /// </summary>
+        Cancel,
+
+        /// <summary>
+        /// 手机登录
+        /// </summary>
+        PhoneLogin
+    }
+    /// <summary>
+    /// Two sets of success and failure names exist side by side; only the shown values can be
+    /// relied on.
+    /// </summary>
+    public enum SMSState
+    {
+        /// <summary>
+        /// 手机验证码成功状态
+        /// </summary>
+        MobileSMSSuccess,
+
+        /// <summary>
+        /// 手机验证码失败状态
+        /// </summary>
+        MobileSMSFail,
+        cancel,
+        SMSFail,
+        SMSSuccess
+    }
+}

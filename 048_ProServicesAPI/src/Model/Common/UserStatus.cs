@@ -1,0 +1,13 @@
+using System.Xml.Serialization;
+namespace Pro.ServicesAPI.Model.Common
+{
+    /// <summary>
+    /// Starts at 1, so an unset field (0) matches no named status.
+    /// </summary>
+    public enum UserStatus
+    {
+        Ok = 1,
+        Pause = 2,
+        Delete = 3
+    }
+}
