@@ -1,5 +1,4 @@
 using Pro.Common;
-using Pro.Common.Events;
 using Pro.ProjectInterfaces;
 using Pro.GallaLor.MyEnum;
 using System.Windows;

@@ -30,7 +30,7 @@ namespace Pro.DeskTopVip {
             //初始化路由协议
             RoutedManager.Register();
             //初始化服务
-            ApplicationLayer.ServiceManage.Initialize();
+            ServiceManage.Initialize();
 
             //初始化统计
             AnalyticsManager.Initialize();

@@ -6,7 +6,6 @@ using System.Security.Permissions;
 using System.Resources;
 using System.Windows;
 using System.Windows.Forms;
-using System.Web.Services.Protocols;
 using System.Windows.Controls;
 using Pro.DeskTopVip.WServices;
 using Pro.Log;
@@ -15,7 +14,6 @@ using Pro.Model;
 using Pro.Bll;
 using Pro.Common;
 using Pro.RoutedProtocol;
-using Pro.API.Sogou;
 
 namespace Pro.DeskTopVip
 {

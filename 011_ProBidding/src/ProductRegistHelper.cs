@@ -1,4 +1,3 @@
-using Pro.Bidding.Common.BiddingLog;
 using System;
 using System.IO;
 

@@ -1,6 +1,8 @@
 using System.Runtime.CompilerServices;
 
-internal class Startup
+namespace Startup
+{
+internal class Bootstrap
 {
 	/// <summary>
 	/// Empty body; the no-inlining mark keeps the call present.
@@ -11,12 +13,13 @@ internal class Startup
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	public Startup()
+	public Bootstrap()
 	{
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	static Startup()
+	static Bootstrap()
 	{
 	}
+}
 }

@@ -11,7 +11,6 @@ using Jwsem.MainSDK.V2.MyEnums;
 using Pro.Common.Log;
 using Jwsem.MainSDK.V2.Api;
 using Jwsem.MainSDK.V2.MyModels.Per;
-using Pro.Bidding.Model.Common;
 using System.Threading;
 using System.IO;
 using Jwsem.MainSDK.V2.MyModels.File;

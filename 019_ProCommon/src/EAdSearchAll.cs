@@ -1,4 +1,5 @@
 using System;
+using Pro.Common.Attributes;
 
 namespace Pro.Common
 {

@@ -20,7 +20,7 @@ public class FlagService : IFlagService
         if (!_flags.Contains(flag))
         {
             _flags.Add(flag);
-            Log.Info($"Flag Activated {flag}");
+            Logging.Log.Info($"Flag Activated {flag}");
         }
     }
 

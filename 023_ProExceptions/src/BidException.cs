@@ -27,6 +27,17 @@ namespace Pro.Exceptions
 			/// </summary>
 			[AttachException(20001, "保存调价规则失败，请及时与客服人员联系获取帮助。")]
 			ContactException = 20001,
+
+			// Other names callers give the failed save of a bid rule (each with the same text,
+			// since ToString may give any name of a value).
+			[AttachException(20001, "保存调价规则失败，请及时与客服人员联系获取帮助。")]
+			AddRuleFailure = ContactException,
+			[AttachException(20001, "保存调价规则失败，请及时与客服人员联系获取帮助。")]
+			SaveFail = ContactException,
+			[AttachException(20001, "保存调价规则失败，请及时与客服人员联系获取帮助。")]
+			保存调价规则失败 = ContactException,
+			[AttachException(20001, "保存调价规则失败，请及时与客服人员联系获取帮助。")]
+			系统异常 = ContactException,
 		}
 
 		/// <summary>

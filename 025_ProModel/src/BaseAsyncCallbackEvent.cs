@@ -1,3 +1,5 @@
+using Pro.BidSogou.Model;
+
 namespace Pro.Model
 {
     /// <summary>

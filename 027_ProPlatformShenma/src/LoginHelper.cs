@@ -1,4 +1,4 @@
-using Privonex.shenmaapi;
+using Jwsem.shenmaapi;
 using Pro.Common.HttpRequest;
 using Pro.Common.HttpRequest.Enum;
 using Pro.PlatformShenma.Model;
@@ -11,7 +11,7 @@ using System.Net;
 using System.Globalization;
 using Pro.Common;
 using System.Web;
-using Privonex;
+using Jwsem;
 using System.Runtime.CompilerServices;
 using CommonLog = Pro.Common.Log.CommonLog;
 

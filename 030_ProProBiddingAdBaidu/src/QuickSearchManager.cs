@@ -1,3 +1,4 @@
+using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.ProBiddingAd.Baidu.Control;
 using System.Windows.Controls;

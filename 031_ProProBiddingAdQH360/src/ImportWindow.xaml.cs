@@ -18,6 +18,7 @@ using Pro.Bll.ImportExport;
 using MelriRio.Progress.ProgressHandler;
 using System.Windows.Interop;
 using Pro.Log;
+using Pro.Common;
 using Pro.Common.Extensions;
 
 namespace Pro.ProBiddingAd.QH360

@@ -1,6 +1,7 @@
 using Microsoft.Win32;
 using Pro.Bll.ImportExport;
 using Pro.Bll.ImportExport.Bidding;
+using Pro.Common;
 using Pro.Common.Extensions;
 using MelriRio;
 using MelriRio.Progress.ProgressHandler;

@@ -1,6 +1,7 @@
 using Pro.Model.Enum;
 using Pro.Model.Bidding;
 using Pro.ProBiddingAd.Shenma.Control;
+using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.Model.TreeModels;
 using MatchType = Pro.Model.Enum.ShenmaEnum.MatchType;

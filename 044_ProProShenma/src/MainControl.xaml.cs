@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using Pro.Analytics;
 using Pro.Bll;
 using Pro.Bll.Shenma;
+using Pro.Common;
 using Pro.Common.Extensions;
 
 using MelriRio;

@@ -7,6 +7,7 @@ using Pro.Model.Baidu;
 using Pro.Common;
 using Pro.DalInterface.Baidu;
 using Pro.DalSqlite.Common;
+using Pro.BidSqlite;
 
 using System.Runtime.CompilerServices;
 

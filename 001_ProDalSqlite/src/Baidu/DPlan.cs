@@ -2,6 +2,7 @@ using System.Linq;
 using Pro.Common;
 using Pro.DalInterface.Baidu;
 using Pro.DalSqlite.Common;
+using Pro.BidSqlite;
 using Pro.Model;
 using Pro.Model.Baidu;
 namespace Pro.DalSqlite.Baidu

@@ -9,13 +9,16 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using DBSqliteManager = Pro.BidSqlite.DBSqliteManager;
+using ICommand = Pro.BidSqlite.ICommand;
+using RegisterFunction = Pro.Bidding.SQLite.RegisterFunction;
 
 namespace Pro.DalSqlite.Common
 {
     /// <summary>
     /// SQLite连接器管理类
     /// </summary>
-   public class ManagerConnectionNew
+   public class ManagerConnection
     {
         /// <summary>
         /// 默认最大连接数量
@@ -956,7 +959,7 @@ namespace Pro.DalSqlite.Common
                     // The check runs under the write right, so no other thread writes to this
                     // database while it runs.
                     ICommand command = new ICommand { Connection = conn, SqlText = "PRAGMA integrity_check" };
-                    var dal = new ManagerSqlite();
+                    var dal = new DBSqliteManager();
                     resu = dal.ExecuteScalar(command);
                 }
                 catch (Exception ex)

@@ -2,7 +2,6 @@ using Pro.Model.Shenma;
 using Pro.DalInterface.Shenma;
 using System.Collections.Generic;
 using Pro.Common;
-using Pro.Common.Md5;
 
 namespace Pro.DalSqlite.Shenma
 {

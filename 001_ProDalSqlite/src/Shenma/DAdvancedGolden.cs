@@ -2,6 +2,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using Pro.DalSqlite.Common;
+using Pro.BidSqlite;
 using Pro.DalInterface.Shenma;
 using Pro.Model.Shenma;
 using Pro.Common;

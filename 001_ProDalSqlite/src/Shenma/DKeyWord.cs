@@ -2,6 +2,7 @@ using Pro.Common;
 using System.Linq;
 using System.Data.SQLite;
 using Pro.DalSqlite.Common;
+using Pro.BidSqlite;
 using Pro.Model.Shenma;
 using log4net;
 using Pro.DalInterface.Shenma;

@@ -1,5 +1,5 @@
 using System.Data.SQLite;
-using Pro.Common.Libraries;
+using Pro.BidSqlite;
 using Pro.DalSqlite.Common;
 using Pro.DalInterface.Shenma;
 using Pro.Model.Shenma;

@@ -5,6 +5,8 @@ using Pro.GallaLor.Common;
 using Pro.GallaLor.DalModel;
 using System.Data.Common;
 using System.Data;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Bll
 {
@@ -36,8 +38,8 @@ namespace Pro.GallaLor.Bll
             {
                 SqlWhere where1 = new SqlWhere();
                 where1.ColumnName = Pro.GallaLor.DalModel.Baidu.ColumnName.EAccount.AccountID.ToString(); ;
-                where1.Connection = MyEnum.ConnectionSign.And;
-                where1.Search = MyEnum.SearchSign.Equal;
+                where1.Connection = ConnectionSign.And;
+                where1.Search = SearchSign.Equal;
                 where1.Value = key.Key;
                 List<SqlWhere> whres = new List<SqlWhere>() { where1 };
                 // GetList turns failures into an empty list, so a lookup that finds nothing is not
@@ -95,8 +97,8 @@ namespace Pro.GallaLor.Bll
 
                 SqlWhere where = new SqlWhere();
                 where.ColumnName = Pro.GallaLor.DalModel.Baidu.ColumnName.EAccount.AccountUuid.ToString();
-                where.Connection = MyEnum.ConnectionSign.And;
-                where.Search = MyEnum.SearchSign.Equal;
+                where.Connection = ConnectionSign.And;
+                where.Search = SearchSign.Equal;
                 where.Value = uuid;
                 DbConnection connection = Pro.GallaLor.Bll.Setting.iBaiduAccount.GetDbConnection(key);
                 ICommand command = Pro.GallaLor.Bll.Setting.iBaiduAccount.GetSelectFullCommand(connection,
@@ -139,8 +141,8 @@ namespace Pro.GallaLor.Bll
 
                 SqlWhere where = new SqlWhere();
                 where.ColumnName = Pro.GallaLor.DalModel.Baidu.ColumnName.EAccount.AccountID.ToString();
-                where.Connection = MyEnum.ConnectionSign.And;
-                where.Search = MyEnum.SearchSign.Equal;
+                where.Connection = ConnectionSign.And;
+                where.Search = SearchSign.Equal;
                 where.Value = id;
                 DbConnection connection = Pro.GallaLor.Bll.Setting.iBaiduAccount.GetDbConnection(key);
                 ICommand command = Pro.GallaLor.Bll.Setting.iBaiduAccount.GetSelectFullCommand(connection,

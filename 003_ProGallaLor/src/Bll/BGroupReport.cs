@@ -3,6 +3,7 @@ using Pro.GallaLor.Log;
 using Pro.GallaLor.Model;
 using System;
 using System.Collections.Generic;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Bll
 {
@@ -12,7 +13,7 @@ namespace Pro.GallaLor.Bll
         /// On failure the result is DateTime.MinValue, from new DateTime(). Callers can compare
         /// against that value to detect that no report date is available.
         /// </summary>
-        public static DateTime GetLastReportDateTime(Common.DBKey key)
+        public static DateTime GetLastReportDateTime(DBKey key)
         {
             try
             {
@@ -30,7 +31,7 @@ namespace Pro.GallaLor.Bll
         /// Counts the ad groups with no impressions for the given report. Returns 0 on failure,
         /// which is the same as finding none.
         /// </summary>
-        public static int GetSumNoImpressionGroup(Common.DBKey key, CreateReportType report)
+        public static int GetSumNoImpressionGroup(DBKey key, CreateReportType report)
         {
             try
             {
@@ -47,7 +48,7 @@ namespace Pro.GallaLor.Bll
         /// <summary>
         /// Counts the ad groups with no clicks. Returns 0 both on error and when there are none.
         /// </summary>
-        public static int GetSumNoClickGroup(Common.DBKey key, CreateReportType report)
+        public static int GetSumNoClickGroup(DBKey key, CreateReportType report)
         {
             try
             {
@@ -64,7 +65,7 @@ namespace Pro.GallaLor.Bll
         /// <summary>
         /// If the data layer throws, the empty list created above is returned.
         /// </summary>
-        public static List<MReportData> GetListNoClickGroup(Common.DBKey key, CreateReportType report)
+        public static List<MReportData> GetListNoClickGroup(DBKey key, CreateReportType report)
         {
             List<MReportData> list = new List<MReportData>();
             try
@@ -84,7 +85,7 @@ namespace Pro.GallaLor.Bll
         /// <summary>
         /// If the data layer throws, the empty list created above is returned.
         /// </summary>
-        public static List<MReportData> GetListNoImpressionGroup(Common.DBKey key, CreateReportType report)
+        public static List<MReportData> GetListNoImpressionGroup(DBKey key, CreateReportType report)
         {
             List<MReportData> list = new List<MReportData>();
             try

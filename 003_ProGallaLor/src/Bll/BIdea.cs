@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Pro.GallaLor.Common;
 using Pro.GallaLor.Log;
 using System.Data.Common;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Bll
 {

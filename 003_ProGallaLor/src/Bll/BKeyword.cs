@@ -5,6 +5,7 @@ using Pro.GallaLor.Common;
 using System.Data.SQLite;
 using Pro.GallaLor.Log;
 using System.Data.Common;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Bll
 {

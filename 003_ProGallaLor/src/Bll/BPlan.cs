@@ -5,6 +5,7 @@ using Pro.GallaLor.Model;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using Pro.Bidding.SQLite;
 
 
 namespace Pro.GallaLor.Bll

@@ -3,6 +3,7 @@ using Pro.GallaLor.Log;
 using Pro.GallaLor.Model;
 using System;
 using System.Collections.Generic;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Bll
 {
@@ -12,7 +13,7 @@ namespace Pro.GallaLor.Bll
         /// On failure the result is DateTime.MinValue. This mirrors BGroupReport but reads the plan
         /// report table.
         /// </summary>
-        public static DateTime GetLastReportDateTime(Common.DBKey key)
+        public static DateTime GetLastReportDateTime(DBKey key)
         {
             try
             {
@@ -29,7 +30,7 @@ namespace Pro.GallaLor.Bll
         /// <summary>
         /// Counts the campaigns with no impressions for the report. Returns 0 on error.
         /// </summary>
-        public static int GetSumNoImpressionPlan(Common.DBKey key, CreateReportType report)
+        public static int GetSumNoImpressionPlan(DBKey key, CreateReportType report)
         {
             try
             {
@@ -46,7 +47,7 @@ namespace Pro.GallaLor.Bll
         /// <summary>
         /// Counts the campaigns with no clicks. Returns 0 on error.
         /// </summary>
-        public static int GetSumNoClickPlan(Common.DBKey key, CreateReportType report)
+        public static int GetSumNoClickPlan(DBKey key, CreateReportType report)
         {
             try
             {
@@ -60,7 +61,7 @@ namespace Pro.GallaLor.Bll
             }
         }
 
-        public static List<MReportData> GetListNoImpressionPlan(Common.DBKey key, CreateReportType report)
+        public static List<MReportData> GetListNoImpressionPlan(DBKey key, CreateReportType report)
         {
             List<MReportData> list = new List<MReportData>();
             try
@@ -80,7 +81,7 @@ namespace Pro.GallaLor.Bll
             return list;
         }
 
-        public static List<MReportData> GetListNoClickPlan(Common.DBKey key, CreateReportType report)
+        public static List<MReportData> GetListNoClickPlan(DBKey key, CreateReportType report)
         {
             List<MReportData> list = new List<MReportData>();
             try

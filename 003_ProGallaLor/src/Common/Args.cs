@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Pro.GallaLor.Model;
 using Pro.GallaLor.MyEnum;
 
-namespace Pro.GallaLor.Common
+namespace Pro.Bidding.SQLite
 {
     /// <summary>
     /// Identifies a database by Type plus an optional Key. Hashing and equality come from the
@@ -68,8 +68,19 @@ namespace Pro.GallaLor.Common
             return this.GetHashCode().Equals(obj.GetHashCode());
         }
 
-    }
+        /// <summary>
+        /// A new key with the same Type, Key and Tag.
+        /// </summary>
+        public DBKey Copy()
+        {
+            return new DBKey { Type = Type, Key = Key, Tag = Tag };
+        }
 
+    }
+}
+
+namespace Pro.GallaLor.Common
+{
     /// <summary>
     /// Carries one change of the check's state: the state, its level, the unit it applies to, plus
     /// header and description text. The enum fields start at their zero value until set. Tag holds

@@ -1,6 +1,6 @@
 using System.Data.Common;
 
-namespace Pro.GallaLor.Common
+namespace Pro.BidSqlite
 {
     /// <summary>
     /// The reader is handed to the callback inside the read call, so it should be consumed there

@@ -1,9 +1,7 @@
 using System.Data.Common;
-using System.Data.OleDb;
-using System.Data.SqlClient;
 using System.Data.SQLite;
 
-namespace Pro.GallaLor.Common
+namespace Pro.BidSqlite
 {
     public class ICommand
     {

@@ -1,6 +1,4 @@
-using Pro.GallaLor.MyEnum;
-
-namespace Pro.GallaLor.Common
+namespace Pro.Bidding.SQLite
 {
     /// <summary>
     /// 锁信息

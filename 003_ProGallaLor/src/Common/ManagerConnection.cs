@@ -1,6 +1,6 @@
 using Pro.Common;
 using Pro.GallaLor.Log;
-using Pro.GallaLor.MyEnum;
+using Pro.BidSqlite;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -9,12 +9,12 @@ using System.Data.SQLite;
 using System.IO;
 using System.Threading;
 
-namespace Pro.GallaLor.Common
+namespace Pro.Bidding.SQLite
 {
     /// <summary>
     /// 方法管理
     /// </summary>
-    public class ManagerConnection
+    public partial class ManagerConnection
     {
         // 字符串类型的连接名称字典
         public static Dictionary<string, SQLiteConnection> ConnectionDictionary = new Dictionary<string, SQLiteConnection>();
@@ -86,8 +86,8 @@ namespace Pro.GallaLor.Common
                     }
                     // 判断物理数据库文件是否存在或者需要初始化
                     string databasepath = ManagerFile.GetDataBasePath(key);
-                    // A missing file is first created from the bundled template. The result is
-                    // null when the key type has no template or the copy fails.
+                    // A missing file is first created from the bundled template (or empty). The result is
+                    // null when the copy fails.
                     if (File.Exists(databasepath) == false &&
                         ManagerFile.InitDataBase(key) == false)
                     {
@@ -386,7 +386,7 @@ namespace Pro.GallaLor.Common
                     command.Connection = conn;
                     command.SqlText = "PRAGMA integrity_check;";
 
-                    ManagerSqlite ms = new ManagerSqlite();
+                    DBSqliteManager ms = new DBSqliteManager();
                     resu = ms.ExecuteScalar(command);
                 }
                 catch (Exception er)

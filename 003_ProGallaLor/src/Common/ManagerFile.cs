@@ -5,11 +5,13 @@ using Pro.GallaLor.Log;
 using System.Threading;
 using Pro.Common;
 using System.Data.Common;
-using Pro.GallaLor.MyEnum;
+using Pro.BidSqlite;
 
-namespace Pro.GallaLor.Common
+namespace Pro.Bidding
 {
-    public class ManagerFile
+    using Pro.Bidding.SQLite;
+
+    public partial class ManagerFile
     {
         /// <summary>
         /// These are the bundled template databases under the app's DB folder. InitDataBase copies
@@ -54,65 +56,77 @@ namespace Pro.GallaLor.Common
 
             switch (key.Type)
             {
-                case Pro.GallaLor.MyEnum.DBType.QH360Report:
+                case DBType.QH360Report:
                     sourceFilePath = aQH360ReportFilePath;
                     break;
-                case Pro.GallaLor.MyEnum.DBType.QH360ReportAccount:
+                case DBType.QH360ReportAccount:
                     sourceFilePath = aQH360ReportAccountFilePath;
                     break;
-                case Pro.GallaLor.MyEnum.DBType.QH360ReportFile:
+                case DBType.QH360ReportFile:
                     sourceFilePath = aQH360ReportFileFilePath;
                     break;
-                case Pro.GallaLor.MyEnum.DBType.Shenma:
+                case DBType.Shenma:
                     sourceFilePath = aShenmaDataFilePath;
                     break;
-                case Pro.GallaLor.MyEnum.DBType.ProConfig:
+                case DBType.ProConfig:
                     sourceFilePath = aProConfigFilePath;
                     break;
-                case Pro.GallaLor.MyEnum.DBType.Baidu:
+                case DBType.Baidu:
                     sourceFilePath = aBaiduDataFilePath;
                     break;
-                case Pro.GallaLor.MyEnum.DBType.Sogou:
+                case DBType.Sogou:
                     sourceFilePath = aSogouDataFilePath;
                     break;
                 // All three Bidding types share one template, and all three Config types share
                 // another. Physical starts from the BaiduData_Report template.
-                case Pro.GallaLor.MyEnum.DBType.BiddingQH360:
+                case DBType.BiddingQH360:
                     sourceFilePath = aBiddingFilePath;
                     break;
-                case Pro.GallaLor.MyEnum.DBType.BiddingBaidu:
+                case DBType.BiddingBaidu:
                     sourceFilePath = aBiddingFilePath;
                     break;
-                case Pro.GallaLor.MyEnum.DBType.BiddingSogou:
+                case DBType.BiddingSogou:
                     sourceFilePath = aBiddingFilePath;
                     break;
-                case Pro.GallaLor.MyEnum.DBType.QH360:
+                case DBType.QH360:
                     sourceFilePath = aQH360DataFilePath;
                     break;
-                case Pro.GallaLor.MyEnum.DBType.ConfigBaidu:
+                case DBType.ConfigBaidu:
                     {
                         sourceFilePath = aConfigFilePath;
                         break;
                     }
-                case Pro.GallaLor.MyEnum.DBType.ConfigQH360:
+                case DBType.ConfigQH360:
                     {
                         sourceFilePath = aConfigFilePath;
                         break;
                     }
-                case Pro.GallaLor.MyEnum.DBType.ConfigSogou:
+                case DBType.ConfigSogou:
                     {
                         sourceFilePath = aConfigFilePath;
                         break;
                     }
-                case Pro.GallaLor.MyEnum.DBType.Physical:
+                case DBType.Physical:
                     {
                         sourceFilePath = aBaiduDataReportFilePath;
                         break;
                     }
                 default:
-                    // Any other key type has no template, and GetSQLiteConnection then returns
-                    // null.
-                    return false;
+                    // Any other key type has no template: it starts as an empty database, whose
+                    // tables the code of its part creates.
+                    sourceFilePath = null;
+                    break;
+            }
+
+            if (sourceFilePath == null)
+            {
+                string emptyFilePath = GetDataBasePath(key);
+                if (File.Exists(emptyFilePath) == false || overwrite == true)
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(emptyFilePath));
+                    SQLiteConnection.CreateFile(emptyFilePath);
+                }
+                return true;
             }
 
             if (File.Exists(sourceFilePath) == false)

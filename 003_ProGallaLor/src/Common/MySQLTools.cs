@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Pro.GallaLor.MyEnum;
+using System.Globalization;
 using System.Data.SQLite;
 
-namespace Pro.GallaLor.Common
+namespace Pro.BidSqlite
 {
     /// <summary>
     /// Builds SQLite clause text. Filter values go into the parameter list, except for the Like,
@@ -28,8 +28,8 @@ namespace Pro.GallaLor.Common
 
         /// <summary>
         /// A sort's own TableName wins over the argument and drops any COLLATE. The value "null" in
-        /// any case means no table prefix at all. Order and Collate are written as their enum
-        /// names.
+        /// any case means no table prefix at all. Order and Collate are written as their SQL
+        /// words (OrderText, CollateText).
         /// </summary>
         public static string SortToString(string tablename, SqlSort sort)
         {
@@ -38,15 +38,15 @@ namespace Pro.GallaLor.Common
             if (!string.IsNullOrEmpty(sort.TableName))
             {
                 if (sort.TableName.ToLower().Equals("null"))
-                    return sort.ColumnName + " " + sort.Order.ToString();
-                return "[" + sort.TableName + "]." + sort.ColumnName + " " + sort.Order.ToString();
+                    return sort.ColumnName + " " + OrderText(sort.Order);
+                return "[" + sort.TableName + "]." + sort.ColumnName + " " + OrderText(sort.Order);
             }
             // The default Collate adds no clause. Any other enum name must match a collation
             // registered by RegisterFunction.
-            string pinyin = sort.Collate == default(Collate) ? "" : " COLLATE " + sort.Collate.ToString();
+            string pinyin = sort.Collate == default(Collate) ? "" : " COLLATE " + CollateText(sort.Collate);
             if (string.IsNullOrEmpty(tablename))
-                return sort.ColumnName + " " + pinyin + " " + sort.Order.ToString();
-            return "[" + tablename + "]." + sort.ColumnName + " " + pinyin + " " + sort.Order.ToString();
+                return sort.ColumnName + " " + pinyin + " " + OrderText(sort.Order);
+            return "[" + tablename + "]." + sort.ColumnName + " " + pinyin + " " + OrderText(sort.Order);
         }
 
         public static string SortToString(List<SqlSort> sorts)
@@ -247,7 +247,7 @@ namespace Pro.GallaLor.Common
             for (int i = 0; i < where.Count; i++)
             {
                 if (i > 0)
-                    sql.Append(where[i].Connection.ToString() + " ");
+                    sql.Append(ConnectionText(where[i].Connection) + " ");
                 string itableName = tablename;
                 if (!string.IsNullOrEmpty(where[i].TableName))
                     itableName = where[i].TableName;
@@ -297,6 +297,90 @@ namespace Pro.GallaLor.Common
                 return string.Empty;
             return "GROUP BY " + string.Join(",", group.ColumnName);
         }
+
+        /// <summary>
+        /// The SQL word of a join. The enum has several names per value, so its ToString can't be
+        /// written into the text.
+        /// </summary>
+        static string ConnectionText(ConnectionSign connection)
+        {
+            return connection == ConnectionSign.OR ? "OR" : "AND";
+        }
+
+        static string OrderText(Order order)
+        {
+            return order == Order.Desc ? "Desc" : "Asc";
+        }
+
+        /// <summary>
+        /// The collation name SQLite or RegisterFunction knows for each value.
+        /// </summary>
+        static string CollateText(Collate collate)
+        {
+            switch (collate)
+            {
+                case Collate.NoCase: return "NOCASE";
+                case Collate.RTrim: return "RTRIM";
+                case Collate.Binary: return "BINARY";
+                case Collate.Number: return "Number";
+                case Collate.PinYin: return "PinYin";
+                case Collate.Length: return "Length";
+                default: return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// A value written straight into the SQL text of a many-row insert: NULL, a number in the
+        /// invariant culture, 1/0 for bool, an enum as its number, a date in the ISO text that
+        /// System.Data.SQLite stores for a DateTime parameter, anything else quoted by ToSqlString.
+        /// </summary>
+        public static string GetSplicingStr(object value)
+        {
+            if (value == null || value == DBNull.Value)
+                return "NULL";
+            if (value is bool)
+                return (bool)value ? "1" : "0";
+            if (value is Enum)
+                return Convert.ToInt64(value).ToString(CultureInfo.InvariantCulture);
+            if (value is DateTime)
+                return "'" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture) + "'";
+            if ((value.GetType().IsPrimitive && !(value is char)) || value is decimal)
+                return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
+            return ToSqlString(value);
+        }
+
+        /// <summary>
+        /// The opening words of an insert for the given pattern.
+        /// </summary>
+        public static string GetInsertPatternStr(EInsertPattern pattern)
+        {
+            switch (pattern)
+            {
+                case EInsertPattern.InsertOrIgnore: return "INSERT OR IGNORE";
+                case EInsertPattern.InsertOrReplace: return "INSERT OR REPLACE";
+                default: return "INSERT";
+            }
+        }
+
+        /// <summary>
+        /// The table a data-access class writes: its class name without the leading D and a
+        /// trailing Base, so DBidKeywordRules gives BidKeywordRules.
+        /// </summary>
+        public static string GetTableName(Type dalType)
+        {
+            string name = dalType.Name;
+            if (name.EndsWith("Base") && name.Length > 4)
+                name = name.Substring(0, name.Length - 4);
+            if (name.Length > 1 && name[0] == 'D' && char.IsUpper(name[1]))
+                name = name.Substring(1);
+            return name;
+        }
+
+        /// <summary>
+        /// Condition text put straight after " where " ahead of another condition; it matches every
+        /// row and carries its own AND.
+        /// </summary>
+        public static string TimeWhere = " 1=1 AND ";
     }
     /// <summary>
     /// Collects fragments and joins them only in ToString. The RemoveLast overloads edit only the

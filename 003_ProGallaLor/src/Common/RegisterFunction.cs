@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Data.SQLite;
 
-namespace Pro.GallaLor.Common
+namespace Pro.Bidding.SQLite
 {
     /// <summary>
     /// 注册函数类

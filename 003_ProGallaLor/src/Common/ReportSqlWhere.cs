@@ -1,8 +1,10 @@
+using ColumnName = Pro.GallaLor.DalModel.Baidu.ColumnName;
 using System.Collections.Generic;
 using Pro.GallaLor.DalModel;
 using Pro.GallaLor.MyEnum;
 using Pro.GallaLor.Bll;
 using Pro.GallaLor.DalModel.Baidu;
+using Pro.BidSqlite;
 
 namespace Pro.GallaLor.Common
 {

@@ -1,7 +1,6 @@
 using System;
-using Pro.GallaLor.MyEnum;
 
-namespace Pro.GallaLor.Common
+namespace Pro.BidSqlite
 {
     /// <summary>
     /// Limit

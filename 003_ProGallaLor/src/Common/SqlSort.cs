@@ -1,6 +1,5 @@
-using Pro.GallaLor.MyEnum;
 
-namespace Pro.GallaLor.Common
+namespace Pro.BidSqlite
 {
     /// <summary>
     /// 排序对象

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using Pro.GallaLor.MyEnum;
 
-namespace Pro.GallaLor.Common
+namespace Pro.BidSqlite
 {
     /// <summary>
     /// lambda查询转SQL查询条件

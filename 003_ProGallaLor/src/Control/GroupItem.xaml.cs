@@ -1,4 +1,3 @@
-using Pro.GallaLor.ContentOperte;
 using Pro.GallaLor.Control.Component;
 using Pro.GallaLor.Control.PhyItems;
 using Pro.GallaLor.MyEnum;

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;
 using System.Text;
+using Pro.BidSqlite;
 
 namespace Pro.GallaLor.Dal
 {

@@ -1,3 +1,4 @@
+using ColumnName = Pro.GallaLor.DalModel.Baidu.ColumnName;
 using Pro.GallaLor.Common;
 using Pro.GallaLor.DalModel.Baidu;
 using System;
@@ -5,6 +6,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
+using Pro.BidSqlite;
 
 namespace Pro.GallaLor.Dal
 {

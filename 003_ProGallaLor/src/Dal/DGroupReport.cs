@@ -1,3 +1,4 @@
+using ColumnName = Pro.GallaLor.DalModel.Baidu.ColumnName;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -10,6 +11,7 @@ using Pro.GallaLor.Interface;
 using Pro.GallaLor.Common;
 using Pro.GallaLor.Log;
 using Pro.GallaLor.Model;
+using Pro.BidSqlite;
 
 namespace Pro.GallaLor.Dal
 {

@@ -1,3 +1,4 @@
+using ColumnName = Pro.GallaLor.DalModel.Baidu.ColumnName;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +10,7 @@ using Pro.GallaLor.DalModel.Baidu.ColumnName;
 using Pro.GallaLor.Model;
 using Pro.Common;
 using Pro.GallaLor.Log;
+using Pro.BidSqlite;
 namespace Pro.GallaLor.Dal
 {
     /// <summary>

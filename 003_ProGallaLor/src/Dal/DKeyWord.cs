@@ -15,6 +15,7 @@ using Pro.GallaLor.Model;
 using Pro.GallaLor.DalModel.Baidu;
 using Pro.GallaLor.DalModel.Baidu.ColumnName;
 using Pro.GallaLor.Log;
+using Pro.BidSqlite;
 
 namespace Pro.GallaLor.Dal
 {

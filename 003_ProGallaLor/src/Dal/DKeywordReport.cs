@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
+using Pro.BidSqlite;
 
 namespace Pro.GallaLor.Dal
 {

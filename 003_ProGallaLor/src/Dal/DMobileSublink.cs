@@ -6,6 +6,7 @@ using Pro.GallaLor.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Pro.BidSqlite;
 
 namespace Pro.GallaLor.Dal
 {

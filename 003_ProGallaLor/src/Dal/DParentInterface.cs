@@ -2,13 +2,15 @@ using Pro.GallaLor.Interface;
 using System.Data;
 using Pro.Common;
 using Pro.GallaLor.Common;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Dal
 {
     /// <summary>
     /// 父级的接口
     /// </summary>
-    public class DParentInterface:ManagerSqlite
+    public class DParentInterface:DBSqliteManager
     {
         /// <summary>
         /// 直接返回连接
@@ -38,7 +40,7 @@ namespace Pro.GallaLor.Dal
         /// <param name="command"></param>
         public void GetDbDataReader(ICommand command, IDbDataReaderCallBack callback)
         {
-            // Without a key, ManagerSqlite picks the database.
+            // Without a key, the command's own connection is used.
             GetSQLiteDataReader(command, callback);
         }
        /// <summary>

@@ -1,3 +1,4 @@
+using ColumnName = Pro.GallaLor.DalModel.Baidu.ColumnName;
 using Pro.GallaLor.DalModel.Baidu;
 using System;
 using System.Collections.Generic;
@@ -9,6 +10,7 @@ using System.Data.SQLite;
 using Pro.GallaLor.MyEnum;
 using Pro.GallaLor.Common;
 using Pro.GallaLor.Model;
+using Pro.BidSqlite;
 
 namespace Pro.GallaLor.Dal
 {

@@ -1,3 +1,4 @@
+using ColumnName = Pro.GallaLor.DalModel.Baidu.ColumnName;
 using Pro.Common;
 using Pro.GallaLor.Bll;
 using Pro.GallaLor.Common;
@@ -9,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SQLite;
+using Pro.BidSqlite;
 
 namespace Pro.GallaLor.Dal
 {

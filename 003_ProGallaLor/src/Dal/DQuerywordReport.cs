@@ -4,11 +4,9 @@ using System.Data.SQLite;
 using System.Linq;
 using Pro.GallaLor.Common;
 using Pro.GallaLor.DalModel;
-using Pro.GallaLor.Database;
-using Pro.GallaLor.DataMapper;
 using Pro.GallaLor.Interface;
 using Pro.GallaLor.Model;
-using Pro.GallaLor.Procotol;
+using Pro.BidSqlite;
 using EQuerywordReport = Pro.GallaLor.DalModel.Baidu.ColumnName.EQuerywordReport;
 
 namespace Pro.GallaLor.Dal
@@ -62,7 +60,7 @@ namespace Pro.GallaLor.Dal
 
             // Parameters are copied to an array so the returned command does not share the list
             // built in this method.
-            return new GallaLor.Common.ICommand { Connection = connection, SqlText = SqlText, Parameters = sqlParameters.ToArray() };
+            return new ICommand { Connection = connection, SqlText = SqlText, Parameters = sqlParameters.ToArray() };
         }
         #endregion
     }

@@ -4,11 +4,9 @@ using System.Data.SQLite;
 using System.Linq;
 using Pro.GallaLor.Common;
 using Pro.GallaLor.DalModel;
-using Pro.GallaLor.Database;
-using Pro.GallaLor.DataMapper;
 using Pro.GallaLor.Interface;
 using Pro.GallaLor.Model;
-using Pro.GallaLor.Procotol;
+using Pro.BidSqlite;
 using ERegionReport = Pro.GallaLor.DalModel.Baidu.ColumnName.ERegionReport;
 
 namespace Pro.GallaLor.Dal
@@ -59,7 +57,7 @@ namespace Pro.GallaLor.Dal
 
             // The command holds the caller's connection; opening, executing and disposing it are
             // left to the caller.
-            return new GallaLor.Common.ICommand { Connection = connection, SqlText = SqlText, Parameters = sqlParameters.ToArray() };
+            return new ICommand { Connection = connection, SqlText = SqlText, Parameters = sqlParameters.ToArray() };
         }
         #endregion
     }

@@ -1,3 +1,4 @@
+using ColumnName = Pro.GallaLor.DalModel.Baidu.ColumnName;
 using Pro.GallaLor.Common;
 using Pro.GallaLor.DalModel.Baidu;
 
@@ -7,6 +8,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
 using System.Windows;
+using Pro.BidSqlite;
 
 namespace Pro.GallaLor.Dal
 {

@@ -1,6 +1,8 @@
 using System.Data;
 using System.Data.Common;
 using Pro.GallaLor.Common;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Interface
 {

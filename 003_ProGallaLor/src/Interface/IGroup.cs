@@ -8,6 +8,8 @@ using Pro.GallaLor.DalModel.Baidu.ColumnName;
 using System.Data.Common;
 using System.Data;
 using Pro.GallaLor.Common;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Interface
 {

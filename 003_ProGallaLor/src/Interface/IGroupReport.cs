@@ -6,6 +6,8 @@ using Pro.GallaLor.Common;
 using Pro.GallaLor.DalModel.Baidu;
 using Pro.GallaLor.Model;
 using Pro.GallaLor.DalModel.Baidu.ColumnName;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Interface
 {

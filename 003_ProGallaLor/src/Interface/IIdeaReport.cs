@@ -3,6 +3,8 @@ using Pro.GallaLor.Bll;
 using Pro.GallaLor.Common;
 using Pro.GallaLor.DalModel.Baidu;
 using Pro.GallaLor.DalModel.Baidu.ColumnName;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Interface
 {

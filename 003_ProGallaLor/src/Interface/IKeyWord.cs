@@ -5,6 +5,8 @@ using Pro.GallaLor.Model;
 using System.Data.Common;
 using Pro.GallaLor.Common;
 using System.Data;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Interface
 {

@@ -2,6 +2,8 @@ using Pro.GallaLor.DalModel.Baidu;
 using Pro.GallaLor.Model;
 using System.Data.Common;
 using Pro.GallaLor.Common;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Interface
 {

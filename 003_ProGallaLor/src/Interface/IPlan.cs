@@ -4,6 +4,8 @@ using Pro.GallaLor.Model;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Interface
 {

@@ -4,6 +4,8 @@ using Pro.GallaLor.Model;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Interface
 {

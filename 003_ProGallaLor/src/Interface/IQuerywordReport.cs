@@ -1,6 +1,8 @@
 using System.Data.Common;
 using Pro.GallaLor.Model;
 using Pro.GallaLor.Common;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Interface
 {

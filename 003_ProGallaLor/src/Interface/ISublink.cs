@@ -4,6 +4,8 @@ using Pro.GallaLor.DalModel.Baidu.ColumnName;
 using System.Data.Common;
 using Pro.GallaLor.Common;
 using System.Data;
+using Pro.BidSqlite;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Interface
 {

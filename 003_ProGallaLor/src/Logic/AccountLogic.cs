@@ -1,14 +1,12 @@
-using LumenWorks.Framework.IO.Csv;
 using Pro.API.Baidu.Model;
 using Pro.GallaLor.Bll;
 using Pro.GallaLor.Common;
 using Pro.GallaLor.DalModel.Baidu;
-using Pro.GallaLor.Db;
-using Pro.GallaLor.FileHelper;
 using Pro.GallaLor.Log;
 using Pro.GallaLor.Model;
 using System;
 using System.Collections.Generic;
+using Pro.Bidding.SQLite;
 namespace Pro.GallaLor.Logic
 {
     /// <summary>
@@ -42,7 +40,7 @@ namespace Pro.GallaLor.Logic
             // itself.
             DBKey key = new DBKey();
             key.Key = MyClass.GetCurrentItem().AccountID;
-            key.Type = MyEnum.DBType.Physical;
+            key.Type = DBType.Physical;
             List<MOfflineTime> data = BAccount.GetOfflineTime(key);
             return data;
         }
@@ -54,7 +52,7 @@ namespace Pro.GallaLor.Logic
         {
             DBKey key = new DBKey();
             key.Key = MyClass.GetCurrentItem().AccountID;
-            key.Type = MyEnum.DBType.Physical;
+            key.Type = DBType.Physical;
             double cost = BAccountReport.GetAvgCost(key, report);
             return cost;
         }
@@ -66,7 +64,7 @@ namespace Pro.GallaLor.Logic
         {
             DBKey key = new DBKey();
             key.Key = MyClass.GetCurrentItem().AccountID;
-            key.Type = MyEnum.DBType.Physical;
+            key.Type = DBType.Physical;
             double cost = BAccountReport.GetMaxCost(key, report);
             return cost;
         }
@@ -77,7 +75,7 @@ namespace Pro.GallaLor.Logic
         {
             DBKey key = new DBKey();
             key.Key = MyClass.GetCurrentItem().AccountID;
-            key.Type = MyEnum.DBType.Physical;
+            key.Type = DBType.Physical;
             int impression = BAccountReport.GetSumImpression(key, report);
             return impression;
         }
@@ -89,7 +87,7 @@ namespace Pro.GallaLor.Logic
         {
             DBKey key = new DBKey();
             key.Key = MyClass.GetCurrentItem().AccountID;
-            key.Type = MyEnum.DBType.Physical;
+            key.Type = DBType.Physical;
             MAccount account = BAccount.GetMAccount(key);
             return account;
         }

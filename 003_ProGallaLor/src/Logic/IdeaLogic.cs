@@ -4,6 +4,7 @@ using Pro.GallaLor.Log;
 using Pro.GallaLor.Model;
 using System;
 using System.Collections.Generic;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Logic
 {
@@ -26,7 +27,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BIdea.GetSumIdea(key);
@@ -37,7 +38,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BIdea.GetSumPauseIdea(key);
@@ -48,7 +49,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BIdea.GetSumNoPromoteIdea(key);
@@ -59,7 +60,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BIdea.GetSumNoSearchIdea(key);
@@ -70,7 +71,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var numlist = BIdea.GetListNoPromoteIdea(key);
@@ -82,7 +83,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var numlist = BIdea.GetListPauseIdea(key);
@@ -93,7 +94,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var numlist = BIdea.GetListNoSearchIdea(key);

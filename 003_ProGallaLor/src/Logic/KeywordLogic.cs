@@ -4,6 +4,7 @@ using Pro.GallaLor.Log;
 using Pro.GallaLor.Model;
 using System;
 using System.Collections.Generic;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Logic
 {
@@ -26,7 +27,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BKeyword.GetSumKeyword(key);
@@ -37,7 +38,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BKeyword.GetSumPauseKeyword(key);
@@ -48,7 +49,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BKeyword.GetSumRepeatKeyword(key);
@@ -59,7 +60,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BKeyword.GetSumNoPromoteKeyword(key);
@@ -70,7 +71,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BKeyword.GetSumNoSearchKeyword(key);
@@ -81,7 +82,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BKeyword.GetSumLessSearchKeyword(key);
@@ -92,7 +93,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BKeyword.GetSumNoQualityKeyword(key);
@@ -103,7 +104,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var num = BKeyword.GetSumLowQualityKeyword(key);
@@ -119,7 +120,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var numlist = BKeyword.GetListRepeatKeyword(key);
@@ -131,7 +132,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var numlist = BKeyword.GetListNoPromoteKeyword(key);
@@ -143,7 +144,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var numlist = BKeyword.GetListPauseKeyword(key);
@@ -155,7 +156,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var numlist = BKeyword.GetListNoSearchKeyword(key);
@@ -166,7 +167,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var numlist = BKeyword.GetListLessSearchKeyword(key);
@@ -182,7 +183,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var numlist = BKeyword.GetListNoQualityKeyword(key);
@@ -193,7 +194,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey
             {
                 Key = MyClass.GetCurrentItem().AccountID,
-                Type = MyEnum.DBType.Physical
+                Type = DBType.Physical
             };
 
             var numlist = BKeyword.GetListLessQualityKeyword(key);

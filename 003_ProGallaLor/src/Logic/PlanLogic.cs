@@ -6,6 +6,7 @@ using Pro.GallaLor.Log;
 using Pro.GallaLor.Model;
 using Pro.GallaLor.MyEnum;
 using Pro.GallaLor.Bll;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Logic
 {

@@ -1,6 +1,6 @@
 using Pro.Common.Attributes;
 
-namespace Pro.GallaLor.MyEnum
+namespace Pro.BidSqlite
 {
     /// <summary>
     /// Kind of access a caller asks for; None means none requested.

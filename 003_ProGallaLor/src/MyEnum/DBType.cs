@@ -1,6 +1,6 @@
 using Pro.Common.Attributes;
 
-namespace Pro.GallaLor.MyEnum
+namespace Pro.Bidding.SQLite
 {
     /// <summary>
     /// Names which database a connection key points to; order sets the numeric values, so add only
@@ -34,6 +34,16 @@ namespace Pro.GallaLor.MyEnum
         QH360Report,
         QH360ReportFile,
         QH360ReportAccount,
-        Physical
+        Physical,
+
+        // The databases the bidding parts open.
+        API, Account, AccountDB, AccountId, BID_REPORT, BaiduArea, Bid, BidDB, BidFlowTemp, BidKeywordRules,
+        BidQH360, BidRule, BidSogou, BidTask, BidTaskRecord, Bid_Accountadd, Bid投标, Camps, Cloud,
+        ConfigDatabase, DB_SMALLINT, DirSys, FileTemp, JobsDatebase, KT_KEYWRODPLAN, KUGOU_PASSENGER, Keyword,
+        KeywordStrategyLogDayConvReportDB, MBidSougouAccountDB, MK, Media, MoreIndexBidRankDB, Mysql,
+        NewReport, OBS, PC, Plan, Pro, Profile, RemoteServer, Report, ReportDB, SQLite, SogouClientSQLite,
+        SoulType, Sqlite, SqliteDB, System, TRAFFIC_KEYWORD_DAY_REPORT, Table, TaskDB, TaskRecordIndex,
+        TeamDatas, Unit, User, UserData, UserId, WDWSXAPR, proConfig, public_user, sogou, 小鹿城市主域, 提单中心, 搜狗,
+        日志账号, 用户表
     }
 }

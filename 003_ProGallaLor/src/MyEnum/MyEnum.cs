@@ -1,4 +1,5 @@
 using System;
+using Pro.Common;
 using Pro.Common.Attributes;
 
 namespace Pro.GallaLor.MyEnum
@@ -1125,10 +1126,14 @@ namespace Pro.GallaLor.MyEnum
         }
     }
 
+}
+
+namespace Pro.Model.Enum
+{
     /// <summary>
     /// 树节点
     /// </summary>
-    public class TreeEnum
+    public partial class TreeEnum
     {
         /// <summary>
         /// 错误类别
@@ -1155,7 +1160,9 @@ namespace Pro.GallaLor.MyEnum
             Add = 1,       //新增
             Update = 2,    //修改
             Delete = 3,    //删除
-            Conflict = 5   //冲突
+            Conflict = 5,  //冲突
+            NoChildrenIsOpend = 100, //展开时没有子节点
+            Null = None
         };
 
         /// <summary>
@@ -1170,7 +1177,19 @@ namespace Pro.GallaLor.MyEnum
             [AttachBinderData("暂停")]
             Status_Pause = 1,
             [AttachBinderData("启用")]
-            Status_Enabled = 0
+            Status_Enabled = 0,
+            [AttachBinderData("暂停")]
+            Pause = Status_Pause,
+            [AttachBinderData("暂停")]
+            pause = Status_Pause,
+            [AttachBinderData("暂停")]
+            UnEnable = Status_Pause,
+            [AttachBinderData("启用")]
+            Enable = Status_Enabled,
+            [AttachBinderData("启用")]
+            normal = Status_Enabled,
+            [AttachBinderData("启用")]
+            Begin = Status_Enabled
         }
     }
 }

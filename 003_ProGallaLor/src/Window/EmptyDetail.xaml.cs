@@ -6,7 +6,7 @@ using System.Windows.Documents;
 using System.Windows.Threading;
 using Pro.ProjectInterfaces;
 using Pro.GallaLor.Layer;
-using Pro.GallaLor.Logic.LCenter;
+using static Pro.GallaLor.Logic.LCenter;
 using Pro.GallaLor.Model;
 using Pro.GallaLor.MyEnum;
 

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using Pro.ProjectInterfaces;
 using Pro.GallaLor.Layer;
-using Pro.GallaLor.Logic.LCenter;
+using static Pro.GallaLor.Logic.LCenter;
 using Pro.GallaLor.Model;
 using Pro.GallaLor.MyEnum;
 

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Windows;
 using Pro.GallaLor.Layer;
 using System.Windows.Documents;
-using Pro.GallaLor.Logic.LCenter;
+using static Pro.GallaLor.Logic.LCenter;
 using Pro.GallaLor.MyEnum;
 using Pro.GallaLor.Model;
 

@@ -1,5 +1,5 @@
 using Pro.GallaLor.Layer;
-using Pro.GallaLor.Logic.LCenter;
+using static Pro.GallaLor.Logic.LCenter;
 using Pro.GallaLor.Model;
 using Pro.GallaLor.MyEnum;
 using Pro.ProjectInterfaces;

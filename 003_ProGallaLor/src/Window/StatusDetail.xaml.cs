@@ -1,10 +1,8 @@
 using MelriRio;
-using Pro.Extensions;
 using Pro.GallaLor.Layer;
-using Pro.GallaLor.Logic.LCenter;
+using static Pro.GallaLor.Logic.LCenter;
 using Pro.GallaLor.Model;
 using Pro.GallaLor.MyEnum;
-using Pro.GallaLor.Task;
 using Pro.ProjectInterfaces;
 using System;
 using System.Collections.Generic;

@@ -60,6 +60,16 @@ namespace Pro.Bidding.BidEnum
         /// <summary>
         /// 升价遇到最低限价处理方式
         /// </summary>
-        MinBidType
+        MinBidType,
+        // Other names the parts use.
+        提单中心超词竞价,
+        提单中心超词竞价24,
+        Top,
+        Right,
+        Bottom,
+        提单中心_搜索结果页第1位_显示指定名次,
+        RankTarget,
+        KeywordRanking,
+        TimeInterval
     }
 }

@@ -21,6 +21,14 @@ namespace Pro.Bidding.BidEnum
         /// 列头标题文本搜索
         /// </summary>
         ColumnHeaderSearch=3,
+        // Other names the parts use.
+        Text,
+        Template,
+        FilterType,
+        SearchType,
+        BidKeywordData,
+        AdvanceFilter,
+        HeaderType
     }
     
 }

@@ -10,6 +10,7 @@ using Pro.Common;
 using Pro.Bidding.Model.Algorithm;
 namespace Pro.Bidding.BidHandler
 {
+    using BidEnum = Pro.Bidding.Enum.BidEnum;
     /// <summary>
     /// 处理
     /// 分析每次出价之后的排名前后
@@ -131,7 +132,7 @@ namespace Pro.Bidding.BidHandler
                     if (endMark.Price > runTask.Rule.MinBid)
                     {
                         MRecordLog entItemRecord = getLogModel(runTask, endMark, mMeAdPostionItem2);
-                        mRecordLogs.Add(secRecord);
+                        mRecordLogs.Add(entItemRecord);
                     }
                 }
                 else if (firstPostion.Price < stopPrice)
@@ -164,7 +165,7 @@ namespace Pro.Bidding.BidHandler
                     if (endMark.Price < runTask.Rule.MaxBid)
                     {
                         MRecordLog mrecord = getLogModel(runTask, endMark, mItem2);
-                        mRecordLogs.Add(lastrecord);
+                        mRecordLogs.Add(mrecord);
                     }
                 }
                 //同时满足这两个条件，8，8，说明已经达到成功

@@ -232,7 +232,7 @@ namespace Pro.Bidding.BidHandler
                             {
                                 status = ECompleteStatus.Succeed;
                             }
-                            else if(MRunTask.Rule.Strategy == EBidStrategy.Optimal && MRunTask.Rule.RuleMinTargetPostion.ComparePostion(MRunTask.CurrentADPostion) > 0)
+                            else if(MRunTask.Rule.Strategy == EBiddingRulesStrategy.OptimalRanking && MRunTask.Rule.RuleMinTargetPostion.ComparePostion(MRunTask.CurrentADPostion) > 0)
                             {
                                 status = ECompleteStatus.MaxBidBestRank;
                             }

@@ -5,6 +5,7 @@ using System;
 
 namespace Pro.Bidding.Model
 {
+    using BidEnum = Pro.Bidding.Enum.BidEnum;
     /// <summary>
     /// A bid rule for one keyword and device, limited to a daily time window. RuleTimeIntervals
     /// holds the windows used to schedule the next change.

@@ -2,6 +2,7 @@ using Pro.Bidding.Enum;
 
 namespace Pro.Bidding.Model
 {
+    using BidEnum = Pro.Bidding.Enum.BidEnum;
     /// <summary>
     /// 对手排名模型
     /// </summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using AccountQueueSessions;
 using Pro.BidQH360.BidManager.Model;
-using App.Runtime;
 namespace AccountQueueSessions
 {
     /// <summary>

@@ -7,26 +7,20 @@ using Pro.Bidding.Model.Parameter;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.Model;
 using Pro.Bidding.Enum;
-using Privonex.qh360api.Api;
-using Privonex.qh360api.Model;
-using Privonex.qh360api.Common;
+using Jwsem.qh360api.Api;
+using Jwsem.qh360api.Model;
+using Jwsem.qh360api.Common;
 using System.Net;
-using Pro.Bidding.BidManager;
-using Pro.Bidding.Model.Kernel.Enum;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.Common.BidOperation;
 using Pro.BidQH360.Enum;
-using Pro.Bidding.Model.Kernel;
-using Pro.Bidding.BidManager.filter;
 using Pro.Common;
 using Pro.BidQH360.BidManager.Model;
 using Pro.BidQH360.BidManager.Enum;
-using Pro.BidQH360.AccountManager.AccountToken;
 using Pro.BidQH360.BidManager;
-using Pro.BidQH360.BidManager.Operation;
 using static Pro.Bidding.Enum.BidEnum;
 using static Pro.BidQH360.Enum.QH360Enum;
-using static Privonex.qh360api.Model.MKeywordInfo;
+using static Jwsem.qh360api.Model.MKeywordInfo;
 
 namespace Pro.BidQH360.BidInstance
 {
@@ -58,7 +52,7 @@ namespace Pro.BidQH360.BidInstance
                 if (bidStatus != ECompleteStatus.QH360_Complete_Ok) return bidStatus;
                 // The region code is looked up as a string. A code with no entry stops the lookup
                 // here, before any queue request is made.
-                MRegionCodeItem regionCodeItem = Privonex.qh360api.Common.RegionBiddingManager.GetRegionItemByCode(paraWebAdPostion.RegionCode.ToString());
+                MRegionCodeItem regionCodeItem = Jwsem.qh360api.Common.RegionBiddingManager.GetRegionItemByCode(paraWebAdPostion.RegionCode.ToString());
                 if (paraWebAdPostion.MCancle.IsCancle) return ECompleteStatus.QH360_Complete_Cancle;
                 if (regionCodeItem == null)
                 {

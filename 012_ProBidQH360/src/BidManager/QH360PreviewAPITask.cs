@@ -7,7 +7,6 @@ using Pro.QH360API.Common;
 using Pro.BidQH360.Common;
 using Pro.Bidding.Model;
 using Pro.QH360API.Model.Response.ToolResponse;
-using Pro.BidQH360.BidManager.QueueTask;
 using Pro.BidQH360.BidManager.Model;
 using Pro.BidQH360.BidManager.Enum;
 using Pro.Bidding.Enum;

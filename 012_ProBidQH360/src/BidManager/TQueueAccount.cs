@@ -9,14 +9,9 @@ using System.Windows;
 using Pro.Bidding.Enum;
 using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.BidManager.Model;
-using Pro.BidQH360.BidManager.Utils;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.Model.Config;
 using Pro.Common;
-using Pro.PlatformQH360.Enum;
-using Pro.PlatformQH360.Model;
-using Pro.PlatformQH360.Platform;
-using Pro.QH360BidAPI.Common;
 using ReLoginParams = System.Collections.Generic.Dictionary<string, object>;
 #endregion
 

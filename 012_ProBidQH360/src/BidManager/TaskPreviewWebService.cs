@@ -1,4 +1,3 @@
-using Jw.Common.HttpRequest;
 using Jwsem.Loginweb.LoginQH360.QH360Services;
 using Jwsem.Loginweb.LoginQH360.QH360Services.Model;
 using Jwsem.Loginweb.LoginQH360.QH360Services.SDK;
@@ -6,12 +5,9 @@ using log4net;
 using log4net.Repository;
 using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Common.BidQH360Log;
 using Pro.BidQH360.Platform;
 using Pro.Bidding;
-using Pro.Bidding.DataTask;
 using Pro.Bidding.Enum;
-using Pro.Bidding.Function;
 using Pro.Common;
 using Pro.DBSqlite;
 using System;

@@ -9,8 +9,6 @@ using System.Data.SQLite;
 using System.Management;
 using System.Runtime.CompilerServices;
 using DatabaseLogging;
-using Resources;
-using App.Runtime;
 namespace DatabaseLogging
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 namespace LinkedQueues {
-    using Umq5gh2dpJmaPhag2k;
     /// <summary>
     /// Only AddFirst, AddLast and Clear lock syncRoot. Reads, lookups and removals take no lock, so
     /// callers must keep them from running alongside adds.

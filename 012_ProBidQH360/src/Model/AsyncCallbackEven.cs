@@ -1,4 +1,3 @@
-using Pro.Bidding.ModelPG.PurchaserJW_QH360;
 
 namespace Pro.BidQH360.Model
 {

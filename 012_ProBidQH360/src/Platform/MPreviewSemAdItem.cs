@@ -1,4 +1,3 @@
-using Pro.BidQH360.Platform.Enum;
 using System;
 
 namespace Pro.BidQH360.Platform

@@ -1,18 +1,13 @@
 using System;
-using DM.Comp.MQ.Core.Message;
-using DM.Comp.MQ.Core.Serialization;
 using Jw.Control.IPC;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.Model.MQ;
 using Pro.BidQH360;
 using Pro.Common;
-using Pro.Common.PackageUpdate.IPC;
 using Jwsem.MainSDK.V2.MyModels.User;
 using Jwsem.MainSDK.V2;
-using Pro.BidQH360.Comp.AccountManager;
 using Jw.Common;
-using Jw.Common.Logging;
 using Pro.BidQH360.AccountManager;
 
 

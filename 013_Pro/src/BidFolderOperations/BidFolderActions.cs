@@ -1,23 +1,14 @@
 using Pro.Bidding.Enum;
 using Pro.Bidding.SQLite;
-using Pro.BidTORROVIK.Bll.BidData;
-using Pro.BidTORROVIK.Bll.SQLite_Data;
 using Pro.BidTORROVIK.Client.BidSystem;
-using Pro.BidTORROVIK.Client.Common;
-using Pro.BidTORROVIK.Client.BidKeyword;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Pro.BidTORROVIK.Common;
 using Pro.BidTORROVIK.Client;
 using Pro.Bidding.Common;
-using Pro.BidTORROVIK.Client.BidKeyword.Editor;
 using System.Threading;
-using Pro.BidTORROVIK.Client.Controls.ProgressBar;
-using Pro.BidTORROVIK.Client.ExControls.Windows;
 using System.Windows.Controls;
-using Pro.BidTORROVIK.Client.BidMark;
 
 namespace BidFolderOperations
 {

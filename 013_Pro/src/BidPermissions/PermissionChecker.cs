@@ -2,10 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using BidFolderOperations;
 using Pro.BidTORROVIK.Client;
-using Pro.BidTORROVIK.Common;
-using Pro.BidTORROVIK.Client.Common;
 using Pro.BidTORROVIK.Client.BidSystem;
-using Pro.BidTORROVIK.Client.BidKeyword;
 using System.Windows;
 using Pro.Bidding.Enum;
 

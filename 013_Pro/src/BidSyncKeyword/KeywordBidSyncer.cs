@@ -1,4 +1,4 @@
-using Privonex.MainSDK.V2;
+using Jwsem.MainSDK.V2;
 using Pro.Bidding.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.Client.Common;
@@ -17,7 +17,6 @@ using Pro.QH360API.Services;
 using System.Windows;
 using Pro.BidSqlite;
 using Pro.QH360API.Model.Response.ReportResponse;
-using Pro.BidQH360.Common.QH360UserBiz;
 using Pro.BidQH360.Client.ExControls.Windows;
 
 namespace BidSyncKeyword

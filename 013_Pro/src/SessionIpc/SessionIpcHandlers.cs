@@ -1,5 +1,3 @@
-using DM.Comp.MQ.Core.Message;
-using DM.Comp.MQ.Core.Serialization;
 using Jw.Control.IPC;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;

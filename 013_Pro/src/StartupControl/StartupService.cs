@@ -1,12 +1,11 @@
 using System;
-using Privonex.IPCSDK.V2.IpcClient.Request;
-using Privonex.IPCSDK.V2.Model;
-using Privonex.IPCSDK.V2.Model.Soft;
-using Privonex.MainSDK.V2;
+using Jwsem.IPCSDK.V2.IpcClient.Request;
+using Jwsem.IPCSDK.V2.Model;
+using Jwsem.IPCSDK.V2.Model.Soft;
+using Jwsem.MainSDK.V2;
 using Pro.BidQH360.Client;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
-using s9bl96UpsIislVdlqM1;
 
 namespace StartupControl
 {
@@ -20,7 +19,7 @@ namespace StartupControl
 				reqAppLoadComplete.Handle = handle;
 				reqAppLoadComplete.Result = result;
 				ReqAppLoadComplete reqAppLoadComplete2 = reqAppLoadComplete;
-				Privonex.IPCSDK.V2.IpcClient.Request.Soft.AppLoadComplete(reqAppLoadComplete2);
+				Jwsem.IPCSDK.V2.IpcClient.Request.Soft.AppLoadComplete(reqAppLoadComplete2);
 			}
 			catch (Exception ex)
 			{
@@ -32,7 +31,7 @@ namespace StartupControl
 		{
 			try
 			{
-				Privonex.IPCSDK.V2.IpcClient.Request.Soft.BindingGuest();
+				Jwsem.IPCSDK.V2.IpcClient.Request.Soft.BindingGuest();
 			}
 			catch (Exception ex)
 			{
@@ -47,7 +46,7 @@ namespace StartupControl
 				ReqAddStartup reqAddStartup = new ReqAddStartup();
 				reqAddStartup.Product = EProduct.QH360Bid;
 				ReqAddStartup reqAddStartup2 = reqAddStartup;
-				Privonex.IPCSDK.V2.IpcClient.Request.Soft.AddStartup(reqAddStartup2);
+				Jwsem.IPCSDK.V2.IpcClient.Request.Soft.AddStartup(reqAddStartup2);
 			}
 			catch (Exception ex)
 			{
@@ -62,7 +61,7 @@ namespace StartupControl
 				ReqDeleteStartup reqDeleteStartup = new ReqDeleteStartup();
 				reqDeleteStartup.Product = EProduct.QH360Bid;
 				ReqDeleteStartup reqDeleteStartup2 = reqDeleteStartup;
-				Privonex.IPCSDK.V2.IpcClient.Request.Soft.DeleteStartup(reqDeleteStartup2);
+				Jwsem.IPCSDK.V2.IpcClient.Request.Soft.DeleteStartup(reqDeleteStartup2);
 			}
 			catch (Exception ex)
 			{
@@ -77,14 +76,14 @@ namespace StartupControl
 				ReqCheckIsStartup reqCheckIsStartup = new ReqCheckIsStartup();
 				reqCheckIsStartup.Product = EProduct.QH360Bid;
 				ReqCheckIsStartup reqCheckIsStartup2 = reqCheckIsStartup;
-				return Privonex.IPCSDK.V2.IpcClient.Request.Soft.CheckIsStartup(reqCheckIsStartup2, 0);
+				return Jwsem.IPCSDK.V2.IpcClient.Request.Soft.CheckIsStartup(reqCheckIsStartup2, 0);
 			}
 			catch (Exception ex)
 			{
 				BidQH360ClientLog.Client.Print.Error(ResourceStrings.lSfghEuWTu(150), ex);
 				return new IpcResult<ResCheckIsStartup>
 				{
-					Status = Privonex.IPC.Enums.EIpcStatus.NonentityService
+					Status = Jwsem.IPC.Enums.EIpcStatus.NonentityService
 				};
 			}
 		}
@@ -96,7 +95,7 @@ namespace StartupControl
 				ReqAddAutoRun reqAddAutoRun = new ReqAddAutoRun();
 				reqAddAutoRun.Product = EProduct.QH360Bid;
 				ReqAddAutoRun reqAddAutoRun2 = reqAddAutoRun;
-				Privonex.IPCSDK.V2.IpcClient.Request.Soft.AddAutoRun(reqAddAutoRun2);
+				Jwsem.IPCSDK.V2.IpcClient.Request.Soft.AddAutoRun(reqAddAutoRun2);
 			}
 			catch (Exception ex)
 			{
@@ -111,7 +110,7 @@ namespace StartupControl
 				ReqDeleteAutoRun reqDeleteAutoRun = new ReqDeleteAutoRun();
 				reqDeleteAutoRun.Product = EProduct.QH360Bid;
 				ReqDeleteAutoRun reqDeleteAutoRun2 = reqDeleteAutoRun;
-				Privonex.IPCSDK.V2.IpcClient.Request.Soft.DeleteAutoRun(reqDeleteAutoRun2);
+				Jwsem.IPCSDK.V2.IpcClient.Request.Soft.DeleteAutoRun(reqDeleteAutoRun2);
 			}
 			catch (Exception ex)
 			{
@@ -126,14 +125,14 @@ namespace StartupControl
 				ReqCheckIsAutoRun reqCheckIsAutoRun = new ReqCheckIsAutoRun();
 				reqCheckIsAutoRun.Product = EProduct.QH360Bid;
 				ReqCheckIsAutoRun reqCheckIsAutoRun2 = reqCheckIsAutoRun;
-				return Privonex.IPCSDK.V2.IpcClient.Request.Soft.CheckIsAutoRun(reqCheckIsAutoRun2, 0);
+				return Jwsem.IPCSDK.V2.IpcClient.Request.Soft.CheckIsAutoRun(reqCheckIsAutoRun2, 0);
 			}
 			catch (Exception ex)
 			{
 				BidQH360ClientLog.Client.Print.Error(ResourceStrings.lSfghEuWTu(236), ex);
 				return new IpcResult<ResCheckIsAutoRun>
 				{
-					Status = Privonex.IPC.Enums.EIpcStatus.NonentityService
+					Status = Jwsem.IPC.Enums.EIpcStatus.NonentityService
 				};
 			}
 		}
@@ -142,7 +141,7 @@ namespace StartupControl
 		{
 			try
 			{
-				Privonex.IPCSDK.V2.IpcClient.Request.Soft.Activated();
+				Jwsem.IPCSDK.V2.IpcClient.Request.Soft.Activated();
 			}
 			catch (Exception ex)
 			{

@@ -1,19 +1,13 @@
-using DM.Comp.MQ.Core.Message;
-using DM.Comp.MQ.Core.Serialization;
 using Jw.Control.IPC;
 using Jw.Common;
-using Jw.Common.Logging;
 using Jwsem.MainSDK.V2;
 using Jwsem.MainSDK.V2.MyModels.User;
 using Jwsem.MQSDK;
 using Pro.BidQH360.AccountManager;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Comp.AccountManager;
-using Pro.BidQH360.Comp.IPC;
 using Pro.BidQH360.Model.MQ;
 using Pro.Common;
-using Pro.Common.PackageUpdate.IPC;
 using System;
 using System.Windows;
 

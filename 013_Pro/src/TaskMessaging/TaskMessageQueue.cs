@@ -5,15 +5,14 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
-using Privonex.MainSDK.V2;
-using Privonex.MQSDK.CustomMsg;
-using Privonex.MQSDK.Model.Response;
+using Jwsem.MainSDK.V2;
+using Jwsem.MQSDK.CustomMsg;
+using Jwsem.MQSDK.Model.Response;
 using Pro.BidQH360.Client;
 using Pro.BidQH360.Common;
 using Pro.Common;
 using Pro.Common.HttpRequest;
 using Pro.Common.HttpRequest.Enum;
-using s9bl96UpsIislVdlqM1;
 
 namespace TaskMessaging
 {

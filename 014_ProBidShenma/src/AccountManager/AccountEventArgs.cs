@@ -1,4 +1,3 @@
-using Pro.Bidding.Model.Common;
 using System;
 
 namespace Pro.BidShenma.AccountManager

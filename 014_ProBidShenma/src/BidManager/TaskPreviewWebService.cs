@@ -2,9 +2,8 @@ using System;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Common.BidOperation;
 using BidShenmaLog = Pro.BidShenma.Common.BidShenmaLog;
-using Privonex.Loginweb.LoginShenma.ShenmaServices.SDK;
-using Privonex.Loginweb.LoginShenma.ShenmaServices.Model;
-using Privonex.PreviewOperation;
+using Jwsem.Loginweb.LoginShenma.ShenmaServices.SDK;
+using Jwsem.Loginweb.LoginShenma.ShenmaServices.Model;
 
 namespace Pro.BidShenma.BidManager
 {
@@ -76,7 +75,7 @@ namespace Pro.BidShenma.BidManager
 
                 // An expired login clears earlier results so callers never read stale data from a
                 // previous run.
-                if (result.State == Prilarix.Common.HttpRequest.EWebStatus.CookieExpire)
+                if (result.State == Jw.Common.HttpRequest.EWebStatus.CookieExpire)
                 {                    
                     body.GetData().ResultHtml = string.Empty;
                     body.GetData().ResultBean = null;
@@ -85,7 +84,7 @@ namespace Pro.BidShenma.BidManager
                     return;
                 }
 
-                if (result.State == Prilarix.Common.HttpRequest.EWebStatus.NotFoundHtml)
+                if (result.State == Jw.Common.HttpRequest.EWebStatus.NotFoundHtml)
                 {
                     body.GetData().ResultHtml = string.Empty;
                     body.GetData().ResultBean = null;
@@ -95,7 +94,7 @@ namespace Pro.BidShenma.BidManager
 
                 // Pages shorter than 1024 characters are treated as unusable. The two-second pause
                 // slows repeated requests after a bad response.
-                if (result.State != Prilarix.Common.HttpRequest.EWebStatus.OK || string.IsNullOrEmpty(result.Html) || result.Html.Length < 1024)
+                if (result.State != Jw.Common.HttpRequest.EWebStatus.OK || string.IsNullOrEmpty(result.Html) || result.Html.Length < 1024)
                 {
                     body.GetData().ResultHtml = string.Empty;
                     body.GetData().ResultBean = null;

@@ -1,7 +1,6 @@
-using Prilarix.Common;
+using Jw.Common;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Common;
-using Pro.BidShenma.Common.BidShenmaLog;
 using Pro.BidShenma.DBFactory.Model.BidData;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
@@ -9,6 +8,7 @@ using Pro.Bidding.SQLite;
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.BidManager
 {

@@ -209,10 +209,10 @@ namespace Pro.BidShenma.Bll
                     KeywordID = data.KeywordId.GetValueOrDefault(),
                     Keyword = data.Keyword,
                     Visiturl = data.DestinationUrl,
-                    Pause = (Pro.BidShenma.Enum.ShenmaEnum.PauseStatus)((data.Pause.GetValueOrDefault()) ? 1 : 0),
-                    OnlineStatus = (data.Status.GetValueOrDefault() == 1 ? Pro.BidShenma.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Auditing :
-                    data.Status.GetValueOrDefault() == 2 ? Pro.BidShenma.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Reject :
-                    data.Status.GetValueOrDefault() == 7 ? Pro.BidShenma.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Effective : Pro.BidShenma.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Pause
+                    Pause = (Pro.BidShenma.BidManager.Enum.ShenmaEnum.PauseStatus)((data.Pause.GetValueOrDefault()) ? 1 : 0),
+                    OnlineStatus = (data.Status.GetValueOrDefault() == 1 ? Pro.BidShenma.BidManager.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Auditing :
+                    data.Status.GetValueOrDefault() == 2 ? Pro.BidShenma.BidManager.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Reject :
+                    data.Status.GetValueOrDefault() == 7 ? Pro.BidShenma.BidManager.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Effective : Pro.BidShenma.BidManager.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Pause
                     ),
                     MobileVisiturl = data.DestinationUrl,
                     MobileQuality = data.ShowQ.GetValueOrDefault(),
@@ -220,7 +220,7 @@ namespace Pro.BidShenma.Bll
                     MobilePrice = data.Price.GetValueOrDefault(),
                     InitMobilePrice = data.Price.GetValueOrDefault(),
                     KeywordLength = Encoding.Default.GetByteCount(data.Keyword),
-                    MatchType = (Pro.BidShenma.Enum.ShenmaEnum.MatchType)data.MatchType.GetValueOrDefault()
+                    MatchType = (Pro.BidShenma.BidManager.Enum.ShenmaEnum.MatchType)data.MatchType.GetValueOrDefault()
                 }).ToList(), EInsertPattern.InsertOrReplace))
             {
                 // Rules are written only after the keywords are saved. They use plain Insert,

@@ -1,4 +1,3 @@
-using BidShenmaLog;
 using System;
 using System.Windows;
 using System.Windows.Controls;

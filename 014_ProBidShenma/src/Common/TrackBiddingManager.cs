@@ -1,4 +1,3 @@
-using BidShenmaLog;
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;

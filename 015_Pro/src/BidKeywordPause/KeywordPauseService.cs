@@ -9,14 +9,13 @@ using Jw.Common;
 using Jw.SDK;
 using Jw.SDK.Feed.Huichuan.Model;
 using Pro.Bidding.Common;
-using Pro.Bidding.ExceptionEx;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.Controls.ProgressBar;
 using Pro.BidShenma.Client.ExControls.Windows;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.Common;
+using ShenmaEnum = Pro.Model.Enum.ShenmaEnum;
 namespace BidKeywordPause
 {
     /// <summary>

@@ -21,15 +21,7 @@ using Pro.BidShenma.Bll.BidData;
 using System.Windows.Threading;
 using Pro.Common;
 using Pro.BidShenma.Model.BidData;
-using Pro.Bidding.ExceptionEx;
-using Jwsem.API.ApiClient;
-using Jwsem.Login.DataService;
-using Pro.BidShenma.Client.Controls.ProgressBar;
 using Pro.BidShenma.Bll;
-using Pro.BidShenma.Client.Windows.CtrlForm.PublishForm;
-using Pro.BidShenma.Client.Windows.PublishForm.CtrlForm;
-using Pro.BidShenma.Client.ViewModel.OpeationModel.View.Publish;
-using Pro.CsvUtil;
 
 namespace BidRegionSync
 {

@@ -13,13 +13,11 @@ using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Bll.BidReport;
 using Pro.BidShenma.Client;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.Controls.ProgressBar;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidReport;
 using Pro.Common;
-using Pro.DBSqlite;
 using Scheduling;
 using StatusCounters;
 using SyncCounters;
@@ -31,6 +29,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace BidReportSync
 {

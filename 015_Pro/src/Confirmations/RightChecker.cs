@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using Pro.Bidding;
 using Pro.Bidding.BidEnum;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.BidShenma.Client.BidKeyword;
 using Pro.BidShenma.Client.BidSystem;
 using Pro.BidShenma.Client.Common;

@@ -3,7 +3,6 @@ using Pro.Bidding.SQLite;
 using Pro.Bidding.Common;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.ExControls.Windows;
-using Pro.BidShenma.Client.Controls.ProgressBar;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using System;
@@ -17,7 +16,6 @@ using Jw.Common;
 using Pro.Common;
 using Pro.BidSqlite;
 using System.Threading;
-using Pro.Bidding.ExceptionEx;
 using AccountLevels;
 
 namespace KeywordBidSync

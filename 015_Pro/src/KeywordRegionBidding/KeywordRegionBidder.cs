@@ -2,18 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Prilarix.SDK;
-using Prilarix.SDK.Feed.Huichuan;
-using Prilarix.SDK.Feed.Huichuan.Model;
-using Prilarix.Common;
+using Jw.SDK;
+using Jw.SDK.Feed.Huichuan;
+using Jw.SDK.Feed.Huichuan.Model;
+using Jw.Common;
 using Pro.Common;
 using Pro.Bidding.Common;
-using Pro.Bidding.ExceptionEx;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.Controls.ProgressBar;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
@@ -107,8 +105,8 @@ namespace KeywordRegionBidding
 
             // Plan ids are split into batches of the platform's quantity limit for editing
             // creatives, so no single request goes over that limit.
-            int encodeCount = Prilarix.SDK.OperManager.GetQuantityLimit(Prilarix.Common.EPlatform.百度推广, Prilarix.SDK.EMaterialType.创意, Prilarix.SDK.EOperationType.编辑);
-            var list = Prilarix.Common.ListSplitHelper<long>.SplitByCount(_planIds, encodeCount);
+            int encodeCount = Jw.SDK.OperManager.GetQuantityLimit(Jw.Common.EPlatform.百度推广, Jw.SDK.EMaterialType.创意, Jw.SDK.EOperationType.编辑);
+            var list = Jw.Common.ListSplitHelper<long>.SplitByCount(_planIds, encodeCount);
 
             foreach (List<long> plist in list)
             {
@@ -133,7 +131,7 @@ namespace KeywordRegionBidding
             // The call is tried up to 3 times. A failure whose first error code means the plan's
             // regions conflict with this edit is returned at once, because retrying would give the
             // same result.
-            var info = Prilarix.SDK.OperManager.ExecuteAutoRetry(() =>
+            var info = Jw.SDK.OperManager.ExecuteAutoRetry(() =>
             {
                 var result = Group.EditRegion(accountid, _planIds.ToArray(), _rType, _regionIds?.ToArray(), ERegionOperateType.直接修改);
                 bool canRetry = true;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using IpcRouting;
 using Jwsem.ClientShell;
 using Jwsem.IPC.Core.Models;
 using Jwsem.IPC.Core.MyEnums;

@@ -1,4 +1,4 @@
-using Privonex.Login.Interface;
+using Jwsem.Login.Interface;
 
 namespace Navigation
 {

@@ -1,4 +1,5 @@
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
+using ShenmaEnum = Pro.Model.Enum.ShenmaEnum;
 
 namespace PriceRatios
 {

@@ -1,5 +1,5 @@
 using Pro.Bidding.Enum;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.BidShenma.Client.BidKeyword;
 using Pro.BidShenma.Client.BidSystem;
 using Pro.BidShenma.Client.Common;

@@ -1,8 +1,5 @@
-using LanguageResources;
 using Pro.Bidding.Enum;
-using Pro.BidShenma.Client.BidContextMenu.CM;
 using Pro.BidShenma.Client.BidKeyword;
-using Pro.BidShenma.Client.BidNotice;
 using Pro.BidShenma.Client.BidSystem;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Pro.BidShenma.Enum.ShenmaEnum;
+using static Pro.Model.Enum.ShenmaEnum;
 using Pro.Common;
 using Pro.Bidding.Common;
 using Pro.Bidding.SQLite;
@@ -9,8 +9,6 @@ using System.Threading;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.ExControls.Windows;
-using Pro.BidShenma.Client.Controls.ProgressBar;
-using Pro.Bidding.ExceptionEx;
 using Jwsem.shenmaapi.Api;
 using Jwsem.shenmaapi.Model;
 using Pro.BidShenma.Common;

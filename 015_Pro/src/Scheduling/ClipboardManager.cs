@@ -10,7 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Pro.BidShenma.AccountManager.Report.Model;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.Controls.ProgressBar;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Bll.BidData;

@@ -1,12 +1,10 @@
 using Pro.Bidding.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Bll.BidData;
-using Pro.BidShenma.Bll.Factory;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.Controls.ProgressBar;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.DBFactory.Model.BidData;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.Common;
 using PriceRatios;
 using System;

@@ -1,7 +1,6 @@
-using Privonex.MainSDK.V2;
+using Jwsem.MainSDK.V2;
 using Microsoft.Win32;
 using Pro.Bidding.Enum;
-using Pro.Bidding.Model.Common;
 using System.Windows.Media.Imaging;
 
 namespace UserProfiles

@@ -1,7 +1,7 @@
 using FJk9sHegPhCKGPCEC5;
 using Pro.Bidding.SQLite;
-using Pro.BidSougou.Bll.Config;
-using Pro.BidSougou.Model.Config;
+using Pro.BidSogou.Bll.Config;
+using Pro.BidSogou.Model.Config;
 using Pro.BidSqlite;
 using Pro.Common;
 using Pro.Common.HttpRequest;
@@ -19,7 +19,7 @@ namespace AccountCookies
 	{
 		private static Pro.Bidding.SQLite.DBKey dbKey;
 
-		private static Pro.BidSougou.Model.Config.MConfig allAccountConfig;
+		private static Pro.BidSogou.Model.Config.MConfig allAccountConfig;
 
 		/// <summary>
 		/// 根据账户最后一次更新时间,判断是否需要清除该账户缓存的 Cookie 信息
@@ -80,7 +80,7 @@ namespace AccountCookies
 			}
 			catch (Exception ex)
 			{
-				Pro.BidSougou.Common.BidSogouLog.Bll.Print.Error(JiZGowReSs1mqkixJW.qJ5MUveioI(52912), ex);
+				Pro.BidSogou.Common.BidSogouLog.Bll.Print.Error(JiZGowReSs1mqkixJW.qJ5MUveioI(52912), ex);
 				return null;
 			}
 		}
@@ -143,7 +143,7 @@ namespace AccountCookies
 			}
 			catch (Exception ex)
 			{
-				Pro.BidSougou.Common.BidSogouLog.Bll.Print.Error(JiZGowReSs1mqkixJW.qJ5MUveioI(52938), ex);
+				Pro.BidSogou.Common.BidSogouLog.Bll.Print.Error(JiZGowReSs1mqkixJW.qJ5MUveioI(52938), ex);
 				return false;
 			}
 		}
@@ -156,7 +156,7 @@ namespace AccountCookies
 			// CreateTime is reset on every save, so the seven-day limit counts from the latest
 			// save, not the first.
 			mConfigDetails.CreateTime = DateTime.Now;
-			return Pro.BidSougou.Bll.Config.BConfigDetails.Update(dbKey, mConfigDetails);
+			return Pro.BidSogou.Bll.Config.BConfigDetails.Update(dbKey, mConfigDetails);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -169,7 +169,7 @@ namespace AccountCookies
 			value.Description = Pro.Common.MyJson.SerializeObject(accountCookie);
 			value.UpdateTime = DateTime.Now;
 			value.CreateTime = DateTime.Now;
-			return Pro.BidSougou.Bll.Config.BConfigDetailsBase.Insert(dbKey, value);
+			return Pro.BidSogou.Bll.Config.BConfigDetailsBase.Insert(dbKey, value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -205,14 +205,14 @@ namespace AccountCookies
 			}
 			catch (Exception ex)
 			{
-				Pro.BidSougou.Common.BidSogouLog.Bll.Print.Error(JiZGowReSs1mqkixJW.qJ5MUveioI(52970), ex);
+				Pro.BidSogou.Common.BidSogouLog.Bll.Print.Error(JiZGowReSs1mqkixJW.qJ5MUveioI(52970), ex);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void DeleteConfigDetails(string configuuid)
 		{
-			Pro.BidSougou.Bll.Config.BConfigDetails.DeleteByConfiguuid(dbKey, configuuid);
+			Pro.BidSogou.Bll.Config.BConfigDetails.DeleteByConfiguuid(dbKey, configuuid);
 		}
 
 		/// <summary>

@@ -124,7 +124,7 @@ namespace BidKeywordSync
 
             // The account is updated in one request, so progress goes straight from 0 to 1 of 1.
             int ncount = 1;
-            Privonex.sogouapi.Model.AccountInfoType info = new Privonex.sogouapi.Model.AccountInfoType();
+            Jwsem.sogouapi.Model.AccountInfoType info = new Jwsem.sogouapi.Model.AccountInfoType();
             info.accountid = Key.Key.ToLong();
             info.regions = givenRegions;
             ii++;
@@ -151,7 +151,7 @@ namespace BidKeywordSync
 
             do
             {
-                List<Privonex.sogouapi.Model.cpcPlanType> cpcPlanInfos = new List<Privonex.sogouapi.Model.cpcPlanType>();
+                List<Jwsem.sogouapi.Model.cpcPlanType> cpcPlanInfos = new List<Jwsem.sogouapi.Model.cpcPlanType>();
                 // Each request carries at most 450 plans. For example, 1000 ids go out as batches
                 // of 450, 450 and 100, and progress is reported as 450/1000, 900/1000 and
                 // 1000/1000.
@@ -159,7 +159,7 @@ namespace BidKeywordSync
                 {
                     if (planIds.Count == 0)
                         break;
-                    Privonex.sogouapi.Model.cpcPlanType plan = new Privonex.sogouapi.Model.cpcPlanType
+                    Jwsem.sogouapi.Model.cpcPlanType plan = new Jwsem.sogouapi.Model.cpcPlanType
                     {
                         cpcPlanId = planIds[0]
                     };
@@ -195,29 +195,29 @@ namespace BidKeywordSync
         /// <param name="accountId"></param>
         /// <param name="info"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private bool SetAccountLocation(long accountId, Privonex.sogouapi.Model.AccountInfoType info)
+        private bool SetAccountLocation(long accountId, Jwsem.sogouapi.Model.AccountInfoType info)
         {
             //请求更新源
             if (accountId <= 0)
                 throw new Exception(StringLookup.StringTable.XYTDaPH3YJ(68894)/* "接口请求参数错误 account id=" */ + accountId.ToString());
 
             // Auth header is built from the account id with an account-level token.
-            Privonex.sogouapi.ApiHeader header = Pro.BidSogou.Common.AppGlobal.GetAuthHeader(accountId, Privonex.sogouapi.ETokenType.Account);
-            Privonex.sogouapi.Api.AccountService client = new Privonex.sogouapi.Api.AccountService(header);
+            Jwsem.sogouapi.ApiHeader header = Pro.BidSogou.Common.AppGlobal.GetAuthHeader(accountId, Jwsem.sogouapi.ETokenType.Account);
+            Jwsem.sogouapi.Api.AccountService client = new Jwsem.sogouapi.Api.AccountService(header);
 
-            Privonex.sogouapi.Common.ApiResult<Privonex.sogouapi.Model.AccountInfoType> mResult = client.updateAccountInfo(info);
+            Jwsem.sogouapi.Common.ApiResult<Jwsem.sogouapi.Model.AccountInfoType> mResult = client.updateAccountInfo(info);
             int nTry = 0;
 
             // The first call plus at most 3 retries gives up to four requests; an exception is
             // thrown only when the last one still fails, and its desc text is appended to the
             // message.
-            while (mResult.status != Privonex.sogouapi.MyEnum.ResultStatus.Success && nTry < 3)
+            while (mResult.status != Jwsem.sogouapi.MyEnum.ResultStatus.Success && nTry < 3)
             {
                 mResult = client.updateAccountInfo(info);
                 nTry++;
             }
 
-            if (mResult.status != Privonex.sogouapi.MyEnum.ResultStatus.Success)
+            if (mResult.status != Jwsem.sogouapi.MyEnum.ResultStatus.Success)
             {
                 throw new Pro.Bidding.ExceptionEx.BidException(StringLookup.StringTable.XYTDaPH3YJ(72526)/* "接口请求错误,账户地址调整失败" */ + mResult.desc);
             }
@@ -247,7 +247,7 @@ namespace BidKeywordSync
         /// <param name="accountId"></param>
         /// <param name="cpcPlans"></param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private bool SetCpcPlanLocation(long accountId, List<Privonex.sogouapi.Model.cpcPlanType> cpcPlans)
+        private bool SetCpcPlanLocation(long accountId, List<Jwsem.sogouapi.Model.cpcPlanType> cpcPlans)
         {
             //请求更新源
             if (accountId <= 0)
@@ -257,48 +257,48 @@ namespace BidKeywordSync
                 return true;
 
             List<long> planIds = new List<long>();
-            foreach (Privonex.sogouapi.Model.cpcPlanType item in cpcPlans)
+            foreach (Jwsem.sogouapi.Model.cpcPlanType item in cpcPlans)
                 planIds.Add(item.cpcPlanId.Value);
 
-            Privonex.sogouapi.ApiHeader header = Pro.BidSogou.Common.AppGlobal.GetAuthHeader(accountId, Privonex.sogouapi.ETokenType.Account);
-            Privonex.sogouapi.Api.CpcPlanService client = new Privonex.sogouapi.Api.CpcPlanService(header);
-            Privonex.sogouapi.Model.cpcPlanUpdateCpcPlanReq req = new Privonex.sogouapi.Model.cpcPlanUpdateCpcPlanReq
+            Jwsem.sogouapi.ApiHeader header = Pro.BidSogou.Common.AppGlobal.GetAuthHeader(accountId, Jwsem.sogouapi.ETokenType.Account);
+            Jwsem.sogouapi.Api.CpcPlanService client = new Jwsem.sogouapi.Api.CpcPlanService(header);
+            Jwsem.sogouapi.Model.cpcPlanUpdateCpcPlanReq req = new Jwsem.sogouapi.Model.cpcPlanUpdateCpcPlanReq
             {
                 cpcPlanTypes = cpcPlans
             };
-            Privonex.sogouapi.Common.ApiResult<Privonex.sogouapi.Model.cpcPlanUpdateCpcPlanRsp> mResult = client.updateCpcPlan(req);
+            Jwsem.sogouapi.Common.ApiResult<Jwsem.sogouapi.Model.cpcPlanUpdateCpcPlanRsp> mResult = client.updateCpcPlan(req);
             int nTry = 0;
             int localcity = 0;
             int[] defaultRegions = null;
             // Same retry rule as for the account: one call plus up to 3 retries, with the same
             // request object sent each time.
-            while (mResult.status != Privonex.sogouapi.MyEnum.ResultStatus.Success && nTry < 3)
+            while (mResult.status != Jwsem.sogouapi.MyEnum.ResultStatus.Success && nTry < 3)
             {
                 mResult = client.updateCpcPlan(req);
                 nTry++;
             }
 
-            if (mResult.status != Privonex.sogouapi.MyEnum.ResultStatus.Success || mResult.body == null)
+            if (mResult.status != Jwsem.sogouapi.MyEnum.ResultStatus.Success || mResult.body == null)
             {
                 throw new Exception(StringLookup.StringTable.XYTDaPH3YJ(72562)/* "接口请求错误,计划调整失败" */ + mResult.desc);
             }
 
             // The plans are read back after the update, and the regions the service returns are
             // stored, not the regions that were sent.
-            Privonex.sogouapi.Model.cpcPlanGetCpcPlanByCpcPlanIdReq reqGet = new Privonex.sogouapi.Model.cpcPlanGetCpcPlanByCpcPlanIdReq
+            Jwsem.sogouapi.Model.cpcPlanGetCpcPlanByCpcPlanIdReq reqGet = new Jwsem.sogouapi.Model.cpcPlanGetCpcPlanByCpcPlanIdReq
             {
                 cpcPlanIds = planIds
             };
-            Privonex.sogouapi.Common.ApiResult<Privonex.sogouapi.Model.cpcPlanGetCpcPlanByCpcPlanIdRsp> mResultGet = client.getCpcPlanByCpcPlanId(reqGet);
+            Jwsem.sogouapi.Common.ApiResult<Jwsem.sogouapi.Model.cpcPlanGetCpcPlanByCpcPlanIdRsp> mResultGet = client.getCpcPlanByCpcPlanId(reqGet);
 
             List<Pro.BidSogou.Model.BidData.MPlan> plans = new List<Pro.BidSogou.Model.BidData.MPlan>();
-            if (mResultGet.status != Privonex.sogouapi.MyEnum.ResultStatus.Success || mResultGet.body == null)
+            if (mResultGet.status != Jwsem.sogouapi.MyEnum.ResultStatus.Success || mResultGet.body == null)
             {
                 throw new Exception(StringLookup.StringTable.XYTDaPH3YJ(72586)/* "接口请求错误,调整历史信息查询失败" */ + mResult.desc);
             }
             else
             {
-                foreach (Privonex.sogouapi.Model.cpcPlanType pitem in mResultGet.body.cpcPlanTypes)
+                foreach (Jwsem.sogouapi.Model.cpcPlanType pitem in mResultGet.body.cpcPlanTypes)
                 {
                     Pro.BidSogou.Model.BidData.MPlan plan = new Pro.BidSogou.Model.BidData.MPlan();
                     plan.SetPlanId(pitem.cpcPlanId.Value);

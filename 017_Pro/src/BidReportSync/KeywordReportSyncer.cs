@@ -548,12 +548,12 @@ namespace BidReportSync
             // day-unit request for today.
             if (timeSlot.EndTime.Date == DateTime.Now.Date)
                 dailySlot = timeSlot.AddEndTimeDay(-1);
-            return DownloadReport(accountId, dailySlot, device, reportType, Privonex.sogouapi.MyEnum.EUnitOfTime.Day);
+            return DownloadReport(accountId, dailySlot, device, reportType, Jwsem.sogouapi.MyEnum.EUnitOfTime.Day);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool DownloadSummaryReports(long accountId, Pro.BidSogou.AccountManager.Report.Model.TimeSlot timeSlot, int device, int reportType)
         {
-            return DownloadReport(accountId, timeSlot, device, reportType, Privonex.sogouapi.MyEnum.EUnitOfTime.Hour);
+            return DownloadReport(accountId, timeSlot, device, reportType, Jwsem.sogouapi.MyEnum.EUnitOfTime.Hour);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool ParseDayReportFile(string filePath, int deviceType, int reportType, out List<MKeywordDayReport> reports)
@@ -629,7 +629,7 @@ namespace BidReportSync
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static bool DownloadReport(long accountId, Pro.BidSogou.AccountManager.Report.Model.TimeSlot timeSlot, int device, int reportType, Privonex.sogouapi.MyEnum.EUnitOfTime unit)
+        private static bool DownloadReport(long accountId, Pro.BidSogou.AccountManager.Report.Model.TimeSlot timeSlot, int device, int reportType, Jwsem.sogouapi.MyEnum.EUnitOfTime unit)
         {
             bool built;
             string downloadUrl = default;
@@ -674,7 +674,7 @@ namespace BidReportSync
                     // Hourly rows are summed into one row per keyword, and each merged row is then
                     // stamped with its calendar date, so today's hourly data is stored like a
                     // daily row.
-                    if (unit == Privonex.sogouapi.MyEnum.EUnitOfTime.Hour)
+                    if (unit == Jwsem.sogouapi.MyEnum.EUnitOfTime.Hour)
                     {
                         Dictionary<long, MKeywordDayReport> merged = new Dictionary<long, MKeywordDayReport>();
                         foreach (MKeywordDayReport report in rangeReports)

@@ -1,3 +1,4 @@
+using System.IO;
 using RestSharp;
 
 namespace Pro.Common.AuthenticatingApiConsumer;

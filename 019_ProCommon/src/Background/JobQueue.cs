@@ -8,6 +8,8 @@ using Pro.Common.Logging;
 
 namespace Pro.Common.Background;
 
+using Log = Pro.Common.Logging.Log;
+
 public class JobQueue : IJobQueue
 {
     private readonly ConcurrentDictionary<JobPriority, ConcurrentQueue<IJob>> _jobs = new();

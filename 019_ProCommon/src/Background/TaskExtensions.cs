@@ -4,6 +4,8 @@ using Pro.Common.Logging;
 
 namespace Pro.Common.Background;
 
+using Log = Pro.Common.Logging.Log;
+
 public static class TaskExtensions
 {
     public static void ExecuteAsync(this Task? task, Action<Exception>? errorHandler = null)

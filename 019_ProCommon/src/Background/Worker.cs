@@ -8,6 +8,8 @@ using Pro.Common.Time;
 
 namespace Pro.Common.Background;
 
+using Log = Pro.Common.Logging.Log;
+
 [Disposable(nameof(_cancellationTokenSource))]
 public partial class Worker : IDisposable
 {

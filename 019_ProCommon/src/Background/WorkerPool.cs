@@ -5,6 +5,8 @@ using Pro.Common.Logging;
 
 namespace Pro.Common.Background;
 
+using Log = Pro.Common.Logging.Log;
+
 /// <summary>
 /// The worker list is not synchronized, so starting and stopping workers must not overlap.
 /// </summary>

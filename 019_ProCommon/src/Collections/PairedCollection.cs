@@ -115,6 +115,13 @@ namespace Pro.Common.Collections
             }
         }
 
+        private void GenerateTargets()
+        {
+            // One target per source item, in source order; a null source leaves the collection empty.
+            if (SourceCollection is not null)
+                SourceCollection.ForEach(s => Collection.Add(_generateTarget(s)));
+        }
+
         #region Handlers
 
         private void OnSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)

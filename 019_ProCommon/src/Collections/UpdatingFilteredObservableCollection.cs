@@ -14,6 +14,7 @@ namespace Pro.Common.Collections
     public partial class UpdatingFilteredObservableCollection<T> : FilteredObservableCollection<T>
         where T : INotifyPropertyChanged
     {
+        private readonly HashSet<T> _subscribedItems;
         private readonly IUiDispatcher _dispatcher;
         private readonly IReadOnlyCollection<string> _observedProperties;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.Input;
-using Pro.Common.Components.Progress;
-using Pro.Common.Services;
 
 namespace Pro.Common.Components;
 

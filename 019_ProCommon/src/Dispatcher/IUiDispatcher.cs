@@ -11,7 +11,7 @@ public interface IUiDispatcher
     /// <summary>
     ///     Gets the <see cref="Dispatcher" /> that this object is associated with.
     /// </summary>
-    Dispatcher Dispatcher { get; }
+    System.Windows.Threading.Dispatcher Dispatcher { get; }
 
     /// <summary>
     ///     Determines whether the calling thread has access to this <see cref="Dispatcher" />.

@@ -7,6 +7,8 @@ using Pro.Common.Logging;
 
 namespace Pro.Common.Dispatcher;
 
+using Log = Pro.Common.Logging.Log;
+
 /// <summary>
 /// Runs work on the UI thread through the wrapped dispatcher; once its shutdown has started, calls
 /// are skipped and return default values or completed tasks instead of throwing.
@@ -16,9 +18,9 @@ public class UiDispatcher : IUiDispatcher, IUiScheduler
     public System.Windows.Threading.Dispatcher Dispatcher { get; }
     
     /// <summary>
-    /// Each read builds a new DispatcherScheduler over the same dispatcher.
+    /// Each read builds a new scheduler that posts to the same dispatcher.
     /// </summary>
-    public IScheduler Scheduler => new DispatcherScheduler(Dispatcher);
+    public IScheduler Scheduler => new SynchronizationContextScheduler(new DispatcherSynchronizationContext(Dispatcher));
     
     public UiDispatcher(System.Windows.Threading.Dispatcher dispatcher)
     {
@@ -45,9 +47,11 @@ public class UiDispatcher : IUiDispatcher, IUiScheduler
         return Execute(() => Dispatcher.Invoke(callback, priority));
     }
 
-    public Task InvokeAsync(Action callback)
+    public bool CheckAccess() => Dispatcher.CheckAccess();
+
+    public Task InvokeAsync(Action callback, CancellationToken cancellationToken = default)
     {
-        return Execute(() => Dispatcher.InvokeAsync(callback));
+        return Execute(() => Dispatcher.InvokeAsync(callback, DispatcherPriority.Normal, cancellationToken));
     }
 
     public Task InvokeAsync(Action callback, DispatcherPriority priority)
@@ -60,9 +64,9 @@ public class UiDispatcher : IUiDispatcher, IUiScheduler
         return Execute(() => Dispatcher.InvokeAsync(callback, priority, cancellationToken));
     }
 
-    public Task<TResult> InvokeAsync<TResult>(Func<TResult> callback)
+    public Task<TResult> InvokeAsync<TResult>(Func<TResult> callback, CancellationToken cancellationToken = default)
     {
-        return Execute(() => Dispatcher.InvokeAsync(callback));
+        return Execute(() => Dispatcher.InvokeAsync(callback, DispatcherPriority.Normal, cancellationToken));
     }
 
     public Task<TResult> InvokeAsync<TResult>(Func<TResult> callback, DispatcherPriority priority)

@@ -1,5 +1,4 @@
 using System.Runtime.ExceptionServices;
-using Screen = WpfScreenHelper.Screen;
 using View = System.Windows.FrameworkElement;
 using System;
 using System.Reactive.Concurrency;

@@ -10,7 +10,6 @@ using System.Reactive.Subjects;
 using System.Threading;
 using System.Threading.Tasks;
 using Pro.Common.Delay;
-using Pro.Common.GenericEventArgs;
 using Pro.Common.HTTP;
 using Pro.Common.Logging;
 using Pro.Common.Nullability;

@@ -10,7 +10,7 @@ public interface IFileWatcherFactory
     /// <summary>
     /// When a dispatcher is given, events are raised on that dispatcher's thread.
     /// </summary>
-    public IFileWatcher Create(string path, Dispatcher? dispatcher = null);
+    public IFileWatcher Create(string path, System.Windows.Threading.Dispatcher? dispatcher = null);
 
-    public IFileWatcher Create(string path, string filter, Dispatcher? dispatcher = null);
+    public IFileWatcher Create(string path, string filter, System.Windows.Threading.Dispatcher? dispatcher = null);
 }

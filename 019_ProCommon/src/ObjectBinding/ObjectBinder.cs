@@ -7,6 +7,8 @@ using System.Reactive.Linq;
 
 namespace Pro.Common.ObjectBinding;
 
+using Log = Pro.Common.Logging.Log;
+
 public sealed class ObjectBinder<LeftType, RightType> : IReadOnlyObjectBinder<LeftType, RightType>
     where LeftType : class
     where RightType : class

@@ -25,7 +25,7 @@ public static class WeakObservableExtensions
         periodicReferenceChecker = Observable.Interval(TimeSpan.FromMinutes(1))
             .Subscribe(_ =>
             {
-                if (!weakTargetReference.TryGetTarget(out _))
+                if (!weakTargetReference.TryGetTarget(out var _))
                 {
                     subscription?.Dispose();
                     periodicReferenceChecker?.Dispose();

@@ -16,4 +16,6 @@ public enum TimeComponents
     /// All is 15, meaning every bit set.
     /// </summary>
     All = Hours | Minutes | Seconds | Milliseconds,
+
+    AllButMilliseconds = Hours | Minutes | Seconds,
 }

@@ -4,6 +4,8 @@ using Pro.Common.Logging;
 
 namespace Pro.Common.Utility
 {
+    using Log = Pro.Common.Logging.Log;
+
     /// <summary>
     /// Custom File Copy with Event callbacks for Copy Started, Progress Changed and Copy Completed
     /// </summary>

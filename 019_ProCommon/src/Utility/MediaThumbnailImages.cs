@@ -9,6 +9,8 @@ using Pro.Common.Logging;
 
 namespace Pro.Common.Utility;
 
+using Log = Pro.Common.Logging.Log;
+
 public static class MediaThumbnailImages
 {
 	/// <summary>

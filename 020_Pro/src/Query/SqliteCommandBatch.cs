@@ -5,6 +5,7 @@ using System.Data.SQLite;
 using System.Data.Common;
 using System.Runtime.CompilerServices;
 using Pro.BidSqlite;
+using IMHbNLJ4QR1sjNQZfe;
 
 namespace Query
 {
@@ -126,7 +127,7 @@ namespace Query
 
         public override bool Equals(object o)
         {
-            if (o == null || Type.GetTypeFromHandle(Metadata.MetadataHandles.GetTypeHandle(33554447)) != o.GetType())
+            if (o == null || Type.GetTypeFromHandle(Metadata.MetadataResolver.GetTypeHandle(33554447)) != o.GetType())
                 return false;
             // Equality compares only the hash codes of the two descriptions, so batches match when
             // their identifiers hash alike.

@@ -1,3 +1,4 @@
+using IMHbNLJ4QR1sjNQZfe;
 namespace SqliteData
 {
     /// <summary>

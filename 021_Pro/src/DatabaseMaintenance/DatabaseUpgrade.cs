@@ -89,7 +89,7 @@ namespace DatabaseMaintenance
 
                 // Without the dialog flag the upgrade runs on the calling thread and its result is
                 // returned directly.
-                updateDatabaseValid = DataBaseUpdater.UpdateDatabaseValid(e, re_uid);
+                updateDatabaseValid = DataBaseUpdater.UpdateDataBase(e, DataBaseUpdater.UpdateDatabaseValid(e, re_uid));
                 return updateDatabaseValid;
             }
             catch (Exception ex)
@@ -107,7 +107,7 @@ namespace DatabaseMaintenance
             {
                 // The result of UpdateDatabaseValid is stored but not reported; success here only
                 // means no exception was thrown.
-                updateDatabaseValid = DataBaseUpdater.UpdateDatabaseValid(mDbKey, re_uid);
+                updateDatabaseValid = DataBaseUpdater.UpdateDataBase(mDbKey, DataBaseUpdater.UpdateDatabaseValid(mDbKey, re_uid));
                 UpdateSucceeded = true;
             }
             catch (Exception ex)

@@ -1,4 +1,3 @@
-using Pro.Model.MultiAccountModel; 
 using Pro.Model.Enum; 
 using System.Runtime.CompilerServices; 
 namespace Pro.Model.Common 

@@ -1,4 +1,3 @@
-using Pro.Common.ProConfig;
 using System.Collections.Generic;
 
 namespace Pro.Model.ProConfig

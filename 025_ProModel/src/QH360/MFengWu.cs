@@ -1,7 +1,7 @@
 using System;
 using Pro.Common;
 using System.ComponentModel;
-using Pro.Model.Enum.QH360Enum;
+using static Pro.Model.Enum.QH360Enum;
 
 namespace Pro.Model.QH360
 {

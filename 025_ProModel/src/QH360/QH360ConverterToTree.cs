@@ -1,6 +1,6 @@
 using System;
-using Pro.Model.Enum.QH360Enum;
-using Pro.Model.Enum.TreeEnum;
+using static Pro.Model.Enum.QH360Enum;
+using static Pro.Model.Enum.TreeEnum;
 
 namespace Pro.Model.QH360
 {

@@ -1,100 +1,12 @@
 using Pro.Common;
-using MelriRio.Lib;
-using MelriRio.Shenma.EventArg;
-using MelriRio.Shenma.View;
 using Pro.Error;
-using Pro.Extends;
-using Pro.IO;
 using Pro.Log;
-using Pro.Model.Permission;
-using Pro.Model.Shenma.Addition;
-using Pro.Model.Shenma.Columns;
-using Pro.Model.Shenma.Param;
-using Pro.ProjectInterface;
-using Pro.Security;
 using System.ComponentModel;
-using System.ComponentModel.Composition;
 
 namespace Pro.Model.Shenma
 {
     public partial class MAdvancedGolden : INotifyPropertyChanged
     {
-        /// <summary>
-        /// 描述是否备份
-        /// </summary>
-        public bool IsDescriptionBackup { get; set; }
-        /// <summary>
-        /// 描述是否含有占位符
-        /// </summary>
-        public bool IsDescriptionTag { get; set; }
-        /// <summary>
-        /// 是否含有传递URL
-        /// </summary>
-        public bool IsDestinationUrl { get; set; }
-        /// <summary>
-        /// 传递URL的备份
-        /// </summary>
-        public bool IsDestinationUrlBackup { get; set; }
-        /// <summary>
-        /// 传递URL是否有占位符
-        /// </summary>
-        public bool IsDestinationUrlTag { get; set; }
-        /// <summary>
-        /// 是否有显示URL
-        /// </summary>
-        public bool IsDisplayUrl { get; set; }
-        /// <summary>
-        /// 是否有备份URL
-        /// </summary>
-        public bool IsDisplayUrlBackup { get; set; }
-        /// <summary>
-        /// 占位符URL
-        /// </summary>
-        public bool IsDisplayUrlTag { get; set; }
-        /// <summary>
-        /// 是否有分组ID
-        /// </summary>
-        public bool IsGroupID { get; set; }
-        /// <summary>
-        /// 是否有分组UUID
-        /// </summary>
-        public bool IsGroupuuid { get; set; }
-        /// <summary>
-        /// 是否有IMG
-        /// </summary>
-        public bool IsImg { get; set; }
-        /// <summary>
-        /// 是否有IMG备份
-        /// </summary>
-        public bool IsImgBackup { get; set; }
-        /// <summary>
-        /// 是否有IMG含有占位符
-        /// </summary>
-        public bool IsImgTag { get; set; }
-        /// <summary>
-        /// 是否有ImgURL
-        /// </summary>
-        public bool IsImgUrl { get; set; }
-        /// <summary>
-        /// 是否有备份IMGURL
-        /// </summary>
-        public bool IsImgUrlBackup { get; set; }
-        /// <summary>
-        /// 是否IMGURL还有占位符
-        /// </summary>
-        public bool IsImgUrlTag { get; set; }
-        /// <summary>
-        /// 是否有IOS下载地址
-        /// </summary>
-        public bool IsIosDownloadAddr { get; set; }
-        /// <summary>
-        /// 是否有IOS下载地址备份
-        /// </summary>
-        public bool IsIosDownloadAddrBackup { get; set; }
-        /// <summary>
-        /// 是否IOS下载地址还含有占位符
-        /// </summary>
-        public bool IsIosDownloadAddrTag { get; set; }
         /// <summary>
         /// 是否有Label1
         /// </summary>
@@ -136,10 +48,6 @@ namespace Pro.Model.Shenma
         /// </summary>
         public bool IsLocalState { get; set; }
         /// <summary>
-        /// 是否有在线状态
-        /// </summary>
-        public bool IsOnlineStatus { get; set; }
-        /// <summary>
         /// 是否有暂停
         /// </summary>
         public bool IsPause { get; set; }
@@ -163,10 +71,6 @@ namespace Pro.Model.Shenma
         /// 是否电话号码还含有占位符
         /// </summary>
         public bool IsPhoneNumberTag { get; set; }
-        /// <summary>
-        /// 是否有PlanID
-        /// </summary>
-        public bool IsPlanID { get; set; }
         /// <summary>
         /// 是否有PlanUUID
         /// </summary>

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using ColumnState = Pro.Model.Enum.ShenmaEnum.ColumnState;
 using OnlineStatus = Pro.Model.Enum.ShenmaEnum.OnlineStatus;
 using Status = Pro.Model.Enum.ShenmaEnum.Status;
+using StringResources;
 
 namespace Pro.Model.Shenma
 {
@@ -637,29 +638,6 @@ namespace Pro.Model.Shenma
         }
 
         /// <summary>
-        /// Same guard as the other tracked setters. Assigning the current OnlineStatus raises no
-        /// event and leaves onlineStatusChanged as it was.
-        /// </summary>
-        public OnlineStatus OnlineStatus
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            set
-            {
-                if (value != this.onlineStatus)
-                {
-                    this.onlineStatusChanged = true;
-                    this.onlineStatus = value;
-                    this.NotifyPropertyChanged(StringTable.Get(50242));
-                }
-            }
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get
-            {
-                return this.onlineStatus;
-            }
-        }
-
-        /// <summary>
         /// Pause and PauseBackup track changes separately. Copying Pause into PauseBackup marks
         /// pauseBackupChanged and notifies for the backup only.
         /// </summary>
@@ -782,29 +760,6 @@ namespace Pro.Model.Shenma
             get
             {
                 return this.phoneNumberTag;
-            }
-        }
-
-        /// <summary>
-        /// PlanID and Planuuid are tracked on their own. Setting one does not update, mark or
-        /// notify the other.
-        /// </summary>
-        public long PlanID
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            set
-            {
-                if (value != this.planId)
-                {
-                    this.planIdChanged = true;
-                    this.planId = value;
-                    this.NotifyPropertyChanged(StringTable.Get(50426));
-                }
-            }
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get
-            {
-                return this.planId;
             }
         }
 

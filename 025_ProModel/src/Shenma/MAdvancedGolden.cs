@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using Pro.Model.Enum.ShenmaEnum;
+using static Pro.Model.Enum.ShenmaEnum;
 
 namespace Pro.Model.Shenma
 {

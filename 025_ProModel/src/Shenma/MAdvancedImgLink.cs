@@ -2,7 +2,6 @@ using System;
 using Pro.Common.Extensions;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Pro.Model.Interface;
 using Pro.Model.Enum;
 using Pro.Common;
 using ColumnState = Pro.Model.Enum.ShenmaEnum.ColumnState;

@@ -1,6 +1,5 @@
 using System;
-using Pro.Model.Enum.ShenmaEnum;
-using Pro.Common.Interfaces;
+using static Pro.Model.Enum.ShenmaEnum;
 using Pro.Common.Extensions;
 using Pro.Common;
 using Pro.Error.ShenmaError;

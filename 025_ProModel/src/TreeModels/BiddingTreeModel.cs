@@ -1,20 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Pro.Common.Data.Ebid.GetTenderListByOwnerId;
-using Pro.Common.Data.Ebid.Merge.GetUserSettingTree;
-using MelriRio.Comm;
-using Pro.Model.Comm;
 using Pro.Model.Enum;
-using static Pro.Model.Enum.DbEnum;
 using static Pro.Model.Enum.TreeEnum;
-using Pro.Model.Comm.Navigates;
+using StateType = Pro.Model.Enum.TreeEnum.StateType;
 using Pro.ProjectInterfaces;
-using Pro.ProjectInterfaces.ViewModelIF;
-using Pro.ProjectInterfaces.ViewModelIF.TreeIF;
-using Pro.ProjectInterfaces.WorkFlowIF;
-using Pro.Common.Data.Ebid.GetTenderListByOwner;
-using Pro.Model.Common.FileTree;
 
 namespace Pro.Model.TreeModels
 {

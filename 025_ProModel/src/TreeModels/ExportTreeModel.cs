@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Pro.Common.Data.Ebid.Merge.GetUserSettingTree;
 using Pro.Model.Enum;
-using Pro.Model.Comm;
-using Pro.Common.Data.Ebid.GetTenderListByOwnerId;
 using static Pro.Model.Enum.TreeEnum;
-using Pro.ProjectInterfaces.ViewModelIF.TreeIF;
 
 namespace Pro.Model.TreeModels
 {

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Pro.Common.Data.Ebid.GetTenderListByOwner;
-using Pro.Common.Data.Ebid.GetTenderListByOwnerId;
-using Pro.Model.Comm;
 using Pro.Model.Enum;
-using DbEnum = Pro.Model.Enum.DbEnum;
 using static Pro.Model.Enum.TreeEnum;
-using Pro.ProjectInterfaces.ViewModelIF.TreeIF;
 
 namespace Pro.Model.TreeModels
 {

@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Pro.Common.Data.Ebid.GetTenderListByOwner;
-using Pro.Common.Data.Ebid.GetTenderListByOwnerId;
-using Pro.Common.Data.Ebid.Merge.GetUserSettingTree;
 using Pro.Model.Enum;
-using Pro.Model.Comm;
 using static Pro.Model.Enum.TreeEnum;
 using Pro.Model.Common;
-using Pro.ProjectInterfaces.ViewModelIF.TreeIF;
 
 namespace Pro.Model.TreeModels
 {

@@ -1,11 +1,10 @@
-using Pro.Common.ViewModels;
-using MelriRio.ImageControl;
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using eeNhRy3EgbKv8ukm1k;
 using System.Collections.Concurrent;
+using static Pro.Model.Enum.TreeEnum;
 
 namespace Pro.Model.TreeModels
 {

@@ -1,5 +1,5 @@
 using Pro.Analytics;
-using Privonex.Tracking;
+using Jwsem.Tracking;
 using Pro.API.Baidu;
 using Pro.API;
 using Pro.Bll.ProConfig;

@@ -140,7 +140,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
         /// </summary>
         private void But_Down_Click(object sender, RoutedEventArgs e)
         {
-            TrackingManager.Click2(TrackingModuleCode.BaseBiddingEditor, 2, "账户下载", Privonex.Tracking.EDepth._1000, "");
+            TrackingManager.Click2(TrackingModuleCode.BaseBiddingEditor, 2, "账户下载", Jwsem.Tracking.EDepth._1000, "");
             if (this.Settings.Count <= 0)
             {
                 MessageDialog.Show("没有适合当前应用的账户，请先选择或添加新账户", "提示信息", MessageBoxButton.OK);
@@ -475,7 +475,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
         /// </summary>
         private void But_Setting_Click(object sender, RoutedEventArgs e)
         {
-            TrackingManager.Click2(TrackingModuleCode.BaseBiddingEditor, 4, "开启PC调价", Privonex.Tracking.EDepth._1000, "");
+            TrackingManager.Click2(TrackingModuleCode.BaseBiddingEditor, 4, "开启PC调价", Jwsem.Tracking.EDepth._1000, "");
             int num;
             int.TryParse(Lb_BidKeywordNum.Content.ToString(), out num);
             //首先获取当前关键词显示的列表的值
@@ -584,7 +584,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
         /// </summary>
         private void But_SettingMobile_Click(object sender, RoutedEventArgs e)
         {
-            TrackingManager.Click2(TrackingModuleCode.BaseBiddingEditor, 3, "开启移动调价", Privonex.Tracking.EDepth._1000, "");
+            TrackingManager.Click2(TrackingModuleCode.BaseBiddingEditor, 3, "开启移动调价", Jwsem.Tracking.EDepth._1000, "");
             int num;
             int.TryParse(Lb_BidKeywordNum.Content.ToString(), out num);
             //首先获取当前关键词显示的列表的值
@@ -686,7 +686,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
         /// </summary>
         private void But_Edit_Click(object sender, RoutedEventArgs e)
         {
-            TrackingManager.Click2(TrackingModuleCode.BaseBiddingEditor, 5, "编辑PC调价规则", Privonex.Tracking.EDepth._1000, "");
+            TrackingManager.Click2(TrackingModuleCode.BaseBiddingEditor, 5, "编辑PC调价规则", Jwsem.Tracking.EDepth._1000, "");
 
             List<string> values = MyListView.SelectedIndexs;
             // SelectedIndexs is assumed non-null here, unlike the start handlers, which check for
@@ -746,7 +746,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
         /// </summary>
         private void But_EditMobile_Click(object sender, RoutedEventArgs e)
         {
-            TrackingManager.Click2(TrackingModuleCode.BaseBiddingEditor, 6, "编辑移动调价规则", Privonex.Tracking.EDepth._1000, "");
+            TrackingManager.Click2(TrackingModuleCode.BaseBiddingEditor, 6, "编辑移动调价规则", Jwsem.Tracking.EDepth._1000, "");
             List<string> values = MyListView.SelectedIndexs;
             if (values.Count <= 0)
             {

@@ -27,7 +27,7 @@ using Pro.Common.Data;
 using Pro.API.Shenma;
 using Pro.Model.Enum;
 using Pro.Log;
-using Privonex.Tracking;
+using Jwsem.Tracking;
 using Pro.ProBiddingAd.Shenma.Export;
 using Pro.ProBiddingAd.Shenma.ChannelManager;
 using Pro.ProPlatform.BiddingAd.Unit;

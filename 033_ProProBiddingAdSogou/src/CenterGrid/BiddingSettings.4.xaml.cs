@@ -7,6 +7,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
     using Model;
     using Pro.Analytics;
     using Pro.Bll.Sogou;
+    using Pro.Common;
     using Pro.Common.Extensions;
     using MelriRio;
     using Pro.Model.Sogou;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.Model;
 

@@ -10,7 +10,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Markup;
-using Privonex.Tracking;
+using Jwsem.Tracking;
 using Microsoft.Windows.Controls;
 using Pro.Analytics;
 using Pro.BiddingAd.Sogou;

@@ -6,6 +6,7 @@ using System.IO;
 using System.Text;
 using System.Windows;
 using System.Windows.Media;
+using Pro.Common;
 using Pro.Common.Extensions;
 using MelriRio;
 

@@ -1,3 +1,4 @@
+using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.Model.Bidding;
 using Pro.Model.Enum;

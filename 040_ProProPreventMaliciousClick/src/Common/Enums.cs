@@ -1,3 +1,4 @@
+using Pro.Common;
 using Pro.Common.Attributes;
 
 namespace Pro.ProPreventMaliciousClick.Common

@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.IO;
 using Pro.API.QH360;
 using Pro.Bll.QH360;
+using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.Log;
 using Pro.Model;

@@ -2,6 +2,7 @@ using Microsoft.Windows.Controls;
 using Pro.API.Plugin.Shenma;
 using Pro.Bll;
 using Pro.Bll.Shenma;
+using Pro.Common;
 using Pro.Common.Extensions;
 using MelriRio;
 using MelriRio.Component;

@@ -1,4 +1,4 @@
-using Privonex.Tracking;
+using Jwsem.Tracking;
 using Pro.Analytics;
 using Pro.Bll;
 using Pro.Bll.Shenma;

@@ -14,6 +14,7 @@ using Pro.Model;
 using Pro.Model.Enum;
 using Pro.Model.Common;
 using Pro.Model.Shenma;
+using Pro.Common;
 using Pro.Common.Attributes;
 using Pro.Common.Extensions;
 using MelriRio;

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using Pro.Model;
+using Pro.Common;
 using Pro.Common.Attributes;
 using Pro.Model.Enum;
 using MelriRio;

@@ -32,7 +32,7 @@ using Pro.Common.Attributes;
 using Pro.Model.Common;
 using MelriRio.Controls;
 using MelriRio.ProShenma;
-using Privonex.Tracking;
+using Jwsem.Tracking;
 using Pro.Common;
 using Pro.ProShenma.Bll;
 

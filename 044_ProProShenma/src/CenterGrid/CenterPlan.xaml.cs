@@ -1,5 +1,6 @@
 using Pro.Bll;
 using Pro.Bll.Shenma;
+using Pro.Common;
 using Pro.Common.Attributes;
 using Pro.Common.Extensions;
 using MelriRio;

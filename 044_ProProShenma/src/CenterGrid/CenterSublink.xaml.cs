@@ -18,6 +18,7 @@ using Pro.Model.Common;
 using Pro.Model.Enum;
 using Pro.Model.Shenma;
 using Pro.Log;
+using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.ProShenma.CommonClass;
 using Pro.Common.Attributes;

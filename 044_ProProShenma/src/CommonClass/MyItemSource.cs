@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.Model.Common;
 using Pro.Model.Enum;

@@ -25,7 +25,7 @@ using MelriRio.Progress.ProgressHandler;
 using Pro.Bll.ImportExport;
 using Pro.PromotePlatformShenma;
 using Pro.Analytics;
-using Privonex.Tracking; 
+using Jwsem.Tracking; 
 using Pro.ProShenma.CommonClass;
 using Pro.ProShenma.Editor.Advanced.View;
 using Pro.ProShenma.ImportExport;

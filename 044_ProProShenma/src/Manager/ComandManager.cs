@@ -5,6 +5,7 @@ using System.Windows;
 using Pro.Analytics;
 using Pro.Bll;
 using Pro.Bll.Shenma;
+using Pro.Common;
 using Pro.Common.Extensions;
 using MelriRio;
 using MelriRio.Progress.ProgressHandler;

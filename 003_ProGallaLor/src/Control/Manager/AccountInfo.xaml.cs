@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Threading;
-using Pro.GallaLor.Logic.LCenter;
+using static Pro.GallaLor.Logic.LCenter;
 using Pro.ProjectInterfaces;
 using Pro.GallaLor.Common;
 
@@ -152,8 +152,8 @@ namespace Pro.GallaLor.Control.Manager
                 {
                     //清除原有数据
                     _Editor.ClearData();
-                    MyClass.MAccountInfo = DataLogic.GetAccountInfo(LCenter.DataLogic.LCenterParam.BothDown);
-                    MyClass.DataCount = DataLogic.GetDataCounts(LCenter.DataLogic.LCenterParam.BothDown);
+                    MyClass.MAccountInfo = DataLogic.GetAccountInfo(Logic.LCenter.BothDown);
+                    MyClass.DataCount = DataLogic.GetDataCounts(Logic.LCenter.BothDown);
                     // When either fetch returns null the old display stays cleared and only the
                     // button comes back.
                     if (MyClass.MAccountInfo != null && MyClass.DataCount != null)
@@ -197,7 +197,7 @@ namespace Pro.GallaLor.Control.Manager
                 ThreadPool.QueueUserWorkItem(delegate
                 {
                     _Editor.ClearReport();
-                    List<Pro.GallaLor.DalModel.Baidu.MAccountReport> reportList = DataLogic.GetAccountReportSevenDay(LCenter.DataLogic.LCenterParam.BothDown);
+                    List<Pro.GallaLor.DalModel.Baidu.MAccountReport> reportList = DataLogic.GetAccountReportSevenDay(Logic.LCenter.BothDown);
                     // An empty or missing report leaves the chart cleared rather than showing
                     // zeros.
                     if (reportList == null || reportList.Count < 1)

@@ -5,6 +5,7 @@ using Pro.GallaLor.Common;
 using System.Windows.Controls;
 using Pro.GallaLor.Log;
 using Pro.GallaLor.DalModel.Baidu;
+using Pro.Bidding.SQLite;
 
 namespace Pro.GallaLor.Control.Manager
 {
@@ -249,7 +250,7 @@ namespace Pro.GallaLor.Control.Manager
                 Pro.ProjectInterfaces.ISettingItem _userSetItem = MyClass.GetCurrentItem();
                 aDBKey = new DBKey()
                 {
-                    Type = MyEnum.DBType.Physical,
+                    Type = DBType.Physical,
                     Key = _userSetItem.AccountID.ToString()
                 };
                 // long.Parse throws when AccountID is not numeric. That lands in the catch below,
@@ -475,7 +476,7 @@ namespace Pro.GallaLor.Control.Manager
                 Pro.ProjectInterfaces.ISettingItem _userSetItem = MyClass.GetCurrentItem();
                 aDBKey = new DBKey()
                 {
-                    Type = MyEnum.DBType.Physical,
+                    Type = DBType.Physical,
                     Key = _userSetItem.AccountID.ToString()
                 };
                 // When the newest account report is dated today, the download is skipped.
@@ -518,7 +519,7 @@ namespace Pro.GallaLor.Control.Manager
                 Pro.ProjectInterfaces.ISettingItem _userSetItem = MyClass.GetCurrentItem();
                 aDBKey = new DBKey()
                 {
-                    Type = MyEnum.DBType.Physical,
+                    Type = DBType.Physical,
                     Key = _userSetItem.AccountID.ToString()
                 };
                 // Same freshness rule and 16-day window as the account report, applied to campaign
@@ -559,7 +560,7 @@ namespace Pro.GallaLor.Control.Manager
                 Pro.ProjectInterfaces.ISettingItem _userSetItem = MyClass.GetCurrentItem();
                 aDBKey = new DBKey()
                 {
-                    Type = MyEnum.DBType.Physical,
+                    Type = DBType.Physical,
                     Key = _userSetItem.AccountID.ToString()
                 };
                 // Same freshness rule and 16-day window, applied to ad-group reports.

@@ -7,7 +7,6 @@ using System.Windows.Input;
 
 using Pro.GallaLor.Control.Component;
 using Pro.GallaLor.MyEnum;
-using Pro.GallaLor.Control.PhyHelper;
 
 namespace Pro.GallaLor.Control.PhyItems
 {

@@ -2,6 +2,7 @@ using Pro.Bidding.Enum;
 
 namespace Pro.Bidding.Model.Algorithm
 {
+    using BidEnum = Pro.Bidding.Enum.BidEnum;
     /// <summary>
     /// 缓存竞价参数
     /// 当自动控制进场备用竞价队列器的时候。该选项生效

@@ -3,6 +3,7 @@ using System;
 
 namespace Pro.Bidding.Model.Algorithm
 {
+    using BidEnum = Pro.Bidding.Enum.BidEnum;
     /// <summary>
     /// The class checks no values, so callers must set Taskuuid and KeywordId, which are marked
     /// required, and CreateTime, which otherwise stays DateTime.MinValue. Unset prices, ranks and

@@ -1,4 +1,4 @@
-using Privonex.MainSDK.V2.MyModels.File;
+using Jwsem.MainSDK.V2.MyModels.File;
 using Pro.Bidding.SQLite;
 using System;
 
@@ -20,7 +20,7 @@ namespace Pro.BidQH360.AccountManager.Backup
         /// <summary>
         /// 文件云类型
         /// </summary>
-        public Privonex.MainSDK.V2.MyEnums.EFileYunType YunType { get; set; }
+        public Jwsem.MainSDK.V2.MyEnums.EFileYunType YunType { get; set; }
         /// <summary>
         /// 更新时间
         /// </summary>

@@ -1,9 +1,5 @@
 using System.Collections.Concurrent;
-using Pro.BidQH360.AccountManager.Charge;
-using Pro.BidQH360.AccountManager.Share;
-using Pro.BidQH360.AccountManager.Share.Charge;
 using Pro.Common.Files;
-using Pro.BidQH360.Common.AccountManager;
 
 namespace Pro.BidQH360.AccountManager.Backup
 {

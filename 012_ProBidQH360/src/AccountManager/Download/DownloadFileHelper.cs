@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Net;
 using System.IO;
-using Pro.BidQH360.Common.BidQH360Log;
 
 namespace Pro.BidQH360.AccountManager.Download
 {

@@ -1,4 +1,4 @@
-using Privonex.qh360api.Common;
+using Jwsem.qh360api.Common;
 using Pro.Bidding.Model;
 using System;
 using System.Threading;

@@ -2,7 +2,6 @@ using System.Collections.Concurrent;
 using System.Data.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite.DBLog;
-using Pro.BidQH360.Common.Language;
 using Pro.BidQH360.Model.BidData;
 using static Pro.BidQH360.Model.BidData.ColumnName;
 using System.Runtime.CompilerServices;

@@ -1,11 +1,5 @@
-using Pro.BidQH360.Bll.BidQH360;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Common.Data;
 using Pro.BidQH360.Common.DataGrid;
-using Pro.BidQH360.Common.DI;
-using Pro.BidQH360.Common.QH360;
-using Pro.BidQH360.Common.SimpleIoc;
-using Pro.BidQH360.Common.UI;
 using Pro.BidQH360.Model.BidData;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;

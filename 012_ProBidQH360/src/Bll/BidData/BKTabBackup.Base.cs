@@ -6,9 +6,7 @@ using Pro.BidSqlite.DBLog;
 using Pro.BidQH360.Dal.BidData;
 using Pro.BidQH360.Model.BidData;
 using ColumnName = Pro.BidQH360.Model.BidData.ColumnName.EKTabBackup;
-using Pro.BidSqlite.Enum;
 using Pro.BidSqlite;
-using Pro.BidSqlite.DBSys;
 using Pro.Bidding.SQLite;
 
 namespace Pro.BidQH360.Bll.BidData

@@ -4,7 +4,6 @@ using Pro.Bidding.SQLite;
 using Pro.BidQH360.AccountManager.Report.Model;
 using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
-using Pro.BidQH360.Common.Language;
 using Pro.BidQH360.Model.BidData;
 using Pro.Common;
 using static Pro.BidQH360.Model.BidData.ColumnName;

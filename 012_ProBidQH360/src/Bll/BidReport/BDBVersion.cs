@@ -5,7 +5,6 @@ using Pro.BidQH360.Model.BidReport;
 using Pro.BidSqlite.DBLog.DBSqliteLog.BLL;
 using Pro.BidQH360.Model.BidReport.ColumnName;
 using Pro.BidQH360.Dal.BidReport;
-using Pro.BidQH360.Model.RtbReport.ColumnName;
 using Pro.BidQH360.Common;
 
 namespace Pro.BidQH360.Bll.BidReport

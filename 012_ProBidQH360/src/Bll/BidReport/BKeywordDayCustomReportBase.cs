@@ -7,8 +7,6 @@ using Pro.BidSqlite.DBLog;
 using Pro.BidQH360.Bll;
 using QH = Pro.BidQH360.Model.BidReport;
 using ColumnName = Pro.BidQH360.Model.BidReport.ColumnName;
-using Pro.Bidding.ERP;
-using Pro.Bidding.Entity;
 using Pro.Bidding.SQLite;
 
 namespace Pro.BidQH360.Bll.BidReport 

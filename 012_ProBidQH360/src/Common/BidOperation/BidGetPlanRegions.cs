@@ -1,5 +1,4 @@
-using BidQH360Log.Common;
-using Privonex.qh360api.Common;
+using Jwsem.qh360api.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.Bll.BidData;
 using Pro.BidQH360.Model.BidData;

@@ -1,5 +1,4 @@
 using Jw.Common;
-using Pro.Bidding.Dal.BidData;
 using System.Windows;
 using Pro.Common.Util;
 

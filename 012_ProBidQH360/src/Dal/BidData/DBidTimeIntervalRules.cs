@@ -10,7 +10,6 @@ using Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.Bidding.Model;
 using Pro.Bidding.Enum;
 using static Pro.Bidding.Enum.BidEnum;
-using static Pro.BidQH360.Model.BidData.MBidTimeIntervalRulesBase;
 
 namespace Pro.BidQH360.Dal.BidData
 {

@@ -1,4 +1,3 @@
-using Pro.BidQH360.Dal.BidData.Base;
 
 namespace Pro.BidQH360.Dal.BidData
 {

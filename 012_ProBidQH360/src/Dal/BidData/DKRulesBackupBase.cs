@@ -9,7 +9,6 @@ using ICommand = Pro.BidSqlite.ICommand;
 using SQLiteParameter = System.Data.SQLite.SQLiteParameter;
 
 using Pro.BidQH360.Model.BidData;
-using Pro.BidQH360.Model.BidData.Enum;
 using System.Data.SQLite;
 using System.Resources;
 

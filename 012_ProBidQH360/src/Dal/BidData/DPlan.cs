@@ -1,4 +1,3 @@
-using Pro.DBSqlite.BidData;
 using System.Data.SQLite;
 
 namespace Pro.BidQH360.Dal.BidData

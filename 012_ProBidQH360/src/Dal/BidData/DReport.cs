@@ -1,7 +1,6 @@
 using Pro.Bidding;
 using Pro.Common;
 using Pro.Common.Config;
-using Pro.Common.Query;
 using System.Data.SQLite;
 
 namespace Pro.BidQH360.Dal.BidData

@@ -4,7 +4,6 @@ using System.Data.Common;
 using Pro.BidQH360.Model.BidData;
 using System.Data.SQLite;
 using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
-using Pro.BidSqlite.Exception;
 using Pro.BidSqlite;
 
 namespace Pro.BidQH360.Dal.BidData

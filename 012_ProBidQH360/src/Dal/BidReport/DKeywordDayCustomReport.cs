@@ -1,4 +1,3 @@
-using Pro.DBSqlite.Data;
 
 namespace Pro.BidQH360.Dal.BidReport
 {

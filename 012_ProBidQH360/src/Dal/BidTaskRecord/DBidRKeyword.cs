@@ -1,5 +1,4 @@
 using System.Data.SQLite;
-using Pro.Bidding.Models.Number;
 using Pro.BidQH360.Model.BidTaskRecord;
 using Pro.BidSqlite;
 

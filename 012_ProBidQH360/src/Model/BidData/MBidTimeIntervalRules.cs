@@ -1,7 +1,6 @@
 using Pro.BidQH360.AccountManager.Backup;
 using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.ImportExport;
 using Pro.Bidding.Enum;
 using Pro.Common;
 using System;
@@ -302,7 +301,7 @@ namespace Pro.BidQH360.Model.BidData
 				// as the keyword's own region, whatever VRegion holds.
 				if ((this.RegionType == ERegionType.City || this.RegionType == ERegionType.Province) && this.Region != 0)
 				{
-					var mRegionCode = Privonex.qh360api.Common.RegionBiddingManager.GetRegionItemByCode(Region.ToString());
+					var mRegionCode = Jwsem.qh360api.Common.RegionBiddingManager.GetRegionItemByCode(Region.ToString());
 					region = mRegionCode.areaname;
 				}
 				else

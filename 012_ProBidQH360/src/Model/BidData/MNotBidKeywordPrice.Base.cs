@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 using Pro.Bidding.Enum.BidEnum;
 using Pro.BidQH360.Model.BidData.ColumnName;
-using Pro.BidQH360.DBSqliteBidData.BLL;
 using Pro.BidQH360.Model.BidData;
 
 namespace Pro.BidQH360.Model.BidData

@@ -3,7 +3,7 @@
 namespace Pro.BidQH360.Model.BidReport
 {
 	using System;
-	using Prilarix.Common;
+	using Jw.Common;
 	using Pro.DBSqlite;
 	using Pro.Bidding.Enum;
 	using System.ComponentModel;

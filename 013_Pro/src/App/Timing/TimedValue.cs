@@ -1,4 +1,3 @@
-using m2EKd3jwDY34hfDwOE;
 
 namespace App.Timing
 {

@@ -1,21 +1,13 @@
-using Prilarix;
-using Prilarix.Control.UI;
+using Jw;
 using System.Collections.Concurrent;
 using Pro.BidQH360;
-using Pro.BidQH360.SDK;
 using Pro.Common;
 using System.Windows.Controls;
 using System.Windows;
 using Pro.BidQH360.AccountManager;
-using Pro.BidQH360.ZMANAGER;
-using Prilarix.Common;
-using Prilarix.Control.Helper;
-using Pro.BidQH360.DAL;
+using Jw.Common;
 using Pro.BidQH360.AccountManager.Report.Model;
-using Pro.BidQH360.View.Client;
 using System.Windows.Media.Animation;
-using Pro.BidQH360.ZMANAGER.Log;
-using Pro.BidQH360.ZMANAGER.Background;
 using System.Runtime.CompilerServices;
 
 

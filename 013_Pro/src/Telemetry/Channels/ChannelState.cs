@@ -1,13 +1,7 @@
-using Prilarix;
-using Prilarix.Common;
-using Prilarix.Common.JSON;
+using Jw;
+using Jw.Common;
 using Pro.BidQH360;
-using Pro.BidQH360.DAL;
-using Pro.BidQH360.SDK;
-using Pro.BidQH360.Qowow;
 using System.Collections.Concurrent;
-using Pro.BidQH360.View.Bidding;
-using Prilarix.Control.UI;
 using Pro.BidQH360.AccountManager.Report.Model;
 using System.Windows;
 using System.Windows.Controls;

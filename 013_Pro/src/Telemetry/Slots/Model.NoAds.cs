@@ -1,7 +1,5 @@
 using Pro.BidQH360;
-using Pro.BidQH360.DAL;
 using Pro.BidQH360.AccountManager;
-using Prilarix.Control.UI;
 using System.Collections.Concurrent;
 using Pro.Common;
 using Pro.BidQH360.AccountManager.Report.Model;

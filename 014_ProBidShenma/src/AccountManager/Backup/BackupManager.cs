@@ -1,4 +1,4 @@
-using Privonex.MainSDK.V2.MyEnums;
+using Jwsem.MainSDK.V2.MyEnums;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
@@ -12,7 +12,7 @@ namespace Pro.BidShenma.AccountManager.Backup
     {
         public string Backupuuid { get; set; }
         public string BackupName { get; set; }
-        public Privonex.MainSDK.V2.MyEnums.EFileYunType YunType { get; set; }
+        public Jwsem.MainSDK.V2.MyEnums.EFileYunType YunType { get; set; }
         public DateTime UpdateTime { get; set; }
 
         public Func<DBKey, CheckBackupParameter<T>, bool> UpdateDataBase;
@@ -22,7 +22,7 @@ namespace Pro.BidShenma.AccountManager.Backup
 
         public MCancel MCancel { get; set; }
 
-        public Privonex.MainSDK.V2.MyModels.File.FileSoftData_ItemRsp FSoftDataItem;
+        public Jwsem.MainSDK.V2.MyModels.File.FileSoftData_ItemRsp FSoftDataItem;
 
         public Pro.Bidding.SQLite.DBKey DbKey { get; set; }
 

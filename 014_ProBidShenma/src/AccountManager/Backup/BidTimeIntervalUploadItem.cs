@@ -1,4 +1,4 @@
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.BidShenma.Model.BidData;
 using System;
 

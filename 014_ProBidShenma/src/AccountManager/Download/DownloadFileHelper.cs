@@ -1,6 +1,5 @@
 using Pro.Common.HttpRequest;
 using Pro.Common.HttpRequest.Enum;
-using Pro.BidShenma.Common.BidShenmaLog;
 using System;
 using System.IO;
 using System.Linq;

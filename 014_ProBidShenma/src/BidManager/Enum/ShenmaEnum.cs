@@ -1,11 +1,12 @@
-namespace Pro.BidShenma.BidManager.Enum
+namespace Pro.Model.Enum
 {
+    using Common = Pro.Common;
     /// <summary>
     /// Shared enumerations for accounts, plans, groups, keywords, creatives, reports and local
     /// table columns. The explicit numbers appear to be codes exchanged elsewhere, so they should
     /// not be renumbered.
     /// </summary>
-    public class ShenmaEnum
+    public partial class ShenmaEnum
     {
         public enum AccountBudgetType
         {
@@ -1338,6 +1339,51 @@ namespace Pro.BidShenma.BidManager.Enum
             AdvApplevel = 26,
             AdvCsslevel = 25,
             QueryWordlevel = 12
+        }
+
+        /// <summary>
+        /// 暂停状态（关键词）: 0 启用, 1 暂停; the other names are the ones callers use for the same two values.
+        /// </summary>
+        public enum PauseStatus
+        {
+            [Common.AttachBinderData("启用")]
+            Normal = 0,
+            [Common.AttachBinderData("暂停")]
+            Pause = 1,
+            No = Normal,
+            Yes = Pause,
+            启用 = Normal,
+            暂停 = Pause
+        }
+
+        /// <summary>
+        /// 关键词出价比例类型: 0 默认, 1 固定出价, 2 按比例; the other names are the ones callers use for the same values.
+        /// </summary>
+        public enum PriceRatioType
+        {
+            [Common.AttachBinderData("默认")]
+            Default = 0,
+            [Common.AttachBinderData("固定")]
+            FixedPrice = 1,
+            [Common.AttachBinderData("比例")]
+            Radio = 2,
+            weighted = Radio,
+            推广地区 = Default,
+            业务层级 = FixedPrice,
+            推广对象 = Radio
+        }
+
+        /// <summary>
+        /// 标签类型
+        /// </summary>
+        public enum TabType
+        {
+            [Common.AttachBinderData("默认")]
+            None,
+            [Common.AttachBinderData("关键词")]
+            Keyword,
+            [Common.AttachBinderData("创意")]
+            Creative
         }
 
 

@@ -1,7 +1,7 @@
 using System;
 
 
-namespace Pro.BidShenma.BidManager.Enum
+namespace Pro.Model.Enum
 {
     /// <summary>
     /// Turns an item kind plus its raw status number into a combined online status.

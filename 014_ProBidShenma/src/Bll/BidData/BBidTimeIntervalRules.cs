@@ -6,6 +6,7 @@ using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Bll.BidData
 {

@@ -1,12 +1,11 @@
-using Privonex.TrackingReportSDK.Model;
-using Privonex.TrackingReportSDK.Model.Request;
-using Privonex.TrackingReportSDK.Model.Response;
-using Privonex.TrackingReportSDK.Service;
+using Jwsem.TrackingReportSDK.Model;
+using Jwsem.TrackingReportSDK.Model.Request;
+using Jwsem.TrackingReportSDK.Model.Response;
+using Jwsem.TrackingReportSDK.Service;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.BidShenma.AccountManager.Report.Model;
 using Pro.BidShenma.Common;
-using Pro.BidShenma.Dll;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
 using Pro.Common;
@@ -114,7 +113,7 @@ namespace Pro.BidShenma.Bll.BidData
 
                 // The flag is set only when the call succeeds; if it throws, AppGlobal.IsConv
                 // keeps its earlier value.
-                AppGlobal.IsConv = permissionRet.status == Privonex.TrackingReportSDK.Model.StatusCode.OK && permissionRet.body != null &&
+                AppGlobal.IsConv = permissionRet.status == Jwsem.TrackingReportSDK.Model.StatusCode.OK && permissionRet.body != null &&
                     MyConvert.ToBool(permissionRet.body);
             }
             catch (Exception ex)

@@ -1,7 +1,6 @@
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.BidShenma.AccountManager.Report.Model;
-using Pro.BidShenma.Dll;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using Pro.BidShenma.Bll.BidReport;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite.DBLog;

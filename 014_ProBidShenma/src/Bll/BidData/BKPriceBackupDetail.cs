@@ -12,6 +12,7 @@ using Pro.BidShenma.Common;
 using System.Collections.ObjectModel;
 using System.Collections.Concurrent;
 using Pro.BidShenma.Model;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Bll.BidData
 {

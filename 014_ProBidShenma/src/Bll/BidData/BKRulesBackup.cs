@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Pro.Bidding.SQLite.Schema;
 using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Dal.BidData;
@@ -11,6 +10,7 @@ using Pro.Bidding.Enum;
 using Pro.Bidding.SQLite;
 using Pro.Common;
 using static Pro.Bidding.Enum.BidEnum;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Bll.BidData
 {

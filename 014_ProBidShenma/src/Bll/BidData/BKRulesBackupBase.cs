@@ -9,6 +9,7 @@ using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite.DBLog;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 #endregion
 

@@ -7,6 +7,7 @@ using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
 using Pro.BidShenma.Dal.BidData;
 using System.Runtime.CompilerServices;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Bll.BidData
 {

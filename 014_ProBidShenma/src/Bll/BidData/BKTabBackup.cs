@@ -7,9 +7,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data.Common;
-using Pro.BidShenma.Common.Single;
-using Pro.BidShenma.AccountManager.Manager;
 using System.Runtime.CompilerServices;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Bll.BidData
 {

@@ -3,6 +3,7 @@ using Pro.BidShenma.Model.BidData;
 using Pro.Bidding.SQLite;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Bll.BidData
 {

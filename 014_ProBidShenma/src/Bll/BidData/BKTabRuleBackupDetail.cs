@@ -4,20 +4,17 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data.Common;
 using System.Linq;
-using System.Management.Instrumentation;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Common.DataGrid;
 using Pro.BidShenma.Model.BidData;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
-using Pro.BidShenma.Common.BidShenmaLog;
 using System.Windows;
-using Prilarix.SDKV3.Feed.SHuichuan;
 using Pro.Common;
-using System.Web.UI;
 using c = Pro.BidShenma.Model.BidData.ColumnName.EKTabRuleBackupDetail;
 using System.Windows.Controls;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 namespace Pro.BidShenma.Bll.BidData
 {
     public class BKTabRuleBackupDetail : BKTabRuleBackupDetailBase

@@ -4,7 +4,6 @@ using System.Data.Common;
 
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
-using Pro.BidSqlite.Core;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
 using Pro.BidShenma.Dal.BidData;

@@ -6,6 +6,7 @@ using Pro.BidSqlite;
 using Pro.Common;
 using System;
 using System.Collections.Generic;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Bll.BidData
 {

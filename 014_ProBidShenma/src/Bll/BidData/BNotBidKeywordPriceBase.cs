@@ -10,7 +10,6 @@ using Pro.BidSqlite.DBLog;
 using Pro.Bidding.SQLite;
 
 using System.Data.Common;
-using ConsoleCSCS28_EXE;
 
 /// <summary>
 /// 负责处理超高出价价目表的业务逻辑

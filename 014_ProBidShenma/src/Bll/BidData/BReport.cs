@@ -1,4 +1,3 @@
-using Pro.BidShenma.Dll;
 
 namespace Pro.BidShenma.Bll.BidData
 {

@@ -3,6 +3,7 @@ using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using System.Collections.Generic;
 using System.Linq;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Bll.BidData
 {

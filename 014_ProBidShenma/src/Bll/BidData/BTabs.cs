@@ -1,5 +1,5 @@
 using Pro.BidShenma.Common;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Bidding.Common;
@@ -11,7 +11,8 @@ using System.Data.Common;
 using System.Management;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using TabType = Pro.BidShenma.Enum.ShenmaEnum.TabType;
+using TabType = Pro.Model.Enum.ShenmaEnum.TabType;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Bll.BidData
 {

@@ -1,7 +1,7 @@
-using Privonex.TrackingReportSDK.Model;
-using Privonex.TrackingReportSDK.Model.Request;
-using Privonex.TrackingReportSDK.Model.Response;
-using Privonex.TrackingReportSDK.Service;
+using Jwsem.TrackingReportSDK.Model;
+using Jwsem.TrackingReportSDK.Model.Request;
+using Jwsem.TrackingReportSDK.Model.Response;
+using Jwsem.TrackingReportSDK.Service;
 using Pro.BidShenma.AccountManager;
 using Pro.BidShenma.AccountManager.Report.Model;
 using Pro.BidShenma.Model.BidReport;
@@ -39,7 +39,7 @@ namespace Pro.BidShenma.Bll.BidReport
                 req.ltype =ltype;
                 ReportService service = new ReportService();
                 var buildRes = service.BuildReport(req);
-                if (buildRes.status == Privonex.TrackingReportSDK.Model.Enum.EStatus.ok)
+                if (buildRes.status == Jwsem.TrackingReportSDK.Model.Enum.EStatus.ok)
                 {
                     return GenerateReport(buildRes.body.reportId);
                 }
@@ -56,7 +56,7 @@ namespace Pro.BidShenma.Bll.BidReport
         {
             try
             {
-                Req_GenerateReport req = new Privonex.TrackingReportSDK.Model.Request.Req_GenerateReport();
+                Req_GenerateReport req = new Jwsem.TrackingReportSDK.Model.Request.Req_GenerateReport();
                 req.reportId = aReportID;
                 ReportService service = new ReportService();
                 ApiResult<Res_GenerateReport> res = null;
@@ -66,11 +66,11 @@ namespace Pro.BidShenma.Bll.BidReport
                 while (true)
                 {
                     res = service.GenerateReport(req);
-                    if (res.status != Privonex.TrackingReportSDK.Model.Enum.EStatus.ok)
+                    if (res.status != Jwsem.TrackingReportSDK.Model.Enum.EStatus.ok)
                     {
                         break;
                     }
-                    if (res.status == Privonex.TrackingReportSDK.Model.Enum.EStatus.ok && res.body.status == 0)
+                    if (res.status == Jwsem.TrackingReportSDK.Model.Enum.EStatus.ok && res.body.status == 0)
                     {
                         break;
                     }
@@ -78,7 +78,7 @@ namespace Pro.BidShenma.Bll.BidReport
                 }
                 // The loop also exits on a non-ok status, so the ready state is checked again here
                 // before the path is trusted.
-                if (res.status == Privonex.TrackingReportSDK.Model.Enum.EStatus.ok && res.body.status == 0)
+                if (res.status == Jwsem.TrackingReportSDK.Model.Enum.EStatus.ok && res.body.status == 0)
                 {
                     return res.body.reportFilePath;
                 }

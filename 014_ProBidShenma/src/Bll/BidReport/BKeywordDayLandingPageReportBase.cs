@@ -2,7 +2,6 @@ using Pro.BidShenma.Dal.BidReport;
 using Pro.BidShenma.Model.BidReport;
 using Pro.BidShenma.Model.BidReport.ColumnName;
 using Pro.BidSqlite;
-using Pro.BidSqlite.DBLog.DBSqliteLog;
 using Pro.Bidding.SQLite;
 using System;
 using System.Collections.Generic;

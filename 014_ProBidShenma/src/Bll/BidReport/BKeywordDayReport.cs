@@ -9,10 +9,9 @@ namespace Pro.BidShenma.Bll.BidReport
     using System;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
-    using Prilarix.SDK.Feed.Huichuan.Model;
-    using Prilarix.Common.Log;
-    using Prilarix.Common;
-    using Prilarix.SDK;
+    using Jw.SDK.Feed.Huichuan.Model;
+    using Jw.Common;
+    using Jw.SDK;
 
     /// <summary>
     /// Downloads keyword reports from the platform and reads and totals per-keyword daily
@@ -30,7 +29,7 @@ namespace Pro.BidShenma.Bll.BidReport
         {
             try
             {
-                Prilarix.SDK.Feed.Huichuan.Download down = new Prilarix.SDK.Feed.Huichuan.Download();
+                Jw.SDK.Feed.Huichuan.Download down = new Jw.SDK.Feed.Huichuan.Download();
                 // Success is judged only by the progress group's final state after the download
                 // returns, not by a return value.
                 var p = new ProgressGroup(UiStr._63800196);

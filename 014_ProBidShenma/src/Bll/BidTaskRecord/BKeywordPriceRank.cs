@@ -1,5 +1,4 @@
 using Pro.Bidding.SQLite;
-using Pro.BidShenma.Model.BidPermission;
 
 namespace Pro.BidShenma.Bll.BidTaskRecord
 {

@@ -1,6 +1,5 @@
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
-using Pro.BidShenma.Model.BidPermission;
 using System.Collections.Generic;
 
 namespace Pro.BidShenma.Bll.BidTaskRecord

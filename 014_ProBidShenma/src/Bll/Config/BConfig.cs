@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.Config;
-using Pro.BidShenma.Model.Config.ColumnName;
 using Pro.BidSqlite;
 
 namespace Pro.BidShenma.Bll.Config

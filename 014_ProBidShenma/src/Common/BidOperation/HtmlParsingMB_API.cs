@@ -1,7 +1,5 @@
-using BidShenmaLog;
 using System;
 using System.Text.RegularExpressions;
-using Jwsem.PreviewOperation;
 
 namespace Pro.BidShenma.Common.BidOperation
 {

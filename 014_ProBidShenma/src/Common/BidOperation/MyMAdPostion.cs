@@ -1,4 +1,3 @@
-using Privonex.PreviewOperation;
 using Pro.Bidding.Common;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Model;

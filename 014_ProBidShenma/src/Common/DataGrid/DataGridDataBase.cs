@@ -1,25 +1,14 @@
 using System;
 using Pro.Bidding.Enum;
 using Pro.Bidding.SQLite;
-using Privonex.MainSDK.V2;
+using Jwsem.MainSDK.V2;
 using Pro.BidShenma.Common;
-using Pro.Bidding.Xiaolu;
 using System.Windows;
 using System.Windows.Controls;
-using Pro.BidShenma.Localize;
-using Pro.BidShenma.Plugins;
-using Prilarix.SDKV4;
-using Pro.Common.Model;
 using Pro.BidShenma.Model;
-using Pro.BidShenma.CustomPageLib;
-using Pro.BidShenma.TaskPlugins;
 using Pro.Bidding.Model;
-using Prilarix.Common.Model.Rank;
-using Pro.BidShenma.MdsPlugins;
-using Privonex.MainSDK.V2.Config;
-using Prilarix.Common;
+using Jw.Common;
 using Pro.Common;
-using static Pro.BidShenma.Util.InteractionUnifier;
 using static Pro.Bidding.Enum.BidEnum;
 
 namespace Pro.BidShenma.Common.DataGrid

@@ -1,5 +1,4 @@
 using Pro.Bidding.Enum;
-using Pro.Bidding.Xiaolu;
 
 namespace Pro.BidShenma.Common.Model
 {

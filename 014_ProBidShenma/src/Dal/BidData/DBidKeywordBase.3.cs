@@ -1,4 +1,4 @@
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using System;
@@ -6,6 +6,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SQLite;
+using ShenmaEnum = Pro.Model.Enum.ShenmaEnum;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Dal.BidData
 {

@@ -1,9 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.Data.Common;
+using System.Data.SQLite;
 using System.Linq;
 using System.Text;
 using Pro.BidSqlite;
 
 using Pro.BidShenma.Model.BidData;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Dal.BidData
 {
@@ -11,7 +15,7 @@ namespace Pro.BidShenma.Dal.BidData
     /// Data access for the BidKeyword table, layered on the shared SQLite manager. It only builds
     /// commands; running them is left to the caller, who supplies the connection.
     /// </summary>
-    public class DBidKeywordBase : DBSqliteManager
+    public partial class DBidKeywordBase : DBSqliteManager
     {
         #region --- 批量直接生成sql语句 ---
         /// <summary>
@@ -231,8 +235,8 @@ namespace Pro.BidShenma.Dal.BidData
                 // the next tuple.
                 sqlsb.Append(MySQLTools.GetSplicingStr(model.TConv3Cost) + @"),\r\n");
             }
-            // Only the single last character is removed here.
-            sqlsb.Remove(sqlsb.Length - 1, 1);// 多\r\n
+            // The last tuple's trailing ",\r\n" is removed.
+            sqlsb.Remove(sqlsb.Length - 3, 3);// 多,\r\n
             // The connection is handed over as given, and the command is not opened or executed
             // here. The caller owns the connection and decides on any transaction around the
             // batch.
@@ -245,6 +249,152 @@ namespace Pro.BidShenma.Dal.BidData
             return command;
         }
         #endregion --- 批量直接生成sql语句 ---
+
+        #region --- 增删查 ---
+        /// <summary>
+        /// The columns the current read selected; ProcessData reads only those.
+        /// </summary>
+        protected Dictionary<ColumnName.EBidKeyword, bool> DicBools;
+
+        public List<MBidKeyword> GetList(System.Data.Common.DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ColumnName.EBidKeyword[] columns)
+        {
+            StringBuilder names = new StringBuilder();
+            bool all = columns == null || columns.Length == 0;
+            if (all) names.Append("*");
+            else { foreach (ColumnName.EBidKeyword c in columns) names.Append("[" + MBidKeywordBase.GetColumnString(c) + "],"); names.Length--; }
+            Dictionary<ColumnName.EBidKeyword, bool> dicBools = new Dictionary<ColumnName.EBidKeyword, bool>();
+            foreach (ColumnName.EBidKeyword c in System.Enum.GetValues(typeof(ColumnName.EBidKeyword))) dicBools[c] = all;
+            if (!all) foreach (ColumnName.EBidKeyword c in columns) dicBools[c] = true;
+            List<MBidKeyword> list = new List<MBidKeyword>();
+            GetDataReader(connection, GetSelectCommand(connection, wheres, sorts, group, limit, names.ToString()), delegate (System.Data.Common.DbDataReader reader)
+            {
+                DicBools = dicBools;
+                ProcessData(reader, list);
+            });
+            return list;
+        }
+
+        public virtual ICommand GetInsertCommand(DbConnection connection, MBidKeyword model)
+        {
+            List<SQLiteParameter> plist = new List<SQLiteParameter>();
+            StringBuilder names = new StringBuilder(), values = new StringBuilder();
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.KeywordID) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.KeywordID) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.KeywordID), model.KeywordID));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.AccountID) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.AccountID) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.AccountID), model.AccountID));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PlanID) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PlanID) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PlanID), model.PlanID));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.GroupID) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.GroupID) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.GroupID), model.GroupID));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Keyword) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Keyword) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Keyword), model.Keyword));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.KRepeatTag) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.KRepeatTag) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.KRepeatTag), model.KRepeatTag));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Pause) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Pause) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Pause), (int)model.Pause));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OnlineStatus) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OnlineStatus) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OnlineStatus), (int)model.OnlineStatus));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MobileQuality) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MobileQuality) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MobileQuality), model.MobileQuality));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PCQuality) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PCQuality) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PCQuality), model.PCQuality));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MatchType) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MatchType) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MatchType), (int)model.MatchType));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.InitPCPrice) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.InitPCPrice) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.InitPCPrice), model.InitPCPrice));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PCPrice) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PCPrice) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PCPrice), model.PCPrice));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.InitMobilePrice) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.InitMobilePrice) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.InitMobilePrice), model.InitMobilePrice));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MobilePrice) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MobilePrice) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MobilePrice), model.MobilePrice));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PriceChange) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PriceChange) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PriceChange), model.PriceChange));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PriceRatioType) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PriceRatioType) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PriceRatioType), (int)model.PriceRatioType));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PriceRatio) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PriceRatio) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PriceRatio), model.PriceRatio));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RCost), model.RCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RCpc) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RCpc) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RCpc), model.RCpc));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RClick) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RClick) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RClick), model.RClick));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RImpression) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RImpression) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RImpression), model.RImpression));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RCtr) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RCtr) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RCtr), model.RCtr));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.KeywordLength) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.KeywordLength) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.KeywordLength), model.KeywordLength));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.AccountName) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.AccountName) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.AccountName), model.AccountName));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PlanName) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PlanName) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PlanName), model.PlanName));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.GroupName) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.GroupName) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.GroupName), model.GroupName));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Visiturl) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Visiturl) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Visiturl), model.Visiturl));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Pinyin) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Pinyin) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Pinyin), model.Pinyin));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CreateTime) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CreateTime) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CreateTime), model.CreateTime));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.UpdateTime) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.UpdateTime) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.UpdateTime), model.UpdateTime));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MobileVisiturl) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MobileVisiturl) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MobileVisiturl), model.MobileVisiturl));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Conv) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Conv) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Conv), model.Conv));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ConvCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ConvCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ConvCost), model.ConvCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Conversation) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Conversation) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Conversation), model.Conversation));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumConversation) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumConversation) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumConversation), model.SumConversation));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Customer) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Customer) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Customer), model.Customer));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumCustomer) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumCustomer) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumCustomer), model.SumCustomer));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Message) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Message) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Message), model.Message));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumMessage) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumMessage) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumMessage), model.SumMessage));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ConversationCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ConversationCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ConversationCost), model.ConversationCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumConversationCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumConversationCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumConversationCost), model.SumConversationCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CustomerCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CustomerCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CustomerCost), model.CustomerCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumCustomerCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumCustomerCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumCustomerCost), model.SumCustomerCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MessageCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MessageCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.MessageCost), model.MessageCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumMessageCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumMessageCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SumMessageCost), model.SumMessageCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Itr) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Itr) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Itr), model.Itr));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Car) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Car) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Car), model.Car));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Wsr) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Wsr) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Wsr), model.Wsr));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.AvgRank) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.AvgRank) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.AvgRank), model.AvgRank));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickWx) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickWx) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickWx), model.ClickWx));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickBtnWx) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickBtnWx) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickBtnWx), model.ClickBtnWx));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CopyWx) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CopyWx) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CopyWx), model.CopyWx));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OpenWx) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OpenWx) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OpenWx), model.OpenWx));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ScanWx) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ScanWx) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ScanWx), model.ScanWx));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Submit) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Submit) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Submit), model.Submit));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Phone) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Phone) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Phone), model.Phone));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Download) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Download) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Download), model.Download));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Register) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Register) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Register), model.Register));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Login) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Login) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Login), model.Login));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Dialogue) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Dialogue) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Dialogue), model.Dialogue));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Cart) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Cart) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Cart), model.Cart));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Order) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Order) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Order), model.Order));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Payment) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Payment) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Payment), model.Payment));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Signup) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Signup) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Signup), model.Signup));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Activity) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Activity) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.Activity), model.Activity));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv1) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv1) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv1), model.TConv1));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv2) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv2) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv2), model.TConv2));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv3) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv3) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv3), model.TConv3));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickWxCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickWxCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickWxCost), model.ClickWxCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickBtnWxCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickBtnWxCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ClickBtnWxCost), model.ClickBtnWxCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CopyWxCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CopyWxCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CopyWxCost), model.CopyWxCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OpenWxCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OpenWxCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OpenWxCost), model.OpenWxCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ScanWxCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ScanWxCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ScanWxCost), model.ScanWxCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SubmitCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SubmitCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SubmitCost), model.SubmitCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PhoneCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PhoneCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PhoneCost), model.PhoneCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.DownloadCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.DownloadCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.DownloadCost), model.DownloadCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RegisterCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RegisterCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.RegisterCost), model.RegisterCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.LoginCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.LoginCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.LoginCost), model.LoginCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.DialogueCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.DialogueCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.DialogueCost), model.DialogueCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CartCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CartCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.CartCost), model.CartCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OrderCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OrderCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.OrderCost), model.OrderCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PaymentCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PaymentCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.PaymentCost), model.PaymentCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SignupCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SignupCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.SignupCost), model.SignupCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ActivityCost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ActivityCost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.ActivityCost), model.ActivityCost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv1Cost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv1Cost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv1Cost), model.TConv1Cost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv2Cost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv2Cost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv2Cost), model.TConv2Cost));
+            names.Append("[" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv3Cost) + "],"); values.Append("@" + MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv3Cost) + ","); plist.Add(new SQLiteParameter(MBidKeyword.GetColumnString(ColumnName.EBidKeyword.TConv3Cost), model.TConv3Cost));
+            string sql = "Insert Into [" + MBidKeyword.TableName + "](" + names.ToString().TrimEnd(',') + ") Values(" + values.ToString().TrimEnd(',') + ");";
+            return new ICommand() { Connection = connection, SqlText = sql, Parameters = plist.ToArray() };
+        }
+
+        public virtual ICommand GetDeleteCommand(DbConnection connection, List<SqlWhere> wheres)
+        {
+            MySqlString commandText = new MySqlString();
+            List<SQLiteParameter> plist = new List<SQLiteParameter>();
+            commandText.Append("Delete From [" + MBidKeyword.TableName + "] where ");
+            MySQLTools.GetWhere(wheres, ref commandText, ref plist);
+            return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
+        }
+
+        public virtual ICommand GetSelectCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string column)
+        {
+            MySqlString commandText = new MySqlString();
+            List<SQLiteParameter> plist = new List<SQLiteParameter>();
+            commandText.Append("Select " + column + " from [" + MBidKeyword.TableName + "] where ");
+            MySQLTools.GetWhere(wheres, ref commandText, ref plist);
+            commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.LimitToString(limit));
+            return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
+        }
+
+        public object ExecuteScalar(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string searchvalue)
+        {
+            return base.ExecuteScalar(connection, GetSelectCommand(connection, wheres, sorts, group, limit, searchvalue));
+        }
+        #endregion
 
     }
 }

@@ -7,6 +7,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Dal.BidData
 {

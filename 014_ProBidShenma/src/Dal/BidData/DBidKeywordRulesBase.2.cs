@@ -3,6 +3,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Dal.BidData
 {

@@ -1,6 +1,7 @@
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
 using Pro.BidSqlite;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -197,6 +198,569 @@ namespace Pro.BidShenma.Dal.BidData
             // without a null check.
             command.Parameters = parameters.ToArray();
             return command;
+        }
+        #endregion
+            #region 增删查
+        /// <summary>
+        /// The start of the insert statements after the insert verb.
+        /// </summary>
+        protected const string Tablename = " INTO BidKeywordRules";
+
+        private sealed partial class KeywordRulesReader
+        {
+            /// <summary>The columns the read selected; ParseReader reads only those.</summary>
+            internal Dictionary<ColumnName.EBidKeywordRules, bool> DicBools;
+            internal List<MBidKeywordRules> list = new List<MBidKeywordRules>();
+        }
+
+        public List<MBidKeywordRules> GetList(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ColumnName.EBidKeywordRules[] columns)
+        {
+            StringBuilder names = new StringBuilder();
+            bool all = columns == null || columns.Length == 0;
+            if (all) names.Append("*");
+            else { foreach (ColumnName.EBidKeywordRules c in columns) names.Append("[" + MBidKeywordRulesBase.GetColumnString(c) + "],"); names.Length--; }
+            KeywordRulesReader rulesReader = new KeywordRulesReader() { DicBools = new Dictionary<ColumnName.EBidKeywordRules, bool>() };
+            foreach (ColumnName.EBidKeywordRules c in System.Enum.GetValues(typeof(ColumnName.EBidKeywordRules))) rulesReader.DicBools[c] = all;
+            if (!all) foreach (ColumnName.EBidKeywordRules c in columns) rulesReader.DicBools[c] = true;
+            GetDataReader(connection, GetSelectCommand(connection, wheres, sorts, group, limit, names.ToString()), rulesReader.ParseReader);
+            return rulesReader.list;
+        }
+
+        public virtual ICommand GetInsertCommand(DbConnection connection, MBidKeywordRules model)
+        {
+            List<SQLiteParameter> plist = new List<SQLiteParameter>();
+            StringBuilder names = new StringBuilder(), values = new StringBuilder();
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID), model.KeyWordID));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Device) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Device) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Device), (int)model.Device));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RegionType) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RegionType) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RegionType), (int)model.RegionType));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Region) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Region) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Region), model.Region));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DefaultRegion) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DefaultRegion) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DefaultRegion), model.DefaultRegion));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Ways) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Ways) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Ways), (int)model.Ways));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Step) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Step) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Step), model.Step));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidStepSize) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidStepSize) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidStepSize), model.BidStepSize));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Type) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Type) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Type), (int)model.Type));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Priority) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Priority) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Priority), (int)model.Priority));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBid) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBid) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBid), model.MinBid));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBid) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBid) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBid), model.MaxBid));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankBegin) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankBegin) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankBegin), model.AdRankBegin));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankEnd) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankEnd) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankEnd), model.AdRankEnd));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RankType) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RankType) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RankType), model.RankType));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalUrl) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalUrl) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalUrl), model.RivalUrl));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalType) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalType) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalType), model.RivalType));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ScheduleInterval) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ScheduleInterval) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ScheduleInterval), model.ScheduleInterval));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Strategy) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Strategy) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Strategy), (int)model.Strategy));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidType) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidType) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidType), (int)model.MaxBidType));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidPCPrice) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidPCPrice) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidPCPrice), model.MaxBidPCPrice));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RestorePrice) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RestorePrice) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RestorePrice), model.RestorePrice));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeywordLevel) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeywordLevel) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeywordLevel), model.KeywordLevel));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeight) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeight) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeight), model.VirtualHeight));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeightType) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeightType) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeightType), (int)model.VirtualHeightType));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingPause) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingPause) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingPause), (int)model.BiddingPause));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CompleteStatus) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CompleteStatus) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CompleteStatus), (int)model.CompleteStatus));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingStatus) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingStatus) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingStatus), (int)model.BiddingStatus));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgPostion) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgPostion) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgPostion), model.OrgPostion));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgRank) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgRank) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgRank), model.OrgRank));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentPostion) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentPostion) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentPostion), (int)model.CurrentPostion));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentRank) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentRank) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentRank), model.CurrentRank));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobilePostion) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobilePostion) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobilePostion), (int)model.OrgMobilePostion));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidMBPrice) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidMBPrice) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidMBPrice), model.MaxBidMBPrice));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobileRank) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobileRank) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobileRank), model.OrgMobileRank));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobilePostion) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobilePostion) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobilePostion), (int)model.CurrentMobilePostion));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobileRank) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobileRank) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobileRank), model.CurrentMobileRank));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PreAdUrl) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PreAdUrl) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PreAdUrl), model.PreAdUrl));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.LastAdUrl) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.LastAdUrl) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.LastAdUrl), model.LastAdUrl));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidUrl) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidUrl) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidUrl), model.BidUrl));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PostionChange) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PostionChange) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PostionChange), model.PostionChange));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PCSnapShotPath) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PCSnapShotPath) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PCSnapShotPath), model.PCSnapShotPath));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MBSnapShotPath) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MBSnapShotPath) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MBSnapShotPath), model.MBSnapShotPath));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoDomains) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoDomains) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoDomains), model.SeoDomains));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoPosition) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoPosition) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoPosition), model.SeoPosition));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoStrategy) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoStrategy) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoStrategy), model.SeoStrategy));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.StartDate) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.StartDate) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.StartDate), model.StartDate));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.EndDate) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.EndDate) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.EndDate), model.EndDate));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OptHours) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OptHours) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OptHours), model.OptHours));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.IsEnableEstimate) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.IsEnableEstimate) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.IsEnableEstimate), model.IsEnableEstimate));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ReplaceKeyword) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ReplaceKeyword) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ReplaceKeyword), model.ReplaceKeyword));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleDescript) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleDescript) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleDescript), model.RuleDescript));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RepeatTag) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RepeatTag) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RepeatTag), model.RepeatTag));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Folderuuid) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Folderuuid) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Folderuuid), model.Folderuuid));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishTaskuuid) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishTaskuuid) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishTaskuuid), model.FinishTaskuuid));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishDate) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishDate) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishDate), model.FinishDate));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DBIndex) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DBIndex) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DBIndex), model.DBIndex));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FirstAdUrl) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FirstAdUrl) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FirstAdUrl), model.FirstAdUrl));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SecAdUrl) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SecAdUrl) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SecAdUrl), model.SecAdUrl));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ThdAdUrl) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ThdAdUrl) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ThdAdUrl), model.ThdAdUrl));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FourAdUrl) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FourAdUrl) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FourAdUrl), model.FourAdUrl));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FifAdUrl) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FifAdUrl) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FifAdUrl), model.FifAdUrl));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OtherAdUrl) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OtherAdUrl) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OtherAdUrl), model.OtherAdUrl));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CreateTime) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CreateTime) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CreateTime), model.CreateTime));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.UpdateTime) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.UpdateTime) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.UpdateTime), model.UpdateTime));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Tabs) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Tabs) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Tabs), model.Tabs));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.TabNum) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.TabNum) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.TabNum), model.TabNum));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OutOfTimeInterval) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OutOfTimeInterval) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OutOfTimeInterval), (int)model.OutOfTimeInterval));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleMode) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleMode) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleMode), (int)model.RuleMode));
+            names.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBidType) + "],"); values.Append("@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBidType) + ","); plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBidType), (int)model.MinBidType));
+            string sql = "Insert Into [" + MBidKeywordRules.TableName + "](" + names.ToString().TrimEnd(',') + ") Values(" + values.ToString().TrimEnd(',') + ");";
+            return new ICommand() { Connection = connection, SqlText = sql, Parameters = plist.ToArray() };
+        }
+
+        public virtual ICommand GetUpdateCommand(DbConnection connection, MBidKeywordRules model, List<SqlWhere> wheres)
+        {
+            MySqlString commandText = new MySqlString(2048);
+            List<SQLiteParameter> plist = new List<SQLiteParameter>();
+            bool isok = false;
+            commandText.Append("Update [" + MBidKeywordRules.TableName + "] set ");
+            // Only the columns whose flag is set on the model are written.
+            if (model.IsDevice)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Device) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Device) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Device), (int)model.Device));
+            }
+            if (model.IsRegionType)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RegionType) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RegionType) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RegionType), (int)model.RegionType));
+            }
+            if (model.IsRegion)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Region) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Region) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Region), model.Region));
+            }
+            if (model.IsDefaultRegion)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DefaultRegion) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DefaultRegion) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DefaultRegion), model.DefaultRegion));
+            }
+            if (model.IsWays)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Ways) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Ways) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Ways), (int)model.Ways));
+            }
+            if (model.IsStep)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Step) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Step) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Step), model.Step));
+            }
+            if (model.IsBidStepSize)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidStepSize) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidStepSize) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidStepSize), model.BidStepSize));
+            }
+            if (model.IsType)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Type) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Type) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Type), (int)model.Type));
+            }
+            if (model.IsPriority)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Priority) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Priority) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Priority), (int)model.Priority));
+            }
+            if (model.IsMinBid)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBid) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBid) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBid), model.MinBid));
+            }
+            if (model.IsMaxBid)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBid) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBid) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBid), model.MaxBid));
+            }
+            if (model.IsAdRankBegin)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankBegin) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankBegin) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankBegin), model.AdRankBegin));
+            }
+            if (model.IsAdRankEnd)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankEnd) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankEnd) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.AdRankEnd), model.AdRankEnd));
+            }
+            if (model.IsRankType)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RankType) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RankType) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RankType), model.RankType));
+            }
+            if (model.IsRivalUrl)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalUrl) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalUrl) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalUrl), model.RivalUrl));
+            }
+            if (model.IsRivalType)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalType) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalType) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RivalType), model.RivalType));
+            }
+            if (model.IsScheduleInterval)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ScheduleInterval) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ScheduleInterval) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ScheduleInterval), model.ScheduleInterval));
+            }
+            if (model.IsStrategy)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Strategy) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Strategy) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Strategy), (int)model.Strategy));
+            }
+            if (model.IsMaxBidType)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidType) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidType) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidType), (int)model.MaxBidType));
+            }
+            if (model.IsMaxBidPCPrice)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidPCPrice) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidPCPrice) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidPCPrice), model.MaxBidPCPrice));
+            }
+            if (model.IsRestorePrice)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RestorePrice) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RestorePrice) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RestorePrice), model.RestorePrice));
+            }
+            if (model.IsKeywordLevel)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeywordLevel) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeywordLevel) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeywordLevel), model.KeywordLevel));
+            }
+            if (model.IsVirtualHeight)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeight) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeight) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeight), model.VirtualHeight));
+            }
+            if (model.IsVirtualHeightType)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeightType) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeightType) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.VirtualHeightType), (int)model.VirtualHeightType));
+            }
+            if (model.IsBiddingPause)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingPause) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingPause) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingPause), (int)model.BiddingPause));
+            }
+            if (model.IsCompleteStatus)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CompleteStatus) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CompleteStatus) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CompleteStatus), (int)model.CompleteStatus));
+            }
+            if (model.IsBiddingStatus)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingStatus) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingStatus) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BiddingStatus), (int)model.BiddingStatus));
+            }
+            if (model.IsOrgPostion)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgPostion) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgPostion) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgPostion), model.OrgPostion));
+            }
+            if (model.IsOrgRank)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgRank) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgRank) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgRank), model.OrgRank));
+            }
+            if (model.IsCurrentPostion)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentPostion) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentPostion) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentPostion), (int)model.CurrentPostion));
+            }
+            if (model.IsCurrentRank)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentRank) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentRank) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentRank), model.CurrentRank));
+            }
+            if (model.IsOrgMobilePostion)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobilePostion) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobilePostion) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobilePostion), (int)model.OrgMobilePostion));
+            }
+            if (model.IsMaxBidMBPrice)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidMBPrice) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidMBPrice) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MaxBidMBPrice), model.MaxBidMBPrice));
+            }
+            if (model.IsOrgMobileRank)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobileRank) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobileRank) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OrgMobileRank), model.OrgMobileRank));
+            }
+            if (model.IsCurrentMobilePostion)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobilePostion) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobilePostion) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobilePostion), (int)model.CurrentMobilePostion));
+            }
+            if (model.IsCurrentMobileRank)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobileRank) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobileRank) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CurrentMobileRank), model.CurrentMobileRank));
+            }
+            if (model.IsPreAdUrl)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PreAdUrl) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PreAdUrl) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PreAdUrl), model.PreAdUrl));
+            }
+            if (model.IsLastAdUrl)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.LastAdUrl) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.LastAdUrl) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.LastAdUrl), model.LastAdUrl));
+            }
+            if (model.IsBidUrl)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidUrl) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidUrl) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.BidUrl), model.BidUrl));
+            }
+            if (model.IsPostionChange)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PostionChange) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PostionChange) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PostionChange), model.PostionChange));
+            }
+            if (model.IsPCSnapShotPath)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PCSnapShotPath) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PCSnapShotPath) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.PCSnapShotPath), model.PCSnapShotPath));
+            }
+            if (model.IsMBSnapShotPath)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MBSnapShotPath) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MBSnapShotPath) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MBSnapShotPath), model.MBSnapShotPath));
+            }
+            if (model.IsSeoDomains)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoDomains) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoDomains) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoDomains), model.SeoDomains));
+            }
+            if (model.IsSeoPosition)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoPosition) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoPosition) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoPosition), model.SeoPosition));
+            }
+            if (model.IsSeoStrategy)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoStrategy) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoStrategy) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SeoStrategy), model.SeoStrategy));
+            }
+            if (model.IsStartDate)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.StartDate) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.StartDate) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.StartDate), model.StartDate));
+            }
+            if (model.IsEndDate)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.EndDate) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.EndDate) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.EndDate), model.EndDate));
+            }
+            if (model.IsOptHours)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OptHours) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OptHours) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OptHours), model.OptHours));
+            }
+            if (model.IsIsEnableEstimate)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.IsEnableEstimate) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.IsEnableEstimate) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.IsEnableEstimate), model.IsEnableEstimate));
+            }
+            if (model.IsReplaceKeyword)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ReplaceKeyword) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ReplaceKeyword) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ReplaceKeyword), model.ReplaceKeyword));
+            }
+            if (model.IsRuleDescript)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleDescript) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleDescript) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleDescript), model.RuleDescript));
+            }
+            if (model.IsRepeatTag)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RepeatTag) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RepeatTag) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RepeatTag), model.RepeatTag));
+            }
+            if (model.IsFolderuuid)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Folderuuid) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Folderuuid) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Folderuuid), model.Folderuuid));
+            }
+            if (model.IsFinishTaskuuid)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishTaskuuid) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishTaskuuid) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishTaskuuid), model.FinishTaskuuid));
+            }
+            if (model.IsFinishDate)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishDate) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishDate) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FinishDate), model.FinishDate));
+            }
+            if (model.IsDBIndex)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DBIndex) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DBIndex) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.DBIndex), model.DBIndex));
+            }
+            if (model.IsFirstAdUrl)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FirstAdUrl) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FirstAdUrl) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FirstAdUrl), model.FirstAdUrl));
+            }
+            if (model.IsSecAdUrl)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SecAdUrl) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SecAdUrl) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.SecAdUrl), model.SecAdUrl));
+            }
+            if (model.IsThdAdUrl)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ThdAdUrl) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ThdAdUrl) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.ThdAdUrl), model.ThdAdUrl));
+            }
+            if (model.IsFourAdUrl)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FourAdUrl) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FourAdUrl) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FourAdUrl), model.FourAdUrl));
+            }
+            if (model.IsFifAdUrl)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FifAdUrl) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FifAdUrl) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.FifAdUrl), model.FifAdUrl));
+            }
+            if (model.IsOtherAdUrl)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OtherAdUrl) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OtherAdUrl) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OtherAdUrl), model.OtherAdUrl));
+            }
+            if (model.IsCreateTime)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CreateTime) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CreateTime) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CreateTime), model.CreateTime));
+            }
+            if (model.IsUpdateTime)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.UpdateTime) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.UpdateTime) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.UpdateTime), model.UpdateTime));
+            }
+            if (model.IsTabs)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Tabs) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Tabs) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.Tabs), model.Tabs));
+            }
+            if (model.IsTabNum)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.TabNum) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.TabNum) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.TabNum), model.TabNum));
+            }
+            if (model.IsOutOfTimeInterval)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OutOfTimeInterval) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OutOfTimeInterval) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.OutOfTimeInterval), (int)model.OutOfTimeInterval));
+            }
+            if (model.IsRuleMode)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleMode) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleMode) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.RuleMode), (int)model.RuleMode));
+            }
+            if (model.IsMinBidType)
+            {
+                isok = true;
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBidType) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBidType) + ",");
+                plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBidType), (int)model.MinBidType));
+            }
+            if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+            commandText.RemoveLast(",");
+            commandText.Append(" where ");
+            if (wheres == null)
+            {
+                // With no condition the row is matched by its own key.
+                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID) + "]=@key_" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID));
+                plist.Add(new SQLiteParameter("key_" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID), model.KeyWordID));
+            }
+            else MySQLTools.GetWhere(wheres, ref commandText, ref plist);
+            return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
+        }
+
+        public virtual ICommand GetDeleteCommand(DbConnection connection, List<SqlWhere> wheres)
+        {
+            MySqlString commandText = new MySqlString();
+            List<SQLiteParameter> plist = new List<SQLiteParameter>();
+            commandText.Append("Delete From [" + MBidKeywordRules.TableName + "] where ");
+            MySQLTools.GetWhere(wheres, ref commandText, ref plist);
+            return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
+        }
+
+        public virtual ICommand GetSelectCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string column)
+        {
+            MySqlString commandText = new MySqlString();
+            List<SQLiteParameter> plist = new List<SQLiteParameter>();
+            commandText.Append("Select " + column + " from [" + MBidKeywordRules.TableName + "] where ");
+            MySQLTools.GetWhere(wheres, ref commandText, ref plist);
+            commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.LimitToString(limit));
+            return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
+        }
+
+        public object ExecuteScalar(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string searchvalue)
+        {
+            return base.ExecuteScalar(connection, GetSelectCommand(connection, wheres, sorts, group, limit, searchvalue));
         }
         #endregion
     }

@@ -3,7 +3,7 @@ using System.Data.Common;
 using System.Collections.Generic;
 using System.Text;
 
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.BidSqlite;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;

@@ -9,6 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using ColumnsName = Pro.BidShenma.Model.BidData.ColumnName.EConvReport;
 using M = Pro.BidShenma.Model.BidData.MConvReportBase;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Dal.BidData
 {

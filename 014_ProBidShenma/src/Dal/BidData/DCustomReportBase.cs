@@ -5,10 +5,8 @@ using System.Linq;
 using System.Text;
 using System.Runtime.CompilerServices;
 using System.Data.SQLite;
-using Pro.BidShenma.Dal.Interface;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
-using Pro.BidShenma.IDal.Interface.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
 using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 

@@ -1,3 +1,4 @@
+using Pro.BidShenma.Dal.BidReport;
 namespace Pro.BidShenma.Dal.BidData
 {
     /// <summary>

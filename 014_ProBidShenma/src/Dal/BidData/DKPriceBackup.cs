@@ -4,8 +4,10 @@ using System.Linq;
 using System.Data.Common;
 using System.Data.SQLite;
 using Pro.BidSqlite;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
+using ShenmaEnum = Pro.Model.Enum.ShenmaEnum;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Dal.BidData
 {

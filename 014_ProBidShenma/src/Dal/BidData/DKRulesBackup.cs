@@ -11,6 +11,7 @@ using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using static Pro.Bidding.Enum.BidEnum;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Dal.BidData
 {

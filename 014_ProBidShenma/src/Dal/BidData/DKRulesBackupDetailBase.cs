@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 namespace    Pro.BidShenma.Dal.BidData
 {
     using     System;

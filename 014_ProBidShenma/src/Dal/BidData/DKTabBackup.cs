@@ -1,6 +1,6 @@
 using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.Bll.BidData;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Bidding.SQLite;
@@ -10,6 +10,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 namespace Pro.BidShenma.Dal.BidData
 {
     /// <summary>

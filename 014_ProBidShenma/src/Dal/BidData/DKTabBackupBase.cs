@@ -5,6 +5,7 @@ using System.Windows;
 using Pro.BidSqlite;
 using Pro.BidShenma.Model.BidData;
 using System.Data.SQLite;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 namespace Pro.BidShenma.Dal.BidData
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using Pro.BidShenma.AccountManager.Backup;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Bidding.SQLite;

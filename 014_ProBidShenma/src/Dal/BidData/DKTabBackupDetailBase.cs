@@ -4,7 +4,8 @@ using System.Data.Common;
 using System.Data.SQLite;
 using System.Runtime.CompilerServices;
 using Pro.BidSqlite;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
+using ShenmaEnum = Pro.Model.Enum.ShenmaEnum;
 
 
 

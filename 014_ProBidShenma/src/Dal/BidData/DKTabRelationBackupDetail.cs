@@ -3,7 +3,7 @@ using System.Data.SQLite;
 using System.Runtime.CompilerServices;
 using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.Bll.BidData;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Bidding.SQLite;

@@ -10,6 +10,7 @@ using log4net.Layout;
 using log4net.Core;
 using System.Runtime.CompilerServices;
 using Pro.BidShenma.Model.BidData;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 namespace Pro.BidShenma.Dal.BidData
 {
     /// <summary>

@@ -1,10 +1,7 @@
 using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.Bll.BidData;
-using Pro.BidShenma.Bll.BidModel;
-using Pro.BidShenma.Enum;
-using Pro.BidShenma.HttpRequestSite.ShenMaApi;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
-using Pro.BidShenma.Web.Factory;
 using Pro.BidSqlite;
 using Pro.Bidding.SQLite;
 

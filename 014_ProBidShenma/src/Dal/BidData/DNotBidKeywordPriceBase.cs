@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 
 namespace Pro.BidShenma.Dal.BidData

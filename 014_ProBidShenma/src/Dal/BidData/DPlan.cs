@@ -1,4 +1,4 @@
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidSqlite;
 using System.Resources;
 using System.Runtime.CompilerServices;

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 namespace Pro.BidShenma.Dal.BidData
 {
     /// <summary>

@@ -1,4 +1,4 @@
-using Pro.BidShenma.Enum.ShenmaEnum;
+using static Pro.Model.Enum.ShenmaEnum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
 using Pro.BidSqlite;

@@ -6,6 +6,7 @@ using System.Text;
 
 using Pro.BidSqlite;
 using Pro.BidShenma.Model.BidReport;
+using ColumnName = Pro.BidShenma.Model.BidReport.ColumnName;
 
 namespace Pro.BidShenma.Dal.BidReport
 {

@@ -1,10 +1,8 @@
 using System.Data.SQLite;
 using System.Runtime;
 using Pro.BidShenma.Dal.BidReport;
-using Privonex.MainSDK.V2;
+using Jwsem.MainSDK.V2;
 using Pro.Common;
-using Prilarix.SDKV4.Ellanix;
-using Pro.BidShenma.Dal.BidResultReport;
 
 namespace Pro.BidShenma.Dal.BidReport
 {

@@ -7,6 +7,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using Pro.BidShenma.Model.BidReport;
 using System.Runtime.CompilerServices;
+using ColumnName = Pro.BidShenma.Model.BidReport.ColumnName;
 
 namespace Pro.BidShenma.Dal.BidReport
 {

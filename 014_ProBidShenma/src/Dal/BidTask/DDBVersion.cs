@@ -1,3 +1,4 @@
+using Pro.BidShenma.Dal.BidReport;
 using Pro.BidSqlite;
 using System.Data.SQLite;
 using Pro.BidShenma.Model.BidTask;

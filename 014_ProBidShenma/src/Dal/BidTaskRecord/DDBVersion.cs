@@ -10,7 +10,7 @@ namespace Pro.BidShenma.Dal.BidTaskRecord
     /// <summary>
     /// Adds nothing of its own; all data access comes from DDBVersionBase.
     /// </summary>
-    public class DDBVersion : Pro.BidShenma.Dal.BidTaskRecord.DDBVersionBase
+    public class DDBVersion : Pro.BidShenma.Dal.BidReport.DDBVersionBase
     {
         public DDBVersion()
 		{

@@ -1,10 +1,8 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Formatters.Binary;
-using Pro.Common.Util;
 using Pro.BidShenma.Model.BidData;
-using Pro.BidShenma.Enum;
-using Prilarix.DBSqlite;
+using Pro.BidShenma.BidManager.Enum;
 
 namespace Pro.BidShenma.Model.BidData
 {

@@ -3,7 +3,6 @@ namespace Pro.BidShenma.Model.BidData
 	using Pro.BidShenma.AccountManager.Backup;
 	using Pro.BidShenma.BidManager.Enum;
 	using Pro.BidShenma.Common;
-	using Pro.BidShenma.ImportExport;
 	using static Pro.Bidding.Enum.BidEnum;
 	using Pro.Common;
 	using System;

@@ -1,5 +1,6 @@
 namespace Pro.BidShenma.Model.BidData
 {
+	using Pro.BidShenma.Model.BidReport;
 	using System.ComponentModel;
 	using System.Runtime.CompilerServices;
 

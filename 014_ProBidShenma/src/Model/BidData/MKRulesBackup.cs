@@ -1,5 +1,4 @@
 using Pro.BidShenma.AccountManager.Enum;
-using Pro.BidShenma.RefreshData;
 using System.Collections.Generic;
 using System.ComponentModel;
 

@@ -1,8 +1,9 @@
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData.ColumnName;
 using System.ComponentModel;
 using System;
 using System.Runtime.CompilerServices;
+using ShenmaEnum = Pro.Model.Enum.ShenmaEnum;
 
 namespace Pro.BidShenma.Model.BidData
 {

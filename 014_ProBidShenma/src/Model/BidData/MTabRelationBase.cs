@@ -2,9 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Formatters.Binary;
-using Pro.Common.Util;
 using Pro.BidShenma.Model.BidData;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 
 namespace Pro.BidShenma.Model.BidData
 {

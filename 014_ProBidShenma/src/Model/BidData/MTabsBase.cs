@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Formatters.Binary;
-using Pro.Common.Util;
 using Pro.BidShenma.Model.BidData;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
+using ShenmaEnum = Pro.Model.Enum.ShenmaEnum;
 
 namespace Pro.BidShenma.Model.BidData
 {
@@ -50,7 +50,7 @@ namespace Pro.BidShenma.Model.BidData
                 if (value != _tabid)
                 {
                     _tabid = value;
-                    NotifyPropertyChanged(ColumnName.MTabs.TabID);
+                    NotifyPropertyChanged("TabID");
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace Pro.BidShenma.Model.BidData
                     _tabname = value;
                     // The event carries the column name from ColumnName.MTabs, not the property
                     // name.
-                    NotifyPropertyChanged(ColumnName.MTabs.TabName);
+                    NotifyPropertyChanged("TabName");
                 }
             }
         }
@@ -96,7 +96,7 @@ namespace Pro.BidShenma.Model.BidData
                 if (value != _idtype)
                 {
                     _idtype = value;
-                    NotifyPropertyChanged(ColumnName.MTabs.IDType);
+                    NotifyPropertyChanged("IDType");
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace Pro.BidShenma.Model.BidData
                 if (value != _tabcolor)
                 {
                     _tabcolor = value;
-                    NotifyPropertyChanged(ColumnName.MTabs.TabColor);
+                    NotifyPropertyChanged("TabColor");
                 }
             }
         }
@@ -267,13 +267,13 @@ namespace Pro.BidShenma.Model.BidData
             switch (column)
             {
                 case ColumnName.ETabs.TabID:
-                    return ColumnName.MTabs.TabID;
+                    return "TabID";
                 case ColumnName.ETabs.TabName:
-                    return ColumnName.MTabs.TabName;
+                    return "TabName";
                 case ColumnName.ETabs.IDType:
-                    return ColumnName.MTabs.IDType;
+                    return "IDType";
                 case ColumnName.ETabs.TabColor:
-                    return ColumnName.MTabs.TabColor;
+                    return "TabColor";
                 default:
                     // Any enum value not listed above throws instead of returning a name.
                     throw new System.Exception("unknow field");

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Pro.BidShenma.Model.BidReport.ColumnName;
 using Pro.BidShenma.Model.BidReport;
-using Pro.DBSqlite;
 
 namespace Pro.BidShenma.Model.BidReport
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Pro.BidShenma.DAL;
 using Pro.BidShenma.Model.BidReport.ColumnName;
 using Pro.Bidding.Enum;
 

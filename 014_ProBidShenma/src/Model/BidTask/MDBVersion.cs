@@ -1,6 +1,5 @@
+using Pro.BidShenma.Model.BidReport;
 using System.ComponentModel;
-using Pro.BidShenma.BLL.Bid.Managers;
-using Pro.Bidding.MainEntities;
 
 namespace Pro.BidShenma.Model.BidTask
 {

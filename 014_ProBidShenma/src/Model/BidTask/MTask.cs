@@ -1,4 +1,3 @@
-using Pro.BidShenma.BLL.Bid.Managers;
 using Pro.BidShenma.Model.BidTaskRecord;
 using System.ComponentModel;
 

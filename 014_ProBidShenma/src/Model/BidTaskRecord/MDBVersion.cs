@@ -1,3 +1,4 @@
+using Pro.BidShenma.Model.BidReport;
 namespace Pro.BidShenma.Model.BidTaskRecord
 {
     /// <summary>

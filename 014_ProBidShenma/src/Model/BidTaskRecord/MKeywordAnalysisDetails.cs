@@ -2,11 +2,7 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Windows.Media.Effects;
 using System.Linq.Expressions;
-using BidShenMa.BidDBConn.Entity;
 
-using Pro.Clt.Model.BidShenMa.Bid;
-using Pro.DBSqlite;
-using Pro.Domain;
 
 namespace Pro.BidShenma.Model.BidTaskRecord
 {

@@ -1,4 +1,3 @@
-using Pro.Bidding.Model.BidTaskRecord;
 
 namespace Pro.BidShenma.Model.BidTaskRecord
 {

@@ -1,3 +1,4 @@
+using Pro.BidShenma.Model.BidReport;
 namespace Pro.BidShenma.Model.Config {
     /// <summary>
     /// Empty subclass: all configuration members come from MConfigBase.

@@ -1,7 +1,6 @@
 using System.Windows;
 using Jwsem.ClientShell;
 using Jwsem.Login.Interface;
-using Jwsem.Login.Model;
 
 namespace App.LoginState
 {

@@ -4,7 +4,7 @@ using log4net;
 using System.Security.Cryptography;
 using System.Management;
 
-using Privonex.MainSDK.V2;
+using Jwsem.MainSDK.V2;
 using System.Security.Permissions;
 
 namespace Commerce.Sales

@@ -1,6 +1,5 @@
 using System;
 using IpcAccountSync;
-using IpcSoftSync;
 using Jw.Control.IPC;
 using Jw.Control.Shell;
 using Jwsem.MainSDK.V2.Common;

@@ -1,7 +1,6 @@
 using IC30QbcvLBQhFblwZLY;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.Controls.ProgressBar;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Common.DataGrid;

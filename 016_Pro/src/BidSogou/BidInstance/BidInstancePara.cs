@@ -1,4 +1,4 @@
-using Privonex.sogouapi.Common;
+using Jwsem.sogouapi.Common;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Interface;
 using Pro.Bidding.Model.Common;
@@ -272,21 +272,21 @@ namespace Pro.BidSogou.BidInstance
                         if (paraKeywrod.MCancle.IsCancle)
                             return BidEnum.ECompleteStatus.UpdateCanceled;
 
-                        Privonex.sogouapi.Common.ApiResult<Privonex.sogouapi.Model.cpcGetCpcByCpcIdRsp> resp = new Privonex.sogouapi.Common.ApiResult<Privonex.sogouapi.Model.cpcGetCpcByCpcIdRsp>();
+                        Jwsem.sogouapi.Common.ApiResult<Jwsem.sogouapi.Model.cpcGetCpcByCpcIdRsp> resp = new Jwsem.sogouapi.Common.ApiResult<Jwsem.sogouapi.Model.cpcGetCpcByCpcIdRsp>();
                         // The header is built and the API is called inside ApiLock, so only one
                         // platform request from any path using this lock runs at a time.
                         lock (ApiLock)
                         {
-                            var headerTask = BidSogou.Common.AppGlobal.GetAuthHeader(paraKeywrod.AccountId, Privonex.sogouapi.ETokenType.PlanEnterprise);
-                            var api7 = new Privonex.sogouapi.Api.CpcService(headerTask);
+                            var headerTask = BidSogou.Common.AppGlobal.GetAuthHeader(paraKeywrod.AccountId, Jwsem.sogouapi.ETokenType.PlanEnterprise);
+                            var api7 = new Jwsem.sogouapi.Api.CpcService(headerTask);
                             if (paraKeywrod.MCancle.IsCancle)
                                 return BidEnum.ECompleteStatus.UpdateCanceled;
-                            resp = api7.getCpcByCpcId(new Privonex.sogouapi.Model.cpcGetCpcByCpcIdReq()
+                            resp = api7.getCpcByCpcId(new Jwsem.sogouapi.Model.cpcGetCpcByCpcIdReq()
                             {
                                 cpcIds = new List<long>() { paraKeywrod.KeywordId }
                             });
                         }
-                        if (resp.status == Privonex.sogouapi.MyEnum.ResultStatus.Success)
+                        if (resp.status == Jwsem.sogouapi.MyEnum.ResultStatus.Success)
                         {
                             if (resp.body == null)
                             {

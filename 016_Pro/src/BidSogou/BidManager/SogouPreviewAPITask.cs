@@ -10,10 +10,10 @@ using Pro.Common;
 using log4net;
 using Pro.BidSogou.Common;
 using Pro.BidSogou.QueueCore;
-using Pro.BidSougou.BidManager.Model;
-using Pro.BidSougou.BidManager;
+using Pro.BidSogou.BidManager.Model;
+using Pro.BidSogou.BidManager;
 using DBSqlite;
-using Pro.BidSougou.BidManager.Enum;
+using Pro.BidSogou.BidManager.Enum;
 using Pro.BidSogou.Platform;
 using Jwsem.MainSDK.JsonTest;
 namespace Pro.BidSogou.BidManager
@@ -52,8 +52,8 @@ namespace Pro.BidSogou.BidManager
             if (null == _taskControl) return;
             // A missing body or an empty list is logged and returns without calling FinishQueue.
             MQueueBatch queue = _taskControl.TaskBody as MQueueBatch;
-            if (queue == null) { Pro.BidSougou.Common.BidSogouLog.BidSogou.Print.Error("无可执行任务！"); return; }
-            if (queue.GetQueueList() == null || queue.GetQueueList().Count<=0) { Pro.BidSougou.Common.BidSogouLog.BidSogou.Print.Error("无可执行任务，请重新加入任务！"); return; }
+            if (queue == null) { Pro.BidSogou.Common.BidSogouLog.BidSogou.Print.Error("无可执行任务！"); return; }
+            if (queue.GetQueueList() == null || queue.GetQueueList().Count<=0) { Pro.BidSogou.Common.BidSogouLog.BidSogou.Print.Error("无可执行任务，请重新加入任务！"); return; }
             try
             {
                 // Only the first item is passed to the fetch. Its results are then spread to every
@@ -100,7 +100,7 @@ namespace Pro.BidSogou.BidManager
             }
             catch (Exception ex)
             {
-                Pro.BidSougou.Common.BidSogouLog.BidSogou.Print.Error("预览请求失败" + ex.Message, ex);
+                Pro.BidSogou.Common.BidSogouLog.BidSogou.Print.Error("预览请求失败" + ex.Message, ex);
             }
             finally
             {

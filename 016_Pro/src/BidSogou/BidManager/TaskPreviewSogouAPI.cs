@@ -1,8 +1,8 @@
-using Privonex.PreviewOperation;
-using Privonex.sogouapi;
-using Privonex.sogouapi.Api;
-using Privonex.sogouapi.Common;
-using Privonex.sogouapi.Model;
+using Jwsem.PreviewOperation;
+using Jwsem.sogouapi;
+using Jwsem.sogouapi.Api;
+using Jwsem.sogouapi.Common;
+using Jwsem.sogouapi.Model;
 using Pro.BidSogou.BidManager.Enum;
 using Pro.BidSogou.BidManager.Model;
 using Pro.BidSogou.BidManager.Utils.PreviewOperate;

@@ -10,26 +10,26 @@ using Pro.Bidding.Interface;
 using Pro.Bidding.SQLite;
 using System.Windows;
 using System.Net;
-using Privonex.sogouapi.Common;
-using Privonex.sogouapi.Api;
-using Privonex.sogouapi.Sougou.CpcGrpService;
-using Privonex.sogouapi.Sougou.CpcPlanService;
-using Privonex.sogouapi;
+using Jwsem.sogouapi.Common;
+using Jwsem.sogouapi.Api;
+using Jwsem.sogouapi.Sougou.CpcGrpService;
+using Jwsem.sogouapi.Sougou.CpcPlanService;
+using Jwsem.sogouapi;
 using System.Threading;
-using Pro.BidSougou.Common;
+using Pro.BidSogou.Common;
 using Pro.Bll.ProConfig.BidSougou;
 using Pro.BidSqlite;
-using Pro.BidSougou.BidInstance;
+using Pro.BidSogou.BidInstance;
 using Pro.Data.Config.Sqlite;
-using Pro.BidSougou.Model.Config;
+using Pro.BidSogou.Model.Config;
 using Pro.Data.BidData.Sqlite;
-using Pro.BidSougou.Model.BidData;
-using Pro.BidSougou.Enum;
+using Pro.BidSogou.Model.BidData;
 using Pro.BidSogou.Enum;
-using Pro.BidSougou.Common;
+using Pro.BidSogou.Enum;
+using Pro.BidSogou.Common;
 using ECompleteStatus = Pro.Bidding.Enum.BidEnum.ECompleteStatus;
 using EPriceRatioType = Pro.Bidding.Enum.BidEnum.EPriceRatioType;
-namespace Pro.BidSougou.BidInstance
+namespace Pro.BidSogou.BidInstance
 {
     /// <summary>
     /// Base for bid instances. Each check reads a local cache first, then asks the search-ad
@@ -254,7 +254,7 @@ namespace Pro.BidSougou.BidInstance
             {  //推广地域处理
 
                 int[] RegionArr = null;
-                paraPlan.DefaultRegion = Pro.BidSougou.Bll.BidData.BAccount.GetDefalutRegion(new DBKey() { Type = DBType.DirSys, Key = paraPlan.AccountId.ToString() }, out RegionArr);
+                paraPlan.DefaultRegion = Pro.BidSogou.Bll.BidData.BAccount.GetDefalutRegion(new DBKey() { Type = DBType.DirSys, Key = paraPlan.AccountId.ToString() }, out RegionArr);
                 paraPlan.Regions = RegionArr.ToList();
             }
             else
@@ -318,7 +318,7 @@ namespace Pro.BidSougou.BidInstance
         {
             bool IsExit = false;
             List<MPlan> list = new List<MPlan>();
-            list = Pro.BidSougou.Bll.BidData.BPlan.GetListByPlanIds(new DBKey() { Type = DBType.DirSys, Key = paraPlan.AccountId.ToString() }, new List<string>() { paraPlan.PlanId.ToString() }, new ColumnName.EPlan[] { });
+            list = Pro.BidSogou.Bll.BidData.BPlan.GetListByPlanIds(new DBKey() { Type = DBType.DirSys, Key = paraPlan.AccountId.ToString() }, new List<string>() { paraPlan.PlanId.ToString() }, new ColumnName.EPlan[] { });
             int defaultregion = list[0].DefaultRegion.ToInt();
             // When the stored and computed defaults are equal, nothing is written.
             if (defaultregion != DefaultRegion)
@@ -336,7 +336,7 @@ namespace Pro.BidSougou.BidInstance
                     defaultregion = DefaultRegion;
                     list[0].SetDefaultRegion(defaultregion.ToString());
                     list[0].IsDefaultRegion = true;
-                    Pro.BidSougou.Bll.BidData.BPlanBase.Update(new DBKey() { Type = DBType.DirSys, Key = paraPlan.AccountId.ToString() }, list[0]);
+                    Pro.BidSogou.Bll.BidData.BPlanBase.Update(new DBKey() { Type = DBType.DirSys, Key = paraPlan.AccountId.ToString() }, list[0]);
                 }
             }
             return defaultregion;
@@ -561,7 +561,7 @@ namespace Pro.BidSougou.BidInstance
                     return ECompleteStatus.AbortStatus;
                 SqlWhere sqlWhere = new SqlWhere() { Connection = ConnectionSign.NONE, ColumnName = ColumnName.EIdea.GroupID.ToString(), Search = SearchSign.Equal, Value = paraIdea.GroupId };
                 DBKey key = new DBKey() { Type = DBType.DirSys, Key = paraIdea.AccountId.ToString() };
-                List<MIdea> list = Pro.BidSougou.Bll.BidData.BIdeaBase.GetList(key, new List<SqlWhere>() { sqlWhere }, null, null, null, null);
+                List<MIdea> list = Pro.BidSogou.Bll.BidData.BIdeaBase.GetList(key, new List<SqlWhere>() { sqlWhere }, null, null, null, null);
                 //推广都关闭时
                 if (list == null || (!(list.Count > 0)))
                 {
@@ -627,7 +627,7 @@ namespace Pro.BidSougou.BidInstance
             try
             {
                 DBKey key = new DBKey() { Type = DBType.DirSys, Key = accountid.ToString() };
-                List<MBidKeyword> list = Pro.BidSougou.Bll.BidData.BBidKeyword.GetList(key, new List<long> { keywordid });
+                List<MBidKeyword> list = Pro.BidSogou.Bll.BidData.BBidKeyword.GetList(key, new List<long> { keywordid });
                 if (list == null || (!(list.Count > 0)))
                 {
                     return false;
@@ -669,7 +669,7 @@ namespace Pro.BidSougou.BidInstance
                 MyResHeader typeResHeader = null;
                 SogouAuthHeader authHead = AppGlobal.GetAuthHeader(paraUpdateKPrice.AccountId);
                 ServiceCpc serviceCpc = new ServiceCpc(authHead);
-                Privonex.sogouapi.Sogou.CpcService.CpcType[] CpcTypes = null;
+                Jwsem.sogouapi.Sogou.CpcService.CpcType[] CpcTypes = null;
                 while (MaxRequestNum > 0)
                 {
 
@@ -680,8 +680,8 @@ namespace Pro.BidSougou.BidInstance
                         lock (ObjIdeaVerify)
                         {
                             // 构建参数
-                            CpcTypes = new Privonex.sogouapi.Sogou.CpcService.CpcType[1];
-                            CpcTypes[0] = new Privonex.sogouapi.Sogou.CpcService.CpcType();
+                            CpcTypes = new Jwsem.sogouapi.Sogou.CpcService.CpcType[1];
+                            CpcTypes[0] = new Jwsem.sogouapi.Sogou.CpcService.CpcType();
                             CpcTypes[0].cpcId = paraUpdateKPrice.KeywordId;
                             CpcTypes[0].cpcIdSpecified = true;
                             CpcTypes[0].price = paraUpdateKPrice.KeywordPrice;

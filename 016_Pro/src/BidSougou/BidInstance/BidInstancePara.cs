@@ -4,7 +4,7 @@ using System.Collections.Concurrent;
 using System.Runtime.CompilerServices;
 using Pro.Common;
 
-namespace Pro.BidSougou.BidInstance
+namespace Pro.BidSogou.BidInstance
 {
   /// <summary>
   /// Process-wide caches of plan, group and idea settings, keyed by id and shared by every bid

@@ -5,23 +5,23 @@ using Pro.Bidding.Interface;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Model;
 using Pro.Bidding.Model.Parameter;
-using Privonex.sogouapi;
-using Privonex.sogouapi.Common;
+using Jwsem.sogouapi;
+using Jwsem.sogouapi.Common;
 using Pro.BidSogou.Common.BidOperation;
-using Pro.BidSougou.BidManager;
-using Privonex.sogouapi.Sogou.CpcService;
-using Pro.BidSougou.AccountManager;
+using Pro.BidSogou.BidManager;
+using Jwsem.sogouapi.Sogou.CpcService;
+using Pro.BidSogou.AccountManager;
 using Pro.Bidding.Model.Common;
 using Pro.BidSogou.Enum;
 using Pro.BidSogou.Common;
 using System.Threading;
 using System.Net;
-using Pro.BidSougou.Common;
+using Pro.BidSogou.Common;
 using System.Runtime.CompilerServices;
-using Pro.BidSougou.BidManager.Model;
+using Pro.BidSogou.BidManager.Model;
 using Pro.Common;
 
-namespace Pro.BidSougou.BidInstance
+namespace Pro.BidSogou.BidInstance
 {
     /// <summary>
     /// Mobile bidding: locates the ad and its rivals on the mobile results page and checks keyword
@@ -34,7 +34,7 @@ namespace Pro.BidSougou.BidInstance
         {
             try
             {
-                RegionBiddingItemSogou rbnet = Privonex.sogouapi.Common.RegionBiddingManager.GetRegionByCode(paraWebAdPostion.RegionCode);
+                RegionBiddingItemSogou rbnet = Jwsem.sogouapi.Common.RegionBiddingManager.GetRegionByCode(paraWebAdPostion.RegionCode);
                 if (rbnet == null)
                 {
                     BidSogouLog.BidInstance.Print.Error("区域信息不存在，区域编码:" + paraWebAdPostion.RegionCode + "的区域信息缺失");
@@ -140,7 +140,7 @@ namespace Pro.BidSougou.BidInstance
             {
                 // An account that is no longer valid returns its own status right away, and no API
                 // call is made.
-                MBidAccount mAccount = Pro.BidSougou.AccountManager.AccountToken.BidGetAccountInf.GetValidAccountInf(paraKeywrod.AccountId,false,false);
+                MBidAccount mAccount = Pro.BidSogou.AccountManager.AccountToken.BidGetAccountInf.GetValidAccountInf(paraKeywrod.AccountId,false,false);
                 if (mAccount.BidStatus != BidEnum.ECompleteStatus.OK)
                     return mAccount.BidStatus;//此账号一旦失效不再承担计费任务
 

@@ -10,13 +10,13 @@ using Pro.Bidding.Model.Common;
 using Pro.Bidding.Model.Parameter;
 using Pro.BidSogou.Common;
 using Pro.BidSogou.Enum;
-using Pro.BidSougou.BidManager;
-using Pro.BidSougou.BidManager.Enum;
-using Pro.BidSougou.BidManager.Model;
-using Pro.BidSougou.Common;
+using Pro.BidSogou.BidManager;
+using Pro.BidSogou.BidManager.Enum;
+using Pro.BidSogou.BidManager.Model;
+using Pro.BidSogou.Common;
 using Pro.Common;
 
-namespace Pro.BidSougou.BidInstance
+namespace Pro.BidSogou.BidInstance
 {
     public class BidPCInstance : BaseInstance, IBidInterface
     {

@@ -1,4 +1,4 @@
-namespace Pro.BidSougou.BidManager
+namespace Pro.BidSogou.BidManager
 {
     using Pro.Bidding.BidHandler;
     using Pro.Bidding.Common;
@@ -7,10 +7,10 @@ namespace Pro.BidSougou.BidManager
     using Pro.Bidding.Model.Algorithm;
     using Pro.Bidding.Model.Parameter;
     using Pro.Bidding.SQLite;
-    using Pro.BidSougou.BidInstance;
-    using Pro.BidSougou.Bll.BidData;
-    using Pro.BidSougou.Common;
-    using Pro.BidSougou.Model.BidData;
+    using Pro.BidSogou.BidInstance;
+    using Pro.BidSogou.Bll.BidData;
+    using Pro.BidSogou.Common;
+    using Pro.BidSogou.Model.BidData;
     using System;
     using System.Collections.Concurrent;
     using System.Collections.Generic;

@@ -4,23 +4,23 @@ using System.Runtime.CompilerServices;
 using System.Collections.Concurrent;
 using Pro.Bidding.BidPermission;
 using Pro.Bll.ProConfig.BidSougou.BidSystemSetConfig;
-using Pro.BidSougou.BidInstance;
+using Pro.BidSogou.BidInstance;
 using Pro.Bidding.BidHandler;
-using Pro.BidSougou.Model.BidTask;
-using Pro.BidSougou.Bll.BidTask;
+using Pro.BidSogou.Model.BidTask;
+using Pro.BidSogou.Bll.BidTask;
 using Pro.Bidding.Model;
 using Pro.Bidding.Interface;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Enum.BidEnum;
 using System.Threading;
 using Pro.Bidding.SQLite;
-using Pro.BidSougou.Common.BidSogouLog;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Bll.BidTaskRecord;
-using Pro.BidSougou.Bll.BidData;
+using Pro.BidSogou.Common.BidSogouLog;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Bll.BidTaskRecord;
+using Pro.BidSogou.Bll.BidData;
 using Pro.BidSogou.BidManager;
 
-namespace Pro.BidSougou.BidManager
+namespace Pro.BidSogou.BidManager
 {
     /// <summary>
     /// 竞价任务管理器

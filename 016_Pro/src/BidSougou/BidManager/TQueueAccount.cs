@@ -3,25 +3,25 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
 using System.Windows;
-using Pro.BidSougou.BidManager.Enum;
-using Pro.BidSougou.BidManager.Model;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Model.Config;
-using Pro.BidSougou.Model.Common;
+using Pro.BidSogou.BidManager.Enum;
+using Pro.BidSogou.BidManager.Model;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Model.Config;
+using Pro.BidSogou.Model.Common;
 using Pro.Common;
 using Pro.Bidding.Model.Common;
 
 using Pro.PlatformSogou.Common;
-using Privonex.sogouapi.Common;
-using Privonex.sogouapi.API;
+using Jwsem.sogouapi.Common;
+using Jwsem.sogouapi.API;
 using Pro.PlatformSogou;
-using Privonex.sogouapi.Domain;
-using Privonex.sogouapi.Model;
-using Privonex.sogouapi.Enum;
+using Jwsem.sogouapi.Domain;
+using Jwsem.sogouapi.Model;
+using Jwsem.sogouapi.Enum;
 using Pro.PlatformSogou.Platform;
-using Pro.BidSougou.BidManager;
+using Pro.BidSogou.BidManager;
 using Pro.Bidding.Enum;
-namespace Pro.BidSougou.BidManager
+namespace Pro.BidSogou.BidManager
 {
     public class TQueueAccount
     {

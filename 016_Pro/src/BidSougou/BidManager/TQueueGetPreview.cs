@@ -8,11 +8,11 @@ using Jwsem.sogouapi.Common;
 using Pro.Bidding;
 using Pro.BidSogou.BidManager;
 using Pro.BidSogou.Platform;
-using Pro.BidSougou.BidManager.Enum;
-using Pro.BidSougou.BidManager.Model;
-using Pro.BidSougou.Common;
+using Pro.BidSogou.BidManager.Enum;
+using Pro.BidSogou.BidManager.Model;
+using Pro.BidSogou.Common;
 
-namespace Pro.BidSougou.BidManager
+namespace Pro.BidSogou.BidManager
 {
     /// <summary>
     /// Serialises preview requests through one queue and one consumer thread. Each caller blocks on
@@ -360,7 +360,7 @@ namespace Pro.BidSougou.BidManager
             var resultList = new List<SearchResultBean>();
 
             //  以账户维度进行请求
-            Jwsem.sogouapi.Common.SogouAuthHeader authKey = Pro.BidSougou.Common.AppGlobal.GetAuthHeader(accountId);
+            Jwsem.sogouapi.Common.SogouAuthHeader authKey = Pro.BidSogou.Common.AppGlobal.GetAuthHeader(accountId);
 
 
             // With no usable token it returns Normal and leaves resultBeans null, so callers must

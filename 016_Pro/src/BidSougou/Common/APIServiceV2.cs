@@ -1,20 +1,20 @@
 using System;
 using Pro.Common;
-using Privonex.MainSDK;
-using Privonex.MainSDK.Api;
-using Privonex.MainSDK.Models;
+using Jwsem.MainSDK;
+using Jwsem.MainSDK.Api;
+using Jwsem.MainSDK.Models;
 using System.Collections.Generic;
 using Pro.Common.Log;
-using Privonex.MainSDK.V2.MyEnums;
-using Privonex.MainSDK.V2.MyModels.User;
-using Privonex.MainSDK.V2.MyModels.Acc;
-using Privonex.MainSDK.V2.Common;
+using Jwsem.MainSDK.V2.MyEnums;
+using Jwsem.MainSDK.V2.MyModels.User;
+using Jwsem.MainSDK.V2.MyModels.Acc;
+using Jwsem.MainSDK.V2.Common;
 using System.Runtime.CompilerServices;
 using AppAPI.IgnoreAnaly;
-using Privonex.MainSDK.V2.MyModels.Soft;
+using Jwsem.MainSDK.V2.MyModels.Soft;
 
 
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
 
     public class APIServiceV2
@@ -23,13 +23,13 @@ namespace Pro.BidSougou.Common
         /// One service instance of each kind is shared by every static method for the life of the
         /// process.
         /// </summary>
-        static Privonex.MainSDK.V2.Api.UserService userService = new Privonex.MainSDK.V2.Api.UserService();
-        static Privonex.MainSDK.V2.Api.SoftService softService = new Privonex.MainSDK.V2.Api.SoftService();
-        static Privonex.MainSDK.V2.Api.AccService accService = new Privonex.MainSDK.V2.Api.AccService();
+        static Jwsem.MainSDK.V2.Api.UserService userService = new Jwsem.MainSDK.V2.Api.UserService();
+        static Jwsem.MainSDK.V2.Api.SoftService softService = new Jwsem.MainSDK.V2.Api.SoftService();
+        static Jwsem.MainSDK.V2.Api.AccService accService = new Jwsem.MainSDK.V2.Api.AccService();
         /// <summary>
         /// NoInlining stops the JIT from folding this method into its callers.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] public static Result<ResPermissions> GetPermissions(EProduct eProductType, out Privonex.MainSDK.Models.DetailPermission.PermissionBid mBidPermission)
+        [MethodImpl(MethodImplOptions.NoInlining)] public static Result<ResPermissions> GetPermissions(EProduct eProductType, out Jwsem.MainSDK.Models.DetailPermission.PermissionBid mBidPermission)
         {
             mBidPermission = null;
             Result<ResPermissions> mret = new Result<ResPermissions>();
@@ -41,7 +41,7 @@ namespace Pro.BidSougou.Common
                     Proids = new EProduct[] { eProductType },
                 };
                 var v2ret = userService.GetPermissions(args);
-                if (v2ret.status != Privonex.MainSDK.V2.MyEnums.ResutStatus.OK)
+                if (v2ret.status != Jwsem.MainSDK.V2.MyEnums.ResutStatus.OK)
                 {
                     // On a service failure only Status is copied. Header stays unset here, unlike
                     // in the catch block, which also fills Header.
@@ -67,7 +67,7 @@ namespace Pro.BidSougou.Common
                 // Details comes back as a loosely typed value, so it is turned into text and read
                 // again as PermissionBid. The out value is set only here; every early return
                 // leaves it null.
-                mBidPermission = MyJson.Deserialize<Privonex.MainSDK.Models.DetailPermission.PermissionBid>(permission.Details.ToString());
+                mBidPermission = MyJson.Deserialize<Jwsem.MainSDK.Models.DetailPermission.PermissionBid>(permission.Details.ToString());
                 mret.Status = EResutStatus.OK;
                 mret.Body = mResPermissions;
                 return mret;
@@ -95,7 +95,7 @@ namespace Pro.BidSougou.Common
                 // The caller's Rule and RuleOut are forwarded unchanged. Only T and K from the
                 // reply are kept.
                 var v2ret = softService.AppSetSogou(asReq);
-                if (v2ret.status != Privonex.MainSDK.V2.MyEnums.ResutStatus.OK)
+                if (v2ret.status != Jwsem.MainSDK.V2.MyEnums.ResutStatus.OK)
                 {
                     mret.Status = v2ret.status;
                     CommonLog.ServicesAPI.Print.Error(IgnoreFlag.Instance.del1()+v2ret.head.s);
@@ -132,7 +132,7 @@ namespace Pro.BidSougou.Common
                     Proids = new System.Collections.Generic.List<EProduct>() { eProType }
                 };
                 var v2ret = userService.AccList(args);
-                if (v2ret.status != Privonex.MainSDK.V2.MyEnums.ResutStatus.OK)
+                if (v2ret.status != Jwsem.MainSDK.V2.MyEnums.ResutStatus.OK)
                 {
                     mret.Status = v2ret.status;
                     CommonLog.ServicesAPI.Print.Error(IgnoreFlag.Instance.AccList1() + v2ret.head.s);
@@ -180,7 +180,7 @@ namespace Pro.BidSougou.Common
           // Platform and product are fixed to Sogou and SogouBidding whatever the caller passes.
           // Unlike the read methods, this method has no try/catch, so an exception from the
           // service reaches the caller.
-          var v2ret=  userService.AccAdd(new Privonex.MainSDK.V2.MyModels.User.AccAdd() {
+          var v2ret=  userService.AccAdd(new Jwsem.MainSDK.V2.MyModels.User.AccAdd() {
                 Aid = postData.AccID,
                 AName = postData.AccName,
                 LName = postData.LName,
@@ -188,7 +188,7 @@ namespace Pro.BidSougou.Common
                 Plat = EPlatform.Sogou,
                 Proid = EProduct.SogouBidding
             });
-            if (v2ret.status != Privonex.MainSDK.V2.MyEnums.ResutStatus.OK)
+            if (v2ret.status != Jwsem.MainSDK.V2.MyEnums.ResutStatus.OK)
             {
                 mret = new Result<ResGetAccList>
                 {
@@ -202,7 +202,7 @@ namespace Pro.BidSougou.Common
             {
                 Status = EResutStatus.OK,
                 Header = new ResutHeader { Status = EResutStatus.OK },
-                Body = new ResGetAccList { AccID = postData.AccID, AccName = postData.AccName, ARole = Privonex.MainSDK.V2.AccRole.father, LName = postData.LName, Platform = EPlatform.Sogou, Pwd = postData.Pwd }
+                Body = new ResGetAccList { AccID = postData.AccID, AccName = postData.AccName, ARole = Jwsem.MainSDK.V2.AccRole.father, LName = postData.LName, Platform = EPlatform.Sogou, Pwd = postData.Pwd }
             };
             return mret;
         }
@@ -212,7 +212,7 @@ namespace Pro.BidSougou.Common
             var mret = new Result<object>();
             // Edit sends the same AccAdd model as add, keyed by Aid, with the same fixed platform
             // and product.
-            var v2ret = userService.AccEdit(new Privonex.MainSDK.V2.MyModels.User.AccAdd()
+            var v2ret = userService.AccEdit(new Jwsem.MainSDK.V2.MyModels.User.AccAdd()
             {
                 Aid = postData.AccID,
                 AName = postData.AccName,
@@ -221,7 +221,7 @@ namespace Pro.BidSougou.Common
                 Plat = EPlatform.Sogou,
                 Proid = EProduct.SogouBidding
             });
-            if (v2ret.status != Privonex.MainSDK.V2.MyEnums.ResutStatus.OK)
+            if (v2ret.status != Jwsem.MainSDK.V2.MyEnums.ResutStatus.OK)
             {
                 mret = new Result<object>
                 {
@@ -242,13 +242,13 @@ namespace Pro.BidSougou.Common
         [MethodImpl(MethodImplOptions.NoInlining)] public static Result<object> DeleteAcount(UserAccDelete postData)
         {
             var mret = new Result<object>();
-            var v2ret = userService.AccDelete(new Privonex.MainSDK.V2.MyModels.User.AccDelete()
+            var v2ret = userService.AccDelete(new Jwsem.MainSDK.V2.MyModels.User.AccDelete()
             {
                 Accids = new System.Collections.Generic.List<long>() { postData.AccID },
                 Plat = EPlatform.Sogou,
                 Proid = EProduct.SogouBidding
             });
-            if (v2ret.status != Privonex.MainSDK.V2.MyEnums.ResutStatus.OK)
+            if (v2ret.status != Jwsem.MainSDK.V2.MyEnums.ResutStatus.OK)
             {
                 mret = new Result<object>
                 {
@@ -268,7 +268,7 @@ namespace Pro.BidSougou.Common
 
         [MethodImpl(MethodImplOptions.NoInlining)] public static Result<List<ResGetAccList>> GetAccListV1(EPlatform ePlatType, EProduct eProType)
         {
-            var nv1Service = new Privonex.MainSDK.Api.UserService();
+            var nv1Service = new Jwsem.MainSDK.Api.UserService();
             var mret = nv1Service.GetAccList(new EPlatform[] { ePlatType });
             // A failed v1 result is passed through as is. On success a null body is swapped for an
             // empty list, so callers can enumerate without a null check.
@@ -281,7 +281,7 @@ namespace Pro.BidSougou.Common
 
         [MethodImpl(MethodImplOptions.NoInlining)] public static Result<List<ResGetAccList>> GetAccListHistory(EPlatform platform)
         {
-            var nv1Service = new Privonex.MainSDK.Api.UserService();
+            var nv1Service = new Jwsem.MainSDK.Api.UserService();
             var mret = nv1Service.GetAccListHistory(new EPlatform[] { platform });
             return mret;
         }
@@ -349,7 +349,7 @@ namespace Pro.BidSougou.Common
                 var resInfo = userService.GetInfo();
                 if (resInfo.Status == EResutStatus.OK && resInfo.Body != null)
                 {
-                    Privonex.MainSDK.Models.DetailPermission.PermissionBid mbidPermission = null;
+                    Jwsem.MainSDK.Models.DetailPermission.PermissionBid mbidPermission = null;
                     var permissionBid = GetPermissions(EProduct.SogouBidding, out mbidPermission);
                     if (permissionBid.Status != EResutStatus.OK) return false;
 
@@ -385,7 +385,7 @@ namespace Pro.BidSougou.Common
                 var v2ret = softService.About(v2about);
                 // On a failed reply or an exception the caller gets an empty list, not an error
                 // result.
-                if (v2ret.status != Privonex.MainSDK.V2.MyEnums.ResutStatus.OK)
+                if (v2ret.status != Jwsem.MainSDK.V2.MyEnums.ResutStatus.OK)
                 {
                     CommonLog.ServicesAPI.Print.Error(IgnoreFlag.Instance.del14() + v2ret.head.s);
                     return new List<AboutData>();
@@ -404,18 +404,18 @@ namespace Pro.BidSougou.Common
         /// Dictionary, so callers on several threads share it without any locking.
         /// </summary>
         static System.Collections.Generic.Dictionary<string, getWeixinCodeLinkRsp> resultCacheList = new System.Collections.Generic.Dictionary<string, getWeixinCodeLinkRsp>();
-        [MethodImpl(MethodImplOptions.NoInlining)] public static string GetWeixinCodeURL(Privonex.MainSDK.V2.MyEnums.EFunCode eFunCode)
+        [MethodImpl(MethodImplOptions.NoInlining)] public static string GetWeixinCodeURL(Jwsem.MainSDK.V2.MyEnums.EFunCode eFunCode)
         {
             try
             {
                 getWeixinCodeLinkReq wxreq = new getWeixinCodeLinkReq();
                 wxreq.uid = AppGlobal.CurrentUser.Id;
-                wxreq.pid = Privonex.MainSDK.EProduct.SogouBidding;
+                wxreq.pid = Jwsem.MainSDK.EProduct.SogouBidding;
                 // mid and fid are sent as the decimal text of their enum values.
-                wxreq.mid = ((long)Privonex.MainSDK.V2.MyEnums.EMiddleCode.Index).ToString();
+                wxreq.mid = ((long)Jwsem.MainSDK.V2.MyEnums.EMiddleCode.Index).ToString();
                 wxreq.fid = ((long)eFunCode).ToString();
-                wxreq.cid = Privonex.MainSDK.V2.Common.ApiConfigSet.GetComputerKey();
-                wxreq.osid = Privonex.MainSDK.V2.Common.ApiConfigSet.GetOSKey();
+                wxreq.cid = Jwsem.MainSDK.V2.Common.ApiConfigSet.GetComputerKey();
+                wxreq.osid = Jwsem.MainSDK.V2.Common.ApiConfigSet.GetOSKey();
                 wxreq.sv = AppGlobal.ProgramVersion;
                 // The cache key is mid and fid joined as text. mid is always Index, so in practice
                 // there is one entry per function code. uid, cid, osid and sv are not part of the
@@ -429,7 +429,7 @@ namespace Pro.BidSougou.Common
                 else
                 {
                     var v2ret = softService.getWeixinImage(wxreq);
-                    if (v2ret.status == Privonex.MainSDK.V2.MyEnums.ResutStatus.OK && v2ret.body != null)
+                    if (v2ret.status == Jwsem.MainSDK.V2.MyEnums.ResutStatus.OK && v2ret.body != null)
                     {
                         // Only a successful reply with a body is stored. A failed or empty reply
                         // is not cached, so the next call for the same code asks the service

@@ -1,6 +1,6 @@
 using System.Collections.Concurrent;
 
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
     public class AccountCache
     {

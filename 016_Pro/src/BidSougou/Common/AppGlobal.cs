@@ -10,12 +10,12 @@ using Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.Bidding.ViewModel.Bidding;
-using Pro.BidSougou.AccountManager.AccountHandler;
-using Pro.BidSougou.BidManager.Enum;
-using Pro.BidSougou.Bll.BidConfig;
-using Pro.BidSougou.DBFactory.Model.BidConfig;
-using Pro.BidSougou.Model.Config;
-using Pro.BidSougou.Security;
+using Pro.BidSogou.AccountManager.AccountHandler;
+using Pro.BidSogou.BidManager.Enum;
+using Pro.BidSogou.Bll.BidConfig;
+using Pro.BidSogou.DBFactory.Model.BidConfig;
+using Pro.BidSogou.Model.Config;
+using Pro.BidSogou.Security;
 using Pro.Common;
 using Pro.Common.CloudProxy;
 using Pro.Common.EventHandler;
@@ -42,7 +42,7 @@ using PermissionBid = Jwsem.MainSDK.Models.DetailPermission.PermissionBid;
 using ResGetAccList = Jwsem.MainSDK.Models.ResGetAccList;
 using ResGetInfo = Jwsem.MainSDK.Models.ResGetInfo;
 using ResPermissions = Jwsem.MainSDK.Models.ResPermissions;
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
 	public class AppGlobal
 	{
@@ -56,7 +56,7 @@ namespace Pro.BidSougou.Common
 
 		private static object syncObj;
 
-		public static Pro.BidSougou.AccountManager.AccountHandler.AccountCallBackHandler AccountCallBackHandler;
+		public static Pro.BidSogou.AccountManager.AccountHandler.AccountCallBackHandler AccountCallBackHandler;
 
 		public static CallBackHandler AccountDeleteUIHandler;
 
@@ -938,7 +938,7 @@ namespace Pro.BidSougou.Common
 			{
 				if (AppGlobal.AccountCallBackHandler != null)
 				{
-					Pro.BidSougou.AccountManager.AccountHandler.LoginResult loginResult = AppGlobal.AccountCallBackHandler(new AccountCallbackHandlerEvent
+					Pro.BidSogou.AccountManager.AccountHandler.LoginResult loginResult = AppGlobal.AccountCallBackHandler(new AccountCallbackHandlerEvent
 					{
 						IsShow = isShowLogin,
 						AccountId = mBidAccount.AccountId,
@@ -946,7 +946,7 @@ namespace Pro.BidSougou.Common
 						LoginName = mBidAccount.LoginName,
 						Password = mBidAccount.Password
 					});
-					if (loginResult.Status == Pro.BidSougou.AccountManager.AccountHandler.ResultStaus.Succeed)
+					if (loginResult.Status == Pro.BidSogou.AccountManager.AccountHandler.ResultStaus.Succeed)
 					{
 						SogouAuthHeader sogouAuthHeader = new SogouAuthHeader(mBidAccount.AccountName, mBidAccount.Password);
 						result = sogouAuthHeader;

@@ -1,5 +1,5 @@
 using Pro.Common.Log;
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
     /// <summary>
     /// Named log channels, each created on first read with the level taken when the class loads.

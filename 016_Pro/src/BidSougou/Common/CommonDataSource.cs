@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 using Pro.Common;
-using Pro.BidSougou.Common;
+using Pro.BidSogou.Common;
 using EDeviceType = Pro.Bidding.Enum.BidEnum.EDeviceType;
 using EEnableEstimate = Pro.Bidding.Enum.BidEnum.EEnableEstimate;
 using ERankTypeState = Pro.Bidding.Enum.BidEnum.ERankTypeState;
@@ -12,7 +12,7 @@ using EBiddingWays = Pro.Bidding.Enum.BidEnum.EBiddingWays;
 using EBiddingRulesType = Pro.Bidding.Enum.BidEnum.EBiddingRulesType;
 using EBiddingRulesStrategy = Pro.Bidding.Enum.BidEnum.EBiddingRulesStrategy;
 
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
     /// <summary>
     /// 业务数据源

@@ -2,7 +2,7 @@ using Pro.Bidding.Enum;
 using Pro.Bidding.SQLite;
 
 
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
     /// <summary>
     /// 数据字典结构
@@ -282,28 +282,6 @@ namespace Pro.BidSougou.Common
             this.OverMaxPriceIndex = data.OverMaxPriceIndex;
 
             this.BidPauseIndex = data.BidPauseIndex;
-        }
-    }
-
-    /// <summary>
-    /// 程序缓存结构
-    /// </summary>
-    public class DataCache
-    {
-        public long id;
-
-        public int modify;
-
-        public string name;
-
-        /// <summary>
-        /// A null parent marks a plan entry. A set parent marks a group under that plan, as the
-        /// helper's uuid indexer reads it.
-        /// </summary>
-        public DataCache parent;
-        public DataCache()
-        {
-            this.name = "";
         }
     }
 }

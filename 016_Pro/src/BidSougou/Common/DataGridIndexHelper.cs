@@ -4,11 +4,11 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Pro.BidSougou.Collections;
-using Pro.BidSougou.Collections.Items;
-using Pro.BidSougou.Collections.Nodes;
+using Pro.BidSogou.Collections;
+using Pro.BidSogou.Collections.Items;
+using Pro.BidSogou.Collections.Nodes;
 
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
     /// <summary>
     /// Pairs a dictionary from uuid to row data with a linked list kept in ascending Post order.

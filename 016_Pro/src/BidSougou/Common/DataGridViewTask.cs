@@ -1,5 +1,5 @@
 using Pro.Bidding.SQLite;
-using Pro.BidSougou.Dal.BidData;
+using Pro.BidSogou.Dal.BidData;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -9,9 +9,9 @@ using System.Threading;
 using Pro.Common;
 using Pro.BidSqlite;
 using Pro.Bidding.Enum;
-using Pro.BidSougou.Common.DataGrid;
+using Pro.BidSogou.Common.DataGrid;
 
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
     /// <summary>
     /// Runs one background listener per instance that reads queued load requests and passes rows to

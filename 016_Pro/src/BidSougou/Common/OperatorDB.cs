@@ -11,31 +11,31 @@ using Pro.Bidding.Model;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Enum.BidEnum;
 using Pro.Common;
-using Pro.BidSougou.Enum.BidSystemSetEnum;
+using Pro.BidSogou.Enum.BidSystemSetEnum;
 using Pro.BidSqlite;
-using Pro.BidSougou.Model.BidTask;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Model.BidTaskRecord;
-using Pro.BidSougou.Model.BidData;
-using Pro.BidSougou.Model.BidData.ColumnName;
-using Pro.BidSougou.Bll.BidData;
-using Pro.BidSougou.Bll.BidTask;
-using Pro.BidSougou.Enum.BidData;
-using Pro.BidSougou.Enum.BidTaskRecord;
-using Pro.BidSougou.Enum;
+using Pro.BidSogou.Model.BidTask;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Model.BidTaskRecord;
+using Pro.BidSogou.Model.BidData;
+using Pro.BidSogou.Model.BidData.ColumnName;
+using Pro.BidSogou.Bll.BidData;
+using Pro.BidSogou.Bll.BidTask;
+using Pro.BidSogou.Enum.BidData;
+using Pro.BidSogou.Enum.BidTaskRecord;
+using Pro.BidSogou.Enum;
 using Pro.BidSogou.Enum;
 using Pro.BidSogou.Enum.SogouEnum;
 using Pro.BidSogou.Finance;
 using Pro.Bidding.SQLite;
-using Pro.BidSougou.Main.Bid;
+using Pro.BidSogou.Main.Bid;
 using Pro.Bidding.BidHandler;
-using Pro.BidSougou.Bll.BidTaskRecord;
+using Pro.BidSogou.Bll.BidTaskRecord;
 using Pro.Bidding;
-using MTask = Pro.BidSougou.Model.BidTask.MTask;
-using MBidRankMemory = Pro.BidSougou.Model.BidData.MBidRankMemory;
+using MTask = Pro.BidSogou.Model.BidTask.MTask;
+using MBidRankMemory = Pro.BidSogou.Model.BidData.MBidRankMemory;
 
 
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
     public class OperatorDB
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using Pro.BidSogou.BidManager;
-using Pro.BidSougou.Model.BidTask;
+using Pro.BidSogou.Model.BidTask;
 using Pro.Bidding.BidHandler;
 using Pro.Bidding.Model;
 using Pro.Bidding.SQLite;
@@ -14,7 +14,7 @@ using EBiddingPause = Pro.Bidding.Enum.BidEnum.EBiddingPause;
 using EBiddingStatus = Pro.Bidding.Enum.BidEnum.EBiddingStatus;
 using OnlineStatus = Pro.BidSogou.Enum.SogouEnum.OnlineStatus;
 
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
 
     /// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-namespace Pro.BidSougou.Common
+namespace Pro.BidSogou.Common
 {
     /// <summary>
     /// Works out display domains for ad visit and display links, and the short key used for a

@@ -1,6 +1,6 @@
 using Pro.Bidding.ImportExport;
 using Pro.Bidding.Model.Common;
-using Pro.BidSougou.Bll.BidData;
+using Pro.BidSogou.Bll.BidData;
 using Pro.Bidding.Utility;
 using System.Collections.Generic;
 using Pro.Bidding.BLL;
@@ -8,7 +8,7 @@ using Pro.Bidding.SQLite;
 using Pro.Bidding.Common;
 using System.Runtime.CompilerServices;
 
-namespace Pro.BidSougou.ImportExport
+namespace Pro.BidSogou.ImportExport
 {
 /// <summary>
 /// Maps each bid adapter column to the caption shown in headers; the static constructor fills the

@@ -1,7 +1,7 @@
 using Pro.Bidding.ImportExport;
 using System.Collections.Generic;
 
-namespace Pro.BidSougou.ImportExport
+namespace Pro.BidSogou.ImportExport
 {
     /// <summary>
     /// Fixed column layout for bid exports.

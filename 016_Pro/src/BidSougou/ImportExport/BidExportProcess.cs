@@ -1,7 +1,7 @@
 using Pro.Bidding.Enum;
 using Pro.Bidding.ImportExport;
 using Pro.Bidding.Model.Common;
-using Pro.BidSougou.Bll.BidData;
+using Pro.BidSogou.Bll.BidData;
 using Pro.Bidding.Utility;
 using System;
 using System.Collections.Generic;
@@ -16,9 +16,9 @@ using Pro.Bidding.Common;
 using Pro.Bidding.BLL.CommonOper;
 using Jwsem.sogouapi.Common;
 using Jwsem.sogouapi;
-using Pro.BidSougou.ProxyAdapter;
+using Pro.BidSogou.ProxyAdapter;
 
-namespace Pro.BidSougou.ImportExport
+namespace Pro.BidSogou.ImportExport
 {
 /// <summary>
 /// Writes the chosen keywords' bid settings as comma-separated lines in a Unicode (UTF-16) file,

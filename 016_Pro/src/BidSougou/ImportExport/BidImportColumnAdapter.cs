@@ -3,7 +3,7 @@ using Pro.Bidding.Utility;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-namespace Pro.BidSougou.ImportExport
+namespace Pro.BidSogou.ImportExport
 {
 /// <summary>
 /// Lists the columns that an import reads, in the order given in the static constructor.

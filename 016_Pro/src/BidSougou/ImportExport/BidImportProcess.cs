@@ -6,13 +6,13 @@ using Pro.Bidding.ImportExport;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidSogou.Enum;
-using Pro.BidSougou.Bll.BidData;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Model.BidData;
+using Pro.BidSogou.Bll.BidData;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Common;
 
-namespace Pro.BidSougou.ImportExport
+namespace Pro.BidSogou.ImportExport
 {
     /// <summary>
     /// Turns spreadsheet rows into keyword bid rules or price backups, appending exactly one status

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Net;
+using System.Net.Http;
 using Flurl;
 using Pro.Common.HTTP;
 using Pro.Common.Logging;
@@ -9,6 +11,8 @@ using Pro.Common.SourceGenerator.Attributes;
 using RestSharp;
 using RestSharp.Authenticators;
 using RestSharp.Interceptors;
+using IAuthenticator = RestSharp.Authenticators.IAuthenticator;
+using Method = RestSharp.Method;
 
 namespace Pro.Common.AuthenticatingApiConsumer.OAuth2;
 

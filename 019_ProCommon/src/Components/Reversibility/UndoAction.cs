@@ -2,6 +2,8 @@ using Pro.Common.Logging;
 
 namespace Pro.Common.Components.Reversibility;
 
+using Log = Pro.Common.Logging.Log;
+
 /// <summary>
 /// Represents an "undo action", i.e. something that can be undone and redone in an UndoStack chain.
 /// </summary>

@@ -5,6 +5,8 @@ using Pro.Common.Logging;
 
 namespace Pro.Common.Components.Reversibility
 {
+    using Log = Pro.Common.Logging.Log;
+
 	/// <summary>
 	/// Holds finished actions on two stacks and records new steps between nested BeginCommit and
 	/// EndCommit calls. A stack is idle only when it is neither replaying nor recording.
@@ -239,7 +241,7 @@ namespace Pro.Common.Components.Reversibility
 					Discard(action, source);
 				}
 
-				result.EntryDiscarded = result.IsPartial;
+				result = result with { EntryDiscarded = result.IsPartial };
 				LastReplayResult = result;
 				LogReplaySettled(action, isUndo,
 					result.Succeeded ? released ? ReleasedOutcome : TransferredOutcome :

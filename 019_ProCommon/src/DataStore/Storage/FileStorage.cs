@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Threading;
 
@@ -7,6 +8,8 @@ using Pro.Common.Logging;
 using Timer = System.Windows.Threading.DispatcherTimer;
 
 namespace Pro.Common.DataStore.Storage;
+
+using Log = Pro.Common.Logging.Log;
 
 internal partial class FileStorage : IStorage
 {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
+using IMHbNLJ4QR1sjNQZfe;
 
 using DBSqlite = Pro.BidSqlite.DBLog.DBSqliteLog.DBSqlite;
 namespace Data.Sessions

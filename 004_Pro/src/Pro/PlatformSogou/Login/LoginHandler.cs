@@ -1,6 +1,6 @@
-using Privonex.sogouapi.Api;
-using Privonex.sogouapi.Common;
-using Privonex.sogouapi.Sougou.AccountService;
+using Jwsem.sogouapi.Api;
+using Jwsem.sogouapi.Common;
+using Jwsem.sogouapi.Sougou.AccountService;
 using Pro.PlatformSogou.Common;
 using Pro.PlatformSogou.Platform;
 using System;

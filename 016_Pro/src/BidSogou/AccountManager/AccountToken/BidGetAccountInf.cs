@@ -1,7 +1,7 @@
-using Privonex.sogouapi;
-using Privonex.sogouapi.Api;
-using Privonex.sogouapi.Common;
-using Privonex.sogouapi.Model;
+using Jwsem.sogouapi;
+using Jwsem.sogouapi.Api;
+using Jwsem.sogouapi.Common;
+using Jwsem.sogouapi.Model;
 using Pro.BidSogou.BidInstance;
 using Pro.BidSogou.Common;
 using Pro.Bidding.Enum.BidEnum;
@@ -104,7 +104,7 @@ namespace Pro.BidSogou.AccountManager.AccountToken
 
         private static Pro.Bidding.Model.Common.MBidAccount checkAccountInfNew(long accountId, bool tokenInvalid, bool isOnlyRefsh)
         {
-            Privonex.sogouapi.ApiHeader header = AppGlobal.GetAuthHeader(accountId); ;
+            Jwsem.sogouapi.ApiHeader header = AppGlobal.GetAuthHeader(accountId); ;
             if (header == null)
             {
                 throw new Exception("当前账户header为空，无法刷新账户");

@@ -1,12 +1,12 @@
 namespace Pro.BidSogou.AccountManager.Backup
 {
-    using Privonex.MainSDK.V2.MyModels.File;
+    using Jwsem.MainSDK.V2.MyModels.File;
     using Pro.Bidding.BiddingEnum;
     using Pro.Bidding.SQLite;
     using Pro.Bidding.Utility;
     using Pro.BidSogou.BidManager.Enum;
     using System;
-    using Privonex.MainSDK.V2.MyEnums;
+    using Jwsem.MainSDK.V2.MyEnums;
 
     /// <summary>
     /// 检查备份的参数

@@ -7,8 +7,8 @@ using Pro.Bidding.Model.Algorithm;
 using Pro.Bidding.Enum;
 using Pro.BidSogou.Common;
 using Pro.BidSogou.BidManager.Enum;
-using Privonex.PreviewOperation;
-using Privonex.sogouapi;
+using Jwsem.PreviewOperation;
+using Jwsem.sogouapi;
 using System.Threading;
 
 namespace Pro.BidSogou.BidManager.Model
@@ -35,7 +35,7 @@ namespace Pro.BidSogou.BidManager.Model
              // Created unsignalled, so a waiter blocks until the lookup sets it.
              this.ManResetEvent = new System.Threading.ManualResetEvent(false);
             // Overwrites the empty ItemId set above; every instance gets a fresh id here.
-            this.ItemId = Privonex.PreviewOperation.MyTools.NewGuid();
+            this.ItemId = Jwsem.PreviewOperation.MyTools.NewGuid();
         }
 
         #region 变量
@@ -114,8 +114,8 @@ namespace Pro.BidSogou.BidManager.Model
         /// <summary>
         /// 手机排名信息结果
         /// </summary>
-        private Privonex.PreviewOperation.MPreviewSemAd _mResult;
-        public Privonex.PreviewOperation.MPreviewSemAd ResultBean
+        private Jwsem.PreviewOperation.MPreviewSemAd _mResult;
+        public Jwsem.PreviewOperation.MPreviewSemAd ResultBean
         {
             get { return _mResult; }
             set { _mResult = value; }

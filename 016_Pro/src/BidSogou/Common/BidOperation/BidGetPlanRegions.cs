@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using Privonex.sogouapi;
-using Privonex.sogouapi.Common;
+using Jwsem.sogouapi;
+using Jwsem.sogouapi.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidSogou.Model.BidData.ColumnName;
 using Pro.BidSqlite;

@@ -1,7 +1,7 @@
 using System;
-using Pro.BidSougou.BidManager.Enum;
+using Pro.BidSogou.BidManager.Enum;
 
-namespace Pro.BidSougou.BidManager.Model
+namespace Pro.BidSogou.BidManager.Model
 {
     /// <summary>
     /// Identity is ItemId, the account name followed by the channel type. The same name on two

@@ -1,6 +1,6 @@
 using System;
 
-namespace Pro.BidSougou.BidUI.BidShowRank
+namespace Pro.BidSogou.BidUI.BidShowRank
 {
     /// <summary>  
     /// 自动抢位统计数据操作  

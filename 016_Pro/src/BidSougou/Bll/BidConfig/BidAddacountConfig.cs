@@ -4,13 +4,13 @@ using System.Linq;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
-using Pro.BidSougou.Bll.Config;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.DBFactory.Model.BidConfig;
-using Pro.BidSougou.Model.Config;
+using Pro.BidSogou.Bll.Config;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.DBFactory.Model.BidConfig;
+using Pro.BidSogou.Model.Config;
 using Pro.Common;
 
-namespace Pro.BidSougou.Bll.BidConfig
+namespace Pro.BidSogou.Bll.BidConfig
 {
     public class BidAddacountConfig
     {

@@ -2,8 +2,8 @@ using Pro.BidSqlite.DBLog;
 using Pro.Bidding.SQLite;
 using Pro.Bidding.SQLite.Common;
 using Pro.Common.Tools;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Model.BidData;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Model.BidData;
 using Pro.Bidding.Model.Common;
 using Pro.BidSqlite;
 using System;
@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
 
-namespace Pro.BidSougou.Bll.BidData
+namespace Pro.BidSogou.Bll.BidData
 {
     /// <summary>
     /// Business layer for keyword groups: a static id-to-name cache over the group table, plus a

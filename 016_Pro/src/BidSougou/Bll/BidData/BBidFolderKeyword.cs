@@ -1,11 +1,11 @@
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
-using Pro.BidSougou.Model.BidData;
+using Pro.BidSogou.Model.BidData;
 using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
 using System.Data.Common;
 
-namespace Pro.BidSougou.Bll.BidData
+namespace Pro.BidSogou.Bll.BidData
 {
 	/// <summary>
 	/// Keyword-to-group link table; every member comes from the base class.

@@ -8,15 +8,15 @@ using Pro.Bidding.ImportExport;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidSogou.Enum.SogouEnum;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Dal.BidData;
-using Pro.BidSougou.Model.BidData;
-using Pro.BidSougou.Model.BidData.ColumnName;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Dal.BidData;
+using Pro.BidSogou.Model.BidData;
+using Pro.BidSogou.Model.BidData.ColumnName;
 using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
 using Pro.Common;
 
-namespace Pro.BidSougou.Bll.BidData {
+namespace Pro.BidSogou.Bll.BidData {
     public class BBidKeyword : BBidKeywordBase {
         /// <summary>
         /// One shared loader and one shared index back the single keyword grid. All of the grid

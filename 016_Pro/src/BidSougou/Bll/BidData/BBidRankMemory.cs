@@ -1,15 +1,15 @@
 using Pro.Bidding.Model;
 using Pro.Bidding.SQLite;
-using Pro.BidSougou.Bll.BidTaskRecord;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Model.BidData;
-using Pro.BidSougou.Model.BidTaskRecord;
+using Pro.BidSogou.Bll.BidTaskRecord;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Model.BidData;
+using Pro.BidSogou.Model.BidTaskRecord;
 using Pro.BidSqlite;
 using Pro.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-namespace Pro.BidSougou.Bll.BidData
+namespace Pro.BidSogou.Bll.BidData
 {
     /// <summary>
     /// 写入出价台账B表方法，可以被View层调用

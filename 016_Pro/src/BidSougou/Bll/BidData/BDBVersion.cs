@@ -2,9 +2,9 @@ using Pro.Bidding.Entity.Dal;
 using Pro.Bidding.Model;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
-using Pro.BidSougou.Common;
+using Pro.BidSogou.Common;
 
-namespace Pro.BidSougou.Bll.BidData
+namespace Pro.BidSogou.Bll.BidData
 {
     /// <summary>
     /// DBVersion写入数据库方法，可以被View层调用

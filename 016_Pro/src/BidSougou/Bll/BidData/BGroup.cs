@@ -1,9 +1,9 @@
 using Pro.Bidding.Entity.Dal;
 using Pro.Bidding.Model;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Dal.BidData;
-using Pro.BidSougou.Model.BidData;
-using Pro.BidSougou.Model.BidTaskRecord;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Dal.BidData;
+using Pro.BidSogou.Model.BidData;
+using Pro.BidSogou.Model.BidTaskRecord;
 using Pro.BidSqlite;
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ using Pro.Bidding.Enum;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite.DBLog;
 using System.Data.Common;
-namespace Pro.BidSougou.Bll.BidData
+namespace Pro.BidSogou.Bll.BidData
 {
     /// <summary>
     /// Group写入数据库方法，可以被View层调用

@@ -1,10 +1,10 @@
 using Pro.Bidding.Entity.Dal;
 using Pro.Bidding.Model;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Dal.BidData;
-using Pro.BidSougou.Model.BidData;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Dal.BidData;
+using Pro.BidSogou.Model.BidData;
 using Pro.BidSqlite;
-namespace Pro.BidSougou.Bll.BidData
+namespace Pro.BidSogou.Bll.BidData
 {
     /// <summary>
     /// Idea写入数据库方法，可以被View层调用

@@ -1,14 +1,14 @@
 using Pro.Bidding.SQLite;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Dal.BidData;
-using Pro.BidSougou.Model.BidData;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Dal.BidData;
+using Pro.BidSogou.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Common;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 
-namespace Pro.BidSougou.Bll.BidData
+namespace Pro.BidSogou.Bll.BidData
 {
     /// <summary>
     /// KPriceBackupDetail写入数据库方法，可以被View层调用

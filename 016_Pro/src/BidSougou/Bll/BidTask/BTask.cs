@@ -1,20 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Pro.BidSougou.Dal.BidTask;
+using Pro.BidSogou.Dal.BidTask;
 using Pro.BidSqlite;
 using Pro.Bidding.Enum;
 using System.Data.Common;
-using Pro.BidSougou.Dal.BidData;
-using Pro.BidSougou.DBFactory.BidData;
+using Pro.BidSogou.Dal.BidData;
+using Pro.BidSogou.DBFactory.BidData;
 using Pro.Bidding.Model;
 using Pro.Bidding.Model.Common;
-using Pro.BidSougou.Model.BidData;
+using Pro.BidSogou.Model.BidData;
 using Pro.Bidding.SQLite;
 using Pro.Common;
-using Pro.BidSougou.Model.BidTask;
-using Pro.BidSougou.Model.BidTaskRecord;
-using ColumnName = Pro.BidSougou.Model.BidTask.ColumnName;
+using Pro.BidSogou.Model.BidTask;
+using Pro.BidSogou.Model.BidTaskRecord;
+using ColumnName = Pro.BidSogou.Model.BidTask.ColumnName;
 using ECompleteStatus = Pro.Bidding.Enum.BidEnum.ECompleteStatus;
 using EBiddingStatus = Pro.Bidding.Enum.BidEnum.EBiddingStatus;
 using EBiddingPause = Pro.Bidding.Enum.BidEnum.EBiddingPause;
@@ -22,7 +22,7 @@ using EBiddingWays = Pro.Bidding.Enum.BidEnum.EBiddingWays;
 using EPriority = Pro.Bidding.Enum.BidEnum.EPriority;
 using EPasueType = Pro.Bidding.Enum.BidEnum.EPasueType;
 
-namespace Pro.BidSougou.Bll.BidTask
+namespace Pro.BidSogou.Bll.BidTask
 {
     /// <summary>
     /// Business logic for keyword bid tasks. A task row is the link between a keyword rule and the
@@ -95,7 +95,7 @@ namespace Pro.BidSougou.Bll.BidTask
             }
             catch (Exception ex)
             {
-                BidSougou.Common.BidSogouLog.Bll.Print.Error("获取最近的任务", ex);
+                BidSogou.Common.BidSogouLog.Bll.Print.Error("获取最近的任务", ex);
                 return null;
             }
         }
@@ -123,7 +123,7 @@ namespace Pro.BidSougou.Bll.BidTask
                 // again.
                 if (mBidRunRule == null)
                 {
-                    BidSougou.Common.BidSogouLog.Bll.Print.Error(keywordkey.Type + "没有获取到对应的关键词规则");
+                    BidSogou.Common.BidSogouLog.Bll.Print.Error(keywordkey.Type + "没有获取到对应的关键词规则");
 
                     mTask.Status = ECompleteStatus.error;
                     mTask.EndTime = DateTime.Now;
@@ -139,7 +139,7 @@ namespace Pro.BidSougou.Bll.BidTask
 
                 MBidRunTask bidRunTask = new MBidRunTask(mTask, mBidRunRule);
 
-                Pro.BidSougou.Model.Config.MCompanyUrl companyUrl = Pro.Bll.ProConfig.BidSougou.BidCompanyUrlConfig.GetBidMCompanyUrl(mTask.AccountId);
+                Pro.BidSogou.Model.Config.MCompanyUrl companyUrl = Pro.Bll.ProConfig.BidSougou.BidCompanyUrlConfig.GetBidMCompanyUrl(mTask.AccountId);
                 if (companyUrl != null)
                 {
                     bidRunTask.CmpGroupUrls = companyUrl.CompanyUrls;
@@ -173,7 +173,7 @@ namespace Pro.BidSougou.Bll.BidTask
                     List<SqlWhere> listWhere = new List<SqlWhere>(){
                       new SqlWhere()
                       {
-                          ColumnName = Pro.BidSougou.Model.BidData.ColumnName.EBidKeywordRules.KeyWordID.ToString(),
+                          ColumnName = Pro.BidSogou.Model.BidData.ColumnName.EBidKeywordRules.KeyWordID.ToString(),
                           Search = SearchSign.Equal,
                           Value = mTask.KeywordId
                       }
@@ -182,18 +182,18 @@ namespace Pro.BidSougou.Bll.BidTask
                     // task stays runing.
                     if (!Bll.BidData.BBidKeywordRulesBase.Update(keywordkey, mBidKeywordRules, listWhere))
                     {
-                        BidSougou.Common.BidSogouLog.Bll.Print.Error(keywordkey.Type + "更新关键词规则失败" + mTask.Taskuuid);
+                        BidSogou.Common.BidSogouLog.Bll.Print.Error(keywordkey.Type + "更新关键词规则失败" + mTask.Taskuuid);
                     }
                 }
                 else
                 {
-                    BidSougou.Common.BidSogouLog.Bll.Print.Error(keywordkey.Type + "更新关键词任务失败" + mTask.Taskuuid);
+                    BidSogou.Common.BidSogouLog.Bll.Print.Error(keywordkey.Type + "更新关键词任务失败" + mTask.Taskuuid);
                 }
                 return bidRunTask;
             }
             catch (Exception ex)
             {
-                BidSougou.Common.BidSogouLog.Bll.Print.Error("根据任务获取任务规则出错" + mTask.Taskuuid, ex);
+                BidSogou.Common.BidSogouLog.Bll.Print.Error("根据任务获取任务规则出错" + mTask.Taskuuid, ex);
                 return null;
             }
         }
@@ -230,7 +230,7 @@ namespace Pro.BidSougou.Bll.BidTask
             }
             catch (Exception ex)
             {
-                BidSougou.Common.BidSogouLog.Bll.Print.Error("获取正在执行的task任务写到数据库", ex);
+                BidSogou.Common.BidSogouLog.Bll.Print.Error("获取正在执行的task任务写到数据库", ex);
                 return null;
             }
         }
@@ -343,7 +343,7 @@ namespace Pro.BidSougou.Bll.BidTask
                 // A null or empty account list is rejected without running any update.
                 if (accountids == null || accountids.Count <= 0)
                 {
-                    BidSougou.Common.BidSogouLog.Bll.Print.Error("accountids is nukll");
+                    BidSogou.Common.BidSogouLog.Bll.Print.Error("accountids is nukll");
                     return false;
                 }
                 // Only rows of these accounts whose status equals 1 are set back to ready.
@@ -471,7 +471,7 @@ namespace Pro.BidSougou.Bll.BidTask
                 List<SqlWhere> listWhere = new List<SqlWhere>();
                 SqlWhere where = new SqlWhere();
                 where.TableName = "t_bid_keyword";
-                where.ColumnName = Pro.BidSougou.Model.BidData.ColumnName.EBidKeyword.KeywordID.ToString();
+                where.ColumnName = Pro.BidSogou.Model.BidData.ColumnName.EBidKeyword.KeywordID.ToString();
                 where.Search = SearchSign.In;
                 where.Value = keywordids.ToArray();
                 listWhere.Add(where);
@@ -491,8 +491,8 @@ namespace Pro.BidSougou.Bll.BidTask
                 str.Append(" t_bid_keyword_rules.*");
 
 
-                ICommand command = Pro.BidSougou.Dal.BidData.DBidKeyword.GetSelectRunBidCommand(connectionList, listWhere, str);
-                Pro.BidSougou.Dal.BidData.DBidKeyword odKeyword = new Pro.BidSougou.Dal.BidData.DBidKeyword();
+                ICommand command = Pro.BidSogou.Dal.BidData.DBidKeyword.GetSelectRunBidCommand(connectionList, listWhere, str);
+                Pro.BidSogou.Dal.BidData.DBidKeyword odKeyword = new Pro.BidSogou.Dal.BidData.DBidKeyword();
 
 
                 #region
@@ -643,7 +643,7 @@ namespace Pro.BidSougou.Bll.BidTask
                 listWhere = new List<SqlWhere>();
                 where = new SqlWhere();
                 where.TableName = "t_bid_keyword_rules";
-                where.ColumnName = Pro.BidSougou.Model.BidData.ColumnName.EBidKeyword.KeywordID.ToString();
+                where.ColumnName = Pro.BidSogou.Model.BidData.ColumnName.EBidKeyword.KeywordID.ToString();
                 where.Search = SearchSign.In;
                 where.Value = mUpdateBidIdList.ToArray();
                 listWhere.Add(where);
@@ -674,7 +674,7 @@ namespace Pro.BidSougou.Bll.BidTask
                         // The rule reset and the task inserts must both succeed before anything is
                         // committed. If either fails, both transactions are rolled back, so a
                         // keyword never ends up marked ready without its task row, or the reverse.
-                        if (Pro.BidSougou.Bll.BidData.BBidKeywordRulesBase.Update(key, mBidKeywordRules, listWhere) && mDTask.SynchroExec(connectionTask, mInsertTaskCommads))
+                        if (Pro.BidSogou.Bll.BidData.BBidKeywordRulesBase.Update(key, mBidKeywordRules, listWhere) && mDTask.SynchroExec(connectionTask, mInsertTaskCommads))
                         {
                             // The rule database commits before the task database. If the second
                             // commit fails, the exception goes to the catch below, which rolls
@@ -762,7 +762,7 @@ namespace Pro.BidSougou.Bll.BidTask
 
                 List<SqlWhere> listWhere = new List<SqlWhere>();
                 SqlWhere where = new SqlWhere();
-                where.ColumnName = Pro.BidSougou.Model.BidData.ColumnName.EBidKeyword.KeywordID.ToString();
+                where.ColumnName = Pro.BidSogou.Model.BidData.ColumnName.EBidKeyword.KeywordID.ToString();
                 where.Search = SearchSign.In;
                 where.Value = data.Value.ToArray();
                 listWhere.Add(where);
@@ -792,7 +792,7 @@ namespace Pro.BidSougou.Bll.BidTask
             MBidKeywordRules mBidKeywordRules = new MBidKeywordRules();
             List<SqlWhere> listWhere = new List<SqlWhere>();
             SqlWhere where = new SqlWhere();
-            where.ColumnName = Pro.BidSougou.Model.BidData.ColumnName.EBidKeywordRules.KeyWordID.ToString();
+            where.ColumnName = Pro.BidSogou.Model.BidData.ColumnName.EBidKeywordRules.KeyWordID.ToString();
             where.Search = SearchSign.In;
             where.Value = keywordidList.ToArray();
             listWhere.Add(where);
@@ -804,7 +804,7 @@ namespace Pro.BidSougou.Bll.BidTask
                 mBidKeywordRules.BiddingStatus = EBiddingStatus.bidingWay;
                 where = new SqlWhere();
                 where.Search = SearchSign.NotEqual;
-                where.ColumnName = Pro.BidSougou.Model.BidData.ColumnName.EBidKeywordRules.Device.ToString();
+                where.ColumnName = Pro.BidSogou.Model.BidData.ColumnName.EBidKeywordRules.Device.ToString();
                 where.Connection = ConnectionSign.And;
                 where.Value = -1;
                 listWhere.Add(where);
@@ -831,7 +831,7 @@ namespace Pro.BidSougou.Bll.BidTask
         /// <param name="dbKey"></param>
         /// <param name="mTask"></param>
         /// <param name="dbIndex"></param>
-        public static bool FinishBidTask(DBKey dbKey, Pro.BidSougou.Model.BidTask.MTask mTask, string dbIndex)
+        public static bool FinishBidTask(DBKey dbKey, Pro.BidSogou.Model.BidTask.MTask mTask, string dbIndex)
         {
             // The record is written only when the delete succeeds, so a task is recorded at most
             // once per delete. The insert is asynchronous, so a return of true does not mean the

@@ -1,4 +1,4 @@
-namespace Pro.BidSougou.Bll.BidTaskRecord
+namespace Pro.BidSogou.Bll.BidTaskRecord
 {
     /// <summary>
     /// Adds no members; every behaviour comes from BDBVersionBase.

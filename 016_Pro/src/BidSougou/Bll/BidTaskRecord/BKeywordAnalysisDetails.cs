@@ -1,4 +1,4 @@
-namespace Pro.BidSougou.Bll.BidTaskRecord
+namespace Pro.BidSogou.Bll.BidTaskRecord
 {
     /// <summary>
     /// 关键词报告统计

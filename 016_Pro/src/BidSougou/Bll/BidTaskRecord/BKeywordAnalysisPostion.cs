@@ -1,4 +1,4 @@
-namespace Pro.BidSougou.Bll.BidTaskRecord
+namespace Pro.BidSogou.Bll.BidTaskRecord
 {
     /// <summary>
     /// 关键词统计报告,位置遍历

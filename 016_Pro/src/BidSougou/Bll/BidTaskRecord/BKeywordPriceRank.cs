@@ -1,4 +1,4 @@
-namespace Pro.BidSougou.Bll.BidTaskRecord
+namespace Pro.BidSogou.Bll.BidTaskRecord
 {
     /// <summary>
     /// 业务逻辑层

@@ -4,40 +4,40 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
-using BidSogouLog = Pro.BidSougou.Common.BidSogouLog;
-using Pro.BidSougou.Model.Config;
-using Pro.BidSougou.Bll.BidData;
-using Pro.BidSougou.Enum.Download;
-using Pro.BidSougou.Model;
-using Pro.BidSougou.Model.BidData;
-using Pro.BidSougou.Model.BidData.ColumnName;
-using Pro.BidSougou.Model.PublicData;
+using BidSogouLog = Pro.BidSogou.Common.BidSogouLog;
+using Pro.BidSogou.Model.Config;
+using Pro.BidSogou.Bll.BidData;
+using Pro.BidSogou.Enum.Download;
+using Pro.BidSogou.Model;
+using Pro.BidSogou.Model.BidData;
+using Pro.BidSogou.Model.BidData.ColumnName;
+using Pro.BidSogou.Model.PublicData;
 using Pro.Bidding;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.Common;
 using Pro.Common.HttpRequest;
-using Privonex.sogouapi.Api;
-using Privonex.sogouapi.Common;
-using Privonex.sogouapi.Enum;
-using S = Privonex.sogouapi.Sogou.AccountSplitDownloadService;
-using Pro.BidSougou.Dal.BidData;
+using Jwsem.sogouapi.Api;
+using Jwsem.sogouapi.Common;
+using Jwsem.sogouapi.Enum;
+using S = Jwsem.sogouapi.Sogou.AccountSplitDownloadService;
+using Pro.BidSogou.Dal.BidData;
 using System.IO;
 using Pro.Review;
-using Pro.BidSougou.Enum.Review;
-using Pro.BidSougou.Common;
+using Pro.BidSogou.Enum.Review;
+using Pro.BidSogou.Common;
 using LumenWorks.Framework.IO.Csv;
-using Pro.BidSougou.Enum;
+using Pro.BidSogou.Enum;
 using Pro.BidSogou.Enum;
 using System.Net;
 using System.Threading;
 using Pro.Common.Tools;
-using Pro.BidSougou.Enum.Log;
+using Pro.BidSogou.Enum.Log;
 using System.Runtime.InteropServices;
-using Pro.BidSougou.Model.BidData.TIndex;
+using Pro.BidSogou.Model.BidData.TIndex;
 using System.Data.SQLite;
 
-namespace Pro.BidSougou.Bll.Download
+namespace Pro.BidSogou.Bll.Download
 {
     /// <summary>
     /// 全账户下载

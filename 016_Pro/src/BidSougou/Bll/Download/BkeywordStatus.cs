@@ -1,19 +1,19 @@
-using Privonex.sogouapi.Api;
-using Privonex.sogouapi.Common;
-using Privonex.sogouapi.Sogou.CpcService;
-using Privonex.sogouapi.Sougou.CpcGrpService;
-using Privonex.sogouapi.Sougou.CpcIdeaService;
-using Privonex.sogouapi.Sougou.CpcPlanService;
+using Jwsem.sogouapi.Api;
+using Jwsem.sogouapi.Common;
+using Jwsem.sogouapi.Sogou.CpcService;
+using Jwsem.sogouapi.Sougou.CpcGrpService;
+using Jwsem.sogouapi.Sougou.CpcIdeaService;
+using Jwsem.sogouapi.Sougou.CpcPlanService;
 using LumenWorks.Framework.IO.Csv;
 using Pro.Bidding.SQLite;
-using Pro.BidSougou.Bll.BidData;
-using Pro.BidSougou.Common;
-using Pro.BidSougou.Dal.BidData;
+using Pro.BidSogou.Bll.BidData;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Dal.BidData;
 using Pro.BidSogou.Enum;
-using Pro.BidSougou.Enum.Download;
-using Pro.BidSougou.Model;
-using Pro.BidSougou.Model.BidData;
-using Pro.BidSougou.Model.Config;
+using Pro.BidSogou.Enum.Download;
+using Pro.BidSogou.Model;
+using Pro.BidSogou.Model.BidData;
+using Pro.BidSogou.Model.Config;
 using Pro.BidSqlite;
 using Pro.Common;
 using System;
@@ -24,7 +24,7 @@ using System.Text;
 using System.Data.Common;
 using System.Data.SQLite;
 
-namespace Pro.BidSougou.Bll.Download
+namespace Pro.BidSogou.Bll.Download
 {
     /// <summary>
     /// Loads live status and quality data for one account's plans, groups, ideas and keywords, from
@@ -680,7 +680,7 @@ namespace Pro.BidSougou.Bll.Download
         {
             // A null list returns at once without raising any progress event.
             if (null == planIds) return;
-            List<MGroup> groups = Pro.BidSougou.Bll.BidData.BGroup.GetListByPlanIds(_dbKey, planIds);
+            List<MGroup> groups = Pro.BidSogou.Bll.BidData.BGroup.GetListByPlanIds(_dbKey, planIds);
             DownLoadkeywordStatus(groups);
         }
 

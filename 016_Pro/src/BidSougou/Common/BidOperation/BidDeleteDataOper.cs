@@ -4,10 +4,10 @@ using System.IO;
 using System.Threading;
 using Pro.Common.Helper.FileHelper;
 using Pro.Bidding;
-using Pro.BidSougou.Bll.BidTask;
+using Pro.BidSogou.Bll.BidTask;
 using Pro.Bidding.SQLite;
 
-namespace Pro.BidSougou.Common.BidOperation
+namespace Pro.BidSogou.Common.BidOperation
 {
     /// <summary>
     /// 数据删除操作

@@ -1,9 +1,9 @@
 using System;
 using Pro.Common;
 using Pro.Bidding.Schedule;
-using Pro.BidSougou.Bll.BidTask;
+using Pro.BidSogou.Bll.BidTask;
 
-namespace Pro.BidSougou.Common.DataGrid
+namespace Pro.BidSogou.Common.DataGrid
 {
     /// <summary>
     /// 数据表格Tag标识索引

@@ -1,7 +1,7 @@
-using Pro.BidSougou.Model.BidData;
+using Pro.BidSogou.Model.BidData;
 using Pro.Common;
 
-namespace Pro.BidSougou.Dal.BidData
+namespace Pro.BidSogou.Dal.BidData
 {
     /// <summary>
     /// BidFolders表数据访问类

@@ -1,6 +1,6 @@
-using Pro.BidSougou.Dal.BidData;
+using Pro.BidSogou.Dal.BidData;
 
-namespace Pro.BidSougou.Dal.BidTask
+namespace Pro.BidSogou.Dal.BidTask
 {
     /// <summary>
     /// Adds no members, so every data-access operation on bid folders comes unchanged from

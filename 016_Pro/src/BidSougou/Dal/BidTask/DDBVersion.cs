@@ -1,6 +1,6 @@
-using Pro.BidSougou.Dal.BidData;
+using Pro.BidSogou.Dal.BidData;
 
-namespace Pro.BidSougou.Dal.BidTask
+namespace Pro.BidSogou.Dal.BidTask
 {
     /// <summary>
     /// Empty subclass; all local database version handling is inherited from DDBVersionBase.

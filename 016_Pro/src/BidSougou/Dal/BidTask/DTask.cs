@@ -1,6 +1,6 @@
-using Pro.BidSougou.Dal.BidData;
+using Pro.BidSogou.Dal.BidData;
 
-namespace Pro.BidSougou.Dal.BidTask
+namespace Pro.BidSogou.Dal.BidTask
 {
     /// <summary>
     /// Declares nothing itself, so task data access behaves exactly as DTaskBase defines it.

@@ -1,4 +1,4 @@
-namespace Pro.BidSougou.Dal.BidTaskRecord
+namespace Pro.BidSogou.Dal.BidTaskRecord
 {
     /// <summary>
     /// DKeywordAnalysisDetails

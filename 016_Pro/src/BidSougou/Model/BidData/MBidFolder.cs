@@ -5,7 +5,7 @@ using System.ComponentModel;
 
 #endregion
 
-namespace Pro.BidSougou.Model.BidData
+namespace Pro.BidSogou.Model.BidData
 {
     /// <summary>
     ///     计划

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
-namespace Pro.BidSougou.Model.BidData
+namespace Pro.BidSogou.Model.BidData
 {
     /// <summary>
     /// Adds no members of its own; all folder keyword data comes from MBidFolderKeywordBase.

@@ -2,11 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Pro.BidSogou.Enum;
-using Pro.BidSougou.Model.BidTaskRecord;
+using Pro.BidSogou.Model.BidTaskRecord;
 using Pro.Bidding.Model.Algorithm;
 using Pro.Common;
 
-namespace Pro.BidSougou.Model.BidData
+namespace Pro.BidSogou.Model.BidData
 {
     public class MBidKeyword : MBidKeywordBase, INotifyPropertyChanged
     {

@@ -1,12 +1,12 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using Pro.BidSougou.Model.BidTaskRecord;
+using Pro.BidSogou.Model.BidTaskRecord;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Model.Algorithm;
 using Pro.Common;
 
-namespace Pro.BidSougou.Model.BidData
+namespace Pro.BidSogou.Model.BidData
 {
     public class MBidKeywordRules : MBidKeywordRulesBase, INotifyPropertyChanged
     {

@@ -2,14 +2,14 @@ using System;
 using System.Globalization;
 using Pro.Bidding.Model.Manager;
 using Pro.Common;
-using Privonex.sogouapi.Common;
+using Jwsem.sogouapi.Common;
 using SogouMatchType = Pro.BidSogou.Enum.SogouEnum.MatchType;
-using EKeywordOnlineStatus = Pro.BidSougou.BidManager.Enum.EKeywordOnlineStatus;
+using EKeywordOnlineStatus = Pro.BidSogou.BidManager.Enum.EKeywordOnlineStatus;
 using ERegionType = Pro.Bidding.Enum.BidEnum.ERegionType;
 using EBiddingRulesType = Pro.Bidding.Enum.BidEnum.EBiddingRulesType;
 using EDeviceType = Pro.Bidding.Enum.BidEnum.EDeviceType;
 
-namespace Pro.BidSougou.Model.BidData
+namespace Pro.BidSogou.Model.BidData
 {
     public class MBidKeywordView : MBidKeywordViewBase
     {

@@ -1,7 +1,7 @@
 using System.ComponentModel;
-using Pro.BidSougou.Model.Property;
+using Pro.BidSogou.Model.Property;
 
-namespace Pro.BidSougou.Model.BidTask
+namespace Pro.BidSogou.Model.BidTask
 {
 	/// <summary>
 	///     版本余额表

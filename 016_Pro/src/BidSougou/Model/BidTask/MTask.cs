@@ -1,8 +1,8 @@
 using System.ComponentModel;
-using Pro.BidSougou.Model.BidTaskRecord;
-using Pro.BidSougou.Model.Property;
+using Pro.BidSogou.Model.BidTaskRecord;
+using Pro.BidSogou.Model.Property;
 
-namespace Pro.BidSougou.Model.BidTask
+namespace Pro.BidSogou.Model.BidTask
 {
 	/// <summary>
 	/// 核价任务对象

@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Xml.Serialization;
 
 
-namespace Pro.BidSougou.Model.BidTaskRecord
+namespace Pro.BidSogou.Model.BidTaskRecord
 {
     //出价关键词。
     public class MBidRKeyword : MBidRKeywordBase, INotifyPropertyChanged

@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 
-namespace Pro.BidSougou.Model.BidTaskRecord
+namespace Pro.BidSogou.Model.BidTaskRecord
 {
     //出价关键词规则。
     public class MBidRKeywordRules : MBidRKeywordRulesBase, INotifyPropertyChanged

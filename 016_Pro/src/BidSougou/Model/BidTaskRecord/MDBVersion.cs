@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 
-namespace Pro.BidSougou.Model.BidTaskRecord
+namespace Pro.BidSogou.Model.BidTaskRecord
 {
     //数据库版本。
     public class MDBVersion : MDBVersionBase, INotifyPropertyChanged

@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 
-namespace Pro.BidSougou.Model.BidTaskRecord
+namespace Pro.BidSogou.Model.BidTaskRecord
 {
     //关键词分析-命中。
     public class MKeywordAnalysis : MKeywordAnalysisBase, INotifyPropertyChanged

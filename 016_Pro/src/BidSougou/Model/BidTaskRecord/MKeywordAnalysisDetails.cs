@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 
-namespace Pro.BidSougou.Model.BidTaskRecord
+namespace Pro.BidSogou.Model.BidTaskRecord
 {
     //关键词分析-命中-周期-时段的价格和排名明细
     public class MKeywordAnalysisDetails : MKeywordAnalysisDetailsBase, INotifyPropertyChanged

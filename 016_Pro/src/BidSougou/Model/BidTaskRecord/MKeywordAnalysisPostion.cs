@@ -9,7 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 
-namespace Pro.BidSougou.Model.BidTaskRecord
+namespace Pro.BidSogou.Model.BidTaskRecord
 {
     //关键词分析-命中-周期-时段的价格和排名
     public class MKeywordAnalysisPostion : MKeywordAnalysisPostionBase, INotifyPropertyChanged

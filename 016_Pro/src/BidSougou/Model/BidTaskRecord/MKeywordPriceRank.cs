@@ -9,7 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 
-namespace Pro.BidSougou.Model.BidTaskRecord
+namespace Pro.BidSogou.Model.BidTaskRecord
 {
     //关键词价格与排名
     public class MKeywordPriceRank : MKeywordPriceRankBase, INotifyPropertyChanged

@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 
-namespace Pro.BidSougou.Model.BidTaskRecord
+namespace Pro.BidSogou.Model.BidTaskRecord
 {
     /// <summary>
     /// Adds no members of its own; state and change notification come from MTaskRecordBase, and the

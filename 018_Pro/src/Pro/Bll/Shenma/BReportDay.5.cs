@@ -14,11 +14,13 @@ using Pro.Model.Match;
 using Pro.Model.Sogou;
 using Pro.Model.Shenma;
 using Pro.Bll.ProjectClass.Download;
-using DataAccessLayer;
+using Pro.DalSqlite;
 namespace Pro.Bll.Shenma
 {
     public partial class BReportDay
     {
+        private static readonly ICustomDbOper CustomDbOper = new CustomDbOper();
+
         private sealed partial class SublinkFilter
         {
             public bool MatchesSublink(MyReportall e)
@@ -153,31 +155,31 @@ namespace Pro.Bll.Shenma
                     // Each reader callback inserts one row per grouped ID. One command object is
                     // reused, so only its SqlText changes between the calls, which run in this
                     // order.
-                    DalRegistry.CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType0);
+                    CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType0);
                     //附加链接
                     commandSQL.SqlText = QuerySublinkSql;
-                    DalRegistry.CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType1);
+                    CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType1);
                     //高级应用
                     commandSQL.SqlText = QueryAdvAppSql;
-                    DalRegistry.CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType2);
+                    CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType2);
                     //高级代码
                     commandSQL.SqlText = QueryAdvCssSql;
-                    DalRegistry.CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType3);
+                    CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType3);
                     //创意
                     commandSQL.SqlText = QueryCreativeSql;
-                    DalRegistry.CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType4);
+                    CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType4);
                     //关键词
                     commandSQL.SqlText = QueryKeywordSql;
-                    DalRegistry.CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType5);
+                    CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType5);
                     //落地页
                     commandSQL.SqlText = QueryDestLinkSql;
-                    DalRegistry.CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType9);
+                    CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType9);
                     commandSQL.SqlText = QueryMaterialImgSql;
-                    DalRegistry.CustomDbOper.GetDbDataReader(commandSQL, cja);
+                    CustomDbOper.GetDbDataReader(commandSQL, cja);
                     commandSQL.SqlText = QueryPhoneSql;
-                    DalRegistry.CustomDbOper.GetDbDataReader(commandSQL, cjb);
+                    CustomDbOper.GetDbDataReader(commandSQL, cjb);
                     commandSQL.SqlText = QueryAppSql;
-                    DalRegistry.CustomDbOper.GetDbDataReader(commandSQL, cjc);
+                    CustomDbOper.GetDbDataReader(commandSQL, cjc);
 
                     //提交事务
                     transaction.Commit();

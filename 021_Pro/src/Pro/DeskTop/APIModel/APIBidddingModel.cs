@@ -1,5 +1,4 @@
 using System;
-using Pro.API.MobileAPI;
 
 namespace Pro.DeskTop.APIModel
 {

@@ -1,5 +1,3 @@
-using Pro.API.MobileAPI;
-using Pro.API;
 
 namespace Pro.DeskTop.APIModel
 {

@@ -22,8 +22,8 @@ using Pro.Bidding.SQLite;
 using Pro.Common.Helper.FileHelper;
 using Pro.Common.HttpRequest;
 using Pro.Common.HttpRequest.Enum;
-using Privonex.baiduapi;
-using Privonex.baiduapi.Model;
+using Jwsem.baiduapi;
+using Jwsem.baiduapi.Model;
 namespace Pro.BidBaidu.Client.Reports
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using Pro.Bidding.SQLite;
-using Pro.BidQH360.AccountManager.AccountToken;
 using Pro.BidQH360.BidManager;
 using Pro.BidQH360.Bll.BidData;
 using Pro.BidQH360.Client.BidKeyword.Editor;
@@ -7,7 +6,6 @@ using Pro.BidQH360.Client.BidSystem;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Client.ExControls.Windows;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.ImportExport;
 using Pro.BidQH360.Model.BidData;
 using Pro.Common;
 using Pro.Bidding.Common;

@@ -19,45 +19,21 @@ using System.Windows.Media.Animation;
 using log4net;
 
 using Pro.Common;
-using Pro.Common.POCO;
-using Pro.Common.Net;
 using Pro.Common.Log;
-using Pro.Common.XML;
-using Pro.Common.ControlHelper;
 using Pro.Common.ExAttachedProperty;
 using Pro.BidQH360;
 using Pro.BidQH360.BidManager;
 using Pro.BidQH360.Common;
-using Pro.BidManager;
-using Pro.BidQH360.Bll.BidData.Assistant;
-using Pro.BidQH360.BidManager.Analysis;
-using Pro.BidQH360.BidManager.Common;
 using Pro.BidQH360.BidManager.Enum;
-using Pro.BidQH360.BidManager.Interface;
-using Pro.BidQH360.BidManager.Task;
-using Pro.BidQH360.BidManager.BidWord;
 using Pro.BidQH360.BidManager.Model;
-using Pro.BidQH360.BidManager.Model.Backup;
-using Pro.BidQH360.BidManager.ShowRank;
-using Pro.BidQH360.BidManager.BidUserAssist;
-using Pro.BidQH360.BidManager.BidUserAssist.LoopAd;
-using Pro.BidQH360.BidManager.BidUserAssist.BudgetSchedule;
-using Pro.BidQH360.BidManager.BidUserAssist.AutoPacing;
-using Pro.BidQH360.BidManager.Deprecated;
-using Pro.BidQH360.BidManager.Deprecated.SiteLinkManager;
 using Pro.BidQH360.Client;
 using Pro.BidQH360.Client.ExControls.Controls;
 using Pro.BidQH360.Client.BidSystem;
 
-using Pro.BidManager.Common;
-using Pro.BidManager.Enum;
 using Pro.Bidding;
-using Pro.Bidding.Model.BidTask;
 using Pro.Bidding.Common;
-using Pro.Bidding.Model.Assistant;
 using Pro.Bidding.Enum;
 using Pro.Bidding.BidHandler;
-using Pro.BidQH360.BidManager.Analysis.NegPromotionalWordDistinguish;
 
 using Pro.BidQH360.Client.BidKeyword.Editor;
 using Pro.BidQH360.Client.Common;
@@ -65,15 +41,12 @@ using CsvReader;
 using System.Management;
 using Pro.BidQH360.Client.BidKeyword;
 
-using Jw.MainFormV2.Type;
 using Jwsem.AdSDK;
 using Jwsem.AdSDK.Model;
 using Jwsem.AdSDK.Model.Response;
 using Jwsem.AdSDK.Model.Notification;
 using Jwsem.AdSDK.MyEnum;
 
-using Jwsem.MainSDK.V2.Interface;
-using Jwsem.MQSDK.MQ.Model.CustomMsg;
 using Pro.Bidding.Model.Common;
 
 using BidReportSync;

@@ -11,12 +11,8 @@ using Pro.BidQH360.Bll.BidData;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Client.ExControls.AttachedProperty;
 using System.Windows.Threading;
-using Prilarix.Common;
-using Prilarix.Common.Control;
-using Pro.BidQH360.Client.BidKeyword.BidKeyword;
+using Jw.Common;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Common.Config;
-using Pro.Common.File;
 using Pro.BidQH360.Client.Download;
 using Pro.BidQH360.Client.BidSystem;
 

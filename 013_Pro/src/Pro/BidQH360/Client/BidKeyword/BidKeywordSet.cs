@@ -14,7 +14,6 @@ using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.BidManager;
 using Pro.BidQH360.Bll.BidData;
-using Pro.BidQH360.Bll.BidTask;
 using Pro.BidQH360.Client.BidKeyword.Editor;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Client.Download;

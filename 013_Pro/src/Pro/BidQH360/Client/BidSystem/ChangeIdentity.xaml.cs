@@ -1,8 +1,6 @@
 using Jwsem.MainSDK.V2;
 using Jwsem.MainSDK.V2.MyModels.User;
-using UserItems;
 using Pro.BidQH360.Client.Common;
-using Pro.BidQH360.Client.Common.BidQH360ClientLog.Controls;
 using Pro.BidQH360.Client.ExControls.Windows;
 using Pro.BidQH360.Common;
 using Pro.Bidding.SQLite;

@@ -10,7 +10,6 @@ using Pro.BidQH360.Client.ExControls.Windows;
 using Pro.BidQH360.Client.Common;
 using System.Diagnostics;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Client.ExResource;
 using Pro.Common.ExAttachedProperty;
 
 namespace Pro.BidQH360.Client.BidSystem

@@ -1,8 +1,8 @@
 namespace Pro.BidQH360.Client.Common {
-    using Privonex.IPC.Core.Models;
-    using Privonex.IPC.SDK.Models;
-    using Privonex.IPC.SDK.Models.Req;
-    using Privonex.MainSDK;
+    using Jwsem.IPC.Core.Models;
+    using Jwsem.IPC.SDK.Models;
+    using Jwsem.IPC.SDK.Models.Req;
+    using Jwsem.MainSDK;
     using Pro.BidQH360.AccountManager;
     using Pro.BidQH360.Client.BidKeyword;
     using Pro.BidQH360.Common;
@@ -30,7 +30,7 @@ namespace Pro.BidQH360.Client.Common {
                 }
                 // Accounts of other platforms are acknowledged with OK and change nothing here.
                 if (account.Account.Plat != EPlatform.QH360) {
-                    return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                    return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
                 }
                 // Emptiness is captured before the refresh so a first account can be detected. For
                 // example, with 0 current accounts before and 1 user account after, the UI handler
@@ -46,7 +46,7 @@ namespace Pro.BidQH360.Client.Common {
                     };
                     AppGlobal.AccountAddUIHandler(arg);
                 }
-                return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
             }
             catch (Exception exception) {
                 BidQH360ClientLog.Client.Print.Error("登录成功回调", exception);
@@ -64,7 +64,7 @@ namespace Pro.BidQH360.Client.Common {
                     return IpcResultError.System.DataIllegal;
                 }
                 if (account.Platform != EPlatform.QH360) {
-                    return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                    return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
                 }
                 // Same first-account detection as AddAccount: emptiness is read before the
                 // refresh.
@@ -78,7 +78,7 @@ namespace Pro.BidQH360.Client.Common {
                     };
                     AppGlobal.AccountAddUIHandler(arg);
                 }
-                return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
             }
             catch (Exception exception) {
                 BidQH360ClientLog.Client.Print.Error("登录成功回调", exception);
@@ -98,10 +98,10 @@ namespace Pro.BidQH360.Client.Common {
                 // Another platform, or a null or empty id list, returns OK without deleting
                 // anything.
                 if ((account.Platform != EPlatform.QH360) || ((account.AccIds == null) || (account.AccIds.Count == 0))) {
-                    return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                    return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
                 }
                 AppGlobal.DeleteAccount(account.AccIds);
-                return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
             }
             catch (Exception exception) {
                 BidQH360ClientLog.Client.Print.Error("账户删除成功回调", exception);
@@ -112,7 +112,7 @@ namespace Pro.BidQH360.Client.Common {
         internal static IpcResult CheckStatus(IpcSdkRequest request) {
             try {
                 // Always reports Stop, whatever the request holds.
-                return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Stop };
+                return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Stop };
             }
             catch (Exception exception) {
                 BidQH360ClientLog.Client.Print.Error("登录、关闭点击事件回调", exception);
@@ -130,9 +130,9 @@ namespace Pro.BidQH360.Client.Common {
                     return IpcResultError.System.DataIllegal;
                 }
                 if (complate.ProductID != EProduct.BidQH360Manager) {
-                    return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                    return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
                 }
-                return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
             }
             catch (Exception exception) {
                 BidQH360ClientLog.Client.Print.Error("支付完成回调", exception);
@@ -143,7 +143,7 @@ namespace Pro.BidQH360.Client.Common {
         internal static IpcResult HidePopup(IpcSdkRequest request) {
             try {
                 SetMainManager.HidePopupWindow();
-                return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
             }
             catch (Exception exception) {
                 BidQH360ClientLog.Client.Print.Error("隐藏日志窗口回调", exception);
@@ -154,7 +154,7 @@ namespace Pro.BidQH360.Client.Common {
         internal static IpcResult ShowPopup(IpcSdkRequest request) {
             try {
                 SetMainManager.ShowPopupWindow();
-                return new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                return new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
             }
             catch (Exception exception) {
                 BidQH360ClientLog.Client.Print.Error("显示日志窗口回调", exception);
@@ -175,7 +175,7 @@ namespace Pro.BidQH360.Client.Common {
                         AppGlobal.Bid_AtiveBinding();
                     }
                 }
-                result = new IpcResult { Status = Privonex.IPC.Core.MyEnums.EIpcStatus.OK };
+                result = new IpcResult { Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.OK };
             }
             catch (Exception exception) {
                 BidQH360ClientLog.Client.Print.Error("OptionActivateWindow回调", exception);

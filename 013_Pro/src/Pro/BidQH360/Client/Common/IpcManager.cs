@@ -1,4 +1,3 @@
-using BidQH360ClientLog;
 using Jwsem.IPC.Core.Models;
 using Jwsem.IPC.SDK;
 using Jwsem.IPC.SDK.Models;

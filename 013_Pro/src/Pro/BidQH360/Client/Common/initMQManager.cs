@@ -1,7 +1,6 @@
 using Jw.Common;
 using Jwsem.MQSDK;
 using Jwsem.MQSDK.CustomMsg;
-using Jwsem.MQSDK.Model.Request;
 using Jwsem.MQSDK.Model.Response;
 using Jwsem.MQSDK.MyEnum;
 using MessageQueue;

@@ -13,8 +13,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Pro.BidQH360.AccountManager.Backup.CloudFolder;
-using Pro.BidQH360.Client.BidKeyword.Editor.Control;
 
 namespace Pro.BidQH360.Client.Download {
 	/// <summary>

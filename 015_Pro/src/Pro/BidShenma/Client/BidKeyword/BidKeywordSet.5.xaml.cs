@@ -13,9 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 
-using ICSharpCode.AvalonEdit.Search;
 
-using Pro.BidShenma.DAO;
 
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -23,11 +21,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 
-using Pro.BidShenma.Box;
 using System.Windows.Input;
-using Pro.BidShenma.DAO;
-using Pro.BidShenma.Tip;
-using Jw.SDK.v3.Xiaolu;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.Controls.GridTreeView;
 using Pro.BidShenma.Common;
@@ -36,34 +30,19 @@ using Pro.Bidding.Enum;
 
 
 using Pro.BidShenma.Client.BidKeyword.Editor;
-using Pro.BidShenma.Common.EFCodes;
 
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.Common.Handler;
 using Pro.BidShenma.Client.ExControls.Windows;
 
-using Pro.BidShenma.Client.Manager;
 using Pro.BidShenma.Common.DataGrid;
-using Pro.BidShenma.Common.Handler;
-using Pro.BidShenma.DAO.Model;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidTask;
-using Pro.BidShenma.Model.Handler;
-using Pro.BidShenma.Util.Http;
-using Pro.BidShenma.Util.Http.Enum;
-using Pro.BidShenma.Util.Http.Extension;
 using Pro.Bidding.SQLite;
-using Pro.BidShenma.Client.Common.Result;
-using Pro.BidShenma.Client.BidUser;
 using Jw.Login.V4;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.Common;
-using Pro.Common.SingleControl;
-using Pro.Common.SingleControl.UD;
-using Pro.BidShenma.DAO;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;
-using Pro.BidShenma.Model.Handler.ListView;
 using BidFolderTasks;
 using BidKeywordPause;
 

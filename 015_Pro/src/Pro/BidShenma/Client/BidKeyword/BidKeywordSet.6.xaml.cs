@@ -3,10 +3,8 @@ using Pro.BidShenma.Client.BidKeyword.Editor;
 using Pro.BidShenma.Client.BidSystem;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.ExControls.Windows;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
-using Pro.Bidding.ImportExport;
-using Pro.BidShenma.AccountManager.AccountToken;
 using Pro.Common;
 using System;
 using System.Collections.Generic;
@@ -15,9 +13,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Pro.BidShenma.BidManager;
-using Pro.BidShenma.ImportExport;
 using Pro.BidShenma.Common;
 using BidKeywordPause;
+using ShenmaEnum = Pro.Model.Enum.ShenmaEnum;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {

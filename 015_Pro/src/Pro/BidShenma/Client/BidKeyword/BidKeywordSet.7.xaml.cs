@@ -1,32 +1,7 @@
-using Pro.Bidding.Data;
-using Pro.Bidding.Model.Data;
-using Pro.Bidding.Model.Log;
-using Pro.Bidding.Model.Manager;
-using Pro.Bidding.Model.MSearch;
-using Pro.BidShenma.Client.BidAnalyse;
 using Pro.BidShenma.Client.BidSystem;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.GlobalConfig;
-using Pro.BidShenma.Client.IDataPrepare;
-using Pro.BidShenma.Client.IDataPrepare.IBidData;
-using Pro.BidShenma.Client.Main;
-using Pro.BidShenma.Client.Log;
-using Pro.BidShenma.Client.Tool;
-using Pro.BidShenma.Client.Tool.BidMatch;
-using Pro.BidShenma.CommonDATAPolic;
-using Pro.BidShenma.DateCalCulate;
-using Pro.BidShenma.Define;
 using Pro.BidShenma.Model;
 using Pro.BidShenma.Model.BidData;
-using Pro.BidShenma.Model.BidSystem;
-using Pro.BidShenma.Model.MidNoice;
-using Pro.BidShenma.Model.Report;
-using Pro.BidShenma.Model.WebRequest;
-using Pro.BidShenma.MRequest;
-using Pro.BidShenma.MSearch;
-using Pro.BidShenma.Report.BidChange;
-using Pro.BidShenma.System;
-using Pro.BidShenma.Webapi;
 using Pro.Common;
 using System;
 using System.Collections.Concurrent;
@@ -216,11 +191,11 @@ namespace Pro.BidShenma.Client.BidKeyword
 					// Pause is an integer. It is cast to PauseStatus before the lookup, so any
 					// integer value can be passed in. OnlineStatus and MatchType below are handled
 					// the same way.
-					cellText = EnumExtensions.GetAttachBinderData((Pro.BidShenma.Enum.ShenmaEnum.PauseStatus)keywordView.Pause);
+					cellText = EnumExtensions.GetAttachBinderData((Pro.BidShenma.BidManager.Enum.ShenmaEnum.PauseStatus)keywordView.Pause);
 				}
 				else if (columnName == StringResources.StringTable.F0bxDjJJlU(38510))
 				{
-					cellText = EnumExtensions.GetAttachBinderData((Pro.BidShenma.Enum.ShenmaEnum.OnlineStatus)keywordView.OnlineStatus);
+					cellText = EnumExtensions.GetAttachBinderData((Pro.BidShenma.BidManager.Enum.ShenmaEnum.OnlineStatus)keywordView.OnlineStatus);
 				}
 				else if (columnName == StringResources.StringTable.F0bxDjJJlU(32500))
 				{
@@ -236,7 +211,7 @@ namespace Pro.BidShenma.Client.BidKeyword
 				}
 				else if (columnName == StringResources.StringTable.F0bxDjJJlU(49094))
 				{
-					cellText = EnumExtensions.GetAttachBinderData((Pro.BidShenma.Enum.ShenmaEnum.MatchType)keywordView.MatchType);
+					cellText = EnumExtensions.GetAttachBinderData((Pro.BidShenma.BidManager.Enum.ShenmaEnum.MatchType)keywordView.MatchType);
 				}
 				else if (columnName == StringResources.StringTable.F0bxDjJJlU(16388))
 				{

@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
 using Pro.Bidding.Enum;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.Common;
+using ShenmaEnum = Pro.Model.Enum.ShenmaEnum;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {

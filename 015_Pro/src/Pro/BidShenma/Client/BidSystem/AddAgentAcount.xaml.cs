@@ -5,27 +5,15 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using Pro.BidShenma.AccountManager;
-using Pro.BidShenma.AccountManager.AccountHandler;
-using Pro.BidShenma.Client.Api;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.Common;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.DBFactory.Model.BidConfig;
-using Pro.BidShenma.DBFactory.Model.Common;
-using Pro.Bidding.Model.User;
-using Pro.WebApi.Bidding.Basics;
-using Pro.Common.MyExtensionMethord;
-using Pro.Bidding.Model.Account;
-using Pro.Bidding.Model.Common;
-using Pro.Bidding.Enum.BidEnum;
-using Pro.BidShenma.Client.BidProcess;
+using static Pro.Bidding.Enum.BidEnum;
 using Jwsem.MainSDK.V2.MyModels.User;
-using Pro.Common.Util;
 
-using Pro.BidShenma.Client.ExControls.Controls;
 using Jw.Common;
-using Pro.BidShenma.Client.Windows.Dowith;
 
 namespace Pro.BidShenma.Client.BidSystem
 {

@@ -1,5 +1,4 @@
 using Jw.Common;
-using Jw.Common.Extensions;
 using Pro.BidShenma.Client.Controls.ApplyForATrial;
 using Pro.BidShenma.Client.ExControls.Windows;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using IdentitySwitchModels;
-using Pro.BidShenma.APIResult;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;

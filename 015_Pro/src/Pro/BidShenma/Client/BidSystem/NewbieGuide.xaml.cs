@@ -4,7 +4,6 @@ using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Common.Model;
-using Pro.Common.ExAttachedProperty;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -12,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media.Imaging;
-using WpfAnimatedGif;
 
 namespace Pro.BidShenma.Client.BidSystem
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using Pro.Bidding.Model.Common;
 using Pro.BidShenma.Bll.BidData;
 using Pro.Bidding;
 using Pro.Bidding.SQLite;

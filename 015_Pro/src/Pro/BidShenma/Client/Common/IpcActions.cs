@@ -1,16 +1,12 @@
-using Privonex.IPC.Core.Models;
-using Privonex.IPC.SDK.Models;
-using Privonex.IPC.SDK.Models.Req;
-using Privonex.MainSDK;
+using Jwsem.IPC.Core.Models;
+using Jwsem.IPC.SDK.Models;
+using Jwsem.IPC.SDK.Models.Req;
+using Jwsem.MainSDK;
 using Pro.Bidding.Common;
 using Pro.Bidding.Enum;
-using Pro.Bidding.Model.SpeedAccount;
-using Pro.BidShenma.Client.Base;
-using Pro.BidShenma.Client.BidContextMenu.CM;
 using Pro.BidShenma.Client.BidKeyword;
 using Pro.BidShenma.Client.BidSystem;
 using Pro.BidShenma.Common;
-using Pro.BidShenma.Common.Decimal;
 using Pro.Common;
 using System;
 using System.Reflection;
@@ -66,7 +62,7 @@ namespace Pro.BidShenma.Client.Common
                         {
                             result = new IpcResult
                             {
-                                Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                                Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                             };
                         }
 
@@ -97,7 +93,7 @@ namespace Pro.BidShenma.Client.Common
 
                             result = new IpcResult
                             {
-                                Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                                Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                             };
                         }
                     }
@@ -147,7 +143,7 @@ namespace Pro.BidShenma.Client.Common
                         {
                             result = new IpcResult
                             {
-                                Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                                Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                             };
                         }
 
@@ -172,7 +168,7 @@ namespace Pro.BidShenma.Client.Common
 
                             result = new IpcResult
                             {
-                                Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                                Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                             };
                         }
                     }
@@ -218,7 +214,7 @@ namespace Pro.BidShenma.Client.Common
                         {
                             result = new IpcResult
                             {
-                                Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                                Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                             };
                         }
 
@@ -229,7 +225,7 @@ namespace Pro.BidShenma.Client.Common
                             AppGlobal.DeleteAccount(req_DeleteAccount.AccIds);
                             result = new IpcResult
                             {
-                                Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                                Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                             };
                         }
                     }
@@ -256,7 +252,7 @@ namespace Pro.BidShenma.Client.Common
             {
                 result = new IpcResult
                 {
-                    Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Busy
+                    Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Busy
                 };
             }
 
@@ -297,7 +293,7 @@ namespace Pro.BidShenma.Client.Common
                         {
                             result = new IpcResult
                             {
-                                Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                                Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                             };
                         }
 
@@ -305,7 +301,7 @@ namespace Pro.BidShenma.Client.Common
                         {
                             result = new IpcResult
                             {
-                                Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                                Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                             };
                         }
                     }
@@ -333,7 +329,7 @@ namespace Pro.BidShenma.Client.Common
                 SetMainManager.HidePopupWindow();
                 result = new IpcResult
                 {
-                    Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                    Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                 };
             }
 
@@ -358,7 +354,7 @@ namespace Pro.BidShenma.Client.Common
                 SetMainManager.ShowPopupWindow();
                 result = new IpcResult
                 {
-                    Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                    Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                 };
             }
 
@@ -386,7 +382,7 @@ namespace Pro.BidShenma.Client.Common
                 {
                     result = new IpcResult
                     {
-                        Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                        Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                     };
                 }
 
@@ -405,7 +401,7 @@ namespace Pro.BidShenma.Client.Common
 
                     result = new IpcResult
                     {
-                        Status = Privonex.IPC.Core.MyEnums.EIpcStatus.Success
+                        Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                     };
                 }
             }

@@ -8,7 +8,6 @@ namespace Pro.BidShenma.Client.Common
     using Jwsem.MainSDK.V2.Common;
     using Pro.BidShenma.Common;
     using Pro.Common;
-    using StructConfig;
     using System; 
     using System.Collections.Generic;
     using System.Windows; 

@@ -7,8 +7,6 @@ using Pro.Common;
 using System;
 using System.Windows;
 using Jw.SDK.Xiaolu.V4;
-using Jw.SDK.Xiaolu.V4.OAuth.Token;
-using Pro.BidShenma.AccountManager.AccountHandler;
 
 namespace Pro.BidShenma.Client.Common
 {

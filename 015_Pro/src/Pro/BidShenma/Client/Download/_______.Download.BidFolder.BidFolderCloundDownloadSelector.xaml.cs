@@ -9,7 +9,6 @@ using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Client.BidKeyword;
 using Pro.BidShenma.Client.BidKeyword.Editor;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.Controls.SearchTextBox;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Model.BidData;
 using Pro.Bidding.SQLite;

@@ -67,14 +67,13 @@ namespace Pro.Bll.QH360.Test
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				// Divides clicks by spend, not spend by clicks: 50 clicks over 200.0 spent gives
-				// 0.25. Zero spend returns 0.0 instead of Infinity or NaN, so a report with no
-				// cost still yields a finite value.
-				if (totalCost == 0.0)
+				// Spend per click: 200.0 spent over 50 clicks gives 4.0. Zero clicks returns 0.0
+				// instead of Infinity or NaN, so a report with no clicks still yields a finite value.
+				if (clicks == 0)
 				{
 					return 0.0;
 				}
-				return (double)clicks / totalCost;
+				return totalCost / (double)clicks;
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

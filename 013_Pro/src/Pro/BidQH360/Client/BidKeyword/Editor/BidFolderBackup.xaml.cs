@@ -1,8 +1,6 @@
-using Privonex.MainSDK.V2.MyModels.File;
+using Jwsem.MainSDK.V2.MyModels.File;
 using Pro.BidQH360.AccountManager.Backup;
 using Pro.BidQH360.Bll.BidData;
-using Pro.BidQH360.Client.BidKeyword.Editor.SelfHelp;
-using Pro.BidQH360.Client.BidKeyword.Model;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Client.ExControls.Windows;
 using Pro.BidQH360.Common;

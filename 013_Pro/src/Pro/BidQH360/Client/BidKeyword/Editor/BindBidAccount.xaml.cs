@@ -6,22 +6,12 @@ using System.Windows.Input;
 using Jw.Common;
 using System.Threading;
 using Jwsem.AdSDK;
-using Jwsem.MainSDK.V2.Token;
-using Jwsem.MainSDK.V2.MyModels.Online;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Common.Helper;
-using Pro.BidQH360.Common.Management;
-using Pro.Common.Log.CommonLog;
 using Pro.Bidding.Model.Common;
-using Jwsem.AdSDK.Actions.XiaoLuSDKImpl;
-using Jwsem.AdSDK.Actions.Controls.Payment;
 using Jwsem.MainSDK.V2.MyEnums;
-using Pro.BidQH360.Client.Common.CommonControls;
 using Pro.BidQH360.AccountManager;
 using Pro.BidQH360.Client.ExControls.Windows;
-using Pro.BidQH360.Client.Config;
-using Pro.BidQH360.Client.Http;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {

@@ -5,13 +5,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Client.Login;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Model.BidData;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.BidEnum;
-using Pro.Bidding.Manager;
 using Pro.BidQH360.Client.Controls.FixedPriceComboBox;
 using Pro.BidQH360.Client.ExControls.AttachedProperty;
 using Pro.Common;
@@ -19,7 +17,6 @@ using System.Windows.Input;
 using Pro.Bidding.Model.Common;
 using Pro.BidQH360.BidManager.Model;
 using System.Windows.Media.Animation;
-using Pro.BidQH360.BidManager.Manager;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {
@@ -197,7 +194,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                         // the chosen code.
                         if (rgitem.RegionText == "请选择")
                         {
-                            rgitem.RegionText = Privonex.qh360api.Common.RegionBiddingManager.GetRegionText(rgitem.RegionCode);
+                            rgitem.RegionText = Jwsem.qh360api.Common.RegionBiddingManager.GetRegionText(rgitem.RegionCode);
                         }
 
                         ExLabelboBox.SetLabelText(this.ComboBox_Region, rgitem.RegionText);
@@ -562,7 +559,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 CommonControlItem item = new CommonControlItem() { Id = this.MIntervalRules.Region };
                 // Region 0 stands for the default nationwide setting. Any other code is turned
                 // into text through the region lookup.
-                if (this.MIntervalRules.Region == 0) item.Text = ERegionType.Default.GetAttachBinderData(); else item.Text = Privonex.qh360api.Common.RegionBiddingManager.GetRegionText(this.MIntervalRules.Region);
+                if (this.MIntervalRules.Region == 0) item.Text = ERegionType.Default.GetAttachBinderData(); else item.Text = Jwsem.qh360api.Common.RegionBiddingManager.GetRegionText(this.MIntervalRules.Region);
                 this.ComboBox_Region.Tag = item;
                 ExLabelboBox.SetLabelText(this.ComboBox_Region, item.Text);
 

@@ -14,7 +14,6 @@ using Pro.BidQH360.Common;
 using Pro.BidQH360.Model.BidData;
 using Pro.Common;
 using Pro.Common.Tools;
-using qh360.MQBase.Clients;
 using RightChecks;
 using System;
 using System.Collections.Generic;

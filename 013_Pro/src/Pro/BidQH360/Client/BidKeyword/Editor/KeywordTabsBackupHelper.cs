@@ -5,7 +5,6 @@ using Jwsem.MainSDK.V2.MyModels.File;
 using Pro.BidQH360.AccountManager.Backup;
 using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.Bll.BidData;
-using Pro.BidQH360.Client.BidManager;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.Enum.QH360Enum;

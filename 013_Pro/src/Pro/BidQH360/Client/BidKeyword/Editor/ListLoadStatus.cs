@@ -1,6 +1,5 @@
 using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.Model.BidData;
-using static Pro.BidQH360.Client.MListModel.KeyWord.KeyRulesListViewModel;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {

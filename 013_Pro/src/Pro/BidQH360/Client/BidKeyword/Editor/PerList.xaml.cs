@@ -1,5 +1,3 @@
-using Jw.ExControl.Windows;
-using Jwsem.AdSDK.Common;
 using Jwsem.MainSDK.V2.MyModels;
 using Jwsem.MainSDK.V2.MyModels.Per;
 using Pro.BidQH360.AccountManager;

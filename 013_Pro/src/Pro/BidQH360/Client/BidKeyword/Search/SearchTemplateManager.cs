@@ -1,10 +1,7 @@
 using log4net;
-using Pro.BidQH360.Bid;
 using Pro.BidQH360.BidManager.Enum;
-using Pro.BidQH360.BidManager.Helper;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Client.ExControls.UserControls.Filter;
-using Pro.BidQH360.Client.Helper;
 using Pro.BidQH360.DBFactory.Model.BidData;
 using Pro.BidQH360.Model;
 using Pro.BidQH360.Model.BidData.ColumnName;

@@ -1,10 +1,8 @@
 using Jw.Common;
-using Jw.Common.Extend;
 using Jw.Login.V4;
 using Jw.Login.V4.Interface;
 using Jw.SDK.Xiaolu.V4;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Controls.ApplyForATrial;
 using Pro.Bidding;
 using System;
 using System.CodeDom.Compiler;

@@ -10,7 +10,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using BidQH360ClientLog = Pro.BidQH360.Client.Common.BidQH360ClientLog;
 using System.Windows.Threading;
-using QH360Api;
 using NewLogController=Pro.BidQH360.Client.NewMainHouse.Log.LogController;
 
 namespace Pro.BidQH360.Client.Controls.SearchTextBox

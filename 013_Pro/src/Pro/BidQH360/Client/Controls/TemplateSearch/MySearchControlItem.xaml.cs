@@ -17,7 +17,6 @@ using System.Windows.Media;
 using Pro.BidQH360.Client.BidKeyword;
 using Pro.BidQH360.Client.BidKeyword.Search;
 using Pro.BidQH360.Client.Common;
-using Pro.BidQH360.Client.ControlUtils;
 using Pro.BidQH360.Client.Controls.RegionSelectComboBox;
 using Pro.BidQH360.Client.ExControls.UserControls.Filter;
 using Pro.BidQH360.DBFactory.Model.BidData;

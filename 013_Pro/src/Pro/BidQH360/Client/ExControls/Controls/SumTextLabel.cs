@@ -1,4 +1,3 @@
-using Pro.Bidding.DecompressPackage;
 using Pro.Common;
 using System;
 using System.Linq;

@@ -1,5 +1,5 @@
 namespace Pro.BidQH360.Client.ExControls.Windows {
-    using Privonex.MQSDK;
+    using Jwsem.MQSDK;
     using Microsoft.Windows.Shell;
     using Pro.BidQH360.Client.Common;
     using Pro.BidQH360.Common;

@@ -1,7 +1,5 @@
 using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.Bll.BidData;
-using Pro.BidShenma.Client.AccountManager.Backup;
-using Pro.BidShenma.Client.BidKeyword.MainSetting;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;
@@ -165,7 +163,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                         if (!string.IsNullOrEmpty(md5Fid.Value.Name))
                         {
                             if (SetMainManager.HaveFile(FolderBackupHelper.YunType, md5Fid.Key, true))
-                                APIServiceV2.UpdateSoftDataDesc(new Privonex.MainSDK.V2.MyModels.File.FileSoftDataDescriptEdit_Req()
+                                APIServiceV2.UpdateSoftDataDesc(new Jwsem.MainSDK.V2.MyModels.File.FileSoftDataDescriptEdit_Req()
                                 { fid = md5Fid.Key, dc = md5Fid.Value.Name });
                         }
                         if (!string.IsNullOrEmpty(md5Fid.Value.Folderuuid))

@@ -6,23 +6,9 @@ using System.Security.AccessControl;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.AccountManager.Backup;
-using Pro.BidShenma.Client.Backup.Response;
 using Pro.BidShenma.Client.Download;
-using Pro.BidShenma.Client.Download.BidBase;
-using Pro.BidShenma.Client.Download.Bound;
-using Pro.BidShenma.Client.Download.RequestInfo;
-using Pro.BidShenma.Client.Download.Task;
-using Pro.BidShenma.Client.ExControls.Controls;
-using Pro.BidShenma.Client.Upload;
-using Pro.BidShenma.Client.Schedule;
-using Pro.BidShenma.Domain;
 using Pro.BidShenma.Model;
-using Pro.BidShenma.Model.BidBusiness;
 using Pro.BidShenma.Model.BidData;
-using Pro.BidShenma.Model.BidData.Query;
-using Pro.BidShenma.Model.BidServer.Cmd;
-using Pro.BidShenma.Model.BidServer.Enum;
-using Pro.Extensions;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {

@@ -7,14 +7,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Confirmations;
 using Pro.BidShenma.BidManager.Enum;
-using Pro.BidShenma.BidManager.Model;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.Controls.BidTimeIntervalSet;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using Pro.Bidding.Enum;
-using Pro.Bidding.Model.Common;
 using Pro.Common;
 using Pro.Bidding.SQLite;
 

@@ -8,14 +8,9 @@ using Pro.BidShenma.Model.BidData;
 using Pro.Common;
 using Pro.Bidding.SQLite;
 using Pro.Bidding.Enum;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.BidShenma.Common;
-using Pro.Bidding.Model.Common;
-using Pro.BidShenma.BidManager.Model;
-using Pro.BidShenma.Client.Controls.FixedPriceComboBox;
-using Pro.Bidding.Model.Manager;
 using Pro.Bidding.BidEnum;
-using Pro.BidShenma.Client.ExControls.AttachedProperty;
 
 using Pro.BidShenma.Client.Common;
 

@@ -9,7 +9,6 @@ using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using Pro.Bidding;
-using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.Common;
@@ -27,6 +26,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Key = System.Windows.Input.Key;
 using EBiddingWays = Pro.Bidding.Enum.BidEnum.EBiddingWays;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {

@@ -1,8 +1,6 @@
-using Prilarix.SDKV3.Ellanix;
-using Privonex.AdSDK.Models;
-using Privonex.MainSDK.V2;
-using Privonex.MainSDK.V2.MyEnums;
-using Privonex.MainSDK.V2.MyModels.File;
+using Jwsem.MainSDK.V2;
+using Jwsem.MainSDK.V2.MyEnums;
+using Jwsem.MainSDK.V2.MyModels.File;
 using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.AccountManager.Enum;
 using Pro.BidShenma.BidManager;
@@ -10,7 +8,7 @@ using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Bidding;
@@ -30,6 +28,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {
@@ -37,7 +36,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
     {
         public static Dictionary<string, EBackupStatus> BackupStatusDic = new Dictionary<string, EBackupStatus>();
 
-        public static Privonex.MainSDK.V2.MyEnums.EFileYunType YunType = EFileYunType.bidowl;
+        public static Jwsem.MainSDK.V2.MyEnums.EFileYunType YunType = EFileYunType.bidowl;
 
         public static KeywordPriceBackupDetail PriceBackupDetail { get; set; }
 

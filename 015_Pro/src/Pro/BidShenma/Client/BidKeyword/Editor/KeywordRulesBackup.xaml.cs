@@ -1,4 +1,4 @@
-using Privonex.MainSDK.V2.MyModels.File;
+using Jwsem.MainSDK.V2.MyModels.File;
 using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Bll.BidData;
@@ -130,7 +130,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 req.fid = backupId;
                 req.dc = Backup_name;
                 var resulte= APIServiceV2.UpdateSoftDataDesc(req);
-                if (resulte.status == Privonex.MainSDK.V2.MyEnums.ResutStatus.Success)
+                if (resulte.status == Jwsem.MainSDK.V2.MyEnums.ResutStatus.Success)
                 {
                     var result = BKRulesBackupBase.Update(this.DBKey, MKInfo);
                     if (result)

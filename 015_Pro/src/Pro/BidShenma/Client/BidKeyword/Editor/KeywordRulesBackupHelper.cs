@@ -1,11 +1,11 @@
-using Privonex.MainSDK.V2.MyEnums;
+using Jwsem.MainSDK.V2.MyEnums;
 using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.AccountManager.Enum;
 using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
 using Pro.BidSqlite;
@@ -594,7 +594,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                     var lKRulesBackups = BKRulesBackupBase.GetList(dbKey);
                     // If the cloud list cannot be fetched, the sync stops here and nothing local
                     // is deleted or marked.
-                    if (!SetMainManager.GetAllFSoftDataItem(YunType, out List<Privonex.MainSDK.V2.MyModels.File.FileSoftData_ItemRsp> FSoftDataItems, true)) return;
+                    if (!SetMainManager.GetAllFSoftDataItem(YunType, out List<Jwsem.MainSDK.V2.MyModels.File.FileSoftData_ItemRsp> FSoftDataItems, true)) return;
 
                     var lcKRulesBackups = new List<MKRulesBackup>();
                     foreach (var item in FSoftDataItems)

@@ -10,7 +10,6 @@ using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using Pro.Common;
 using Pro.Common.Tools;
-using MelriRio.MessageBoxx;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -19,6 +18,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Threading;
+using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {
@@ -113,7 +113,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
 				mKTabBackup.SetBackupuuid(backupuuid);
 				// The online description is updated first. The local row is only updated when the
 				// server returns status 0, so a server failure leaves the local name unchanged.
-				Privonex.MainSDK.V2.Result result = APIServiceV2.UpdateSoftDataDesc(new Privonex.MainSDK.V2.MyModels.File.FileSoftDataDescriptEdit_Req
+				Jwsem.MainSDK.V2.Result result = APIServiceV2.UpdateSoftDataDesc(new Jwsem.MainSDK.V2.MyModels.File.FileSoftDataDescriptEdit_Req
 				{
 					fid = backupuuid,
 					dc = text

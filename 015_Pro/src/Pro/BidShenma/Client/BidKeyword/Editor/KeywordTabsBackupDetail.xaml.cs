@@ -20,7 +20,6 @@ using Pro.BidShenma.Client.ExControls.UserControls.Filter;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.Control;
 using Jwsem.MainSDK.V2.MyModels.File;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor

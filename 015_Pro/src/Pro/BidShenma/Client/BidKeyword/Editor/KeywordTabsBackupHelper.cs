@@ -9,7 +9,7 @@ using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.BidKeyword.Editor;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;
-using Pro.BidShenma.Enum;
+using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Common;
@@ -456,7 +456,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 mKTabRuleBackupDetail.Backupuuid = csvDic[ColumnName.EKTabBackupDetail.Backupuuid.ToString()];
                 mKTabRuleBackupDetail.TabID = Convert.ToInt64(csvDic[ColumnName.EKTabBackupDetail.TabID.ToString()]);
                 mKTabRuleBackupDetail.TabName = csvDic[ColumnName.EKTabBackupDetail.TabName.ToString()];
-                mKTabRuleBackupDetail.IDType = (Pro.BidShenma.Enum.ShenmaEnum.TabType)Convert.ToInt32(csvDic[ColumnName.EKTabBackupDetail.IDType.ToString()]);
+                mKTabRuleBackupDetail.IDType = (Pro.BidShenma.BidManager.Enum.ShenmaEnum.TabType)Convert.ToInt32(csvDic[ColumnName.EKTabBackupDetail.IDType.ToString()]);
                 mKTabRuleBackupDetail.TabColor = csvDic[ColumnName.ETabs.TabColor.ToString()];
                 return mKTabRuleBackupDetail;
             }

@@ -1,9 +1,6 @@
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.ExControls.Controls;
-using Pro.BidShenma.Client.ExControls.DataGridEx;
-using Pro.BidShenma.Client.ExControls.DateTimeEx;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Common.DataGrid;

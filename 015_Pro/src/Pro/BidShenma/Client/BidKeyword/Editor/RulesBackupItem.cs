@@ -1,4 +1,3 @@
-using Pro.BidShenma.Client.ViewModel;
 using Pro.BidShenma.Model.BidData;
 using System.Collections.Generic;
 namespace Pro.BidShenma.Client.BidKeyword.Editor

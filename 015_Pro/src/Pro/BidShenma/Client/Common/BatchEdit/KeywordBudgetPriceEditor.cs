@@ -161,7 +161,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
             int done = 0;
             int total = 1;
 
-            Privonex.shenmaapi.Model.AccountInfoType account = new Privonex.shenmaapi.Model.AccountInfoType();
+            Jwsem.shenmaapi.Model.AccountInfoType account = new Jwsem.shenmaapi.Model.AccountInfoType();
             account.userId = new long?(key.Key.ToLong());
             account.budget = new double?(budget);
             // A budget of 0 also sends budgetType 0. Any other value leaves budgetType unset.
@@ -186,7 +186,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
             int total = planIds.Count;
             do
             {
-                List<Privonex.shenmaapi.Model.CampaignType> campaigns = new List<Privonex.shenmaapi.Model.CampaignType>();
+                List<Jwsem.shenmaapi.Model.CampaignType> campaigns = new List<Jwsem.shenmaapi.Model.CampaignType>();
                 // Chunks hold at most 450 campaigns. For example, 1000 plans go out as 450, 450
                 // and 100, and progress reports 450, 900 and then 1000.
                 for (int index = 0; index < 450; index++)
@@ -194,7 +194,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
                     if (planIds.Count <= 0)
                         break;
 
-                    Privonex.shenmaapi.Model.CampaignType campaign = new Privonex.shenmaapi.Model.CampaignType();
+                    Jwsem.shenmaapi.Model.CampaignType campaign = new Jwsem.shenmaapi.Model.CampaignType();
                     campaign.campaignId = new long?(planIds[0]);
                     campaign.budget = new double?(budget);
                     campaigns.Add(campaign);
@@ -211,24 +211,24 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool SubmitAccountBudget(long accountId, Privonex.shenmaapi.Model.AccountInfoType account)
+        private bool SubmitAccountBudget(long accountId, Jwsem.shenmaapi.Model.AccountInfoType account)
         {
             if (accountId <= 0L) throw new Exception(TMtQeruWRrP96KHmnt.IZWbpbfgRHVUE77Yuy.GpAs8tufMA(66730) + accountId.ToString());
 
-            Privonex.shenmaapi.ApiResult<Privonex.shenmaapi.Model.accountInfo> result = new Privonex.shenmaapi.ApiResult<Privonex.shenmaapi.Model.accountInfo>();
+            Jwsem.shenmaapi.ApiResult<Jwsem.shenmaapi.Model.accountInfo> result = new Jwsem.shenmaapi.ApiResult<Jwsem.shenmaapi.Model.accountInfo>();
 
-            Privonex.shenmaapi.ApiHeader header = Pro.BidShenma.Common.AppGlobal.GetAuthHeader(accountId);
-            Privonex.shenmaapi.Api.AccountService service = new Privonex.shenmaapi.Api.AccountService(header);
+            Jwsem.shenmaapi.ApiHeader header = Pro.BidShenma.Common.AppGlobal.GetAuthHeader(accountId);
+            Jwsem.shenmaapi.Api.AccountService service = new Jwsem.shenmaapi.Api.AccountService(header);
 
             int attempts = 0;
             // result starts non-null, so the loop is bounded only by the three attempts. It stops
             // early on OK, which makes at most three calls in all.
-            while (result == null || (result.status != Privonex.shenmaapi.ResultStatus.OK && attempts < 3))
+            while (result == null || (result.status != Jwsem.shenmaapi.ResultStatus.OK && attempts < 3))
             {
                 result = service.updateAccount(account);
                 attempts++;
             }
-            if (result.status != Privonex.shenmaapi.ResultStatus.OK || result.body == null)
+            if (result.status != Jwsem.shenmaapi.ResultStatus.OK || result.body == null)
             {
                 // Failure code 2 shows a dialog and returns false. Any other failure throws, and
                 // ExecuteBudgetTask catches it.
@@ -260,26 +260,26 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool SubmitPlanBudgets(long accountId, List<Privonex.shenmaapi.Model.CampaignType> campaigns)
+        private bool SubmitPlanBudgets(long accountId, List<Jwsem.shenmaapi.Model.CampaignType> campaigns)
         {
             if (accountId <= 0L) throw new Exception(TMtQeruWRrP96KHmnt.IZWbpbfgRHVUE77Yuy.GpAs8tufMA(66278) + accountId.ToString());
 
             if (campaigns == null || campaigns.Count <= 0) return true;
 
-            Privonex.shenmaapi.ApiResult<Privonex.shenmaapi.Model.campaignInfo> result = new Privonex.shenmaapi.ApiResult<Privonex.shenmaapi.Model.campaignInfo>();
+            Jwsem.shenmaapi.ApiResult<Jwsem.shenmaapi.Model.campaignInfo> result = new Jwsem.shenmaapi.ApiResult<Jwsem.shenmaapi.Model.campaignInfo>();
 
-            Privonex.shenmaapi.ApiHeader header = Pro.BidShenma.Common.AppGlobal.GetAuthHeader(accountId);
-            Privonex.shenmaapi.Api.CampaignService service = new Privonex.shenmaapi.Api.CampaignService(header);
+            Jwsem.shenmaapi.ApiHeader header = Pro.BidShenma.Common.AppGlobal.GetAuthHeader(accountId);
+            Jwsem.shenmaapi.Api.CampaignService service = new Jwsem.shenmaapi.Api.CampaignService(header);
             int attempts = 0;
 
-            while (result == null || (result.status != Privonex.shenmaapi.ResultStatus.OK && attempts < 3))
+            while (result == null || (result.status != Jwsem.shenmaapi.ResultStatus.OK && attempts < 3))
             {
                 result = service.updateCampaign(campaigns);
                 attempts++;
             }
             // Any failure other than code 2 throws, which stops the remaining chunks in
             // UpdatePlanBudgets.
-            if (result.status != Privonex.shenmaapi.ResultStatus.OK || result.body == null)
+            if (result.status != Jwsem.shenmaapi.ResultStatus.OK || result.body == null)
             {
                 if (result.header.Failures != null && result.header.Failures.Count > 0 && result.header.Failures[0].code == 2L)
                 {
@@ -297,7 +297,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
 
             // Unlike the account path, the local plan rows come from the platform reply, so only
             // campaigns echoed back are saved.
-            foreach (Privonex.shenmaapi.Model.CampaignType campaign in result.body.campaignTypes)
+            foreach (Jwsem.shenmaapi.Model.CampaignType campaign in result.body.campaignTypes)
             {
                 Pro.BidShenma.Model.BidData.MPlan plan = new Pro.BidShenma.Model.BidData.MPlan();
                 plan.SetPlanId(campaign.campaignId.ToLong());
@@ -433,7 +433,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool UpdateKeywordPrices(Pro.Bidding.SQLite.DBKey key, List<Privonex.shenmaapi.Model.KeywordType> keywords, Dictionary<long, Pro.BidShenma.Model.BidData.MBidKeyword> cache)
+        private bool UpdateKeywordPrices(Pro.Bidding.SQLite.DBKey key, List<Jwsem.shenmaapi.Model.KeywordType> keywords, Dictionary<long, Pro.BidShenma.Model.BidData.MBidKeyword> cache)
         {
             if (keywords == null || keywords.Count <= 0) return true;
 
@@ -441,7 +441,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
             int total = keywords.Count;
             do
             {
-                List<Privonex.shenmaapi.Model.KeywordType> batch = new List<Privonex.shenmaapi.Model.KeywordType>();
+                List<Jwsem.shenmaapi.Model.KeywordType> batch = new List<Jwsem.shenmaapi.Model.KeywordType>();
                 // Chunks of BatchSize (500). For example, 1200 keywords go out as 500, 500 and
                 // 200. The list passed in is emptied as it is sent.
                 for (int index = 0; index < BatchSize; index++)
@@ -464,23 +464,23 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool SubmitKeywordPrices(long accountId, List<Privonex.shenmaapi.Model.KeywordType> keywords, Dictionary<long, Pro.BidShenma.Model.BidData.MBidKeyword> cache)
+        private bool SubmitKeywordPrices(long accountId, List<Jwsem.shenmaapi.Model.KeywordType> keywords, Dictionary<long, Pro.BidShenma.Model.BidData.MBidKeyword> cache)
         {
             if (accountId <= 0L) throw new Exception(TMtQeruWRrP96KHmnt.IZWbpbfgRHVUE77Yuy.GpAs8tufMA(66412) + accountId.ToString());
 
             if (keywords == null || keywords.Count <= 0) return true;
 
-            List<Privonex.shenmaapi.Model.KeywordType> updated = null;
-            Privonex.shenmaapi.ApiResult<Privonex.shenmaapi.Model.keywordInfo> result = new Privonex.shenmaapi.ApiResult<Privonex.shenmaapi.Model.keywordInfo>();
+            List<Jwsem.shenmaapi.Model.KeywordType> updated = null;
+            Jwsem.shenmaapi.ApiResult<Jwsem.shenmaapi.Model.keywordInfo> result = new Jwsem.shenmaapi.ApiResult<Jwsem.shenmaapi.Model.keywordInfo>();
 
-            Privonex.shenmaapi.ApiHeader header = Pro.BidShenma.Common.AppGlobal.GetAuthHeader(accountId);
-            Privonex.shenmaapi.Api.KeywordService service = new Privonex.shenmaapi.Api.KeywordService(header);
+            Jwsem.shenmaapi.ApiHeader header = Pro.BidShenma.Common.AppGlobal.GetAuthHeader(accountId);
+            Jwsem.shenmaapi.Api.KeywordService service = new Jwsem.shenmaapi.Api.KeywordService(header);
             int attempts = 0;
 
             // The loop runs at most three times, and it also repeats when the status is OK but the
             // body has no keyword list. Failure code 60911 ends the retries at once with a
             // BidException, which reaches the user through the catch in ExecutePriceTask.
-            while (result == null || ((result.status != Privonex.shenmaapi.ResultStatus.OK || updated == null) && attempts < 3))
+            while (result == null || ((result.status != Jwsem.shenmaapi.ResultStatus.OK || updated == null) && attempts < 3))
             {
                 result = service.updateKeyword(keywords);
                 // result.body is read before the status is checked, so a reply with no body throws
@@ -495,7 +495,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
                 }
                 attempts++;
             }
-            if (result.status != Privonex.shenmaapi.ResultStatus.OK || updated == null)
+            if (result.status != Jwsem.shenmaapi.ResultStatus.OK || updated == null)
             {
                 if (result.header.Failures != null && result.header.Failures.Count > 0)
                 {
@@ -508,7 +508,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
 
             // The rows saved locally come from the keywords that were sent, not from the platform
             // reply; only the success of the whole call is checked.
-            foreach (Privonex.shenmaapi.Model.KeywordType keyword in keywords)
+            foreach (Jwsem.shenmaapi.Model.KeywordType keyword in keywords)
             {
                 Pro.BidShenma.Model.BidData.MBidKeyword model = new Pro.BidShenma.Model.BidData.MBidKeyword();
                 model.SetKeywordID(keyword.keywordId.Value);
@@ -565,7 +565,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool SetUniformPrice(double price)
         {
-            List<Privonex.shenmaapi.Model.KeywordType> keywords = new List<Privonex.shenmaapi.Model.KeywordType>();
+            List<Jwsem.shenmaapi.Model.KeywordType> keywords = new List<Jwsem.shenmaapi.Model.KeywordType>();
             if (KeywordCache.Count <= 0) this.LoadKeywords();
             if (KeywordCache == null || KeywordCache.Count <= 0)
             {
@@ -581,7 +581,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
             // Those ids get a mobile bid equal to the PC bid.
             foreach (long id in keywordIds)
             {
-                Privonex.shenmaapi.Model.KeywordType keyword = new Privonex.shenmaapi.Model.KeywordType();
+                Jwsem.shenmaapi.Model.KeywordType keyword = new Jwsem.shenmaapi.Model.KeywordType();
                 keyword.keywordId = new long?(id);
                 keyword.price = new double?(price);
                 keywords.Add(keyword);
@@ -634,18 +634,18 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
                 return false;
             }
 
-            List<Privonex.shenmaapi.Model.KeywordType> keywords = new List<Privonex.shenmaapi.Model.KeywordType>();
+            List<Jwsem.shenmaapi.Model.KeywordType> keywords = new List<Jwsem.shenmaapi.Model.KeywordType>();
             // Ratio and amount changes go over the cached rows, not over keywordIds. Keywords that
             // were not loaded are skipped.
             foreach (KeyValuePair<long, Pro.BidShenma.Model.BidData.MBidKeyword> pair in KeywordCache)
             {
                 Pro.BidShenma.Model.BidData.MBidKeyword cached = pair.Value;
-                Privonex.shenmaapi.Model.KeywordType keyword = new Privonex.shenmaapi.Model.KeywordType();
+                Jwsem.shenmaapi.Model.KeywordType keyword = new Jwsem.shenmaapi.Model.KeywordType();
                 keyword.keywordId = new long?(cached.KeywordID);
 
                 // A keyword of the weighted type adjusts its current mobile bid, and all others
                 // adjust the PC bid. The result is still sent as the single keyword price.
-                if (cached.PriceRatioType == Pro.BidShenma.Enum.ShenmaEnum.PriceRatioType.weighted)
+                if (cached.PriceRatioType == Pro.BidShenma.BidManager.Enum.ShenmaEnum.PriceRatioType.weighted)
                     keyword.price = new double?(AdjustByRatio(cached.MobilePrice, ratio, limit, direction));
                 else
                     keyword.price = new double?(AdjustByRatio(cached.PCPrice, ratio, limit, direction));
@@ -669,13 +669,13 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
                 return false;
             }
 
-            List<Privonex.shenmaapi.Model.KeywordType> keywords = new List<Privonex.shenmaapi.Model.KeywordType>();
+            List<Jwsem.shenmaapi.Model.KeywordType> keywords = new List<Jwsem.shenmaapi.Model.KeywordType>();
             foreach (KeyValuePair<long, Pro.BidShenma.Model.BidData.MBidKeyword> pair in KeywordCache)
             {
                 Pro.BidShenma.Model.BidData.MBidKeyword cached = pair.Value;
-                Privonex.shenmaapi.Model.KeywordType keyword = new Privonex.shenmaapi.Model.KeywordType();
+                Jwsem.shenmaapi.Model.KeywordType keyword = new Jwsem.shenmaapi.Model.KeywordType();
                 keyword.keywordId = new long?(cached.KeywordID);
-                if (cached.PriceRatioType == Pro.BidShenma.Enum.ShenmaEnum.PriceRatioType.weighted)
+                if (cached.PriceRatioType == Pro.BidShenma.BidManager.Enum.ShenmaEnum.PriceRatioType.weighted)
                     keyword.price = new double?(AdjustByAmount(cached.MobilePrice, amount, limit, direction));
                 else
                     keyword.price = new double?(AdjustByAmount(cached.PCPrice, amount, limit, direction));
@@ -715,7 +715,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool RestoreInitialPrices()
         {
-            List<Privonex.shenmaapi.Model.KeywordType> keywords = new List<Privonex.shenmaapi.Model.KeywordType>();
+            List<Jwsem.shenmaapi.Model.KeywordType> keywords = new List<Jwsem.shenmaapi.Model.KeywordType>();
             if (KeywordCache.Count <= 0) this.LoadKeywords();
             if (KeywordCache == null || KeywordCache.Count <= 0)
             {
@@ -729,13 +729,13 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
 
             foreach (long id in keywordIds)
             {
-                Privonex.shenmaapi.Model.KeywordType keyword = new Privonex.shenmaapi.Model.KeywordType();
+                Jwsem.shenmaapi.Model.KeywordType keyword = new Jwsem.shenmaapi.Model.KeywordType();
                 keyword.keywordId = new long?(id);
                 // Ids without a cached row are left out, not sent with a default price.
                 if (KeywordCache.ContainsKey(id))
                 {
                     if (KeywordCache[id].PriceRatioType ==
-                        Pro.BidShenma.Enum.ShenmaEnum.PriceRatioType.weighted)
+                        Pro.BidShenma.BidManager.Enum.ShenmaEnum.PriceRatioType.weighted)
                         keyword.price = new double?(KeywordCache[id].InitMobilePrice);
                     else
                         keyword.price = new double?(KeywordCache[id].InitPCPrice);
@@ -749,7 +749,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool RestoreBackupPrices(string backupName)
         {
-            List<Privonex.shenmaapi.Model.KeywordType> keywords = new List<Privonex.shenmaapi.Model.KeywordType>();
+            List<Jwsem.shenmaapi.Model.KeywordType> keywords = new List<Jwsem.shenmaapi.Model.KeywordType>();
             if (KeywordCache.Count <= 0) LoadKeywords();
             if (KeywordCache == null || KeywordCache.Count <= 0)
             {
@@ -769,9 +769,9 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
             {
                 if (!KeywordCache.ContainsKey(id) || !backup.ContainsKey(id)) continue;
 
-                Privonex.shenmaapi.Model.KeywordType keyword = new Privonex.shenmaapi.Model.KeywordType();
+                Jwsem.shenmaapi.Model.KeywordType keyword = new Jwsem.shenmaapi.Model.KeywordType();
                 keyword.keywordId = new long?(id);
-                if (KeywordCache[id].PriceRatioType == Pro.BidShenma.Enum.ShenmaEnum.PriceRatioType.weighted)
+                if (KeywordCache[id].PriceRatioType == Pro.BidShenma.BidManager.Enum.ShenmaEnum.PriceRatioType.weighted)
                     keyword.price = new double?(backup[id].MBPrice);
                 else
                     keyword.price = new double?(backup[id].PCPrice);

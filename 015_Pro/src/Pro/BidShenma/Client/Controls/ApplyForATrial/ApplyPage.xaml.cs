@@ -8,9 +8,7 @@ namespace Pro.BidShenma.Client.Controls.ApplyForATrial
 {
     using Jw.Common;
     using Jw.SDK.Xiaolu.V4;
-    using Jw.SDKV3.Xiaolu;
     using Pro.BidShenma.Client.Common;
-    using Pro.BidShenma.Client.ExControls.AttachedProperty;
     using Pro.BidShenma.Common;
     using Pro.Common;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using Pro.BidShenma.Client.Controls.GridTreeView;
-using Pro.BidShenma.Client.Infrastructures;
 using Pro.Bidding.SQLite;
 using System.Runtime.CompilerServices;
 using Jw.Common;

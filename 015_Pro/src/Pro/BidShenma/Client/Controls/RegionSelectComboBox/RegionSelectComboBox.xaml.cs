@@ -1,4 +1,3 @@
-using Pro.BidShenma.DBFactory.Model.Common;
 using System.Windows.Controls;
 
 namespace Pro.BidShenma.Client.Controls.RegionSelectComboBox

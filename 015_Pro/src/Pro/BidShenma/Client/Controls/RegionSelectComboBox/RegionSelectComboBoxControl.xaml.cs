@@ -1,7 +1,5 @@
-using Pro.Bidding.Model.Manager;
 using Pro.BidShenma.Client.BidKeyword;
 using Pro.BidShenma.Client.Common;
-using Pro.BidShenma.Client.ExControls.AttachedProperty;
 using Pro.BidShenma.Common;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,9 +1,6 @@
 namespace Pro.BidShenma.Client.ExControls.Windows
 {
-    using Pro.BidShenma.Client.Common.BidShenmaClientLog.Controls;
-    using Microsoft.Windows.Shell;
     using Pro.BidShenma.Client.Common;
-    using Pro.Common.ExControls.Windows;
     using System;
     using System.Windows;
     using System.Windows.Controls;

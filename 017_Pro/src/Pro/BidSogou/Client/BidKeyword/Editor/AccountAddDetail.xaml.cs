@@ -6,7 +6,7 @@ using Jwsem.MainSDK.Api;
 using Pro.Bidding.Model.Common;
 using Pro.BidSogou.Client.Common;
 using Pro.BidSogou.Client.ExControls.Windows;
-using Pro.BidSougou.Common;
+using Pro.BidSogou.Common;
 
 namespace Pro.BidSogou.Client.BidKeyword.Editor
 {

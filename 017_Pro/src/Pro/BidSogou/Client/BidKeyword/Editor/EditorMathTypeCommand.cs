@@ -100,12 +100,12 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
             // reporting 500/1200, 1000/1200 and 1200/1200.
             do
             {
-                List<Privonex.sogouapi.Model.cpcType> lstCpcTypes = new List<Privonex.sogouapi.Model.cpcType>();
+                List<Jwsem.sogouapi.Model.cpcType> lstCpcTypes = new List<Jwsem.sogouapi.Model.cpcType>();
                 for (int i = 0; i < 500; i++)
                 {
                     if (!(lstKeywordId.Count > 0)) break;
 
-                    Privonex.sogouapi.Model.cpcType cpcType = new Privonex.sogouapi.Model.cpcType();
+                    Jwsem.sogouapi.Model.cpcType cpcType = new Jwsem.sogouapi.Model.cpcType();
                     cpcType.cpcId = lstKeywordId[0];
                     cpcType.matchType = type;
                     lstCpcTypes.Add(cpcType);
@@ -121,29 +121,29 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
             // Always true; a failed batch throws and ends the loop.
             return true;
         }
-        private static bool _Web_Keyword_Update(long accId, List<Privonex.sogouapi.Model.cpcType> cpcTypes)
+        private static bool _Web_Keyword_Update(long accId, List<Jwsem.sogouapi.Model.cpcType> cpcTypes)
         {
             if (accId <= 0) throw new Exception("accId不正确" + accId);
             if (cpcTypes == null || (!(cpcTypes.Count > 0))) return true;
 
-            Privonex.sogouapi.ApiHeader header = AppGlobal.GetAuthHeader(accId);
-            Privonex.sogouapi.Api.CpcService api = new Privonex.sogouapi.Api.CpcService(header);
+            Jwsem.sogouapi.ApiHeader header = AppGlobal.GetAuthHeader(accId);
+            Jwsem.sogouapi.Api.CpcService api = new Jwsem.sogouapi.Api.CpcService(header);
 
-            Privonex.sogouapi.Model.cpcUpdateCpcReq req = new Privonex.sogouapi.Model.cpcUpdateCpcReq() { cpcTypes = cpcTypes };
+            Jwsem.sogouapi.Model.cpcUpdateCpcReq req = new Jwsem.sogouapi.Model.cpcUpdateCpcReq() { cpcTypes = cpcTypes };
             var rstcat = api.updateCpc(req);
             int x = 0;
             // A non-OK response is retried up to three more times.
-            while (rstcat == null || (!(rstcat.status == Privonex.sogouapi.MyEnum.ResultStatus.OK)) && x < 3)
+            while (rstcat == null || (!(rstcat.status == Jwsem.sogouapi.MyEnum.ResultStatus.OK)) && x < 3)
             {
                 rstcat = api.updateCpc(req);
-                if (rstcat.status == Privonex.sogouapi.MyEnum.ResultStatus.OK)
+                if (rstcat.status == Jwsem.sogouapi.MyEnum.ResultStatus.OK)
                 {
                     break;
                 }
                 x++;
             }
 
-            if (rstcat.status != Privonex.sogouapi.MyEnum.ResultStatus.OK || rstcat.body == null) throw new Exception("更新cat失败：" + rstcat.desc);
+            if (rstcat.status != Jwsem.sogouapi.MyEnum.ResultStatus.OK || rstcat.body == null) throw new Exception("更新cat失败：" + rstcat.desc);
 
             // The local store gets the match types the server returned, not the ones requested.
             List<MBidKeyword> mBidKeywords = new List<MBidKeyword>();

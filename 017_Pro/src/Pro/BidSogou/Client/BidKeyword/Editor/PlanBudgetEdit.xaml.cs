@@ -1,9 +1,9 @@
 using BidKeywordPricing;
-using Privonex.sogouapi;
-using Privonex.sogouapi.Api;
-using Privonex.sogouapi.Common;
-using Privonex.sogouapi.Model;
-using Privonex.sogouapi.MyEnum;
+using Jwsem.sogouapi;
+using Jwsem.sogouapi.Api;
+using Jwsem.sogouapi.Common;
+using Jwsem.sogouapi.Model;
+using Jwsem.sogouapi.MyEnum;
 using Pro.BidSogou.AccountManager;
 using Pro.BidSogou.AccountManager.AccountToken;
 using Pro.BidSogou.Bidding;

@@ -1,4 +1,3 @@
-using Jw.Control.VGridViewV3.OfficialDataGridCell;
 using System.Windows;
 
 namespace Pro.BidShenma.Client.Controls.DataGridView.CellModel

@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace MelriRio.Component
+{
+    public class ColumnButton : Button
+    {
+    }
+}

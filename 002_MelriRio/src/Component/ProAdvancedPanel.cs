@@ -1,0 +1,60 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace MelriRio.Component
+{
+    /// <summary>
+    /// A header panel of an editor: how many items it works on (Digital) and a note (DescText).
+    /// Its look is the style "AdvancedPanelTView", which the panel carries in its own resources.
+    /// </summary>
+    public class ProAdvancedPanel : Control
+    {
+        public static readonly DependencyProperty DigitalProperty =
+            DependencyProperty.Register("Digital", typeof(int), typeof(ProAdvancedPanel), new PropertyMetadata(0));
+
+        public static readonly DependencyProperty DescTextProperty =
+            DependencyProperty.Register("DescText", typeof(string), typeof(ProAdvancedPanel), new PropertyMetadata(string.Empty));
+
+        public ProAdvancedPanel()
+        {
+            Resources["AdvancedPanelTView"] = CreateStyle();
+        }
+
+        public int Digital
+        {
+            get { return (int)GetValue(DigitalProperty); }
+            set { SetValue(DigitalProperty, value); }
+        }
+
+        public string DescText
+        {
+            get { return (string)GetValue(DescTextProperty); }
+            set { SetValue(DescTextProperty, value); }
+        }
+
+        /// <summary>
+        /// "已选择 N 个关键词" over the note.
+        /// </summary>
+        private static Style CreateStyle()
+        {
+            FrameworkElementFactory count = new FrameworkElementFactory(typeof(TextBlock));
+            count.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("Digital")
+            {
+                RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent,
+                StringFormat = "已选择 {0} 个关键词"
+            });
+            FrameworkElementFactory note = new FrameworkElementFactory(typeof(TextBlock));
+            note.SetValue(TextBlock.TextWrappingProperty, TextWrapping.Wrap);
+            note.SetValue(TextBlock.ForegroundProperty, Brushes.Red);
+            note.SetValue(TextBlock.TextProperty, new TemplateBindingExtension(DescTextProperty));
+            FrameworkElementFactory panel = new FrameworkElementFactory(typeof(StackPanel));
+            panel.SetValue(FrameworkElement.MarginProperty, new Thickness(8, 4, 8, 4));
+            panel.AppendChild(count);
+            panel.AppendChild(note);
+            Style style = new Style(typeof(ProAdvancedPanel));
+            style.Setters.Add(new Setter(TemplateProperty, new ControlTemplate(typeof(ProAdvancedPanel)) { VisualTree = panel }));
+            return style;
+        }
+    }
+}

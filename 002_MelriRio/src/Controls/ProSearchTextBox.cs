@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace MelriRio.Controls
+{
+    public class ProSearchTextBox : TextBox
+    {
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using Pro.Bidding.SQLite;
+
+namespace Pro.Bidding
+{
+    /// <summary>
+    /// Folders and setting names of the bidding clients: one data folder per signed-in user
+    /// (DBKey.UserNameIndex) under the user's local application data, with its temp, download,
+    /// page-snapshot and database folders; the app-wide settings live in Setting\bid.ini beside
+    /// the program.
+    /// </summary>
+    public partial class ManagerFile
+    {
+        public const string SettingDataDirectory = "Setting";
+        public const string AppSettingFileName = "bid.ini";
+        public const string ConfigurationFileName = "config.ini";
+
+        /// <summary>
+        /// Sections and keys of bid.ini; the per-user keys get DBKey.UserNameIndex appended.
+        /// </summary>
+        public const string SecAppClient = "Setting";
+        public const string SecAppHistory = "HistorySearch";
+        public const string KeyBidSetting = "Setting";
+        public const string KeyUserTemp = "UserTemp";
+        public const string KeyUserSelfColumn = "ColumnSetting_";
+        public const string KeyDBVersion = "ColumnSettingUpgradeVersion_";
+        public const string KeyFrozenColumnCount = "DataColumnSetting_";
+        public const string KeyIsRecordCookiesConfig = "ReadRemeberCookiesSetting_";
+        public const string KeyIsRecordDownLoadConfig = "DownLoadConfig_";
+        public const string RCookiesConfig = "Query_Fields";
+
+        public static string UserDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Pro", "Bidding");
+
+        public static string CurrentUserDataPath => string.IsNullOrEmpty(DBKey.UserNameIndex) ? UserDataPath : Path.Combine(UserDataPath, DBKey.UserNameIndex);
+
+        public static string CurrentUserDBPath => Path.Combine(CurrentUserDataPath, "DB");
+
+        public static string CurrentUserTempPathBase => Path.Combine(CurrentUserDataPath, "Temp");
+        public static string CurrentUserDownAccountDataPathBase => Path.Combine(CurrentUserDataPath, "Down");
+        public static string CurrentUserHtmlBidPathBase => Path.Combine(CurrentUserDataPath, "Html", "Bid");
+        public static string CurrentUserHtmlRankPathBase => Path.Combine(CurrentUserDataPath, "Html", "Rank");
+
+        /// <summary>
+        /// Today's folder under each base, made when first asked for, so the old days can be
+        /// cleared by date.
+        /// </summary>
+        public static string CurrentUserTempPath => Today(CurrentUserTempPathBase);
+        public static string CurrentUserDownAccountDataPath => Today(CurrentUserDownAccountDataPathBase);
+        public static string CurrentUserHtmlBidPath => Today(CurrentUserHtmlBidPathBase);
+        public static string CurrentUserHtmlRankPath => Today(CurrentUserHtmlRankPathBase);
+
+        /// <summary>
+        /// Folder the updater leaves its files and flags in.
+        /// </summary>
+        public static string UpdateFlagPath => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Update");
+
+        private static string Today(string basePath)
+        {
+            string path = Path.Combine(basePath, DateTime.Now.ToString("yyyyMMdd"));
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        /// <summary>
+        /// Suffix of the month's databases (task records, bid logs), e.g. _202401.
+        /// </summary>
+        public static string getDBkeyMonthTimestamp()
+        {
+            return "_" + DateTime.Now.ToString("yyyyMM");
+        }
+
+        public static void DeleteIfFileExists(params string[] paths)
+        {
+            foreach (string path in paths)
+            {
+                if (!string.IsNullOrEmpty(path) && File.Exists(path)) File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// Copies every file of a folder, with its subfolders, into another.
+        /// </summary>
+        public static void CopyFiles(string sourcePath, string targetPath, bool overwrite)
+        {
+            if (!Directory.Exists(sourcePath)) return;
+            foreach (string file in Directory.GetFiles(sourcePath, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(targetPath, Path.GetRelativePath(sourcePath, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                if (overwrite || !File.Exists(target)) File.Copy(file, target, overwrite);
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Pro.BidQH360.Model.BidData
+{
+    public class MKPriceBackup : MKPriceBackupBase
+    {
+    }
+}

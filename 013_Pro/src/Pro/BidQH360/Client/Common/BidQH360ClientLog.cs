@@ -1,0 +1,42 @@
+using Pro.Common.Log;
+
+namespace Pro.BidQH360.Client.Common
+{
+    /// <summary>
+    /// Named log channels of the 360 bid client, each created on first read.
+    /// </summary>
+    public class BidQH360ClientLog
+    {
+        private static LogLevel CurrentLogLevel = MyLogParent.DefaultLogLevel;
+        private static MyLogParent _Client;
+        private static MyLogParent _BidKeyword;
+        private static MyLogParent _Controls;
+
+        /// <summary>
+        /// 客户端
+        /// </summary>
+        public static MyLogParent Client
+        {
+            get { if (_Client == null) _Client = new MyLogParent(CurrentLogLevel, "client"); return _Client; }
+            set { _Client = value; }
+        }
+
+        /// <summary>
+        /// 搜索架（关键词竞价）
+        /// </summary>
+        public static MyLogParent BidKeyword
+        {
+            get { if (_BidKeyword == null) _BidKeyword = new MyLogParent(CurrentLogLevel, "bidkeyword"); return _BidKeyword; }
+            set { _BidKeyword = value; }
+        }
+
+        /// <summary>
+        /// 控件
+        /// </summary>
+        public static MyLogParent Controls
+        {
+            get { if (_Controls == null) _Controls = new MyLogParent(CurrentLogLevel, "controls"); return _Controls; }
+            set { _Controls = value; }
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using Pro.Bidding.SQLite;
+using Pro.BidSqlite;
+using Pro.BidSqlite.DBLog;
+using Pro.BidShenma.Dal.BidData;
+using Pro.BidShenma.Model.BidData;
+using Pro.BidShenma.Model.BidData.ColumnName;
+
+namespace Pro.BidShenma.Bll.BidData
+{
+    /// <summary>
+    /// Facade over one shared DPlan: each method takes its connection from the DBKey (推广计划).
+    /// Failures are logged and come back as null or false, never as an exception.
+    /// </summary>
+    public class BPlanBase
+    {
+        protected static DPlan mDPlan = new DPlan();
+
+        public static List<MPlan> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EPlan[] columns)
+        {
+            try
+            {
+                var conn = ManagerConnection.GetSQLiteConnection(key);
+                return mDPlan.GetList(conn, wheres, sorts, group, limit, columns);
+            }
+            catch (Exception error)
+            {
+                DBSqliteLog.BLL.Print.Error("读到指定的集合失败！", error);
+                return null;
+            }
+        }
+
+        public static bool Insert(DBKey dbKey, MPlan model)
+        {
+            try
+            {
+                if (model == null) throw new Exception("异常数据！");
+                var conn = ManagerConnection.GetSQLiteConnection(dbKey);
+                return mDPlan.SynchroExec(conn, mDPlan.GetInsertCommand(conn, model));
+            }
+            catch (Exception error)
+            {
+                DBSqliteLog.BLL.Print.Error("同步增失败！", error);
+                return false;
+            }
+        }
+
+        public static bool InsertBySplicing(DBKey dbKey, List<MPlan> models, EInsertPattern pattern = EInsertPattern.Insert, DBNonQueryCallBack callback = null, MDBTaskCancle cancle = null)
+        {
+            try
+            {
+                if (models == null || models.Count <= 0)
+                {
+                    if (callback != null) callback(new DBNonQueryEvent() { State = EQueryState.EmptyData, AllCount = 0 });
+                    return true;
+                }
+                var conn = ManagerConnection.GetSQLiteConnection(dbKey);
+                return mDPlan.SynchroExec(conn, mDPlan.GetInsertBySplicingCommand(conn, models, pattern), callback, cancle);
+            }
+            catch (Exception error)
+            {
+                if (callback != null) callback(new DBNonQueryEvent() { State = EQueryState.Exception, AllCount = 0 });
+                DBSqliteLog.BLL.Print.Error("批量增失败！", error);
+                return false;
+            }
+        }
+
+        public static bool Update(DBKey dbKey, MPlan model, List<SqlWhere> wheres = null)
+        {
+            try
+            {
+                if (model == null) throw new Exception("异常数据！");
+                var conn = ManagerConnection.GetSQLiteConnection(dbKey);
+                return mDPlan.SynchroExec(conn, mDPlan.GetUpdateCommand(conn, model, wheres));
+            }
+            catch (Exception error)
+            {
+                DBSqliteLog.BLL.Print.Error("同步改失败！", error);
+                return false;
+            }
+        }
+
+        public static bool Delete(DBKey dbKey, List<SqlWhere> wheres)
+        {
+            try
+            {
+                var conn = ManagerConnection.GetSQLiteConnection(dbKey);
+                return mDPlan.SynchroExec(conn, mDPlan.GetDeleteCommand(conn, wheres));
+            }
+            catch (Exception error)
+            {
+                DBSqliteLog.BLL.Print.Error("同步删失败！", error);
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Pro.BidShenma.Model.BidTaskRecord
+{
+    /// <summary>
+    /// 业务层 of the 关键词分析排名 table.
+    /// </summary>
+    public class BKeywordAnalysisPostionBase
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel;
+
+namespace Pro.BidShenma.Model.BidData
+{
+    /// <summary>
+    /// 竞价文件夹
+    /// </summary>
+    public class MBidFolder : MBidFolderBase, INotifyPropertyChanged
+    {
+    }
+}

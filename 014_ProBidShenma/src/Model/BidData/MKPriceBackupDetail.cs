@@ -1,0 +1,11 @@
+using System.ComponentModel;
+
+namespace Pro.BidShenma.Model.BidData
+{
+    /// <summary>
+    /// 关键词出价备份明细
+    /// </summary>
+    public class MKPriceBackupDetail : MKPriceBackupDetailBase, INotifyPropertyChanged
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.ComponentModel;
+
+namespace Pro.BidShenma.Model.BidTaskRecord
+{
+    /// <summary>
+    /// 关键词分析明细
+    /// </summary>
+    public class MKeywordAnalysisDetailsBase : INotifyPropertyChanged
+    {
+
+
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void NotifyPropertyChanged(String info)
+        {
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(info));
+        }
+    }
+}

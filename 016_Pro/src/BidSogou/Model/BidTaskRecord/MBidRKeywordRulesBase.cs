@@ -1,0 +1,1127 @@
+using System;
+using System.ComponentModel;
+using Pro.Bidding.Enum;
+using Pro.Bidding.Model;
+using EBidRKeywordRules = Pro.BidSogou.Model.BidTaskRecord.ColumnName.EBidRKeywordRules;
+
+namespace Pro.BidSogou.Model.BidTaskRecord
+{
+    /// <summary>
+    /// 表 BidRKeywordRules（出价时的关键词规则快照）的数据实体基类，键为 UID（关键词的记录标识）。
+    /// Is 标记记录属性是否经过 setter 赋值（DAL 只更新已赋值的列）；Set 方法只写字段。
+    /// </summary>
+    public class MBidRKeywordRulesBase : INotifyPropertyChanged
+    {
+        protected string _uid;
+        protected long _keywordid;
+        protected DateTime _finishdate;
+        protected BidEnum.EDeviceType _device;
+        protected BidEnum.EBiddingWays _ways;
+        protected int _step;
+        protected double _bidstepsize;
+        protected BidEnum.EBiddingRulesType _type;
+        protected BidEnum.EPriority _priority;
+        protected double _minbid;
+        protected double _maxbid;
+        protected int _adrankbegin;
+        protected int _adrankend;
+        protected string _rivalurl;
+        protected int _rivaltype;
+        protected int _scheduleinterval;
+        protected BidEnum.EBiddingRulesStrategy _strategy;
+        protected int _region;
+        protected int _keywordlevel;
+        protected double _virtualheight;
+        protected BidEnum.EVirtualType _virtualheighttype;
+        protected BidEnum.EBiddingPause _biddingpause;
+        protected BidEnum.ECompleteStatus _completestatus;
+        protected BidEnum.EBiddingStatus _biddingstatus;
+        protected BidEnum.EPostionType _orgpostion;
+        protected int _orgrank;
+        protected BidEnum.EPostionType _currentpostion;
+        protected int _currentrank;
+        protected BidEnum.EPostionType _orgmobilepostion;
+        protected int _orgmobilerank;
+        protected BidEnum.EPostionType _currentmobilepostion;
+        protected int _currentmobilerank;
+        protected int _postionchange;
+        protected string _preadurl;
+        protected string _lastadurl;
+        protected string _firstadurl;
+        protected string _secadurl;
+        protected string _thdadurl;
+        protected string _bidurl;
+        protected string _pcsnapshotpath;
+        protected string _mbsnapshotpath;
+        protected string _seodomains;
+        protected int _seoposition;
+        protected int _seostrategy;
+        protected BidEnum.ERegionType _regiontype;
+        protected int _ranktype;
+        protected DateTime _startdate;
+        protected DateTime _enddate;
+        protected string _opthours;
+        protected int _isenableestimate;
+        protected string _ruledescript;
+        protected long _repeattag;
+        protected string _folderuuid;
+        protected string _finishtaskuuid;
+        protected DateTime _createtime;
+        protected DateTime _updatetime;
+        protected int _defaultregion;
+        protected bool _isuid;
+        protected bool _iskeywordid;
+        protected bool _isfinishdate;
+        protected bool _isdevice;
+        protected bool _isways;
+        protected bool _isstep;
+        protected bool _isbidstepsize;
+        protected bool _istype;
+        protected bool _ispriority;
+        protected bool _isminbid;
+        protected bool _ismaxbid;
+        protected bool _isadrankbegin;
+        protected bool _isadrankend;
+        protected bool _isrivalurl;
+        protected bool _isrivaltype;
+        protected bool _isscheduleinterval;
+        protected bool _isstrategy;
+        protected bool _isregion;
+        protected bool _iskeywordlevel;
+        protected bool _isvirtualheight;
+        protected bool _isvirtualheighttype;
+        protected bool _isbiddingpause;
+        protected bool _iscompletestatus;
+        protected bool _isbiddingstatus;
+        protected bool _isorgpostion;
+        protected bool _isorgrank;
+        protected bool _iscurrentpostion;
+        protected bool _iscurrentrank;
+        protected bool _isorgmobilepostion;
+        protected bool _isorgmobilerank;
+        protected bool _iscurrentmobilepostion;
+        protected bool _iscurrentmobilerank;
+        protected bool _ispostionchange;
+        protected bool _ispreadurl;
+        protected bool _islastadurl;
+        protected bool _isfirstadurl;
+        protected bool _issecadurl;
+        protected bool _isthdadurl;
+        protected bool _isbidurl;
+        protected bool _ispcsnapshotpath;
+        protected bool _ismbsnapshotpath;
+        protected bool _isseodomains;
+        protected bool _isseoposition;
+        protected bool _isseostrategy;
+        protected bool _isregiontype;
+        protected bool _isranktype;
+        protected bool _isstartdate;
+        protected bool _isenddate;
+        protected bool _isopthours;
+        protected bool _isisenableestimate;
+        protected bool _isruledescript;
+        protected bool _isrepeattag;
+        protected bool _isfolderuuid;
+        protected bool _isfinishtaskuuid;
+        protected bool _iscreatetime;
+        protected bool _isupdatetime;
+        protected bool _isdefaultregion;
+
+        public virtual string UID
+        {
+            get { return _uid; }
+            set
+            {
+                _isuid = true;
+                if (!Equals(value, _uid))
+                {
+                    _uid = value;
+                    NotifyPropertyChanged("UID");
+                }
+            }
+        }
+
+        public virtual long KeyWordID
+        {
+            get { return _keywordid; }
+            set
+            {
+                _iskeywordid = true;
+                if (!Equals(value, _keywordid))
+                {
+                    _keywordid = value;
+                    NotifyPropertyChanged("KeyWordID");
+                }
+            }
+        }
+
+        public virtual DateTime FinishDate
+        {
+            get { return _finishdate; }
+            set
+            {
+                _isfinishdate = true;
+                if (!Equals(value, _finishdate))
+                {
+                    _finishdate = value;
+                    NotifyPropertyChanged("FinishDate");
+                }
+            }
+        }
+
+        public virtual BidEnum.EDeviceType Device
+        {
+            get { return _device; }
+            set
+            {
+                _isdevice = true;
+                if (!Equals(value, _device))
+                {
+                    _device = value;
+                    NotifyPropertyChanged("Device");
+                }
+            }
+        }
+
+        public virtual BidEnum.EBiddingWays Ways
+        {
+            get { return _ways; }
+            set
+            {
+                _isways = true;
+                if (!Equals(value, _ways))
+                {
+                    _ways = value;
+                    NotifyPropertyChanged("Ways");
+                }
+            }
+        }
+
+        public virtual int Step
+        {
+            get { return _step; }
+            set
+            {
+                _isstep = true;
+                if (!Equals(value, _step))
+                {
+                    _step = value;
+                    NotifyPropertyChanged("Step");
+                }
+            }
+        }
+
+        public virtual double BidStepSize
+        {
+            get { return _bidstepsize; }
+            set
+            {
+                _isbidstepsize = true;
+                if (!Equals(value, _bidstepsize))
+                {
+                    _bidstepsize = value;
+                    NotifyPropertyChanged("BidStepSize");
+                }
+            }
+        }
+
+        public virtual BidEnum.EBiddingRulesType Type
+        {
+            get { return _type; }
+            set
+            {
+                _istype = true;
+                if (!Equals(value, _type))
+                {
+                    _type = value;
+                    NotifyPropertyChanged("Type");
+                }
+            }
+        }
+
+        public virtual BidEnum.EPriority Priority
+        {
+            get { return _priority; }
+            set
+            {
+                _ispriority = true;
+                if (!Equals(value, _priority))
+                {
+                    _priority = value;
+                    NotifyPropertyChanged("Priority");
+                }
+            }
+        }
+
+        public virtual double MinBid
+        {
+            get { return _minbid; }
+            set
+            {
+                _isminbid = true;
+                if (!Equals(value, _minbid))
+                {
+                    _minbid = value;
+                    NotifyPropertyChanged("MinBid");
+                }
+            }
+        }
+
+        public virtual double MaxBid
+        {
+            get { return _maxbid; }
+            set
+            {
+                _ismaxbid = true;
+                if (!Equals(value, _maxbid))
+                {
+                    _maxbid = value;
+                    NotifyPropertyChanged("MaxBid");
+                }
+            }
+        }
+
+        public virtual int AdRankBegin
+        {
+            get { return _adrankbegin; }
+            set
+            {
+                _isadrankbegin = true;
+                if (!Equals(value, _adrankbegin))
+                {
+                    _adrankbegin = value;
+                    NotifyPropertyChanged("AdRankBegin");
+                }
+            }
+        }
+
+        public virtual int AdRankEnd
+        {
+            get { return _adrankend; }
+            set
+            {
+                _isadrankend = true;
+                if (!Equals(value, _adrankend))
+                {
+                    _adrankend = value;
+                    NotifyPropertyChanged("AdRankEnd");
+                }
+            }
+        }
+
+        public virtual string RivalUrl
+        {
+            get { return _rivalurl; }
+            set
+            {
+                _isrivalurl = true;
+                if (!Equals(value, _rivalurl))
+                {
+                    _rivalurl = value;
+                    NotifyPropertyChanged("RivalUrl");
+                }
+            }
+        }
+
+        public virtual int RivalType
+        {
+            get { return _rivaltype; }
+            set
+            {
+                _isrivaltype = true;
+                if (!Equals(value, _rivaltype))
+                {
+                    _rivaltype = value;
+                    NotifyPropertyChanged("RivalType");
+                }
+            }
+        }
+
+        public virtual int ScheduleInterval
+        {
+            get { return _scheduleinterval; }
+            set
+            {
+                _isscheduleinterval = true;
+                if (!Equals(value, _scheduleinterval))
+                {
+                    _scheduleinterval = value;
+                    NotifyPropertyChanged("ScheduleInterval");
+                }
+            }
+        }
+
+        public virtual BidEnum.EBiddingRulesStrategy Strategy
+        {
+            get { return _strategy; }
+            set
+            {
+                _isstrategy = true;
+                if (!Equals(value, _strategy))
+                {
+                    _strategy = value;
+                    NotifyPropertyChanged("Strategy");
+                }
+            }
+        }
+
+        public virtual int Region
+        {
+            get { return _region; }
+            set
+            {
+                _isregion = true;
+                if (!Equals(value, _region))
+                {
+                    _region = value;
+                    NotifyPropertyChanged("Region");
+                }
+            }
+        }
+
+        public virtual int KeywordLevel
+        {
+            get { return _keywordlevel; }
+            set
+            {
+                _iskeywordlevel = true;
+                if (!Equals(value, _keywordlevel))
+                {
+                    _keywordlevel = value;
+                    NotifyPropertyChanged("KeywordLevel");
+                }
+            }
+        }
+
+        public virtual double VirtualHeight
+        {
+            get { return _virtualheight; }
+            set
+            {
+                _isvirtualheight = true;
+                if (!Equals(value, _virtualheight))
+                {
+                    _virtualheight = value;
+                    NotifyPropertyChanged("VirtualHeight");
+                }
+            }
+        }
+
+        public virtual BidEnum.EVirtualType VirtualHeightType
+        {
+            get { return _virtualheighttype; }
+            set
+            {
+                _isvirtualheighttype = true;
+                if (!Equals(value, _virtualheighttype))
+                {
+                    _virtualheighttype = value;
+                    NotifyPropertyChanged("VirtualHeightType");
+                }
+            }
+        }
+
+        public virtual BidEnum.EBiddingPause BiddingPause
+        {
+            get { return _biddingpause; }
+            set
+            {
+                _isbiddingpause = true;
+                if (!Equals(value, _biddingpause))
+                {
+                    _biddingpause = value;
+                    NotifyPropertyChanged("BiddingPause");
+                }
+            }
+        }
+
+        public virtual BidEnum.ECompleteStatus CompleteStatus
+        {
+            get { return _completestatus; }
+            set
+            {
+                _iscompletestatus = true;
+                if (!Equals(value, _completestatus))
+                {
+                    _completestatus = value;
+                    NotifyPropertyChanged("CompleteStatus");
+                }
+            }
+        }
+
+        public virtual BidEnum.EBiddingStatus BiddingStatus
+        {
+            get { return _biddingstatus; }
+            set
+            {
+                _isbiddingstatus = true;
+                if (!Equals(value, _biddingstatus))
+                {
+                    _biddingstatus = value;
+                    NotifyPropertyChanged("BiddingStatus");
+                }
+            }
+        }
+
+        public virtual BidEnum.EPostionType OrgPostion
+        {
+            get { return _orgpostion; }
+            set
+            {
+                _isorgpostion = true;
+                if (!Equals(value, _orgpostion))
+                {
+                    _orgpostion = value;
+                    NotifyPropertyChanged("OrgPostion");
+                }
+            }
+        }
+
+        public virtual int OrgRank
+        {
+            get { return _orgrank; }
+            set
+            {
+                _isorgrank = true;
+                if (!Equals(value, _orgrank))
+                {
+                    _orgrank = value;
+                    NotifyPropertyChanged("OrgRank");
+                }
+            }
+        }
+
+        public virtual BidEnum.EPostionType CurrentPostion
+        {
+            get { return _currentpostion; }
+            set
+            {
+                _iscurrentpostion = true;
+                if (!Equals(value, _currentpostion))
+                {
+                    _currentpostion = value;
+                    NotifyPropertyChanged("CurrentPostion");
+                }
+            }
+        }
+
+        public virtual int CurrentRank
+        {
+            get { return _currentrank; }
+            set
+            {
+                _iscurrentrank = true;
+                if (!Equals(value, _currentrank))
+                {
+                    _currentrank = value;
+                    NotifyPropertyChanged("CurrentRank");
+                }
+            }
+        }
+
+        public virtual BidEnum.EPostionType OrgMobilePostion
+        {
+            get { return _orgmobilepostion; }
+            set
+            {
+                _isorgmobilepostion = true;
+                if (!Equals(value, _orgmobilepostion))
+                {
+                    _orgmobilepostion = value;
+                    NotifyPropertyChanged("OrgMobilePostion");
+                }
+            }
+        }
+
+        public virtual int OrgMobileRank
+        {
+            get { return _orgmobilerank; }
+            set
+            {
+                _isorgmobilerank = true;
+                if (!Equals(value, _orgmobilerank))
+                {
+                    _orgmobilerank = value;
+                    NotifyPropertyChanged("OrgMobileRank");
+                }
+            }
+        }
+
+        public virtual BidEnum.EPostionType CurrentMobilePostion
+        {
+            get { return _currentmobilepostion; }
+            set
+            {
+                _iscurrentmobilepostion = true;
+                if (!Equals(value, _currentmobilepostion))
+                {
+                    _currentmobilepostion = value;
+                    NotifyPropertyChanged("CurrentMobilePostion");
+                }
+            }
+        }
+
+        public virtual int CurrentMobileRank
+        {
+            get { return _currentmobilerank; }
+            set
+            {
+                _iscurrentmobilerank = true;
+                if (!Equals(value, _currentmobilerank))
+                {
+                    _currentmobilerank = value;
+                    NotifyPropertyChanged("CurrentMobileRank");
+                }
+            }
+        }
+
+        public virtual int PostionChange
+        {
+            get { return _postionchange; }
+            set
+            {
+                _ispostionchange = true;
+                if (!Equals(value, _postionchange))
+                {
+                    _postionchange = value;
+                    NotifyPropertyChanged("PostionChange");
+                }
+            }
+        }
+
+        public virtual string PreAdUrl
+        {
+            get { return _preadurl; }
+            set
+            {
+                _ispreadurl = true;
+                if (!Equals(value, _preadurl))
+                {
+                    _preadurl = value;
+                    NotifyPropertyChanged("PreAdUrl");
+                }
+            }
+        }
+
+        public virtual string LastAdUrl
+        {
+            get { return _lastadurl; }
+            set
+            {
+                _islastadurl = true;
+                if (!Equals(value, _lastadurl))
+                {
+                    _lastadurl = value;
+                    NotifyPropertyChanged("LastAdUrl");
+                }
+            }
+        }
+
+        public virtual string FirstAdUrl
+        {
+            get { return _firstadurl; }
+            set
+            {
+                _isfirstadurl = true;
+                if (!Equals(value, _firstadurl))
+                {
+                    _firstadurl = value;
+                    NotifyPropertyChanged("FirstAdUrl");
+                }
+            }
+        }
+
+        public virtual string SecAdUrl
+        {
+            get { return _secadurl; }
+            set
+            {
+                _issecadurl = true;
+                if (!Equals(value, _secadurl))
+                {
+                    _secadurl = value;
+                    NotifyPropertyChanged("SecAdUrl");
+                }
+            }
+        }
+
+        public virtual string ThdAdUrl
+        {
+            get { return _thdadurl; }
+            set
+            {
+                _isthdadurl = true;
+                if (!Equals(value, _thdadurl))
+                {
+                    _thdadurl = value;
+                    NotifyPropertyChanged("ThdAdUrl");
+                }
+            }
+        }
+
+        public virtual string BidUrl
+        {
+            get { return _bidurl; }
+            set
+            {
+                _isbidurl = true;
+                if (!Equals(value, _bidurl))
+                {
+                    _bidurl = value;
+                    NotifyPropertyChanged("BidUrl");
+                }
+            }
+        }
+
+        public virtual string PCSnapShotPath
+        {
+            get { return _pcsnapshotpath; }
+            set
+            {
+                _ispcsnapshotpath = true;
+                if (!Equals(value, _pcsnapshotpath))
+                {
+                    _pcsnapshotpath = value;
+                    NotifyPropertyChanged("PCSnapShotPath");
+                }
+            }
+        }
+
+        public virtual string MBSnapShotPath
+        {
+            get { return _mbsnapshotpath; }
+            set
+            {
+                _ismbsnapshotpath = true;
+                if (!Equals(value, _mbsnapshotpath))
+                {
+                    _mbsnapshotpath = value;
+                    NotifyPropertyChanged("MBSnapShotPath");
+                }
+            }
+        }
+
+        public virtual string SeoDomains
+        {
+            get { return _seodomains; }
+            set
+            {
+                _isseodomains = true;
+                if (!Equals(value, _seodomains))
+                {
+                    _seodomains = value;
+                    NotifyPropertyChanged("SeoDomains");
+                }
+            }
+        }
+
+        public virtual int SeoPosition
+        {
+            get { return _seoposition; }
+            set
+            {
+                _isseoposition = true;
+                if (!Equals(value, _seoposition))
+                {
+                    _seoposition = value;
+                    NotifyPropertyChanged("SeoPosition");
+                }
+            }
+        }
+
+        public virtual int SeoStrategy
+        {
+            get { return _seostrategy; }
+            set
+            {
+                _isseostrategy = true;
+                if (!Equals(value, _seostrategy))
+                {
+                    _seostrategy = value;
+                    NotifyPropertyChanged("SeoStrategy");
+                }
+            }
+        }
+
+        public virtual BidEnum.ERegionType RegionType
+        {
+            get { return _regiontype; }
+            set
+            {
+                _isregiontype = true;
+                if (!Equals(value, _regiontype))
+                {
+                    _regiontype = value;
+                    NotifyPropertyChanged("RegionType");
+                }
+            }
+        }
+
+        public virtual int RankType
+        {
+            get { return _ranktype; }
+            set
+            {
+                _isranktype = true;
+                if (!Equals(value, _ranktype))
+                {
+                    _ranktype = value;
+                    NotifyPropertyChanged("RankType");
+                }
+            }
+        }
+
+        public virtual DateTime StartDate
+        {
+            get { return _startdate; }
+            set
+            {
+                _isstartdate = true;
+                if (!Equals(value, _startdate))
+                {
+                    _startdate = value;
+                    NotifyPropertyChanged("StartDate");
+                }
+            }
+        }
+
+        public virtual DateTime EndDate
+        {
+            get { return _enddate; }
+            set
+            {
+                _isenddate = true;
+                if (!Equals(value, _enddate))
+                {
+                    _enddate = value;
+                    NotifyPropertyChanged("EndDate");
+                }
+            }
+        }
+
+        public virtual string OptHours
+        {
+            get { return _opthours; }
+            set
+            {
+                _isopthours = true;
+                if (!Equals(value, _opthours))
+                {
+                    _opthours = value;
+                    NotifyPropertyChanged("OptHours");
+                }
+            }
+        }
+
+        public virtual int IsEnableEstimate
+        {
+            get { return _isenableestimate; }
+            set
+            {
+                _isisenableestimate = true;
+                if (!Equals(value, _isenableestimate))
+                {
+                    _isenableestimate = value;
+                    NotifyPropertyChanged("IsEnableEstimate");
+                }
+            }
+        }
+
+        public virtual string RuleDescript
+        {
+            get { return _ruledescript; }
+            set
+            {
+                _isruledescript = true;
+                if (!Equals(value, _ruledescript))
+                {
+                    _ruledescript = value;
+                    NotifyPropertyChanged("RuleDescript");
+                }
+            }
+        }
+
+        public virtual long RepeatTag
+        {
+            get { return _repeattag; }
+            set
+            {
+                _isrepeattag = true;
+                if (!Equals(value, _repeattag))
+                {
+                    _repeattag = value;
+                    NotifyPropertyChanged("RepeatTag");
+                }
+            }
+        }
+
+        public virtual string Folderuuid
+        {
+            get { return _folderuuid; }
+            set
+            {
+                _isfolderuuid = true;
+                if (!Equals(value, _folderuuid))
+                {
+                    _folderuuid = value;
+                    NotifyPropertyChanged("Folderuuid");
+                }
+            }
+        }
+
+        public virtual string FinishTaskuuid
+        {
+            get { return _finishtaskuuid; }
+            set
+            {
+                _isfinishtaskuuid = true;
+                if (!Equals(value, _finishtaskuuid))
+                {
+                    _finishtaskuuid = value;
+                    NotifyPropertyChanged("FinishTaskuuid");
+                }
+            }
+        }
+
+        public virtual DateTime CreateTime
+        {
+            get { return _createtime; }
+            set
+            {
+                _iscreatetime = true;
+                if (!Equals(value, _createtime))
+                {
+                    _createtime = value;
+                    NotifyPropertyChanged("CreateTime");
+                }
+            }
+        }
+
+        public virtual DateTime UpdateTime
+        {
+            get { return _updatetime; }
+            set
+            {
+                _isupdatetime = true;
+                if (!Equals(value, _updatetime))
+                {
+                    _updatetime = value;
+                    NotifyPropertyChanged("UpdateTime");
+                }
+            }
+        }
+
+        public virtual int DefaultRegion
+        {
+            get { return _defaultregion; }
+            set
+            {
+                _isdefaultregion = true;
+                if (!Equals(value, _defaultregion))
+                {
+                    _defaultregion = value;
+                    NotifyPropertyChanged("DefaultRegion");
+                }
+            }
+        }
+
+        public bool IsUID { get { return _isuid; } set { _isuid = value; } }
+        public bool IsKeyWordID { get { return _iskeywordid; } set { _iskeywordid = value; } }
+        public bool IsFinishDate { get { return _isfinishdate; } set { _isfinishdate = value; } }
+        public bool IsDevice { get { return _isdevice; } set { _isdevice = value; } }
+        public bool IsWays { get { return _isways; } set { _isways = value; } }
+        public bool IsStep { get { return _isstep; } set { _isstep = value; } }
+        public bool IsBidStepSize { get { return _isbidstepsize; } set { _isbidstepsize = value; } }
+        public bool IsType { get { return _istype; } set { _istype = value; } }
+        public bool IsPriority { get { return _ispriority; } set { _ispriority = value; } }
+        public bool IsMinBid { get { return _isminbid; } set { _isminbid = value; } }
+        public bool IsMaxBid { get { return _ismaxbid; } set { _ismaxbid = value; } }
+        public bool IsAdRankBegin { get { return _isadrankbegin; } set { _isadrankbegin = value; } }
+        public bool IsAdRankEnd { get { return _isadrankend; } set { _isadrankend = value; } }
+        public bool IsRivalUrl { get { return _isrivalurl; } set { _isrivalurl = value; } }
+        public bool IsRivalType { get { return _isrivaltype; } set { _isrivaltype = value; } }
+        public bool IsScheduleInterval { get { return _isscheduleinterval; } set { _isscheduleinterval = value; } }
+        public bool IsStrategy { get { return _isstrategy; } set { _isstrategy = value; } }
+        public bool IsRegion { get { return _isregion; } set { _isregion = value; } }
+        public bool IsKeywordLevel { get { return _iskeywordlevel; } set { _iskeywordlevel = value; } }
+        public bool IsVirtualHeight { get { return _isvirtualheight; } set { _isvirtualheight = value; } }
+        public bool IsVirtualHeightType { get { return _isvirtualheighttype; } set { _isvirtualheighttype = value; } }
+        public bool IsBiddingPause { get { return _isbiddingpause; } set { _isbiddingpause = value; } }
+        public bool IsCompleteStatus { get { return _iscompletestatus; } set { _iscompletestatus = value; } }
+        public bool IsBiddingStatus { get { return _isbiddingstatus; } set { _isbiddingstatus = value; } }
+        public bool IsOrgPostion { get { return _isorgpostion; } set { _isorgpostion = value; } }
+        public bool IsOrgRank { get { return _isorgrank; } set { _isorgrank = value; } }
+        public bool IsCurrentPostion { get { return _iscurrentpostion; } set { _iscurrentpostion = value; } }
+        public bool IsCurrentRank { get { return _iscurrentrank; } set { _iscurrentrank = value; } }
+        public bool IsOrgMobilePostion { get { return _isorgmobilepostion; } set { _isorgmobilepostion = value; } }
+        public bool IsOrgMobileRank { get { return _isorgmobilerank; } set { _isorgmobilerank = value; } }
+        public bool IsCurrentMobilePostion { get { return _iscurrentmobilepostion; } set { _iscurrentmobilepostion = value; } }
+        public bool IsCurrentMobileRank { get { return _iscurrentmobilerank; } set { _iscurrentmobilerank = value; } }
+        public bool IsPostionChange { get { return _ispostionchange; } set { _ispostionchange = value; } }
+        public bool IsPreAdUrl { get { return _ispreadurl; } set { _ispreadurl = value; } }
+        public bool IsLastAdUrl { get { return _islastadurl; } set { _islastadurl = value; } }
+        public bool IsFirstAdUrl { get { return _isfirstadurl; } set { _isfirstadurl = value; } }
+        public bool IsSecAdUrl { get { return _issecadurl; } set { _issecadurl = value; } }
+        public bool IsThdAdUrl { get { return _isthdadurl; } set { _isthdadurl = value; } }
+        public bool IsBidUrl { get { return _isbidurl; } set { _isbidurl = value; } }
+        public bool IsPCSnapShotPath { get { return _ispcsnapshotpath; } set { _ispcsnapshotpath = value; } }
+        public bool IsMBSnapShotPath { get { return _ismbsnapshotpath; } set { _ismbsnapshotpath = value; } }
+        public bool IsSeoDomains { get { return _isseodomains; } set { _isseodomains = value; } }
+        public bool IsSeoPosition { get { return _isseoposition; } set { _isseoposition = value; } }
+        public bool IsSeoStrategy { get { return _isseostrategy; } set { _isseostrategy = value; } }
+        public bool IsRegionType { get { return _isregiontype; } set { _isregiontype = value; } }
+        public bool IsRankType { get { return _isranktype; } set { _isranktype = value; } }
+        public bool IsStartDate { get { return _isstartdate; } set { _isstartdate = value; } }
+        public bool IsEndDate { get { return _isenddate; } set { _isenddate = value; } }
+        public bool IsOptHours { get { return _isopthours; } set { _isopthours = value; } }
+        public bool IsIsEnableEstimate { get { return _isisenableestimate; } set { _isisenableestimate = value; } }
+        public bool IsRuleDescript { get { return _isruledescript; } set { _isruledescript = value; } }
+        public bool IsRepeatTag { get { return _isrepeattag; } set { _isrepeattag = value; } }
+        public bool IsFolderuuid { get { return _isfolderuuid; } set { _isfolderuuid = value; } }
+        public bool IsFinishTaskuuid { get { return _isfinishtaskuuid; } set { _isfinishtaskuuid = value; } }
+        public bool IsCreateTime { get { return _iscreatetime; } set { _iscreatetime = value; } }
+        public bool IsUpdateTime { get { return _isupdatetime; } set { _isupdatetime = value; } }
+        public bool IsDefaultRegion { get { return _isdefaultregion; } set { _isdefaultregion = value; } }
+
+        public void SetUID(string uid) { _uid = uid; }
+        public void SetKeyWordID(long keywordid) { _keywordid = keywordid; }
+        public void SetFinishDate(DateTime finishdate) { _finishdate = finishdate; }
+        public void SetDevice(BidEnum.EDeviceType device) { _device = device; }
+        public void SetWays(BidEnum.EBiddingWays ways) { _ways = ways; }
+        public void SetStep(int step) { _step = step; }
+        public void SetBidStepSize(double bidstepsize) { _bidstepsize = bidstepsize; }
+        public void SetType(BidEnum.EBiddingRulesType type) { _type = type; }
+        public void SetPriority(BidEnum.EPriority priority) { _priority = priority; }
+        public void SetMinBid(double minbid) { _minbid = minbid; }
+        public void SetMaxBid(double maxbid) { _maxbid = maxbid; }
+        public void SetAdRankBegin(int adrankbegin) { _adrankbegin = adrankbegin; }
+        public void SetAdRankEnd(int adrankend) { _adrankend = adrankend; }
+        public void SetRivalUrl(string rivalurl) { _rivalurl = rivalurl; }
+        public void SetRivalType(int rivaltype) { _rivaltype = rivaltype; }
+        public void SetScheduleInterval(int scheduleinterval) { _scheduleinterval = scheduleinterval; }
+        public void SetStrategy(BidEnum.EBiddingRulesStrategy strategy) { _strategy = strategy; }
+        public void SetRegion(int region) { _region = region; }
+        public void SetKeywordLevel(int keywordlevel) { _keywordlevel = keywordlevel; }
+        public void SetVirtualHeight(double virtualheight) { _virtualheight = virtualheight; }
+        public void SetVirtualHeightType(BidEnum.EVirtualType virtualheighttype) { _virtualheighttype = virtualheighttype; }
+        public void SetBiddingPause(BidEnum.EBiddingPause biddingpause) { _biddingpause = biddingpause; }
+        public void SetCompleteStatus(BidEnum.ECompleteStatus completestatus) { _completestatus = completestatus; }
+        public void SetBiddingStatus(BidEnum.EBiddingStatus biddingstatus) { _biddingstatus = biddingstatus; }
+        public void SetOrgPostion(BidEnum.EPostionType orgpostion) { _orgpostion = orgpostion; }
+        public void SetOrgRank(int orgrank) { _orgrank = orgrank; }
+        public void SetCurrentPostion(BidEnum.EPostionType currentpostion) { _currentpostion = currentpostion; }
+        public void SetCurrentRank(int currentrank) { _currentrank = currentrank; }
+        public void SetOrgMobilePostion(BidEnum.EPostionType orgmobilepostion) { _orgmobilepostion = orgmobilepostion; }
+        public void SetOrgMobileRank(int orgmobilerank) { _orgmobilerank = orgmobilerank; }
+        public void SetCurrentMobilePostion(BidEnum.EPostionType currentmobilepostion) { _currentmobilepostion = currentmobilepostion; }
+        public void SetCurrentMobileRank(int currentmobilerank) { _currentmobilerank = currentmobilerank; }
+        public void SetPostionChange(int postionchange) { _postionchange = postionchange; }
+        public void SetPreAdUrl(string preadurl) { _preadurl = preadurl; }
+        public void SetLastAdUrl(string lastadurl) { _lastadurl = lastadurl; }
+        public void SetFirstAdUrl(string firstadurl) { _firstadurl = firstadurl; }
+        public void SetSecAdUrl(string secadurl) { _secadurl = secadurl; }
+        public void SetThdAdUrl(string thdadurl) { _thdadurl = thdadurl; }
+        public void SetBidUrl(string bidurl) { _bidurl = bidurl; }
+        public void SetPCSnapShotPath(string pcsnapshotpath) { _pcsnapshotpath = pcsnapshotpath; }
+        public void SetMBSnapShotPath(string mbsnapshotpath) { _mbsnapshotpath = mbsnapshotpath; }
+        public void SetSeoDomains(string seodomains) { _seodomains = seodomains; }
+        public void SetSeoPosition(int seoposition) { _seoposition = seoposition; }
+        public void SetSeoStrategy(int seostrategy) { _seostrategy = seostrategy; }
+        public void SetRegionType(BidEnum.ERegionType regiontype) { _regiontype = regiontype; }
+        public void SetRankType(int ranktype) { _ranktype = ranktype; }
+        public void SetStartDate(DateTime startdate) { _startdate = startdate; }
+        public void SetEndDate(DateTime enddate) { _enddate = enddate; }
+        public void SetOptHours(string opthours) { _opthours = opthours; }
+        public void SetIsEnableEstimate(int isenableestimate) { _isenableestimate = isenableestimate; }
+        public void SetRuleDescript(string ruledescript) { _ruledescript = ruledescript; }
+        public void SetRepeatTag(long repeattag) { _repeattag = repeattag; }
+        public void SetFolderuuid(string folderuuid) { _folderuuid = folderuuid; }
+        public void SetFinishTaskuuid(string finishtaskuuid) { _finishtaskuuid = finishtaskuuid; }
+        public void SetCreateTime(DateTime createtime) { _createtime = createtime; }
+        public void SetUpdateTime(DateTime updatetime) { _updatetime = updatetime; }
+        public void SetDefaultRegion(int defaultregion) { _defaultregion = defaultregion; }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void NotifyPropertyChanged(string info)
+        {
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(info));
+        }
+
+        /// <summary>
+        /// 列名与枚举成员名相同。
+        /// </summary>
+        public static string GetColumnString(EBidRKeywordRules column)
+        {
+            return column.ToString();
+        }
+
+        /// <summary>
+        /// 会发出属性变更通知的字段名（含子类的出价字段）。
+        /// </summary>
+        public enum Properties
+        {
+            UID,
+            KeyWordID,
+            FinishDate,
+            Device,
+            Ways,
+            Step,
+            BidStepSize,
+            Type,
+            Priority,
+            MinBid,
+            MaxBid,
+            AdRankBegin,
+            AdRankEnd,
+            RivalUrl,
+            RivalType,
+            ScheduleInterval,
+            Strategy,
+            Region,
+            KeywordLevel,
+            VirtualHeight,
+            VirtualHeightType,
+            BiddingPause,
+            CompleteStatus,
+            BiddingStatus,
+            OrgPostion,
+            OrgRank,
+            CurrentPostion,
+            CurrentRank,
+            OrgMobilePostion,
+            OrgMobileRank,
+            CurrentMobilePostion,
+            CurrentMobileRank,
+            PostionChange,
+            PreAdUrl,
+            LastAdUrl,
+            FirstAdUrl,
+            SecAdUrl,
+            ThdAdUrl,
+            BidUrl,
+            PCSnapShotPath,
+            MBSnapShotPath,
+            SeoDomains,
+            SeoPosition,
+            SeoStrategy,
+            RegionType,
+            RankType,
+            StartDate,
+            EndDate,
+            OptHours,
+            IsEnableEstimate,
+            RuleDescript,
+            RepeatTag,
+            Folderuuid,
+            FinishTaskuuid,
+            CreateTime,
+            UpdateTime,
+            DefaultRegion,
+            MbPrice,
+            PcPrice
+        }
+
+    }
+}

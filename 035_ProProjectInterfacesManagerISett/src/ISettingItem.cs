@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+
+namespace Pro.ProjectInterfaces
+{
+    /// <summary>
+    /// One ad-platform account of the signed-in user, as the shell hands it to every project.
+    /// AccountID is the platform's id of the account, CustomerId the service's id of the record.
+    /// </summary>
+    public class ISettingItem
+    {
+        public string AccountID { get; set; }
+        public string AccountName { get; set; }
+        public string AccountUuid { get; set; }
+        public string CustomerId { get; set; }
+        public string AccessToken { get; set; }
+        public string AccountPassword { get; set; }
+        public string LoginName { get; set; }
+        public string AgentName { get; set; }
+        public string AgentPassword { get; set; }
+        public string SessionToken { get; set; }
+        public PlatformType Platform { get; set; }
+        public StateType State { get; set; }
+        public DataStatus Datastatus { get; set; }
+        public UserLogonStatus Logonstatus { get; set; }
+        /// <summary>
+        /// True for an account of the user's own list (not one only a project keeps).
+        /// </summary>
+        public bool IsCommon { get; set; } = true;
+        /// <summary>
+        /// When a project last worked on the account.
+        /// </summary>
+        public DateTime OperateTime { get; set; }
+    }
+
+    /// <summary>
+    /// A change of the user's accounts: the ones added, removed and updated, and the user's
+    /// permissions.
+    /// </summary>
+    public class ISettings
+    {
+        public List<ISettingItem> AddItem { get; set; } = new List<ISettingItem>();
+        public List<ISettingItem> RemoveItem { get; set; } = new List<ISettingItem>();
+        public List<ISettingItem> UpdateItems { get; set; } = new List<ISettingItem>();
+        public List<IPermissionItem> Permissions { get; set; } = new List<IPermissionItem>();
+    }
+
+    /// <summary>
+    /// One permission of the user: the project type, the class it opens and its value.
+    /// </summary>
+    public class IPermissionItem
+    {
+        public ProjectType Type { get; set; }
+        public string ClassName { get; set; }
+        public string Value { get; set; }
+    }
+
+    /// <summary>
+    /// The ad platform an account or a project belongs to. Callers spell the platforms in several
+    /// ways; the other spellings are the same values.
+    /// </summary>
+    public enum PlatformType
+    {
+        Pro, Baidu, Sogou, QH360, Shenma, GoogleADWords, YiZhan, alimama, SigleClient, ProShenma, ALL,
+        BAIDU = Baidu, BaiDu = Baidu, baidu = Baidu, BaiduPC = Baidu, BaiduPPC = Baidu, BaiduSem = Baidu,
+        SOGOU = Sogou, SogouWeb = Sogou, SougouSem = Sogou,
+        Qihu = QH360, qihu = QH360, Haosou = QH360,
+        WinShenma = Shenma, SMP = Shenma,
+        windows = Pro
+    }
+
+    /// <summary>
+    /// The kind of a project (plug-in) of the shell.
+    /// </summary>
+    public enum ProjectType
+    {
+        Pro, GallaLor, ProBaidu, ProSogou, ProIdeaSearch, ShenmaBidding, ShenmaBiddingAdProject
+    }
+
+    /// <summary>
+    /// The state of an account at the service.
+    /// </summary>
+    public enum StateType
+    {
+        Default, Action, Off, Close, Release, Initializing, Administrator, LoginFail, Uncertified,
+        Null = Default
+    }
+
+    /// <summary>
+    /// How far an account's data has been fetched.
+    /// </summary>
+    public enum DataStatus
+    {
+        New, C, L_Meta, L_Data, HaveData, UpdateBonus
+    }
+
+    public enum UserLogonStatus
+    {
+        None, Logining
+    }
+}

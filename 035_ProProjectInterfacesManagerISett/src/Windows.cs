@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using Pro.RoutedProtocol;
+
+namespace Pro.ProjectInterfaces
+{
+    /// <summary>
+    /// A page of a project. It sees the accounts the shell handed the project (Settings), hears of
+    /// their changes (SettingChanged_Event), reports its own changes (SettingChanging) and sends
+    /// routed requests to the shell (Routed_Event).
+    /// </summary>
+    public class UserControlTemplate : UserControl
+    {
+        List<ISettingItem> settings = new List<ISettingItem>();
+        SettingChanging_Event settingChanging;
+
+        public event SettingChanged_Event SettingChanged_Event;
+
+        public Routed_Event Routed_Event;
+
+        public List<ISettingItem> Settings
+        {
+            get { return settings; }
+        }
+
+        public void SettingChanging(ISettings iSettings)
+        {
+            if (settingChanging != null)
+                settingChanging(iSettings);
+        }
+
+        internal void Attach(List<ISettingItem> projectSettings, SettingChanging_Event changing, Routed_Event routed)
+        {
+            settings = projectSettings;
+            settingChanging = changing;
+            Routed_Event = routed;
+        }
+
+        internal void RaiseSettingChanged(ISettings iSettings)
+        {
+            if (SettingChanged_Event != null)
+                SettingChanged_Event(iSettings);
+        }
+    }
+
+    /// <summary>
+    /// A dialog window of a project, of a fixed size and kept out of the taskbar.
+    /// </summary>
+    public class FixedWindow : Window
+    {
+        public FixedWindow()
+        {
+            ResizeMode = ResizeMode.NoResize;
+            ShowInTaskbar = false;
+        }
+    }
+
+    /// <summary>
+    /// A message box window of the shell.
+    /// </summary>
+    public class MessageWindow : FixedWindow
+    {
+    }
+}
