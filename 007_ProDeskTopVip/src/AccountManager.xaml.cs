@@ -8,7 +8,6 @@ using Pro.Log;
 using Pro.API.Baidu;
 using Pro.Common;
 using MelriRio;
-using Pro.Common.API;
 using Pro.ProjectInterfaces;
 using Pro.DeskTopVip.UControl;
 using Pro.RoutedProtocol;

@@ -76,11 +76,11 @@ namespace Pro.DeskTopVip
         static void initializeproxy()
         {
             // When IsSysProxy is true, the client's Proxy is left as it is. Otherwise a fresh
-            // default proxy with one bypass entry is set before every request, so a change to
-            // IsSysProxy applies from the next call.
+            // proxy without an address (requests go direct) with one bypass entry is set before
+            // every request, so a change to IsSysProxy applies from the next call.
             if (IsSysProxy) return;
 
-            System.Net.WebProxy wp = System.Net.WebProxy.GetDefaultProxy();
+            System.Net.WebProxy wp = new System.Net.WebProxy();
             wp.BypassArrayList.Add(MyExtension.LogSyntax(15090));
            
             wservices.Proxy = wp;

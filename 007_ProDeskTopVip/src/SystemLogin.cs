@@ -15,7 +15,6 @@ using Pro.ProjectInterfaces;
 using Pro.DeskTopVip.Properties;
 using Pro.DeskTopVip.ULogin;
 using Pro.DeskTopVip.MyClass;
-using Pro.DeskTopVip.MyClass.AID;
 using Pro.DeskTopVip.Update;
 using System.Windows.Media;
 using Pro.Model;
@@ -296,64 +295,9 @@ namespace Pro.DeskTopVip
             AnalyticsManager.RecordLogonSoft(currentUserId, ui.mail);
             // The running assembly version is the target every existing database is upgraded to.
             var currentVersionClient = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-            // Each account listed in the settings gets its database upgraded in turn. A platform
-            // not listed in the switch leaves dbKey.Type at its default.
-            foreach (ISettingItem item in MyAccount.MySettings.AddItem)
-            {
-                DBKey dbKey = new DBKey();
-                switch (item.Platform)
-                {
-                    case RoutedProtocol.PlatformType.Baidu: dbKey.Type = DBType.Baidu; break;
-                    case RoutedProtocol.PlatformType.Haosou: dbKey.Type = DBType.Haosou; break;
-                    case RoutedProtocol.PlatformType.Sogou: dbKey.Type = DBType.Sogou; break;
-                }
-
-
-
-                dbKey.Key = item.AccountID;
-
-                string dataBasePath = ManagerFile.GetDataBasePath(dbKey);
-                // Databases that do not exist yet are skipped; a failed upgrade is logged and the
-                // loop moves on, so one broken account does not block the login.
-                if (File.Exists(dataBasePath))
-                {
-                    try
-                    {
-                        DBUpdateManger dbUpdateManger = new DBUpdateManger();
-                        dbUpdateManger.ExecuteDBUpdate(dbKey, currentVersionClient, false);
-                    }
-                    catch (Exception ex)
-                    {
-                        MyLog.DeskTop.Print.Error(string.Format("线程启动方式对{0},AccountID:{1}进行数据库跟新时出错", item.AccountName, item.AccountID));
-                        MyLog.DeskTop.Print.Error("启动数据库跟新线程异常:", ex);
-                        continue;
-                    }
-                }
-            }
-            // The shared main, message and data-center databases are upgraded after the account
-            // databases, with the same skip and log rules.
-            DBKey dbk1 = new DBKey() { Type = DBType.Main };
-            DBKey dbk2 = new DBKey() { Type = DBType.Message };
-            DBKey dbk3 = new DBKey() { Type = DBType.Datacenter };
-            List<DBKey> l1 = new List<DBKey>() { dbk1, dbk2, dbk3 };
-            foreach (DBKey it in l1)
-            {
-                string dataBasePath = ManagerFile.GetDataBasePath(it);
-                if (File.Exists(dataBasePath))
-                {
-                    try
-                    {
-                        DBUpdateManger dbUpdateManger = new DBUpdateManger();
-                        dbUpdateManger.ExecuteDBUpdate(it, currentVersionClient, false);
-                    }
-                    catch (Exception ex)
-                    {
-                        MyLog.DeskTop.Print.Error(string.Format("Type:{0}进行数据库跟新时出错", it.Type.ToString()));
-                        MyLog.DeskTop.Print.Error("启动数据库跟新线程异常:", ex);
-                        continue;
-                    }
-                }
-            }
+            // The user's account database, each account's database and the shared ones are upgraded
+            // before the main window opens.
+            DBUpdateManger.UpdateAtLogon(currentUserId, currentVersionClient);
             // Invoke, not BeginInvoke, so the user is saved and the main window shown before the
             // login event is recorded below.
             this.Dispatcher.Invoke(new Action(delegate

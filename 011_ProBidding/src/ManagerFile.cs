@@ -30,7 +30,17 @@ namespace Pro.Bidding
         public const string KeyIsRecordDownLoadConfig = "DownLoadConfig_";
         public const string RCookiesConfig = "Query_Fields";
 
-        public static string UserDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Pro", "Bidding");
+        private static string productFolder = "Bidding";
+
+        /// <summary>
+        /// Gives each bidding client (by its product) its own data folder; set at start.
+        /// </summary>
+        public static void SetEproductType(System.Enum product)
+        {
+            productFolder = product.ToString();
+        }
+
+        public static string UserDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Pro", productFolder);
 
         public static string CurrentUserDataPath => string.IsNullOrEmpty(DBKey.UserNameIndex) ? UserDataPath : Path.Combine(UserDataPath, DBKey.UserNameIndex);
 
@@ -63,11 +73,47 @@ namespace Pro.Bidding
         }
 
         /// <summary>
+        /// Shows the folder in the desktop's file browser, making it first when missing.
+        /// </summary>
+        public static void OpenFilePath(string path)
+        {
+            Directory.CreateDirectory(path);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo { FileName = path, UseShellExecute = true });
+        }
+
+        /// <summary>
         /// Suffix of the month's databases (task records, bid logs), e.g. _202401.
         /// </summary>
         public static string getDBkeyMonthTimestamp()
         {
-            return "_" + DateTime.Now.ToString("yyyyMM");
+            return getDBkeyMonthTimestamp(DateTime.Now);
+        }
+
+        /// <summary>
+        /// Suffix of the given date's month databases (the monthly report databases are keyed by it).
+        /// </summary>
+        public static string getDBkeyMonthTimestamp(DateTime date)
+        {
+            return "_" + date.ToString("yyyyMM");
+        }
+
+        /// <summary>
+        /// Opens the support QQ chat (the link 014's OpenCommonHelper falls back to) with the shell.
+        /// </summary>
+        public static void OpenQQ()
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo
+                {
+                    FileName = "http://wpa.qq.com/msgrd?v=3&uin=2913732938&site=qq&menu=yes",
+                    UseShellExecute = true
+                });
+            }
+            catch (Exception)
+            {
+                // No browser / handler: nothing to open.
+            }
         }
 
         public static void DeleteIfFileExists(params string[] paths)

@@ -11,6 +11,7 @@ using Jwsem.MainSDK.V2.MyEnums;
 using Pro.Common.Log;
 using Jwsem.MainSDK.V2.Api;
 using Jwsem.MainSDK.V2.MyModels.Per;
+using Pro.Bidding.Model.Common;
 using System.Threading;
 using System.IO;
 using Jwsem.MainSDK.V2.MyModels.File;
@@ -20,6 +21,7 @@ using log4net;
 using Pro.BidShenma.Common;
 using MyModels = Jwsem.MainSDK.V2.MyModels;
 using MyEnums = Jwsem.MainSDK.V2.MyEnums;
+using Pro.Common;
 namespace Pro.BidShenma
 {
     public class APIServiceV2

@@ -166,7 +166,7 @@ namespace Pro.ProBiddingAd.Baidu {
                 while (true)
                 {
                     account.ExecDateTime = System.DateTime.Now;
-                    baidu = API.Baidu.ServiceRank.GetPreview(baiduAuth, keywords, device, region, 0, 0, 0, ref roobj);
+                    baidu = API.Baidu.ServiceRank.GetPreview(baiduAuth, keywords, device, region, 0, 0, 0, out roobj);
 
                     if (baidu == null)
                     {

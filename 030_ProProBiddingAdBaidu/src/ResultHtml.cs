@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Pro.MyEnum;
 
 namespace Pro.ProBiddingAd.Baidu
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Pro.RoutedProtocol;
 
 namespace Pro.ProjectInterfaces
 {
@@ -43,6 +44,28 @@ namespace Pro.ProjectInterfaces
         public List<ISettingItem> RemoveItem { get; set; } = new List<ISettingItem>();
         public List<ISettingItem> UpdateItems { get; set; } = new List<ISettingItem>();
         public List<IPermissionItem> Permissions { get; set; } = new List<IPermissionItem>();
+
+        /// <summary>
+        /// Removes (by AccountID), replaces and adds this change's accounts in list; an account
+        /// already there is not added twice.
+        /// </summary>
+        public void ApplyTo(List<ISettingItem> list)
+        {
+            if (RemoveItem != null)
+                foreach (ISettingItem item in RemoveItem)
+                    list.RemoveAll(s => s.AccountID == item.AccountID);
+            if (UpdateItems != null)
+                foreach (ISettingItem item in UpdateItems)
+                {
+                    int i = list.FindIndex(s => s.AccountID == item.AccountID);
+                    if (i >= 0)
+                        list[i] = item;
+                }
+            if (AddItem != null)
+                foreach (ISettingItem item in AddItem)
+                    if (!list.Exists(s => s.AccountID == item.AccountID))
+                        list.Add(item);
+        }
     }
 
     /// <summary>
@@ -53,28 +76,6 @@ namespace Pro.ProjectInterfaces
         public ProjectType Type { get; set; }
         public string ClassName { get; set; }
         public string Value { get; set; }
-    }
-
-    /// <summary>
-    /// The ad platform an account or a project belongs to. Callers spell the platforms in several
-    /// ways; the other spellings are the same values.
-    /// </summary>
-    public enum PlatformType
-    {
-        Pro, Baidu, Sogou, QH360, Shenma, GoogleADWords, YiZhan, alimama, SigleClient, ProShenma, ALL,
-        BAIDU = Baidu, BaiDu = Baidu, baidu = Baidu, BaiduPC = Baidu, BaiduPPC = Baidu, BaiduSem = Baidu,
-        SOGOU = Sogou, SogouWeb = Sogou, SougouSem = Sogou,
-        Qihu = QH360, qihu = QH360, Haosou = QH360,
-        WinShenma = Shenma, SMP = Shenma,
-        windows = Pro
-    }
-
-    /// <summary>
-    /// The kind of a project (plug-in) of the shell.
-    /// </summary>
-    public enum ProjectType
-    {
-        Pro, GallaLor, ProBaidu, ProSogou, ProIdeaSearch, ShenmaBidding, ShenmaBiddingAdProject
     }
 
     /// <summary>

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using Pro.Common;
 using Pro.Log;
+using Pro.RoutedProtocol;
 using Pro.ProjectInterfaces.ManagerISettingItem.UpdateDB;
 
 namespace Pro.ProjectInterfaces.ManagerISettingItem
@@ -136,7 +137,7 @@ namespace Pro.ProjectInterfaces.ManagerISettingItem.UpdateDB
     /// Brings a user's account database to the newest schema: each known version (DataBaseVersions)
     /// newer than the one in its DBVersion table adds its statements, which run in one transaction.
     /// </summary>
-    internal static class DataBaseUpdater
+    public static class DataBaseUpdater
     {
         static string GetVersion(SQLiteConnection con)
         {
@@ -159,12 +160,12 @@ namespace Pro.ProjectInterfaces.ManagerISettingItem.UpdateDB
             return DataBaseVersions.GetDictionayVersions().Keys.Where(v => Version.Parse(v) > have).OrderBy(v => Version.Parse(v)).ToList();
         }
 
-        internal static bool IsNeedUpdateDB(string userIndex)
+        public static bool IsNeedUpdateDB(string userIndex)
         {
             return Pending(userIndex).Count > 0;
         }
 
-        internal static bool UpdateDatabaseValid(string userIndex, string programVersion)
+        public static bool UpdateDatabaseValid(string userIndex, string programVersion)
         {
             foreach (string version in Pending(userIndex))
             {

@@ -39,7 +39,7 @@ namespace Pro.ProjectInterfaces
     /// <summary>
     /// One button of a project in the shell's menu and the page it shows.
     /// </summary>
-    public class ButtonMenu
+    public class ButtonMenu : Button
     {
         public string ID { get; set; }
         public string Header { get; set; }
@@ -63,6 +63,11 @@ namespace Pro.ProjectInterfaces
         public string CurrentUserId { get; set; }
 
         /// <summary>
+        /// The user's permissions, from the last change the shell handed over that had any.
+        /// </summary>
+        public List<IPermissionItem> Permissions { get; private set; } = new List<IPermissionItem>();
+
+        /// <summary>
         /// Adds a button whose page is control; the first button with isNavigation set gives the
         /// project's main page.
         /// </summary>
@@ -71,7 +76,7 @@ namespace Pro.ProjectInterfaces
             buttons.Add(new ButtonMenu { ID = id, Header = header, IsNavigation = isNavigation, Control = control, DefaultImage = defaultImage, FocusImage = focusImage });
             UserControlTemplate page = control as UserControlTemplate;
             if (page != null)
-                page.Attach(settings, OnSettingChanging, r => routed == null ? null : routed(r));
+                page.Attach(this, settings, OnSettingChanging, r => routed == null ? null : routed(r));
         }
 
         public ButtonMenu[] ChildMenu()
@@ -92,7 +97,9 @@ namespace Pro.ProjectInterfaces
         {
             if (e == null)
                 return;
-            ApplySettings(settings, e);
+            e.ApplyTo(settings);
+            if (e.Permissions != null && e.Permissions.Count > 0)
+                Permissions = e.Permissions;
             foreach (UserControlTemplate page in buttons.Select(b => b.Control).OfType<UserControlTemplate>())
                 page.RaiseSettingChanged(e);
         }
@@ -125,27 +132,6 @@ namespace Pro.ProjectInterfaces
                 settingChanging(e);
             else
                 Loading(e);
-        }
-
-        /// <summary>
-        /// Adds, removes (by AccountID) and replaces the accounts of the change in list.
-        /// </summary>
-        public static void ApplySettings(List<ISettingItem> list, ISettings e)
-        {
-            if (e.RemoveItem != null)
-                foreach (ISettingItem item in e.RemoveItem)
-                    list.RemoveAll(s => s.AccountID == item.AccountID);
-            if (e.UpdateItems != null)
-                foreach (ISettingItem item in e.UpdateItems)
-                {
-                    int i = list.FindIndex(s => s.AccountID == item.AccountID);
-                    if (i >= 0)
-                        list[i] = item;
-                }
-            if (e.AddItem != null)
-                foreach (ISettingItem item in e.AddItem)
-                    if (!list.Any(s => s.AccountID == item.AccountID))
-                        list.Add(item);
         }
     }
 }

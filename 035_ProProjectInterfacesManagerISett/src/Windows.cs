@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using Pro.Common;
 using Pro.RoutedProtocol;
 
 namespace Pro.ProjectInterfaces
@@ -14,6 +15,7 @@ namespace Pro.ProjectInterfaces
     {
         List<ISettingItem> settings = new List<ISettingItem>();
         SettingChanging_Event settingChanging;
+        ProjectTemplate project;
 
         public event SettingChanged_Event SettingChanged_Event;
 
@@ -24,14 +26,43 @@ namespace Pro.ProjectInterfaces
             get { return settings; }
         }
 
+        /// <summary>
+        /// The signed-in user's id, as the shell gave it to the project.
+        /// </summary>
+        public string CurrentUserId
+        {
+            get { return project == null ? null : project.CurrentUserId; }
+        }
+
+        /// <summary>
+        /// Whether the project has an account to work on.
+        /// </summary>
+        public bool ProIsEnabled
+        {
+            get { return settings.Count > 0; }
+        }
+
+        /// <summary>
+        /// The user's permission of the given project type: its value (JSON) read as T; null when
+        /// the user has none.
+        /// </summary>
+        public T GetPermission<T>(ProjectType type) where T : class
+        {
+            IPermissionItem item = project == null ? null : project.Permissions.Find(p => p.Type == type);
+            if (item == null || string.IsNullOrEmpty(item.Value))
+                return null;
+            return MyJson.Deserialize<T>(item.Value);
+        }
+
         public void SettingChanging(ISettings iSettings)
         {
             if (settingChanging != null)
                 settingChanging(iSettings);
         }
 
-        internal void Attach(List<ISettingItem> projectSettings, SettingChanging_Event changing, Routed_Event routed)
+        internal void Attach(ProjectTemplate owner, List<ISettingItem> projectSettings, SettingChanging_Event changing, Routed_Event routed)
         {
+            project = owner;
             settings = projectSettings;
             settingChanging = changing;
             Routed_Event = routed;

@@ -1,4 +1,5 @@
 using Pro.API;
+using MyHttpWebRequest = Pro.PromotePlatformSogou.MyHttpWebRequest;
 using Pro.Common;
 using System;
 using System.Text;

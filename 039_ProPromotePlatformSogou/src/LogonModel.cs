@@ -1,4 +1,3 @@
-using Pro.PromotePlatform;
 
 namespace Pro.PromotePlatformSogou
 {

@@ -1,13 +1,11 @@
 using log4net;
 using Pro.Common;
-using Pro.Common.Model;
 using MelriRio;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Bidding;
+using Pro.BidSogou.Platform;
 using Pro.ProjectInterfaces;
-using Pro.ProjectInterfaces.Enum;
-using ProPlatformSogou_Service.SogouLoginHelper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,7 +51,7 @@ namespace Pro.PromotePlatformSogou
                 {
                     // Waits out the platform's operation interval before the request that fetches
                     // the results page.
-                    MyTimeManager.SleepSogouOperationPrview();//平台操作预检
+                    RequestThrottling.RateLimiter.Throttle();//平台操作预检
 
                     //进行四部 搜索页面
                     LoginContext logonContext = loginHelper.FourStep(loginHelper.loginContext, keyword, webcode, citycode, isMobile);

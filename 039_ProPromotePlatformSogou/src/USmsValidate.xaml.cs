@@ -14,7 +14,6 @@ using System.Threading;
 using System.Windows.Media;
 using System.Text.RegularExpressions;
 using Pro.Log;
-using Pro.Model.Promote.PromotePlatformSogou;
 using System.Windows.Input;
 
 namespace Pro.PromotePlatformSogou

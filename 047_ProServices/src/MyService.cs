@@ -1,4 +1,6 @@
 using Pro.Services.Model;
+using Pro.Common;
+using Pro.ServicesAPI.ServicesDeploy;
 using System;
 using System.Drawing;
 using System.Net;

@@ -118,6 +118,13 @@ namespace Pro.Bidding
                     break;
             }
 
+            // A template that the program doesn't ship counts as none.
+            if (sourceFilePath != null && File.Exists(sourceFilePath) == false)
+            {
+                MyLog.GallaLor.Print.Error("数据库文件源文件不存在");
+                sourceFilePath = null;
+            }
+
             if (sourceFilePath == null)
             {
                 string emptyFilePath = GetDataBasePath(key);
@@ -127,13 +134,6 @@ namespace Pro.Bidding
                     SQLiteConnection.CreateFile(emptyFilePath);
                 }
                 return true;
-            }
-
-            if (File.Exists(sourceFilePath) == false)
-            {
-
-                MyLog.GallaLor.Print.Error("数据库文件源文件不存在");
-                return false;
             }
 
             string destFilePath = GetDataBasePath(key);

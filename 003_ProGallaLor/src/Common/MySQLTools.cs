@@ -10,7 +10,7 @@ namespace Pro.BidSqlite
     /// Builds SQLite clause text. Filter values go into the parameter list, except for the Like,
     /// Contain and value-is-column cases, which are written into the text.
     /// </summary>
-    public class MySQLTools
+    public static class MySQLTools
     {
         static object lockGuid = "common.mysqltools.lockguid";
         /// <summary>
@@ -88,15 +88,27 @@ namespace Pro.BidSqlite
             return "'" + temp + "'";
         }
         /// <summary>
-        /// Uses an empty tag and the " WHERE" prefix. A null or empty list appends nothing. The
-        /// parameters list must not be null.
+        /// Uses an empty tag and the " WHERE" prefix. A null or empty list appends nothing (but see
+        /// the overload for text that already ends in "where"). The parameters list must not be null.
         /// </summary>
         public static void GetWhere(List<SqlWhere> where, ref MySqlString sql, ref List<SQLiteParameter> parameters)
         {
-            getWhere(string.Empty, string.Empty, where, ref sql, ref parameters, " WHERE");
+            GetWhere(string.Empty, where, ref sql, ref parameters);
         }
+        /// <summary>
+        /// Callers that have already written "... where " get the conditions without a second
+        /// WHERE, and "1=1 " when there are none, so their text stays valid SQL.
+        /// </summary>
         public static void GetWhere(string tablename, List<SqlWhere> where, ref MySqlString sql, ref List<SQLiteParameter> parameters)
         {
+            if (sql.ToString().TrimEnd().EndsWith("where", StringComparison.OrdinalIgnoreCase))
+            {
+                if (where == null || where.Count == 0)
+                    sql.Append("1=1 ");
+                else
+                    getWhere(string.Empty, tablename, where, ref sql, ref parameters, string.Empty);
+                return;
+            }
             getWhere(string.Empty, tablename, where, ref sql, ref parameters, " WHERE");
         }
 
@@ -165,9 +177,9 @@ namespace Pro.BidSqlite
                     parameters.Add(new SQLiteParameter { ParameterName = where.ColumnName + tag, Value = where.Value });
                     break;
                 case SearchSign.BetweenAnd:
-                    // Value must be an object array of exactly two items. Null or another length
-                    // appends nothing, and a non-array value throws on the cast.
-                    object[] values = (object[])where.Value;
+                    // Value must be a list (array, List ...) of exactly two items. Null, another
+                    // length or a single value appends nothing.
+                    object[] values = ToValues(where.Value);
                     if (values == null || values.Length != 2)
                         return;
                     // The suffixes 1 and 2 follow the tag, so Age at index 1 gives @Age_11 and
@@ -183,9 +195,9 @@ namespace Pro.BidSqlite
                     sql.Append(stablename + where.ColumnName + " Not Null ");
                     break;
                 case SearchSign.Contain:
-                    // Values are inlined as quoted literals rather than parameters. A non-array
-                    // value appends nothing.
-                    object[] values1 = where.Value as object[];
+                    // Values are inlined as quoted literals rather than parameters. A value that is
+                    // no list appends nothing.
+                    object[] values1 = ToValues(where.Value);
                     if (values1 == null)
                         return;
                     MySqlString con = new MySqlString();
@@ -201,7 +213,7 @@ namespace Pro.BidSqlite
                     // A non-empty Tag is used verbatim as the subquery, and Value is then ignored.
                     if (string.IsNullOrEmpty(where.Tag))
                     {
-                        object[] values2 = (object[])where.Value;
+                        object[] values2 = ToValues(where.Value);
                         if (values2 == null) return;
                         MySqlString notCon = new MySqlString();
                         for (int i = 0; i < values2.Length; i++)
@@ -299,6 +311,19 @@ namespace Pro.BidSqlite
         }
 
         /// <summary>
+        /// The items of a list value (object[], long[], List&lt;long&gt; ...) as objects; null for a
+        /// string or a single value.
+        /// </summary>
+        static object[] ToValues(object value)
+        {
+            if (value is object[])
+                return (object[])value;
+            if (value == null || value is string || !(value is System.Collections.IEnumerable))
+                return null;
+            return ((System.Collections.IEnumerable)value).Cast<object>().ToArray();
+        }
+
+        /// <summary>
         /// The SQL word of a join. The enum has several names per value, so its ToString can't be
         /// written into the text.
         /// </summary>
@@ -350,15 +375,15 @@ namespace Pro.BidSqlite
         }
 
         /// <summary>
-        /// The opening words of an insert for the given pattern.
+        /// The opening words of an insert for the given pattern, with a space after them.
         /// </summary>
-        public static string GetInsertPatternStr(EInsertPattern pattern)
+        public static string GetInsertPatternStr(this EInsertPattern pattern)
         {
             switch (pattern)
             {
-                case EInsertPattern.InsertOrIgnore: return "INSERT OR IGNORE";
-                case EInsertPattern.InsertOrReplace: return "INSERT OR REPLACE";
-                default: return "INSERT";
+                case EInsertPattern.InsertOrIgnore: return "INSERT OR IGNORE ";
+                case EInsertPattern.InsertOrReplace: return "INSERT OR REPLACE ";
+                default: return "INSERT ";
             }
         }
 

@@ -1,9 +1,7 @@
 namespace Pro.GallaLor.Core
 {
     using Pro.Bll;
-    using Pro.Bll.Common;
     using Pro.Model;
-    using Pro.Model.Enums;
     using Pro.Model.General;
     using Pro.GallaLor.Core.Entity;
     using Pro.GallaLor.Model;

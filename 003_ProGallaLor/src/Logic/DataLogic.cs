@@ -2,7 +2,7 @@ using Pro;
 using Pro.API.Baidu.Model;
 using Pro.GallaLor.Bll;
 using Pro.GallaLor.DalModel.Baidu;
-using Pro.GallaLor.MyEnum.BaiduEnum;
+using static Pro.GallaLor.MyEnum.BaiduEnum;
 using Pro.GallaLor.Model;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows;
 using Pro.DalSqlite.Common;
 using Pro.Log;
 using Pro.Model;
+using Pro.ProjectInterfaces;
 using MelriRio.Progress;
 using MelriRio.Progress.ProgressHandler;
 
@@ -13,7 +15,7 @@ namespace Pro.DeskTopVip.MyClass
     /// Holds per-call state in fields (key, script map, result), so one instance should run one
     /// update at a time.
     /// </summary>
-    class DBUpdateManger
+    public class DBUpdateManger
     {
         /// <summary>
         /// 当前数据库主键
@@ -60,6 +62,77 @@ namespace Pro.DeskTopVip.MyClass
             }
             
         }
+        /// <summary>
+        /// The upgrade at sign-in (SystemLogin): the signed-in user's account database, then the
+        /// database of each of the user's accounts, then the shared main, message and data-center
+        /// databases, each to the running program's version; a database that fails is logged and
+        /// skipped.
+        /// </summary>
+        public static void UpdateAtLogon(string userIndex, string currentVersionClient)
+        {
+            if (!string.IsNullOrEmpty(userIndex) && !new Pro.ProjectInterfaces.ManagerISettingItem.UpdateDB.DBUpdateManger().ExecuteDBUpdate(userIndex, currentVersionClient))
+            {
+                MyLog.DeskTop.Print.Error("用户账户数据库升级失败:" + userIndex);
+            }
+            // Each account listed in the settings gets its database upgraded in turn. A platform
+            // not listed in the switch leaves dbKey.Type at its default.
+            foreach (ISettingItem item in MyAccount.MySettings.AddItem)
+            {
+                DBKey dbKey = new DBKey();
+                switch (item.Platform)
+                {
+                    case RoutedProtocol.PlatformType.Baidu: dbKey.Type = DBType.Baidu; break;
+                    case RoutedProtocol.PlatformType.Haosou: dbKey.Type = DBType.Haosou; break;
+                    case RoutedProtocol.PlatformType.Sogou: dbKey.Type = DBType.Sogou; break;
+                }
+
+
+
+                dbKey.Key = item.AccountID;
+
+                string dataBasePath = ManagerFile.GetDataBasePath(dbKey);
+                // Databases that do not exist yet are skipped; a failed upgrade is logged and the
+                // loop moves on, so one broken account does not block the login.
+                if (File.Exists(dataBasePath))
+                {
+                    try
+                    {
+                        DBUpdateManger dbUpdateManger = new DBUpdateManger();
+                        dbUpdateManger.ExecuteDBUpdate(dbKey, currentVersionClient, false);
+                    }
+                    catch (Exception ex)
+                    {
+                        MyLog.DeskTop.Print.Error(string.Format("线程启动方式对{0},AccountID:{1}进行数据库跟新时出错", item.AccountName, item.AccountID));
+                        MyLog.DeskTop.Print.Error("启动数据库跟新线程异常:", ex);
+                        continue;
+                    }
+                }
+            }
+            // The shared main, message and data-center databases are upgraded after the account
+            // databases, with the same skip and log rules.
+            DBKey dbk1 = new DBKey() { Type = DBType.Main };
+            DBKey dbk2 = new DBKey() { Type = DBType.Message };
+            DBKey dbk3 = new DBKey() { Type = DBType.Datacenter };
+            List<DBKey> l1 = new List<DBKey>() { dbk1, dbk2, dbk3 };
+            foreach (DBKey it in l1)
+            {
+                string dataBasePath = ManagerFile.GetDataBasePath(it);
+                if (File.Exists(dataBasePath))
+                {
+                    try
+                    {
+                        DBUpdateManger dbUpdateManger = new DBUpdateManger();
+                        dbUpdateManger.ExecuteDBUpdate(it, currentVersionClient, false);
+                    }
+                    catch (Exception ex)
+                    {
+                        MyLog.DeskTop.Print.Error(string.Format("Type:{0}进行数据库跟新时出错", it.Type.ToString()));
+                        MyLog.DeskTop.Print.Error("启动数据库跟新线程异常:", ex);
+                        continue;
+                    }
+                }
+            }
+        }
         public bool ExecuteDBUpdate(DBKey CurrentKey,string ProgramVersion,bool isShowTip=false)
         {
             try
@@ -76,8 +149,7 @@ namespace Pro.DeskTopVip.MyClass
                     {
                         // The fields are set before the dialog opens because GetDBUpdate reads
                         // akey and updateCmdDict from them rather than from its tags argument.
-                        MyProgressBar progressBar = new MyProgressBar("数据库升级中...", 0, 1, GetDBUpdate, GetDBUpdateComplete, 1, 0) { IsIndeterminate = true };
-                        progressBar.ShowDialog();
+                        ShowUpdateProgress();
                         // ReturnResult only records whether GetDBUpdate threw. The bool from
                         // UpdateDataBase goes to IsSucess and is not checked on this path.
                         if (!ReturnResult) return false;
@@ -98,6 +170,14 @@ namespace Pro.DeskTopVip.MyClass
                 MyLog.DeskTop.Print.Error("升级数据出现异出现异出现异", ex);
                 return false;
             }
+        }
+        /// <summary>
+        /// Runs GetDBUpdate behind a progress dialog.
+        /// </summary>
+        private void ShowUpdateProgress()
+        {
+            MyProgressBar progressBar = new MyProgressBar("数据库升级中...", 0, 1, GetDBUpdate, GetDBUpdateComplete, 1, 0) { IsIndeterminate = true };
+            progressBar.ShowDialog();
         }
         public bool ExecuteDBUpdate( List<DBKey> DBKeyList, string ProgramVersion)
         {

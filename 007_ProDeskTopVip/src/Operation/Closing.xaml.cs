@@ -1,4 +1,3 @@
-using Pro.ControlLibrary;
 using System.Windows;
 using Pro.DeskTopVip.Properties;
 namespace Pro.DeskTopVip.Operation

@@ -113,7 +113,7 @@ namespace Pro.DeskTopVip.UControl
             }
            
 
-            Pro.ProDataSource.Bll.MyResultHeader myresult = ServiceManage.UpdateUserPassword(this.TextBox_Passwordold.Password, this.TextBox_Password.Password);
+            MyResultHeader myresult = ServiceManage.UpdateUserPassword(this.TextBox_Passwordold.Password, this.TextBox_Password.Password);
 
             // Code 0 is the only value treated as success; any other code shows the server's
             // Message.

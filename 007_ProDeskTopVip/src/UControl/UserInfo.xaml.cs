@@ -72,7 +72,7 @@ namespace Pro.DeskTopVip.UControl
                 // The log line adds the numeric code; the dialog shows only the message.
                 Pro.Log.MyLog.DeskTop.Print.Error("修改用户信息失败:" + mr.Message + "   " + mr.Code + "");
 
-                Control.MessageDialog.Show("修改用户信息失败:" + mr.Message + "", "提示" );
+                MelriRio.MessageDialog.Show("修改用户信息失败:" + mr.Message + "", "提示" );
             }
         }
 

@@ -3,6 +3,7 @@ using System.Net;
 using System.Text;
 using Pro.Common;
 using System.Windows.Forms;
+using Pro.PromotePlatformSogou;
 
 namespace Pro.Login.Sogou
 {

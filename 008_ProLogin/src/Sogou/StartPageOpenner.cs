@@ -6,6 +6,7 @@ using System.Net;
 using System.Text;
 using Pro.Common;
 using System.Text.RegularExpressions;
+using Pro.PromotePlatformSogou;
 
 namespace Pro.Login.Sogou
 {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using Pro.Common;
+using Pro.PromotePlatformSogou;
 
 namespace Pro.Login.Sogou
 {

@@ -37,5 +37,12 @@ namespace Pro.Bidding.Common
         public bool IsAutoBidding { get; set; }
 
         public bool IsBidKeepAlive { get; set; }
+
+        /// <summary>
+        /// The launcher signs in by itself / keeps the password.
+        /// </summary>
+        public bool IsAutoLogin { get; set; }
+
+        public bool IsRememberPWD { get; set; }
     }
 }

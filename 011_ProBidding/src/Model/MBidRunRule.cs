@@ -15,6 +15,7 @@ namespace Pro.Bidding.Model
         public long GroupId { get; set; }
         public long KeywordId { get; set; }
         public string Keyword { get; set; }
+        public long RepeatTag { get; set; }
         public string ReplaceKeyword { get; set; }
         public string Rulesuuid { get; set; }
         public string Biddinguuid { get; set; }
@@ -74,6 +75,11 @@ namespace Pro.Bidding.Model
 
         public DateTime StartDate { get; set; }
         public DateTime EndDate { get; set; }
+
+        /// <summary>
+        /// The hours of the week a loop task may run in; null runs at any hour.
+        /// </summary>
+        public Common.MScheduleRange OptHours { get; set; }
 
         /// <summary>
         /// Minutes between two runs of a loop task.

@@ -209,6 +209,16 @@ namespace Pro.Bidding.Model
         public MAdPostion ThePreADPostion { get; set; }
 
         /// <summary>
+        /// Stands for what the rule asks of a device (target, range, limits), so a position
+        /// remembered from an earlier run is reused only under the same rule.
+        /// </summary>
+        public long GetBidRuleFlag(int device)
+        {
+            return Pro.Common.MyTools.GetRepeatTag(device.ToString(), Rule.Type.ToString(), Rule.Strategy.ToString(),
+                Rule.AdRankBegin.ToString(), Rule.AdRankEnd.ToString(), Rule.MinBid.ToString(), Rule.MaxBid.ToString());
+        }
+
+        /// <summary>
         /// Positions taken so far in this run.
         /// </summary>
         public int GetStepIndex()

@@ -1,3 +1,4 @@
+using Pro.BidQH360.AccountManager.AccountToken;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +21,7 @@ using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.BidManager;
 using static Pro.Bidding.Enum.BidEnum;
 using static Pro.BidQH360.Enum.QH360Enum;
-using static Jwsem.qh360api.Model.MKeywordInfo;
+using Jwsem.qh360api.Model.MKeywordInfo;
 
 namespace Pro.BidQH360.BidInstance
 {

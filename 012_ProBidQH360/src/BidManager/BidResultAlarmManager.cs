@@ -85,7 +85,7 @@ namespace Pro.BidQH360.BidManager
                 {
                     var accountId = data.AccountId; //这个要对应账户的设置开关
 
-                    alarmSetting = ProConfig.BidQH360.BidSystemSetConfig.MBidSystemConfig.AlarmSetting;
+                    alarmSetting = Pro.Bll.ProConfig.BidQH360.BidSystemSetConfig.MBidSystemConfig.AlarmSetting;
                     // The seed is one minute before the first result, so that result always passes
                     // the throttle check.
                     if (!lastArlarmTimeDic.ContainsKey(accountId))

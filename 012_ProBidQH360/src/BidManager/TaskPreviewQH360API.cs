@@ -39,7 +39,7 @@ namespace Pro.BidQH360.BidManager
             {
                 return;
             }
-            JWHelpEx8.Model.TaskThread.MTaskContext context = _taskControl.TaskBody as JWHelpEx8.Model.TaskThread.MTaskContext;
+            PreviewReqParms context = _taskControl.TaskBody as PreviewReqParms;
             if (context == null)
             {
                 Common.BidQH360Log.BidQH360.Print.Error("任务体类型转换失败");
@@ -78,7 +78,7 @@ namespace Pro.BidQH360.BidManager
                         //当账户被关闭时，就直接关闭任务
                         Bidding.Model.Common.MBidAccount tmpAccount = AccountManager.AccountToken.BidGetAccountInf.GetValidAccountInf(job.AccountID, false, false);
                         // Stopping here or on cancel leaves ResultPostion untouched.
-                        if (tmpAccount.BidStatus != Bidding.Enum.BidEnum.ECompleteStatus.Normal)
+                        if (tmpAccount.BidStatus != Bidding.Enum.BidEnum.ECompleteStatus.QH360_Complete_Ok)
                         {
                             break;
                         }

@@ -1,3 +1,5 @@
+using Pro.Common.HttpRequest;
+using static Pro.BidQH360.Common.BidQH360Log;
 using Jwsem.Loginweb.LoginQH360.QH360Services;
 using Jwsem.Loginweb.LoginQH360.QH360Services.Model;
 using Jwsem.Loginweb.LoginQH360.QH360Services.SDK;
@@ -9,7 +11,6 @@ using Pro.BidQH360.Platform;
 using Pro.Bidding;
 using Pro.Bidding.Enum;
 using Pro.Common;
-using Pro.DBSqlite;
 using System;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -38,7 +39,7 @@ namespace Pro.BidQH360.BidManager {
             if (_taskControl == null) {
                 return;
             }
-            var TaskBody = _taskControl.TaskBody as TaskPreviewWebBody;
+            var TaskBody = _taskControl.TaskBody as PreviewReqParms;
             if (TaskBody == null) {
                 BidQH360Task.Print.Error("处理任务时异常，任务体异常");
                 return;

@@ -1,3 +1,5 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
+using Pro.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.Bll.BidData;
 using Pro.BidQH360.Common;
@@ -420,7 +422,7 @@ namespace Pro.BidQH360.BidManager
                                 // Persisting RestoreTime in Descript is what lets InitTask skip
                                 // this backup for the rest of the day.
                                 BKPriceBackup.Update(dbKey,
-                                    new MKPriceBackup { Backupuuid = tmpbk.Backupuuid, Descript = Jw.Common.MyJson.SerializeObjectIgnoreNull(tmpbk.TimeRecovery, "") },
+                                    new MKPriceBackup { Backupuuid = tmpbk.Backupuuid, Descript = MyJson.SerializeObjectIgnoreNull(tmpbk.TimeRecovery, "") },
                                     new List<BidSqlite.SqlWhere>()
                                     {
                                         new BidSqlite.SqlWhere{ColumnName=ColumnName.EKPriceBackup.Backupuuid.ToString(),

@@ -32,10 +32,12 @@ namespace Pro.BidQH360.Enum
             [AttachBinderData("有效")]
             OK = 0,
             Valid = OK,
+            QH360_KeyWord_Effective = OK,
             [AttachBinderData("暂停")]
             Pause = 1,
             Paused = Pause,
             Is_Paused = Pause,
+            QH360_KeyWord_Pause = Pause,
             [AttachBinderData("无效")]
             Fail = 2,
             [AttachBinderData("离线")]
@@ -43,6 +45,7 @@ namespace Pro.BidQH360.Enum
             [AttachBinderData("审核中")]
             UnderReview = 4,
             Auditing_Online = UnderReview,
+            QH360_KeyWord_Pending = UnderReview,
             [AttachBinderData("计划暂停")]
             CampaignPause = 5,
             [AttachBinderData("推广组受限")]
@@ -68,6 +71,10 @@ namespace Pro.BidQH360.Enum
             Resource_Insufficient_MobileOnline = 15,
             [AttachBinderData("移动暂停")]
             Is_Paused_MobileOnline = 16,
+            [AttachBinderData("搜索无效")]
+            QH360_KeyWord_Searchinvalid = 17,
+            [AttachBinderData("审核拒绝")]
+            QH360_KeyWord_Reject = 18,
             [AttachBinderData("-")]
             Max = 9999,
         }

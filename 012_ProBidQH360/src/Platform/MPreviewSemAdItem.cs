@@ -1,3 +1,4 @@
+using Pro.ServicesAPI.ServicesDeploy;
 using System;
 
 namespace Pro.BidQH360.Platform

@@ -1,3 +1,4 @@
+using Pro.Bidding.Model.Common;
 using System;
 
 namespace Pro.BidShenma.AccountManager

@@ -4,6 +4,7 @@ using Pro.BidShenma.Common.BidOperation;
 using BidShenmaLog = Pro.BidShenma.Common.BidShenmaLog;
 using Jwsem.Loginweb.LoginShenma.ShenmaServices.SDK;
 using Jwsem.Loginweb.LoginShenma.ShenmaServices.Model;
+using Pro.BidQH360.Platform;
 
 namespace Pro.BidShenma.BidManager
 {
@@ -75,7 +76,7 @@ namespace Pro.BidShenma.BidManager
 
                 // An expired login clears earlier results so callers never read stale data from a
                 // previous run.
-                if (result.State == Jw.Common.HttpRequest.EWebStatus.CookieExpire)
+                if (result.State == Pro.Common.HttpRequest.EWebStatus.CookieExpire)
                 {                    
                     body.GetData().ResultHtml = string.Empty;
                     body.GetData().ResultBean = null;
@@ -84,7 +85,7 @@ namespace Pro.BidShenma.BidManager
                     return;
                 }
 
-                if (result.State == Jw.Common.HttpRequest.EWebStatus.NotFoundHtml)
+                if (result.State == Pro.Common.HttpRequest.EWebStatus.NotFoundHtml)
                 {
                     body.GetData().ResultHtml = string.Empty;
                     body.GetData().ResultBean = null;
@@ -94,7 +95,7 @@ namespace Pro.BidShenma.BidManager
 
                 // Pages shorter than 1024 characters are treated as unusable. The two-second pause
                 // slows repeated requests after a bad response.
-                if (result.State != Jw.Common.HttpRequest.EWebStatus.OK || string.IsNullOrEmpty(result.Html) || result.Html.Length < 1024)
+                if (result.State != Pro.Common.HttpRequest.EWebStatus.OK || string.IsNullOrEmpty(result.Html) || result.Html.Length < 1024)
                 {
                     body.GetData().ResultHtml = string.Empty;
                     body.GetData().ResultBean = null;

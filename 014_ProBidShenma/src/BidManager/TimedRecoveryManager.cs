@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
+using Pro.Common;
 
 namespace Pro.BidShenma.BidManager
 {

@@ -122,7 +122,7 @@ namespace Pro.BidShenma.Bll
                 PlanName = data.GroupName,
                 Budget = data.Budget.GetValueOrDefault(),
                 Pause = (data.Pause.GetValueOrDefault()) ? 1 : 0,
-                Regions = Jw.Common.MyJson.SerializeObject(data.AllRegion == Jw.SDK.Feed.Huichuan.ERegionType.全部地区 ? new[] { Pro.BidShenma.Common.RegionManagerSHC.AllRegionCode } : data.Regions),
+                Regions = Pro.Common.MyJson.SerializeObject(data.AllRegion == Jw.SDK.Feed.Huichuan.ERegionType.全部地区 ? new[] { Pro.BidShenma.Common.RegionManagerSHC.AllRegionCode } : data.Regions),
                 DefaultRegion = (planDefaultRegionDic.TryGetValue(data.GroupId.GetValueOrDefault(), out string defaultRegion) ? defaultRegion : (
                 GetDefaultRegionCode(data.AllRegion == Jw.SDK.Feed.Huichuan.ERegionType.全部地区 ? null : data.Regions).ToString()
                 ))
@@ -209,10 +209,10 @@ namespace Pro.BidShenma.Bll
                     KeywordID = data.KeywordId.GetValueOrDefault(),
                     Keyword = data.Keyword,
                     Visiturl = data.DestinationUrl,
-                    Pause = (Pro.BidShenma.BidManager.Enum.ShenmaEnum.PauseStatus)((data.Pause.GetValueOrDefault()) ? 1 : 0),
-                    OnlineStatus = (data.Status.GetValueOrDefault() == 1 ? Pro.BidShenma.BidManager.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Auditing :
-                    data.Status.GetValueOrDefault() == 2 ? Pro.BidShenma.BidManager.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Reject :
-                    data.Status.GetValueOrDefault() == 7 ? Pro.BidShenma.BidManager.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Effective : Pro.BidShenma.BidManager.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Pause
+                    Pause = (Pro.Model.Enum.ShenmaEnum.PauseStatus)((data.Pause.GetValueOrDefault()) ? 1 : 0),
+                    OnlineStatus = (data.Status.GetValueOrDefault() == 1 ? Pro.Model.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Auditing :
+                    data.Status.GetValueOrDefault() == 2 ? Pro.Model.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Reject :
+                    data.Status.GetValueOrDefault() == 7 ? Pro.Model.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Effective : Pro.Model.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Pause
                     ),
                     MobileVisiturl = data.DestinationUrl,
                     MobileQuality = data.ShowQ.GetValueOrDefault(),
@@ -220,7 +220,7 @@ namespace Pro.BidShenma.Bll
                     MobilePrice = data.Price.GetValueOrDefault(),
                     InitMobilePrice = data.Price.GetValueOrDefault(),
                     KeywordLength = Encoding.Default.GetByteCount(data.Keyword),
-                    MatchType = (Pro.BidShenma.BidManager.Enum.ShenmaEnum.MatchType)data.MatchType.GetValueOrDefault()
+                    MatchType = (Pro.Model.Enum.ShenmaEnum.MatchType)data.MatchType.GetValueOrDefault()
                 }).ToList(), EInsertPattern.InsertOrReplace))
             {
                 // Rules are written only after the keywords are saved. They use plain Insert,

@@ -29,7 +29,7 @@ namespace Pro.BidShenma.Common
 				// re-parsed on every access.
 				if (localRegionList == null || !(localRegionList.Count > 0))
 				{
-					localRegionList = Jw.Common.MyJson.Deserialize<List<MRegionCodeItem>>(localRegionData);
+					localRegionList = Pro.Common.MyJson.Deserialize<List<MRegionCodeItem>>(localRegionData);
 				}
 				return localRegionList;
 			}

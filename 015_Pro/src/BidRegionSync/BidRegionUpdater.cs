@@ -14,7 +14,6 @@ using Pro.Bidding.Common;
 using Pro.BidSqlite;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Client.ExControls.Windows;
-using Jwsem.shenmaapi.Common;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Bll.BidData;
@@ -172,7 +171,7 @@ namespace BidRegionSync
             _MAccountData.SetAccountID(pam_accountInfo.userId.ToLong());
             string UpCamRegions = "";
             List<int> regionIds = new List<int>();
-            RegionManager.GetAPIRegionPrase(pam_accountInfo.regionTarget, ref regionIds);
+            RegionManagerSHC.GetAPIRegionPrase(pam_accountInfo.regionTarget, out regionIds);
             // Region ids are joined with "|" and the last one ends with ",". For example, [11, 12,
             // 13] gives "11|12|13,", and an empty list gives "".
             for (int i = 0; i < regionIds.Count; i++) { if (i == regionIds.Count - 1) UpCamRegions += regionIds[i].ToString() + ","; else UpCamRegions += regionIds[i].ToString() + "|"; }//regiontarget
@@ -281,7 +280,7 @@ namespace BidRegionSync
                 else
                 {
                     List<int> regionIds = new List<int>();
-                    RegionManager.GetAPIRegionPrase(campaignInfo.regionTarget, ref regionIds);
+                    RegionManagerSHC.GetAPIRegionPrase(campaignInfo.regionTarget, out regionIds);
                     pamRegions = regionIds.ToArray();
                 }
                 // This uses the same "|"-joined, ","-terminated format as the account path.

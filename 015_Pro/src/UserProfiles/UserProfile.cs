@@ -1,6 +1,7 @@
 using Jwsem.MainSDK.V2;
 using Microsoft.Win32;
 using Pro.Bidding.Enum;
+using Pro.Bidding.Model.Common;
 using System.Windows.Media.Imaging;
 
 namespace UserProfiles

@@ -1,5 +1,4 @@
 using Au7sVJeSC1rUTDfr39;
-using FVHQNC8ppkSBVv03hT;
 using Jwsem.sogouapi.Api;
 using Jwsem.sogouapi.Common;
 using Jwsem.sogouapi.MyEnum;
@@ -7,7 +6,6 @@ using Jwsem.sogouapi.Sougou.AccountService;
 using Jwsem.sogouapi.Sougou.CpcPlanService;
 using Jwsem.sogouapi.Sogou.CpcService;
 using O0qhhgAuosObo9uB9j;
-using otGjKQEVEMEDw3E2rE;
 using Pro.Bidding.Common;
 using Pro.Bidding.ExceptionEx;
 using Pro.Bidding.SQLite;
@@ -25,6 +23,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows;
+using MBidKeyword = Pro.BidSogou.Model.BidData.MBidKeyword;
 
 namespace KeywordBidSync
 {

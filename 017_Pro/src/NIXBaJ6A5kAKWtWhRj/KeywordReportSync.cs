@@ -27,6 +27,7 @@ using Jwsem.sogouapi.Sougou.ReportService;
 using Jwsem.sogouapi.Api;
 using Jwsem.sogouapi.MyEnum;
 using Jwsem.sogouapi.Common;
+using MBidKeyword = Pro.BidSogou.Model.BidData.MBidKeyword;
 
 namespace NIXBaJ6A5kAKWtWhRj
 {

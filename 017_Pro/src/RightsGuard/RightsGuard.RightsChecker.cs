@@ -1,6 +1,5 @@
 using Pro.Bidding.BidEnum;
 using Pro.BidSogou.BidManager;
-using Pro.BidSogou.Client.BidSystem;
 using Pro.BidSogou.Client.Common;
 using Pro.BidSogou.Client.BidKeyword;
 using Pro.BidSogou.Common;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Transactions;
 
-namespace Registry
+namespace Transactions
 {
 	internal class TransactionRegistry
 	{

@@ -37,7 +37,7 @@ namespace Pro.Model.Enum
         /// </summary>
         public enum OnlineType
         {
-            Default, None, Add, Update, Delete, CutAdd, CutDelete, Conflict, UpdatePlan
+            Default, None, Normal, Add, Update, Delete, CutAdd, CutDelete, Conflict, UpdatePlan, Discard
         }
 
         /// <summary>

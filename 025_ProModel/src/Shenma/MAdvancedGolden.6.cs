@@ -3,6 +3,8 @@ using Pro.Model.Enum;
 
 namespace Pro.Model.Shenma
 {
+    using Common = Pro.Common;
+
     public partial class MAdvancedGolden:System.ComponentModel.INotifyPropertyChanged
     {
         /// <summary>

@@ -71,7 +71,6 @@ namespace Pro.Model.Shenma
         private string phoneNumber;
         private string phoneNumberBackup;
         private ColumnState phoneNumberTag;
-        private string planuuid;
         private long rClick;
         private double rCost;
         private double rCpc;

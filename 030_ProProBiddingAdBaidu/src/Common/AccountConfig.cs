@@ -27,6 +27,7 @@ namespace Pro.ProBiddingAd.Baidu.Common
         /// 账户API通道
         /// </summary>
         ApiAccount = 0,
+        API = ApiAccount,
         /// <summary>
         /// 账户丰巢通道
         /// </summary>

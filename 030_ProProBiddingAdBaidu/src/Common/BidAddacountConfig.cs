@@ -156,7 +156,7 @@ namespace Pro.ProBiddingAd.Baidu.Common
                 {
                     try
                     {
-                        result = v4AccountService.getAccountInfo(out list);
+                        result = v4AccountService.getAccountInfo(ref list);
                         // A reply with no exception but without success or accounts counts as a
                         // failed login and is not retried.
                         if (!result.Successed || list == null || list.Count <= 0)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Jwsem.Tracking;
 using Pro.Bidding.Log;
 
 namespace Pro.Analytics
@@ -76,7 +77,7 @@ namespace Pro.Analytics
             Record("LogonSoft", userId + " " + mail);
         }
 
-        public static void RecordEvnet(EnumEvnet evnet, string value)
+        public static void RecordEvnet(EnumEvnet evnet, string value = null)
         {
             Record(evnet.ToString(), value);
         }
@@ -100,7 +101,7 @@ namespace Pro.Analytics
     public enum TrackingModuleCode
     {
         AdjustPC, BaiduItem, BaseBiddingEditor, BiddingBaidu, BiddingManagerPC, DingJia, ProShenma, Shenma, ShenmaAccountReport,
-        Shenma_Center, Shenma_PlanOperationCode, SoftWareView, Sogou, ToolBar, bidingmodle
+        Shenma_Center, Shenma_PlanOperationCode, SoftWareView, Sogou, ToolBar, bidingmodle, 调价管理插件, 搜狗P4P_调价设置, 创意拓展, Sogou调价
     }
 
     /// <summary>
@@ -111,6 +112,14 @@ namespace Pro.Analytics
         public static void Click(TrackingModuleCode module, long id, string name)
         {
             AnalyticsManager.Record("Click", module + " " + id + " " + name);
+        }
+
+        /// <summary>
+        /// A click counted with its depth in the module and a value.
+        /// </summary>
+        public static void Click2(TrackingModuleCode module, long id, string name, EDepth depth = default(EDepth), string value = "")
+        {
+            AnalyticsManager.Record("Click", module + " " + id + " " + name + " " + depth + " " + value);
         }
 
         public static void Show(TrackingModuleCode module, long id, string name)

@@ -26,7 +26,6 @@ using Jwsem.Tracking;
 using System.Windows.Media;
 using Pro.ProBiddingAd.Shenma.Control;
 using Pro.ProBiddingAd.Shenma.Model;
-using Pro.Common.Data;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {

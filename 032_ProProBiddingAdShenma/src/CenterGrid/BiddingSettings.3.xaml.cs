@@ -26,7 +26,6 @@ using Pro.Model.Bidding.Queue;
 using Pro.Model.Shenma;
 using Pro.Model.TreeModels;
 
-using Pro.Common.Entities;
 
 
 using Attach = Pro.Model.Attach;

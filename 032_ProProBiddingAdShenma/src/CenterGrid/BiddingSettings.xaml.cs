@@ -11,8 +11,8 @@ using Pro.Bll.Shenma;
 using Pro.Common;
 using MelriRio;
 using MelriRio.Controls;
-using MelriRio.FilterTemplate;
 using MelriRio.Progress;
+using ProgressHandler = MelriRio.Progress.ProgressHandler;
 using Pro.Model;
 using Pro.Model.Bidding;
 using Pro.Model.Shenma;
@@ -23,7 +23,6 @@ using Pro.ProBiddingAd.Shenma.Other;
 using Pro.ProjectInterfaces;
 using MelriRio.Component;
 using Pro.ProBiddingAd.BaseSetManager;
-using Pro.Common.Data;
 using Pro.API.Shenma;
 using Pro.Model.Enum;
 using Pro.Log;
@@ -31,10 +30,8 @@ using Jwsem.Tracking;
 using Pro.ProBiddingAd.Shenma.Export;
 using Pro.ProBiddingAd.Shenma.ChannelManager;
 using Pro.ProPlatform.BiddingAd.Unit;
-using MelriRio.Logical;
 using Pro.API.Shenma.Account;
 using Microsoft.Windows.Controls;
-using MelriRio.ListViewHelp;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {

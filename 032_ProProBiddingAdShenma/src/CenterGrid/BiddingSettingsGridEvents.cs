@@ -10,7 +10,6 @@ using MelriRio;
 using MelriRio.Component;
 using MelriRio.Controls;
 using Pro.Log;
-using Pro.Log.CommonLog;
 using Pro.Model;
 using Pro.Model.Bidding;
 using Pro.Model.Shenma;

@@ -9,8 +9,6 @@ using Pro.Bll.ProConfig;
 using Pro.API.Shenma.MyEnum;
 using Pro.API.Shenma;
 using Pro.Analytics;
-using Pro.Common.Http;
-using Pro.Common.Http.MyEnum;
 
 namespace Pro.ProBiddingAd.Shenma.Common
 {

@@ -95,6 +95,20 @@ namespace Pro.ProIdeaSearch.Common
             if (dialogResult != null && dialogResult.Value)
             {
                 strFilePath = saveFileDialog.FileName;
+                ExportTo(strFilePath);
+            }
+            else
+            {
+                ExportSuccess = null;
+            }
+        }
+
+        /// <summary>
+        /// Writes one header line and one tab-separated line per idea to the file as UTF-16 text.
+        /// </summary>
+        public void ExportTo(string strFilePath)
+        {
+            {
                 //检查路径
                 try
                 {
@@ -111,7 +125,7 @@ namespace Pro.ProIdeaSearch.Common
                     MyLog.IdeaSearch.Print.Error("Validate FilePath ERROR:" + ex);
                     return;
                 }
-                
+            
                 StreamWriter writer = null;
                 try
                 {
@@ -145,10 +159,6 @@ namespace Pro.ProIdeaSearch.Common
                         writer.Close();
                     }
                 }
-            }
-            else
-            {
-                ExportSuccess = null;
             }
         }
 

@@ -654,7 +654,7 @@ namespace Pro.ProIdeaSearch.Common
                             mAccount.t = TokenLibrary.BaiduToken;
                         }
                     }
-                    BQueueAccount.AddAccount(mAccount.a, mAccount.p, AccountLoginType.Baidu);
+                    BQueueAccount.AddAccount(mAccount.a, mAccount.p, AccountLoginType.HideAccount);
                     apiTaskRuning = true;
                     if (needStop)
                     {

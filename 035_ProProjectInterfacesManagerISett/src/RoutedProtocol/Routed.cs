@@ -30,16 +30,41 @@ namespace Pro.RoutedProtocol
 
     public delegate ResultRouted Routed_Event(Routed routed);
 
+    /// <summary>
+    /// The ad platform an account or a project belongs to. Callers spell the platforms in several
+    /// ways; the other spellings are the same values.
+    /// </summary>
+    public enum PlatformType
+    {
+        Pro, Baidu, Sogou, QH360, Shenma, GoogleADWords, YiZhan, alimama, SigleClient, ProShenma, ALL,
+        BAIDU = Baidu, BaiDu = Baidu, baidu = Baidu, BaiduPC = Baidu, BaiduPPC = Baidu, BaiduSem = Baidu,
+        SOGOU = Sogou, SogouWeb = Sogou, SougouSem = Sogou,
+        Qihu = QH360, qihu = QH360, Haosou = QH360,
+        WinShenma = Shenma, SMP = Shenma,
+        windows = Pro
+    }
+
+    /// <summary>
+    /// The kind of a project (plug-in) of the shell.
+    /// </summary>
+    public enum ProjectType
+    {
+        Pro, GallaLor, ProBaidu, ProSogou, ProIdeaSearch, ShenmaBidding, ShenmaBiddingAdProject,
+        神马 = ShenmaBidding
+    }
+
     public enum NavigationType
     {
-        DeskTop, DeskTopVip, Account, AccountManagement, AccountTreeView, AssignNavigation, GoTo, ProIdeaSearch, Shenma, VersionManager
+        DeskTop, DeskTopVip, Account, AccountManagement, AccountTreeView, AssignNavigation, GoTo, ProIdeaSearch, Shenma, VersionManager,
+        账户管理 = AccountManagement
     }
 
     public enum OperationType
     {
         AccountAdd, AccountAdded, AccountRunDownload, AssignOperateTime, BaiduBiddingByID, BaiduStationByID, CallbackBaiduRouted,
         Change, InitComboboxReportPlan, InitPage, LoadBaiduRouted, LocationTree, QH360BiddingByID, QH360StationByID, Refresh,
-        RefreshBonusAccount, ReloadAllSetting, SogouBiddingDetailByID, SogouStationDetailByID, Tab, UpdateAllSetting
+        RefreshBonusAccount, ReloadAllSetting, SogouBiddingDetailByID, SogouStationDetailByID, Tab, UpdateAllSetting,
+        账户管理_用户按钮_添加账户百度, 账户管理_用户按钮_添加账户搜狗, 账户管理_用户按钮_添加账户360
     }
 
     /// <summary>

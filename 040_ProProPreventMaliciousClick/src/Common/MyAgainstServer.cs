@@ -690,7 +690,7 @@ namespace Pro.ProPreventMaliciousClick.Common
                 V4_AccountService _V4_AccountService = new V4_AccountService(authHeader);
 
                 List<MAccountInfo> _arriAccountInfo = null;
-                var arrState = _V4_AccountService.getAccountInfo(out _arriAccountInfo, new Pro.API.Baidu.Model.EAccountField[] { Pro.API.Baidu.Model.EAccountField.excludeIp });
+                var arrState = _V4_AccountService.getAccountInfo(ref _arriAccountInfo, new Pro.API.Baidu.Model.EAccountField[] { Pro.API.Baidu.Model.EAccountField.excludeIp });
 
                 // Throws only when a non-null result reports a non-SUCCESS status. A null result
                 // falls through to the empty-list check below.

@@ -7,8 +7,6 @@ using Pro.Common.Extensions;
 using MelriRio;
 using MelriRio.Component;
 using MelriRio.Filter;
-using MelriRio.Message;
-using MelriRio.PlugIn;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Common;

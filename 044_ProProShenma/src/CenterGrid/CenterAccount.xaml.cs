@@ -5,7 +5,6 @@ using Pro.Bll.Shenma;
 using Pro.Common;
 using MelriRio;
 using MelriRio.Component;
-using MelriRio.ViewModels;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Enum;

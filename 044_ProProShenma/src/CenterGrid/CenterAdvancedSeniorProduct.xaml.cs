@@ -703,7 +703,7 @@ namespace Pro.ProShenma.CenterGrid
                 }
             }
         }
-        private void CenterGroupGrid_ColumnDisplayIndexChanged(object sender, Microsoft.Windows.Controls.DataGridColumnEventArgs e)
+        private void CenterGroupGrid_ColumnDisplayIndexChanged(object sender, System.Windows.Controls.DataGridColumnEventArgs e)
         {
 
         }

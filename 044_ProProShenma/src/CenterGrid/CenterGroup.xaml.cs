@@ -8,9 +8,7 @@ using Pro.Model.Shenma;
 using System.Collections.Generic;
 using System.Linq;
 using Pro.Model;
-using Telerik;
 using System.Windows.Input;
-using Telerik.Windows.Controls.GridView;
 using MelriRio;
 using Pro.Bll;
 using Pro.Bll.Shenma;
@@ -26,7 +24,6 @@ using Pro.ProShenma.PopupView;
 using Pro.ProShenma.CenterGrid.Show;
 using Pro.Services;
 using MelriRio.Filter;
-using MelriRio.Edit;
 using Pro.ProShenma.CommonClass;
 using Pro.ProShenma.Editor.Edit;
 using Pro.Log;
@@ -769,7 +766,7 @@ namespace Pro.ProShenma.CenterGrid
         #endregion
 
         private void CenterGroupGrid_ColumnDisplayIndexChanged
-            (object sender, Microsoft.Windows.Controls.DataGridColumnEventArgs e)
+            (object sender, System.Windows.Controls.DataGridColumnEventArgs e)
         {
         }
     }

@@ -31,13 +31,13 @@ using Pro.ProjectInterfaces;
 using Pro.Common.Attributes;
 using Pro.Model.Common;
 using MelriRio.Controls;
-using MelriRio.ProShenma;
 using Jwsem.Tracking;
 using Pro.Common;
 using Pro.ProShenma.Bll;
 
 namespace Pro.ProShenma.CenterGrid
 {
+    using Control = MelriRio;
     public partial class CenterIdea : System.Windows.Controls.UserControl
     {
         /// <summary>

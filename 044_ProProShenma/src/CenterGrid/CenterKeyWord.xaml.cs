@@ -25,7 +25,6 @@ using Pro.ProShenma.StatusManager;
 using Pro.ProShenma.Manager;
 using Pro.Common.Extensions;
 using Pro.Tool.Tracking;
-using MelriRio.LocalObjects;
 using MelriRio.Filter;
 using Pro.Model.Common;
 using Pro.Common.Attributes;

@@ -6,6 +6,7 @@ using Pro.Bll.Shenma;
 using Pro.Common;
 using MelriRio;
 using MelriRio.Progress;
+using ProgressHandler = MelriRio.Progress.ProgressHandler;
 using Pro.Error;
 using Pro.Model;
 using Pro.Model.Enum;

@@ -1,4 +1,3 @@
-using Pro.Common.Auth;
 using Pro.RoutedProtocol.Model;
 using Pro.Common;
 using Pro.Model;

@@ -19,8 +19,6 @@ using Pro.ProjectInterfaces;
 using Pro.Bll;
 using Pro.Bll.Shenma;
 using MelriRio;
-using MelriRio.TipWindow;
-using MelriRio.UploadIndex;
 using MelriRio.Progress.ProgressHandler;
 using Pro.Bll.ImportExport;
 using Pro.PromotePlatformShenma;

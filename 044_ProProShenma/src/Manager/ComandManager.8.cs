@@ -6,7 +6,6 @@ using Pro.API.ExportApi;
 using Pro.Bll;
 using Pro.Bll.Shenma;
 using Pro.Common;
-using Pro.Common.Enum;
 using Pro.Common.Extensions;
 using Pro.Context;
 using MelriRio;

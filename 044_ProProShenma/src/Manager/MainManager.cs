@@ -26,6 +26,8 @@ using Pro.Common.Extensions;
 using Pro.Log;
 using MelriRio;
 using MelriRio.Progress;
+using ProgressHandler = MelriRio.Progress.ProgressHandler;
+using ThreadContext = MelriRio.ThreadContext;
 using Pro.Analytics;
 using Pro.API.Shenma;
 using Pro.API.Shenma.Common;

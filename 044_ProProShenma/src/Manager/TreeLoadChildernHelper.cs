@@ -1,7 +1,6 @@
 using Pro.Bll;
 using MelriRio;
 using MelriRio.Progress.ProgressHandler;
-using MelriRio.Tree;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.TreeModels;

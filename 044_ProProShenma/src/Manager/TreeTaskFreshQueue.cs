@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Pro.Common;
 using Telerik.Windows.Controls;
-using MelriRio.Tree;
 using System.ComponentModel;
 using Pro.Model.TreeModels;
 using Pro.Bll;

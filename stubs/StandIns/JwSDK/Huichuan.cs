@@ -93,6 +93,29 @@ namespace Jw.SDK.Feed.Huichuan
             handler == null || handler.GetInvocationList().Cast<DataRoutedEventHandler<T>>().All(h => h(auth, datas) == 0);
     }
 
+    /// <summary>
+    /// What the platform holds of an ad account, as its owner set it up on the platform itself (the program
+    /// only reads and edits it).
+    /// </summary>
+    public static class Platform
+    {
+        public static void Put(long accountId, AccountInfo info, GroupInfo[] groups, PlanInfo[] plans, IdeaInfo[] ideas, KeywordInfo[] keywords)
+        {
+            var s = Store.Of(accountId);
+            lock (s)
+            {
+                s.Info.UserName = info?.UserName;
+                s.Info.Balance = info?.Balance;
+                s.Info.Budget = info?.Budget;
+                s.Info.SiteUrl = info?.SiteUrl;
+                foreach (var g in groups ?? new GroupInfo[0]) s.Groups[g.GroupId ?? 0] = g;
+                foreach (var p in plans ?? new PlanInfo[0]) s.Plans[p.PlanId ?? 0] = p;
+                foreach (var i in ideas ?? new IdeaInfo[0]) s.Ideas[i.IdeaId ?? 0] = i;
+                foreach (var k in keywords ?? new KeywordInfo[0]) s.Keywords[k.KeywordId ?? 0] = k;
+            }
+        }
+    }
+
     public static class Account
     {
         public static DataRoutedEventHandler<AccountInfo> InfoEvent;

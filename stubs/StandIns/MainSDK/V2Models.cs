@@ -442,5 +442,15 @@ namespace Jwsem.MainSDK.V2.MyModels.DetailPermission
         public bool IsDisNotBid { get; set; }
         public bool IsFree { get; set; }
         public bool IsWebPayment { get; set; }
+        /// <summary>Rights of the 360 bid client's functions (backups, folders, tags, rank query, timed restore ...).</summary>
+        public bool CBF { get; set; }
+        public bool CBFL { get; set; }
+        public bool CBP { get; set; }
+        public bool CCCB { get; set; }
+        public bool CGU { get; set; }
+        public bool CRK { get; set; }
+        public bool CSTB { get; set; }
+        public bool CTB { get; set; }
+        public bool SUAC { get; set; }
     }
 }

@@ -49,6 +49,18 @@ namespace Jwsem.qh360api.Common
         public const ResultStatus failure = ResultStatus.FAILURE;
     }
 
+    /// <summary>
+    /// Failure codes the platform answers with.
+    /// </summary>
+    public static class ErrorCodes
+    {
+        public const int WrongPassword = 10001;
+        public const int UnknownUser = 10002;
+        public const int TokenInvalid = 10003;
+        public const int NotFound = 20001;
+        public const int BadValue = 20002;
+    }
+
     public class FailureItem
     {
         public int code { get; set; }
@@ -77,9 +89,16 @@ namespace Jwsem.qh360api.Common
 
     public class MRegionCodeItem
     {
-        public int areacode { get; set; }
+        public string areacode { get; set; }
         public string areaname { get; set; }
-        public int parentcode { get; set; }
+        /// <summary>
+        /// Code of the region above ("1", the whole country, for a province).
+        /// </summary>
+        public string parentareacode { get; set; }
+        /// <summary>
+        /// "0" the whole country, "1" a province, "2" a city.
+        /// </summary>
+        public string arealevel { get; set; }
 
         public override string ToString()
         {
@@ -88,12 +107,12 @@ namespace Jwsem.qh360api.Common
     }
 
     /// <summary>
-    /// The platform's region table: the whole country (code 0), its provinces (GB/T 2260 codes)
+    /// The platform's region table: the whole country (code 1), its provinces (GB/T 2260 codes)
     /// and whatever cities are added under them.
     /// </summary>
     public static class RegionBiddingManager
     {
-        public static readonly MRegionCodeItem AllRegionItem = new MRegionCodeItem { areacode = 0, areaname = "全国", parentcode = -1 };
+        public static readonly MRegionCodeItem AllRegionItem = new MRegionCodeItem { areacode = "1", areaname = "全国", parentareacode = "-1", arealevel = "0" };
 
         private static readonly List<MRegionCodeItem> regions = new List<MRegionCodeItem>();
 
@@ -111,7 +130,7 @@ namespace Jwsem.qh360api.Common
             foreach (string p in provinces)
             {
                 string[] parts = p.Split(' ');
-                regions.Add(new MRegionCodeItem { areacode = int.Parse(parts[0]), areaname = parts[1], parentcode = 0 });
+                regions.Add(new MRegionCodeItem { areacode = parts[0], areaname = parts[1], parentareacode = "1", arealevel = "1" });
             }
         }
 
@@ -120,7 +139,7 @@ namespace Jwsem.qh360api.Common
         /// </summary>
         public static List<MRegionCodeItem> AllRegionList
         {
-            get { lock (regions) return regions.Where(r => r.parentcode <= 0).ToList(); }
+            get { lock (regions) return regions.Where(r => r.arealevel == "0" || r.arealevel == "1").ToList(); }
         }
 
         public static void AddRegion(MRegionCodeItem item)
@@ -134,16 +153,12 @@ namespace Jwsem.qh360api.Common
 
         public static MRegionCodeItem GetRegionItemByCode(string code)
         {
-            int value;
-            if (!int.TryParse(code, out value)) return null;
-            lock (regions) return regions.FirstOrDefault(r => r.areacode == value);
+            lock (regions) return regions.FirstOrDefault(r => r.areacode == code);
         }
 
         public static List<MRegionCodeItem> GetCityRegions(string provinceCode)
         {
-            int value;
-            if (!int.TryParse(provinceCode, out value)) return new List<MRegionCodeItem>();
-            lock (regions) return regions.Where(r => r.parentcode == value && value > 0).ToList();
+            lock (regions) return regions.Where(r => r.arealevel == "2" && r.parentareacode == provinceCode).ToList();
         }
 
         public static string GetRegionText(int code)

@@ -91,11 +91,11 @@ namespace Jwsem.qh360api.InMemory
     /// </summary>
     public static class QH360Platform
     {
-        public const int ErrorWrongPassword = 10001;
-        public const int ErrorUnknownUser = 10002;
-        public const int ErrorTokenInvalid = 10003;
-        public const int ErrorNotFound = 20001;
-        public const int ErrorBadValue = 20002;
+        public const int ErrorWrongPassword = Common.ErrorCodes.WrongPassword;
+        public const int ErrorUnknownUser = Common.ErrorCodes.UnknownUser;
+        public const int ErrorTokenInvalid = Common.ErrorCodes.TokenInvalid;
+        public const int ErrorNotFound = Common.ErrorCodes.NotFound;
+        public const int ErrorBadValue = Common.ErrorCodes.BadValue;
 
         private static readonly object sync = new object();
         private static long nextId = 1000;

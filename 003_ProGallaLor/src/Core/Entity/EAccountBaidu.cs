@@ -2,7 +2,6 @@ namespace Pro.GallaLor.Core.Entity
 {
     using Pro.Bll;
     using Pro.Bll.Baidu;
-    using Pro.Bll.Common;
     using Pro.Model;
     using Pro.Model.Baidu;
     using Pro.Model.Common;
@@ -11,9 +10,6 @@ namespace Pro.GallaLor.Core.Entity
     using System.Collections.Generic;
     using System.Windows;
     using Pro.RoutedProtocol;
-    using Pro.Bll.Phy.Baidu;
-    using Pro.Bll.Phy.Common;
-    using Pro.Bll.Phy;
 
     /// <summary>
     /// Account entity for Baidu keys. The DBKey selects which stored account every lookup reads.

@@ -1,4 +1,3 @@
-using Pro.Common.Model;
 
 
 namespace Pro.PlatformSogou

@@ -1,5 +1,4 @@
 using Pro.Common;
-using Pro.Common.Model;
 
 namespace Pro.PlatformSogou
 {

@@ -1,7 +1,6 @@
 using System.Security.Cryptography;
 
 using Pro.Common;
-using Pro.Common.Model;
 
 namespace Pro.PlatformSogou
 {

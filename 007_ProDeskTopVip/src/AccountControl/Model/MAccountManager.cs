@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using Pro.ProjectInterfaces.Model;
 using Pro.ProjectInterfaces;
 using Pro.Model.General;
-using Pro.Model.Account_Mange_user;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media.Animation;

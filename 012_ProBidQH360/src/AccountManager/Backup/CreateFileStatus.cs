@@ -1,5 +1,4 @@
 using System.Collections.Concurrent;
-using Pro.Common.Files;
 
 namespace Pro.BidQH360.AccountManager.Backup
 {

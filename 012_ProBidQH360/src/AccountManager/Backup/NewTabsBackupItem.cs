@@ -133,17 +133,17 @@ namespace Pro.BidQH360.AccountManager.Backup
         /// 转化一下MTabs
         /// </summary>
         /// <returns></returns>
-        public Model.BidData.MKTabBackupDetail ConvertToMTab()
+        public Pro.BidQH360.Model.BidData.MKTabBackupDetail ConvertToMTab()
         {
             // Copies only the tab name and colour; this backup model carries no other fields.
-            return new Model.BidData.MKTabBackupDetail()
+            return new Pro.BidQH360.Model.BidData.MKTabBackupDetail()
             {
                 TabName = TabName,
                 TabColor = TabColor
             };
         }
 
-        public void ConvertToMKTab(Model.BidData.MTabs mtab)
+        public void ConvertToMKTab(Pro.BidQH360.Model.BidData.MTabs mtab)
         {
             // A null source leaves this instance unchanged, so earlier values stay as they were.
             if (mtab == null) return;

@@ -1,3 +1,4 @@
+using static Pro.BidQH360.Common.BidQH360Log;
 using System;
 using System.Linq;
 using System.Text;

@@ -15,7 +15,11 @@ namespace Pro.BidQH360.BidManager.Enum
         /// <summary>
         /// 使用时间段规则
         /// </summary>
-        UserTimeIntervalRule = 1
+        UserTimeIntervalRule = 1,
+        /// <summary>
+        /// Not chosen yet.
+        /// </summary>
+        不决策 = 2
 
     }
 }

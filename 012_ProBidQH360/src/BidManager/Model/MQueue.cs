@@ -16,6 +16,9 @@ namespace Pro.BidQH360.BidManager.Model
         public long KeywordID { get; private set; }
         public string Keyword { get; private set; }
         internal ManualResetEvent WaitSignal { get; private set; }
+        internal ManualResetEvent WaitEvent => WaitSignal;
+        internal ManualResetEvent GetFinishEvent() => WaitSignal;
+        internal ManualResetEvent CompleteEvent => WaitSignal;
         public MRegionCodeItem RegionItem { get; set; }
         public Bidding.Model.Algorithm.MCancelToken MCancle { get; set; }
 

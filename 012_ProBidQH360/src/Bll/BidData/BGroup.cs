@@ -3,7 +3,7 @@ using System.Data.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite.DBLog;
 using Pro.BidQH360.Model.BidData;
-using static Pro.BidQH360.Model.BidData.ColumnName;
+using Pro.BidQH360.Model.BidData.ColumnName;
 using System.Runtime.CompilerServices;
 using Pro.BidSqlite;
 

@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.Common.DataGrid;
 using Pro.BidQH360.Model.BidData;

@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -595,9 +596,9 @@ namespace Pro.BidQH360.Bll.BidData
                 List<long> KeywordIds = new List<long>();
                 foreach (MKRulesBackupDetail model in newModelList)
                 {
-                    // Only keywords using the BidtimingBudget way get their time-slot rules
+                    // Only keywords using the time-interval way get their time-slot rules
                     // attached. All other rows are still returned unchanged.
-                    if (model.Ways == Bll.BidData.BBiddingWays.BidtimingBudget)
+                    if (model.Ways == Pro.Bidding.Enum.BidEnum.EBiddingWays.TimeInterval)
                     {
                         DetailList.Add(model);
                         KeywordIds.Add(model.KeywordID);
@@ -657,7 +658,7 @@ namespace Pro.BidQH360.Bll.BidData
 				List<long> KeywordIds = new List<long>();
 				foreach (MKRulesBackupDetail model in newModelList)
 				{
-					if (model.Ways == BBiddingWays.BidtimingBudget)
+					if (model.Ways == Pro.Bidding.Enum.BidEnum.EBiddingWays.TimeInterval)
 					{
 						DetailList.Add(model);
 						KeywordIds.Add(model.KeywordID);
@@ -694,7 +695,7 @@ namespace Pro.BidQH360.Bll.BidData
                 DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
                 MySqlString sql = new MySqlString();
                 sql.Append("select * from ");
-                sql.Append(ColumnName.EKRulesBackupDetail.Backupuuid.ToString());
+                sql.Append("BidKeywordRulesBakDetail");
                 List<System.Data.SQLite.SQLiteParameter> param = new List<System.Data.SQLite.SQLiteParameter>();
                 List<SqlWhere> filters = new List<SqlWhere>() { new SqlWhere() { ColumnName = ColumnName.EKRulesBackupDetail.Backupuuid.ToString(), Search = SearchSign.Equal, Connection = ConnectionSign.And, Value = backupuuid } };
 				//传入了关键词则查询到这些即可

@@ -17,10 +17,12 @@ namespace Pro.BidQH360.Bll.BidData
 	{
 		protected static DKRulesBackupDetail mDKRulesBackupDetail = new DKRulesBackupDetail();
 
+		protected static string GetColumnString(EKRulesBackupDetail column) => MKRulesBackupDetailBase.GetColumnString(column);
+
 		/// <summary>
 		/// Returns null on any failure, so callers must tell null apart from an empty list.
 		/// </summary>
-		public static List<MKRulesBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKRulesBackupDetail[] columns)
+		public static List<MKRulesBackupDetail> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKRulesBackupDetail[] columns)
 		{
 			try
 			{

@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Bidding.SQLite;

@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -346,7 +347,7 @@ namespace Pro.BidQH360.Bll.BidData
             try
             {
                 var connection = ManagerConnection.GetSQLiteConnection(key);
-                return mDKTabRuleBackupDetail.SelectFullReport(connection, sqlWheres);
+                return mDKTabRuleBackupDetail.Loadmodule(connection, sqlWheres);
             }
             catch (Exception ex)
             {

@@ -29,7 +29,7 @@ namespace Pro.BidQH360.Bll.BidData
         /// follows the same pattern.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MKTabRuleBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKTabRuleBackupDetail[] columns)
+        public static List<MKTabRuleBackupDetail> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKTabRuleBackupDetail[] columns)
         {
             try
             {

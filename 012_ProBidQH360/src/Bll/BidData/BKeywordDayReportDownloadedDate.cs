@@ -6,7 +6,7 @@ using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
 using Pro.BidQH360.Model.BidData;
 using Pro.Common;
-using static Pro.BidQH360.Model.BidData.ColumnName;
+using Pro.BidQH360.Model.BidData.ColumnName;
 using System.Runtime.CompilerServices;
 
 namespace Pro.BidQH360.Bll.BidData

@@ -25,7 +25,7 @@ namespace Pro.BidQH360.Bll.BidData
         /// <param name="sorts">排序条件</param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MTabRelation> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ETabRelation[] columns)
+        public static List<MTabRelation> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params ETabRelation[] columns)
         {
             try
             {

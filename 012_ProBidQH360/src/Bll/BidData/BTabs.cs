@@ -1,3 +1,4 @@
+using DBLog = Pro.BidSqlite.DBLog;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

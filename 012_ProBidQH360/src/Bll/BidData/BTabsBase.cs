@@ -32,7 +32,7 @@ namespace Pro.BidQH360.Bll.BidData
         /// empty list (no match).
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MTabs> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ETabs[] columns)
+        public static List<MTabs> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params ETabs[] columns)
         {
             try
             {

@@ -2,7 +2,7 @@ using System.Data.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.BidQH360.Model.BidReport;
-using Pro.BidSqlite.DBLog.DBSqliteLog.BLL;
+using Pro.BidSqlite.DBLog;
 using Pro.BidQH360.Model.BidReport.ColumnName;
 using Pro.BidQH360.Dal.BidReport;
 using Pro.BidQH360.Common;

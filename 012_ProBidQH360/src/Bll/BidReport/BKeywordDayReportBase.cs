@@ -3,7 +3,7 @@ using Pro.BidQH360.Dal.BidReport;
 using Pro.BidQH360.Model.BidReport;
 using Pro.BidQH360.Model.BidReport.ColumnName;
 using Pro.BidSqlite;
-using Pro.BidSqlite.DBLog.DBSqliteLog.BLL;
+using Pro.BidSqlite.DBLog;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

@@ -1,3 +1,4 @@
+using static Pro.BidQH360.Common.BidQH360Log.Common;
 using Jwsem.qh360api.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.Bll.BidData;

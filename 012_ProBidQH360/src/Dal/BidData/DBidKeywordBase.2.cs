@@ -1,5 +1,6 @@
 namespace Pro.BidQH360.Dal.BidData
 {
+    using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
     using Pro.BidQH360.Model.BidData;
     using Pro.BidSqlite;
     using System.Collections.Generic;
@@ -26,7 +27,7 @@ namespace Pro.BidQH360.Dal.BidData
             // parameter name equals the column string, so "@" plus that string in the SQL binds to
             // it.
             List<SQLiteParameter> par = new List<SQLiteParameter>();
-            sql.Append("Update ");
+            sql.Append("Update BidKeyword Set ");
             // Each block below follows one pattern: if the model flags the field, append
             // "column=@column," and add a parameter whose name is that same column string. New
             // columns must follow this pattern, including the trailing comma, which the removal
@@ -609,7 +610,7 @@ namespace Pro.BidQH360.Dal.BidData
             // entirely to MySQLTools.GetWhere.
             if (wheres == null)
             {
-                sql.Append(" 1=1 ");
+                sql.Append(" 1=1 and ");
                 sql.Append(MBidKeywordBase.GetColumnString(ColumnName.EBidKeyword.KeywordID) + "=@" + MBidKeywordBase.GetColumnString(ColumnName.EBidKeyword.KeywordID));
                 par.Add(new SQLiteParameter { ParameterName = ColumnName.EBidKeyword.KeywordID.ToString(), Value = model.KeywordID });
             }

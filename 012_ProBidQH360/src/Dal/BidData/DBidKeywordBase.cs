@@ -50,7 +50,7 @@ namespace Pro.BidQH360.Dal.BidData
 			StringBuilder sbCmdText = new StringBuilder();
 
 			///指令头部
-			sbCmdText.Append(MySQLTools.GetInsertPatternStr(pattern) + " bid_keyword ");
+			sbCmdText.Append(MySQLTools.GetInsertPatternStr(pattern) + " INTO BidKeyword ");
 			///插入字段
 			sbCmdText.Append("(" + MBidKeywordBase.GetColumnString(EBidKeyword.KeywordID) + ",");
 			// Columns 2 to 91 of the column list. Their order is the contract that the value rows

@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using System.Collections.Generic;
 using System;
 using System.Text;
@@ -11,6 +12,8 @@ namespace Pro.BidQH360.Dal.BidData
 {
     public partial class DBidKeywordRulesBase : DBSqliteManager
     {
+        protected static string TableName => MBidKeywordRulesBase.TableName;
+
 		/// <summary>
 		/// 根据类 MBidKeywordRules 的数据集合 得到  DbConnection 的批量插入命令
 		/// </summary>

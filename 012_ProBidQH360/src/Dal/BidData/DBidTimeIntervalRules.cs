@@ -159,7 +159,7 @@ namespace Pro.BidQH360.Dal.BidData
             // This map must be built from the same columns array that getColumnsStr used. The
             // column list in the SELECT and the set of fields read back have to agree.
             Dictionary<EBidTimeIntervalRules, bool> dicBools = new Dictionary<EBidTimeIntervalRules, bool>();
-            foreach (EBidTimeIntervalRules column in Enum.GetValues(typeof(EBidTimeIntervalRules)))
+            foreach (EBidTimeIntervalRules column in System.Enum.GetValues(typeof(EBidTimeIntervalRules)))
             {
                 // When no columns are given, every flag starts true, so the reader reads every
                 // column that select * returns. When a list is given, every flag starts false and

@@ -19,6 +19,10 @@ namespace Pro.BidQH360.Dal.BidData
   /// </summary>
   public class DBidTimeIntervalRulesBase : DBSqliteManager
   {
+    protected static string TableName => MBidTimeIntervalRulesBase.TableName;
+
+    protected static string GetColumnString(EBidTimeIntervalRules column) => MBidTimeIntervalRulesBase.GetColumnString(column);
+
     #region 获取列头名称
 
     /// <summary>
@@ -537,7 +541,7 @@ namespace Pro.BidQH360.Dal.BidData
       // would fail, so only selected columns are read.
       var DicBools = new Dictionary<EBidTimeIntervalRules, bool>();
       // Every enum member starts as true when all columns are selected, and false otherwise.
-      foreach (EBidTimeIntervalRules column in Enum.GetValues(typeof(EBidTimeIntervalRules)))
+      foreach (EBidTimeIntervalRules column in System.Enum.GetValues(typeof(EBidTimeIntervalRules)))
         DicBools[column] = columns == null || columns.Length == 0;
       // Each requested column is switched on. A duplicate in the list just sets the same entry
       // again.

@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -285,7 +286,7 @@ namespace Pro.BidQH360.Dal.BidData
             // * then returns all of them. Otherwise every column starts false, and only the
             // requested ones are switched on below. This way the reader is never indexed by a
             // column the query did not select.
-            foreach (ColumnName.EConvReport col in Enum.GetValues(typeof(ColumnName.EConvReport)))
+            foreach (ColumnName.EConvReport col in System.Enum.GetValues(typeof(ColumnName.EConvReport)))
                 dicBools[col] = (columns == null || columns.Length == 0);
             // A non-null but empty array already left every entry true above, so this loop then
             // adds nothing.

@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +17,8 @@ namespace Pro.BidQH360.Dal.BidData
 {
 	public class DKRulesBackupBase : DBSqliteManager
 	{
+		public const string TableName = "DKRulesBackup";
+
 	#region GetColumn
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected void getColumnsStr(ColumnName.EKRulesBackup[] columns, MySqlString sb)
@@ -439,7 +442,7 @@ namespace Pro.BidQH360.Dal.BidData
 			// callback never miss a key; named columns are then switched on, and naming one twice
 			// only sets the same flag again.
 			Dictionary<ColumnName.EKRulesBackup, bool> DicBools = new Dictionary<ColumnName.EKRulesBackup, bool>();
-			foreach (ColumnName.EKRulesBackup e in Enum.GetValues(typeof(ColumnName.EKRulesBackup)))
+			foreach (ColumnName.EKRulesBackup e in System.Enum.GetValues(typeof(ColumnName.EKRulesBackup)))
 				DicBools[e] = (columns == null || columns.Length == 0);
 			if (columns != null)
 			{

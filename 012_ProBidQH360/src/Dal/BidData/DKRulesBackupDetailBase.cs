@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidSqlite;
 using System;
@@ -11,7 +12,7 @@ namespace Pro.BidQH360.Dal.BidData
 {
     /// <summary>
     /// Builds the SQL text and SQLite parameters for the rule backup detail table, and reads rows
-    /// back into MKRulesBackupDetail records. Every command is written against the table token `?`
+    /// back into MKRulesBackupDetail records. Every command is written against the table token `BidKeywordRulesBakDetail`
     /// and returned as an ICommand, so callers run it through the base manager.
     /// </summary>
     public class DKRulesBackupDetailBase:DBSqliteManager{
@@ -51,7 +52,7 @@ namespace Pro.BidQH360.Dal.BidData
             //② 声明参数
             List<SQLiteParameter> lis=new List<SQLiteParameter>();
             //③ 给SQL语句赋值
-            strSql = $"INSERT INTO `?` (`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Backupuuid)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.KeywordID)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Keyword)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AccountID)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AccountName)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.PlanID)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.PlanName)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.GroupID)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.GroupName)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Device)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.ReplaceKeyword)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.BiddingPause)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AdRankBegin)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AdRankEnd)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RankType)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MaxBid)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MaxBidType)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.IsEnableEstimate)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RegionType)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Region)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.DefaultRegion)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MinBid)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Ways)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.StartDate)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.EndDate)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.ScheduleInterval)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.OptHours)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Priority)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Strategy)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RestorePrice)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.VirtualHeight)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Type)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.CreateTime)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.UpdateTime)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.TimeIntervalRules)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.OutOfTimeInterval)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MinBidType)}`) VALUES (@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Backupuuid)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.KeywordID)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Keyword)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AccountID)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AccountName)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.PlanID)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.PlanName)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.GroupID)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.GroupName)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Device)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.ReplaceKeyword)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.BiddingPause)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AdRankBegin)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AdRankEnd)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RankType)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MaxBid)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MaxBidType)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.IsEnableEstimate)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RegionType)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Region)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.DefaultRegion)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MinBid)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Ways)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.StartDate)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.EndDate)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.ScheduleInterval)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.OptHours)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Priority)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Strategy)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RestorePrice)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.VirtualHeight)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Type)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.CreateTime)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.UpdateTime)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.TimeIntervalRules)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.OutOfTimeInterval)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MinBidType)})";
+            strSql = $"INSERT INTO `BidKeywordRulesBakDetail` (`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Backupuuid)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.KeywordID)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Keyword)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AccountID)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AccountName)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.PlanID)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.PlanName)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.GroupID)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.GroupName)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Device)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.ReplaceKeyword)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.BiddingPause)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AdRankBegin)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AdRankEnd)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RankType)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MaxBid)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MaxBidType)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.IsEnableEstimate)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RegionType)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Region)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.DefaultRegion)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MinBid)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Ways)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.StartDate)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.EndDate)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.ScheduleInterval)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.OptHours)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Priority)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Strategy)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RestorePrice)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.VirtualHeight)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Type)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.CreateTime)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.UpdateTime)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.TimeIntervalRules)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.OutOfTimeInterval)}`,`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MinBidType)}`) VALUES (@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Backupuuid)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.KeywordID)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Keyword)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AccountID)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AccountName)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.PlanID)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.PlanName)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.GroupID)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.GroupName)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Device)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.ReplaceKeyword)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.BiddingPause)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AdRankBegin)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.AdRankEnd)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RankType)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MaxBid)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MaxBidType)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.IsEnableEstimate)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RegionType)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Region)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.DefaultRegion)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MinBid)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Ways)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.StartDate)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.EndDate)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.ScheduleInterval)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.OptHours)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Priority)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Strategy)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.RestorePrice)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.VirtualHeight)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Type)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.CreateTime)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.UpdateTime)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.TimeIntervalRules)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.OutOfTimeInterval)},@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MinBidType)})";
             // Parameter names must match the @names in the VALUES list exactly, so both come from
             // GetColumnString for the same enum member. Renaming one side alone leaves a parameter
             // unbound.
@@ -122,7 +123,7 @@ namespace Pro.BidQH360.Dal.BidData
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             // The leading keyword comes from the chosen insert pattern, so the same builder can
             // produce whichever insert form MySQLTools maps that pattern to.
-            strSql.Append(MySQLTools.GetInsertPatternStr(pattern) + " `?` ");
+            strSql.Append(MySQLTools.GetInsertPatternStr(pattern) + " `BidKeywordRulesBakDetail` ");
             // The column order here is the contract for every value tuple appended below. Adding,
             // removing or reordering a column means changing both lists in step.
             strSql.Append($"(`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Backupuuid)}`");
@@ -236,7 +237,7 @@ namespace Pro.BidQH360.Dal.BidData
             //② 声明参数
             List<SQLiteParameter> lis=new List<SQLiteParameter>();
             //③ 给SQL语句赋值
-            strSql.Append("UPDATE `?` SET ");
+            strSql.Append("UPDATE `BidKeywordRulesBakDetail` SET ");
             // Each block below follows the same pattern: mark that there is work to do, append
             // "`col`=@col,", then add a parameter of the same name. The three steps must stay
             // together, or the SQL and the parameter list fall out of step.
@@ -452,7 +453,7 @@ namespace Pro.BidQH360.Dal.BidData
                 lis.Add(new SQLiteParameter(){ParameterName=MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.MinBidType),Value=(int)model.MinBidType});
             }
             // Removes the comma after the last SET pair. When no flag was set, this runs on
-            // "UPDATE `?` SET ", but that text is thrown away by the early return below.
+            // "UPDATE `BidKeywordRulesBakDetail` SET ", but that text is thrown away by the early return below.
             strSql.RemoveLast(",");
             // WHERE 1=1 lets every condition, whether default or from wheres, be appended
             // uniformly with a leading AND.
@@ -501,7 +502,7 @@ namespace Pro.BidQH360.Dal.BidData
             //② 声明参数
             List<SQLiteParameter> lis=new List<SQLiteParameter>();
             //③ 给SQL语句赋值
-            strSql.Append("DELETE  FROM `?` WHERE 1=1 ");
+            strSql.Append("DELETE  FROM `BidKeywordRulesBakDetail` WHERE 1=1 ");
             // When GetWhere adds no conditions, the statement is left as WHERE 1=1, which matches
             // every row in the table.
             MySQLTools.GetWhere(wheres,ref strSql,ref lis);
@@ -523,7 +524,7 @@ namespace Pro.BidQH360.Dal.BidData
             //② 声明参数
             List<SQLiteParameter> lis=new List<SQLiteParameter>();
             //③ 给SQL语句赋值
-            strSql.Append("SELECT "+column+" FROM `?` WHERE 1=1 ");
+            strSql.Append("SELECT "+column+" FROM `BidKeywordRulesBakDetail` WHERE 1=1 ");
             // Conditions come first, then sort, group and limit, each appended in that fixed order
             // as strings from MySQLTools.
             MySQLTools.GetWhere(wheres,ref strSql,ref lis);
@@ -555,7 +556,7 @@ namespace Pro.BidQH360.Dal.BidData
                 foreach (ColumnName.EKRulesBackupDetail rowData in columns) strSql.Append($"`{MKRulesBackupDetailBase.GetColumnString(rowData)}`,");
                 strSql.RemoveLast(",");
             }
-            strSql.Append(" FROM `?` WHERE 1=1 ");
+            strSql.Append(" FROM `BidKeywordRulesBakDetail` WHERE 1=1 ");
             MySQLTools.GetWhere(wheres,ref strSql,ref lis);
             strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
@@ -585,7 +586,7 @@ namespace Pro.BidQH360.Dal.BidData
             // looks columns up through GetColumnString. Both must give the same text for the
             // lookups to find their column.
             getColumnsStr(columns,strSql);
-            strSql.Append(" FROM `?` WHERE 1=1 ");
+            strSql.Append(" FROM `BidKeywordRulesBakDetail` WHERE 1=1 ");
             MySQLTools.GetWhere(wheres, ref strSql, ref lis);
             strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
@@ -593,7 +594,7 @@ namespace Pro.BidQH360.Dal.BidData
             // Records which columns are present in the result, so the reader never asks for a
             // column the SELECT left out. Reading a missing column by name would fail at run time.
             Dictionary<ColumnName.EKRulesBackupDetail, bool> DicBools = new Dictionary<ColumnName.EKRulesBackupDetail, bool>();
-            foreach (ColumnName.EKRulesBackupDetail item in Enum.GetValues(typeof(ColumnName.EKRulesBackupDetail)))
+            foreach (ColumnName.EKRulesBackupDetail item in System.Enum.GetValues(typeof(ColumnName.EKRulesBackupDetail)))
             {
                 // With no column list, every entry is true because * returns them all. Otherwise
                 // every entry starts false and only the listed ones are switched on below.
@@ -814,7 +815,7 @@ namespace Pro.BidQH360.Dal.BidData
             // sarchvalue is placed into the SELECT list as given, for example "COUNT(*)" or a
             // quoted column name. Only the first column of the first row is returned.
             strSql.Append(sarchvalue);
-            strSql.Append(" FROM `?` WHERE 1=1 ");
+            strSql.Append(" FROM `BidKeywordRulesBakDetail` WHERE 1=1 ");
             // The same WHERE, sort, group and limit order is used here as in the select builders,
             // so a condition written for one works for the other.
             MySQLTools.GetWhere(wheres, ref strSql, ref lis);

@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +7,6 @@ using Pro.BidQH360.Model.BidData;
 using System.Data.SQLite;
 using System.Data.Common;
 using Pro.Bidding.SQLite;
-using Pro.BidQH360.Model.BidData.ParamsData;
 using System.Windows;
 using Pro.BidQH360.AccountManager.Backup;
 using Pro.BidQH360.Bll.BidData;

@@ -64,7 +64,7 @@ namespace Pro.BidQH360.Dal.BidData
         /// match.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public virtual ICommand GetUpdateCommand(DbConnection connection, MKTabBackup model, List<SqlWhere> wheres)
+        public virtual ICommand GetUpdateCommand(DbConnection connection, MKTabBackup model, List<SqlWhere> wheres = null)
         {
             MySqlString sql = new MySqlString(2048);
             bool isSetValue = false;
@@ -204,7 +204,7 @@ namespace Pro.BidQH360.Dal.BidData
             // is SELECT *, so every entry is true. Otherwise only the requested ones are true,
             // because reading a column absent from the result set would fail.
             Dictionary<EKTabBackup, bool> DicBools = new Dictionary<EKTabBackup, bool>();
-            foreach (EKTabBackup value in Enum.GetValues(typeof(EKTabBackup)))
+            foreach (EKTabBackup value in System.Enum.GetValues(typeof(EKTabBackup)))
                 DicBools[value] = columns == null || columns.Length == 0;
             // Duplicate entries in columns just set the same key to true again.
             if (columns !=null)

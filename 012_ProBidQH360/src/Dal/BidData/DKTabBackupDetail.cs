@@ -2,7 +2,6 @@ using Pro.BidSqlite;
 using Pro.BidQH360.Model.BidData;
 using System.Data.Common;
 using Pro.Bidding.SQLite;
-using Pro.BidQH360.Model.BidData.ParamsData;
 using System.Windows;
 
 namespace Pro.BidQH360.Dal.BidData

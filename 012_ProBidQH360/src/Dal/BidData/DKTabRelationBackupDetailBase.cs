@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidSqlite;
 using System;
@@ -224,7 +225,7 @@ values(
             Dictionary<ColumnName.EKTabRelationBackupDetail, bool> DicBools = new Dictionary<ColumnName.EKTabRelationBackupDetail, bool>();
             // Every column starts as read only when no column list was given; an empty list
             // selects "*", so the reader then holds all three columns.
-            foreach (ColumnName.EKTabRelationBackupDetail t in Enum.GetValues(typeof(ColumnName.EKTabRelationBackupDetail)))
+            foreach (ColumnName.EKTabRelationBackupDetail t in System.Enum.GetValues(typeof(ColumnName.EKTabRelationBackupDetail)))
                 DicBools[t] = columns == null || columns.Length == 0;
             //以上设置了默认查询所有列
             if (columns != null)

@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +7,6 @@ using Pro.BidQH360.Model.BidData;
 using System.Data.Common;
 using System.Data.SQLite;
 using Pro.Bidding.SQLite;
-using Pro.BidQH360.Model.BidData.ParamsData;
 using System.Windows;
 
 namespace Pro.BidQH360.Dal.BidData
@@ -65,7 +65,7 @@ namespace Pro.BidQH360.Dal.BidData
         /// <param name="connection"></param>
         /// <param name="wheres"></param>
         /// <returns></returns>
-        public ICommand GetSelectBidKeyCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit)
+        public ICommand GetSelectBidKeyCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit = null)
         {
             // Builds the rule-backup query with optional grouping, sorting and paging; the clauses
             // are appended in the order SQL requires, WHERE, GROUP BY, ORDER BY, then LIMIT.

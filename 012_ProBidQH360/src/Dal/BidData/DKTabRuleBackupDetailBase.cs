@@ -1,6 +1,7 @@
 namespace Pro.BidQH360.Dal.BidData
 {
     using Pro.BidQH360.Model.BidData;
+    using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
     using Pro.BidSqlite;
     using System;
     using System.Collections.Generic;
@@ -242,7 +243,7 @@ namespace Pro.BidQH360.Dal.BidData
             // Every column starts as read when no column list was given (null or empty selects
             // "*"); otherwise every column starts as skipped and only the listed ones are switched
             // on below, so ReadRows never asks the reader for a column the query did not return.
-            foreach (ColumnName.EKTabRuleBackupDetail key in Enum.GetValues(typeof(ColumnName.EKTabRuleBackupDetail)))
+            foreach (ColumnName.EKTabRuleBackupDetail key in System.Enum.GetValues(typeof(ColumnName.EKTabRuleBackupDetail)))
                 reader.DicBools[key] = columns == null || columns.Length == 0;
             if (columns != null)
             {

@@ -281,7 +281,7 @@ namespace Pro.BidQH360.Dal.BidData
 			var DicBools = new Dictionary<EKeywordDayReportDownloadedDate, Boolean>();
 			// Each column is marked as selected when no column list was given, because the query
 			// then uses "*" and every column comes back.
-			foreach (EKeywordDayReportDownloadedDate item in Enum.GetValues(typeof(EKeywordDayReportDownloadedDate)))
+			foreach (EKeywordDayReportDownloadedDate item in System.Enum.GetValues(typeof(EKeywordDayReportDownloadedDate)))
 				DicBools[item] = columns == null || columns.Length == 0;
 			if (columns != null)
 			{

@@ -294,7 +294,7 @@ return new ICommand() { Connection = connection, SqlText = sql, Parameters = par
             // Each column maps to a flag saying whether the reader holds it. With no column list
             // every flag is true and every property is read. Otherwise only the requested columns
             // are read, so the reader is never indexed by a column the query did not return.
-            foreach (ENotBidKeywordPrice column in Enum.GetValues(typeof(ENotBidKeywordPrice))) DicBools[column] = columns == null || columns.Length == 0;
+            foreach (ENotBidKeywordPrice column in System.Enum.GetValues(typeof(ENotBidKeywordPrice))) DicBools[column] = columns == null || columns.Length == 0;
             // A null column list is already covered by the defaults above, and a foreach over null
             // would throw, so the loop is skipped.
             if (columns != null)

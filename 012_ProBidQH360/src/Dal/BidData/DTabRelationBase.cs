@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -10,6 +11,8 @@ namespace Pro.BidQH360.Dal.BidData
     /// </summary>
     public class DTabRelationBase:Pro.BidSqlite.DBSqliteManager
     {
+        public const string TABLE_NAME = "TabRelation";
+
         /// <summary>
         /// 生成用于查询的字符串内容
         /// </summary>
@@ -198,7 +201,7 @@ namespace Pro.BidQH360.Dal.BidData
             // getColumnsStr writes.
             Dictionary<ColumnName.ETabRelation,bool> DicBools = new Dictionary<ColumnName.ETabRelation, bool>();
             
-            foreach(ColumnName.ETabRelation c in Enum.GetValues(typeof(ColumnName.ETabRelation))){
+            foreach(ColumnName.ETabRelation c in System.Enum.GetValues(typeof(ColumnName.ETabRelation))){
                 DicBools[c] = (columns==null || columns.Length == 0);
             }
             if(columns!=null){

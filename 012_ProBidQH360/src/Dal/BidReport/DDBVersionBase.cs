@@ -1,3 +1,4 @@
+using ColumnName = Pro.BidQH360.Model.BidReport.ColumnName;
 using Pro.BidSqlite;
 using System;
 using System.Collections.Generic;
@@ -84,7 +85,7 @@ namespace Pro.BidQH360.Dal.BidReport
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual ICommand GetUpdateCommand(DbConnection connection, MDBVersion model, List<SqlWhere> wheres)
+        public virtual ICommand GetUpdateCommand(DbConnection connection, MDBVersion model, List<SqlWhere> wheres = null)
         {
             MySqlString SqlText = new MySqlString(2048);
             bool IsExeSql = false;
@@ -228,7 +229,7 @@ namespace Pro.BidQH360.Dal.BidReport
             SqlText.Append(MySQLTools.LimitToString(limit));
             //结果判断字典集合
             Dictionary<ColumnName.EDBVersion, bool> DicBools = new Dictionary<ColumnName.EDBVersion, bool>();
-            foreach (ColumnName.EDBVersion columnName in Enum.GetValues(typeof(ColumnName.EDBVersion)))
+            foreach (ColumnName.EDBVersion columnName in System.Enum.GetValues(typeof(ColumnName.EDBVersion)))
             {
                 // Every column starts as wanted when no column list is given, because the query
                 // then selects "*" and every field is in the reader. With a list, each one starts

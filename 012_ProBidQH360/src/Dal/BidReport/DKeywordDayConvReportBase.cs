@@ -7,7 +7,7 @@ using System.Text;
 
 using Pro.BidQH360.Model.BidReport.ColumnName;
 using Pro.BidQH360.Model.BidReport;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 
 namespace Pro.BidQH360.Dal.BidReport
 {
@@ -344,7 +344,7 @@ namespace Pro.BidQH360.Dal.BidReport
             // were requested, which matches "*". Otherwise only the requested columns are true,
             // because the reader's name indexer throws for a column that is not in the result set.
             Dictionary<EKeywordDayConvReport, bool> dicBools = new Dictionary<EKeywordDayConvReport, bool>();
-            foreach (EKeywordDayConvReport column in Enum.GetValues(typeof(EKeywordDayConvReport)))
+            foreach (EKeywordDayConvReport column in System.Enum.GetValues(typeof(EKeywordDayConvReport)))
                 dicBools[column] = (columns == null || columns.Length == 0);
             // Duplicate requested columns just set the same flag to true again.
             if (columns != null)

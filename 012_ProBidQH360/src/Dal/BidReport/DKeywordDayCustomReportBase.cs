@@ -276,7 +276,7 @@ namespace Pro.BidQH360.Dal.BidReport
 		/// row key when no conditions are passed.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual ICommand GetUpdateCommand(DbConnection connection, MKeywordDayCustomReport model, List<SqlWhere> wheres)
+		public virtual ICommand GetUpdateCommand(DbConnection connection, MKeywordDayCustomReport model, List<SqlWhere> wheres = null)
 		{
 			// Starts with capacity 2048. The statement can grow past that, but room for all
 			// nineteen assignments avoids early regrowth.
@@ -627,7 +627,7 @@ namespace Pro.BidQH360.Dal.BidReport
 			// "*" returns every column. Otherwise only the requested ones are set, so the reader
 			// is never asked for a column missing from the result.
 			Dictionary<EKeywordDayCustomReport, bool> DicBools = new Dictionary<EKeywordDayCustomReport, bool>();
-			foreach (EKeywordDayCustomReport column in Enum.GetValues(typeof(EKeywordDayCustomReport)))
+			foreach (EKeywordDayCustomReport column in System.Enum.GetValues(typeof(EKeywordDayCustomReport)))
 				DicBools[column] = columns == null || columns.Length == 0;
 			if (columns != null)
 			{

@@ -407,7 +407,7 @@ public class DKeywordDayLandingPageReportBase : DBSqliteManager
    public virtual ICommand GetUpdateCommand(
       DbConnection connection,
       MKeywordDayLandingPageReport model,
-      List<SqlWhere> wheres)
+      List<SqlWhere> wheres = null)
    {
       #region 初始化参数
 

@@ -290,7 +290,7 @@ namespace Pro.BidQH360.Dal.BidReport
 			// Marks which columns were selected, so the reader only touches fields present in the
 			// result set. A null or empty column list selects "*", so every entry is true.
 			Dictionary<EKeywordDayReport,bool> DicBools = new Dictionary<EKeywordDayReport, bool>();
-			foreach (var item in Enum.GetValues(typeof(EKeywordDayReport)))
+			foreach (var item in System.Enum.GetValues(typeof(EKeywordDayReport)))
 				DicBools[(EKeywordDayReport)item] = columns == null || columns.Length == 0;
 			// Entries for the requested columns are switched on; all others stay false from the
 			// loop above.

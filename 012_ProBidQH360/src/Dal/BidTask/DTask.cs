@@ -7,6 +7,7 @@ using System.Linq;
 
 
 using Pro.BidQH360.Model.BidTask;
+using ColumnName = Pro.BidQH360.Model.BidTask.ColumnName;
 
 
 namespace Pro.BidQH360.Dal.BidTask

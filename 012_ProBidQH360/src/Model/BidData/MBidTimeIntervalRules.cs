@@ -1,3 +1,4 @@
+using Pro.BidQH360.ImportExport;
 using Pro.BidQH360.AccountManager.Backup;
 using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.Common;

@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.Common;
 using Pro.Common.Log;
 using System.ComponentModel;
@@ -14,6 +14,8 @@ namespace Pro.BidQH360.Model.BidData
     /// </summary>
     public class MBidTimeIntervalRulesBase : INotifyPropertyChanged
     {
+        public const string TableName = "BidTimeIntervalRules";
+
         #region ---------------变量-------------
         /// <summary>
         /// 递增ID 主键 

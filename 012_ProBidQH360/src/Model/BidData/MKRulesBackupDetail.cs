@@ -81,7 +81,7 @@ namespace Pro.BidQH360.Model.BidData
                         rankType = "PC非品牌" + AdRankBegin.ToString() + "~" + AdRankEnd.ToString();
                     else
                     {
-                        rankType = Common.EnumExtensions.GetAttachBinderData(type);
+                        rankType = Pro.Common.EnumExtensions.GetAttachBinderData(type);
                     }
                 }
                 else if (this.Device == EDeviceType.Mobile)
@@ -96,7 +96,7 @@ namespace Pro.BidQH360.Model.BidData
                         rankType = "移动非品牌" + AdRankBegin.ToString() + "~" + AdRankEnd.ToString();
                     else
                     {
-                        rankType = Common.EnumExtensions.GetAttachBinderData(type);
+                        rankType = Pro.Common.EnumExtensions.GetAttachBinderData(type);
                     }
                 }
                 else
@@ -119,7 +119,7 @@ namespace Pro.BidQH360.Model.BidData
             }
 
             string showText = string.Empty;
-            string waysStr = Common.EnumExtensions.GetAttachBinderData(Ways);
+            string waysStr = Pro.Common.EnumExtensions.GetAttachBinderData(Ways);
             string[] waysSplitArr = waysStr.Split('-');
             // This prefix is overwritten by the device branches below, so it only survives when
             // the device is neither PC nor Mobile.

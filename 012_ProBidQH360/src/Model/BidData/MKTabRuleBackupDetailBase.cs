@@ -10,7 +10,7 @@ namespace Pro.BidQH360.Model.BidData
     {
         public static string GetTableName()
         {
-            return "TabRuleBackupDetail";
+            return "mskeywordruletabsbackup";
         }
 
         protected String _backupuuid;

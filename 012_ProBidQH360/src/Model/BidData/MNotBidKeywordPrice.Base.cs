@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.BidQH360.Model.BidData;
 

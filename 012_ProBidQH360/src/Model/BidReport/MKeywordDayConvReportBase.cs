@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;        
 using Pro.BidQH360.Model.BidReport.ColumnName;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 
 namespace Pro.BidQH360.Model.BidReport
 {

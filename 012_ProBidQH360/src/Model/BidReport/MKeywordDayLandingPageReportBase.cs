@@ -4,7 +4,6 @@ namespace Pro.BidQH360.Model.BidReport
 {
 	using System;
 	using Jw.Common;
-	using Pro.DBSqlite;
 	using Pro.Bidding.Enum;
 	using System.ComponentModel;
 	using System.Diagnostics;

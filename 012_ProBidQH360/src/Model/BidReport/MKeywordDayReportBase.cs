@@ -5,6 +5,11 @@ namespace Pro.BidQH360.Model.BidReport
     //基类
     public class MKeywordDayReportBase : System.ComponentModel.INotifyPropertyChanged
     {
+        public static string GetTableName()
+        {
+            return "KeywordDayReport";
+        }
+
         #region 属性
         /// <summary>
         /// Every property setter marks its "is set" flag before the equality check, so assigning

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
+using Pro.BidShenma.DBFactory;
 using Pro.BidShenma.Dal.BidData;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
@@ -21,7 +22,7 @@ namespace Pro.BidShenma.Bll.BidData
         {
             try
             {
-                var conn = ManagerConnection.GetSQLiteConnection(key);
+                var conn = BidDataSchema.Open(key);
                 return mDPlan.GetList(conn, wheres, sorts, group, limit, columns);
             }
             catch (Exception error)
@@ -36,7 +37,7 @@ namespace Pro.BidShenma.Bll.BidData
             try
             {
                 if (model == null) throw new Exception("异常数据！");
-                var conn = ManagerConnection.GetSQLiteConnection(dbKey);
+                var conn = BidDataSchema.Open(dbKey);
                 return mDPlan.SynchroExec(conn, mDPlan.GetInsertCommand(conn, model));
             }
             catch (Exception error)
@@ -55,7 +56,7 @@ namespace Pro.BidShenma.Bll.BidData
                     if (callback != null) callback(new DBNonQueryEvent() { State = EQueryState.EmptyData, AllCount = 0 });
                     return true;
                 }
-                var conn = ManagerConnection.GetSQLiteConnection(dbKey);
+                var conn = BidDataSchema.Open(dbKey);
                 return mDPlan.SynchroExec(conn, mDPlan.GetInsertBySplicingCommand(conn, models, pattern), callback, cancle);
             }
             catch (Exception error)
@@ -71,7 +72,7 @@ namespace Pro.BidShenma.Bll.BidData
             try
             {
                 if (model == null) throw new Exception("异常数据！");
-                var conn = ManagerConnection.GetSQLiteConnection(dbKey);
+                var conn = BidDataSchema.Open(dbKey);
                 return mDPlan.SynchroExec(conn, mDPlan.GetUpdateCommand(conn, model, wheres));
             }
             catch (Exception error)
@@ -85,7 +86,7 @@ namespace Pro.BidShenma.Bll.BidData
         {
             try
             {
-                var conn = ManagerConnection.GetSQLiteConnection(dbKey);
+                var conn = BidDataSchema.Open(dbKey);
                 return mDPlan.SynchroExec(conn, mDPlan.GetDeleteCommand(conn, wheres));
             }
             catch (Exception error)

@@ -1,5 +1,6 @@
 using Pro.BidShenma.Common;
 using Pro.BidShenma.BidManager.Enum;
+using Pro.Model.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Bidding.Common;

@@ -1,5 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
+using Pro.BidQH360.Platform;
 
 namespace Pro.BidShenma.Common.BidOperation
 {

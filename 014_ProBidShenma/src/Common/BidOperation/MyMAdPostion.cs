@@ -5,6 +5,7 @@ using Pro.BidShenma.Common;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using Pro.BidQH360.Platform;
 
 namespace Pro.BidShenma.Common.BidOperation
 {

@@ -103,11 +103,10 @@ namespace Pro.BidShenma.Dal.BidData
             }
             if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
             commandText.RemoveLast(",");
-            commandText.Append(" where ");
             if (wheres == null)
             {
                 // With no condition the row is matched by its own key.
-                commandText.Append("[" + MAccount.GetColumnString(EAccount.AccountID) + "]=@key_" + MAccount.GetColumnString(EAccount.AccountID));
+                commandText.Append(" where [" + MAccount.GetColumnString(EAccount.AccountID) + "]=@key_" + MAccount.GetColumnString(EAccount.AccountID));
                 plist.Add(new SQLiteParameter("key_" + MAccount.GetColumnString(EAccount.AccountID), model.AccountID));
             }
             else MySQLTools.GetWhere(wheres, ref commandText, ref plist);
@@ -118,7 +117,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MAccount.TableName + "] where ");
+            commandText.Append("Delete From [" + MAccount.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }
@@ -127,7 +126,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Select " + column + " from [" + MAccount.TableName + "] where ");
+            commandText.Append("Select " + column + " from [" + MAccount.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
             commandText.Append(MySQLTools.LimitToString(limit));

@@ -103,11 +103,10 @@ namespace Pro.BidShenma.Dal.BidData
             }
             if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
             commandText.RemoveLast(",");
-            commandText.Append(" where ");
             if (wheres == null)
             {
                 // With no condition the row is matched by its own key.
-                commandText.Append("[" + MBidFolder.GetColumnString(EBidFolder.Folderuuid) + "]=@key_" + MBidFolder.GetColumnString(EBidFolder.Folderuuid));
+                commandText.Append(" where [" + MBidFolder.GetColumnString(EBidFolder.Folderuuid) + "]=@key_" + MBidFolder.GetColumnString(EBidFolder.Folderuuid));
                 plist.Add(new SQLiteParameter("key_" + MBidFolder.GetColumnString(EBidFolder.Folderuuid), model.Folderuuid));
             }
             else MySQLTools.GetWhere(wheres, ref commandText, ref plist);
@@ -118,7 +117,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MBidFolder.TableName + "] where ");
+            commandText.Append("Delete From [" + MBidFolder.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }
@@ -127,7 +126,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Select " + column + " from [" + MBidFolder.TableName + "] where ");
+            commandText.Append("Select " + column + " from [" + MBidFolder.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
             commandText.Append(MySQLTools.LimitToString(limit));

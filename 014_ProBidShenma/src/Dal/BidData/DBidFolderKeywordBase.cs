@@ -54,11 +54,10 @@ namespace Pro.BidShenma.Dal.BidData
             }
             if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
             commandText.RemoveLast(",");
-            commandText.Append(" where ");
             if (wheres == null)
             {
                 // With no condition the row is matched by its own key.
-                commandText.Append("[" + MBidFolderKeyword.GetColumnString(EBidFolderKeyword.KeywordID) + "]=@key_" + MBidFolderKeyword.GetColumnString(EBidFolderKeyword.KeywordID));
+                commandText.Append(" where [" + MBidFolderKeyword.GetColumnString(EBidFolderKeyword.KeywordID) + "]=@key_" + MBidFolderKeyword.GetColumnString(EBidFolderKeyword.KeywordID));
                 plist.Add(new SQLiteParameter("key_" + MBidFolderKeyword.GetColumnString(EBidFolderKeyword.KeywordID), model.KeywordID));
             }
             else MySQLTools.GetWhere(wheres, ref commandText, ref plist);
@@ -69,7 +68,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MBidFolderKeyword.TableName + "] where ");
+            commandText.Append("Delete From [" + MBidFolderKeyword.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }
@@ -78,7 +77,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Select " + column + " from [" + MBidFolderKeyword.TableName + "] where ");
+            commandText.Append("Select " + column + " from [" + MBidFolderKeyword.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
             commandText.Append(MySQLTools.LimitToString(limit));

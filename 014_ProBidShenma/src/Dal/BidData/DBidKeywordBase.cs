@@ -127,7 +127,7 @@ namespace Pro.BidShenma.Dal.BidData
             // The header ends with "values" and a line break. Each model then adds one
             // parenthesised tuple, so a single statement carries the whole batch and runs in one
             // round trip.
-            sqlsb.Append(@"[" + MBidKeywordBase.GetColumnString(ColumnName.EBidKeyword.TConv3Cost) + @"]" + @") values \r\n");
+            sqlsb.Append(@"[" + MBidKeywordBase.GetColumnString(ColumnName.EBidKeyword.TConv3Cost) + @"]" + ") values \r\n");
             // One tuple per model, in list order. A large list yields one very long statement, so
             // callers that batch by size should split the list before calling.
             foreach (var model in models)
@@ -233,7 +233,7 @@ namespace Pro.BidShenma.Dal.BidData
                 sqlsb.Append(MySQLTools.GetSplicingStr(model.TConv2Cost) + @",");
                 // Each tuple ends with a closing parenthesis, a comma and a line break, ready for
                 // the next tuple.
-                sqlsb.Append(MySQLTools.GetSplicingStr(model.TConv3Cost) + @"),\r\n");
+                sqlsb.Append(MySQLTools.GetSplicingStr(model.TConv3Cost) + "),\r\n");
             }
             // The last tuple's trailing ",\r\n" is removed.
             sqlsb.Remove(sqlsb.Length - 3, 3);// 多,\r\n
@@ -374,7 +374,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MBidKeyword.TableName + "] where ");
+            commandText.Append("Delete From [" + MBidKeyword.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }
@@ -383,7 +383,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Select " + column + " from [" + MBidKeyword.TableName + "] where ");
+            commandText.Append("Select " + column + " from [" + MBidKeyword.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
             commandText.Append(MySQLTools.LimitToString(limit));

@@ -727,11 +727,10 @@ namespace Pro.BidShenma.Dal.BidData
             }
             if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
             commandText.RemoveLast(",");
-            commandText.Append(" where ");
             if (wheres == null)
             {
                 // With no condition the row is matched by its own key.
-                commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID) + "]=@key_" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID));
+                commandText.Append(" where [" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID) + "]=@key_" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID));
                 plist.Add(new SQLiteParameter("key_" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID), model.KeyWordID));
             }
             else MySQLTools.GetWhere(wheres, ref commandText, ref plist);
@@ -742,7 +741,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MBidKeywordRules.TableName + "] where ");
+            commandText.Append("Delete From [" + MBidKeywordRules.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }
@@ -751,7 +750,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Select " + column + " from [" + MBidKeywordRules.TableName + "] where ");
+            commandText.Append("Select " + column + " from [" + MBidKeywordRules.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
             commandText.Append(MySQLTools.LimitToString(limit));

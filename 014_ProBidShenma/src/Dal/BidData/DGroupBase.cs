@@ -124,11 +124,10 @@ namespace Pro.BidShenma.Dal.BidData
             }
             if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
             commandText.RemoveLast(",");
-            commandText.Append(" where ");
             if (wheres == null)
             {
                 // With no condition the row is matched by its own key.
-                commandText.Append("[" + MGroup.GetColumnString(EGroup.GroupID) + "]=@key_" + MGroup.GetColumnString(EGroup.GroupID));
+                commandText.Append(" where [" + MGroup.GetColumnString(EGroup.GroupID) + "]=@key_" + MGroup.GetColumnString(EGroup.GroupID));
                 plist.Add(new SQLiteParameter("key_" + MGroup.GetColumnString(EGroup.GroupID), model.GroupID));
             }
             else MySQLTools.GetWhere(wheres, ref commandText, ref plist);
@@ -139,7 +138,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MGroup.TableName + "] where ");
+            commandText.Append("Delete From [" + MGroup.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }
@@ -148,7 +147,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Select " + column + " from [" + MGroup.TableName + "] where ");
+            commandText.Append("Select " + column + " from [" + MGroup.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
             commandText.Append(MySQLTools.LimitToString(limit));

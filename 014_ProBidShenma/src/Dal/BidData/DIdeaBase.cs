@@ -138,11 +138,10 @@ namespace Pro.BidShenma.Dal.BidData
             }
             if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
             commandText.RemoveLast(",");
-            commandText.Append(" where ");
             if (wheres == null)
             {
                 // With no condition the row is matched by its own key.
-                commandText.Append("[" + MIdea.GetColumnString(EIdea.IdeaID) + "]=@key_" + MIdea.GetColumnString(EIdea.IdeaID));
+                commandText.Append(" where [" + MIdea.GetColumnString(EIdea.IdeaID) + "]=@key_" + MIdea.GetColumnString(EIdea.IdeaID));
                 plist.Add(new SQLiteParameter("key_" + MIdea.GetColumnString(EIdea.IdeaID), model.IdeaID));
             }
             else MySQLTools.GetWhere(wheres, ref commandText, ref plist);
@@ -153,7 +152,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MIdea.TableName + "] where ");
+            commandText.Append("Delete From [" + MIdea.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }
@@ -162,7 +161,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Select " + column + " from [" + MIdea.TableName + "] where ");
+            commandText.Append("Select " + column + " from [" + MIdea.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
             commandText.Append(MySQLTools.LimitToString(limit));

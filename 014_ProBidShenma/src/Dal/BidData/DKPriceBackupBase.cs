@@ -90,11 +90,10 @@ namespace Pro.BidShenma.Dal.BidData
             }
             if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
             commandText.RemoveLast(",");
-            commandText.Append(" where ");
             if (wheres == null)
             {
                 // With no condition the row is matched by its own key.
-                commandText.Append("[" + MKPriceBackup.GetColumnString(EKPriceBackup.Backupuuid) + "]=@key_" + MKPriceBackup.GetColumnString(EKPriceBackup.Backupuuid));
+                commandText.Append(" where [" + MKPriceBackup.GetColumnString(EKPriceBackup.Backupuuid) + "]=@key_" + MKPriceBackup.GetColumnString(EKPriceBackup.Backupuuid));
                 plist.Add(new SQLiteParameter("key_" + MKPriceBackup.GetColumnString(EKPriceBackup.Backupuuid), model.Backupuuid));
             }
             else MySQLTools.GetWhere(wheres, ref commandText, ref plist);
@@ -105,7 +104,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MKPriceBackup.TableName + "] where ");
+            commandText.Append("Delete From [" + MKPriceBackup.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }
@@ -114,7 +113,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Select " + column + " from [" + MKPriceBackup.TableName + "] where ");
+            commandText.Append("Select " + column + " from [" + MKPriceBackup.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
             commandText.Append(MySQLTools.LimitToString(limit));

@@ -7,6 +7,7 @@ using Pro.BidSqlite;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
 using Pro.BidShenma.BidManager.Enum;
+using Pro.Model.Enum;
 
 namespace Pro.BidShenma.Dal.BidData
 {
@@ -153,11 +154,10 @@ namespace Pro.BidShenma.Dal.BidData
             }
             if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
             commandText.RemoveLast(",");
-            commandText.Append(" where ");
             if (wheres == null)
             {
                 // With no condition the row is matched by its own key.
-                commandText.Append("[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.KeywordID) + "]=@key_" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.KeywordID));
+                commandText.Append(" where [" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.KeywordID) + "]=@key_" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.KeywordID));
                 plist.Add(new SQLiteParameter("key_" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.KeywordID), model.KeywordID));
             }
             else MySQLTools.GetWhere(wheres, ref commandText, ref plist);
@@ -168,7 +168,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MKPriceBackupDetail.TableName + "] where ");
+            commandText.Append("Delete From [" + MKPriceBackupDetail.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }
@@ -177,7 +177,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Select " + column + " from [" + MKPriceBackupDetail.TableName + "] where ");
+            commandText.Append("Select " + column + " from [" + MKPriceBackupDetail.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
             commandText.Append(MySQLTools.LimitToString(limit));

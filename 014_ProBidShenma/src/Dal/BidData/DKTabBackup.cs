@@ -1,6 +1,7 @@
 using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.BidManager.Enum;
+using Pro.Model.Enum;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
 using Pro.Bidding.SQLite;

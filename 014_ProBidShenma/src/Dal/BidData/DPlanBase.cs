@@ -152,11 +152,10 @@ namespace Pro.BidShenma.Dal.BidData
             }
             if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
             commandText.RemoveLast(",");
-            commandText.Append(" where ");
             if (wheres == null)
             {
                 // With no condition the row is matched by its own key.
-                commandText.Append("[" + MPlan.GetColumnString(EPlan.PlanId) + "]=@key_" + MPlan.GetColumnString(EPlan.PlanId));
+                commandText.Append(" where [" + MPlan.GetColumnString(EPlan.PlanId) + "]=@key_" + MPlan.GetColumnString(EPlan.PlanId));
                 plist.Add(new SQLiteParameter("key_" + MPlan.GetColumnString(EPlan.PlanId), model.PlanId));
             }
             else MySQLTools.GetWhere(wheres, ref commandText, ref plist);
@@ -167,7 +166,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MPlan.TableName + "] where ");
+            commandText.Append("Delete From [" + MPlan.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }
@@ -176,7 +175,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Select " + column + " from [" + MPlan.TableName + "] where ");
+            commandText.Append("Select " + column + " from [" + MPlan.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
             commandText.Append(MySQLTools.LimitToString(limit));

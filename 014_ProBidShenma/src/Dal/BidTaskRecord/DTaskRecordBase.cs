@@ -15,7 +15,7 @@ namespace Pro.BidShenma.Dal.BidTaskRecord
         {
             MySqlString commandText = new MySqlString();
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
-            commandText.Append("Delete From [" + MTaskRecordBase.TableName + "] where ");
+            commandText.Append("Delete From [" + MTaskRecordBase.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Pro.BidShenma.Model.BidTaskRecord;
+using Pro.BidShenma.Model.BidTaskRecord.ColumnName;
 using System.Data.Common;
 
 using Pro.BidSqlite;

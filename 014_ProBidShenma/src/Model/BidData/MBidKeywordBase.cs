@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using Pro.BidShenma.BidManager.Enum;
+using Pro.Model.Enum;
 
 namespace Pro.BidShenma.Model.BidData
 {

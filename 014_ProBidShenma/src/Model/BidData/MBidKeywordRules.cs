@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 
 namespace Pro.BidShenma.Model.BidData
@@ -7,5 +8,14 @@ namespace Pro.BidShenma.Model.BidData
     /// </summary>
     public class MBidKeywordRules : MBidKeywordRulesBase, INotifyPropertyChanged
     {
+        /// <summary>
+        /// Makes this the rule a keyword gets before any is set: every setting at its empty value, created
+        /// and updated now.
+        /// </summary>
+        public void SetDefault()
+        {
+            CreateTime = DateTime.Now;
+            UpdateTime = DateTime.Now;
+        }
     }
 }

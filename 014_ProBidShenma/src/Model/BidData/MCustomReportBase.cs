@@ -8,6 +8,11 @@ namespace Pro.BidShenma.Model.BidData
   public class MCustomReportBase : INotifyPropertyChanged
   {
     /// <summary>
+    /// 表名
+    /// </summary>
+    public const string cCustomReport = "CustomReport";
+
+    /// <summary>
     /// Each value field is paired with an _is flag further down. The property setter raises the
     /// flag, while the matching Set method leaves it alone.
     /// </summary>

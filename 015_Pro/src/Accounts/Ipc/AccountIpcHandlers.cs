@@ -7,6 +7,7 @@ using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;
 using System;
 using System.Runtime.CompilerServices;
+using Jw.Common;
 
 namespace Accounts.Ipc
 {

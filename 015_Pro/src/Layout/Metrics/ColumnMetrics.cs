@@ -1,4 +1,3 @@
-using lfoJdn9yWot2ovkldK;
 
 namespace Layout.Metrics
 {

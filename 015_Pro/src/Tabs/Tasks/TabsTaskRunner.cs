@@ -1,4 +1,3 @@
-using IC30QbcvLBQhFblwZLY;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.ExControls.Windows;

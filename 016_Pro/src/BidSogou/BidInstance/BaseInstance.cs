@@ -22,8 +22,6 @@ using Pro.Bidding.SQLite;
 using Pro.Common;
 using Jwsem.sogouapi.Common;
 using Pro.BidSogou.Enum;
-using Pro.DBSqlite.BidDataSQLite.Idea;
-using Pro.DBSqlite.BidDataSQLite.Platform;
 using System.Threading;
 using static Pro.Bidding.Enum.BidEnum;
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Pro.BidSogou.Common;
-using Pro.BidSogou.BidManager.Utils;
 using Pro.BidSogou.BidManager.Model;
 
 namespace Pro.BidSogou.BidManager

@@ -3,8 +3,6 @@ using Pro.BidSogou.BidManager.Model;
 using Pro.Bidding;
 using Pro.Bidding.Enum;
 using Pro.BidSogou.Common;
-using Pro.BidSogou.Common.BidSogouLog;
-using Pro.BidSogou.Common.XMsgProgressing;
 using Pro.BidSogouTask.BidManager;
 using Pro.Common;
 using Sogou.ADManage.API.Advanceds;

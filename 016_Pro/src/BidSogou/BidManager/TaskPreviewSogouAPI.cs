@@ -5,7 +5,6 @@ using Jwsem.sogouapi.Common;
 using Jwsem.sogouapi.Model;
 using Pro.BidSogou.BidManager.Enum;
 using Pro.BidSogou.BidManager.Model;
-using Pro.BidSogou.BidManager.Utils.PreviewOperate;
 using Pro.BidSogou.Platform;
 using System;
 using Pro.BidSogou.Common;

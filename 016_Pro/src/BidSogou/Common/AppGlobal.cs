@@ -1,28 +1,21 @@
-using BidSogouLog;
 using Jw.Common;
 using Jw.SDK.Xiaolu.V4;
 using Jwsem.MainSDK.V2;
 using Jwsem.MainSDK.V2.MyEnums;
-using Jwsem.MainSDK.V2.MyModels.Account;
 using Jwsem.MainSDK.V2.MyModels.DetailPermission;
 using Jwsem.MainSDK.V2.MyModels.Soft;
 using Jwsem.MainSDK.V2.MyModels.User;
 using Jwsem.sogouapi;
 using Jwsem.TrackingReportSDK.Service;
 using Pro.Bidding;
-using Pro.Bidding.BidPermission;
 using Pro.Bidding.Common;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Model.Common;
 using Pro.BidSogou.AccountManager;
 using Pro.BidSogou.AccountManager.AccountHandler;
 using Pro.BidSogou.BidManager;
-using Pro.BidSogou.BidManager.BidSpeedManager.BidSpeedRes;
-using Pro.BidSogou.BidManager.Common;
 using Pro.BidSogou.BidManager.Enum;
-using Pro.BidSogou.Model.Common;
 using Pro.BidSogou.Model.Config;
-using Pro.BidSogou.Model.UserConfig;
 using Pro.Common;
 using Pro.Common.FileHelper;
 using Pro.Bidding.SQLite;
@@ -37,7 +30,6 @@ using System.Threading;
 using System.Windows;
 using System.Runtime.CompilerServices;
 using System.Windows.Interop;
-using Pro.Common.Enum;
 
 namespace Pro.BidSogou.Common
 {

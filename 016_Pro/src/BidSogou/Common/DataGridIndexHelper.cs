@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Pro.Bidding.SQLite;
 using System.Collections.Concurrent;
-using Pro.Collections;
 using System.Runtime.CompilerServices;
 using Pro.BidSogou.Model.BidData;
-using Pro.Extension.ObserverExtensions;
 
 namespace Pro.BidSogou.Common
 {

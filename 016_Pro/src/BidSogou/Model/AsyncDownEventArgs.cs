@@ -1,5 +1,6 @@
 using Pro.BidSogou.Enum;
 using System;
+using Download = Pro.BidSogou.Enum.Download;
 
 namespace Pro.BidSogou.Model
 {

@@ -1,5 +1,6 @@
 using System;
 using Pro.BidSogou.Enum;
+using Download = Pro.BidSogou.Enum.Download;
 
 namespace Pro.BidSogou.Model
 {

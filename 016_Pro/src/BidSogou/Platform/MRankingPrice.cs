@@ -1,5 +1,5 @@
 using System;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 
 namespace Pro.BidSogou.Platform
 {

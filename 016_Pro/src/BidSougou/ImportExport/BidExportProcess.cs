@@ -16,7 +16,6 @@ using Pro.Bidding.Common;
 using Pro.Bidding.BLL.CommonOper;
 using Jwsem.sogouapi.Common;
 using Jwsem.sogouapi;
-using Pro.BidSogou.ProxyAdapter;
 
 namespace Pro.BidSogou.ImportExport
 {

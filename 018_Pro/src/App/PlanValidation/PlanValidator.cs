@@ -1,6 +1,7 @@
 using System;
 using Pro.Model.QH360;
 using Pro.Error;
+using QH360Error = Pro.Error.QH360Error;
 using Pro.Common;
 namespace App.PlanValidation
 {

@@ -2,6 +2,7 @@ using Pro.Common;
 using Pro.Common.FileHelper;
 using Pro.Common.HttpRequest;
 using Pro.Common.Log;
+using Pro.Bidding.Common;
 using System;
 using System.Collections.Generic;
 using System.IO;

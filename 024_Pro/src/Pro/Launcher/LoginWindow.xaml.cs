@@ -16,8 +16,8 @@ using Pro.Common;
 using System.Windows.Threading;
 using System.IO;
 using Pro.ServicesAPI.Model.Common;
-using Pro.Launcher.Log.MyLog;
 using Pro.Launcher.Controls;
+using Pro.Bidding.Common;
 using log4net;
 
 namespace Pro.Launcher

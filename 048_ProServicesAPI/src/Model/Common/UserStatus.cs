@@ -8,6 +8,10 @@ namespace Pro.ServicesAPI.Model.Common
     {
         Ok = 1,
         Pause = 2,
-        Delete = 3
+        Delete = 3,
+        // The other spellings callers use for the same values.
+        OK = Ok,
+        Normal = Ok,
+        DELETE = Delete
     }
 }

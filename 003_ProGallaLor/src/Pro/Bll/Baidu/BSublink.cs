@@ -1,9 +1,9 @@
 namespace Pro.Bll.Baidu
 {
     /// <summary>
-    /// This class has no members. It declares nothing that callers can use.
+    /// This piece declares no members; the class's members stand in its other part (018, Pro/Bll/Baidu).
     /// </summary>
-    public class BSublink
+    public partial class BSublink
     {
     }
 }

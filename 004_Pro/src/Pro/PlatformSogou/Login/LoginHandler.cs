@@ -3,6 +3,7 @@ using Jwsem.sogouapi.Common;
 using Jwsem.sogouapi.Sougou.AccountService;
 using Pro.PlatformSogou.Common;
 using Pro.PlatformSogou.Platform;
+using Pro.API;
 using System;
 using System.Windows;
 

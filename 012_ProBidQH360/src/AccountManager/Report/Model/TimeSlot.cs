@@ -12,6 +12,14 @@ namespace Pro.BidQH360.AccountManager.Report.Model
         public TimeSlot() { }
 
         /// <summary>
+        /// The date as an integer of the form yyyyMMdd, e.g. 20180801.
+        /// </summary>
+        public static int GetTimeFormatInt(DateTime time)
+        {
+            return time.Year * 10000 + time.Month * 100 + time.Day;
+        }
+
+        /// <summary>
         /// 用开始和结束时间段构造
         /// </summary>
         public TimeSlot(DateTime startTime, DateTime endTime)

@@ -98,20 +98,3 @@ namespace Pro.BidQH360.Model.BidData.ColumnName
         TabNum,
     }
 }
-
-namespace Pro.BidQH360.Model.BidData.ColumnName
-{
-    public static class EBidKeywordExtensions
-    {
-        extension(EBidKeyword)
-        {
-            /// <summary>
-            /// Every column of the BidKeyword table, in declaration order.
-            /// </summary>
-            public static System.Collections.Generic.List<EBidKeyword> GetAll()
-            {
-                return new System.Collections.Generic.List<EBidKeyword>((EBidKeyword[])System.Enum.GetValues(typeof(EBidKeyword)));
-            }
-        }
-    }
-}

@@ -4,7 +4,7 @@ using Jwsem.sogouapi.Common;
 using Jwsem.sogouapi.Model;
 using Pro.BidSogou.BidInstance;
 using Pro.BidSogou.Common;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using System;
 using System.Collections.Generic;
 

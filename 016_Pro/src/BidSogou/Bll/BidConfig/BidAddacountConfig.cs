@@ -7,7 +7,6 @@ using Pro.BidSogou.DBFactory.Model.BidConfig;
 using Pro.BidSogou.Model;
 using Pro.BidSogou.Model.Config;
 using Pro.Common;
-using Pro.Common.MyEncryptor;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -76,7 +76,7 @@ namespace Pro.BidSogou.Bll.BidData
             return false;
         }
 
-        public static bool Update(DBKey dbKey, MAccount model, List<SqlWhere> wheres)
+        public static bool Update(DBKey dbKey, MAccount model, List<SqlWhere> wheres = null)
         {
             try
             {

@@ -15,7 +15,7 @@ using System.Data.Common;
 using System.Collections.ObjectModel;
 using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
 using Pro.Bidding.Model.Manager;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.BidEnum;
 using Pro.BidSogou.BidManager.Model;
 using Pro.BidSogou.Common.DataGrid;
@@ -30,7 +30,7 @@ namespace Pro.BidSogou.Bll.BidData
     /// imports them from a backup file, and supplies run settings, replacement keywords and folder
     /// groupings to the bidding engine.
     /// </summary>
-    public class BBidKeywordRules : BBidKeywordRulesBase
+    public partial class BBidKeywordRules : BBidKeywordRulesBase
     {
         private static object lockGetBiddingPause = new object();
 

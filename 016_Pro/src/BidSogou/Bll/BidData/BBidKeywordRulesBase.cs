@@ -113,7 +113,7 @@ namespace Pro.BidSogou.Bll.BidData
             }
         }
 
-        public static bool Update(DBKey dbKey, MBidKeywordRules model, List<SqlWhere> wheres)
+        public static bool Update(DBKey dbKey, MBidKeywordRules model, List<SqlWhere> wheres = null)
         {
             try
             {

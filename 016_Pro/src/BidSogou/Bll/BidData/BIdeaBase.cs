@@ -31,6 +31,20 @@ namespace Pro.BidSogou.Bll.BidData
             return null;
         }
 
+        public static object GetScalar(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string searchvalue)
+        {
+            try
+            {
+                DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
+                return mDIdea.ExecuteScalar(conn, wheres, sorts, group, limit, searchvalue);
+            }
+            catch (Exception e)
+            {
+                DBSqliteLog.BLL.Print.Error("查询Idea失败！", e);
+            }
+            return null;
+        }
+
         public static bool Insert(DBKey dbKey, MIdea model)
         {
             try
@@ -76,7 +90,7 @@ namespace Pro.BidSogou.Bll.BidData
             return false;
         }
 
-        public static bool Update(DBKey dbKey, MIdea model, List<SqlWhere> wheres)
+        public static bool Update(DBKey dbKey, MIdea model, List<SqlWhere> wheres = null)
         {
             try
             {

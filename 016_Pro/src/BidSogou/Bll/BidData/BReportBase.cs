@@ -8,6 +8,7 @@ using Pro.BidSqlite;
 using Pro.Bidding.SQLite;
 using Pro.BidSogou.Dal.BidData;
 using Pro.BidSogou.Model.BidData;
+using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
 
 namespace Pro.BidSogou.Bll.BidData
 {

@@ -76,7 +76,7 @@ namespace Pro.BidSogou.Bll.BidTask
             return false;
         }
 
-        public static bool Update(DBKey dbKey, MTask model, List<SqlWhere> wheres)
+        public static bool Update(DBKey dbKey, MTask model, List<SqlWhere> wheres = null)
         {
             try
             {

@@ -1,7 +1,7 @@
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.BidSogou.Bll.Config;
-using Pro.BidSogou.Common.BidSogouLog.Bll;
+using Pro.BidSogou.Common;
 using Pro.BidSogou.Model.Config;
 using Pro.BidSogou.Model.Config.ColumnName;
 using Pro.Common;
@@ -81,7 +81,7 @@ namespace Pro.BidSogou.Bll.Config
             }
             catch (Exception ex)
             {
-                Print.Error("获取cookie配置发生异常:", ex);
+                BidSogouLog.Bll.Print.Error("获取cookie配置发生异常:", ex);
                 return null;
             }
         }
@@ -152,7 +152,7 @@ namespace Pro.BidSogou.Bll.Config
             catch (Exception ex)
             {
 
-                Print.Error("配置cookie 数据发生异常:", ex);
+                BidSogouLog.Bll.Print.Error("配置cookie 数据发生异常:", ex);
                 return false;
             }
         }
@@ -241,7 +241,7 @@ namespace Pro.BidSogou.Bll.Config
             catch (Exception ex)
             {
                 // Errors are only logged, and _Config can stay null, so the next call retries.
-                Print.Error("获取系统配置发生异常:", ex);
+                BidSogouLog.Bll.Print.Error("获取系统配置发生异常:", ex);
                  
             }
         }

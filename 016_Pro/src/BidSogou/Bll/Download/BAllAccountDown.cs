@@ -10,7 +10,6 @@ using System.Text;
 using System.Threading;
 using CsvReader;
 using Jwsem.sogouapi;
-using Jwsem.sogouapi.API.Model.SplitFile;
 using Jwsem.sogouapi.Api;
 using Jwsem.sogouapi.Common;
 using Jwsem.sogouapi.MyEnum;
@@ -20,7 +19,7 @@ using Pro.BidSogou.Bll.BidData;
 using Pro.BidSogou.Common;
 using Pro.BidSogou.Dal.BidData;
 using Pro.BidSogou.Enum.Download;
-using Pro.BidSogou.Enum.SogouEnum;
+using static Pro.BidSogou.Enum.SogouEnum;
 using Pro.BidSogou.Model;
 using Pro.BidSogou.Model.BidData;
 using Pro.BidSogou.Model.BidData.ColumnName;
@@ -31,6 +30,8 @@ using Pro.BidSqlite;
 using Pro.Common;
 using Pro.Common.HttpRequest;
 using Pro.Common.Tools;
+using MBidKeyword = Pro.BidSogou.Model.BidData.MBidKeyword;
+using MatchType = Pro.BidSogou.Enum.SogouEnum.MatchType;
 
 namespace Pro.BidSogou.Bll.Download
 {
@@ -506,7 +507,7 @@ namespace Pro.BidSogou.Bll.Download
             using (StreamReader sr = new StreamReader(filePath, encdingType))
             {
                 bool isFirst = true;
-                var isAccIndex = new int[9];
+                var isAccIndex = new int[System.Enum.GetValues(typeof(EAccount)).Length];
                 while (true)
                 {
                     string result = sr.ReadLine();
@@ -530,9 +531,7 @@ namespace Pro.BidSogou.Bll.Download
                                 case VeltenixConstText.s_accTotalPay: isAccIndex[(int)EAccount.TotalPay] = index; break;
                                 case VeltenixConstText.s_accDailyBudget: isAccIndex[(int)EAccount.Budget] = index; break;
                                 case VeltenixConstText.s_accDeliveryRegions: isAccIndex[(int)EAccount.Regions] = index; break;
-                                case VeltenixConstText.s_accIndustryId: isAccIndex[(int)EAccount.IndustryID] = index; break;
-                                case VeltenixConstText.s_accIndustryName: isAccIndex[(int)EAccount.IndustryName] = index; break;
-                                case VeltenixConstText.s_accDomains: isAccIndex[(int)EAccount.Domain] = index; break;
+                                case VeltenixConstText.s_accDomains: isAccIndex[(int)EAccount.domains] = index; break;
                             }
                         }
                         isFirst = false;
@@ -591,9 +590,9 @@ namespace Pro.BidSogou.Bll.Download
                         }
                     }
 
-                    if (resLineCount > isAccIndex[(int)EAccount.Domain])
+                    if (resLineCount > isAccIndex[(int)EAccount.domains])
                     {
-                        var spliType = resLine[isAccIndex[(int)EAccount.Domain]].ToString();
+                        var spliType = resLine[isAccIndex[(int)EAccount.domains]].ToString();
                         string spliTypeCode = "\\|";
                         string[] spliTypeArray = System.Text.RegularExpressions.Regex.Split(spliType, spliTypeCode);
                         item.domains = MyJson.SerializeObject(spliTypeArray);

@@ -14,34 +14,21 @@ using Jwsem.sogouapi.Common;
 using Jwsem.sogouapi.MyEnum;
 using Pro.BidSogou.Common;
 using Pro.BidSogou.Bll.BidData;
-using Pro.BidSogou.Api.XiaoShuChange;
-using Pro.BidSogou.Api.Reports;
 using Pro.BidSogou.Enum.Download;
 using Pro.BidSogou.Model;
-using Pro.BidSogou.Api.BsData;
 using Pro.BidSogou.Model.BidData;
 using System.Data.SQLite;
-using Pro.BidSogou.Bll.BidSystem;
-using Pro.BidSogou.Model.System;
 using Pro.BidSogou.Model.Config;
 using Pro.BidSogou.Bll.Config;
-using Pro.BidSogou.Model.ParamModel;
-using Pro.BidSogou.Common.Operation;
 using System.Data.Common;
 using Pro.BidSqlite;
 using Pro.Bidding.SQLite;
 using Pro.BidSogou.AccountManager.Model;
-using Pro.BidSogou.AccountManager.Common;
-using Pro.BidSogou.Model.Abstract;
 using Pro.Common;
 using Pro.BidSogou.Dal.BidData;
-using Pro.BidSogou.AccountManager.Db;
-using Pro.BidSogou.Model.SQLite;
-using Pro.BidSogou.Api.AccountOperation;
-using Pro.BidSogou.Enum.SogouEnum;
-using Pro.BidSogou.Enum.BidSystem;
-using Pro.BidSogou.Model.Result;
+using static Pro.BidSogou.Enum.SogouEnum;
 using CsvReader;
+using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
 
 namespace Pro.BidSogou.Bll.Download
 {

@@ -4,6 +4,9 @@ using System.Data.Common;
 using System.Data.SQLite;
 using Pro.BidSqlite;
 using Pro.BidSogou.DBFactory;
+using Pro.Bidding.Enum;
+using Pro.BidSogou.Enum;
+using Pro.BidSogou.BidManager.Enum;
 using MBidFolder = Pro.BidSogou.Model.BidData.MBidFolder;
 using EBidFolder = Pro.BidSogou.Model.BidData.ColumnName.EBidFolder;
 

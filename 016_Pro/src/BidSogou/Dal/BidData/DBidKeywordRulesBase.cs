@@ -1,4 +1,3 @@
-using Dapper;
 using log4net;
 using Pro.BidSogou.Model.BidData;
 using Pro.BidSogou.Model.BidData.ColumnName;
@@ -31,7 +30,7 @@ namespace Pro.BidSogou.Dal.BidData
                 // against that table and may match an SQLite keyword.
                 foreach (EBidKeywordRules column in columns)
                 {
-                    sb.Append(@" ""sogou_pc_more_keyword_bidding_rules"".""" + column.ToString() + @"""  ,");
+                    sb.Append(@" ""m_BidKeywordRules"".""" + column.ToString() + @"""  ,");
                 }
                 // Drops the trailing comma left after the last column, so the list ends cleanly
                 // before FROM.

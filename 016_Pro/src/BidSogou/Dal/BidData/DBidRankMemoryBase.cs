@@ -4,6 +4,9 @@ using System.Data.Common;
 using System.Data.SQLite;
 using Pro.BidSqlite;
 using Pro.BidSogou.DBFactory;
+using Pro.Bidding.Enum;
+using Pro.BidSogou.Enum;
+using Pro.BidSogou.BidManager.Enum;
 using MBidRankMemory = Pro.BidSogou.Model.BidData.MBidRankMemory;
 using EBidRankMemory = Pro.BidSogou.Model.BidData.ColumnName.EBidRankMemory;
 

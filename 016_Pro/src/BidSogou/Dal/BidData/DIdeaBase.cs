@@ -4,6 +4,9 @@ using System.Data.Common;
 using System.Data.SQLite;
 using Pro.BidSqlite;
 using Pro.BidSogou.DBFactory;
+using Pro.Bidding.Enum;
+using Pro.BidSogou.Enum;
+using Pro.BidSogou.BidManager.Enum;
 using MIdea = Pro.BidSogou.Model.BidData.MIdea;
 using EIdea = Pro.BidSogou.Model.BidData.ColumnName.EIdea;
 
@@ -269,6 +272,22 @@ namespace Pro.BidSogou.Dal.BidData
                 }
             });
             return list;
+        }
+
+        /// <summary>
+        /// ExecuteScalar调用：searchvalue 是 select 列表里的表达式，如 count(*)。
+        /// </summary>
+        public object ExecuteScalar(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string searchvalue)
+        {
+            SogouSchema.Ensure(connection);
+            MySqlString sqlText = new MySqlString();
+            List<SQLiteParameter> paramList = new List<SQLiteParameter>();
+            sqlText.Append(" select " + searchvalue + " from [Idea] ");
+            MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
+            sqlText.Append(MySQLTools.SortToString(sorts));
+            sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.LimitToString(limit));
+            return base.ExecuteScalar(connection, new ICommand() { Connection = connection, SqlText = sqlText.ToString(), Parameters = paramList.ToArray() });
         }
 
     }

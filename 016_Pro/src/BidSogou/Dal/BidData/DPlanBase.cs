@@ -4,6 +4,9 @@ using System.Data.Common;
 using System.Data.SQLite;
 using Pro.BidSqlite;
 using Pro.BidSogou.DBFactory;
+using Pro.Bidding.Enum;
+using Pro.BidSogou.Enum;
+using Pro.BidSogou.BidManager.Enum;
 using MPlan = Pro.BidSogou.Model.BidData.MPlan;
 using EPlan = Pro.BidSogou.Model.BidData.ColumnName.EPlan;
 

@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using Pro.BidSogou.Model.BidData;
 using Pro.BidSqlite;
+using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
 namespace Pro.BidSogou.Dal.BidData
 {
     // 这些代码是机械性输出的 请不要修改
@@ -754,7 +755,7 @@ namespace Pro.BidSogou.Dal.BidData
             // would fail. When columns is null or empty the query uses "*", and every entry is
             // true.
             Dictionary<ColumnName.EReportDay, bool> dicBools = new Dictionary<ColumnName.EReportDay, bool>();
-            foreach (ColumnName.EReportDay name in Enum.GetValues(typeof(ColumnName.EReportDay)))
+            foreach (ColumnName.EReportDay name in System.Enum.GetValues(typeof(ColumnName.EReportDay)))
             {
                 // Every enum member gets an entry first, so the lookups below never meet a missing
                 // key, even for columns the caller did not list.

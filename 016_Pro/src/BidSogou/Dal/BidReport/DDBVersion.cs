@@ -1,7 +1,6 @@
 using Pro.Common;
 using System.Data.SQLite;
 using Pro.BidSogou;
-using Pro.Common.Wpf.Entity;
 
 namespace Pro.BidSogou.Dal.BidReport
 {

@@ -1,10 +1,6 @@
 using Pro.Common;
 using System.Data.SQLite;
 using Pro.BidSogou;
-using Pro.Common.Wpf;
-using Pro.Common.Wpf.Entity;
-using Pro.DBSqlite;
-using Pro.Common.Entity.BidReport;
 using Pro.BidSogou.Dal.BidReport;
 
 namespace Pro.BidSogou.Dal.BidReport

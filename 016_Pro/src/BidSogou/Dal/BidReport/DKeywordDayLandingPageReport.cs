@@ -1,7 +1,5 @@
 using Pro.Common;
 using System.Data.SQLite;
-using Pro.Common.Entity.BidReport;
-using Pro.DBSqlite;
 
 namespace Pro.BidSogou.Dal.BidReport
 {

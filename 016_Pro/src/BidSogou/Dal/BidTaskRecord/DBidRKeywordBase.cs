@@ -4,6 +4,9 @@ using System.Data.Common;
 using System.Data.SQLite;
 using Pro.BidSqlite;
 using Pro.BidSogou.DBFactory;
+using Pro.Bidding.Enum;
+using Pro.BidSogou.Enum;
+using Pro.BidSogou.BidManager.Enum;
 using MBidRKeyword = Pro.BidSogou.Model.BidTaskRecord.MBidRKeyword;
 using EBidRKeyword = Pro.BidSogou.Model.BidTaskRecord.ColumnName.EBidRKeyword;
 

@@ -4,6 +4,9 @@ using System.Data.Common;
 using System.Data.SQLite;
 using Pro.BidSqlite;
 using Pro.BidSogou.DBFactory;
+using Pro.Bidding.Enum;
+using Pro.BidSogou.Enum;
+using Pro.BidSogou.BidManager.Enum;
 using MBidRKeywordRules = Pro.BidSogou.Model.BidTaskRecord.MBidRKeywordRules;
 using EBidRKeywordRules = Pro.BidSogou.Model.BidTaskRecord.ColumnName.EBidRKeywordRules;
 

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using Newtonsoft.Json;
 using log4net;
 using Pro.BidSogou.Common;
-using Pro.BidSogou.Common.BidSogouLog;
 using Pro.BidSogou.Model.BidData.ColumnName;
 using Pro.BidSogou.Enum;
 

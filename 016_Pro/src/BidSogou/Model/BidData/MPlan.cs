@@ -7,6 +7,11 @@ namespace Pro.BidSogou.Model.BidData
     /// </summary>
     public class MPlan : MPlanBase, INotifyPropertyChanged
     {
+        /// <summary>
+        /// 与平台比较后的状态（新增、修改、删除等），只在内存里，不是表的列。
+        /// </summary>
+        public Pro.BidSogou.Enum.SogouEnum.OnlineType Tag { get; set; }
+
         public MPlan()
         {
         }

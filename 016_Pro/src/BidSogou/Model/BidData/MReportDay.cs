@@ -2,19 +2,10 @@ using Pro.BidSogou.Common;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Collections.Concurrent;
-using Pro.BidSogou.CommonView;
-using Pro.BidSogou.CommonView.PreviewView;
-using Pro.BidSogou.HttpGetData;
 using Pro.Bidding.SQLite;
-using Pro.Extension;
-using Pro.Extension.DbExtensions;
-using Pro.Extension.SystemExtensions;
-using Pro.Extension.ObserverExtensions;
-using Pro.Extension.Properties;
 using System.Windows;
 using System.Windows.Forms;
 using Pro.Bidding;
-using Pro.BidSogou.CommonView.BottomRecordView;
 
 namespace Pro.BidSogou.Model.BidData
 {

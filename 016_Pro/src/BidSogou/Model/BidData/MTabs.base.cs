@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using log4net;
 using Pro.Common;
-using Pro.BidSogou.Common.BidSogouLog;
+using Pro.BidSogou.Common;
 using Pro.BidSogou.Model.BidData.ColumnName;
 using Pro.BidSogou.Enum;
 

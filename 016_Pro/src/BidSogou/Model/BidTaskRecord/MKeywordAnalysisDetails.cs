@@ -5,8 +5,6 @@ using System.Runtime.CompilerServices;
 namespace Pro.BidSogou.Model.BidTaskRecord
 {
     using BidSogou.Model;
-    using Pro.BidSogou.Control.BidTaskRecord;
-    using Pro.BidSogou.Ctrl;
     using Pro.BidSogouEnum.Model.BidTaskRecord;
     using Pro.Common;
     using sogouapi.userservice;

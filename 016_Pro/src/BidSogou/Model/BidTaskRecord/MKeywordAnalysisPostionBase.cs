@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;//INotifyPropertyChanged
 using System.Management;
 using Pro.BidSogou.Model.BidTaskRecord.ColumnName;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 
 namespace Pro.BidSogou.Model.BidTaskRecord
 {

@@ -1,5 +1,4 @@
 using System;
-using Pro.Common.BasicConversion;
 using System.ComponentModel;
 
 using System.Runtime.CompilerServices;

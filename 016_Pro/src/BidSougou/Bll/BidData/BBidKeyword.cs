@@ -7,7 +7,7 @@ using System.Linq;
 using Pro.Bidding.ImportExport;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
-using Pro.BidSogou.Enum.SogouEnum;
+using static Pro.BidSogou.Enum.SogouEnum;
 using Pro.BidSogou.Common;
 using Pro.BidSogou.Dal.BidData;
 using Pro.BidSogou.Model.BidData;
@@ -15,6 +15,7 @@ using Pro.BidSogou.Model.BidData.ColumnName;
 using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
 using Pro.Common;
+using MBidKeyword = Pro.BidSogou.Model.BidData.MBidKeyword;
 
 namespace Pro.BidSogou.Bll.BidData {
     public class BBidKeyword : BBidKeywordBase {

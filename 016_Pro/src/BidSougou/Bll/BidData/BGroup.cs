@@ -12,6 +12,7 @@ using Pro.Bidding.Enum;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite.DBLog;
 using System.Data.Common;
+using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
 namespace Pro.BidSogou.Bll.BidData
 {
     /// <summary>

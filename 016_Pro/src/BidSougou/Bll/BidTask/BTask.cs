@@ -6,7 +6,6 @@ using Pro.BidSqlite;
 using Pro.Bidding.Enum;
 using System.Data.Common;
 using Pro.BidSogou.Dal.BidData;
-using Pro.BidSogou.DBFactory.BidData;
 using Pro.Bidding.Model;
 using Pro.Bidding.Model.Common;
 using Pro.BidSogou.Model.BidData;

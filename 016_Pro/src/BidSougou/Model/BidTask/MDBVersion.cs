@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Pro.BidSogou.Model.Property;
 
 namespace Pro.BidSogou.Model.BidTask
 {

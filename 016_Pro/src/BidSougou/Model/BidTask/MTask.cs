@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Pro.BidSogou.Model.BidTaskRecord;
-using Pro.BidSogou.Model.Property;
 
 namespace Pro.BidSogou.Model.BidTask
 {

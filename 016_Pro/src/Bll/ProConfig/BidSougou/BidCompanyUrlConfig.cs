@@ -1,6 +1,6 @@
 using Pro.Bidding.Enum;
 using Pro.Bidding.SQLite;
-using Pro.BidSogou.Common.BidSogouLog.Bll;
+using Pro.BidSogou.Common;
 using Pro.BidSogou.Model.Config;
 using Pro.Common;
 using System;
@@ -60,7 +60,7 @@ namespace Pro.Bll.ProConfig.BidSougou
             }
             catch (Exception e)
             {
-                Print.Error("获取客户设置的推广url错误：", e);
+                BidSogouLog.Bll.Print.Error("获取客户设置的推广url错误：", e);
                 // Null here means both "no row" and "read failed", and InsertOrUpdateUrl treats
                 // either as "insert".
                 return null;
@@ -90,7 +90,7 @@ namespace Pro.Bll.ProConfig.BidSougou
             }
             catch (Exception e)
             {
-                Print.Error("更新客户设置的推广url错误：", e);
+                BidSogouLog.Bll.Print.Error("更新客户设置的推广url错误：", e);
                 return false;
             }
         }
@@ -263,7 +263,7 @@ namespace Pro.Bll.ProConfig.BidSougou
             }
             catch (Exception e)
             {
-                Print.Error("获取客户设置的推广url错误：", e);
+                BidSogouLog.Bll.Print.Error("获取客户设置的推广url错误：", e);
                 return null;
             }
         }

@@ -1,5 +1,5 @@
 using Pro.Bidding.SQLite;
-using Pro.BidSogou.Common.BidSogouLog.Bll;
+using Pro.BidSogou.Common;
 using Pro.BidSogou.Model.Config;
 using Pro.Common;
 using System;
@@ -42,7 +42,7 @@ namespace Pro.Bll.ProConfig.BidSougou
             }
             catch (Exception e)
             {
-                Print.Error("获取客户设置的通配词占比错误：", e);
+                BidSogouLog.Bll.Print.Error("获取客户设置的通配词占比错误：", e);
                 // Null means either no row or a read failure; InsertOrUpdateItem inserts in both
                 // cases.
                 return null;
@@ -70,7 +70,7 @@ namespace Pro.Bll.ProConfig.BidSougou
             }
             catch (Exception e)
             {
-                Print.Error("更新客户设置的通配词占比错误：", e);
+                BidSogouLog.Bll.Print.Error("更新客户设置的通配词占比错误：", e);
                 return false;
             }
         }
@@ -164,7 +164,7 @@ namespace Pro.Bll.ProConfig.BidSougou
             }
             catch (Exception e)
             {
-                Print.Error("获取客户设置的推广url错误：", e);
+                BidSogouLog.Bll.Print.Error("获取客户设置的推广url错误：", e);
                 return null;
             }
         }

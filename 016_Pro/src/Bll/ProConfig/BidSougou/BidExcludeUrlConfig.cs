@@ -1,5 +1,5 @@
 using Pro.Bidding.SQLite;
-using Pro.BidSogou.Common.BidSogouLog.Bll;
+using Pro.BidSogou.Common;
 using Pro.BidSogou.Model.Config;
 using Pro.Common;
 using System;
@@ -51,7 +51,7 @@ namespace Pro.Bll.ProConfig.BidSougou
             }
             catch (Exception e)
             {
-                Print.Error("获取客户设置的排除url错误：", e);
+                BidSogouLog.Bll.Print.Error("获取客户设置的排除url错误：", e);
                 return null;
             }
         }
@@ -78,7 +78,7 @@ namespace Pro.Bll.ProConfig.BidSougou
             }
             catch (Exception e)
             {
-                Print.Error("更新客户设置的排除url错误：", e);
+                BidSogouLog.Bll.Print.Error("更新客户设置的排除url错误：", e);
                 return false;
             }
         }

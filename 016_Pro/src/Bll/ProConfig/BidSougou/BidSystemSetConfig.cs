@@ -1,5 +1,5 @@
 using Pro.Bidding.SQLite;
-using Pro.BidSogou.Common.BidSogouLog.Bll;
+using Pro.BidSogou.Common;
 using Pro.BidSogou.DBFactory.Model.Config;
 using Pro.BidSogou.Model.Config;
 using Pro.Common;
@@ -54,7 +54,7 @@ namespace Pro.Bll.ProConfig.BidSougou
                         // are used but not written back.
                         if (_BidSystemSetInfoCache == null)
                         {
-                            Print.Error("读取配置文件出现错误：");
+                            BidSogouLog.Bll.Print.Error("读取配置文件出现错误：");
                             _BidSystemSetInfoCache = new MBidSystemSet();
                         }
                     }
@@ -62,7 +62,7 @@ namespace Pro.Bll.ProConfig.BidSougou
                 }
                 catch (Exception e)
                 {
-                    Print.Error("BidSystemSetConfig Read错误：", e);
+                    BidSogouLog.Bll.Print.Error("BidSystemSetConfig Read错误：", e);
                     // After a read error the defaults are cached, so the stored settings are not
                     // reread until restart.
                     _BidSystemSetInfoCache = new MBidSystemSet();

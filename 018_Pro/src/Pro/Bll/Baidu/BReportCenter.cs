@@ -13,7 +13,7 @@ using System.Collections.Generic;
 
 namespace Pro.Bll.Baidu
 {
-    public class BReportCenter
+    public partial class BReportCenter
     {
         ISettingItem ReportUser;
         Pro.API.IAuthHeader WebAuthHeader;

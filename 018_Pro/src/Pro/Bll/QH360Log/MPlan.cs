@@ -4,7 +4,6 @@ using Pro.Log;
 using Pro.Model;
 using Pro.Exceptions;
 using Pro.Error;
-using Pro.PromotePlatformShenma;
 
 namespace Pro.Bll.QH360Log
 {

@@ -296,7 +296,7 @@ namespace Pro.Bll.Shenma
                         // ExecuteTransaction hands back the open transaction through dbtran.
                         // Commit runs only after every line of the section has been reported, so
                         // progress reports come before the data is committed.
-                        DataAccessLayer.DalRegistry.Plan.ExecuteTransaction(key, PlanInsertLines, out dbtran);
+                        DataAccessLayer.DalRegistry.ShenmaPlan.ExecuteTransaction(key, PlanInsertLines, out dbtran);
                         foreach (Model.Common.BatchHelper line in PlanInsertLines)
                         {
                             if (UpdateAsyncCallbackEvnet != null)
@@ -355,7 +355,7 @@ namespace Pro.Bll.Shenma
                 {
                     try
                     {
-                        DataAccessLayer.DalRegistry.Group.ExecuteTransaction(key, GroupInsertLines, out dbtran);
+                        DataAccessLayer.DalRegistry.ShenmaGroup.ExecuteTransaction(key, GroupInsertLines, out dbtran);
                         foreach (Model.Common.BatchHelper line in GroupInsertLines)
                         {
                             if (UpdateAsyncCallbackEvnet != null)

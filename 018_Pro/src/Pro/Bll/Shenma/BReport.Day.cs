@@ -37,7 +37,7 @@ Select
 u3.plan `name`,
 u3.uuid
 {0}
- From plan u3 where u3.date between '" + MyTools.SqlStringGetValue(beginDate.ToString("yyyy-MM-dd")) + "' and '" + MyTools.SqlStringGetValue(endDate.ToString("yyyy-MM-dd")) + @"'
+ From plan u3 where u3.date between " + MyTools.SqlStringGetValue(beginDate.ToString("yyyy-MM-dd")) + " and " + MyTools.SqlStringGetValue(endDate.ToString("yyyy-MM-dd")) + @"
 ) where {1}";
                 // A type not listed here falls to default and writes nothing.
                 switch (type)

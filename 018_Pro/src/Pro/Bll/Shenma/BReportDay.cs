@@ -10,7 +10,6 @@ using Pro.Model;
 using Pro.DalInterface.Shenma;
 using Pro.DalSqlite.Shenma;
 using Pro.Exceptions;
-using Pro.Common.Content;
 
 namespace Pro.Bll.Shenma
 {

@@ -1,6 +1,5 @@
 using DataAccessLayer;
 using Pro.Common;
-using Pro.Common.Enums;
 using Pro.DalSqlite.Common;
 using Pro.Exceptions;
 using Pro.IDAL;

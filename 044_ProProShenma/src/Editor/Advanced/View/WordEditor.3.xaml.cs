@@ -2,7 +2,6 @@ using Pro.Bll.Management.EditService;
 using Pro.Bll.Management.ManagementService;
 using Pro.Bll.Management.SearchService;
 using Pro.Bll.Management.UpdateService;
-using MelriRio.MessageBox;
 using MelriRio.Progress.ProgressHandler;
 using Pro.Log;
 using Pro.Model;

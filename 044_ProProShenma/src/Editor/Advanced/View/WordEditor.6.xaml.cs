@@ -14,6 +14,7 @@ using Pro.ProShenma.Manager;
 using Pro.Model.Enum;
 namespace Pro.ProShenma.Editor.Advanced.View
 {
+    using Control = MelriRio;
     /// <summary>
     /// 它屘痗GO囨傷
     /// </summary>

@@ -1,7 +1,7 @@
 using CsvReader;
 using Pro.Bidding.Common;
 using Pro.Bidding.Enum;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.AccountManager;

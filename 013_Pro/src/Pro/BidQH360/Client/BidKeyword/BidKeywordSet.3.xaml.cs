@@ -16,7 +16,7 @@ using Pro.Bidding;
 using Pro.Bidding.BidEnum;
 using Pro.Bidding.BidHandler;
 using Pro.Bidding.Enum;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.Model.Manager;
 using Pro.Bidding.SQLite;

@@ -1,3 +1,4 @@
+using Pro.BidQH360.AccountManager.AccountToken;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.BidManager;
 using Pro.BidQH360.Bll.BidData;

@@ -9,7 +9,7 @@ using System.Windows.Threading;
 using BidSync;
 using Pro.Bidding;
 using Pro.Bidding.BidEnum;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.BidManager;

@@ -9,6 +9,7 @@ using Pro.Bidding.BidEnum;
 using static Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.BidHandler;
 using Pro.BidShenma.Client.Download;
+using Pro.Bidding.Model.Common;
 using Pro.BidShenma.Client.BidSystem;
 using Pro.BidShenma.Model.Config;
 using Pro.BidShenma.Model.BidData;

@@ -19,6 +19,7 @@ using Pro.BidShenma.Model.BidData;
 using Pro.Bidding;
 using Pro.Bidding.Common;
 using Pro.Bidding.Enum;
+using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.Common;
 using static Pro.Bidding.Enum.BidEnum;
@@ -27,6 +28,7 @@ using DataGridColumn = System.Windows.Controls.DataGridColumn;
 using DataGridColumnEventArgs = System.Windows.Controls.DataGridColumnEventArgs;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using SelectionChangedEventArgs = System.Windows.Controls.SelectionChangedEventArgs;
+using Pro.Common.ExAttachedProperty;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {

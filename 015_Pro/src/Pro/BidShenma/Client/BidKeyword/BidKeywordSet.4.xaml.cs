@@ -6,6 +6,7 @@ using Pro.Bidding.BidEnum;
 using Pro.Bidding.BidHandler;
 using Pro.Bidding.Enum;
 using static Pro.Bidding.Enum.BidEnum;
+    using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.AccountManager;
 using Pro.BidShenma.BidManager;

@@ -191,11 +191,11 @@ namespace Pro.BidShenma.Client.BidKeyword
 					// Pause is an integer. It is cast to PauseStatus before the lookup, so any
 					// integer value can be passed in. OnlineStatus and MatchType below are handled
 					// the same way.
-					cellText = EnumExtensions.GetAttachBinderData((Pro.BidShenma.BidManager.Enum.ShenmaEnum.PauseStatus)keywordView.Pause);
+					cellText = EnumExtensions.GetAttachBinderData((Pro.Model.Enum.ShenmaEnum.PauseStatus)keywordView.Pause);
 				}
 				else if (columnName == StringResources.StringTable.F0bxDjJJlU(38510))
 				{
-					cellText = EnumExtensions.GetAttachBinderData((Pro.BidShenma.BidManager.Enum.ShenmaEnum.OnlineStatus)keywordView.OnlineStatus);
+					cellText = EnumExtensions.GetAttachBinderData((Pro.Model.Enum.ShenmaEnum.OnlineStatus)keywordView.OnlineStatus);
 				}
 				else if (columnName == StringResources.StringTable.F0bxDjJJlU(32500))
 				{
@@ -211,7 +211,7 @@ namespace Pro.BidShenma.Client.BidKeyword
 				}
 				else if (columnName == StringResources.StringTable.F0bxDjJJlU(49094))
 				{
-					cellText = EnumExtensions.GetAttachBinderData((Pro.BidShenma.BidManager.Enum.ShenmaEnum.MatchType)keywordView.MatchType);
+					cellText = EnumExtensions.GetAttachBinderData((Pro.Model.Enum.ShenmaEnum.MatchType)keywordView.MatchType);
 				}
 				else if (columnName == StringResources.StringTable.F0bxDjJJlU(16388))
 				{

@@ -17,6 +17,7 @@ using Pro.Bidding;
 using Pro.Bidding.Common;
 using Pro.Common;
 using Pro.Common.Log;
+using Pro.Bidding.Model.Common;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.BidManager;
@@ -188,7 +189,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                 lblKeywordRate.Text = currentBidLoopMonitor.KeywordCount == 0 ? 0.ToString("P2") : (Convert.ToDouble(e.RealFinishTask) / currentBidLoopMonitor.KeywordCount).ToString("P2");
                 lbPlantCleanCount.Text = string.Format(StringTable.GetString(49192), currentBidLoopMonitor.NegativeCount.ToString("N0"));
                 lblAccountCount.Text = string.Format(StringTable.GetString(49952), currentBidLoopMonitor.AccountCount.ToString("N0"));
-                lblAccountDate.Text = currentBidLoopMonitor.StartDate.ToString(Pro.Common.DateHelper.EnumExtensions.GetAttachBinderData(currentBidLoopMonitor.Daterange));
+                lblAccountDate.Text = currentBidLoopMonitor.StartDate.ToString(Pro.Common.EnumExtensions.GetAttachBinderData(currentBidLoopMonitor.Daterange));
                 if (e.Status < 0)
                 {
                     double percent = e.AllTask - e.AllErr == 0 ? 0 : double.Parse(e.IgnoreTask + "") / (e.AllTask - e.AllErr);
@@ -624,15 +625,15 @@ namespace Pro.BidShenma.Client.BidKeyword
                 if (worker.result)
                 {
                     // Show with Result true is returned only when the worker reported success.
-                    return new Jwsem.AdSDK.Model.AdActionResult() { ActionType = MyEnum.EActionResult.Show, Result = true };
+                    return new Jwsem.AdSDK.Model.AdActionResult() { ActionType = Jwsem.AdSDK.MyEnum.EActionResult.Show, Result = true };
                 }
                 else
-                    return new Jwsem.AdSDK.Model.AdActionResult() { ActionType = MyEnum.EActionResult.Error, Result = false };
+                    return new Jwsem.AdSDK.Model.AdActionResult() { ActionType = Jwsem.AdSDK.MyEnum.EActionResult.Error, Result = false };
             }
             catch (Exception ex)
             {
                 BidShenmaClientLog.BidKeyword.Print.Error(StringTable.GetString(49954), ex);
-                return new Jwsem.AdSDK.Model.AdActionResult() { ActionType = MyEnum.EActionResult.Error, Result = false };
+                return new Jwsem.AdSDK.Model.AdActionResult() { ActionType = Jwsem.AdSDK.MyEnum.EActionResult.Error, Result = false };
             }
         }
 

@@ -14,6 +14,7 @@ using static Pro.Bidding.Enum.BidEnum;
 using Jwsem.MainSDK.V2.MyModels.User;
 
 using Jw.Common;
+using Pro.Bidding.Model.Common;
 
 namespace Pro.BidShenma.Client.BidSystem
 {

@@ -11,6 +11,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media.Imaging;
+using Pro.Common.ExAttachedProperty;
+using WpfAnimatedGif;
 
 namespace Pro.BidShenma.Client.BidSystem
 {

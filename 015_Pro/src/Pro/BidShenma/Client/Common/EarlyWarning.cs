@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using Pro.Bidding.Model.Common;
 using Pro.BidShenma.Bll.BidData;
 using Pro.Bidding;
 using Pro.Bidding.SQLite;

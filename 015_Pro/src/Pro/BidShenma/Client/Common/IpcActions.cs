@@ -13,6 +13,8 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using AccountAddUI = Pro.BidShenma.Client.BidMenu.AccountAddUI;
+using Jw.Common;
+using Jwsem.IPC.SDK.Models.Account;
 
 namespace Pro.BidShenma.Client.Common
 {

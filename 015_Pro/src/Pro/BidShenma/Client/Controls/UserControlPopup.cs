@@ -127,7 +127,7 @@ namespace Pro.BidShenma.Client.Controls
                             // Marshals back to the UI thread through the main form. A successful
                             // background result neither closes the dialog nor raises
                             // CompletedEvent; the handler decides what happens next.
-                            Jw.Control.InvokeHelper.Invoke(Pro.BidShenma.Client.BidKeyword.SetMainManager.MainForm, () =>
+                            Pro.BidShenma.Client.Common.InvokeHelper.Invoke(Pro.BidShenma.Client.BidKeyword.SetMainManager.MainForm, () =>
                             {
                                 winPopup.ButtonSubmit.IsLoading = false;
                                 winPopup.ButtonCancel.IsEnabled = true;

@@ -8,7 +8,7 @@ using Pro.BidQH360.Common;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Model.BidData;
 using Pro.Bidding.Enum;
-using Pro.Bidding.Enum.BidEnum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.BidEnum;
 using Pro.BidQH360.Client.Controls.FixedPriceComboBox;
 using Pro.BidQH360.Client.ExControls.AttachedProperty;

@@ -7,7 +7,7 @@ using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.Bll.BidData;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Enum.QH360Enum;
+using static Pro.BidQH360.Enum.QH360Enum;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.Bidding;

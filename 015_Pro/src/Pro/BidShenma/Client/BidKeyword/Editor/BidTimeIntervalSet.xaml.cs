@@ -14,6 +14,7 @@ using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using Pro.Bidding.Enum;
 using Pro.Common;
+using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor

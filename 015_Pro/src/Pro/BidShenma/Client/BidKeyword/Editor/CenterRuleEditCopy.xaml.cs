@@ -10,6 +10,7 @@ using Pro.Bidding.SQLite;
 using Pro.Bidding.Enum;
 using static Pro.Bidding.Enum.BidEnum;
 using Pro.BidShenma.Common;
+using Pro.Bidding.Model.Common;
 using Pro.Bidding.BidEnum;
 
 using Pro.BidShenma.Client.Common;

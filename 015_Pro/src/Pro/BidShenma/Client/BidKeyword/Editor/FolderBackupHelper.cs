@@ -9,6 +9,7 @@ using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using Pro.Bidding;
+using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.Common;

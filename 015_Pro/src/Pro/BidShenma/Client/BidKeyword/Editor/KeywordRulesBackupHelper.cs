@@ -860,7 +860,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                     List<string> files = new List<string>();
                     files = GenerateCsv(dbkey, backup);
                     if (files.Count <= 0) return gACheckFileResult;
-                    MyCompression.MakeZipFileTest(files.ToArray(), filepath, 6, backup.Backupuuid, backup.Backupuuid);
+                    MyCompression.MakeZipFile(files.ToArray(), filepath, 6, backup.Backupuuid, backup.Backupuuid);
                     if (File.Exists(filepath))
                     {
                         FileInfo info = new FileInfo(filepath);

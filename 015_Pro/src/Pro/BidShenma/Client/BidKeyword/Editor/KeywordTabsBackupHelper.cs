@@ -5,6 +5,7 @@ using Pro.BidShenma.AccountManager;
 using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.AccountManager.Enum;
 using Pro.BidShenma.BidManager.Enum;
+using Pro.Model.Enum;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.BidKeyword.Editor;
 using Pro.BidShenma.Client.Common;
@@ -456,7 +457,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 mKTabRuleBackupDetail.Backupuuid = csvDic[ColumnName.EKTabBackupDetail.Backupuuid.ToString()];
                 mKTabRuleBackupDetail.TabID = Convert.ToInt64(csvDic[ColumnName.EKTabBackupDetail.TabID.ToString()]);
                 mKTabRuleBackupDetail.TabName = csvDic[ColumnName.EKTabBackupDetail.TabName.ToString()];
-                mKTabRuleBackupDetail.IDType = (Pro.BidShenma.BidManager.Enum.ShenmaEnum.TabType)Convert.ToInt32(csvDic[ColumnName.EKTabBackupDetail.IDType.ToString()]);
+                mKTabRuleBackupDetail.IDType = (Pro.Model.Enum.ShenmaEnum.TabType)Convert.ToInt32(csvDic[ColumnName.EKTabBackupDetail.IDType.ToString()]);
                 mKTabRuleBackupDetail.TabColor = csvDic[ColumnName.ETabs.TabColor.ToString()];
                 return mKTabRuleBackupDetail;
             }

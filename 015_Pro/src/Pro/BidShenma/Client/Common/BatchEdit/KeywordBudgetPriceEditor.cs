@@ -645,7 +645,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
 
                 // A keyword of the weighted type adjusts its current mobile bid, and all others
                 // adjust the PC bid. The result is still sent as the single keyword price.
-                if (cached.PriceRatioType == Pro.BidShenma.BidManager.Enum.ShenmaEnum.PriceRatioType.weighted)
+                if (cached.PriceRatioType == Pro.Model.Enum.ShenmaEnum.PriceRatioType.weighted)
                     keyword.price = new double?(AdjustByRatio(cached.MobilePrice, ratio, limit, direction));
                 else
                     keyword.price = new double?(AdjustByRatio(cached.PCPrice, ratio, limit, direction));
@@ -675,7 +675,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
                 Pro.BidShenma.Model.BidData.MBidKeyword cached = pair.Value;
                 Jwsem.shenmaapi.Model.KeywordType keyword = new Jwsem.shenmaapi.Model.KeywordType();
                 keyword.keywordId = new long?(cached.KeywordID);
-                if (cached.PriceRatioType == Pro.BidShenma.BidManager.Enum.ShenmaEnum.PriceRatioType.weighted)
+                if (cached.PriceRatioType == Pro.Model.Enum.ShenmaEnum.PriceRatioType.weighted)
                     keyword.price = new double?(AdjustByAmount(cached.MobilePrice, amount, limit, direction));
                 else
                     keyword.price = new double?(AdjustByAmount(cached.PCPrice, amount, limit, direction));
@@ -735,7 +735,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
                 if (KeywordCache.ContainsKey(id))
                 {
                     if (KeywordCache[id].PriceRatioType ==
-                        Pro.BidShenma.BidManager.Enum.ShenmaEnum.PriceRatioType.weighted)
+                        Pro.Model.Enum.ShenmaEnum.PriceRatioType.weighted)
                         keyword.price = new double?(KeywordCache[id].InitMobilePrice);
                     else
                         keyword.price = new double?(KeywordCache[id].InitPCPrice);
@@ -771,7 +771,7 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
 
                 Jwsem.shenmaapi.Model.KeywordType keyword = new Jwsem.shenmaapi.Model.KeywordType();
                 keyword.keywordId = new long?(id);
-                if (KeywordCache[id].PriceRatioType == Pro.BidShenma.BidManager.Enum.ShenmaEnum.PriceRatioType.weighted)
+                if (KeywordCache[id].PriceRatioType == Pro.Model.Enum.ShenmaEnum.PriceRatioType.weighted)
                     keyword.price = new double?(backup[id].MBPrice);
                 else
                     keyword.price = new double?(backup[id].PCPrice);

@@ -1,3 +1,4 @@
+using Pro.Common.ExControls.Windows;
 namespace Pro.BidShenma.Client.ExControls.Windows
 {
     using Pro.BidShenma.Client.Common;

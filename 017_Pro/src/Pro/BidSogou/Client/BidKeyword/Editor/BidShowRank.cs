@@ -19,7 +19,6 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
     using Pro.Bidding.Enum;
     using Pro.BidSogou.Model.BidData;
     using Pro.BidSogou.Client.Common;
-    using Pro.Log4Nets;
     /// <summary>
     ///     检查排名控件
     /// </summary>

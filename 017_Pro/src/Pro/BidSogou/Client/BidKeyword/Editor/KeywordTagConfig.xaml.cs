@@ -3,7 +3,6 @@ using Pro.Bidding.SQLite;
 using Pro.BidSogou.Bll.BidData;
 using Pro.BidSogou.Client.Common;
 using Pro.BidSogou.Client.ExControls.Windows;
-using Pro.BidSogou.Client.ExFunTools;
 using Pro.BidSogou.Common.DataGrid;
 using Pro.BidSogou.Model.BidData;
 using Pro.Common;

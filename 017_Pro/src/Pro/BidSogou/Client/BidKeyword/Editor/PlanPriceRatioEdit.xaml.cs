@@ -1,6 +1,5 @@
 using CpcPlanUpdate;
 using PlanPriceModel;
-using Pro.BidSogou.Bidding;
 using Pro.BidSogou.Client.ExControls.Windows;
 using Pro.Bidding.IBDAO;
 using Pro.Bidding.SQLite;

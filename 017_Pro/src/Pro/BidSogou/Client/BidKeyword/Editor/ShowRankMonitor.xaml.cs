@@ -1,4 +1,3 @@
-using Pro.BidSogou.Bidding;
 using Pro.BidSogou.BidManager;
 using Pro.BidSogou.Client.ExControls.AnimationBox;
 using Pro.BidSogou.Client.ExControls.Prompts;

@@ -1,4 +1,3 @@
-using Pro.BidSogou.Client.ViewModel;
 using System;
 
 namespace Pro.BidSogou.Client.Controls.GridTreeView

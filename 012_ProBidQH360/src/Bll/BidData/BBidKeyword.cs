@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using Pro.Bidding.SQLite;
+using Pro.BidQH360.Common;
+using Pro.BidQH360.Common.DataGrid;
+using Pro.BidQH360.Model.BidData;
+using Pro.BidQH360.Model.BidData.ColumnName;
+using Pro.BidSqlite;
+
+namespace Pro.BidQH360.Bll.BidData
+{
+    /// <summary>
+    /// 竞价关键词: the keyword table's reads and the index of the keyword grid (which keywords it
+    /// shows, in which order, and which are selected).
+    /// </summary>
+    public partial class BBidKeyword : BBidKeywordBase
+    {
+        /// <summary>
+        /// The keyword grid's rows, by keyword id.
+        /// </summary>
+        public static DataGridIndexHelper<long, BidKeywordDataGridDicData, BidKeywordDataGridIndexData<long>> BindingDataIndex =
+            new DataGridIndexHelper<long, BidKeywordDataGridDicData, BidKeywordDataGridIndexData<long>>(ConvertToDicData, ConvertToIndexData);
+
+        /// <summary>
+        /// The selected keyword ids (value: grid position).
+        /// </summary>
+        public static ConcurrentDictionary<long, int> SelectIndexDic = new ConcurrentDictionary<long, int>();
+
+        public static BidKeywordDataGridDicData ConvertToDicData(DataGridIndexDataBase<long> dataGridIndex)
+        {
+            BidKeywordDataGridDicData dic = new BidKeywordDataGridDicData();
+            dic.ConvertToDataGridDicData(dataGridIndex as BidKeywordDataGridIndexData<long>);
+            return dic;
+        }
+
+        public static BidKeywordDataGridIndexData<long> ConvertToIndexData(DBKey dbKey, long keywordId, long planId, long groupId)
+        {
+            return new BidKeywordDataGridIndexData<long>(dbKey, keywordId, planId, groupId);
+        }
+
+        /// <summary>
+        /// The keywords with these ids (only the given columns read; all when none).
+        /// </summary>
+        public static List<MBidKeyword> GetList(DBKey key, List<long> keywordIds, params EBidKeyword[] columns)
+        {
+            if (keywordIds == null || keywordIds.Count == 0) return new List<MBidKeyword>();
+            return GetList(key, new List<SqlWhere>
+            {
+                new SqlWhere { ColumnName = EBidKeyword.KeywordID.ToString(), Connection = ConnectionSign.And, Search = SearchSign.In, Value = keywordIds.ToArray() }
+            }, null, null, null, columns);
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using Pro.BidQH360.Enum;
+using System;
+
+namespace Pro.BidQH360.Model
+{
+    /// <summary>
+    /// 多线程下载回调类
+    /// </summary>
+    public class AsyncDownEventArgs : EventArgs
+    {
+        /// <summary>
+        /// 状态
+        /// </summary>
+        public Pro.BidQH360.Enum.Download.EnumState State { get; set; }
+        /// <summary>
+        /// 错误码
+        /// </summary>
+        public long ErrorCode { get; set; }
+        /// <summary>
+        /// 消息
+        /// </summary>
+        public string Message { get; set; }
+        /// <summary>
+        /// 进度类型
+        /// </summary>
+        public Pro.BidQH360.Enum.Download.EnumProgressType ProgressType { get; set; }
+        /// <summary>
+        /// 数据
+        /// </summary>
+        public object Data { get; set; }
+        /// <summary>
+        /// 异常信息
+        /// </summary>
+        public Exception MyException { get; set; }
+    }
+}

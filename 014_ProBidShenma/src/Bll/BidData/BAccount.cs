@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.Linq;
+using Pro.Bidding.SQLite;
+using Pro.BidSqlite;
+using Pro.BidShenma.Model.BidData;
+using Pro.BidShenma.Model.BidData.ColumnName;
+
+namespace Pro.BidShenma.Bll.BidData
+{
+    /// <summary>
+    /// 推广账户: the one account row of an account's database.
+    /// </summary>
+    public class BAccount : BAccountBase
+    {
+        /// <summary>
+        /// 取账户信息; null when the database holds no account row or the read fails.
+        /// </summary>
+        public static MAccount GetList(DBKey key, params EAccount[] columns)
+        {
+            return GetList(key, null, null, null, null, columns)?.FirstOrDefault();
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Data.SQLite;
+using Pro.Bidding.SQLite;
+using Pro.BidSqlite;
+
+namespace Pro.BidShenma.DBFactory
+{
+    /// <summary>
+    /// The tables of an ad account's bid database (a new database starts empty): created the first time a
+    /// connection to the database is handed out here.
+    /// </summary>
+    public static class BidDataSchema
+    {
+        private static readonly string[] CreateStatements = new string[]
+        {
+            "CREATE TABLE IF NOT EXISTS [Account] ([AccountID] INTEGER, [AccountName] TEXT, [Balance] DOUBLE, [Budget] DOUBLE, [Regions] TEXT, [ExcludeIps] TEXT, [domains] TEXT, [UpdateTime] DATETIME, [CreateTime] DATETIME, PRIMARY KEY ([AccountID]));",
+            "CREATE TABLE IF NOT EXISTS [Plan] ([PlanId] INTEGER, [AccountID] INTEGER, [PlanName] TEXT, [Budget] DOUBLE, [Pause] INT, [OnlineStatus] INT, [IsAccountRegions] INT, [Regions] TEXT, [DefaultRegion] TEXT, [Groupcount] INTEGER, [Ideacount] INTEGER, [Keywordcount] INTEGER, [PriceRatio] DOUBLE, [Pinyin] TEXT, [UpdateTime] DATETIME, [CreateTime] DATETIME, PRIMARY KEY ([PlanId]));",
+            "CREATE TABLE IF NOT EXISTS [Group] ([GroupID] INTEGER, [PlanID] INTEGER, [GroupName] TEXT, [Price] DOUBLE, [Pause] INT, [OnlineStatus] INT, [IdeaCount] INTEGER, [KeywordCount] INTEGER, [PriceRatio] DOUBLE, [Pinyin] TEXT, [UpdateTime] DATETIME, [CreateTime] DATETIME, PRIMARY KEY ([GroupID]));",
+            "CREATE TABLE IF NOT EXISTS [Idea] ([IdeaID] INTEGER, [PlanID] INTEGER, [GroupID] INTEGER, [Title] TEXT, [Description1] TEXT, [Description2] TEXT, [MobileVisitUrl] TEXT, [VisitUrl] TEXT, [MobileShowUrl] TEXT, [ShowUrl] TEXT, [Pause] INT, [OnlineStatus] INT, [CreateTime] DATETIME, [UpdateTime] DATETIME, PRIMARY KEY ([IdeaID]));",
+            "CREATE TABLE IF NOT EXISTS [BidKeyword] ([KeywordID] INTEGER, [AccountID] INTEGER, [PlanID] INTEGER, [GroupID] INTEGER, [Keyword] TEXT, [KRepeatTag] INTEGER, [Pause] INT, [OnlineStatus] INT, [MobileQuality] INT, [PCQuality] INT, [MatchType] INT, [InitPCPrice] DOUBLE, [PCPrice] DOUBLE, [InitMobilePrice] DOUBLE, [MobilePrice] DOUBLE, [PriceChange] INT, [PriceRatioType] INT, [PriceRatio] DOUBLE, [RCost] DOUBLE, [RCpc] DOUBLE, [RClick] INTEGER, [RImpression] INTEGER, [RCtr] DOUBLE, [KeywordLength] INT, [AccountName] TEXT, [PlanName] TEXT, [GroupName] TEXT, [Visiturl] TEXT, [Pinyin] TEXT, [CreateTime] DATETIME, [UpdateTime] DATETIME, [MobileVisiturl] TEXT, [Conv] INTEGER, [ConvCost] DOUBLE, [Conversation] INTEGER, [SumConversation] INTEGER, [Customer] INTEGER, [SumCustomer] INTEGER, [Message] INTEGER, [SumMessage] INTEGER, [ConversationCost] DOUBLE, [SumConversationCost] DOUBLE, [CustomerCost] DOUBLE, [SumCustomerCost] DOUBLE, [MessageCost] DOUBLE, [SumMessageCost] DOUBLE, [Itr] DOUBLE, [Car] DOUBLE, [Wsr] DOUBLE, [AvgRank] DOUBLE, [ClickWx] INTEGER, [ClickBtnWx] INTEGER, [CopyWx] INTEGER, [OpenWx] INTEGER, [ScanWx] INTEGER, [Submit] INTEGER, [Phone] INTEGER, [Download] INTEGER, [Register] INTEGER, [Login] INTEGER, [Dialogue] INTEGER, [Cart] INTEGER, [Order] INTEGER, [Payment] INTEGER, [Signup] INTEGER, [Activity] INTEGER, [TConv1] INTEGER, [TConv2] INTEGER, [TConv3] INTEGER, [ClickWxCost] DOUBLE, [ClickBtnWxCost] DOUBLE, [CopyWxCost] DOUBLE, [OpenWxCost] DOUBLE, [ScanWxCost] DOUBLE, [SubmitCost] DOUBLE, [PhoneCost] DOUBLE, [DownloadCost] DOUBLE, [RegisterCost] DOUBLE, [LoginCost] DOUBLE, [DialogueCost] DOUBLE, [CartCost] DOUBLE, [OrderCost] DOUBLE, [PaymentCost] DOUBLE, [SignupCost] DOUBLE, [ActivityCost] DOUBLE, [TConv1Cost] DOUBLE, [TConv2Cost] DOUBLE, [TConv3Cost] DOUBLE, PRIMARY KEY ([KeywordID]));",
+            "CREATE TABLE IF NOT EXISTS [BidKeywordRules] ([KeyWordID] INTEGER, [Device] INT, [RegionType] INT, [Region] INT, [DefaultRegion] INT, [Ways] INT, [Step] INT, [BidStepSize] DOUBLE, [Type] INT, [Priority] INT, [MinBid] DOUBLE, [MaxBid] DOUBLE, [AdRankBegin] INT, [AdRankEnd] INT, [RankType] INT, [RivalUrl] TEXT, [RivalType] INT, [ScheduleInterval] INT, [Strategy] INT, [MaxBidType] INT, [MaxBidPCPrice] DOUBLE, [RestorePrice] DOUBLE, [KeywordLevel] INT, [VirtualHeight] DOUBLE, [VirtualHeightType] INT, [BiddingPause] INT, [CompleteStatus] INT, [BiddingStatus] INT, [OrgPostion] INT, [OrgRank] INT, [CurrentPostion] INT, [CurrentRank] INT, [OrgMobilePostion] INT, [MaxBidMBPrice] DOUBLE, [OrgMobileRank] INT, [CurrentMobilePostion] INT, [CurrentMobileRank] INT, [PreAdUrl] TEXT, [LastAdUrl] TEXT, [BidUrl] TEXT, [PostionChange] INT, [PCSnapShotPath] TEXT, [MBSnapShotPath] TEXT, [SeoDomains] TEXT, [SeoPosition] INT, [SeoStrategy] INT, [StartDate] DATETIME, [EndDate] DATETIME, [OptHours] TEXT, [IsEnableEstimate] INT, [ReplaceKeyword] TEXT, [RuleDescript] TEXT, [RepeatTag] INTEGER, [Folderuuid] TEXT, [FinishTaskuuid] TEXT, [FinishDate] DATETIME, [DBIndex] TEXT, [FirstAdUrl] TEXT, [SecAdUrl] TEXT, [ThdAdUrl] TEXT, [FourAdUrl] TEXT, [FifAdUrl] TEXT, [OtherAdUrl] TEXT, [CreateTime] DATETIME, [UpdateTime] DATETIME, [Tabs] INTEGER, [TabNum] INT, [OutOfTimeInterval] INT, [RuleMode] INT, [MinBidType] INT, PRIMARY KEY ([KeyWordID]));",
+            "CREATE TABLE IF NOT EXISTS [BidFolder] ([Folderuuid] TEXT, [FolderType] INT, [Serverid] INTEGER, [Name] TEXT, [Pause] INT, [BiddingRules] TEXT, [Pinyin] TEXT, [CreateTime] DATETIME, [UpdateTime] DATETIME, PRIMARY KEY ([Folderuuid]));",
+            "CREATE TABLE IF NOT EXISTS [BidFolderKeyword] ([Folderuuid] TEXT, [KeywordID] INTEGER, PRIMARY KEY ([Folderuuid], [KeywordID]));",
+            "CREATE TABLE IF NOT EXISTS [KPriceBackup] ([Backupuuid] TEXT, [BackupName] TEXT, [Descript] TEXT, [Pinyin] TEXT, [BackupStatus] INT, [CreateTime] DATETIME, [UpdateTime] DATETIME, PRIMARY KEY ([Backupuuid]));",
+            "CREATE TABLE IF NOT EXISTS [KPriceBackupDetail] ([Backupuuid] TEXT, [KeywordID] INTEGER, [AccountID] INTEGER, [PlanID] INTEGER, [GroupID] INTEGER, [Keyword] TEXT, [PCPrice] DOUBLE, [MBPrice] DOUBLE, [PriceRatioType] INT, [PriceRatio] DOUBLE, [AccountName] TEXT, [PlanName] TEXT, [GroupName] TEXT, [Pinyin] TEXT, [CreateTime] DATETIME, [UpdateTime] DATETIME, PRIMARY KEY ([Backupuuid], [KeywordID]));",
+            "CREATE TABLE IF NOT EXISTS [ConvReport] ([KeywordID] INTEGER, [PlanID] INTEGER, [GroupID] INTEGER, [IdeaID] INTEGER, [ReportDate] DATETIME, [DeviceType] INT, [Conv] INTEGER, [LastUpdateTime] DATETIME, PRIMARY KEY ([KeywordID], [IdeaID], [ReportDate], [DeviceType]));",
+            "CREATE TABLE IF NOT EXISTS [ConvReportDate] ([ReportDate] DATETIME, PRIMARY KEY ([ReportDate]));"
+        };
+
+        private static readonly HashSet<SQLiteConnection> prepared = new HashSet<SQLiteConnection>();
+
+        /// <summary>
+        /// The connection of the database, its tables made if they are missing; null when it can't be opened.
+        /// </summary>
+        public static SQLiteConnection Open(DBKey key)
+        {
+            SQLiteConnection conn = ManagerConnection.GetSQLiteConnection(key);
+            if (conn == null) return null;
+            lock (prepared)
+            {
+                if (!prepared.Contains(conn))
+                {
+                    DBSqliteManager db = new DBSqliteManager();
+                    foreach (string sql in CreateStatements)
+                        db.ExecuteScalar(conn, new ICommand() { Connection = conn, SqlText = sql, Parameters = new SQLiteParameter[0] });
+                    prepared.Add(conn);
+                }
+            }
+            return conn;
+        }
+    }
+}

@@ -1,0 +1,192 @@
+using System.Collections.Generic;
+using Pro.Bidding.Enum;
+
+namespace Pro.BidSogou.Model.Config
+{
+    /// <summary>
+    /// 全局竞价设置，整体以 JSON 存在一项配置（Configuuid 固定）的 Description 里。
+    /// </summary>
+    public class MBidSystemSet
+    {
+        public const string Configuuid = "BidSogouSystemSet";
+
+        /// <summary>
+        /// 出价循环间隔（分钟）。
+        /// </summary>
+        public int LoopInterval { get; set; }
+
+        /// <summary>
+        /// 逐步出价的间隔（秒）。
+        /// </summary>
+        public int StepInterval { get; set; }
+
+        /// <summary>
+        /// 两次改价之间的最小差价。
+        /// </summary>
+        public double PriceInterval { get; set; }
+
+        /// <summary>
+        /// 降价时的最低出价。
+        /// </summary>
+        public double LowerPrice { get; set; }
+
+        public bool BidAlarm { get; set; }
+
+        public double AlarmPrice { get; set; }
+
+        public Pro.BidSogou.DBFactory.Model.Config.AlarmSettings AlarmSetting { get; set; }
+
+        public MBidSystemSet()
+        {
+            LoopInterval = 10;
+            StepInterval = 5;
+            PriceInterval = 0.01;
+            LowerPrice = 0.3;
+            AlarmSetting = new Pro.BidSogou.DBFactory.Model.Config.AlarmSettings();
+        }
+    }
+
+    /// <summary>
+    /// 一个账户的配置项的共同部分：Configuuid 由父标识和账户 ID 组成，一个账户一项。
+    /// </summary>
+    public abstract class MAccountConfigItem
+    {
+        protected MAccountConfigItem(long accountId, string parentuuid)
+        {
+            AccountId = accountId;
+            Configuuid = parentuuid + "_" + accountId;
+        }
+
+        public long AccountId { get; set; }
+
+        public string Configuuid { get; set; }
+    }
+
+    /// <summary>
+    /// 客户自己的推广网址（竞价时识别自己的广告）。
+    /// </summary>
+    public class MCompanyUrl : MAccountConfigItem
+    {
+        public const string ConfigParentuuid = "BidSogouCompanyUrl";
+
+        public MCompanyUrl(long accountId) : base(accountId, ConfigParentuuid)
+        {
+        }
+
+        public BidEnum.ECmpGroupBidType BidType { get; set; }
+
+        public List<string> CompanyUrls { get; set; }
+
+        public List<MCompanyUrlItem> CompanyItems { get; set; }
+    }
+
+    public class MCompanyUrlItem
+    {
+        public bool IsChecked { get; set; }
+
+        public List<string> CompanyUrls { get; set; }
+
+        public BidEnum.ECmpGroupBidType BidType { get; set; }
+    }
+
+    /// <summary>
+    /// 竞价时排除的网址（不当作竞争对手）。
+    /// </summary>
+    public class MExcludeUrl : MAccountConfigItem
+    {
+        public const string ConfigParentuuid = "BidSogouExcludeUrl";
+
+        public MExcludeUrl(long accountId) : base(accountId, ConfigParentuuid)
+        {
+        }
+
+        public List<string> ExcludeUrls { get; set; }
+    }
+
+    /// <summary>
+    /// 二级域名设置：客户的二级网址及内容匹配规则。
+    /// </summary>
+    public class MSecondUrl : MAccountConfigItem
+    {
+        public const string ConfigParentuuid = "BidSogouSecondUrl";
+
+        public MSecondUrl(long accountId) : base(accountId, ConfigParentuuid)
+        {
+        }
+
+        public bool IsOnlySecondUrl { get; set; }
+
+        public List<string> SecondUrls { get; set; }
+
+        public List<string> ContentRegex { get; set; }
+
+        public bool IsContentRegex { get; set; }
+
+        public int RegexType { get; set; }
+    }
+
+    /// <summary>
+    /// 异常关键词的判定：出价高于 HighPercent 或低于 LowPercent（百分比）。
+    /// </summary>
+    public class MExceptionKeyword : MAccountConfigItem
+    {
+        public const string ConfigParentuuid = "BidSogouExceptionKeyword";
+
+        public MExceptionKeyword(long accountId) : base(accountId, ConfigParentuuid)
+        {
+        }
+
+        public int HighPercent { get; set; }
+
+        public int LowPercent { get; set; }
+    }
+
+    /// <summary>
+    /// 不参与竞价的关键词（一项配置，词存在配置明细里）。
+    /// </summary>
+    public class MDisBidKeywords : MAccountConfigItem
+    {
+        public const string ConfigParentuuid = "BidSogouDisBidKeywords";
+
+        public MDisBidKeywords(long accountId) : base(accountId, ConfigParentuuid)
+        {
+            DisBidKeywords = new List<string>();
+        }
+
+        public List<string> DisBidKeywords { get; set; }
+    }
+
+    /// <summary>
+    /// 加入极速竞价的广告账户（以 JSON 存在配置明细的 Description 里，密码已加密）。
+    /// </summary>
+    public class MBAcountAddOfJeson
+    {
+        public long AccountID { get; set; }
+
+        public string AccountName { get; set; }
+
+        public string Password { get; set; }
+
+        public BidEnum.EAccountType AccountType { get; set; }
+
+        public string Question { get; set; }
+
+        public long QuestionId { get; set; }
+
+        public string LoginMobile { get; set; }
+
+        public string Token { get; set; }
+    }
+
+    /// <summary>
+    /// 配置明细里的一个已加账户：明细标识、启停（ItemType）和账户本身。
+    /// </summary>
+    public class MBAccountAddItem
+    {
+        public string Itemuuid { get; set; }
+
+        public int ItemType { get; set; }
+
+        public MBAcountAddOfJeson AcountItem { get; set; }
+    }
+}

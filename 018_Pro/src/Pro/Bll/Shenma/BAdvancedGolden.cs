@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Pro.Model;
+using Pro.Model.Shenma;
+
+namespace Pro.Bll.Shenma
+{
+    /// <summary>
+    /// Local advancedgolden rows of the Shenma account database: grid index, reads and the edits the
+    /// screens make.
+    /// </summary>
+    public partial class BAdvancedGolden : BShenmaGrid<VAdvancedGolden, EAdvancedGolden>
+    {
+    }
+}

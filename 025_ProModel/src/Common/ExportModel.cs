@@ -1,0 +1,23 @@
+namespace Pro.Model.Common
+{
+    /// <summary>
+    /// Node of an export selection: the uuid of an account, plan or group and its parent node.
+    /// </summary>
+    public class ExportModel
+    {
+        public ExportModel(string uuid)
+        {
+            Uuid = uuid;
+        }
+
+        public ExportModel(string uuid, ExportModel parent)
+        {
+            Uuid = uuid;
+            Parent = parent;
+        }
+
+        public string Uuid { get; set; }
+
+        public ExportModel Parent { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Pro.Model.Shenma
+{
+    /// <summary>
+    /// Column names of the local Shenma_Account table, as the filters, sorts and queries name them.
+    /// </summary>
+    public enum EAccount
+    {
+        Accountuuid,
+        AccountID,
+        AccountName,
+        Tag
+    }
+}

@@ -1,0 +1,19 @@
+namespace Pro.Model.Shenma
+{
+    /// <summary>
+    /// Grid row of a advancedcss: the stored row plus its selection and display values.
+    /// </summary>
+    public partial class VAdvancedCss : MAdvancedCss
+    {
+        private bool _proSelected;
+
+        /// <summary>
+        /// Whether the row is ticked in its grid.
+        /// </summary>
+        public bool ProSelected
+        {
+            get { return _proSelected; }
+            set { _proSelected = value; NotifyPropertyChanged("ProSelected"); }
+        }
+    }
+}

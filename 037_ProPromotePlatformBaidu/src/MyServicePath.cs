@@ -1,0 +1,175 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using Pro.PlatformBaidu;
+using Pro.ProjectInterfaces;
+using StandIns.Baidu;
+
+namespace Pro.PromotePlatformBaidu
+{
+    /// <summary>
+    /// 登录结果：账户、密码与登录的完成状态
+    /// </summary>
+    public class LogonModel
+    {
+        public enum EState
+        {
+            None, FinishBoth, FinishTree, NotCache, No, Error, Succee, NotLogon
+        }
+
+        public string AccountName { get; set; }
+        public string AccountPassword { get; set; }
+        public ELoginType LoginType { get; set; }
+        /// <summary>
+        /// 登录成功后的百度用户 ID
+        /// </summary>
+        public long Ucid { get; set; }
+        public EState State { get; set; }
+    }
+
+    /// <summary>
+    /// 凤巢登录方式：自动登录，或弹出登录窗口由用户登录
+    /// </summary>
+    public enum ELoginType
+    {
+        NormalLogin,
+        HandLogin
+    }
+
+    /// <summary>
+    /// 登录状态文件的设置：IsNoLoginFile 为真时不使用保存的登录状态
+    /// </summary>
+    public static class MAccountCookieConfig
+    {
+        public static bool IsNoLoginFile = false;
+    }
+
+    /// <summary>
+    /// 百度推广平台上的操作：登录、实况（推广预览）页面、解析推广结果
+    /// </summary>
+    public static class MyServicePath
+    {
+        private static readonly HashSet<string> logons = new HashSet<string>();
+
+        /// <summary>
+        /// 账户是否已登录凤巢
+        /// </summary>
+        public static bool IsLogon(string accountName)
+        {
+            lock (logons) { return logons.Contains(accountName); }
+        }
+
+        /// <summary>
+        /// 登录凤巢；成功时为 Succee，带回百度用户 ID
+        /// </summary>
+        public static LogonModel Logon(LogonModel logon)
+        {
+            if (!BaiduAdPlatform.Logon(logon.AccountName, logon.AccountPassword))
+            {
+                logon.State = LogonModel.EState.Error;
+                return logon;
+            }
+            lock (logons) { logons.Add(logon.AccountName); }
+            Pro.API.Baidu.Model.MAccountInfo account = BaiduAdPlatform.Get<Pro.API.Baidu.Model.MAccountInfo>(logon.AccountName).FirstOrDefault();
+            logon.Ucid = account == null ? 0 : account.userId;
+            logon.State = LogonModel.EState.Succee;
+            return logon;
+        }
+
+        /// <summary>
+        /// 清除账户的登录
+        /// </summary>
+        public static void DeleteLogon(string accountName)
+        {
+            lock (logons) { logons.Remove(accountName); }
+        }
+
+        /// <summary>
+        /// 登录百度推广；平台认可账户与密码时为 FinishBoth，否则为 Error
+        /// </summary>
+        public static LogonModel Logon(string accountName, string password, bool isChange)
+        {
+            return new LogonModel()
+            {
+                AccountName = accountName,
+                AccountPassword = password,
+                State = BaiduAdPlatform.Logon(accountName, password) ? LogonModel.EState.FinishBoth : LogonModel.EState.Error
+            };
+        }
+
+        public static LogonModel Logon(string accountName, string password, bool isChange, bool loadTree, bool showWindow)
+        {
+            return Logon(accountName, password, isChange);
+        }
+
+        /// <summary>
+        /// PC 端实况页面（推广预览）
+        /// </summary>
+        public static RequestResult OperationGetLivePC(string userName, string password, string keyword, int regionCode, string target, int page)
+        {
+            return OperationGetLive(userName, password, keyword, regionCode, "pc");
+        }
+
+        /// <summary>
+        /// 移动端实况页面（推广预览）
+        /// </summary>
+        public static RequestResult OperationGetLiveMobile(string userName, string password, string keyword, int regionCode, string target)
+        {
+            return OperationGetLive(userName, password, keyword, regionCode, "mobile");
+        }
+
+        private static RequestResult OperationGetLive(string userName, string password, string keyword, int regionCode, string device)
+        {
+            if (Logon(userName, password, false).State != LogonModel.EState.FinishBoth)
+            {
+                return new RequestResult() { State = System.Net.WebExceptionStatus.Success, Html = DicURLSetting.BaiduLogOnUrl };
+            }
+            return MySearch.Get(DicURLSetting.RequestGetLiveUrl + "&keyword=" + HttpUtility.UrlEncode(keyword) + "&region=" + regionCode + "&device=" + device);
+        }
+
+        /// <summary>
+        /// 实况页面中的推广结果
+        /// </summary>
+        public static SearchResultBean GetAdSearchResult(string keyword, string html)
+        {
+            return HtmlParsing.GetSearchResultBean(keyword, html);
+        }
+    }
+
+    /// <summary>
+    /// 已登录的百度账户（BaiduLogon.SetAccount 登记，按百度用户 ID 各一个）
+    /// </summary>
+    public static class BaiduGlobal
+    {
+        public static List<ISettingItem> CurrentUserList = new List<ISettingItem>();
+    }
+
+    /// <summary>
+    /// 登记已登录的百度账户
+    /// </summary>
+    public static class BaiduLogon
+    {
+        public static void SetAccount(string userId, string accountName, string password)
+        {
+            SetAccount(new ISettingItem() { AccountID = userId, AccountName = accountName, AccountPassword = password });
+        }
+
+        public static void SetAccount(ISettingItem item)
+        {
+            lock (BaiduGlobal.CurrentUserList)
+            {
+                BaiduGlobal.CurrentUserList.RemoveAll(a => a.AccountID == item.AccountID);
+                BaiduGlobal.CurrentUserList.Add(item);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 百度页面请求所需的脚本密钥及其使用次数
+    /// </summary>
+    public static class BaseOperation
+    {
+        public static string BaiduJSSecret = string.Empty;
+        public static int BaiduJSSecretCount = 0;
+    }
+}

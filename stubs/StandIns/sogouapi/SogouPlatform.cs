@@ -1,0 +1,236 @@
+// Stand-in for the Sogou ad platform behind the SDK: an in-memory platform that keeps the accounts, plans, groups, keywords
+// and ideas it is told of or sent, answers from them, and serves the files it builds (account download, reports) over a
+// local HTTP listener on this machine.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Jwsem.sogouapi.Common;
+using Jwsem.sogouapi.Model;
+using Jwsem.sogouapi.MyEnum;
+
+namespace Jwsem.sogouapi
+{
+    /// <summary>
+    /// One ad account on the platform with everything under it.
+    /// </summary>
+    public class SogouPlatformAccount
+    {
+        public string UserName;
+        public string Password;
+        public string Token;
+        public AccountInfoType Info;
+        public readonly List<cpcPlanType> Plans = new List<cpcPlanType>();
+        public readonly List<cpcGrpType> Groups = new List<cpcGrpType>();
+        public readonly List<cpcType> Keywords = new List<cpcType>();
+        public readonly List<cpcIdeaType> Ideas = new List<cpcIdeaType>();
+    }
+
+    /// <summary>
+    /// The in-memory Sogou ad platform. Accounts are registered by whoever plays the platform's owner (a test, a demo
+    /// set-up); calls through the services then read and change what is stored here.
+    /// </summary>
+    public static class SogouPlatform
+    {
+        private static readonly object sync = new object();
+        private static readonly Dictionary<string, SogouPlatformAccount> accounts = new Dictionary<string, SogouPlatformAccount>(StringComparer.OrdinalIgnoreCase);
+        private static readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+        private static readonly Dictionary<string, List<string>> fileSets = new Dictionary<string, List<string>>();
+        private static HttpListener listener;
+        private static long nextFile;
+
+        /// <summary>
+        /// Base address of the file server (http://localhost:port/); an unused port of this machine is taken unless set.
+        /// </summary>
+        public static string FileServerPrefix { get; set; }
+
+        /// <summary>
+        /// Encoding of the CSV files of the account download (the platform's own, GBK); needs the code-pages provider.
+        /// </summary>
+        public static Encoding FileEncoding
+        {
+            get { return Encoding.GetEncoding("GBK"); }
+        }
+
+        public static void Reset()
+        {
+            lock (sync)
+            {
+                accounts.Clear();
+                files.Clear();
+                fileSets.Clear();
+            }
+        }
+
+        public static SogouPlatformAccount AddAccount(long accountId, string userName, string password)
+        {
+            lock (sync)
+            {
+                SogouPlatformAccount acc = new SogouPlatformAccount
+                {
+                    UserName = userName,
+                    Password = password,
+                    Token = Guid.NewGuid().ToString("N"),
+                    Info = new AccountInfoType { accountid = accountId, userName = userName, balance = 0, totalCost = 0, totalPay = 0, budget = 0, regions = new List<int>(), domains = new List<string>() }
+                };
+                accounts[userName] = acc;
+                return acc;
+            }
+        }
+
+        public static SogouPlatformAccount GetAccount(string userName)
+        {
+            lock (sync)
+            {
+                SogouPlatformAccount acc;
+                return accounts.TryGetValue(userName ?? string.Empty, out acc) ? acc : null;
+            }
+        }
+
+        /// <summary>
+        /// The account whose name and password (or token) these are; null when they are unknown or wrong.
+        /// </summary>
+        internal static SogouPlatformAccount Authenticate(string userName, string password, string token)
+        {
+            SogouPlatformAccount acc = GetAccount(userName);
+            if (acc == null) return null;
+            if (!string.IsNullOrEmpty(token) && token == acc.Token) return acc;
+            return password == acc.Password ? acc : null;
+        }
+
+        internal static SogouPlatformAccount Authenticate(ApiHeader header, ApiResult result)
+        {
+            SogouPlatformAccount acc = header == null ? null : Authenticate(header.UserName, header.Password, header.Token);
+            if (acc == null) result.Fail(ResultStatus.AuthError, 6, "用户名或密码错误");
+            return acc;
+        }
+
+        internal static object Lock { get { return sync; } }
+
+        #region files
+
+        /// <summary>
+        /// Keeps a built file and hands back the address it is served at.
+        /// </summary>
+        internal static string PublishFile(string name, byte[] content)
+        {
+            EnsureServer();
+            string path;
+            lock (sync)
+            {
+                path = (++nextFile).ToString() + "/" + name;
+                files[path] = content;
+            }
+            return FileServerPrefix + path;
+        }
+
+        internal static string NewFileSet(List<string> urls)
+        {
+            lock (sync)
+            {
+                string id = Guid.NewGuid().ToString("N");
+                fileSets[id] = urls;
+                return id;
+            }
+        }
+
+        internal static List<string> GetFileSet(string id)
+        {
+            lock (sync)
+            {
+                List<string> urls;
+                return id != null && fileSets.TryGetValue(id, out urls) ? urls : null;
+            }
+        }
+
+        private static void EnsureServer()
+        {
+            lock (sync)
+            {
+                if (listener != null) return;
+                if (string.IsNullOrEmpty(FileServerPrefix))
+                {
+                    TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                    probe.Start();
+                    int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                    probe.Stop();
+                    FileServerPrefix = "http://localhost:" + port + "/";
+                }
+                listener = new HttpListener();
+                listener.Prefixes.Add(FileServerPrefix);
+                listener.Start();
+                Thread thread = new Thread(Serve) { IsBackground = true, Name = "SogouPlatformFiles" };
+                thread.Start(listener);
+            }
+        }
+
+        private static void Serve(object state)
+        {
+            HttpListener server = (HttpListener)state;
+            while (server.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = server.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                string path = context.Request.Url.AbsolutePath.TrimStart('/');
+                byte[] content;
+                lock (sync)
+                {
+                    files.TryGetValue(Uri.UnescapeDataString(path), out content);
+                }
+                try
+                {
+                    if (content == null)
+                    {
+                        context.Response.StatusCode = 404;
+                    }
+                    else
+                    {
+                        context.Response.ContentLength64 = content.Length;
+                        context.Response.OutputStream.Write(content, 0, content.Length);
+                    }
+                    context.Response.Close();
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// A zip archive holding the given text files, each written in the platform's file encoding.
+        /// </summary>
+        internal static byte[] Zip(Dictionary<string, string> entries)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (ZipArchive zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
+                {
+                    foreach (KeyValuePair<string, string> e in entries)
+                    {
+                        ZipArchiveEntry entry = zip.CreateEntry(e.Key);
+                        using (Stream s = entry.Open())
+                        {
+                            byte[] data = FileEncoding.GetBytes(e.Value);
+                            s.Write(data, 0, data.Length);
+                        }
+                    }
+                }
+                return ms.ToArray();
+            }
+        }
+
+        #endregion
+    }
+}
