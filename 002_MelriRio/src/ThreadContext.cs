@@ -42,7 +42,7 @@ namespace MelriRio
         /// Runs the action at once when the caller is already on the context's thread, else waits
         /// for it there.
         /// </summary>
-        public static void InvokeOnCheck(Action action, DispatcherObject context = null)
+        public static void InvokeOnCheck(this Action action, DispatcherObject context = null)
         {
             Dispatcher dispatcher = GetDispatcher(context);
             if (dispatcher == null || dispatcher.CheckAccess())

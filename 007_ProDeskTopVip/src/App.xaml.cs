@@ -21,6 +21,9 @@ namespace Pro.DeskTopVip {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public App() {
+            // GBK and the other code pages of .NET Framework, which the report files use.
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+
             // UI线程未捕获异常处理事件（UI主线程）
             this.DispatcherUnhandledException += App_DispatcherUnhandledException;
 

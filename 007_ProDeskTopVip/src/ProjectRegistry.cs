@@ -6,8 +6,10 @@ using Pro.ProjectInterfaces;
 namespace Pro.DeskTopVip
 {
     /// <summary>
-    /// The modules (projects) of the shell, in the order of the main window's navigation buttons:
-    /// one entry per module's ProjectMain, each made by the program itself.
+    /// The modules (projects) of the shell, in the order of the main window's navigation buttons
+    /// (health check, platform modules, bidding, report centres, search tools, malicious-click
+    /// prevention, account manager): one entry per module's ProjectMain, each made by the program
+    /// itself.
     /// </summary>
     public static class ProjectRegistry
     {
@@ -24,9 +26,12 @@ namespace Pro.DeskTopVip
 
         private static readonly Entry[] Entries =
         {
-            Of<ProjectMainAccount>(),
             Of<Pro.GallaLor.ProjectMain>(),
             Of<Pro.ProBiddingAd.Shenma.ProjectMain>(),
+            Of<Pro.ProReportCenter.ProjectMain>(),
+            Of<Pro.ProIdeaSearch.ProjectMain>(),
+            Of<Pro.ProPreventMaliciousClick.ProjectMain>(),
+            Of<ProjectMainAccount>(),
         };
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace Pro.Bidding
 
         public static string UserDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Pro", productFolder);
 
-        public static string CurrentUserDataPath => string.IsNullOrEmpty(DBKey.UserNameIndex) ? UserDataPath : Path.Combine(UserDataPath, DBKey.UserNameIndex);
+        public static string CurrentUserDataPath => DBKey.UserNameIndex <= 0 ? UserDataPath : Path.Combine(UserDataPath, DBKey.UserNameIndex.ToString());
 
         public static string CurrentUserDBPath => Path.Combine(CurrentUserDataPath, "DB");
 

@@ -1047,7 +1047,7 @@ namespace Pro.BidShenma
                     BidShenmaLog.Common.Print.Error("获取token "
                         + token_result.Status + " "
                         + MyJson.SerializeObjectIgnoreNull(
-                            token_result.Header));
+                            token_result.Header, null));
 
                 // A token with no password, or an agent-type token (AuthType 2) with no agent
                 // name, is treated as incomplete and refreshed with the fields already held;
@@ -1068,7 +1068,7 @@ namespace Pro.BidShenma
                         BidShenmaLog.Common.Print.Error("获取token2 "
                             + token_result2.Status + " "
                             + MyJson.SerializeObjectIgnoreNull(
-                                token_result2.Header));
+                                token_result2.Header, null));
 
                     return token_result2.Data;
                 }

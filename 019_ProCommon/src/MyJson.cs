@@ -28,7 +28,7 @@ namespace Pro.Common
         /// <summary>
         /// Malformed text throws; empty text gives default(T).
         /// </summary>
-        public static T Deserialize<T>(string json)
+        public static T Deserialize<T>(this string json)
         {
             return JsonConvert.DeserializeObject<T>(json);
         }

@@ -48,8 +48,8 @@ namespace Pro.ProBiddingAd.Baidu
         /// </summary>
         private static List<SqlSort> sourceLoadSorts = new List<SqlSort>{ 
             new SqlSort{
-                Order =  Model.Order.Descending,
-                ColumnName = Model.Bidding.EBidding.StartTime.ToString()
+                Order =  Pro.Model.Order.Descending,
+                ColumnName = Pro.Model.Bidding.EBidding.StartTime.ToString()
             }
         };
 

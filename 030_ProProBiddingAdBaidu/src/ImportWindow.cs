@@ -3,17 +3,11 @@ using Pro.Bll.ImportExport.Bidding;
 using Pro.Common;
 using Pro.Common.Extensions;
 using MelriRio;
-using MelriRio.ZTChart;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Enum;
-using Pro.Model.Enum.BaseEnum;
-using Pro.Myda;
-using Pro.ProBiddingAd.Service.Baidu.Editor.ControlMessage;
-using Pro.PromotePlatformBaidu.Service.Message;
+using static Pro.Model.Enum.BaseEnum;
 using Pro.ProjectInterfaces;
-using Pro.ProjectInterfaces.Enum;
-using Pro.ProjectInterfaces.Extensions;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +27,7 @@ namespace Pro.ProBiddingAd.Baidu
         /// </summary>
         public bool ReturnResult = false;
         private ImportBidOperat importOperat;
-        private Control.Progress.ProgressHandler.MyLoadProgressBar myProgresssBar;
+        private MelriRio.Progress.ProgressHandler.MyLoadProgressBar myProgresssBar;
         private DBKey dbKey = new DBKey()
         {
             Type = DBType.Bidding

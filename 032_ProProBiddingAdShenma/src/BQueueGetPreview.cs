@@ -7,6 +7,7 @@ using Pro.PromotePlatformShenma;
 using Pro.PromotePlatformShenma.MyClass;
 using Pro.API;
 using Pro.ProBiddingAd.Shenma.Common;
+using Pro.API.Shenma;
 
 namespace Pro.ProBiddingAd.Shenma
 {

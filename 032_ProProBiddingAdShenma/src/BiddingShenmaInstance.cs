@@ -11,6 +11,7 @@ using Pro.Model.Bidding;
 using Pro.Model.Enum;
 using Pro.Model.ProConfig;
 using Pro.Model.Shenma;
+using Pro.ProBiddingAd.Common;
 using Pro.ProBiddingAd.Shenma.Common;
 using Pro.PromotePlatformShenma;
 using Pro.PromotePlatformShenma.MyClass;

@@ -2,7 +2,6 @@ using Pro.Bll.Bidding;
 using Pro.Bll.Shenma;
 using Pro.Common;
 using Pro.Exceptions;
-using Pro.Exceptions.Log;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Bidding;
@@ -12,12 +11,12 @@ using Pro.Model.ProConfig;
 using Pro.Model.Shenma;
 using Pro.ProBiddingAd.Common;
 using Pro.ProBiddingAd.Shenma.Common;
-using Pro.ProBiddingAd.Shenma.Purview;
 using Pro.ProjectInterfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Pro.Bidding.Model;
 
 namespace Pro.ProBiddingAd.Shenma
 {

@@ -8,7 +8,7 @@ using MelriRio.Progress.ProgressHandler;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Enum;
-using Pro.Model.Enum.BaseEnum;
+using static Pro.Model.Enum.BaseEnum;
 using Pro.ProjectInterfaces;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Interop;
 using Pro.Common;
 using Pro.RoutedProtocol;
 
@@ -80,10 +83,40 @@ namespace Pro.ProjectInterfaces
     /// </summary>
     public class FixedWindow : Window
     {
+        const int GWL_STYLE = -16;
+        const int WS_SYSMENU = 0x80000;
+
+        [DllImport("user32.dll")]
+        static extern int GetWindowLong(IntPtr hWnd, int nIndex);
+
+        [DllImport("user32.dll")]
+        static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
+
         public FixedWindow()
         {
             ResizeMode = ResizeMode.NoResize;
             ShowInTaskbar = false;
+            SourceInitialized += (s, e) => ApplyCloseButton();
+        }
+
+        bool isShowClose = true;
+
+        /// <summary>
+        /// Whether the window shows its close button (the system menu of the title bar).
+        /// </summary>
+        public bool IsShowClose
+        {
+            get { return isShowClose; }
+            set { isShowClose = value; ApplyCloseButton(); }
+        }
+
+        void ApplyCloseButton()
+        {
+            IntPtr hwnd = new WindowInteropHelper(this).Handle;
+            if (hwnd == IntPtr.Zero)
+                return;
+            int style = GetWindowLong(hwnd, GWL_STYLE);
+            SetWindowLong(hwnd, GWL_STYLE, isShowClose ? style | WS_SYSMENU : style & ~WS_SYSMENU);
         }
     }
 

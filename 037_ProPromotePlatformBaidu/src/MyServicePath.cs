@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using Pro.Bll;
 using Pro.PlatformBaidu;
 using Pro.ProjectInterfaces;
 using StandIns.Baidu;
@@ -134,14 +135,6 @@ namespace Pro.PromotePlatformBaidu
         {
             return HtmlParsing.GetSearchResultBean(keyword, html);
         }
-    }
-
-    /// <summary>
-    /// 已登录的百度账户（BaiduLogon.SetAccount 登记，按百度用户 ID 各一个）
-    /// </summary>
-    public static class BaiduGlobal
-    {
-        public static List<ISettingItem> CurrentUserList = new List<ISettingItem>();
     }
 
     /// <summary>

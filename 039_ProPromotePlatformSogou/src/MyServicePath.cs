@@ -4,7 +4,6 @@ using MelriRio;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Bidding;
-using Pro.BidSogou.Platform;
 using Pro.ProjectInterfaces;
 using System;
 using System.Collections.Generic;

@@ -19,7 +19,17 @@ namespace Pro.PromotePlatformSogou
         /// <summary>
         /// 设置失败
         /// </summary>
-        Fail
+        Fail,
+
+        /// <summary>
+        /// 登录出错而未完成（桌面账户管理的叫法，与取消同样处理）
+        /// </summary>
+        Error = Cancel,
+
+        /// <summary>
+        /// 用户名或密码不对（桌面账户管理的叫法）
+        /// </summary>
+        NotCache = Fail
     }
 
     /// <summary>

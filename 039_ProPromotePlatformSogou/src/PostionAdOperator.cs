@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using Pro.BidSogou.Platform;
-using EPostionType = Pro.Bidding.Enum.BidEnum.EPostionType;
+using Pro.Model.Bidding;
 
 namespace Pro.PromotePlatformSogou
 {
     /// <summary>
     /// 在解析好的搜狗搜索结果页里找自己的广告：按显示网址（或链接）匹配给出的网址，得出所在区域与名次。
-    /// 电脑版先数顶部（左上）广告，再数底部（左下），最后数右侧；手机版只有顶部和底部。没有匹配时
+    /// 左栏（顶部广告接着底部广告）记为 Left、名次连续往下数，右栏记为 Right；手机版只有左栏。没有匹配时
     /// Postion 为 None、Ranking 为 0。
     /// </summary>
     public static class PostionAdOperator
@@ -24,16 +23,17 @@ namespace Pro.PromotePlatformSogou
 
         private static MADPostion Find(SearchResultHtmlBean result, List<string> ideaUrls, bool withRight)
         {
-            MADPostion postion = new MADPostion { Postion = EPostionType.None, Ranking = 0, GetADPostionTime = DateTime.Now };
+            MADPostion postion = new MADPostion { Postion = EPostionType.None, Ranking = 0 };
             if (result == null || ideaUrls == null || ideaUrls.Count == 0) return postion;
 
-            if (Match(result.TopAds, ideaUrls, EPostionType.AthwartLeft, postion)) return postion;
-            if (Match(result.BottomAds, ideaUrls, EPostionType.AthwartLeft_B, postion)) return postion;
-            if (withRight && Match(result.RightAds, ideaUrls, EPostionType.Right, postion)) return postion;
+            if (Match(result.TopAds, ideaUrls, EPostionType.Left, 0, postion)) return postion;
+            int topCount = result.TopAds == null ? 0 : result.TopAds.Count;
+            if (Match(result.BottomAds, ideaUrls, EPostionType.Left, topCount, postion)) return postion;
+            if (withRight && Match(result.RightAds, ideaUrls, EPostionType.Right, 0, postion)) return postion;
             return postion;
         }
 
-        private static bool Match(List<SEMAd> ads, List<string> ideaUrls, EPostionType area, MADPostion postion)
+        private static bool Match(List<SEMAd> ads, List<string> ideaUrls, EPostionType area, int before, MADPostion postion)
         {
             if (ads == null) return false;
             for (int i = 0; i < ads.Count; i++)
@@ -43,7 +43,7 @@ namespace Pro.PromotePlatformSogou
                     if (SameSite(ads[i].Adcite, url) || SameSite(ads[i].Adhref, url))
                     {
                         postion.Postion = area;
-                        postion.Ranking = i + 1;
+                        postion.Ranking = before + i + 1;
                         postion.BidUrl = url;
                         if (i > 0) postion.PreAdUrl = ads[i - 1].Adcite;
                         if (i + 1 < ads.Count) postion.LastAdUrl = ads[i + 1].Adcite;

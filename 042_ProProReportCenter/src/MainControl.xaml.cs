@@ -3,7 +3,6 @@ using Pro.API.QH360.MyEnum;
 using Pro.Bll.QH360;
 using Pro.ProjectInterfaces;
 using Pro.ProQH360.Manager;
-using Pro.ProReportCenter.BackCall;
 using Pro.ProReportCenter.Common;
 using Pro.ProReportCenter.Control;
 using Pro.ProReportCenter.Model;
@@ -25,7 +24,7 @@ using MelriRio.Controls;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Enum;
-using Pro.Model.Enum.QH360Enum;
+using static Pro.Model.Enum.QH360Enum;
 using Pro.Model.QH360;
 
 namespace Pro.ProReportCenter
@@ -306,7 +305,7 @@ namespace Pro.ProReportCenter
                 var confrimInfo = new ConfrimInfo(reportItem, _selectAccount);
                 confrimInfo.Owner = System.Windows.Application.Current.MainWindow;
                 confrimInfo.FileName = _filePath2;
-                confrimInfo.MainControl = this;
+                confrimInfo.mainControl = this;
                 confrimInfo.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 confrimInfo.ShowDialog();
                 if (confrimInfo.ReturnResult)
@@ -673,7 +672,7 @@ namespace Pro.ProReportCenter
             var confrimInfo = new ConfrimInfo(reportItem, _selectAccount);
             confrimInfo.Owner = System.Windows.Application.Current.MainWindow;
             confrimInfo.FileName = reportItem.fileName;
-            confrimInfo.MainControl = this;
+            confrimInfo.mainControl = this;
             confrimInfo.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             confrimInfo.ShowDialog();
             if (confrimInfo.ReturnResult)

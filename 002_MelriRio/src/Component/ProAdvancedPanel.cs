@@ -16,6 +16,9 @@ namespace MelriRio.Component
         public static readonly DependencyProperty DescTextProperty =
             DependencyProperty.Register("DescText", typeof(string), typeof(ProAdvancedPanel), new PropertyMetadata(string.Empty));
 
+        public static readonly DependencyProperty NextTextProperty =
+            DependencyProperty.Register("NextText", typeof(string), typeof(ProAdvancedPanel), new PropertyMetadata("关键词"));
+
         public ProAdvancedPanel()
         {
             Resources["AdvancedPanelTView"] = CreateStyle();
@@ -27,6 +30,15 @@ namespace MelriRio.Component
             set { SetValue(DigitalProperty, value); }
         }
 
+        /// <summary>
+        /// The name of the items counted, shown after the number ("关键词" unless set).
+        /// </summary>
+        public string NextText
+        {
+            get { return (string)GetValue(NextTextProperty); }
+            set { SetValue(NextTextProperty, value); }
+        }
+
         public string DescText
         {
             get { return (string)GetValue(DescTextProperty); }
@@ -34,16 +46,15 @@ namespace MelriRio.Component
         }
 
         /// <summary>
-        /// "已选择 N 个关键词" over the note.
+        /// "已选择 N 个<NextText>" over the note.
         /// </summary>
         private static Style CreateStyle()
         {
             FrameworkElementFactory count = new FrameworkElementFactory(typeof(TextBlock));
-            count.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("Digital")
-            {
-                RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent,
-                StringFormat = "已选择 {0} 个关键词"
-            });
+            System.Windows.Data.MultiBinding countText = new System.Windows.Data.MultiBinding { StringFormat = "已选择 {0} 个{1}" };
+            countText.Bindings.Add(new System.Windows.Data.Binding("Digital") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+            countText.Bindings.Add(new System.Windows.Data.Binding("NextText") { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+            count.SetBinding(TextBlock.TextProperty, countText);
             FrameworkElementFactory note = new FrameworkElementFactory(typeof(TextBlock));
             note.SetValue(TextBlock.TextWrappingProperty, TextWrapping.Wrap);
             note.SetValue(TextBlock.ForegroundProperty, Brushes.Red);

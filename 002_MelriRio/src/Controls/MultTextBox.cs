@@ -17,6 +17,14 @@ namespace MelriRio.Controls
         }
 
         /// <summary>
+        /// Whether more than one non-blank line is typed.
+        /// </summary>
+        public bool IsMultipleLines()
+        {
+            return SplitLines(Text).Count > 1;
+        }
+
+        /// <summary>
         /// The lines typed, trimmed, blank ones left out.
         /// </summary>
         public List<string> GetLines()

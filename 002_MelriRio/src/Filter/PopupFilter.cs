@@ -11,7 +11,7 @@ namespace MelriRio.Filter
     /// Called when the user confirms a filter: the column, the comparison sign, the values, the
     /// kind of filter and the header text of the column.
     /// </summary>
-    public delegate void FilterSureDelegate(string column, FilterSign filterSign, List<FilterItem> values, FilterEnum type, string headerName);
+    public delegate void FilterDelegate(string column, FilterSign filterSign, List<FilterItem> values, FilterEnum type, string headerName);
 
     /// <summary>
     /// The popup under a column header where the user sets one filter on that column. What it asks
@@ -41,7 +41,7 @@ namespace MelriRio.Filter
         /// </summary>
         public List<FilterSign> FilterSignSource { get; set; }
 
-        public FilterSureDelegate Sure_Delegate { get; set; }
+        public FilterDelegate Sure_Delegate { get; set; }
 
         /// <summary>
         /// Opens the popup under target for a filter on column. Decimals is the number of decimal

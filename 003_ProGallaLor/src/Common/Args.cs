@@ -38,7 +38,10 @@ namespace Pro.Bidding.SQLite
             return Type.ToString() + "_" + Key;
         }
 
-        public static string UserNameIndex = string.Empty;
+        /// <summary>
+        /// The signed-in user's id (0 before sign-in); the databases lie in a folder of that name.
+        /// </summary>
+        public static long UserNameIndex = 0;
 
         public string Tag
         {

@@ -175,7 +175,7 @@ namespace Pro.Bidding
                 tempdb = "DB";
             }
 
-            if (string.IsNullOrEmpty(DBKey.UserNameIndex))
+            if (DBKey.UserNameIndex <= 0)
             {
                 return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), systype + "\\" + tempdb + "\\" + key.GetName() + ".dll");
             }
@@ -193,7 +193,7 @@ namespace Pro.Bidding
         public static string GetDataBaseJournalPath(DBKey key)
         {
             string systype = ProSystemConfig.GetTypeFolder();
-            if (string.IsNullOrEmpty(DBKey.UserNameIndex))
+            if (DBKey.UserNameIndex <= 0)
             {
                 // The "-journal" suffix follows SQLite's rollback journal naming. The folder here
                 // is always DB, unlike GetDataBasePath, which switches to Report or physical\DB

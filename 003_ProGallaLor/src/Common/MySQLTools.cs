@@ -359,7 +359,7 @@ namespace Pro.BidSqlite
         /// invariant culture, 1/0 for bool, an enum as its number, a date in the ISO text that
         /// System.Data.SQLite stores for a DateTime parameter, anything else quoted by ToSqlString.
         /// </summary>
-        public static string GetSplicingStr(object value)
+        public static string GetSplicingStr(this object value)
         {
             if (value == null || value == DBNull.Value)
                 return "NULL";

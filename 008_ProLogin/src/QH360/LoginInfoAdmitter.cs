@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using Pro.Common;
+using MyHttpWebRequest = Pro.PromotePlatformSogou.MyHttpWebRequest;
 
 namespace Pro.Login.QH360
 {

@@ -1,5 +1,6 @@
 using System.Net;
 using Pro.Common;
+using MyHttpWebRequest = Pro.PromotePlatformSogou.MyHttpWebRequest;
 
 namespace Pro.Login.QH360
 {

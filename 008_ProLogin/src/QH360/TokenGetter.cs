@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Text;
 using Pro.Common;
+using MyHttpWebRequest = Pro.PromotePlatformSogou.MyHttpWebRequest;
 
 namespace Pro.Login.QH360
 {

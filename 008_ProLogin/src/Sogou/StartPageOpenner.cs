@@ -7,6 +7,7 @@ using System.Text;
 using Pro.Common;
 using System.Text.RegularExpressions;
 using Pro.PromotePlatformSogou;
+using MyCompression = Pro.Common.MyCompression;
 
 namespace Pro.Login.Sogou
 {

@@ -45,7 +45,6 @@ namespace Pro.Bidding.Enum
             ResFailUnkonw,
             ePlan_InforWrong,
             QH360_Complete_Cancle,
-            QH360_Complete_Ok,
             QH360_Complete_KeywordStatus_Error,
             Keyword_pause,
             Web_Next_Step_Exit,
@@ -352,7 +351,12 @@ namespace Pro.Bidding.Enum
             Keyword_StatusJiaoLI,
             Keyword_StatusDaiShenHe,
             账户余额为零,
-            Enable
+            Enable,
+
+            /// <summary>
+            /// The 360 instances' name for Succeed (the same value).
+            /// </summary>
+            QH360_Complete_Ok = Succeed
         }
 
         /// <summary>
@@ -930,6 +934,16 @@ namespace Pro.Bidding.Enum
         }
 
         /// <summary>
+        /// State of the bid manager's start pass: idle, starting tasks, or letting queued tasks in.
+        /// </summary>
+        public enum ETaskStartState
+        {
+            None,
+            Execute,
+            Permit
+        }
+
+        /// <summary>
         /// Device of a bid.
         /// </summary>
         public enum EBiddingDevice
@@ -957,5 +971,18 @@ namespace Pro.Bidding.Enum
         MemoryLow2,
         BreakLimitProtect,
         BreakLimitPrice
+    }
+}
+
+namespace Pro.Bidding.Enum
+{
+    /// <summary>
+    /// Product folder of a bidding client's data (ManagerFile.SetEproductType): the folder takes the
+    /// member's name. PsouthKeywordTool is the folder an older 360 client kept its data in.
+    /// </summary>
+    public enum EFileProductType
+    {
+        Sougou,
+        PsouthKeywordTool
     }
 }

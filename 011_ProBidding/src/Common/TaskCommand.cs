@@ -43,6 +43,16 @@ namespace Pro.Bidding.Common
         public bool IsSystem { get; private set; }
 
         /// <summary>
+        /// Closing the job's progress window cancels the job.
+        /// </summary>
+        public bool IsCancelWhenClose { get; set; }
+
+        /// <summary>
+        /// Excute runs the handler on the calling thread and returns when it is done.
+        /// </summary>
+        public bool IsSyncronExcute { get; set; }
+
+        /// <summary>
         /// Set to ask the handler to stop; it checks the flag between its steps.
         /// </summary>
         public bool IsCancel { get; set; }
@@ -73,7 +83,7 @@ namespace Pro.Bidding.Common
         /// </summary>
         public void Excute(params object[] args)
         {
-            Thread thread = new Thread(() =>
+            ThreadStart run = () =>
             {
                 try
                 {
@@ -84,12 +94,18 @@ namespace Pro.Bidding.Common
                     BiddingLog.Common.Print.Error(Name, ex);
                     if (!IsComplate) Complate(false, null, ex.Message);
                 }
-            });
+            };
+            if (IsSyncronExcute)
+            {
+                run();
+                return;
+            }
+            Thread thread = new Thread(run);
             thread.IsBackground = true;
             thread.Start();
         }
 
-        public void Report(double done, int total, string text, object data = null)
+        public void Report(double done, int total, string text = null, object data = null)
         {
             CurrentValue = done;
             TotalValue = total;
@@ -120,13 +136,21 @@ namespace Pro.Bidding.Common
     {
         private static readonly Dictionary<string, TaskCommand> running = new Dictionary<string, TaskCommand>();
 
-        public static TaskCommand CreateTaskCommand(string id, string name, string description, TaskCommand.CommandFunEventHandler handler, bool isOperLog = false, bool isSystem = false)
+        /// <summary>
+        /// A new job, null while a job of the same id runs. _isCancelWhenClose: closing its progress
+        /// window cancels it; _isSyncronExcute: Excute runs the handler on the caller's thread.
+        /// </summary>
+        public static TaskCommand CreateTaskCommand(string id, string name, string description, TaskCommand.CommandFunEventHandler handler, bool isOperLog = false, bool isSystem = false, bool _isCancelWhenClose = false, bool _isSyncronExcute = false)
         {
             if (handler == null) return null;
             lock (running)
             {
                 if (running.ContainsKey(id)) return null;
-                TaskCommand command = new TaskCommand(id, name, description, handler, isOperLog, isSystem);
+                TaskCommand command = new TaskCommand(id, name, description, handler, isOperLog, isSystem)
+                {
+                    IsCancelWhenClose = _isCancelWhenClose,
+                    IsSyncronExcute = _isSyncronExcute
+                };
                 running[id] = command;
                 return command;
             }

@@ -37,7 +37,7 @@ namespace Pro.Bidding.Model
 
         public int RivalsRanking { get; set; }
 
-        public Dictionary<string, MRivalsRank> RivalsRankDic { get; set; }
+        public Dictionary<BidEnum.ECmpGroupBidType, MRivalsRank> RivalsRankDic { get; set; }
 
         public string BidUrl { get; set; }
         public string FirstAdUrl { get; set; }
@@ -51,14 +51,16 @@ namespace Pro.Bidding.Model
         public MAdPostion Copy()
         {
             MAdPostion copy = (MAdPostion)MemberwiseClone();
-            if (RivalsRankDic != null) copy.RivalsRankDic = new Dictionary<string, MRivalsRank>(RivalsRankDic);
+            if (RivalsRankDic != null) copy.RivalsRankDic = new Dictionary<BidEnum.ECmpGroupBidType, MRivalsRank>(RivalsRankDic);
             return copy;
         }
 
         /// <summary>
         /// Greater than 0 when this position is better than the other, 0 when equal, less than 0
         /// when worse. The area decides first (top, then left, right, bottom, then not shown);
-        /// within one area the smaller rank is better, and an unknown rank (0) is worst.
+        /// within one area the smaller rank is better, and an unknown rank (0) is worst. The main
+        /// ad list of a page counts as top (360's left10, Sogou's AthwartLeft: the rule's ranks are
+        /// ranks in it), the side lists as right (360's right20, Sogou's AthwartLeft_B and RightSide).
         /// </summary>
         public int ComparePostion(MAdPostion other)
         {
@@ -76,10 +78,15 @@ namespace Pro.Bidding.Model
             switch (postion)
             {
                 case BidEnum.EPostionType.Top:
+                case BidEnum.EPostionType.left10:
+                case BidEnum.EPostionType.AthwartLeft:
                     return 0;
                 case BidEnum.EPostionType.Left:
                     return 1;
                 case BidEnum.EPostionType.Right:
+                case BidEnum.EPostionType.right20:
+                case BidEnum.EPostionType.AthwartLeft_B:
+                case BidEnum.EPostionType.RightSide:
                     return 2;
                 case BidEnum.EPostionType.Down:
                     return 3;

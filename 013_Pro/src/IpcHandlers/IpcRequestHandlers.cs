@@ -16,7 +16,7 @@ namespace IpcHandlers {
                 }
                 // A non-Baidu account is not an error for this client, so it returns Success
                 // without refreshing the list.
-                if (A.Account.Plat != Jwsem.MainSDK.V2.EPlatform.baidu) {
+                if (A.Account.Plat != Jw.Common.EPlatform.baidu) {
                     return new Jwsem.IPC.Core.Models.IpcResult() {
                         Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                     };
@@ -55,7 +55,7 @@ namespace IpcHandlers {
                 if (A == null) {
                     return IpcResultError.System.DataIllegal;
                 }
-                if (A.Platform != Jwsem.MainSDK.V2.EPlatform.baidu) {
+                if (A.Platform != Jw.Common.EPlatform.baidu) {
                     return new Jwsem.IPC.Core.Models.IpcResult() {
                         Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                     };
@@ -91,7 +91,7 @@ namespace IpcHandlers {
                 }
                 // A null AccIds short-circuits inside the parentheses before Count is read, so a
                 // null or empty list falls through to Success without deleting anything.
-                if (!(A.Platform == Jwsem.MainSDK.V2.EPlatform.baidu && A.AccIds != null) || A.AccIds.Count == 0) {
+                if (!(A.Platform == Jw.Common.EPlatform.baidu && A.AccIds != null) || A.AccIds.Count == 0) {
                     return new Jwsem.IPC.Core.Models.IpcResult() {
                         Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                     };
@@ -126,7 +126,7 @@ namespace IpcHandlers {
                 if (A == null) {
                     return IpcResultError.System.DataIllegal;
                 }
-                if (!(A.ProductID == Jwsem.MainSDK.V2.EProduct.BidQH360)) {
+                if (!(A.ProductID == Jw.Common.EProduct.BidQH360)) {
                     return new Jwsem.IPC.Core.Models.IpcResult() {
                         Status = Jwsem.IPC.Core.MyEnums.EIpcStatus.Success
                     };
@@ -173,7 +173,7 @@ namespace IpcHandlers {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SendProductNoticeAction20() {
             try {
-                Jwsem.ClientShell.ShellHelper.RequestNoWait(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.UpdateSoft, (int)Jwsem.MainSDK.V2.EProduct.BidQH360);
+                Jwsem.ClientShell.ShellHelper.RequestNoWait(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.UpdateSoft, (int)Jw.Common.EProduct.BidQH360);
             } catch (Exception Ex) {
                 ClientLog.Client.Print.Error(QtGFSeagx8UuPKoM1s.gEpIi2CAarLO9sBfaL.erajzXmDwI(21390), Ex);
             }
@@ -181,7 +181,7 @@ namespace IpcHandlers {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SendProductNoticeAction21() {
             try {
-                Jwsem.ClientShell.ShellHelper.RequestNoWait(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.ShareSoft_NT, (int)Jwsem.MainSDK.V2.EProduct.BidQH360);
+                Jwsem.ClientShell.ShellHelper.RequestNoWait(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.ShareSoft_NT, (int)Jw.Common.EProduct.BidQH360);
             } catch (Exception Ex) {
                 ClientLog.Client.Print.Error(QtGFSeagx8UuPKoM1s.gEpIi2CAarLO9sBfaL.erajzXmDwI(21414), Ex);
             }
@@ -190,7 +190,7 @@ namespace IpcHandlers {
         internal static IpcResult RequestProductStatusAction22() {
             try {
                 // Unlike the NoWait notices, this waits for and returns the shell's reply.
-                return Jwsem.ClientShell.ShellHelper.Request(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.LoadSoft, (int)Jwsem.MainSDK.V2.EProduct.BidQH360, 0);
+                return Jwsem.ClientShell.ShellHelper.Request(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.LoadSoft, (int)Jw.Common.EProduct.BidQH360, 0);
             } catch (Exception Ex) {
                 ClientLog.Client.Print.Error(QtGFSeagx8UuPKoM1s.gEpIi2CAarLO9sBfaL.erajzXmDwI(21444), Ex);
                 return IpcResultError.System.Error;
@@ -199,7 +199,7 @@ namespace IpcHandlers {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SendProductNoticeAction23() {
             try {
-                Jwsem.ClientShell.ShellHelper.RequestNoWait(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.UpdateSoft_NT, (int)Jwsem.MainSDK.V2.EProduct.BidQH360);
+                Jwsem.ClientShell.ShellHelper.RequestNoWait(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.UpdateSoft_NT, (int)Jw.Common.EProduct.BidQH360);
             } catch (Exception Ex) {
                 ClientLog.Client.Print.Error(QtGFSeagx8UuPKoM1s.gEpIi2CAarLO9sBfaL.erajzXmDwI(21476), Ex);
             }
@@ -207,7 +207,7 @@ namespace IpcHandlers {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SendProductNoticeAction24() {
             try {
-                Jwsem.ClientShell.ShellHelper.RequestNoWait(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.LoadSoft_NT, (int)Jwsem.MainSDK.V2.EProduct.BidQH360);
+                Jwsem.ClientShell.ShellHelper.RequestNoWait(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.LoadSoft_NT, (int)Jw.Common.EProduct.BidQH360);
             } catch (Exception Ex) {
                 ClientLog.Client.Print.Error(QtGFSeagx8UuPKoM1s.gEpIi2CAarLO9sBfaL.erajzXmDwI(21500), Ex);
             }
@@ -215,7 +215,7 @@ namespace IpcHandlers {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static IpcResult RequestProductStatusAction25() {
             try {
-                return Jwsem.ClientShell.ShellHelper.Request(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.PaySoft, (int)Jwsem.MainSDK.V2.EProduct.BidQH360, 0);
+                return Jwsem.ClientShell.ShellHelper.Request(Jwsem.IPC.SDK.MyEnums.EIpcSdkAction.PaySoft, (int)Jw.Common.EProduct.BidQH360, 0);
             } catch (Exception Ex) {
                 ClientLog.Client.Print.Error(QtGFSeagx8UuPKoM1s.gEpIi2CAarLO9sBfaL.erajzXmDwI(21530), Ex);
                 return IpcResultError.System.Error;

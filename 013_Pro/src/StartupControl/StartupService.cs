@@ -1,4 +1,5 @@
 using System;
+using Jw.Common;
 using Jwsem.IPCSDK.V2.IpcClient.Request;
 using Jwsem.IPCSDK.V2.Model;
 using Jwsem.IPCSDK.V2.Model.Soft;

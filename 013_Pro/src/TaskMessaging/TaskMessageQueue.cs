@@ -1,5 +1,6 @@
 using Pro.BidQH360.Client.Common;
 using System;
+using Jw.Common;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Net;

@@ -1,3 +1,4 @@
+using Pro.Model;
 namespace Pro.BidShenma.Model
 {
     /// <summary>

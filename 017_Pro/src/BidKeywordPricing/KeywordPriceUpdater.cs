@@ -6,7 +6,6 @@ using Jwsem.sogouapi.MyEnum;
 using Pro.Bidding;
 using Pro.Bidding.Common;
 using Pro.Bidding.ExceptionEx;
-using Pro.Bidding.Parameters;
 using Pro.Bidding.SQLite;
 using Pro.BidSogou.Bll.BidData;
 using Pro.BidSogou.Client.Common;

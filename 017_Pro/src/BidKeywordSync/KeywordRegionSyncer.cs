@@ -309,7 +309,7 @@ namespace BidKeywordSync
                     if (pitem.regions == null || pitem.regions.Count == 0)
                     {
                         plan.IsAccountRegions = 1;
-                        localcity = Pro.BidSogou.Bll.BidData.BAccount.GetDefalutRegion(new Pro.Bidding.SQLite.DBKey { Type = Pro.Bidding.SQLite.DBType.SogouClientSQLite, Key = accountId.ToString() }, ref defaultRegions);
+                        localcity = Pro.BidSogou.Bll.BidData.BAccount.GetDefalutRegion(new Pro.Bidding.SQLite.DBKey { Type = Pro.Bidding.SQLite.DBType.SogouClientSQLite, Key = accountId.ToString() }, out defaultRegions);
                         regions = StringLookup.StringTable.XYTDaPH3YJ(72624) /* "null" */;
                     }
                     else

@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Diagnostics;
 using Pro.BidSogou.AccountManager.Report.Model;
-using ReportKinds;
 
 namespace DeviceReports
 {

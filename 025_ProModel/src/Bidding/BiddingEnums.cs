@@ -92,8 +92,12 @@ namespace Pro.Model.Bidding
         AccountFail,
         CheckAccountFail,
         NoBlance,
-        Complete
-    }
+        Complete,
+            开启 = 88,
+            成功 = NormalEnd,
+            完成 = NormalEnd,
+            已通过 = 89
+        }
 
     /// <summary>
     /// Where an ad shows on the search page.
@@ -119,8 +123,15 @@ namespace Pro.Model.Bidding
         Top,
         None,
         AthwartLeft,
-        AthwartLeft_B
-    }
+        AthwartLeft_B,
+            首位 = Top,
+            前3 = Up,
+            异常 = Failing,
+            非首页 = NotShow,
+            无位置 = None,
+            头部 = Front,
+            尾部 = Back
+        }
 
     /// <summary>
     /// How a position is shown.
@@ -163,8 +174,14 @@ namespace Pro.Model.Bidding
         SearchScreen,
         InboxPosition,
         SearchScreen_mobile,
-        InboxPosition_mobile
-    }
+        InboxPosition_mobile,
+            逐词出价 = Once,
+            分时出价 = Loop,
+            分时移动出价 = Time,
+            逐词移动出价 = Mobile_Rank,
+            PC价格优先 = PC,
+            PC排名优先 = Rank
+        }
 
     /// <summary>
     /// Which position a bid rule aims at.
@@ -300,8 +317,9 @@ namespace Pro.Model.Bidding
         AdladPause,
         BaiduPause,
         ProgramPause,
-        None
-    }
+        None,
+            开启调价 = Bidding
+        }
 
     /// <summary>
     /// Whether a keyword's bidding is paused.
@@ -320,8 +338,10 @@ namespace Pro.Model.Bidding
         Bidding,
         Null,
         EffectiveTime,
-        EffectiveRank
-    }
+        EffectiveRank,
+            开启 = Default,
+            删除 = 13
+        }
 
     /// <summary>
     /// What a bid rule optimises for.
@@ -469,6 +489,42 @@ namespace Pro.Model.Bidding
         SOGOU_ADGROUPID,
         SOGOU_KEYWORDID,
         BIDDINGUUID,
-        StartTime
+        StartTime,
+            CurrentPrice = 66,
+            Ways = 67
+        }
+
+    /// <summary>
+    /// Whether a bid round used, matched or stored a remembered rank.
+    /// </summary>
+    public enum EBidMemory
+    {
+        NotUsered,
+        Usered,
+        Used,
+        NotPacHasMemory
+    }
+
+    /// <summary>
+    /// What searches a bid task runs.
+    /// </summary>
+    public enum TaskWay
+    {
+        OnceSearchDesktop,
+        LoopSearchDesktop,
+        OnceSearchMobile,
+        LoopSearchMobile
+    }
+
+    /// <summary>
+    /// Whether a rank was found.
+    /// </summary>
+    public enum RankSate
+    {
+        NoRank,
+        Exception,
+        Completed,
+        ErrorCompleted,
+        GetRanking
     }
 }

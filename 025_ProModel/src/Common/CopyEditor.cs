@@ -41,6 +41,7 @@ namespace Pro.Model.Enum
     /// </summary>
     public enum EditType
     {
-        None, Copy, Cut, Move, COPY = Copy, PASTE, Cuting = Cut
-    }
+        None, Copy, Cut, Move, COPY = Copy, PASTE, Cuting = Cut,
+            移动 = Move
+        }
 }

@@ -23,15 +23,28 @@ namespace Pro.Model
 
         public string Message { get; set; }
 
+        /// <summary>
+        /// Where a job stands. The screens name each state in several ways; the names of one state
+        /// share its value: Start (the job begins), ING (one item done), Complete (the job ended
+        /// well), Error (the job stopped), Cancel (the user stopped it).
+        /// </summary>
         public enum StateType
         {
-            Succeed = 0,
-            Failure,
-            Run,
-            ING,
-            Complete,
-            Cancel,
-            Error
+            NORMAL = 0,
+            Start = 1,
+            ING = 2,
+            Complete = 3,
+            Error = 4,
+            Cancel = 5,
+            Repeat = 7,
+            Stop = 8,
+            Close = 9,
+
+            Run = Start, begin = Start, BeginGetData = Start, BeginUpdate = Start,
+            Continue = ING, Doing = ING, CurrentChange = ING, Running = ING, Working = ING, Process = ING, Processing = ING, Updating = ING,
+            Success = Complete, Completed = Complete, COMPLETE = Complete, complete = Complete, completed = Complete, Completion = Complete,
+            Succeed = Complete, Done = Complete, Finsh = Complete, Complate = Complete, SucceedSave = Complete, UpdateOver = Complete, Suscess = Complete,
+            Failure = Error, ERROR = Error, Fail = Error, Failed = Error, Exit = Error
         }
     }
 }

@@ -9,6 +9,9 @@ namespace Pro.Model.Common
 
         public object Value { get; set; }
 
+        /// <summary>The online id of what the item stands for, when it has one.</summary>
+        public long Id { get; set; }
+
         public override string ToString()
         {
             return Text;

@@ -10,6 +10,14 @@ namespace Pro.Model
         public List<string> Uuids { get; set; }
 
         /// <summary>
+        /// How many rows are selected (0 when Uuids is unset).
+        /// </summary>
+        public int Count
+        {
+            get { return Uuids == null ? 0 : Uuids.Count; }
+        }
+
+        /// <summary>
         /// Empties the uuid list in place, so every holder of this instance sees no rows.
         /// </summary>
         public void Clear()

@@ -18,4 +18,12 @@ namespace Pro.Model.Enum
         RegManySplit, RegIgnoreCase, RegIgnoreNullAndCase, RegIgnoreAtom,
         Rici = RegManySplit, Rcs = RegIgnoreCase, Rw = RegIgnoreNullAndCase, Rs = RegIgnoreAtom
     }
+
+    /// <summary>
+    /// What a URL edit does with the links of items.
+    /// </summary>
+    public enum UrlOpt
+    {
+        Change, Delete, Remove
+    }
 }

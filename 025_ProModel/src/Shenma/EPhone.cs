@@ -25,6 +25,21 @@ namespace Pro.Model.Shenma
         RCpc,
         RClick,
         RImpression,
-        RCtr
+        RCtr,
+        mtitle,
+        V3_Phoneuuid,
+        V3_Planuuid,
+        V3_Groupuuid,
+        V3_Tag,
+        PhoneUUID,
+        V3_LocalState,
+        Phone,
+        State,
+        IsRight,
+        PhoneNum,
+        电话号码,
+        PlanUUID,
+        GroupUUID,
+        V3_Mobile
     }
 }

@@ -34,5 +34,13 @@ namespace Pro.Model.Shenma
 
         CreateTime,
         LastUpdateTime,
-    }
+            V3_ProductsID = 24,
+            V3_Planuuid = 25,
+            V3_Groupuuid = 26,
+            V3_LocalState = 27,
+            V3_Tag = 28,
+            IdeaType = 29,
+            Status = 30,
+            product = 31
+        }
 }

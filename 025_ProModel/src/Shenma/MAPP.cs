@@ -93,5 +93,13 @@ namespace Pro.Model.Shenma
         public bool IsRCtr { get; set; }
         public long RCtr { get { return _rCtr; } set { if (!Equals(value, _rCtr)) { IsRCtr = true; _rCtr = value; NotifyPropertyChanged("RCtr"); } } }
         public void SetRCtr(long value) { RCtr = value; }
+        private string _aPPName;
+        public bool IsAPPName { get; set; }
+        public string APPName { get { return _aPPName; } set { if (!Equals(value, _aPPName)) { IsAPPName = true; _aPPName = value; NotifyPropertyChanged("APPName"); } } }
+        public void SetAPPName(string value) { APPName = value; }
+        private long _id;
+        public bool IsId { get; set; }
+        public long Id { get { return _id; } set { if (!Equals(value, _id)) { IsId = true; _id = value; NotifyPropertyChanged("Id"); } } }
+        public void SetId(long value) { Id = value; }
     }
 }

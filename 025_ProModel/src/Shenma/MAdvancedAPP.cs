@@ -93,5 +93,9 @@ namespace Pro.Model.Shenma
         public bool IsRCtr { get; set; }
         public long RCtr { get { return _rCtr; } set { if (!Equals(value, _rCtr)) { IsRCtr = true; _rCtr = value; NotifyPropertyChanged("RCtr"); } } }
         public void SetRCtr(long value) { RCtr = value; }
+        private string _aPPName;
+        public bool IsAPPName { get; set; }
+        public string APPName { get { return _aPPName; } set { if (!Equals(value, _aPPName)) { IsAPPName = true; _aPPName = value; NotifyPropertyChanged("APPName"); } } }
+        public void SetAPPName(string value) { APPName = value; }
     }
 }

@@ -93,5 +93,9 @@ namespace Pro.Model.Shenma
         public bool IsRCtr { get; set; }
         public long RCtr { get { return _rCtr; } set { if (!Equals(value, _rCtr)) { IsRCtr = true; _rCtr = value; NotifyPropertyChanged("RCtr"); } } }
         public void SetRCtr(long value) { RCtr = value; }
+        private string _title;
+        public bool IsTitle { get; set; }
+        public string Title { get { return _title; } set { if (!Equals(value, _title)) { IsTitle = true; _title = value; NotifyPropertyChanged("Title"); } } }
+        public void SetTitle(string value) { Title = value; }
     }
 }

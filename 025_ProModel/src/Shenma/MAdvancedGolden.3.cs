@@ -5,7 +5,7 @@ using System.ComponentModel;
 using ColumnState = Pro.Model.Enum.ShenmaEnum.ColumnState;
 using OnlineStatus = Pro.Model.Enum.ShenmaEnum.OnlineStatus;
 using Status = Pro.Model.Enum.ShenmaEnum.Status;
-using StringResources;
+using ResourceStrings;
 
 namespace Pro.Model.Shenma
 {

@@ -85,5 +85,51 @@ namespace Pro.Model.Shenma
         public bool IsRCtr { get; set; }
         public long RCtr { get { return _rCtr; } set { if (!Equals(value, _rCtr)) { IsRCtr = true; _rCtr = value; NotifyPropertyChanged("RCtr"); } } }
         public void SetRCtr(long value) { RCtr = value; }
+        private DateTime _adddate;
+        public bool IsAdddate { get; set; }
+        public DateTime Adddate { get { return _adddate; } set { if (!Equals(value, _adddate)) { IsAdddate = true; _adddate = value; NotifyPropertyChanged("Adddate"); } } }
+        public void SetAdddate(DateTime value) { Adddate = value; }
+        public long GroupId { get { return GroupID; } set { GroupID = value; } }
+        private string _groupName;
+        public bool IsGroupName { get; set; }
+        public string GroupName { get { return _groupName; } set { if (!Equals(value, _groupName)) { IsGroupName = true; _groupName = value; NotifyPropertyChanged("GroupName"); } } }
+        public void SetGroupName(string value) { GroupName = value; }
+        public string GroupUUID { get { return Groupuuid; } set { Groupuuid = value; } }
+        private long _masterId;
+        public bool IsMasterId { get; set; }
+        public long MasterId { get { return _masterId; } set { if (!Equals(value, _masterId)) { IsMasterId = true; _masterId = value; NotifyPropertyChanged("MasterId"); } } }
+        public void SetMasterId(long value) { MasterId = value; }
+        private long _masterparentid;
+        public bool IsMasterparentid { get; set; }
+        public long Masterparentid { get { return _masterparentid; } set { if (!Equals(value, _masterparentid)) { IsMasterparentid = true; _masterparentid = value; NotifyPropertyChanged("Masterparentid"); } } }
+        public void SetMasterparentid(long value) { Masterparentid = value; }
+        private double _priceRatioBackup;
+        public bool IsPriceRatioBackup { get; set; }
+        public double PriceRatioBackup { get { return _priceRatioBackup; } set { if (!Equals(value, _priceRatioBackup)) { IsPriceRatioBackup = true; _priceRatioBackup = value; NotifyPropertyChanged("PriceRatioBackup"); } } }
+        public void SetPriceRatioBackup(double value) { PriceRatioBackup = value; }
+        private long __Status;
+        public bool Is_Status { get; set; }
+        public long _Status { get { return __Status; } set { if (!Equals(value, __Status)) { Is_Status = true; __Status = value; NotifyPropertyChanged("_Status"); } } }
+        public void Set_Status(long value) { _Status = value; }
+        private string _negativeWords;
+        public bool IsNegativeWords { get; set; }
+        public string NegativeWords { get { return _negativeWords; } set { if (!Equals(value, _negativeWords)) { IsNegativeWords = true; _negativeWords = value; NotifyPropertyChanged("NegativeWords"); } } }
+        public void SetNegativeWords(string value) { NegativeWords = value; }
+        private string _exactNegativeWords;
+        public bool IsExactNegativeWords { get; set; }
+        public string ExactNegativeWords { get { return _exactNegativeWords; } set { if (!Equals(value, _exactNegativeWords)) { IsExactNegativeWords = true; _exactNegativeWords = value; NotifyPropertyChanged("ExactNegativeWords"); } } }
+        public void SetExactNegativeWords(string value) { ExactNegativeWords = value; }
+        private double _price;
+        public bool IsPrice { get; set; }
+        public double Price { get { return _price; } set { if (!Equals(value, _price)) { IsPrice = true; _price = value; NotifyPropertyChanged("Price"); } } }
+        public void SetPrice(double value) { Price = value; }
+        private ShenmaEnum.AdPlatform _adPlatformOS;
+        public bool IsAdPlatformOS { get; set; }
+        public ShenmaEnum.AdPlatform AdPlatformOS { get { return _adPlatformOS; } set { if (!Equals(value, _adPlatformOS)) { IsAdPlatformOS = true; _adPlatformOS = value; NotifyPropertyChanged("AdPlatformOS"); } } }
+        public void SetAdPlatformOS(ShenmaEnum.AdPlatform value) { AdPlatformOS = value; }
+        private double _priceRatio;
+        public bool IsPriceRatio { get; set; }
+        public double PriceRatio { get { return _priceRatio; } set { if (!Equals(value, _priceRatio)) { IsPriceRatio = true; _priceRatio = value; NotifyPropertyChanged("PriceRatio"); } } }
+        public void SetPriceRatio(double value) { PriceRatio = value; }
     }
 }

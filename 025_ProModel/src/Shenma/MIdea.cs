@@ -93,5 +93,29 @@ namespace Pro.Model.Shenma
         public bool IsRCtr { get; set; }
         public long RCtr { get { return _rCtr; } set { if (!Equals(value, _rCtr)) { IsRCtr = true; _rCtr = value; NotifyPropertyChanged("RCtr"); } } }
         public void SetRCtr(long value) { RCtr = value; }
+        private string _description1;
+        public bool IsDescription1 { get; set; }
+        public string Description1 { get { return _description1; } set { if (!Equals(value, _description1)) { IsDescription1 = true; _description1 = value; NotifyPropertyChanged("Description1"); } } }
+        public void SetDescription1(string value) { Description1 = value; }
+        private string _description2;
+        public bool IsDescription2 { get; set; }
+        public string Description2 { get { return _description2; } set { if (!Equals(value, _description2)) { IsDescription2 = true; _description2 = value; NotifyPropertyChanged("Description2"); } } }
+        public void SetDescription2(string value) { Description2 = value; }
+        private long _id;
+        public bool IsId { get; set; }
+        public long Id { get { return _id; } set { if (!Equals(value, _id)) { IsId = true; _id = value; NotifyPropertyChanged("Id"); } } }
+        public void SetId(long value) { Id = value; }
+        private string _showUrl;
+        public bool IsShowUrl { get; set; }
+        public string ShowUrl { get { return _showUrl; } set { if (!Equals(value, _showUrl)) { IsShowUrl = true; _showUrl = value; NotifyPropertyChanged("ShowUrl"); } } }
+        public void SetShowUrl(string value) { ShowUrl = value; }
+        private string _title;
+        public bool IsTitle { get; set; }
+        public string Title { get { return _title; } set { if (!Equals(value, _title)) { IsTitle = true; _title = value; NotifyPropertyChanged("Title"); } } }
+        public void SetTitle(string value) { Title = value; }
+        private string _visitUrl;
+        public bool IsVisitUrl { get; set; }
+        public string VisitUrl { get { return _visitUrl; } set { if (!Equals(value, _visitUrl)) { IsVisitUrl = true; _visitUrl = value; NotifyPropertyChanged("VisitUrl"); } } }
+        public void SetVisitUrl(string value) { VisitUrl = value; }
     }
 }

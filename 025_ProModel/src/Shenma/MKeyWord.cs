@@ -93,5 +93,65 @@ namespace Pro.Model.Shenma
         public bool IsRCtr { get; set; }
         public long RCtr { get { return _rCtr; } set { if (!Equals(value, _rCtr)) { IsRCtr = true; _rCtr = value; NotifyPropertyChanged("RCtr"); } } }
         public void SetRCtr(long value) { RCtr = value; }
+        private long _accountID;
+        public bool IsAccountID { get; set; }
+        public long AccountID { get { return _accountID; } set { if (!Equals(value, _accountID)) { IsAccountID = true; _accountID = value; NotifyPropertyChanged("AccountID"); } } }
+        public void SetAccountID(long value) { AccountID = value; }
+        private string _biddingStatus;
+        public bool IsBiddingStatus { get; set; }
+        public string BiddingStatus { get { return _biddingStatus; } set { if (!Equals(value, _biddingStatus)) { IsBiddingStatus = true; _biddingStatus = value; NotifyPropertyChanged("BiddingStatus"); } } }
+        public void SetBiddingStatus(string value) { BiddingStatus = value; }
+        private double _groupPrice;
+        public bool IsGroupPrice { get; set; }
+        public double GroupPrice { get { return _groupPrice; } set { if (!Equals(value, _groupPrice)) { IsGroupPrice = true; _groupPrice = value; NotifyPropertyChanged("GroupPrice"); } } }
+        public void SetGroupPrice(double value) { GroupPrice = value; }
+        private string _keyWord;
+        public bool IsKeyWord { get; set; }
+        public string KeyWord { get { return _keyWord; } set { if (!Equals(value, _keyWord)) { IsKeyWord = true; _keyWord = value; NotifyPropertyChanged("KeyWord"); } } }
+        public void SetKeyWord(string value) { KeyWord = value; }
+        private ShenmaEnum.MatchType _matchType;
+        public bool IsMatchType { get; set; }
+        public ShenmaEnum.MatchType MatchType { get { return _matchType; } set { if (!Equals(value, _matchType)) { IsMatchType = true; _matchType = value; NotifyPropertyChanged("MatchType"); } } }
+        public void SetMatchType(ShenmaEnum.MatchType value) { MatchType = value; }
+        private ShenmaEnum.MatchType _matchTypeBackup;
+        public bool IsMatchTypeBackup { get; set; }
+        public ShenmaEnum.MatchType MatchTypeBackup { get { return _matchTypeBackup; } set { if (!Equals(value, _matchTypeBackup)) { IsMatchTypeBackup = true; _matchTypeBackup = value; NotifyPropertyChanged("MatchTypeBackup"); } } }
+        public void SetMatchTypeBackup(ShenmaEnum.MatchType value) { MatchTypeBackup = value; }
+        private long _mobileQuality;
+        public bool IsMobileQuality { get; set; }
+        public long MobileQuality { get { return _mobileQuality; } set { if (!Equals(value, _mobileQuality)) { IsMobileQuality = true; _mobileQuality = value; NotifyPropertyChanged("MobileQuality"); } } }
+        public void SetMobileQuality(long value) { MobileQuality = value; }
+        private string _mobileSnapShotPath;
+        public bool IsMobileSnapShotPath { get; set; }
+        public string MobileSnapShotPath { get { return _mobileSnapShotPath; } set { if (!Equals(value, _mobileSnapShotPath)) { IsMobileSnapShotPath = true; _mobileSnapShotPath = value; NotifyPropertyChanged("MobileSnapShotPath"); } } }
+        public void SetMobileSnapShotPath(string value) { MobileSnapShotPath = value; }
+        private double _price;
+        public bool IsPrice { get; set; }
+        public double Price { get { return _price; } set { if (!Equals(value, _price)) { IsPrice = true; _price = value; NotifyPropertyChanged("Price"); } } }
+        public void SetPrice(double value) { Price = value; }
+        private double _priceBackup;
+        public bool IsPriceBackup { get; set; }
+        public double PriceBackup { get { return _priceBackup; } set { if (!Equals(value, _priceBackup)) { IsPriceBackup = true; _priceBackup = value; NotifyPropertyChanged("PriceBackup"); } } }
+        public void SetPriceBackup(double value) { PriceBackup = value; }
+        private ShenmaEnum.ColumnState _priceTag;
+        public bool IsPriceTag { get; set; }
+        public ShenmaEnum.ColumnState PriceTag { get { return _priceTag; } set { if (!Equals(value, _priceTag)) { IsPriceTag = true; _priceTag = value; NotifyPropertyChanged("PriceTag"); } } }
+        public void SetPriceTag(ShenmaEnum.ColumnState value) { PriceTag = value; }
+        private long _quality;
+        public bool IsQuality { get; set; }
+        public long Quality { get { return _quality; } set { if (!Equals(value, _quality)) { IsQuality = true; _quality = value; NotifyPropertyChanged("Quality"); } } }
+        public void SetQuality(long value) { Quality = value; }
+        private string _regions;
+        public bool IsRegions { get; set; }
+        public string Regions { get { return _regions; } set { if (!Equals(value, _regions)) { IsRegions = true; _regions = value; NotifyPropertyChanged("Regions"); } } }
+        public void SetRegions(string value) { Regions = value; }
+        private string _snapShotPath;
+        public bool IsSnapShotPath { get; set; }
+        public string SnapShotPath { get { return _snapShotPath; } set { if (!Equals(value, _snapShotPath)) { IsSnapShotPath = true; _snapShotPath = value; NotifyPropertyChanged("SnapShotPath"); } } }
+        public void SetSnapShotPath(string value) { SnapShotPath = value; }
+        private string _url;
+        public bool IsUrl { get; set; }
+        public string Url { get { return _url; } set { if (!Equals(value, _url)) { IsUrl = true; _url = value; NotifyPropertyChanged("Url"); } } }
+        public void SetUrl(string value) { Url = value; }
     }
 }

@@ -93,5 +93,9 @@ namespace Pro.Model.Shenma
         public bool IsRCtr { get; set; }
         public long RCtr { get { return _rCtr; } set { if (!Equals(value, _rCtr)) { IsRCtr = true; _rCtr = value; NotifyPropertyChanged("RCtr"); } } }
         public void SetRCtr(long value) { RCtr = value; }
+        private string _phoneNum;
+        public bool IsPhoneNum { get; set; }
+        public string PhoneNum { get { return _phoneNum; } set { if (!Equals(value, _phoneNum)) { IsPhoneNum = true; _phoneNum = value; NotifyPropertyChanged("PhoneNum"); } } }
+        public void SetPhoneNum(string value) { PhoneNum = value; }
     }
 }

@@ -93,5 +93,113 @@ namespace Pro.Model.Shenma
         public bool IsRCtr { get; set; }
         public long RCtr { get { return _rCtr; } set { if (!Equals(value, _rCtr)) { IsRCtr = true; _rCtr = value; NotifyPropertyChanged("RCtr"); } } }
         public void SetRCtr(long value) { RCtr = value; }
+        private DateTime _adddate;
+        public bool IsAdddate { get; set; }
+        public DateTime Adddate { get { return _adddate; } set { if (!Equals(value, _adddate)) { IsAdddate = true; _adddate = value; NotifyPropertyChanged("Adddate"); } } }
+        public void SetAdddate(DateTime value) { Adddate = value; }
+        private double _customPrice;
+        public bool IsCustomPrice { get; set; }
+        public double CustomPrice { get { return _customPrice; } set { if (!Equals(value, _customPrice)) { IsCustomPrice = true; _customPrice = value; NotifyPropertyChanged("CustomPrice"); } } }
+        public void SetCustomPrice(double value) { CustomPrice = value; }
+        private string _description1;
+        public bool IsDescription1 { get; set; }
+        public string Description1 { get { return _description1; } set { if (!Equals(value, _description1)) { IsDescription1 = true; _description1 = value; NotifyPropertyChanged("Description1"); } } }
+        public void SetDescription1(string value) { Description1 = value; }
+        private string _description2;
+        public bool IsDescription2 { get; set; }
+        public string Description2 { get { return _description2; } set { if (!Equals(value, _description2)) { IsDescription2 = true; _description2 = value; NotifyPropertyChanged("Description2"); } } }
+        public void SetDescription2(string value) { Description2 = value; }
+        private string _description3;
+        public bool IsDescription3 { get; set; }
+        public string Description3 { get { return _description3; } set { if (!Equals(value, _description3)) { IsDescription3 = true; _description3 = value; NotifyPropertyChanged("Description3"); } } }
+        public void SetDescription3(string value) { Description3 = value; }
+        private string _description4;
+        public bool IsDescription4 { get; set; }
+        public string Description4 { get { return _description4; } set { if (!Equals(value, _description4)) { IsDescription4 = true; _description4 = value; NotifyPropertyChanged("Description4"); } } }
+        public void SetDescription4(string value) { Description4 = value; }
+        private string _description5;
+        public bool IsDescription5 { get; set; }
+        public string Description5 { get { return _description5; } set { if (!Equals(value, _description5)) { IsDescription5 = true; _description5 = value; NotifyPropertyChanged("Description5"); } } }
+        public void SetDescription5(string value) { Description5 = value; }
+        private string _descriptionUrl1;
+        public bool IsDescriptionUrl1 { get; set; }
+        public string DescriptionUrl1 { get { return _descriptionUrl1; } set { if (!Equals(value, _descriptionUrl1)) { IsDescriptionUrl1 = true; _descriptionUrl1 = value; NotifyPropertyChanged("DescriptionUrl1"); } } }
+        public void SetDescriptionUrl1(string value) { DescriptionUrl1 = value; }
+        private string _descriptionUrl2;
+        public bool IsDescriptionUrl2 { get; set; }
+        public string DescriptionUrl2 { get { return _descriptionUrl2; } set { if (!Equals(value, _descriptionUrl2)) { IsDescriptionUrl2 = true; _descriptionUrl2 = value; NotifyPropertyChanged("DescriptionUrl2"); } } }
+        public void SetDescriptionUrl2(string value) { DescriptionUrl2 = value; }
+        private string _descriptionUrl3;
+        public bool IsDescriptionUrl3 { get; set; }
+        public string DescriptionUrl3 { get { return _descriptionUrl3; } set { if (!Equals(value, _descriptionUrl3)) { IsDescriptionUrl3 = true; _descriptionUrl3 = value; NotifyPropertyChanged("DescriptionUrl3"); } } }
+        public void SetDescriptionUrl3(string value) { DescriptionUrl3 = value; }
+        private string _descriptionUrl4;
+        public bool IsDescriptionUrl4 { get; set; }
+        public string DescriptionUrl4 { get { return _descriptionUrl4; } set { if (!Equals(value, _descriptionUrl4)) { IsDescriptionUrl4 = true; _descriptionUrl4 = value; NotifyPropertyChanged("DescriptionUrl4"); } } }
+        public void SetDescriptionUrl4(string value) { DescriptionUrl4 = value; }
+        private string _descriptionUrl5;
+        public bool IsDescriptionUrl5 { get; set; }
+        public string DescriptionUrl5 { get { return _descriptionUrl5; } set { if (!Equals(value, _descriptionUrl5)) { IsDescriptionUrl5 = true; _descriptionUrl5 = value; NotifyPropertyChanged("DescriptionUrl5"); } } }
+        public void SetDescriptionUrl5(string value) { DescriptionUrl5 = value; }
+        private long _group;
+        public bool IsGroup { get; set; }
+        public long Group { get { return _group; } set { if (!Equals(value, _group)) { IsGroup = true; _group = value; NotifyPropertyChanged("Group"); } } }
+        public void SetGroup(long value) { Group = value; }
+        private long _id;
+        public bool IsId { get; set; }
+        public long Id { get { return _id; } set { if (!Equals(value, _id)) { IsId = true; _id = value; NotifyPropertyChanged("Id"); } } }
+        public void SetId(long value) { Id = value; }
+        private string _itemurlvalue;
+        public bool IsItemurlvalue { get; set; }
+        public string Itemurlvalue { get { return _itemurlvalue; } set { if (!Equals(value, _itemurlvalue)) { IsItemurlvalue = true; _itemurlvalue = value; NotifyPropertyChanged("Itemurlvalue"); } } }
+        public void SetItemurlvalue(string value) { Itemurlvalue = value; }
+        private long _master;
+        public bool IsMaster { get; set; }
+        public long Master { get { return _master; } set { if (!Equals(value, _master)) { IsMaster = true; _master = value; NotifyPropertyChanged("Master"); } } }
+        public void SetMaster(long value) { Master = value; }
+        private string _mobile_Show_URL;
+        public bool IsMobile_Show_URL { get; set; }
+        public string Mobile_Show_URL { get { return _mobile_Show_URL; } set { if (!Equals(value, _mobile_Show_URL)) { IsMobile_Show_URL = true; _mobile_Show_URL = value; NotifyPropertyChanged("Mobile_Show_URL"); } } }
+        public void SetMobile_Show_URL(string value) { Mobile_Show_URL = value; }
+        private long _orderId;
+        public bool IsOrderId { get; set; }
+        public long OrderId { get { return _orderId; } set { if (!Equals(value, _orderId)) { IsOrderId = true; _orderId = value; NotifyPropertyChanged("OrderId"); } } }
+        public void SetOrderId(long value) { OrderId = value; }
+        private string _phrase;
+        public bool IsPhrase { get; set; }
+        public string Phrase { get { return _phrase; } set { if (!Equals(value, _phrase)) { IsPhrase = true; _phrase = value; NotifyPropertyChanged("Phrase"); } } }
+        public void SetPhrase(string value) { Phrase = value; }
+        private double _price;
+        public bool IsPrice { get; set; }
+        public double Price { get { return _price; } set { if (!Equals(value, _price)) { IsPrice = true; _price = value; NotifyPropertyChanged("Price"); } } }
+        public void SetPrice(double value) { Price = value; }
+        private long _priceModel;
+        public bool IsPriceModel { get; set; }
+        public long PriceModel { get { return _priceModel; } set { if (!Equals(value, _priceModel)) { IsPriceModel = true; _priceModel = value; NotifyPropertyChanged("PriceModel"); } } }
+        public void SetPriceModel(long value) { PriceModel = value; }
+        private long _quality_Score;
+        public bool IsQuality_Score { get; set; }
+        public long Quality_Score { get { return _quality_Score; } set { if (!Equals(value, _quality_Score)) { IsQuality_Score = true; _quality_Score = value; NotifyPropertyChanged("Quality_Score"); } } }
+        public void SetQuality_Score(long value) { Quality_Score = value; }
+        private long _schemaType;
+        public bool IsSchemaType { get; set; }
+        public long SchemaType { get { return _schemaType; } set { if (!Equals(value, _schemaType)) { IsSchemaType = true; _schemaType = value; NotifyPropertyChanged("SchemaType"); } } }
+        public void SetSchemaType(long value) { SchemaType = value; }
+        private string _show_URL;
+        public bool IsShow_URL { get; set; }
+        public string Show_URL { get { return _show_URL; } set { if (!Equals(value, _show_URL)) { IsShow_URL = true; _show_URL = value; NotifyPropertyChanged("Show_URL"); } } }
+        public void SetShow_URL(string value) { Show_URL = value; }
+        private long _status_;
+        public bool IsStatus_ { get; set; }
+        public long Status_ { get { return _status_; } set { if (!Equals(value, _status_)) { IsStatus_ = true; _status_ = value; NotifyPropertyChanged("Status_"); } } }
+        public void SetStatus_(long value) { Status_ = value; }
+        private long _sublinkDevice;
+        public bool IsSublinkDevice { get; set; }
+        public long SublinkDevice { get { return _sublinkDevice; } set { if (!Equals(value, _sublinkDevice)) { IsSublinkDevice = true; _sublinkDevice = value; NotifyPropertyChanged("SublinkDevice"); } } }
+        public void SetSublinkDevice(long value) { SublinkDevice = value; }
+        private long __Status;
+        public bool Is_Status { get; set; }
+        public long _Status { get { return __Status; } set { if (!Equals(value, __Status)) { Is_Status = true; __Status = value; NotifyPropertyChanged("_Status"); } } }
+        public void Set_Status(long value) { _Status = value; }
     }
 }

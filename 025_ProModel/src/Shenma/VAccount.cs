@@ -1,3 +1,7 @@
+using System;
+using Pro.Common;
+using Pro.Model.Enum;
+
 namespace Pro.Model.Shenma
 {
     /// <summary>
@@ -14,6 +18,30 @@ namespace Pro.Model.Shenma
         {
             get { return _proSelected; }
             set { _proSelected = value; NotifyPropertyChanged("ProSelected"); }
+        }
+
+        /// <summary>
+        /// Cost of the report period, as shown.
+        /// </summary>
+        public string RealCost
+        {
+            get { return RCost.ToString("0.00"); }
+        }
+
+        /// <summary>
+        /// Takes the values of another row.
+        /// </summary>
+        public void Copy(VAccount other)
+        {
+            CopyValuesFrom(other);
+        }
+
+        /// <summary>
+        /// Tag of what makes the row unique in its parent, so repeats can be found by the tag alone.
+        /// </summary>
+        public long GetRepeatTag()
+        {
+            return MyTools.GetRepeatTag(AccountName);
         }
     }
 }

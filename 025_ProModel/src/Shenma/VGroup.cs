@@ -1,3 +1,7 @@
+using System;
+using Pro.Common;
+using Pro.Model.Enum;
+
 namespace Pro.Model.Shenma
 {
     /// <summary>
@@ -14,6 +18,76 @@ namespace Pro.Model.Shenma
         {
             get { return _proSelected; }
             set { _proSelected = value; NotifyPropertyChanged("ProSelected"); }
+        }
+
+        /// <summary>
+        /// Name of the plan the row belongs to (filled when the row is read for a grid).
+        /// </summary>
+        public string VPlanName { get; set; }
+
+        /// <summary>
+        /// Name of the group the row belongs to (filled when the row is read for a grid).
+        /// </summary>
+        public string VGroupName { get; set; }
+
+        /// <summary>
+        /// The platform state as shown.
+        /// </summary>
+        public string VOnlineStatus
+        {
+            get { return OnlineStatus.GetAttachBinderData(); }
+        }
+
+        /// <summary>
+        /// Paused or enabled, as shown.
+        /// </summary>
+        public string VPause
+        {
+            get { return Pause.GetAttachBinderData(); }
+        }
+
+        /// <summary>
+        /// Cost of the report period, as shown.
+        /// </summary>
+        public string RealCost
+        {
+            get { return RCost.ToString("0.00"); }
+        }
+
+        /// <summary>
+        /// Takes the values of another row.
+        /// </summary>
+        public void Copy(VGroup other)
+        {
+            CopyValuesFrom(other);
+        }
+
+        /// <summary>
+        /// Tag of what makes the row unique in its parent, so repeats can be found by the tag alone.
+        /// </summary>
+        public long GetRepeatTag()
+        {
+            return MyTools.GetRepeatTag(Planuuid, GroupName);
+        }
+
+        /// <summary>
+        /// Makes this a new local group (Tag Add) under the plan.
+        /// </summary>
+        public void Create(string planuuid, long planid, string name, long groupid, ShenmaEnum.AdPlatform adPlatformOS, string negativeWords, string exactNegativeWords, double price, ShenmaEnum.Status pause)
+        {
+            Groupuuid = Pro.Common.MyTools.NewGuid();
+            Planuuid = planuuid;
+            PlanID = planid;
+            GroupID = groupid;
+            GroupName = name;
+            AdPlatformOS = adPlatformOS;
+            NegativeWords = negativeWords;
+            ExactNegativeWords = exactNegativeWords;
+            Price = price;
+            Pause = pause;
+            Tag = ShenmaEnum.OnlineType.Add;
+            CreateTime = UpdateTime = DateTime.Now;
+            RepeatTag = GetRepeatTag();
         }
     }
 }

@@ -12,6 +12,7 @@ using Pro.API.Baidu.Model;
 using Pro.API.Baidu;
 using Pro.Bll.Baidu;
 using Pro.API.Baidu.V4API;
+using Device = Pro.GallaLor.Bll.Device;
 
 namespace Pro.ProBaidu.Manager
 {

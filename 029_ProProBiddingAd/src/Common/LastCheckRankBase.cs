@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Pro.Model;
-using Pro.BLL;
 
 namespace Pro.ProBiddingAd.Common
 {

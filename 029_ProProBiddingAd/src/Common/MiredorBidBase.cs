@@ -7,6 +7,7 @@ using Pro.Common;
 using System.Net;
 using System.IO;
 using Pro.Log;
+using HttpWebRequestHead = Pro.PromotePlatformSogou.MyHttpWebRequestHead;
 using System.Web;
 
 namespace Pro.ProBiddingAd.Common

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Pro.Common;
 using Pro.Model;
-using Pro.BLL;
 
 namespace Pro.ProBiddingAd.Common
 {

@@ -1,4 +1,3 @@
-using Pro.ProPromote.Platform.Baidu.TargetUrlManager;
 using Pro.Common;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using Pro.BaiduTargetPositionAPI.Service;
-using Pro.ProPromote.Platform.Baidu.TargetUrlManager.Process;
 using Pro.Log;
 using System.Collections.Generic;
 using System.Linq;

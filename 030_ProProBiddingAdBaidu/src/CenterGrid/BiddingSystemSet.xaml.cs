@@ -3,8 +3,6 @@ using Jwsem.Tracking;
 using Pro.API.Baidu;
 using Pro.API;
 using Pro.Bll.ProConfig;
-using Pro.Cache;
-using Pro.Common.Extension;
 using Pro.Common;
 using Pro.Log;
 using Pro.Model;

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Text;
 using System.IO;
 
-using Pro.MyEnum;
 using Pro.Common;
-using Pro.Common.Web;
 using Pro.Model.Baidu;
 
 using Pro.Bll.Baidu;

@@ -22,7 +22,6 @@ using System.Threading;
 using Pro.API;
 using Pro.API.Baidu;
 using Pro.Model.ProConfig;
-using Pro.Model.Baidu.AccountStructure;
 
 namespace Pro.ProBiddingAd.Baidu.Control
 {

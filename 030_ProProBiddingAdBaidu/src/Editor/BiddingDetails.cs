@@ -1,7 +1,6 @@
 using System;
 using Pro.Common;
 using Pro.Model;
-using Pro.Bll.Report;
 using Pro.ProjectInterfaces;
 using System.Collections.Generic;
 using System.Threading;
@@ -11,7 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using Pro.ProBiddingAd.Common;
 using Pro.Model.Bidding;
-using Pro.Bll.ProBiddingAd;
 using Pro.Common.Extensions;
 using Pro.Bll.Bidding;
 

@@ -1,15 +1,12 @@
 using System.Windows;
 using Pro.Bll;
 using Pro.Bll.Bidding;
-using Pro.Bll.ProBiddingAd;
 using Pro.Common.Extensions;
 using MelriRio;
 using Pro.Model;
 using Pro.Model.Bidding;
 using Pro.Model.Enum;
-using Pro.Myda;
 using Pro.ProjectInterfaces;
-using Pro.ProjectInterfaces.Extensions;
 
 namespace Pro.ProBiddingAd.Baidu.Editor
 {

@@ -6,9 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 
-using Pro.Bll.Sys;
 using Pro.Model.Enum;
-using Pro.Model.Sys;
 
 using System.Windows.Media.Animation;
 using Pro.API.Baidu.Model;
@@ -19,16 +17,11 @@ using Pro.Model.Baidu;
 using Pro.Log;
 using Pro.Common;
 using Pro.API.Baidu;
-using Pro.Model.PromoteAds;
-using Pro.API.Baidu.API.OFFLINE;
 using ICSharpCode.AvalonEdit;
 using ICSharpCode.AvalonEdit.Document;
-using Pro.Common.Analytics;
 using Pro.ProBiddingAd.Baidu.Common;
-using Pro.Bll.Baidu.Profile;
 using MelriRio;
 using MelriRio.Component;
-using Pro.Model.Promote;
 
 namespace Pro.ProBiddingAd.Baidu.Editor
 {
@@ -272,7 +265,7 @@ namespace Pro.ProBiddingAd.Baidu.Editor
                                         IsPCPriceRatioBackup = true,
                                         IsPCPriceRatioTag = true
                                     };
-                                    groupUpdNum = Pro.Bll.Baidu.BGroup.Update(dbk2, group, new List<Model.SqlWhere> { new Model.SqlWhere { ColumnName = Pro.Model.Baidu.EGroup.GroupId.ToString(), Search = Model.SearchSign.Equal, Value = groupId } });
+                                    groupUpdNum = Pro.Bll.Baidu.BGroup.Update(dbk2, group, new List<Pro.Model.SqlWhere> { new Pro.Model.SqlWhere { ColumnName = Pro.Model.Baidu.EGroup.GroupId.ToString(), Search = Pro.Model.SearchSign.Equal, Value = groupId } });
                                 }
                                 else
                                 {
@@ -287,7 +280,7 @@ namespace Pro.ProBiddingAd.Baidu.Editor
                                         IsPriceRatioBackup = true,
                                         IsPriceRatioTag = true
                                     };
-                                    groupUpdNum = Pro.Bll.Baidu.BGroup.Update(dbk2, group, new List<Model.SqlWhere> { new Model.SqlWhere { ColumnName = Pro.Model.Baidu.EGroup.GroupId.ToString(), Search = Model.SearchSign.Equal, Value = groupId } });
+                                    groupUpdNum = Pro.Bll.Baidu.BGroup.Update(dbk2, group, new List<Pro.Model.SqlWhere> { new Pro.Model.SqlWhere { ColumnName = Pro.Model.Baidu.EGroup.GroupId.ToString(), Search = Pro.Model.SearchSign.Equal, Value = groupId } });
                                 }
                             }
                             // -1 from BGroup.Update is treated as failure. Any other count,
@@ -312,7 +305,7 @@ namespace Pro.ProBiddingAd.Baidu.Editor
                                             IsPCPriceRatioBackup = true,
                                             IsPCPriceRatioTag = true
                                         };
-                                        Pro.Bll.Baidu.BPlan.Update(dbk2, plan, new List<Model.SqlWhere> { new Model.SqlWhere { ColumnName = Pro.Model.Baidu.EPlan.CampaignId.ToString(), Search = Model.SearchSign.Equal, Value = campaignId } });
+                                        Pro.Bll.Baidu.BPlan.Update(dbk2, plan, new List<Pro.Model.SqlWhere> { new Pro.Model.SqlWhere { ColumnName = Pro.Model.Baidu.EPlan.CampaignId.ToString(), Search = Pro.Model.SearchSign.Equal, Value = campaignId } });
                                     }
                                     else
                                     {
@@ -327,7 +320,7 @@ namespace Pro.ProBiddingAd.Baidu.Editor
                                             IsPriceRatioBackup = true,
                                             IsPriceRatioTag = true
                                         };
-                                        Pro.Bll.Baidu.BPlan.Update(dbk2, plan, new List<Model.SqlWhere> { new Model.SqlWhere { ColumnName = Pro.Model.Baidu.EPlan.CampaignId.ToString(), Search = Model.SearchSign.Equal, Value = campaignId } });
+                                        Pro.Bll.Baidu.BPlan.Update(dbk2, plan, new List<Pro.Model.SqlWhere> { new Pro.Model.SqlWhere { ColumnName = Pro.Model.Baidu.EPlan.CampaignId.ToString(), Search = Pro.Model.SearchSign.Equal, Value = campaignId } });
                                     }
                                 }
                             }
@@ -386,7 +379,7 @@ namespace Pro.ProBiddingAd.Baidu.Editor
                                     IsPCPriceRatioBackup = true,
                                     IsPCPriceRatioTag = true
                                 };
-                                Pro.Bll.Baidu.BGroup.Update(dbk2, group, new List<Model.SqlWhere> { new Model.SqlWhere { ColumnName = Pro.Model.Baidu.EGroup.GroupId.ToString(), Search = Model.SearchSign.Equal, Value = groupId } });
+                                Pro.Bll.Baidu.BGroup.Update(dbk2, group, new List<Pro.Model.SqlWhere> { new Pro.Model.SqlWhere { ColumnName = Pro.Model.Baidu.EGroup.GroupId.ToString(), Search = Pro.Model.SearchSign.Equal, Value = groupId } });
                             }
                             else
                             {
@@ -401,7 +394,7 @@ namespace Pro.ProBiddingAd.Baidu.Editor
                                     IsPriceRatioBackup = true,
                                     IsPriceRatioTag = true
                                 };
-                                Pro.Bll.Baidu.BGroup.Update(dbk2, group, new List<Model.SqlWhere> { new Model.SqlWhere { ColumnName = Pro.Model.Baidu.EGroup.GroupId.ToString(), Search = Model.SearchSign.Equal, Value = groupId } });
+                                Pro.Bll.Baidu.BGroup.Update(dbk2, group, new List<Pro.Model.SqlWhere> { new Pro.Model.SqlWhere { ColumnName = Pro.Model.Baidu.EGroup.GroupId.ToString(), Search = Pro.Model.SearchSign.Equal, Value = groupId } });
                             }
                         }
                     }

@@ -10,8 +10,6 @@ using Pro.Model.Enum;
 using Pro.Log;
 using Pro.Exceptions;
 using Pro.Model.Shenma;
-using Pro.Log.Biz;
-using Time = Pro.Common.CnTimeSpan;
 
 namespace Pro.ProBiddingAd.Shenma.BiddingManager
 {

@@ -19,8 +19,6 @@ using Pro.Model.Bidding;
 using Pro.Model.Permissions;
 using Pro.Model.TreeModels;
 using System.IO;
-using Pro.Bll.Private;
-using Pro.Exceptions.OverLimit;
 using Pro.Exceptions;
 using Jwsem.Tracking;
 using System.Windows.Media;

@@ -22,17 +22,13 @@ using Pro.Log;
 
 using Pro.Model;
 using Pro.Model.Bidding;
-using Pro.Model.Bidding.Queue;
 using Pro.Model.Shenma;
 using Pro.Model.TreeModels;
 
 
 
-using Attach = Pro.Model.Attach;
 
-using Pro.ProBiddingAd.Shenma.AdVerificationCode;
 using Pro.ProBiddingAd.Shenma.Control;
-using Pro.Model.KeywordVerify;
 
 using System.Windows.Forms;
 

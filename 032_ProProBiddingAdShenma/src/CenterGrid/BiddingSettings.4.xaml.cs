@@ -20,10 +20,8 @@ using Pro.ProBiddingAd.Shenma.Common;
 using Pro.ProBiddingAd.Shenma.Control;
 using Pro.ProBiddingAd.Shenma.Editor;
 using Pro.ProBiddingAd.Shenma.Model;
-using Pro.ProBiddingAd.Shenma.Operation;
 using Pro.ProjectInterfaces;
 using Pro.RoutedProtocol;
-using Pro.RoutedProtocol.ADBidding;
 using Pro.Exceptions;
 using Pro.Analytics;
 

@@ -21,30 +21,17 @@ using Pro.Bll;
 using MelriRio;
 using MelriRio.Component;
 using Pro.ProjectInterfaces;
-using Pro.API.Baidu152.AdGroupService.V2012;
-using Pro.Model.Contract;
 using Pro.ProBiddingAd.Common;
-using Pro.ProBiddingAd.Shenma.GridColumns.GridColumnShow;
-using Pro.ProBiddingAd.Shenma.View.View;
 using Pro.ProBiddingAd.Shenma.Model;
-using Pro.ProXmlConfigs;
-using Pro.Tools;
-using Pro.Tools.Templates;
 using Pro.ProBiddingAd.Shenma.Editor.View;
-using Pro.ProBiddingAd.Shenma.Editor.ViewModels;
 using Pro.ProBiddingAd.Shenma.Control;
 using Pro.ProBiddingAd.Shenma.Common;
 using Pro.ProBiddingAd.Shenma.Editor;
-using Pro.ProBiddingAd.Shenma.BiddingTaskManager;
-using Pro.ProBiddingAd.Shenma.ProConfig;
-using Pro.ProBiddingAd.Shenma.Config;
 using Pro.ProBiddingAd.BaseSetManager;
-using Pro.ProBiddingAd.Rank;
 using System.Windows.Controls.Primitives;
 using Pro.ProBiddingAd.Baidu.CenterGrid;
-using Pro.Model.Templates.SpecialSmartComponents;
 using System.Windows.Documents;
-using Pro.ProBiddingAd.Shenma.BiddingTaskManage;
+using App = System.Windows.Application;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {

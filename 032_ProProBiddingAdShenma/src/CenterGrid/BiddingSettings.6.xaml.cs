@@ -11,32 +11,22 @@ using Pro.Exceptions;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Bidding;
-using Pro.Model.PSM;
 using Pro.ProBiddingAd.Common;
-using Pro.ProBiddingAd.Shenma.Action;
 using Pro.ProBiddingAd.Shenma.Control;
 using Pro.ProBiddingAd.Shenma.Model;
-using Pro.ProBiddingAd.Shenma.PromteIndex;
-using Pro.ProBiddingAd.Shenma.RightGrid;
-using Pro.ProBiddingAd.Shenma.Window_;
 using Pro.ProjectInterfaces;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
 using MelriRio.Controls;
-using Pro.Model.Commonality;
-using Pro.Model.PromoteIndex;
 using System.IO;
 using System.Threading;
 using System.Diagnostics;
 using Pro.Model.TreeModels;
 using System.Windows.Markup;
 using Pro.API.Shenma;
-using Pro.ProBiddingAd.Shenma.Model.Bid;
 using Pro.Model.Shenma;
-using Pro.ProBiddingAd.Shenma.BiddingExtend;
-using ScheduleDownload = Pro.API.ScheduleDownload;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {

@@ -7,13 +7,9 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.IO;
 using System.Threading;
-using Pro.API.SEAPI.Shenma;
-using Pro.API.SEAPI.Shenma.ModelsV2;
-using Pro.API.SEAPI.Shenma.Services;
 using Pro.ProBiddingAd.Common;
 using Pro.ProBiddingAd.Shenma.Common;
 using Pro.ProBiddingAd.Shenma.Model;
-using Pro.ProBiddingAd.Shenma.Strategy;
 using Pro.Analytics;
 using MelriRio;
 using Pro.Log;
@@ -21,20 +17,17 @@ using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.Model.Bidding;
 using Pro.Model.Permissions;
-using Pro.Model.Sys;
 using System.Windows.Threading;
-using Pro.Bll.ShenMa.Bidding;
 using MelriRio.Progress.ProgressHandler;
 using Pro.RoutedProtocol;
 using Pro.ProBiddingAd.Shenma.Control;
-using Pro.ProBiddingAd.Shenma.Utils;
-using Pro.ProBiddingAd.Shenma.Logback;
 using Pro.Model;
 using Pro.Exceptions;
 using Pro.Model.Shenma;
 using Pro.Model.Enum;
 using Pro.Bll.Shenma;
 using Pro.Bll;
+using Pro.ProjectInterfaces;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {

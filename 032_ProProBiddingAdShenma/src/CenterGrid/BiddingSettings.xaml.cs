@@ -19,7 +19,6 @@ using Pro.Model.Shenma;
 using Pro.ProBiddingAd.Common;
 using Pro.ProBiddingAd.Shenma.Control;
 using Pro.ProBiddingAd.Shenma.Model;
-using Pro.ProBiddingAd.Shenma.Other;
 using Pro.ProjectInterfaces;
 using MelriRio.Component;
 using Pro.ProBiddingAd.BaseSetManager;
@@ -27,10 +26,6 @@ using Pro.API.Shenma;
 using Pro.Model.Enum;
 using Pro.Log;
 using Jwsem.Tracking;
-using Pro.ProBiddingAd.Shenma.Export;
-using Pro.ProBiddingAd.Shenma.ChannelManager;
-using Pro.ProPlatform.BiddingAd.Unit;
-using Pro.API.Shenma.Account;
 using Microsoft.Windows.Controls;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid

@@ -16,7 +16,6 @@ using Pro.Model.Shenma;
 using Pro.ProBiddingAd.Common;
 using Pro.ProBiddingAd.Shenma.Control;
 using Pro.ProBiddingAd.Shenma.Model;
-using Pro.ProBiddingAd.Shenma.Search;
 using Pro.Bll;
 using Pro.PromotePlatformShenma;
 using Pro.Bll.Shenma;

@@ -11,19 +11,12 @@ using Pro.ProBiddingAd.Shenma.Control;
 using Pro.Model;
 using Pro.Model.ProConfig;
 using Pro.ProBiddingAd.Shenma.Common;
-using Pro.API.P4P.ProService;
-using Pro.Model.Bidding.Shenma;
 using Pro.Analytics;
 using MelriRio;
 using Pro.Common;
 using Pro.ProBiddingAd.Shenma.Model;
-using Pro.ProBiddingAd.Shenma.BiddingPriceEngine;
-using Pro.ProBiddingAd.Shenma.BiddingPriceEngine.Type;
 using Pro.Log;
-using Pro.API.Shenma.ServiceUser;
-using Pro.API.Shenma.ServicePromotionPublicCode;
 using Pro.Bll.ProConfig;
-using Pro.PromotePlatformShenma.Bidding.Shenma.Model;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {

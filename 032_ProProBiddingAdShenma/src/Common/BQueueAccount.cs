@@ -1,3 +1,4 @@
+using Pro.PromotePlatformShenma.MyClass;
 namespace Pro.ProBiddingAd.Shenma.Common
 {
     using Pro.Common;

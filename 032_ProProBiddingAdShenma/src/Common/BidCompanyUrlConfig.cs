@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Pro.Model.ProConfig;
 using Pro.Common;
-using Pro.API.Shenma.ServiceUser;
-using Pro.ProBiddingAd.Shenma.BiddingPriceEngine;
 using Pro.Model.Bidding.Enum;
 using Pro.Model;
 

@@ -11,6 +11,7 @@ using Pro.API.Shenma;
 
 namespace Pro.ProBiddingAd.Shenma.Common
 {
+    using Model = Pro.Model;
     /// <summary>
     /// Stores the high and low percent settings for one account as a config row, keyed by that
     /// account's Configuuid.

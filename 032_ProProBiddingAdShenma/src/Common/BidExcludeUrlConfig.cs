@@ -14,6 +14,7 @@ using Pro.Analytics;
 
 namespace Pro.ProBiddingAd.Shenma.Common
 {
+    using Model = Pro.Model;
     /// <summary>
     /// Stores an account's excluded URLs as a JSON list in Description, and also manages the
     /// account's excluded IPs.

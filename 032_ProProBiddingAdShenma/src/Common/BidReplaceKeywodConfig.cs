@@ -12,6 +12,7 @@ using Pro.Analytics;
 
 namespace Pro.ProBiddingAd.Shenma.Common
 {
+    using Model = Pro.Model;
     /// <summary>
     /// Stores an account's replacement keywords as a JSON list in the config's Description field.
     /// </summary>

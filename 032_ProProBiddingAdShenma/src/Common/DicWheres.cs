@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 namespace Pro.ProBiddingAd.Shenma.Common
 {
+    using Model = Pro.Model;
     public static class DicWheres
     {
         public static Dictionary<MSearchColumns, Model.SearchSign[]> Value = new Dictionary<MSearchColumns, Model.SearchSign[]>();

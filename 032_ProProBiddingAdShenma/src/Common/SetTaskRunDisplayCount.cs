@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Controls;
+using Pro.Bll.Bidding;
 
 namespace Pro.ProBiddingAd.Shenma.Common
 {

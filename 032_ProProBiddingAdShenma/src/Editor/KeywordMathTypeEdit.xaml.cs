@@ -10,7 +10,7 @@ using Pro.Log;
 using Pro.Model;
 using Pro.Model.Bidding;
 using Pro.Model.Common;
-using Pro.Model.Enum.ShenmaEnum;
+using static Pro.Model.Enum.ShenmaEnum;
 using Pro.Model.Shenma;
 using Pro.ProjectInterfaces;
 using System;

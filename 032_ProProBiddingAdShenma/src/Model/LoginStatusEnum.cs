@@ -21,6 +21,8 @@ namespace Pro.ProBiddingAd.Shenma.Model
         [AttachBinderData("登录失败，无法启用账户加速，请重试")]
         LoginFailed = 2,
         [AttachBinderData("登录中")]
-        Logining = 3
-    }
+        Logining = 3,
+            CanNotLogin = 5,
+            ActivityError = 6
+        }
 }

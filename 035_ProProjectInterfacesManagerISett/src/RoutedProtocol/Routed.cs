@@ -49,7 +49,8 @@ namespace Pro.RoutedProtocol
     /// </summary>
     public enum ProjectType
     {
-        Pro, GallaLor, ProBaidu, ProSogou, ProIdeaSearch, ShenmaBidding, ShenmaBiddingAdProject,
+        Pro, GallaLor, ProBaidu, ProSogou, ProIdeaSearch, ShenmaBidding, ShenmaBiddingAdProject, ProBiddingAdBaidu, ProReportCenter,
+        ProKeywordSearch, ProPreventMaliciousClick,
         神马 = ShenmaBidding
     }
 

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using HttpString = Pro.PromotePlatformQH360.HttpsString;
 
 namespace Pro.PromotePlatformQH360.MyClass
 {

@@ -1,4 +1,6 @@
 using Pro.Common;
+using Pro.PromotePlatformBaidu;
+using MyHttpWebRequest = Pro.PromotePlatformSogou.MyHttpWebRequest;
 using System;
 using System.IO;
 using System.Net;

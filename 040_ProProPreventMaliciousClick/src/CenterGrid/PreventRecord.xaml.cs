@@ -3,7 +3,7 @@ using MelriRio;
 using Pro.Log;
 using Pro.ProjectInterfaces;
 using Pro.ProPreventMaliciousClick.Common;
-using Pro.ProPreventMaliciousClick.Common.GET.ReslutModel;
+using static Pro.ProPreventMaliciousClick.Common.GET.ReslutModel;
 using Pro.ProPreventMaliciousClick.Control;
 using Pro.ProPreventMaliciousClick.Enum;
 using Pro.ProPreventMaliciousClick.Model;

@@ -11,6 +11,7 @@ namespace Pro.ProPreventMaliciousClick.Common
     {
         [AttachBinderDataAttribute("NONE", "无")]
         NONE = 0,
+        NOT = NONE,
         [AttachBinderDataAttribute("BAIDU", "百度")]
         BAIDU = 1,
         [AttachBinderDataAttribute("SOGOU", "搜狗")]

@@ -40,6 +40,12 @@ namespace Pro.ProPreventMaliciousClick.Common
 
         private string HostUrl = "";
 
+        /// <summary>
+        /// The service's address: the one bound to ProAgainstAPIUrl.HostURL unless a setting
+        /// points it elsewhere (e.g. at a server on this machine).
+        /// </summary>
+        public static string ServiceHost = EnumExtensions.GetAttachBinderData(ProAgainstAPIUrl.HostURL);
+
         public CookieCollection MyCookies { get; set; }
         public int MyTimeOut { get; set; }
         private Encoding MyEncoding = Encoding.UTF8;
@@ -60,10 +66,10 @@ namespace Pro.ProPreventMaliciousClick.Common
         //
         public MyAgainstServer()
         {
-            // The host comes from the data bound to ProAgainstAPIUrl.HostURL. getResponse appends
+            // The host comes from ServiceHost (ProAgainstAPIUrl.HostURL unless set). getResponse appends
             // each endpoint path to it, so the host must not end where a path would double a
             // separator.
-            HostUrl = EnumExtensions.GetAttachBinderData(ProAgainstAPIUrl.HostURL);
+            HostUrl = ServiceHost;
             // 90000 ms is 90 s. It is applied only when greater than 0; otherwise HttpWebRequest
             // keeps its own default.
             MyTimeOut = 90000;

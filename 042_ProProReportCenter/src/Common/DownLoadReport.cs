@@ -8,7 +8,7 @@ using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.Log;
 using Pro.Model;
-using Pro.Model.Enum.QH360Enum;
+using static Pro.Model.Enum.QH360Enum;
 using Pro.Model.QH360;
 using Pro.ProjectInterfaces;
 using Pro.ProReportCenter.Model;

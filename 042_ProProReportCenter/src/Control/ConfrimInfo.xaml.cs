@@ -6,7 +6,7 @@ using Pro.Bll.QH360;
 using MelriRio;
 using Pro.Log;
 using Pro.Model;
-using Pro.Model.Enum.QH360Enum;
+using static Pro.Model.Enum.QH360Enum;
 using Pro.ProjectInterfaces;
 using Pro.ProReportCenter.Model;
 

@@ -1,5 +1,4 @@
 using Microsoft.Windows.Controls;
-using Pro.API.Plugin.Shenma;
 using Pro.Bll;
 using Pro.Bll.Shenma;
 using Pro.Common;
@@ -12,9 +11,7 @@ using Pro.Model;
 using Pro.Model.Common;
 using Pro.Model.Enum;
 using Pro.Model.Shenma;
-using Pro.PromotePlatformShenma.Api.Entity;
 using Pro.ProShenma.CommonClass;
-using Pro.ProShenma.Editor.Edit.Bll;
 using Pro.ProShenma.Manager;
 using System;
 using System.Collections.Generic;

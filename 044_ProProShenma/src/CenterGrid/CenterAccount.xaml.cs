@@ -9,11 +9,8 @@ using Pro.Log;
 using Pro.Model;
 using Pro.Model.Enum;
 using Pro.Model.Shenma;
-using Pro.Model.Update;
 using Pro.ProShenma.ChartView.View;
 using Pro.ProShenma.Manager;
-using Pro.ProShenma.Service;
-using Pro.ProShenma.Service.Shenma;
 using Pro.RoutedProtocol;
 using System;
 using System.Collections.Generic;
@@ -25,6 +22,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
+using Pro.Model.ShenmaReport;
 
 namespace Pro.ProShenma.CenterGrid {
     /// <summary>

@@ -21,7 +21,6 @@ using Pro.Bll;
 using Pro.Bll.Shenma;
 using Pro.ProShenma.Manager;
 using Pro.Model.Shenma;
-using Pro.ProShenma.Editor.Decorate;
 using MelriRio.Component;
 using MelriRio.Controls;
 using MelriRio;
@@ -29,7 +28,6 @@ using MelriRio.Filter;
 using Pro.Model.Enum;
 using Pro.Common;
 using Pro.Common.Extensions;
-using Pro.ProShenma.PromotionTool;
 using Pro.ProShenma.CommonClass;
 
 namespace Pro.ProShenma.CenterGrid

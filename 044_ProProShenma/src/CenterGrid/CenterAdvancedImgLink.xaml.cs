@@ -18,16 +18,13 @@ using MelriRio;
 using MelriRio.Component;
 using MelriRio.Controls;
 using MelriRio.Filter;
-using Pro.Model.Datas;
 using Pro.Common.Attributes;
 using Pro.Analytics;
 using Pro.ProShenma.Manager;
 using Pro.Bll.Shenma;
 using Pro.Bll;
 using Pro.ProShenma.CommonClass;
-using Pro.Model.Editor;
 using Pro.ProShenma.Editor.Edit;
-using Pro.ProShenma.Dialog;
 using Pro.Model.Shenma;
 using Pro.Common.Extensions;
 

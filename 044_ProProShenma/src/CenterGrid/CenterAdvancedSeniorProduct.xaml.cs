@@ -21,8 +21,6 @@ using Pro.Common.Extensions;
 using Pro.ProShenma.CommonClass;
 using Microsoft.Windows.Controls;
 using Pro.Log;
-using Pro.ProShenma.Editor.Edit.Word;
-using Pro.Model.Logic;
 using System.Windows.Threading;
 using Pro.Model.Shenma;
 

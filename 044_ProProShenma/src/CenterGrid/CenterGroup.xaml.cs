@@ -20,8 +20,6 @@ using Pro.Common.Extensions;
 using System.Collections.ObjectModel;
 using Pro.Common.Attributes;
 using Pro.ProShenma.Manager;
-using Pro.ProShenma.PopupView;
-using Pro.ProShenma.CenterGrid.Show;
 using Pro.Services;
 using MelriRio.Filter;
 using Pro.ProShenma.CommonClass;

@@ -14,8 +14,6 @@ using Pro.Model;
 
 using System.Threading;
 using Pro.Log;
-using Pro.RoutedProtocol.ViewProtocol;
-using Pro.Model.UserModel;
 using MelriRio;
 using Pro.ProShenma.Manager;
 using Pro.ProShenma.Editor.Edit.View;
@@ -24,8 +22,6 @@ using Pro.Model.Shenma;
 using MelriRio.Component;
 using MelriRio.Filter;
 using Pro.Bll.Shenma;
-using Pro.API.Interface.Shenma.Core;
-using Pro.Analytics.Shenma;
 using Pro.ProShenma.CommonClass;
 using Pro.ProjectInterfaces;
 using Pro.Common.Attributes;
@@ -33,7 +29,7 @@ using Pro.Model.Common;
 using MelriRio.Controls;
 using Jwsem.Tracking;
 using Pro.Common;
-using Pro.ProShenma.Bll;
+using Pro.Model.Enum;
 
 namespace Pro.ProShenma.CenterGrid
 {

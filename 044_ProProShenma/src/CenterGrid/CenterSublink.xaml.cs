@@ -26,6 +26,7 @@ using Pro.ProShenma.Manager;
 
 namespace Pro.ProShenma.CenterGrid
 {
+    using Control = MelriRio;
     /// <summary>
     /// CenterSublink.xaml 的交互逻辑
     /// </summary>

@@ -12,12 +12,12 @@ using Pro.ProShenma.Editor.Advanced.View;
 using Pro.ProShenma.ImportExport;
 using Pro.ProShenma.Manager;
 using Pro.ProShenma.Selecter.View;
-using Pro.ProShenma.TreeView;
 using Pro.PromotePlatformShenma;
 using System;
 using System.IO;
 using System.Text;
 using System.Windows;
+using Pro.ProShenma.Properties;
 
 namespace Pro.ProShenma.Command
 {

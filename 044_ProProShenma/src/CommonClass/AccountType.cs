@@ -168,6 +168,7 @@ namespace Pro.ProShenma.CommonClass
 	/// </summary>
 	public enum PreviewFlag
 	{
-		Left,Right,LeftLink,Mobile,Extension,ExtensionLink,MobileExtension
-	}
+		Left,Right,LeftLink,Mobile,Extension,ExtensionLink,MobileExtension,
+            Pc = Left
+        }
 }

@@ -8,7 +8,6 @@ using Pro.Model.Shenma;
 using Pro.Model;
 using Pro.Bll.Shenma;
 using Pro.Common;
-using Pro.ProShenma.Message;
 using Pro.Bll;
 using System.Diagnostics;
 

@@ -13,17 +13,13 @@ using Pro.Model.Enum;
 using Pro.Model.TreeModels;
 using Pro.ProjectInterfaces;
 using Pro.ProShenma.Tree.View;
-using Pro.Services.Request;
-using Pro.Services.Request.Adapter.Enum;
-using Pro.Services.Result;
-using Pro.Util;
-using Pro.Util.Helper;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using Pro.Model.Common;
 
 namespace Pro.ProShenma.ImportExport
 {

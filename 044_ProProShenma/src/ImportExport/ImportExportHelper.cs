@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows;
 using Pro.Bll;
 using Pro.Bll.ImportExport;
-using Pro.Bll.KeyWords;
 using Pro.Bll.Shenma;
 using MelriRio;
 using Pro.Error;
@@ -17,6 +16,7 @@ using Pro.Model.Shenma;
 using Pro.Model.TreeModels;
 using Pro.ProShenma.Manager;
 using Pro.RoutedProtocol;
+using Pro.Model.Common;
 
 namespace Pro.ProShenma.ImportExport
 {

@@ -6,7 +6,7 @@ using Pro.ProShenma.CommonClass;
 using Pro.Bll.ImportExport;
 using System.Collections.Generic;
 using MelriRio.Progress.ProgressHandler;
-using Pro.Model.Enum.BaseEnum;
+using static Pro.Model.Enum.BaseEnum;
 using Pro.Model.Shenma;
 using Pro.Model;
 using Pro.Bll.Shenma;
@@ -15,7 +15,6 @@ using System.Linq;
 using Pro.Log;
 using MelriRio;
 using Pro.Model.Enum;
-using Pro.Bll.ImportExport.DataSoruce;
 using System;
 
 namespace Pro.ProShenma.ImportExport

@@ -1,10 +1,8 @@
-using Pro.RoutedProtocol.Model;
 using Pro.Common;
 using Pro.Model;
 using Pro.API.Shenma.Model;
 using Pro.Services;
 using Pro.Services.Model;
-using Pro.Services.Service;
 using Pro.API.Shenma;
 using Pro.Log;
 using Pro.PromotePlatformShenma;
@@ -13,6 +11,7 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using System.Threading;
+using MyEnum = Pro.API.Shenma.MyEnum;
 
 
 namespace Pro.ProShenma.Manager

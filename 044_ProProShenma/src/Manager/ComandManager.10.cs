@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using MelriRio.Progress.ProgressHandler;
-using Pro.ExJSON;
 using Pro.Model;
 using Pro.Common;
 using Pro.Model.Shenma;
 using Pro.Bll.Shenma;
-using Pro.Model.Common.Manager;
 using Pro.Model.Common;
 using Pro.Model.Enum;
-using Pro.Model.BaiduPackage;
-using Pro.Model.Http;
-using Pro.ExHTTP;
 using MelriRio;
 
 namespace Pro.ProShenma.Manager

@@ -10,9 +10,7 @@ using System.Windows.Input;
  
 using Pro.Model;
 using Pro.Model.Enum;
-using Pro.Model.API;
 using Pro.Model.Common;
-using Pro.Model.Local;
 using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.ProjectInterfaces;

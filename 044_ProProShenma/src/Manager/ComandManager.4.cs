@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Pro.ProShenma.ShenmaAPI;
 using Pro.ProjectInterfaces;
 using MelriRio.Progress.ProgressHandler;
 using Pro.Model.Shenma;
 using Pro.Bll.Shenma;
 using Pro.Model;
 using Pro.Model.Enum;
-using Pro.ProShenma.Uploader;
 using System.Windows;
 using System.IO;
 using Pro.Log;

@@ -6,7 +6,6 @@ using Pro.Model.Common;
 using Pro.Model.Enum;
 using Pro.Model.Shenma;
 using Pro.Model.TreeModels;
-using Pro.PromotePlatformShenma.ApiHandler;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,18 +5,13 @@ using Pro.Common;
 using Pro.Model;
 using Pro.Model.Common;
 using Pro.Model.Enum;
-using Pro.Model.Enum.ShenmaEnum;
+using static Pro.Model.Enum.ShenmaEnum;
 using Pro.Model.Shenma;
 using Pro.Model.TreeModels;
-using Pro.ProShenma.Common;
 using System.Data.Common;
-using Pro.ProShenma.Shenma;
 using Pro.Bll;
 using MelriRio.Progress.ProgressHandler;
-using Pro.Bll.Model.Const;
-using Pro.Bll.Model.Restore.Sp;
 using Pro.Bll.Shenma;
-using Pro.Bll.Model.OperationHistory;
 using MelriRio.Controls;
 
 namespace Pro.ProShenma.Manager

@@ -20,14 +20,7 @@ using Pro.ProShenma.Manager;
 using Pro.ProShenma.Selecter.View;
 using Pro.PromotePlatformShenma;
 using Pro.PromotePlatformShenma.MyClass;
-using Pro.Services.Shenma.Copy;
-using Pro.Services.Shenma.Delete;
-using Pro.Services.Shenma.Edit;
-using Pro.Services.Shenma.ExportData;
-using Pro.Services.Shenma.GetData;
-using Pro.Services.Shenma.Import;
-using Pro.Services.Shenma.SearchAdword;
-using Pro.Services.Shenma.Update;
+using Pro.Model.ShenmaReport;
 
 namespace Pro.ProShenma.Manager
 {

@@ -30,10 +30,7 @@ using ProgressHandler = MelriRio.Progress.ProgressHandler;
 using ThreadContext = MelriRio.ThreadContext;
 using Pro.Analytics;
 using Pro.API.Shenma;
-using Pro.API.Shenma.Common;
-using Pro.API.Shenma.PublicEntity;
 using Pro.PromotePlatformShenma;
-using Pro.Services.Offline.Data;
 
 using Pro.ProShenma;
 

@@ -540,7 +540,7 @@ namespace Pro.ProShenma.Search
                     Microsoft.Windows.Controls.DatePicker dptPicker = new Microsoft.Windows.Controls.DatePicker();
                     // The long format affects only what the picker shows. Saved values are written
                     // as yyyy-MM-dd regardless.
-                    dptPicker.SelectedDateFormat = Microsoft.Windows.Controls.DatePickerFormat.Long;
+                    dptPicker.SelectedDateFormat = System.Windows.Controls.DatePickerFormat.Long;
                     dptPicker.Height = 25;
                     this.StackPanelContent.Children.Add(dptPicker);
                     break;

@@ -1,7 +1,4 @@
-using Pro.Bll.Shenma.Search;
-using Pro.Bll.CommonHelper;
 using Pro.Model.Shenma;
-using Pro.Model.Shenma.Search;
 using System;
 using System.Collections.Generic;
 using System.Linq;

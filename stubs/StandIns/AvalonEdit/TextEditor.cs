@@ -13,7 +13,11 @@ namespace ICSharpCode.AvalonEdit
             AcceptsReturn = true;
             Document = new TextDocument(this);
             TextArea = new TextArea(Document);
+            base.TextChanged += (s, e) => { var handler = TextChanged; if (handler != null) handler(this, e); };
         }
+
+        /// <summary>Raised when the text changes (AvalonEdit's plain event, not the text box's routed one).</summary>
+        public new event System.EventHandler TextChanged;
 
         public TextDocument Document { get; }
 

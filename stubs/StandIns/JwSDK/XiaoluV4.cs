@@ -147,6 +147,14 @@ namespace Jw.SDK.Xiaolu.V4
             public T Detail { get; set; }
             public DateTime BeginDate { get; set; }
             public DateTime EndDate { get; set; }
+            /// <summary>Same as BeginDate (the name the Sogou bid client reads).</summary>
+            public DateTime StartDate { get => BeginDate; set => BeginDate = value; }
+            /// <summary>The service's date when the licence was read.</summary>
+            public DateTime CurrentDate { get; set; }
+            public long PermissionId { get; set; }
+            public string PerName { get; set; }
+            public int AppId { get; set; }
+            public string AppName { get; set; }
         }
 
         public static Result<Data<T>> Get<T>(int appId) =>

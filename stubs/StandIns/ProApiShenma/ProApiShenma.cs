@@ -18,6 +18,8 @@ namespace Pro.API.Shenma.MyEnum
         SUCCESS = 0,
         Sucess = SUCCESS,
         Success = SUCCESS,
+        SUCESS = SUCCESS,
+        OK = SUCCESS,
         Fail = 1,
         Failure = Fail,
         RequestFrequent = 2,
@@ -114,6 +116,8 @@ namespace Pro.API.Shenma.Model
         public List<string> exactNegativeWords { get; set; }
         public bool? pause { get; set; }
         public int? status { get; set; }
+        /// <summary>The devices the group serves (the platform's OS code).</summary>
+        public long? adPlatformOS { get; set; }
     }
 
     public class MKeywordInfo
@@ -166,6 +170,8 @@ namespace Pro.API.Shenma.Model
         public int? unitOfTime { get; set; }
         public long[] statIds { get; set; }
         public int? statRange { get; set; }
+        /// <summary>Whether the report holds only ids (no names).</summary>
+        public bool? idOnly { get; set; }
     }
 }
 

@@ -44,7 +44,12 @@ namespace Telerik.Windows.Controls
 
     public class RadToggleButton : ToggleButton { }
 
-    public class RadTreeViewItem : TreeViewItem { }
+    public class RadTreeViewItem : TreeViewItem
+    {
+        // A RadTreeViewItem's child containers are RadTreeViewItems too.
+        protected override System.Windows.DependencyObject GetContainerForItemOverride() { return new RadTreeViewItem(); }
+        protected override bool IsItemItsOwnContainerOverride(object item) { return item is TreeViewItem; }
+    }
 
     /// <summary>A cartesian chart: keeps its axes, series and behaviours.</summary>
     public class RadCartesianChart : Control

@@ -54,9 +54,10 @@ namespace Jwsem.qh360api.Common
     /// </summary>
     public static class ErrorCodes
     {
-        public const int WrongPassword = 10001;
-        public const int UnknownUser = 10002;
-        public const int TokenInvalid = 10003;
+        // The codes the program's callers test: 70002 user name and password do not match, 80102 sign in again.
+        public const int WrongPassword = 70002;
+        public const int UnknownUser = 70002;
+        public const int TokenInvalid = 80102;
         public const int NotFound = 20001;
         public const int BadValue = 20002;
     }
@@ -72,6 +73,10 @@ namespace Jwsem.qh360api.Common
     {
         public ResultStatus status { get; set; }
         public int resultCode { get; set; }
+        /// <summary>
+        /// API calls the account has left, as the platform tells with each answer.
+        /// </summary>
+        public long quotaRemain { get; set; }
         public List<FailureItem> failures { get; set; } = new List<FailureItem>();
 
         public void Fail(int code, string message, long id = 0)
@@ -182,6 +187,7 @@ namespace Jwsem.qh360api.Common
         {
             PlatformAccount account = header == null ? null : QH360Platform.Authenticate(header.accessToken);
             if (account == null) result.Fail(QH360Platform.ErrorTokenInvalid, "token invalid");
+            else result.quotaRemain = account.Quota;
             return account;
         }
     }

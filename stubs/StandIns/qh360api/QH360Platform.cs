@@ -19,6 +19,10 @@ namespace Jwsem.qh360api.InMemory
         public string Domains = string.Empty;
         public string RegDomain = string.Empty;
         public string Status = "ACTIVE";
+        /// <summary>
+        /// API calls the account has left today, as the platform reports it.
+        /// </summary>
+        public long Quota;
     }
 
     public class PlatformCampaign
@@ -79,6 +83,7 @@ namespace Jwsem.qh360api.InMemory
         public long KeywordId;
         public DateTime Date;
         public string Device = "computer";
+        public string Province = string.Empty;
         public long Views;
         public long Clicks;
         public double TotalCost;

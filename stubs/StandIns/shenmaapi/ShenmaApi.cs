@@ -98,6 +98,8 @@ namespace Jwsem.shenmaapi
         public static string OAuth_AuthorizationUrl = "http://127.0.0.1/oauth/authorize";
         public static string OAuth_CodeUrl = "http://127.0.0.1/oauth/token?grant_type=authorization_code";
         public static string OAuth_CaptchaImageUrl = "http://127.0.0.1/oauth/captcha";
+        public static string OAuth_InfoUrl = "http://127.0.0.1/oauth/tokeninfo";
+        public static string OAuth_ConfirmUrl = "http://127.0.0.1/oauth/confirm";
         public static string DefaultClientID = string.Empty;
         public static string DefaultClientRedirectUrl = "http://127.0.0.1/oauth/callback";
     }

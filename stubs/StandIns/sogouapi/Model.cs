@@ -112,6 +112,11 @@ namespace Jwsem.sogouapi.Model
         public long tagId { get; set; }
         public string tagName { get; set; }
         public string color { get; set; }
+        /// <summary>What the tag marks (1 keyword, 2 creative ...).</summary>
+        public int tagType { get; set; }
+        /// <summary>The tag's number on the account (1-8).</summary>
+        public int tagValue { get; set; }
+        public string tagValueDesc { get; set; }
     }
 
     // account

@@ -66,6 +66,19 @@ namespace Jwsem.sogouapi.Api
         }
     }
 
+    /// <summary>
+    /// The account's colour tags (names the account gave to its tag numbers).
+    /// </summary>
+    public class ColorTagService : ServiceBase
+    {
+        public ColorTagService(ApiHeader header) : base(header) { }
+
+        public ApiResult<List<ColorTagType>> getColorTags()
+        {
+            return Call<List<ColorTagType>>((acc, r) => acc.ColorTags.ToList());
+        }
+    }
+
     public class CpcPlanService : ServiceBase
     {
         public CpcPlanService(ApiHeader header) : base(header) { }

@@ -29,6 +29,7 @@ namespace Jwsem.sogouapi
         public readonly List<cpcGrpType> Groups = new List<cpcGrpType>();
         public readonly List<cpcType> Keywords = new List<cpcType>();
         public readonly List<cpcIdeaType> Ideas = new List<cpcIdeaType>();
+        public readonly List<ColorTagType> ColorTags = new List<ColorTagType>();
     }
 
     /// <summary>

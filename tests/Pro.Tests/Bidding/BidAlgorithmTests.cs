@@ -44,12 +44,13 @@ namespace Pro.Tests.Bidding
             public ECompleteStatus GetAdPostionSearchEngine(ParaSearchAdPostion paraSearchAdPostion) => ECompleteStatus.Succeed;
         }
 
-        private static BidAlgorithm Algorithm(Platform platform)
+        private static BidAlgorithm Algorithm(Platform platform, decimal start = 1.00m)
         {
+            platform.Price = start;
             MBidRunTask task = new MBidRunTask(null, new MBidRunRule
             {
                 KeywordId = 7, Keyword = "flowers", Device = EDeviceType.PC, MinBid = 0.30m, MaxBid = 5.00m,
-                AdRankBegin = 1, AdRankEnd = 3, PcPrice = 1.00m, InitPcPrice = 1.00m
+                AdRankBegin = 1, AdRankEnd = 3, PcPrice = start, InitPcPrice = start
             });
             return new BidAlgorithm(task, platform, new MBidSleep(), 0.3M);
         }
@@ -63,6 +64,26 @@ namespace Pro.Tests.Bidding
             Assert.Equal(ECompleteStatus.Succeed, algorithm.ExecBidTask());
             Assert.Equal(new[] { 1.30m, 1.69m, 1.50m, 1.40m, 1.45m, 1.48m, 1.49m, 1.50m }, platform.Prices);
             Assert.Equal(1.50m, algorithm.MRunTask.KeywordCurrentBidPrice);
+        }
+
+        [Fact]
+        public void NoRankFoundRaisesThePriceUntilTheAdShowsInRange()
+        {
+            Platform platform = new Platform();
+
+            Assert.Equal(ECompleteStatus.Succeed, Algorithm(platform, 0.50m).ExecBidTask());
+            Assert.True(platform.Prices[0] > 0.50m);
+            Assert.Equal(1.50m, platform.Price);
+        }
+
+        [Fact]
+        public void AtTheTargetRankThePriceComesDownToTheLowestThatKeepsIt()
+        {
+            Platform platform = new Platform();
+
+            Assert.Equal(ECompleteStatus.Succeed, Algorithm(platform, 2.00m).ExecBidTask());
+            Assert.True(platform.Prices[0] < 2.00m);
+            Assert.Equal(1.50m, platform.Price);
         }
 
         [Fact]

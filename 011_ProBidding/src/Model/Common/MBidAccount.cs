@@ -23,6 +23,11 @@ namespace Pro.Bidding.Model.Common
 
         public string AccessToken { get; set; }
 
+        /// <summary>
+        /// Address of the platform API service the account's token belongs to.
+        /// </summary>
+        public string ApiUrl { get; set; }
+
         public BidEnum.EAccountType AccountType { get; set; }
 
         public BidEnum.ECompleteStatus BidStatus { get; set; }

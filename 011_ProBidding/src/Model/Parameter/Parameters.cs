@@ -31,7 +31,10 @@ namespace Pro.Bidding.Model.Parameter
     {
         public long PlanId { get; set; }
         public int PlanState { get; set; }
-        public string Regions { get; set; }
+        /// <summary>
+        /// Region codes the plan shows in.
+        /// </summary>
+        public List<int> Regions { get; set; }
         public int DefaultRegion { get; set; }
         public decimal PriceRatio { get; set; }
         public BidEnum.EPriceRatioType EPriceRatioType { get; set; }

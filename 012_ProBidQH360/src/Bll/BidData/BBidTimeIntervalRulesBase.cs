@@ -31,7 +31,7 @@ namespace Pro.BidQH360.Bll.BidData
         /// <param name="columns">要查询的指定字段</param>
         /// <returns>返回数据列表</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MBidTimeIntervalRules> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ColumnName.EBidTimeIntervalRules[] columns)
+        public static List<MBidTimeIntervalRules> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params ColumnName.EBidTimeIntervalRules[] columns)
         {
             // Failures are logged and turned into null, so null means the query failed, as opposed
             // to an empty list for no matching rows.

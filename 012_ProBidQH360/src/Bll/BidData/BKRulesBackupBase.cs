@@ -20,13 +20,13 @@ namespace Pro.BidQH360.Bll.BidData
     /// Returns null on any failure, so null means error. A query that runs but matches no rows
     /// returns whatever DKRulesBackup returns for no rows.
     /// </summary>
-    public static List<Pro.BidQH360.Model.BidData.MKRulesBackup> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params Pro.BidQH360.Model.BidData.ColumnName.EKRulesBackup[] columns)
+    public static List<Pro.BidQH360.Model.BidData.MKRulesBackup> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> orderbys = null, SqlGroup group = null, SqlLimit limit = null, params Pro.BidQH360.Model.BidData.ColumnName.EKRulesBackup[] columns)
     {
       List<Pro.BidQH360.Model.BidData.MKRulesBackup> sqLiteList;
       try
       {
         DbConnection sqLiteConnection = Pro.Bidding.SQLite.ManagerConnection.GetSQLiteConnection(key);
-        sqLiteList = BKRulesBackupBase.mDKRulesBackup.GetList(sqLiteConnection, wheres, sorts, group, limit, columns);
+        sqLiteList = BKRulesBackupBase.mDKRulesBackup.GetList(sqLiteConnection, wheres, orderbys, group, limit, columns);
       }
       catch (Exception ex)
       {

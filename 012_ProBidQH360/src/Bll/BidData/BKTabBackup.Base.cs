@@ -26,7 +26,7 @@ namespace Pro.BidQH360.Bll.BidData
         /// Returns null instead of throwing when the connection or query fails; the error goes to
         /// the log.
         /// </summary>
-        public static List<MKTabBackup> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ColumnName[] columns)
+        public static List<MKTabBackup> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params ColumnName[] columns)
         {
             try
             {

@@ -32,7 +32,7 @@ namespace Pro.BidQH360.Bll.BidData
 		/// </summary>
 		/// <returns></returns>	
 		public static List<MKTabBackupDetail> GetList(DBKey key, List<SqlWhere> wheres,
-		List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ColumnName.EKTabBackupDetail[] columns)
+		List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params ColumnName.EKTabBackupDetail[] columns)
 		{
 			// Any exception while connecting or reading is logged and swallowed, so callers get
 			// null rather than an exception.

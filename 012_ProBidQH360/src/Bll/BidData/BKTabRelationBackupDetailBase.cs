@@ -28,7 +28,7 @@ namespace Pro.BidQH360.Bll.BidData
 		/// frame; the same applies to every method below.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MKTabRelationBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKTabRelationBackupDetail[] columns)
+        public static List<MKTabRelationBackupDetail> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKTabRelationBackupDetail[] columns)
         {
             // Failures are logged and never thrown. A null result means the query failed, so
             // callers must check for null before using the list.

@@ -36,7 +36,7 @@ namespace Pro.BidQH360.Bll.BidData
         /// <param name="group"></param>
         /// <param name="limit"></param>
         /// <param name="columns"></param>
-        public static List<Pro.BidQH360.Model.BidData.MKeywordDayReportDownloadedDate> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params Pro.BidQH360.Model.BidData.ColumnName.EKeywordDayReportDownloadedDate[] columns)
+        public static List<Pro.BidQH360.Model.BidData.MKeywordDayReportDownloadedDate> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params Pro.BidQH360.Model.BidData.ColumnName.EKeywordDayReportDownloadedDate[] columns)
         {
             try
             {

@@ -35,7 +35,7 @@ namespace Pro.BidQH360.Bll.BidReport
         /// <param name="limit"></param>
         /// <param name="columns"></param>
         /// <returns></returns>
-        public static List<MDBVersion> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EDBVersion[] columns)
+        public static List<MDBVersion> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EDBVersion[] columns)
         {
             try
             {

@@ -25,7 +25,7 @@ namespace Pro.BidQH360.Bll.BidReport
         /// <param name="wheres">条件</param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<QH.MKeywordDayCustomReport> GetList(Pro.Bidding.SQLite.DBKey key, List<Pro.BidSqlite.SqlWhere> wheres, List<Pro.BidSqlite.SqlSort> sorts, Pro.BidSqlite.SqlGroup group, Pro.BidSqlite.SqlLimit limit, params ColumnName.EKeywordDayCustomReport[] columns)
+        public static List<QH.MKeywordDayCustomReport> GetList(Pro.Bidding.SQLite.DBKey key, List<Pro.BidSqlite.SqlWhere> wheres, List<Pro.BidSqlite.SqlSort> sorts = null, Pro.BidSqlite.SqlGroup group = null, Pro.BidSqlite.SqlLimit limit = null, params ColumnName.EKeywordDayCustomReport[] columns)
         {
             try
             {

@@ -25,7 +25,7 @@ namespace Pro.BidQH360.Bll.BidReport
 		/// <summary>
 		/// Returns null, not an empty list, when the read throws, so callers must check for null.
 		/// </summary>
-		public static List<MKeywordDayReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKeywordDayReport[] columns)
+		public static List<MKeywordDayReport> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKeywordDayReport[] columns)
 		{
 			try
 			{

@@ -89,6 +89,12 @@ namespace Pro.BidShenma.BidManager.Enum
         [AttachBinderData("地域类型")]
         RegionType, //地域类型
         [AttachBinderData("地域")]
-        Region //地域
+        Region, //地域
+        // The search-template conditions also name these (they are read as plain where-lists).
+        IP,
+        NegativeKeyWord,
+        LinkText,
+        LinkUrl,
+        KeyWord = Keyword
     }
 }

@@ -86,7 +86,14 @@ namespace Pro.Model.Enum
             DownIdeaFailure,
             DownSublinkFailure,
             DownMobileSublinkFailure,
-            DownCancel
+            DownCancel,
+            Completed = DownSuccess,
+            Error = DownFailure,
+            Downloading = 14,
+            NotFound = 15,
+            BadRequest = 16,
+            RequestError = 17,
+            DownloadFileError = 18
         }
 
         /// <summary>
@@ -137,7 +144,14 @@ namespace Pro.Model.Enum
             [Common.AttachBinderData("Android/其他")]
             Android_Other = 6,
             [Common.AttachBinderData("IOS/Android/其他")]
-            IOS_Android_Other = 7
+            IOS_Android_Other = 7,
+            MobileIos = IOS,
+            MobileAndroid = Android,
+            PC = Other,
+            ComputerSide = Other,
+            Wap = 8,
+            Tablet = 9,
+            Platform = 10
         }
 
         /// <summary>
@@ -205,7 +219,10 @@ namespace Pro.Model.Enum
             /// <summary>
             /// 转变
             /// </summary>
-            Changed
+            Changed,
+            Unchange = UnChanged,
+            Initialization = UnChanged,
+            Normal = UnChanged
         }
         /// <summary>
         /// 常用程度
@@ -609,7 +626,20 @@ namespace Pro.Model.Enum
             Shenma_MathType_GroupExact = 9,
             //广泛匹配
             [Common.AttachBinderData("广泛匹配")]
-            Shenma_MathType_Widely = 2
+            Shenma_MathType_Widely = 2,
+            Exact = Shenma_MathType_Exacet,
+            Precise = Shenma_MathType_Exacet,
+            FullMatch = Shenma_MathType_Exacet,
+            Broad = Shenma_MathType_Widely,
+            Extensive = Shenma_MathType_Widely,
+            Phrase = Shenma_MathType_GroupCore,
+            PhraseMatch = Shenma_MathType_GroupCore,
+            PhraseExact = Shenma_MathType_GroupExact,
+            PhraseSynonym = Shenma_MathType_GroupSynonymous,
+            SameMeaning = Shenma_MathType_GroupSynonymous,
+            ModifiedBroad = 10,
+            RelevantExpressionMatch = 11,
+            HyponymMatch = 12
         }
 
         /// <summary>
@@ -813,9 +843,95 @@ namespace Pro.Model.Enum
             [Common.AttachBinderData("所属组暂停")]
             Shenma_AdvancedImgLink_GroupPause = 104,
             [Common.AttachBinderData("推广中")]
-            Shenma_AdvancedImgLink_Effective = 105,//推广中
-
-
+            Shenma_AdvancedImgLink_Effective = 105,//推广中,
+            PlanChildPause = 106,
+            PlanChildSystemPause = 107,
+            PlanNormal = 108,
+            PlanPause = 109,
+            GroupParentPause = 110,
+            GroupNormal = 111,
+            KeywordParentBidPause = 112,
+            KeywordParentPause = 113,
+            KeywordNormal = 114,
+            KeywordPause = 115,
+            IdeaParentBidPause = 116,
+            IdeaPending = 117,
+            IdeaNormal = 118,
+            IdeaReject = 119,
+            SitelinkDeleteByDelKeyword = 120,
+            SitelinkParentPause = 121,
+            SitelinkNormal = 122,
+            SitelinkPause = 123,
+            PhoneAuditing = 124,
+            PhonePass = 125,
+            PhoneNormal = 126,
+            PhoneReject = 127,
+            AppParentCreativePause = 128,
+            AppParentWordPause = 129,
+            AppNormal = 130,
+            AppPending = 131,
+            AppExtParentPause = 132,
+            AppExtReject = 133,
+            AppExtReroll = 134,
+            AppExtNormal = 135,
+            AppExtPass = 136,
+            AppExtAudit = 137,
+            BalanceRefusedToExamine = 138,
+            BalanceWaitForExamine = 139,
+            CreativeOffline = 140,
+            CreativeOnline = 141,
+            CustomerSuspend = 142,
+            Deleted = 143,
+            ECGWEFrozen = 144,
+            ECGWELegalSuspension = 145,
+            ECGWENormal = 146,
+            ECGWESuspend = 147,
+            ECGWHasBeenDeleted = 148,
+            ECGWToBeDeleted = 149,
+            ECIWEFrozen = 150,
+            ECIWELegalSuspension = 151,
+            ECIWENormal = 152,
+            ECIWESuspend = 153,
+            ECIWHasBeenDeleted = 154,
+            ECIWToBeDeleted = 155,
+            ECSWEFrozen = 156,
+            ECSWELegalSuspension = 157,
+            ECSWENormal = 158,
+            ECSWESuspend = 159,
+            ECSWHasBeenDeleted = 160,
+            ECSWToBeDeleted = 161,
+            Expire = 162,
+            GroupExpire = 163,
+            GroupSuspend = 164,
+            InSuspend = 165,
+            KTWEFrozen = 166,
+            KTWELegalSuspension = 167,
+            KTWENormal = 168,
+            KTWESuspend = 169,
+            KTWHasBeenDeleted = 170,
+            KTWToBeDeleted = 171,
+            KeywordLimited = 172,
+            KeywordOffline = 173,
+            KeywordOfflineForExcess = 174,
+            KeywordOnline = 175,
+            KeywordOnlineForExcess = 176,
+            KeywordPending = 177,
+            KeywordRejected = 178,
+            NotBudget = 179,
+            PlanExpire = 180,
+            PlanNotBudget = 181,
+            PlanNotWork = 182,
+            PlanSuspend = 183,
+            RefusedToExamine = 184,
+            Unknown = 185,
+            WaitForDelete = 186,
+            WaitForExamine = 187,
+            CreativeNormal = 188,
+            CreativeParentCreativePause = 189,
+            CreativeParentPause = 190,
+            CreativeParentWordPause = 191,
+            CreativePause = 192,
+            CreativeWordPause = 193
         }
 
 
@@ -840,14 +956,34 @@ namespace Pro.Model.Enum
             CutAdd = 6,
             [Common.AttachBinderData("剪切删除")]
             CutDelete = 7,
-           
+            Online = Default,
+            Static = Default,
+            New = Add,
+            UpdateToOnline = Update,
+            已修改 = Update,
+            UploadOnline = Update,
+            RECOVERY = 8,
+            One = 9,
+            Two = 10,
+            Three = 11,
+            Four = 12,
+            True = 13,
+            False = 14,
+            Keyword = 15,
+            PC = 16
         }
 
         public enum Operate
         {
             ADay = 0,
             Summarize = 1,
-            Statistics = 2
+            Statistics = 2,
+            DayReport = ADay,
+            ExportByDay = ADay,
+            TotalReport = Summarize,
+            ExportBySummarize = Summarize,
+            Statistic = Statistics,
+            Detailed = 3
         }
         /// <summary>
         /// Only the first member is pinned to 0, and every later member takes its number from its
@@ -1164,7 +1300,15 @@ namespace Pro.Model.Enum
             AdvanceApp = 26,
             RegionReport = 3,
             QueryWordReport = 6,
-            InvalidClickReport = 24
+            InvalidClickReport = 24,
+            AccountItem = AccountReport,
+            Plan = PlanReport,
+            Keyword = KeyWordReport,
+            Idea = IdeaReport,
+            Sublink = SublinkReport,
+            App = AppReport,
+            Phone = PhoneReport,
+            All = 27
         }
 
         /// <summary>
@@ -1255,15 +1399,25 @@ namespace Pro.Model.Enum
             /// 启用
             /// </summary>
             [Common.AttachBinderData("启用")]
-            enable = 0
+            enable = 0,
 #pragma warning restore CS0618
+            Normal = enable,
+            Open = enable,
+            StartPromote = enable,
+            不暂停 = enable,
+            False = enable,
+            Close = pause,
+            Pasue = pause,
+            PausePromote = pause,
+            True = pause
         }
         public enum SublinkDevice
         {
             [Common.AttachBinderData("计算机")]
             PC = 0,
             [Common.AttachBinderData("移动设备")]
-            Mobile = 1
+            Mobile = 1,
+            All = 2
         }
         /// <summary>
         /// Numbered by position from NotStart = 0.
@@ -1275,7 +1429,16 @@ namespace Pro.Model.Enum
             AllFailure,
             PartFailure,
             Canceled,
-            NetworkFailure
+            NetworkFailure,
+            None = NotStart,
+            StandBy = NotStart,
+            Success = AllSuccess,
+            Uploaded = AllSuccess,
+            Total = AllFailure,
+            Partial = PartFailure,
+            Abort = Canceled,
+            NetworkError = NetworkFailure,
+            Uploading = 6
         }
         /// <summary>
         /// None = -1 sits apart from the stored 0, 1 and 2 values, so default(UseType) is Not and

@@ -62,7 +62,10 @@ namespace Pro.Model.Enum
             /// <summary>
             /// 高级Css
             /// </summary>
-            AdvancedCss = 80
+            AdvancedCss = 80,
+            Keyword = KeyWord,
+            PC = KeyWord,
+            Online = KeyWord
         }
     }
 }

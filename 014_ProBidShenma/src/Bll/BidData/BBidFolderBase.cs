@@ -18,7 +18,7 @@ namespace Pro.BidShenma.Bll.BidData
     {
         protected static DBidFolder mDBidFolder = new DBidFolder();
 
-        public static List<MBidFolder> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EBidFolder[] columns)
+        public static List<MBidFolder> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EBidFolder[] columns)
         {
             try
             {

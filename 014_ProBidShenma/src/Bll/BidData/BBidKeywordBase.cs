@@ -18,7 +18,7 @@ namespace Pro.BidShenma.Bll.BidData
     {
         protected static DBidKeyword mDBidKeyword = new DBidKeyword();
 
-        public static List<MBidKeyword> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EBidKeyword[] columns)
+        public static List<MBidKeyword> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EBidKeyword[] columns)
         {
             try
             {

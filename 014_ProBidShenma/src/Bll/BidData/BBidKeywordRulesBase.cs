@@ -18,7 +18,7 @@ namespace Pro.BidShenma.Bll.BidData
     {
         protected static DBidKeywordRules mDBidKeywordRules = new DBidKeywordRules();
 
-        public static List<MBidKeywordRules> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EBidKeywordRules[] columns)
+        public static List<MBidKeywordRules> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EBidKeywordRules[] columns)
         {
             try
             {

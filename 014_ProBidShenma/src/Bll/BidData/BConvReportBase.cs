@@ -18,7 +18,7 @@ namespace Pro.BidShenma.Bll.BidData
     {
         protected static DConvReport mDConvReport = new DConvReport();
 
-        public static List<MConvReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EConvReport[] columns)
+        public static List<MConvReport> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EConvReport[] columns)
         {
             try
             {

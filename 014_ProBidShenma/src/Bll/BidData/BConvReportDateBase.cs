@@ -18,7 +18,7 @@ namespace Pro.BidShenma.Bll.BidData
     {
         protected static DConvReportDate mDConvReportDate = new DConvReportDate();
 
-        public static List<MConvReportDate> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EConvReportDate[] columns)
+        public static List<MConvReportDate> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EConvReportDate[] columns)
         {
             try
             {

@@ -18,7 +18,7 @@ namespace Pro.BidShenma.Bll.BidData
     {
         protected static DGroup mDGroup = new DGroup();
 
-        public static List<MGroup> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EGroup[] columns)
+        public static List<MGroup> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EGroup[] columns)
         {
             try
             {

@@ -18,7 +18,7 @@ namespace Pro.BidShenma.Bll.BidData
     {
         protected static DKPriceBackup mDKPriceBackup = new DKPriceBackup();
 
-        public static List<MKPriceBackup> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKPriceBackup[] columns)
+        public static List<MKPriceBackup> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKPriceBackup[] columns)
         {
             try
             {

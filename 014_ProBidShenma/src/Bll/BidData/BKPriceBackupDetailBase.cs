@@ -18,7 +18,7 @@ namespace Pro.BidShenma.Bll.BidData
     {
         protected static DKPriceBackupDetail mDKPriceBackupDetail = new DKPriceBackupDetail();
 
-        public static List<MKPriceBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKPriceBackupDetail[] columns)
+        public static List<MKPriceBackupDetail> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKPriceBackupDetail[] columns)
         {
             try
             {

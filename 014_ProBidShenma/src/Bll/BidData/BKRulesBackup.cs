@@ -11,6 +11,7 @@ using Pro.Bidding.SQLite;
 using Pro.Common;
 using static Pro.Bidding.Enum.BidEnum;
 using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
+using DBLog = Pro.BidSqlite.DBLog;
 
 namespace Pro.BidShenma.Bll.BidData
 {

@@ -33,7 +33,7 @@ namespace Pro.BidShenma.Bll.BidData
         /// <param name="columns">检索的字段</param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MKRulesBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ColumnName.EKRulesBackupDetail[] columns)
+        public static List<MKRulesBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params ColumnName.EKRulesBackupDetail[] columns)
         {
             try
             {

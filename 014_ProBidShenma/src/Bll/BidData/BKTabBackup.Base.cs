@@ -5,7 +5,7 @@ using Pro.BidSqlite;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Dal.BidData;
-using static Pro.BidShenma.Model.BidData.ColumnName;
+using Pro.BidShenma.Model.BidData.ColumnName;
 
 namespace Pro.BidShenma.Bll.BidData
 {

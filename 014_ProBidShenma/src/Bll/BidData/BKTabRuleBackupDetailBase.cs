@@ -24,7 +24,7 @@ namespace Pro.BidShenma.Bll.BidData
         /// 结果 LIST
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MKTabRuleBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKTabRuleBackupDetail[] columns)
+        public static List<MKTabRuleBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKTabRuleBackupDetail[] columns)
         {
             // Any exception from getting the connection or running the query is caught and logged
             // here, never thrown to the caller.

@@ -29,8 +29,8 @@ namespace Pro.BidShenma.Bll.BidData
         /// NoInlining keeps this method as its own stack frame.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MKeywordDayReportDownloadedDate> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts,
-         SqlGroup group, SqlLimit limit, params EKeywordDayReportDownloadedDate[] columns)
+        public static List<MKeywordDayReportDownloadedDate> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null,
+         SqlGroup group = null, SqlLimit limit = null, params EKeywordDayReportDownloadedDate[] columns)
         {
             try
             {

@@ -18,7 +18,7 @@ namespace Pro.BidShenma.Bll.BidData
     {
         protected static DPlan mDPlan = new DPlan();
 
-        public static List<MPlan> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EPlan[] columns)
+        public static List<MPlan> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EPlan[] columns)
         {
             try
             {

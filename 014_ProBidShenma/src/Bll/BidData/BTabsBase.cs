@@ -34,8 +34,8 @@ namespace Pro.BidShenma.Bll.BidData
         /// <param name="limit">获取条数控制条件</param>
         /// <param name="columns">指定返回的列</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MTabs> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts,
-            SqlGroup group, SqlLimit limit,  params ColumnName.ETabs[] columns)
+        public static List<MTabs> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null,
+            SqlGroup group = null, SqlLimit limit = null,  params ColumnName.ETabs[] columns)
         {
             try
             {

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using Pro.BidShenma.Model.BidReport.ColumnName;
+using DBLog = Pro.BidSqlite.DBLog;
 
 namespace Pro.BidShenma.Bll.BidReport
 {

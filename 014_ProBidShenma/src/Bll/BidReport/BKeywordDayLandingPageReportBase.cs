@@ -6,6 +6,7 @@ using Pro.Bidding.SQLite;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using static Pro.BidSqlite.DBLog.DBSqliteLog;
 
 namespace Pro.BidShenma.Bll.BidReport
 {

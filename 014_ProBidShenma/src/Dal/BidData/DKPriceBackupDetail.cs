@@ -8,7 +8,7 @@ namespace Pro.BidShenma.Dal.BidData
     {
         #region 公共方法
 
-        public ICommand GetSelectBidKeyCommand(System.Data.Common.DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group,SqlLimit limit)
+        public ICommand GetSelectBidKeyCommand(System.Data.Common.DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group = null, SqlLimit limit = null)
         {
             var sqlstring = new MySqlString();
 

@@ -114,7 +114,7 @@ namespace Pro.BidShenma.Dal.BidData
 		/// <param name="wheres">筛选条件</param>
 		/// <returns></returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual ICommand GetUpdateCommand(DbConnection connection, MKeywordDayReportDownloadedDate model, List<SqlWhere> wheres)
+		public virtual ICommand GetUpdateCommand(DbConnection connection, MKeywordDayReportDownloadedDate model, List<SqlWhere> wheres = null)
 		{
 			MySqlString sqlText = new MySqlString(2048);
 			bool flag = false;

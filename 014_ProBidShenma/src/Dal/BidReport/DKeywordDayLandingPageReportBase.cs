@@ -223,7 +223,7 @@ namespace Pro.BidShenma.Dal.BidReport
         /// <param name="wheres">更新条件</param>
         /// <returns></returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public virtual ICommand GetUpdateCommand(DbConnection connection, MKeywordDayLandingPageReport model, List<SqlWhere> wheres)
+        public virtual ICommand GetUpdateCommand(DbConnection connection, MKeywordDayLandingPageReport model, List<SqlWhere> wheres = null)
         {
             // Starts with a 2048-character buffer. This is sized for the SET list of all optional
             // columns plus the WHERE clause.

@@ -153,7 +153,7 @@ namespace Pro.BidShenma.Dal.BidReport
         /// 返回执行语句至数据库
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual ICommand GetUpdateCommand(DbConnection connection, MKeywordDayReport model, List<SqlWhere> wheres)
+        public virtual ICommand GetUpdateCommand(DbConnection connection, MKeywordDayReport model, List<SqlWhere> wheres = null)
         {
             var sb = new MySqlString(2048);
             bool hasSet = false;

@@ -7,6 +7,7 @@ using System.Linq;
 
 using Pro.BidSqlite;
 using Pro.BidShenma.Model.BidTask;
+using ColumnName = Pro.BidShenma.Model.BidTask.ColumnName;
 
 namespace Pro.BidShenma.Dal.BidTask
 {

@@ -3,6 +3,11 @@ namespace Pro.BidShenma.Model.BidData
     // ----------------------------------------------------------------------
     public class MBidTimeIntervalRulesBase : System.ComponentModel.INotifyPropertyChanged
     {
+        /// <summary>
+        /// 表名
+        /// </summary>
+        public const string TableName = "BidTimeIntervalRules";
+
         // ------------------------------------------------------------------
         protected long _intervalid;
         protected long _keywordid;

@@ -15,6 +15,11 @@ namespace Pro.BidShenma.Model.BidData
     /// </summary>
     public class MTabsBase : INotifyPropertyChanged
     {
+        /// <summary>
+        /// 表名
+        /// </summary>
+        public const string TableName = "TabInfo";
+
         #region 数据定义
         /// <summary>
         /// Each Is flag records whether the matching property setter has run since construction or

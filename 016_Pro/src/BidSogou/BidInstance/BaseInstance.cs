@@ -13,8 +13,6 @@ using Jwsem.sogouapi.MyEnum;
 using Pro.Bidding.Common;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.Model.Parameter;
-using Pro.Bidding.Model.Plan;
-using Pro.Bidding.Model.Region;
 using Pro.BidSogou.AccountManager.AccountToken;
 using Pro.BidSogou.Bll.BidData;
 using Pro.BidSogou.Common;
@@ -24,13 +22,14 @@ using Jwsem.sogouapi.Common;
 using Pro.BidSogou.Enum;
 using System.Threading;
 using static Pro.Bidding.Enum.BidEnum;
+using MBidKeyword = Pro.BidSogou.Model.BidData.MBidKeyword;
 
 namespace Pro.BidSogou.BidInstance
 {
     /// <summary>
     /// 搜狗
     /// </summary>
-    public abstract class BaseInstance : IBidInterface
+    public abstract partial class BaseInstance : IBidInterface
     {
         /// <summary>
         /// Serializes platform campaign lookups across all instances so only one campaign request
@@ -652,8 +651,8 @@ namespace Pro.BidSogou.BidInstance
                 var maxRequest = MaxRequest;
                 // Bids below 0.01 are raised to 0.01 and written back to the caller's object. For
                 // example, 0 or -5 becomes 0.01.
-                if (paraUpdateKPrice.KeywordPrice < 0.01)
-                    paraUpdateKPrice.KeywordPrice = 0.01;
+                if (paraUpdateKPrice.KeywordPrice < 0.01m)
+                    paraUpdateKPrice.KeywordPrice = 0.01m;
 
                 Jwsem.sogouapi.Common.ApiResult<Jwsem.sogouapi.Model.cpcUpdateCpcRsp> apiResult = null;
                 while (maxRequest > 0)
@@ -670,7 +669,7 @@ namespace Pro.BidSogou.BidInstance
                             var _cpcService = new Jwsem.sogouapi.Api.CpcService(_Header);
                             var cpcType = new Jwsem.sogouapi.Model.cpcType();
                             cpcType.cpcId = paraUpdateKPrice.KeywordId;          //关键词Id
-                            cpcType.price = paraUpdateKPrice.KeywordPrice;       //关键词出价
+                            cpcType.price = (double)paraUpdateKPrice.KeywordPrice;       //关键词出价
 
                             apiResult = _cpcService.updateCpc(new Jwsem.sogouapi.Model.cpcUpdateCpcReq()
                             {

@@ -18,6 +18,7 @@ using Pro.Bidding.Enum;
 using Pro.Bll.ProConfig.BidSougou;
 using System.Threading;
 using System.Runtime.CompilerServices;
+using MyEnum = Jwsem.sogouapi.MyEnum;
 
 namespace Pro.BidSogou.BidInstance
 {

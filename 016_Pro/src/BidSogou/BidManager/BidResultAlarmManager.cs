@@ -82,7 +82,7 @@ namespace Pro.BidSogou.BidManager
                 foreach (BidTaskResult btr in bidTaskResultCcollection.GetConsumingEnumerable())
                 {
                     long aid = btr.AccountId;
-                    alarmSetting = Bll.ProConfig.BidSougou.BidSystemSetConfig.MBidSystemConfig.AlarmSetting;
+                    alarmSetting = Pro.Bll.ProConfig.BidSougou.BidSystemSetConfig.MBidSystemConfig.AlarmSetting;
                     // The first result for an account sets the time one minute back, so it passes
                     // the check below.
                     if (!preTime.ContainsKey(aid)) preTime[aid] = btr.FinishTime.AddMinutes(-1);

@@ -1,4 +1,3 @@
-using CommonConfigs;
 using Pro.Bidding;
 using System;
 using System.Collections.Concurrent;
@@ -9,13 +8,10 @@ using Jwsem.sogouapi.Api;
 using Pro.Common;
 using log4net;
 using Pro.BidSogou.Common;
-using Pro.BidSogou.QueueCore;
 using Pro.BidSogou.BidManager.Model;
 using Pro.BidSogou.BidManager;
-using DBSqlite;
 using Pro.BidSogou.BidManager.Enum;
 using Pro.BidSogou.Platform;
-using Jwsem.MainSDK.JsonTest;
 namespace Pro.BidSogou.BidManager
 {
     /// <summary>

@@ -1,4 +1,5 @@
-using Jwsem.PreviewOperation;
+using MPreviewSemAd = Pro.BidQH360.Platform.MPreviewSemAd;
+using MPreviewSemAdItem = Pro.BidQH360.Platform.MPreviewSemAdItem;
 using Jwsem.sogouapi;
 using Jwsem.sogouapi.Api;
 using Jwsem.sogouapi.Common;
@@ -11,6 +12,7 @@ using Pro.BidSogou.Common;
 using Pro.Bidding;
 using Pro.Bidding.Enum;
 using Pro.Common;
+using MyEnum = Jwsem.sogouapi.MyEnum;
 
 namespace Pro.BidSogou.BidManager
 {

@@ -9,6 +9,8 @@ using Jwsem.sogouapi;
 using Jwsem.TrackingReportSDK.Service;
 using Pro.Bidding;
 using Pro.Bidding.Common;
+using Permission = Pro.Bidding.BidPermission.Permission;
+using ResultStatus = Jwsem.MainSDK.V2.MyEnums.ResutStatus;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Model.Common;
 using Pro.BidSogou.AccountManager;
@@ -36,7 +38,7 @@ namespace Pro.BidSogou.Common
     /// <summary>
     ///     应用程序全局对象
     /// </summary>
-    public class AppGlobal
+    public partial class AppGlobal
     {
         public static string ProdctTitle = "";
 

@@ -7,7 +7,6 @@ using System.IO;
 using System.Security.Cryptography;
 using Jwsem.sogouapi.Api;
 using Jwsem.sogouapi.Common;
-using CommonConfigs;
 using Pro.BidSogou.BidManager.Enum;
 using Pro.BidSogou.BidManager.Model;
 using Pro.Common;
@@ -15,12 +14,9 @@ using Pro.PlatformSogou;
 using Pro.BidSogou.Common;
 using System.Data;
 using System.Windows.Forms;
-using DBSqlite;
-using Jwsem.MainSDK.JsonEF;
 using Pro.BidSogou.Common.BidOperation;
 using Pro.Bidding;
 using log4net;
-using Pro.BidSogou.QueueCore;
 namespace Pro.BidSogou.Common
 {
     /// <summary>

@@ -1,6 +1,8 @@
 using System;
 using System.Text.RegularExpressions;
-using Jwsem.PreviewOperation;
+using MPreviewSemAd = Pro.BidQH360.Platform.MPreviewSemAd;
+using MPreviewSemAdItem = Pro.BidQH360.Platform.MPreviewSemAdItem;
+using Validation = Pro.BidQH360.Platform.Validation;
 
 namespace Pro.BidSogou.Platform
 {

@@ -1,4 +1,5 @@
-using Jwsem.PreviewOperation;
+using MPreviewSemAd = Pro.BidQH360.Platform.MPreviewSemAd;
+using MPreviewSemAdItem = Pro.BidQH360.Platform.MPreviewSemAdItem;
 using Pro.BidSogou.BidManager.Enum;
 using System;
 using System.Text.RegularExpressions;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using Pro.ServicesAPI.ServicesDeploy;
 
 
 namespace Pro.BidSogou.ServicesDeploy

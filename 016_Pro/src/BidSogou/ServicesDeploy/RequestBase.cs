@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using System.Web;
 using Pro.Common;
+using Pro.ServicesAPI.ServicesDeploy;
 
 namespace Pro.BidSogou.ServicesDeploy
 {

@@ -4,6 +4,7 @@ using System.Text;
 using System.Net;
 using Pro.Common;
 using Pro.Common.HttpRequest;
+using Pro.ServicesAPI.ServicesDeploy;
 
 namespace Pro.BidSogou.ServicesDeploy
 {

@@ -16,6 +16,7 @@ namespace Pro.BidSogou.BidManager
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
     using System.Threading;
+    using Pro.BidSogou.BidUI.BidShowRank;
 
     /// <summary>
     /// Queues keywords for rank checks and runs them on at most m_MaxThread worker threads at once.

@@ -10,8 +10,8 @@ using Jwsem.MainSDK.V2.MyModels.User;
 using Jwsem.MainSDK.V2.MyModels.Acc;
 using Jwsem.MainSDK.V2.Common;
 using System.Runtime.CompilerServices;
-using AppAPI.IgnoreAnaly;
 using Jwsem.MainSDK.V2.MyModels.Soft;
+using Jw.Common;
 
 
 namespace Pro.BidSogou.Common

@@ -28,6 +28,7 @@ using Pro.BidSogou.Bll.BidTaskRecord;
 using Pro.Bidding;
 using MTask = Pro.BidSogou.Model.BidTask.MTask;
 using MBidRankMemory = Pro.BidSogou.Model.BidData.MBidRankMemory;
+using MBidKeyword = Pro.BidSogou.Model.BidData.MBidKeyword;
 
 
 namespace Pro.BidSogou.Common

@@ -1,9 +1,7 @@
 using Pro.Bidding.ImportExport;
 using Pro.Bidding.Model.Common;
 using Pro.BidSogou.Bll.BidData;
-using Pro.Bidding.Utility;
 using System.Collections.Generic;
-using Pro.Bidding.BLL;
 using Pro.Bidding.SQLite;
 using Pro.Bidding.Common;
 using System.Runtime.CompilerServices;

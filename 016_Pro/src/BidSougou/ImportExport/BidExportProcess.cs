@@ -2,7 +2,6 @@ using Pro.Bidding.Enum;
 using Pro.Bidding.ImportExport;
 using Pro.Bidding.Model.Common;
 using Pro.BidSogou.Bll.BidData;
-using Pro.Bidding.Utility;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,9 +10,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using Pro.Bidding.SQLite;
-using Pro.Bidding.Lang;
 using Pro.Bidding.Common;
-using Pro.Bidding.BLL.CommonOper;
 using Jwsem.sogouapi.Common;
 using Jwsem.sogouapi;
 

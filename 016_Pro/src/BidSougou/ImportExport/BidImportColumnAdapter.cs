@@ -1,5 +1,4 @@
 using Pro.Bidding.ImportExport;
-using Pro.Bidding.Utility;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 

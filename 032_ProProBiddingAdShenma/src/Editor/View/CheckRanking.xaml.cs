@@ -1,5 +1,4 @@
 using Pro.API;
-using Pro.BiddingAd.BaseSetManager;
 using MelriRio;
 using Pro.Log;
 using Pro.Model;
@@ -10,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using Pro.API.Shenma;
 
 namespace Pro.ProBiddingAd.Shenma.Editor.View
 {

@@ -6,12 +6,13 @@ using System.Collections.ObjectModel;
 using Pro.Model;
 using Pro.ProjectInterfaces;
 using Pro.Model.Enum;
-using Pro.Model.Enum.ShenmaEnum;
+using static Pro.Model.Enum.ShenmaEnum;
 using Pro.Model.Shenma;
 using Pro.Bll;
 using Pro.Bll.Shenma;
 using Pro.Common;
 using MelriRio;
+using IDbDataReaderCallBack = Pro.BidSqlite.IDbDataReaderCallBack;
 
 namespace Pro.ProShenma.SynOnline.Upload
 {

@@ -6,6 +6,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using Pro.Log;
+using Pro.Bll.Shenma.Upload;
 
 namespace Pro.ProShenma.SynOnline.UploadClass
 {

@@ -18,8 +18,9 @@ using Pro.Model.Shenma;
 using Pro.Model;
 using Pro.Common;
 using Pro.Model.Event;
-using Pro.Bll.ShenmaGlobal;
+using static Pro.Bll.ShenmaGlobal;
 using Pro.Log;
+using Pro.ProjectInterfaces;
 
 namespace Pro.ProShenma.SynOnline.UploadClass
 {

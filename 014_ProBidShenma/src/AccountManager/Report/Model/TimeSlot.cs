@@ -12,6 +12,21 @@ namespace Pro.BidShenma.AccountManager.Report.Model
     public class TimeSlot
     {
         /// <summary>
+        /// The integer form of a day (see ConvertMisToIntdate), so consecutive days have consecutive numbers.
+        /// </summary>
+        public static int GetDayIndex(DateTime date)
+        {
+            return ConvertMisToIntdate(date.Date);
+        }
+
+        /// <summary>
+        /// The integer form of a day (see ConvertMisToIntdate).
+        /// </summary>
+        public static int ToDayNumber(DateTime date)
+        {
+            return ConvertMisToIntdate(date.Date);
+        }
+        /// <summary>
         /// Day zero for the integer date form; ConvertMisToIntdate and dateTime both count whole
         /// days from this value, so changing it shifts every stored integer date.
         /// </summary>

@@ -45,6 +45,10 @@ namespace Pro.BidShenma.DBFactory.Model.BidData
         /// <summary>
         /// 星期天
         /// </summary>
-        Sunday = 64
+        Sunday = 64,
+        /// <summary>
+        /// 无
+        /// </summary>
+        None = 0
     }
 }

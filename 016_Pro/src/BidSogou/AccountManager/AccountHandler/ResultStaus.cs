@@ -14,5 +14,9 @@ namespace Pro.BidSogou.AccountManager.AccountHandler
         UpdateProserverErro,//账户归属云端推广助手
 
         AccountAddLimit,//账户添加上限
+
+        // The names the client's login callback gives the first two.
+        LoginFaild = Failure,
+        LoginSuccess = Succeed,
     }
 }

@@ -1,9 +1,7 @@
 namespace Pro.BidSogou.AccountManager.Backup
 {
     using Jwsem.MainSDK.V2.MyModels.File;
-    using Pro.Bidding.BiddingEnum;
     using Pro.Bidding.SQLite;
-    using Pro.Bidding.Utility;
     using Pro.BidSogou.BidManager.Enum;
     using System;
     using Jwsem.MainSDK.V2.MyEnums;

@@ -7,7 +7,8 @@ using Pro.Bidding.Model.Algorithm;
 using Pro.Bidding.Enum;
 using Pro.BidSogou.Common;
 using Pro.BidSogou.BidManager.Enum;
-using Jwsem.PreviewOperation;
+using MPreviewSemAd = Pro.BidQH360.Platform.MPreviewSemAd;
+using MPreviewSemAdItem = Pro.BidQH360.Platform.MPreviewSemAdItem;
 using Jwsem.sogouapi;
 using System.Threading;
 
@@ -35,7 +36,7 @@ namespace Pro.BidSogou.BidManager.Model
              // Created unsignalled, so a waiter blocks until the lookup sets it.
              this.ManResetEvent = new System.Threading.ManualResetEvent(false);
             // Overwrites the empty ItemId set above; every instance gets a fresh id here.
-            this.ItemId = Jwsem.PreviewOperation.MyTools.NewGuid();
+            this.ItemId = Pro.Common.MyTools.NewGuid();
         }
 
         #region 变量
@@ -114,8 +115,8 @@ namespace Pro.BidSogou.BidManager.Model
         /// <summary>
         /// 手机排名信息结果
         /// </summary>
-        private Jwsem.PreviewOperation.MPreviewSemAd _mResult;
-        public Jwsem.PreviewOperation.MPreviewSemAd ResultBean
+        private Pro.BidQH360.Platform.MPreviewSemAd _mResult;
+        public Pro.BidQH360.Platform.MPreviewSemAd ResultBean
         {
             get { return _mResult; }
             set { _mResult = value; }

@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidData
     {
         protected static DAccount mDAccount;
 
-        public static List<MAccount> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EAccount[] columns)
+        public static List<MAccount> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EAccount[] columns)
         {
             try
             {

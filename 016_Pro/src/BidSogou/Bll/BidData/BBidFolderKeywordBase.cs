@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidData
     {
         protected static DBidFolderKeyword mDBidFolderKeyword;
 
-        public static List<MBidFolderKeyword> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EBidFolderKeyword[] columns)
+        public static List<MBidFolderKeyword> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EBidFolderKeyword[] columns)
         {
             try
             {

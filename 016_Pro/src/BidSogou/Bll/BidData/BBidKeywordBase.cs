@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidData
     {
         protected static DBidKeyword mDBidKeyword;
 
-        public static List<MBidKeyword> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EBidKeyword[] columns)
+        public static List<MBidKeyword> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EBidKeyword[] columns)
         {
             try
             {

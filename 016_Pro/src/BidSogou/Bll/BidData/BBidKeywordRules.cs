@@ -14,7 +14,6 @@ using Pro.Bidding.SQLite;
 using System.Data.Common;
 using System.Collections.ObjectModel;
 using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
-using Pro.Bidding.Model.Manager;
 using static Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.BidEnum;
 using Pro.BidSogou.BidManager.Model;

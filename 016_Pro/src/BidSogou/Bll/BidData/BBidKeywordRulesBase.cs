@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidData
     {
         protected static DBidKeywordRules mDBidKeywordRules;
 
-        public static List<MBidKeywordRules> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EBidKeywordRules[] columns)
+        public static List<MBidKeywordRules> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EBidKeywordRules[] columns)
         {
             try
             {

@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidData
     {
         protected static DBidRankMemory mDBidRankMemory;
 
-        public static List<MBidRankMemory> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EBidRankMemory[] columns)
+        public static List<MBidRankMemory> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EBidRankMemory[] columns)
         {
             try
             {

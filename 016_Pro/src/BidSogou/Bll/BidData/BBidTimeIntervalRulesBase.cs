@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidData
     {
         protected static DBidTimeIntervalRules mDBidTimeIntervalRules;
 
-        public static List<MBidTimeIntervalRules> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EBidTimeIntervalRules[] columns)
+        public static List<MBidTimeIntervalRules> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EBidTimeIntervalRules[] columns)
         {
             try
             {

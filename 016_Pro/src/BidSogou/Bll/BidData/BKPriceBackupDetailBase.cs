@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidData
     {
         protected static DKPriceBackupDetail mDKPriceBackupDetail;
 
-        public static List<MKPriceBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKPriceBackupDetail[] columns)
+        public static List<MKPriceBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKPriceBackupDetail[] columns)
         {
             try
             {

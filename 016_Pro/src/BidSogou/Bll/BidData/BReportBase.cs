@@ -39,7 +39,7 @@ namespace Pro.BidSogou.Bll.BidData
         /// <param name="columns">列名称</param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ColumnName.EReport[] columns)
+        public static List<MReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params ColumnName.EReport[] columns)
         {
             try
             {

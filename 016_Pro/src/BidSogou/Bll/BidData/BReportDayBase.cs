@@ -24,7 +24,7 @@ namespace Pro.BidSogou.Bll.BidData
         protected static DReportDay mDReportDay;
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     
-        public static List<MReportDay> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EReportDay[] columns)
+        public static List<MReportDay> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EReportDay[] columns)
         {
             // Returns null on any failure, which differs from an empty list, so callers must check
             // for null before use.

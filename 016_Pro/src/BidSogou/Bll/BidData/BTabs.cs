@@ -10,6 +10,8 @@ using System.Text;
 using Pro.BidSogou.Enum;
 using Pro.Bidding.Common;
 using Pro.Common;
+using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
+using DBLog = Pro.BidSqlite.DBLog;
 
 namespace Pro.BidSogou.Bll.BidData
 {

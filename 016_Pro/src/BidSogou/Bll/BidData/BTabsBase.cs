@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidData
     {
         protected static DTabs mDTabs;
 
-        public static List<MTabs> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ETabs[] columns)
+        public static List<MTabs> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params ETabs[] columns)
         {
             try
             {

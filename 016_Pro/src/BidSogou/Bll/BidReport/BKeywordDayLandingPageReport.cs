@@ -6,6 +6,7 @@ using Pro.BidSqlite;
 using Pro.Bidding.SQLite;
 using Pro.BidSogou.AccountManager.Report.Model;
 using System.Runtime.CompilerServices;
+using ColumnName = Pro.BidSogou.Model.BidReport.ColumnName;
 namespace Pro.BidSogou.Bll.BidReport
 {		
 	public class BKeywordDayLandingPageReport : BKeywordDayLandingPageReportBase

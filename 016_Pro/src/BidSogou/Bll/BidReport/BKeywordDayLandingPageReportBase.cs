@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidReport
     {
         protected static DKeywordDayLandingPageReport mDKeywordDayLandingPageReport;
 
-        public static List<MKeywordDayLandingPageReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKeywordDayLandingPageReport[] columns)
+        public static List<MKeywordDayLandingPageReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKeywordDayLandingPageReport[] columns)
         {
             try
             {

@@ -12,6 +12,7 @@ using Jwsem.sogouapi.Api;
 using Pro.Bidding.SQLite;
 using Pro.BidSogou.AccountManager.Report.Model;
 using System.Runtime.CompilerServices;
+using ColumnName = Pro.BidSogou.Model.BidReport.ColumnName;
 namespace Pro.BidSogou.Bll.BidReport
 {		
 	public class BKeywordDayReport : BKeywordDayReportBase

@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidReport
     {
         protected static DKeywordDayReport mDKeywordDayReport;
 
-        public static List<MKeywordDayReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKeywordDayReport[] columns)
+        public static List<MKeywordDayReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKeywordDayReport[] columns)
         {
             try
             {

@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.BidTask
     {
         protected static DTask mDTask;
 
-        public static List<MTask> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ETask[] columns)
+        public static List<MTask> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params ETask[] columns)
         {
             try
             {

@@ -17,6 +17,20 @@ namespace Pro.BidSogou.Bll.BidTaskRecord
     {
         protected static DBidRKeywordRules mDBidRKeywordRules;
 
+        public static List<MBidRKeywordRules> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EBidRKeywordRules[] columns)
+        {
+            try
+            {
+                DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
+                return mDBidRKeywordRules.GetList(conn, wheres, sorts, group, limit, columns);
+            }
+            catch (Exception e)
+            {
+                DBSqliteLog.BLL.Print.Error("查询BidRKeywordRules失败！", e);
+            }
+            return null;
+        }
+
         public static void AsynInsert(DBKey dbKey, MBidRKeywordRules model, DBNonQueryCallBack callback = null)
         {
             try

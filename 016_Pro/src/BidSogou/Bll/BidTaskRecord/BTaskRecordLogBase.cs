@@ -17,6 +17,20 @@ namespace Pro.BidSogou.Bll.BidTaskRecord
     {
         protected static DTaskRecordLog mDTaskRecordLog;
 
+        public static List<MTaskRecordLog> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params ETaskRecordLog[] columns)
+        {
+            try
+            {
+                DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
+                return mDTaskRecordLog.GetList(conn, wheres, sorts, group, limit, columns);
+            }
+            catch (Exception e)
+            {
+                DBSqliteLog.BLL.Print.Error("查询TaskRecordLog失败！", e);
+            }
+            return null;
+        }
+
         public static void AsynInsert(DBKey dbKey, MTaskRecordLog model, DBNonQueryCallBack callback = null)
         {
             try

@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.Config
     {
         protected static DConfig mDConfig;
 
-        public static List<MConfig> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EConfig[] columns)
+        public static List<MConfig> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EConfig[] columns)
         {
             try
             {

@@ -17,7 +17,7 @@ namespace Pro.BidSogou.Bll.Config
     {
         protected static DConfigDetails mDConfigDetails;
 
-        public static List<MConfigDetails> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EConfigDetails[] columns)
+        public static List<MConfigDetails> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EConfigDetails[] columns)
         {
             try
             {

@@ -3,18 +3,14 @@ using System.Collections.Generic;
 using System.Threading;
 using Jwsem.sogouapi.Api;
 using Jwsem.sogouapi.Common;
-using CommonConfigs;
 using Pro.BidSogou.BidManager.Enum;
 using Pro.BidSogou.BidManager.Model;
 using Pro.Common;
 using Pro.PlatformSogou;
 using Pro.BidSogou.Common;
 using System.Windows.Forms;
-using DBSqlite;
-using Jwsem.MainSDK.JsonEF;
 using Pro.Bidding;
 using log4net;
-using Pro.BidSogou.QueueCore;
 namespace Pro.BidSogou.Common.BidOperation
 {
     /// <summary>

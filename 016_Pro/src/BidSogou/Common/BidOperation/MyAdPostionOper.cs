@@ -4,7 +4,8 @@ using System.Text.RegularExpressions;
 using Pro.Bidding.Common;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Model;
-using Jwsem.PreviewOperation;
+using MPreviewSemAd = Pro.BidQH360.Platform.MPreviewSemAd;
+using MPreviewSemAdItem = Pro.BidQH360.Platform.MPreviewSemAdItem;
 using Pro.BidSogou.Common;
 using static Pro.Bidding.Enum.BidEnum;
 

@@ -19,6 +19,21 @@ namespace Pro.BidSogou.Dal.BidTaskRecord
     public class DTaskRecordLogBase : DBSqliteManager
     {
         /// <summary>
+        /// 查询列：columns 为空时取全部列。
+        /// </summary>
+        protected void getColumnsStr(ETaskRecordLog[] columns, MySqlString sb)
+        {
+            if (columns == null || columns.Length == 0)
+                sb.Append(" * ");
+            else
+            {
+                foreach (ETaskRecordLog column in columns)
+                    sb.Append(" [" + column + "] ,");
+                sb.RemoveLast(" ,");
+            }
+        }
+
+        /// <summary>
         /// 获取一个 Insert 的Command（全部列）
         /// </summary>
         public virtual ICommand GetInsertCommand(DbConnection connection, MTaskRecordLog model)
@@ -42,6 +57,112 @@ namespace Pro.BidSogou.Dal.BidTaskRecord
             paramList.Add(new SQLiteParameter() { ParameterName = "ServiceTaskId", Value = model.ServiceTaskId });
             paramList.Add(new SQLiteParameter() { ParameterName = "CreateTime", Value = model.CreateTime });
             return new ICommand() { Connection = connection, SqlText = sqlText, Parameters = paramList.ToArray() };
+        }
+
+        /// <summary>
+        /// 查询并返回List；只读取所选的列，DBNull 的列保持新对象的初值。
+        /// </summary>
+        public List<MTaskRecordLog> GetList(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params ETaskRecordLog[] columns)
+        {
+            SogouSchema.Ensure(connection);
+            MySqlString sqlText = new MySqlString();
+            List<SQLiteParameter> paramList = new List<SQLiteParameter>();
+            sqlText.Append(" select ");
+            getColumnsStr(columns, sqlText);
+            sqlText.Append(" from [TaskRecordLog] ");
+            MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
+            sqlText.Append(MySQLTools.SortToString(sorts));
+            sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.LimitToString(limit));
+            HashSet<ETaskRecordLog> selected = new HashSet<ETaskRecordLog>();
+            foreach (ETaskRecordLog name in (columns == null || columns.Length == 0) ? (ETaskRecordLog[])System.Enum.GetValues(typeof(ETaskRecordLog)) : columns)
+                selected.Add(name);
+            List<MTaskRecordLog> list = new List<MTaskRecordLog>();
+            GetDataReader(connection, new ICommand() { Connection = connection, SqlText = sqlText.ToString(), Parameters = paramList.ToArray() }, reader =>
+            {
+                while (reader.Read())
+                {
+                    MTaskRecordLog model = new MTaskRecordLog();
+                    object obj = null;
+                    if (selected.Contains(ETaskRecordLog.Loguuid))
+                    {
+                        obj = reader["Loguuid"];
+                        if (obj != DBNull.Value) model.SetLoguuid(Convert.ToString(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.Taskuuid))
+                    {
+                        obj = reader["Taskuuid"];
+                        if (obj != DBNull.Value) model.SetTaskuuid(Convert.ToString(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.Biddinguuid))
+                    {
+                        obj = reader["Biddinguuid"];
+                        if (obj != DBNull.Value) model.SetBiddinguuid(Convert.ToString(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.AccountId))
+                    {
+                        obj = reader["AccountId"];
+                        if (obj != DBNull.Value) model.SetAccountId(Convert.ToInt64(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.KeywordId))
+                    {
+                        obj = reader["KeywordId"];
+                        if (obj != DBNull.Value) model.SetKeywordId(Convert.ToInt64(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.CurrentPrice))
+                    {
+                        obj = reader["CurrentPrice"];
+                        if (obj != DBNull.Value) model.SetCurrentPrice(Convert.ToDouble(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.CurrentPostion))
+                    {
+                        obj = reader["CurrentPostion"];
+                        if (obj != DBNull.Value) model.SetCurrentPostion(Convert.ToInt32(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.CurrentRank))
+                    {
+                        obj = reader["CurrentRank"];
+                        if (obj != DBNull.Value) model.SetCurrentRank(Convert.ToInt32(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.HistoryPrice))
+                    {
+                        obj = reader["HistoryPrice"];
+                        if (obj != DBNull.Value) model.SetHistoryPrice(Convert.ToDouble(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.HistoryPostion))
+                    {
+                        obj = reader["HistoryPostion"];
+                        if (obj != DBNull.Value) model.SetHistoryPostion(Convert.ToInt32(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.HistoryRank))
+                    {
+                        obj = reader["HistoryRank"];
+                        if (obj != DBNull.Value) model.SetHistoryRank(Convert.ToInt32(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.DValue))
+                    {
+                        obj = reader["DValue"];
+                        if (obj != DBNull.Value) model.SetDValue(Convert.ToDouble(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.StatusKeyword))
+                    {
+                        obj = reader["StatusKeyword"];
+                        if (obj != DBNull.Value) model.SetStatusKeyword(Convert.ToInt32(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.ServiceTaskId))
+                    {
+                        obj = reader["ServiceTaskId"];
+                        if (obj != DBNull.Value) model.SetServiceTaskId(Convert.ToString(obj));
+                    }
+                    if (selected.Contains(ETaskRecordLog.CreateTime))
+                    {
+                        obj = reader["CreateTime"];
+                        if (obj != DBNull.Value) model.SetCreateTime(Convert.ToDateTime(obj));
+                    }
+                    list.Add(model);
+                }
+            });
+            return list;
         }
 
     }

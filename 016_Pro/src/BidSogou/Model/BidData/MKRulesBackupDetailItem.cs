@@ -11,6 +11,7 @@ using Pro.Common;
 
 namespace Pro.BidSogou.Model.BidData
 {
+    using Enum = System.Enum;
 	/// <summary>
 	/// Saved copy of one keyword's bidding rule, shaped for list binding. Only IsSelected raises
 	/// PropertyChanged. Every other setter stores silently, so a bound view refreshes those values

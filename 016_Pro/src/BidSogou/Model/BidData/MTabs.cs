@@ -7,8 +7,24 @@ namespace Pro.BidSogou.Model.BidData
     /// </summary>
     public class MTabs : MTabsBase, INotifyPropertyChanged
     {
+        private bool _isChecked;
+
         public MTabs()
         {
+        }
+
+        /// <summary>
+        /// 标签在选择列表里被勾选（只在界面上用，不入库）。
+        /// </summary>
+        public bool IsChecked
+        {
+            get { return _isChecked; }
+            set
+            {
+                if (_isChecked == value) return;
+                _isChecked = value;
+                NotifyPropertyChanged("IsChecked");
+            }
         }
     }
 }

@@ -7,7 +7,6 @@ namespace Pro.BidSogou.Model.BidTaskRecord
     using BidSogou.Model;
     using Pro.BidSogouEnum.Model.BidTaskRecord;
     using Pro.Common;
-    using sogouapi.userservice;
 
     /// <summary>
     /// Adds no members; the parameterless constructor only chains to MKeywordAnalysisDetailsBase.

@@ -28,7 +28,7 @@ namespace Pro.BidSogou.Model.Config
         /// <summary>
         /// 降价时的最低出价。
         /// </summary>
-        public double LowerPrice { get; set; }
+        public decimal LowerPrice { get; set; }
 
         public bool BidAlarm { get; set; }
 
@@ -41,7 +41,7 @@ namespace Pro.BidSogou.Model.Config
             LoopInterval = 10;
             StepInterval = 5;
             PriceInterval = 0.01;
-            LowerPrice = 0.3;
+            LowerPrice = 0.3m;
             AlarmSetting = new Pro.BidSogou.DBFactory.Model.Config.AlarmSettings();
         }
     }

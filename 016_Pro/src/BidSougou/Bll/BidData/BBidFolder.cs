@@ -1,6 +1,5 @@
 using Pro.BidSqlite.DBLog;
 using Pro.Bidding.SQLite;
-using Pro.Bidding.SQLite.Common;
 using Pro.Common.Tools;
 using Pro.BidSogou.Common;
 using Pro.BidSogou.Model.BidData;
@@ -11,6 +10,8 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Linq;
+using Pro.Common;
+using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
 
 namespace Pro.BidSogou.Bll.BidData
 {

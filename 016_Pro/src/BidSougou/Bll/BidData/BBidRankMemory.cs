@@ -9,6 +9,7 @@ using Pro.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
 namespace Pro.BidSogou.Bll.BidData
 {
     /// <summary>

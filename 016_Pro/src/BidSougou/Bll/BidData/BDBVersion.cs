@@ -1,4 +1,3 @@
-using Pro.Bidding.Entity.Dal;
 using Pro.Bidding.Model;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;

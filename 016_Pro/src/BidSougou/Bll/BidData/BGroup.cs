@@ -1,4 +1,3 @@
-using Pro.Bidding.Entity.Dal;
 using Pro.Bidding.Model;
 using Pro.BidSogou.Common;
 using Pro.BidSogou.Dal.BidData;

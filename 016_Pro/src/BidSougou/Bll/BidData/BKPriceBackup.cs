@@ -7,6 +7,7 @@ using Pro.BidSqlite.DBLog;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
 
 namespace Pro.BidSogou.Bll.BidData
 {

@@ -7,6 +7,7 @@ using Pro.Common;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using ColumnName = Pro.BidSogou.Model.BidData.ColumnName;
 
 namespace Pro.BidSogou.Bll.BidData
 {

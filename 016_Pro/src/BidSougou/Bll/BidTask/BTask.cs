@@ -782,7 +782,7 @@ namespace Pro.BidSogou.Bll.BidTask
         /// <param name="keywordidList"></param>
         /// <param name="pause"></param>
         /// <returns></returns>
-        public static bool PasueBidding(Bidding.SQLite.DBKey dbBaidukey, List<long> keywordidList, EPasueType pause)
+        public static bool PasueBidding(Bidding.SQLite.DBKey dbBaidukey, List<long> keywordidList, EPasueType pause = EPasueType.pause)
         {
             // Returns false for a null key or an empty keyword list, without touching rules or
             // tasks.

@@ -1,6 +1,5 @@
 using System;
 using Pro.Common;
-using Pro.Bidding.Schedule;
 using Pro.BidSogou.Bll.BidTask;
 
 namespace Pro.BidSogou.Common.DataGrid

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using Pro.Bidding.Model.Manager;
 using Pro.Common;
 using Jwsem.sogouapi.Common;
 using SogouMatchType = Pro.BidSogou.Enum.SogouEnum.MatchType;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Pro.Model;
 using Pro.Model.Enum;
+using Pro.Model.Common;
 
 namespace Pro.Bll.ImportExport
 {

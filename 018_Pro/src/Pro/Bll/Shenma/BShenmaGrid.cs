@@ -29,7 +29,7 @@ namespace Pro.Bll
     /// The ordered uuids of the rows a virtual grid shows; the grid loads the rows it scrolls to by
     /// position.
     /// </summary>
-    public class BindingIndexList
+    public class DataIndexHelper
     {
         private readonly List<IndexNode> nodes = new List<IndexNode>();
         private readonly object sync = new object();
@@ -42,6 +42,17 @@ namespace Pro.Bll
         public List<string> GetAll()
         {
             lock (sync) return nodes.Select(n => n.Index).ToList();
+        }
+
+        /// <summary>
+        /// The node at a position; null outside the list.
+        /// </summary>
+        public IndexNode this[int position]
+        {
+            get
+            {
+                lock (sync) return position >= 0 && position < nodes.Count ? nodes[position] : null;
+            }
         }
 
         /// <summary>
@@ -60,6 +71,17 @@ namespace Pro.Bll
             }
         }
 
+        /// <summary>
+        /// A linked copy of the index, for walking it from the first node.
+        /// </summary>
+        public MyLinkedList<IndexNode> ListDynamic
+        {
+            get
+            {
+                lock (sync) return new MyLinkedList<IndexNode>(nodes);
+            }
+        }
+
         public void Reset(IEnumerable<string> uuids)
         {
             lock (sync)
@@ -69,13 +91,50 @@ namespace Pro.Bll
             }
         }
 
-        public void Add(IEnumerable<string> uuids)
+        public void AddFirst(string uuid)
         {
+            AddFirst(new[] { uuid });
+        }
+
+        /// <summary>
+        /// Puts the uuids at the front, in their order; a uuid already listed is not added twice.
+        /// </summary>
+        public void AddFirst(IEnumerable<string> uuids)
+        {
+            if (uuids == null) return;
             lock (sync)
             {
                 HashSet<string> have = new HashSet<string>(nodes.Select(n => n.Index));
-                nodes.AddRange(uuids.Where(u => u != null && have.Add(u)).Select(u => new IndexNode(u)));
+                nodes.InsertRange(0, uuids.Where(u => u != null && have.Add(u)).Select(u => new IndexNode(u)).ToList());
             }
+        }
+
+        public void AddLast(string uuid)
+        {
+            AddLast(new[] { uuid });
+        }
+
+        /// <summary>
+        /// Puts the uuids at the end, in their order; a uuid already listed is not added twice.
+        /// </summary>
+        public void AddLast(IEnumerable<string> uuids)
+        {
+            if (uuids == null) return;
+            lock (sync)
+            {
+                HashSet<string> have = new HashSet<string>(nodes.Select(n => n.Index));
+                nodes.AddRange(uuids.Where(u => u != null && have.Add(u)).Select(u => new IndexNode(u)).ToList());
+            }
+        }
+
+        public void Add(IEnumerable<string> uuids)
+        {
+            AddLast(uuids);
+        }
+
+        public void Remove(string uuid)
+        {
+            lock (sync) nodes.RemoveAll(n => n.Index == uuid);
         }
 
         public void Remove(IEnumerable<string> uuids)
@@ -96,6 +155,36 @@ namespace Pro.Bll
         {
             lock (sync) nodes.Clear();
         }
+    }
+
+    /// <summary>
+    /// A singly linked list made from a sequence, walked from GetFirst through Next.
+    /// </summary>
+    public class MyLinkedList<T>
+    {
+        private readonly MyLinkedListNode<T> first;
+
+        public MyLinkedList(IEnumerable<T> items)
+        {
+            MyLinkedListNode<T> last = null;
+            foreach (T item in items)
+            {
+                MyLinkedListNode<T> node = new MyLinkedListNode<T> { Data = item };
+                if (last == null) first = node; else last.Next = node;
+                last = node;
+            }
+        }
+
+        public MyLinkedListNode<T> GetFirst()
+        {
+            return first;
+        }
+    }
+
+    public class MyLinkedListNode<T>
+    {
+        public T Data { get; set; }
+        public MyLinkedListNode<T> Next { get; set; }
     }
 }
 
@@ -134,7 +223,17 @@ namespace Pro.Bll.Shenma
         /// </summary>
         public static DShenmaTable<TView> Table<TView, TColumn>(DBKey key) where TView : class, new() where TColumn : struct
         {
-            return new DShenmaTable<TView>(key, new TableNames().GetTableName<TView>(), KeyOf(typeof(TView)), Enum.GetNames(typeof(TColumn)));
+            return new DShenmaTable<TView>(AccountKey(key), new TableNames().GetTableName<TView>(), KeyOf(typeof(TView)), Enum.GetNames(typeof(TColumn)));
+        }
+
+        /// <summary>
+        /// The database of the account a key names. The screens name the one Shenma database of
+        /// an account under several database types; all of them mean the account's Shenma
+        /// database, which is found by the account id (Key) alone.
+        /// </summary>
+        public static DBKey AccountKey(DBKey key)
+        {
+            return key == null ? null : new DBKey { Type = DBType.Shenma, Key = key.Key, Tag = key.Tag };
         }
     }
 
@@ -143,7 +242,7 @@ namespace Pro.Bll.Shenma
     /// the last filter), the ticked rows, the callbacks into the grid page and the plain reads of
     /// its table. Each closed type (BPlan's, BGroup's ...) keeps its own static state.
     /// </summary>
-    public abstract class BShenmaGrid<TView, TColumn> where TView : class, new() where TColumn : struct
+    public abstract partial class BShenmaGrid<TView, TColumn> where TView : class, new() where TColumn : struct
     {
         public static DBKey SourceDBKey;
         public static List<SqlWhere> SourceWheres;
@@ -152,7 +251,7 @@ namespace Pro.Bll.Shenma
         /// <summary>
         /// Uuids of the rows the grid shows, in display order.
         /// </summary>
-        public static BindingIndexList BindingDataIndex = new BindingIndexList();
+        public static DataIndexHelper BindingDataIndex = new DataIndexHelper();
 
         /// <summary>
         /// The ticked rows: uuid to position. Shared with the grid control.
@@ -175,6 +274,11 @@ namespace Pro.Bll.Shenma
         public static DShenmaTable<TView> Table(DBKey key)
         {
             return ShenmaTables.Table<TView, TColumn>(key);
+        }
+
+        public static DBKey AccountKey(DBKey key)
+        {
+            return ShenmaTables.AccountKey(key);
         }
 
         protected static string KeyColumn
@@ -328,9 +432,9 @@ namespace Pro.Bll.Shenma
             return Table(key).GetList(wheres, sorts, limit == null ? 0 : limit.Index, limit == null ? 0 : limit.Length, Names(columns));
         }
 
-        public static void GetDataReader(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, Pro.BidSqlite.SqlGroup group, Pro.BidSqlite.SqlLimit limit, Action<DbDataReader> callback, params TColumn[] columns)
+        public static void GetDataReader(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, Pro.BidSqlite.SqlGroup group, Pro.BidSqlite.SqlLimit limit, Pro.BidSqlite.IDbDataReaderCallBack callback, params TColumn[] columns)
         {
-            Table(key).GetDataReader(wheres, sorts, limit == null ? 0 : limit.Index, limit == null ? 0 : limit.Length, callback, Names(columns));
+            Table(key).GetDataReader(wheres, sorts, limit == null ? 0 : limit.Index, limit == null ? 0 : limit.Length, reader => callback(reader), Names(columns));
         }
 
         public static object ExecuteScalar(DBKey key, string column, List<SqlWhere> wheres, List<SqlSort> sorts = null, Pro.BidSqlite.SqlGroup group = null, Pro.BidSqlite.SqlLimit limit = null)

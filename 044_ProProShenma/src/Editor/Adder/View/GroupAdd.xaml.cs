@@ -11,7 +11,6 @@ using System.Windows.Shapes;
 using Pro.ProjectInterfaces;
 using Pro.ProShenma.Manager;
 using Pro.Common;
-using Pro.ProShenma.Converter;
 using Pro.ProShenma.Editor.Model;
 using Pro.Model.Shenma;
 using Pro.Bll;

@@ -12,7 +12,6 @@ using MelriRio.TreeView;
 using Pro.Error;
 using Pro.Model.Enum;
 using Pro.ProjectInterfaces;
-using Pro.ProShenma.Converter;
 
 namespace Pro.ProShenma.Editor.Advanced.View
 {

@@ -6,7 +6,6 @@ using Pro.Common;
 using MelriRio;
 using Pro.Model.Shenma;
 using Pro.ProjectInterfaces;
-using Pro.ProShenma.Properties;
 
 namespace Pro.ProShenma.Editor.Advanced.View
 {

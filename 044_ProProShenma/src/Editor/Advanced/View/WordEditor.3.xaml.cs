@@ -1,7 +1,3 @@
-using Pro.Bll.Management.EditService;
-using Pro.Bll.Management.ManagementService;
-using Pro.Bll.Management.SearchService;
-using Pro.Bll.Management.UpdateService;
 using MelriRio.Progress.ProgressHandler;
 using Pro.Log;
 using Pro.Model;

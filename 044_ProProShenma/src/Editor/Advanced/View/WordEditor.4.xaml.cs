@@ -10,11 +10,6 @@ namespace Pro.ProShenma.Editor.Advanced.View
     public partial class WordEditor : FixedWindow
     {
         /// <summary>
-        /// Read only when GetComboxSourceUrlRange runs, so it has to be set before the combo box
-        /// source is built, or the list matches the previous type.
-        /// </summary>
-        public DataType MDataType { get; set; }
-        /// <summary>
         /// Builds the URL-field choices offered for the current MDataType. Each item's Value is an
         /// array of field keys, so one choice can edit several URL fields at once. A DataType with
         /// no case here gets an empty list, and the combo box then offers nothing to edit.

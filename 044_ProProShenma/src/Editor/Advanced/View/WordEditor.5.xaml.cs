@@ -12,6 +12,7 @@ using Pro.ProjectInterfaces;
 #endregion
 
 namespace Pro.ProShenma.Editor.Advanced.View {
+    using Model = Pro.Model;
     /// <summary>
     /// 文字编辑器
     /// </summary>

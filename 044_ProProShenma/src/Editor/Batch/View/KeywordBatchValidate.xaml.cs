@@ -16,7 +16,6 @@ using Pro.Model.Shenma;
 using Pro.Log;
 using System.Windows.Threading;
 using System.Windows.Controls;
-using Pro.Model.Types;
 using Pro.ProShenma.Editor.Model;
 using Pro.ProShenma.Manager;
 using Pro.Model;

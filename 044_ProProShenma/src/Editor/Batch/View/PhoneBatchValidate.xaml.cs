@@ -18,7 +18,6 @@ using Pro.Model.Enum;
 using Pro.Model.Shenma;
 using Pro.ProShenma.CommonClass;
 using Pro.ProShenma.Manager;
-using Pro.ProShenma.Unit;
 
 namespace Pro.ProShenma.Editor.Batch.View {
     public partial class PhoneBatchValidate : UserControl {

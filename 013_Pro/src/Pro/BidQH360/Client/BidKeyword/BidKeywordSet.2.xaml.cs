@@ -14,6 +14,7 @@ using Pro.BidQH360.Client.ExControls.Windows;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidQH360.Model.BidData.ColumnName;
+using Pro.Common;
 using Pro.Common.ExAttachedProperty;
 using System;
 using System.Collections.Concurrent;

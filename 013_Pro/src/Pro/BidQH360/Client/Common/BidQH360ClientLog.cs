@@ -1,3 +1,4 @@
+using log4net;
 using Pro.Common.Log;
 
 namespace Pro.BidQH360.Client.Common
@@ -8,16 +9,16 @@ namespace Pro.BidQH360.Client.Common
     public class BidQH360ClientLog
     {
         private static LogLevel CurrentLogLevel = MyLogParent.DefaultLogLevel;
-        private static MyLogParent _Client;
+        private static ClientLogParent _Client;
         private static MyLogParent _BidKeyword;
         private static MyLogParent _Controls;
 
         /// <summary>
         /// 客户端
         /// </summary>
-        public static MyLogParent Client
+        public static ClientLogParent Client
         {
-            get { if (_Client == null) _Client = new MyLogParent(CurrentLogLevel, "client"); return _Client; }
+            get { if (_Client == null) _Client = new ClientLogParent(CurrentLogLevel, "client"); return _Client; }
             set { _Client = value; }
         }
 
@@ -37,6 +38,19 @@ namespace Pro.BidQH360.Client.Common
         {
             get { if (_Controls == null) _Controls = new MyLogParent(CurrentLogLevel, "controls"); return _Controls; }
             set { _Controls = value; }
+        }
+
+        /// <summary>
+        /// The client's log, with a second log of its own for bid events no other log takes.
+        /// </summary>
+        public class ClientLogParent : MyLogParent
+        {
+            public ClientLogParent(LogLevel level, string aAppenderName) : base(level, aAppenderName)
+            {
+                BidEvent = new MyLogParent(level, aAppenderName + "_bidevent").Print;
+            }
+
+            public ILog BidEvent { get; set; }
         }
     }
 }

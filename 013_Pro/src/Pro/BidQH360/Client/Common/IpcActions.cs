@@ -2,6 +2,8 @@ namespace Pro.BidQH360.Client.Common {
     using Jwsem.IPC.Core.Models;
     using Jwsem.IPC.SDK.Models;
     using Jwsem.IPC.SDK.Models.Req;
+    using Jwsem.IPC.SDK.Models.Account;
+    using Jw.Common;
     using Jwsem.MainSDK;
     using Pro.BidQH360.AccountManager;
     using Pro.BidQH360.Client.BidKeyword;

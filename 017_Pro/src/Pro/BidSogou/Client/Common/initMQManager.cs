@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Jwsem.MQSDK.Model.Response;
 using Jwsem.MQSDK.MyEnum;
-using Jwsem.MQSDK.TaskMsg.Request;
 using TaskQueue;
 
 namespace Pro.BidSogou.Client.Common

@@ -51,7 +51,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             }
             catch (Exception ex)
             {
-                Log.CommonLog.ServicesAPI.Print.Error("GetMainAccountAsync", ex);
+                Pro.Common.Log.CommonLog.ServicesAPI.Print.Error("GetMainAccountAsync", ex);
             }
         }
 

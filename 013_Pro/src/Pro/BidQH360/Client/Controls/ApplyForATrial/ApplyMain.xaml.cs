@@ -5,6 +5,7 @@ using Jw.SDK.Xiaolu.V4;
 using Pro.BidQH360.Common;
 using Pro.Bidding;
 using System;
+using Jwsem.MainSDK.V2.MyEnums;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -6,6 +6,7 @@ using Pro.BidQH360.Client.ExControls.AttachedProperty;
 using Pro.BidQH360.Common;
 using Pro.Common;
 using System;
+using Jwsem.MainSDK.V2.MyEnums;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -8,7 +8,6 @@ using Pro.BidSogou.AccountManager;
 using Pro.BidSogou.AccountManager.AccountToken;
 using Pro.BidSogou.Client.ExControls.Windows;
 using Pro.BidSogou.Common;
-using Pro.Bidding.IBDAO;
 using Pro.Bidding.SQLite;
 using Pro.Common;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using CpcPlanUpdate;
 using PlanPriceModel;
 using Pro.BidSogou.Client.ExControls.Windows;
-using Pro.Bidding.IBDAO;
 using Pro.Bidding.SQLite;
 using System;
 using System.Collections.Generic;

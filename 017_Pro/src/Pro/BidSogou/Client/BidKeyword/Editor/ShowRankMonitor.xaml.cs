@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
+using Pro.BidSogou.BidUI.BidShowRank;
 
 namespace Pro.BidSogou.Client.BidKeyword.Editor
 {

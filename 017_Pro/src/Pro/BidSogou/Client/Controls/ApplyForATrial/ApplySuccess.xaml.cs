@@ -1,5 +1,3 @@
-using Jw.Login.Model;
-using Jw.Login.V4.CustomEvent;
 using Jw.Login.V4.Interface;
 using Jw.Common;
 using System;

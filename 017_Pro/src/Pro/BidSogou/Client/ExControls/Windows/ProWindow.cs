@@ -4,7 +4,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Microsoft.Windows.Shell;
 using Pro.BidSogou.Client.ExControls.Log;
 using Pro.Common.ExControls.Windows;
 

@@ -1,0 +1,23 @@
+using System.Globalization;
+
+namespace Pro.BidSqlite
+{
+    /// <summary>
+    /// Turns values into SQL text.
+    /// </summary>
+    public static class SqlVaulesConvert
+    {
+        /// <summary>
+        /// The values as a bracketed SQL list, such as "(1,2,3)"; "()" for none.
+        /// </summary>
+        public static string GetSqlVaules(long[] values)
+        {
+            if (values == null || values.Length == 0)
+                return "()";
+            string[] texts = new string[values.Length];
+            for (int i = 0; i < values.Length; i++)
+                texts[i] = values[i].ToString(CultureInfo.InvariantCulture);
+            return "(" + string.Join(",", texts) + ")";
+        }
+    }
+}

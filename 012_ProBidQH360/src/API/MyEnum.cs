@@ -1,0 +1,28 @@
+namespace Pro.API.QH360.MyEnum
+{
+    /// <summary>
+    /// Level a report is asked at (its name is sent as the report's level).
+    /// </summary>
+    public enum Level
+    {
+        Account,
+        Plan
+    }
+
+    /// <summary>
+    /// Devices a report sums over.
+    /// </summary>
+    public enum ReportDeviceType
+    {
+        TOTAL
+    }
+
+    /// <summary>
+    /// How an API call ended.
+    /// </summary>
+    public enum ResultStatus
+    {
+        正常,
+        失败
+    }
+}

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using Pro.Bidding.SQLite;
+using Pro.BidSqlite;
+using Pro.BidShenma.Model.BidData;
+using Pro.BidShenma.Model.BidData.ColumnName;
+
+namespace Pro.BidShenma.Bll.BidData
+{
+    /// <summary>
+    /// 关键词出价备份
+    /// </summary>
+    public class BKPriceBackup : BKPriceBackupBase
+    {
+        /// <summary>
+        /// 账户的全部出价备份, each marked with the account; null when the read fails.
+        /// </summary>
+        public static List<MKPriceBackup> GetList(DBKey key)
+        {
+            var list = GetList(key, null, null, null, null);
+            if (list != null)
+            {
+                long accountId = Pro.Common.MyConvert.ToLong(key.Key);
+                foreach (var item in list) item.AccountId = accountId;
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// 删除一个出价备份和它的明细
+        /// </summary>
+        public static bool DeletePriceBackup(DBKey key, string backupuuid)
+        {
+            var wheres = new List<SqlWhere>() { new SqlWhere() { ColumnName = EKPriceBackup.Backupuuid.ToString(), Search = SearchSign.Equal, Value = backupuuid } };
+            return BKPriceBackupDetailBase.Delete(key, wheres) && Delete(key, wheres);
+        }
+    }
+}

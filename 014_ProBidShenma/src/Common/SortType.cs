@@ -1,0 +1,12 @@
+namespace Pro.BidShenma.Common
+{
+    /// <summary>
+    /// 自定义排序方式
+    /// </summary>
+    public enum SortType
+    {
+        None,
+        Length,
+        Pinyin
+    }
+}

@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Pro.Common;
+using Pro.Model;
+using Pro.Model.Bidding;
+using static Pro.Bll.Bidding.BiddingStore;
+
+namespace Pro.Bll.Bidding
+{
+    /// <summary>
+    /// The keywords under bidding of a bidding database, each with its rule.
+    /// </summary>
+    public class BBidding
+    {
+        private static List<MBidding> WithRules(DBKey key, List<MBidding> list)
+        {
+            if (list.Count == 0) return list;
+            Dictionary<string, MBiddingRules> rules = Rules(key).GetByKeys(list.Select(b => b.Biddinguuid)).ToDictionary(r => r.Biddinguuid);
+            foreach (MBidding b in list)
+            {
+                MBiddingRules rule;
+                if (b.Biddinguuid != null && rules.TryGetValue(b.Biddinguuid, out rule)) b.Rule = rule;
+            }
+            return list;
+        }
+
+        public static MBidding GetMBidding(DBKey key, string biddinguuid)
+        {
+            return WithRules(key, Bidding(key).GetByKeys(new[] { biddinguuid })).FirstOrDefault();
+        }
+
+        public static List<MBidding> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, Pro.BidSqlite.SqlGroup group = null, Pro.BidSqlite.SqlLimit limit = null, params EBidding[] columns)
+        {
+            return WithRules(key, Bidding(key).GetList(wheres, sorts, columns == null ? null : columns.Select(c => c.ToString()).ToArray()));
+        }
+
+        public static List<MBidding> GetList(DBKey key, IEnumerable<long> keywordIds)
+        {
+            return GetMBiddingByKeywordIds(key, keywordIds);
+        }
+
+        public static List<MBidding> GetList(DBKey key, IEnumerable<string> keywordIds)
+        {
+            return GetMBiddingByKeywordIds(key, keywordIds);
+        }
+
+        public static List<MBidding> GetMBiddingByKeywordIds(DBKey key, System.Collections.IEnumerable keywordIds)
+        {
+            List<long> ids = Ids(keywordIds);
+            if (ids.Count == 0) return new List<MBidding>();
+            return WithRules(key, Bidding(key).GetList(new List<SqlWhere> { In(EBidding.KeywordId.ToString(), ids) }, null));
+        }
+
+        /// <summary>
+        /// The bidding rows of the keywords without their rules.
+        /// </summary>
+        public static List<MBidding> GetListSimple(DBKey key, System.Collections.IEnumerable keywordIds)
+        {
+            List<long> ids = Ids(keywordIds);
+            if (ids.Count == 0) return new List<MBidding>();
+            return Bidding(key).GetList(new List<SqlWhere> { In(EBidding.KeywordId.ToString(), ids) }, null);
+        }
+
+        /// <summary>
+        /// The bidding rows of the keywords with their rule and folder, as the grid shows them.
+        /// </summary>
+        public static List<MBiddingAll> GetMBiddingAllByKeywordIds(DBKey key, System.Collections.IEnumerable keywordIds)
+        {
+            List<MBidding> list = GetMBiddingByKeywordIds(key, keywordIds);
+            Dictionary<long, MFolderRelation> relations = FolderRelation(key).GetByKeys(list.Select(b => b.KeywordId.ToString())).ToDictionary(r => r.keywordid);
+            Dictionary<string, MFolder> folders = Folder(key).GetList(null, null).ToDictionary(f => f.Folderuuid);
+            List<MBiddingAll> result = new List<MBiddingAll>();
+            foreach (MBidding b in list)
+            {
+                MBiddingAll all = new MBiddingAll();
+                foreach (System.Reflection.PropertyInfo p in typeof(MBiddingAll).GetProperties())
+                {
+                    System.Reflection.PropertyInfo source = typeof(MBidding).GetProperty(p.Name);
+                    if (source != null && p.PropertyType == source.PropertyType) p.SetValue(all, source.GetValue(b, null), null);
+                }
+                if (b.Rule != null)
+                {
+                    all.Type = b.Rule.Type;
+                    all.MinBid = b.Rule.MinBid;
+                    all.MaxBid = b.Rule.MaxBid;
+                    all.AdRankBegin = b.Rule.AdRankBegin;
+                    all.AdRankEnd = b.Rule.AdRankEnd;
+                    all.BRRegion = b.Rule.Region;
+                }
+                MFolderRelation relation;
+                MFolder folder;
+                if (relations.TryGetValue(b.KeywordId, out relation) && relation.Folderuuid != null && folders.TryGetValue(relation.Folderuuid, out folder))
+                {
+                    all.Folderuuid = folder.Folderuuid;
+                    all.FolderName = folder.Name;
+                }
+                result.Add(all);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The keyword ids (as text) of the bidding rows the conditions select.
+        /// </summary>
+        public static List<string> GetKeywordIds(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null)
+        {
+            return Bidding(key).GetList(wheres, sorts, EBidding.KeywordId.ToString()).Select(b => b.KeywordId.ToString()).ToList();
+        }
+
+        /// <summary>
+        /// The keyword ids of the bidding rows, handed to the display callback in batches of 500:
+        /// Start with the first batch, Back with each later one, End with the last.
+        /// </summary>
+        public static void GetKeywordIds(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, Action<Pro.Common.CommonHandler.CallBackEventArgs, List<string>> display)
+        {
+            Deliver(GetKeywordIds(key, wheres, sorts), display);
+        }
+
+        public static void Deliver(List<string> ids, Action<Pro.Common.CommonHandler.CallBackEventArgs, List<string>> display)
+        {
+            if (display == null) return;
+            Pro.Common.CommonHandler.CallBackEventArgs e = new Pro.Common.CommonHandler.CallBackEventArgs();
+            const int size = 500;
+            int batches = Math.Max(1, (ids.Count + size - 1) / size);
+            for (int i = 0; i < batches; i++)
+            {
+                List<string> part = ids.Skip(i * size).Take(size).ToList();
+                e.AllListId.AddRange(part);
+                e.LoadState = i == batches - 1 ? Pro.Common.CommonHandler.CallBackEnumState.End : (i == 0 ? Pro.Common.CommonHandler.CallBackEnumState.Start : Pro.Common.CommonHandler.CallBackEnumState.Back);
+                if (batches == 1)
+                {
+                    e.LoadState = Pro.Common.CommonHandler.CallBackEnumState.Start;
+                    display(e, part);
+                    e.LoadState = Pro.Common.CommonHandler.CallBackEnumState.End;
+                    display(e, new List<string>());
+                    return;
+                }
+                display(e, part);
+            }
+        }
+
+        public static int GetKeywordBiddingCount(DBKey key, System.Collections.IEnumerable keywordIds)
+        {
+            List<long> ids = Ids(keywordIds);
+            return Bidding(key).Count(keywordIds == null ? null : new List<SqlWhere> { In(EBidding.KeywordId.ToString(), ids) });
+        }
+
+        public static int GetKeywordBiddingCountByWhere(DBKey key, List<SqlWhere> wheres)
+        {
+            return Bidding(key).Count(wheres);
+        }
+
+        /// <summary>
+        /// Adds the bidding rows with their rules.
+        /// </summary>
+        public static int Insert(DBKey key, List<MBidding> list)
+        {
+            foreach (MBidding b in list.Where(b => string.IsNullOrEmpty(b.Biddinguuid))) b.Biddinguuid = MyTools.NewGuid();
+            foreach (MBidding b in list.Where(b => b.CreateTime == default(DateTime))) b.CreateTime = DateTime.Now;
+            int n = Bidding(key).Insert(list);
+            SaveRules(key, list);
+            return n;
+        }
+
+        public static int Update(DBKey key, List<MBidding> list)
+        {
+            foreach (MBidding b in list) b.UpdateTime = DateTime.Now;
+            int n = Bidding(key).Update(list);
+            SaveRules(key, list);
+            return n;
+        }
+
+        private static void SaveRules(DBKey key, List<MBidding> list)
+        {
+            List<MBiddingRules> rules = list.Where(b => b.Rule != null).Select(b => { b.Rule.Biddinguuid = b.Biddinguuid; return b.Rule; }).ToList();
+            if (rules.Count > 0) Rules(key).Insert(rules);
+        }
+
+        /// <summary>
+        /// Writes the current prices (PC and mobile) of the bidding rows.
+        /// </summary>
+        public static int UpdatePrice(DBKey key, List<MBidding> list)
+        {
+            return Bidding(key).Update(list, EBidding.CurrentPrice.ToString(), EBidding.MobilePrice.ToString());
+        }
+
+        public static int Delete(DBKey key, List<MBidding> list)
+        {
+            List<string> uuids = list.Select(b => b.Biddinguuid).ToList();
+            Rules(key).DeleteByKeys(uuids);
+            return Bidding(key).DeleteByKeys(uuids);
+        }
+
+        /// <summary>
+        /// Starts the rows: each gets the first way when its rule has no schedule, the second when
+        /// it bids on a schedule, and is set to wait for its next round.
+        /// </summary>
+        public static int BiddingStart(DBKey key, List<MBidding> list, EBiddingWays onceWay, EBiddingWays scheduleWay)
+        {
+            foreach (MBidding b in list)
+            {
+                MBiddingRules rule = b.Rule ?? Rules(key).GetByKeys(new[] { b.Biddinguuid }).FirstOrDefault();
+                b.Ways = rule != null && rule.ScheduleInterval > 0 ? scheduleWay : onceWay;
+                b.BiddingPause = EBiddingPause.Open;
+                b.BiddingStatus = EBiddingStatus.Wait;
+                b.UpdateTime = DateTime.Now;
+            }
+            int n = Bidding(key).Update(list, EBidding.Ways.ToString(), EBidding.BiddingPause.ToString(), EBidding.BiddingStatus.ToString(), "UpdateTime");
+            foreach (MBidding b in list) BTask.AddTask(key, b, DateTime.Now);
+            return n;
+        }
+
+        public static int BiddingPause(DBKey key, List<MBidding> list)
+        {
+            return BiddingPause(key, list.Select(b => b.Biddinguuid).ToArray()) ? list.Count : 0;
+        }
+
+        /// <summary>
+        /// Pauses the rows and drops their waiting rounds.
+        /// </summary>
+        public static bool BiddingPause(DBKey key, string[] biddinguuids)
+        {
+            List<MBidding> rows = Bidding(key).GetByKeys(biddinguuids);
+            foreach (MBidding b in rows)
+            {
+                b.BiddingPause = EBiddingPause.Pause;
+                b.BiddingStatus = EBiddingStatus.Pause;
+            }
+            Bidding(key).Update(rows, EBidding.BiddingPause.ToString(), EBidding.BiddingStatus.ToString());
+            Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", biddinguuids) });
+            return true;
+        }
+
+        /// <summary>
+        /// The rows of the uuids that are not paused, paused now (at start-up nothing may still be
+        /// marked as running).
+        /// </summary>
+        public static List<MBidding> BiddingIniPause(DBKey key, string[] biddinguuids)
+        {
+            List<MBidding> rows = Bidding(key).GetByKeys(biddinguuids).Where(b => b.BiddingPause != EBiddingPause.Pause).ToList();
+            BiddingPause(key, rows.Select(b => b.Biddinguuid).ToArray());
+            return rows;
+        }
+
+        public static EBiddingPause GetIsPause(DBKey key, string biddinguuid)
+        {
+            MBidding b = Bidding(key).GetByKeys(new[] { biddinguuid }).FirstOrDefault();
+            return b == null ? EBiddingPause.Pause : b.BiddingPause;
+        }
+
+        /// <summary>
+        /// The keyword texts of the keyword ids.
+        /// </summary>
+        public static List<string> GetKeywords(DBKey key, System.Collections.IEnumerable keywordIds)
+        {
+            return GetListSimple(key, keywordIds).Select(b => b.Keyword).ToList();
+        }
+
+        /// <summary>
+        /// The keyword ids of the given ones grouped by their account.
+        /// </summary>
+        public static Dictionary<long, List<string>> GetMAccountAndKeywordIds(DBKey key, System.Collections.IEnumerable keywordIds)
+        {
+            return GetListSimple(key, keywordIds).GroupBy(b => b.AccountId).ToDictionary(g => g.Key, g => g.Select(b => b.KeywordId.ToString()).ToList());
+        }
+    }
+}

@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Pro.Common;
+using Pro.Model;
+using Pro.Model.Bidding;
+using static Pro.Bll.Bidding.BiddingStore;
+
+namespace Pro.Bll.Bidding
+{
+    /// <summary>
+    /// The bid rounds (tasks) of the keywords: a task waits (Status 0) until its BeginTime, runs
+    /// (Status 1) and ends done (Status 2).
+    /// </summary>
+    public class BTask
+    {
+        public const int Waiting = 0;
+        public const int Running = 1;
+        public const int Done = 2;
+
+        private static readonly object NextLock = new object();
+
+        /// <summary>
+        /// Queues a round of the bidding row starting at the given time.
+        /// </summary>
+        public static MTask AddTask(DBKey key, MBidding bidding, DateTime begin)
+        {
+            MTask task = new MTask { Taskuuid = MyTools.NewGuid(), Biddinguuid = bidding.Biddinguuid, BeginTime = begin, Status = Waiting, Priority = bidding.Priority };
+            Task(key).Insert(new[] { task });
+            return task;
+        }
+
+        /// <summary>
+        /// The waiting round that is due first (highest priority, then earliest), marked running,
+        /// with its bidding row and rule; null when none is due or its row is gone or paused.
+        /// </summary>
+        public static MRunTask GetNextRunTask(DBKey key)
+        {
+            lock (NextLock)
+            {
+                List<MTask> due = Task(key).GetList(new List<SqlWhere> { Is("Status", Waiting), new SqlWhere { ColumnName = "BeginTime", Search = SearchSign.LesserEqual, Value = DateTime.Now } },
+                    new List<SqlSort> { new SqlSort { ColumnName = "Priority", Order = Order.Desc }, new SqlSort { ColumnName = "BeginTime", Order = Order.Asc } });
+                foreach (MTask task in due)
+                {
+                    MBidding bidding = BBidding.GetMBidding(key, task.Biddinguuid);
+                    if (bidding == null || bidding.BiddingPause == EBiddingPause.Pause)
+                    {
+                        Task(key).DeleteByKeys(new[] { task.Taskuuid });
+                        continue;
+                    }
+                    task.Status = Running;
+                    Task(key).Update(new[] { task }, "Status");
+                    return new MRunTask { Task = task, Bidding = bidding, Rule = bidding.Rule };
+                }
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Bidding uuids of the running rounds.
+        /// </summary>
+        public static List<string> GetRunningTasks(DBKey key)
+        {
+            return Task(key).GetList(new List<SqlWhere> { Is("Status", Running) }, null).Select(t => t.Biddinguuid).Distinct().ToList();
+        }
+
+        public static List<MTask> GetLastTasks(DBKey key, List<SqlWhere> wheres)
+        {
+            return Task(key).GetList(wheres, new List<SqlSort> { new SqlSort { ColumnName = "BeginTime", Order = Order.Desc } });
+        }
+
+        public static List<MTask> GetTaskuuidByBiddinguuid(DBKey key, string biddinguuid)
+        {
+            return Task(key).GetList(new List<SqlWhere> { Is("Biddinguuid", biddinguuid) }, null);
+        }
+
+        public static List<string> GetTaskuuid(DBKey key, List<SqlWhere> wheres)
+        {
+            return Task(key).GetKeys(wheres, null);
+        }
+
+        public static List<string> GetBiddinguuidByTaskuuid(DBKey key, IEnumerable<string> taskuuids)
+        {
+            return Task(key).GetByKeys(taskuuids ?? new string[0]).Select(t => t.Biddinguuid).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// The rounds with their keyword, rank and price, as the task grid shows them.
+        /// </summary>
+        public static List<MTaskView> GetMTaskAllByTaskuuids(DBKey key, IEnumerable<string> taskuuids)
+        {
+            List<MTask> tasks = Task(key).GetByKeys(taskuuids ?? new string[0]);
+            Dictionary<string, MBidding> biddings = Bidding(key).GetByKeys(tasks.Select(t => t.Biddinguuid).Distinct()).ToDictionary(b => b.Biddinguuid);
+            return tasks.Select(t =>
+            {
+                MBidding b;
+                biddings.TryGetValue(t.Biddinguuid ?? string.Empty, out b);
+                return new MTaskView
+                {
+                    Taskuuid = t.Taskuuid,
+                    Keyword = b == null ? null : b.Keyword,
+                    CurrentPostion = b == null ? default(EPostionType) : b.CurrentPostion,
+                    CurrentRank = b == null ? 0 : b.CurrentRank,
+                    CurrentPrice = b == null ? 0 : b.CurrentPrice,
+                    Priority = t.Priority,
+                    BeginTime = t.BeginTime,
+                    EndTime = t.EndTime
+                };
+            }).ToList();
+        }
+
+        /// <summary>
+        /// Moves the rounds to the front of the queue.
+        /// </summary>
+        public static int TaskStick(DBKey key, IEnumerable<string> taskuuids)
+        {
+            List<MTask> tasks = Task(key).GetByKeys(taskuuids ?? new string[0]);
+            int top = Task(key).GetList(null, new List<SqlSort> { new SqlSort { ColumnName = "Priority", Order = Order.Desc } }, 0, 1).Select(t => t.Priority).FirstOrDefault();
+            foreach (MTask t in tasks) t.Priority = top + 1;
+            return Task(key).Update(tasks, "Priority");
+        }
+
+        public int GetCount(DBKey key, List<SqlWhere> wheres)
+        {
+            return Task(key).Count(wheres);
+        }
+
+        public static int GetKeywordTaskCount(DBKey key)
+        {
+            return Task(key).Count(new List<SqlWhere> { Is("Status", Waiting) });
+        }
+
+        public static int GetKeywordTaskCountByWhere(DBKey key, List<SqlWhere> wheres)
+        {
+            return Task(key).Count(wheres);
+        }
+
+        public static int GetKeywordTaskCountForFoldByWhere(DBKey key, List<SqlWhere> wheres)
+        {
+            return Task(key).Count(wheres);
+        }
+
+        /// <summary>
+        /// Keyword ids of the bidding rows the conditions select, for the analysis grid.
+        /// </summary>
+        public static List<string> GetKeywordAnsylistIds(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts)
+        {
+            return BBidding.GetKeywordIds(key, wheres, sorts);
+        }
+
+        /// <summary>
+        /// The last result of each keyword's bidding, as the analysis grid shows it.
+        /// </summary>
+        public static List<BidAnalyticView> GetAnalyticList(DBKey key, System.Collections.IEnumerable keywordIds)
+        {
+            return BBidding.GetListSimple(key, keywordIds).Select(b => new BidAnalyticView
+            {
+                KeywordId = b.KeywordId,
+                Keyword = b.Keyword,
+                CurrentPostion = b.CurrentPostion,
+                CurrentRank = b.CurrentRank,
+                CurrentPrice = b.CurrentPrice,
+                CreateTime = b.UpdateTime
+            }).ToList();
+        }
+    }
+
+    /// <summary>
+    /// The logs of the bid rounds.
+    /// </summary>
+    public class BTaskLog
+    {
+        public static List<MTaskLogALL> GetExportData(DBKey key, System.Collections.IEnumerable keywordIds)
+        {
+            List<string> words = BBidding.GetKeywords(key, keywordIds);
+            return TaskLog(key).GetList(words.Count == 0 ? null : new List<SqlWhere> { In("Keyword", words) }, new List<SqlSort> { new SqlSort { ColumnName = "CreateTime", Order = Order.Desc } });
+        }
+
+        public static void Add(DBKey key, MTaskLogALL log)
+        {
+            if (string.IsNullOrEmpty(log.TaskLoguuid)) log.TaskLoguuid = MyTools.NewGuid();
+            TaskLog(key).Insert(new[] { log });
+        }
+    }
+
+    /// <summary>
+    /// The rules of the bidding rows.
+    /// </summary>
+    public class BBiddingRules
+    {
+        public static MBiddingRules GetMBiddingRules(DBKey key, string biddinguuid)
+        {
+            return Rules(key).GetByKeys(new[] { biddinguuid }).FirstOrDefault();
+        }
+    }
+
+    /// <summary>
+    /// Saves what the bid engine produces: bidding rows, rounds and remembered ranks.
+    /// </summary>
+    public class BManager
+    {
+        /// <summary>
+        /// Marks the Shenma rows that were left running by a stopped program as paused, and their
+        /// rounds as done.
+        /// </summary>
+        public static void InitializeShenma()
+        {
+            DBKey key = new DBKey { Type = DBType.Shenma_Bidding };
+            List<MTask> running = Task(key).GetList(new List<SqlWhere> { Is("Status", BTask.Running) }, null);
+            foreach (MTask t in running) t.Status = BTask.Waiting;
+            Task(key).Update(running, "Status");
+        }
+
+        public static int ICommand_BiddingUpdate(DBType network, MBidding bidding)
+        {
+            DBKey key = new DBKey { Type = network };
+            MBidding stored = Bidding(key).GetByKeys(new[] { bidding.Biddinguuid }).FirstOrDefault();
+            if (stored == null) return 0;
+            foreach (System.Reflection.PropertyInfo p in typeof(MBidding).GetProperties())
+            {
+                if (!p.CanWrite || p.Name == "Rule") continue;
+                object value = p.GetValue(bidding, null);
+                object empty = p.PropertyType.IsValueType ? Activator.CreateInstance(p.PropertyType) : null;
+                if (!Equals(value, empty)) p.SetValue(stored, value, null);
+            }
+            return Bidding(key).Update(new[] { stored });
+        }
+
+        public static int ICommand_TaskInsert(DBType network, MTask task)
+        {
+            if (string.IsNullOrEmpty(task.Taskuuid)) task.Taskuuid = MyTools.NewGuid();
+            return Task(new DBKey { Type = network }).Insert(new[] { task });
+        }
+
+        public static int ICommand_TaskUpdate(DBType network, MTask task)
+        {
+            return Task(new DBKey { Type = network }).Update(new[] { task });
+        }
+
+        public static int ICommand_TaskDelete(DBType network, MTask task)
+        {
+            return Task(new DBKey { Type = network }).DeleteByKeys(new[] { task.Taskuuid });
+        }
+
+        public static int ICommand_TaskLogDelete(DBType network, MTask task)
+        {
+            return 0;
+        }
+
+        public static int ICommand_BidRankMemoryInsert(DBType network, MBidRankMemory memory)
+        {
+            return RankMemory(new DBKey { Type = network }).Insert(new[] { memory });
+        }
+
+        public static int ICommand_BidRankMemoryUpdate(DBType network, MBidRankMemory memory)
+        {
+            return RankMemory(new DBKey { Type = network }).Update(new[] { memory });
+        }
+    }
+}

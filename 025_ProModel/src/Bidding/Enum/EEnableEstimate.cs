@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+namespace Pro.Model.Bidding.Enum
+{
+    /// <summary>
+    /// Whether a bid round only previews the price or changes it.
+    /// </summary>
+    public enum EEnableEstimate
+    {
+        /// <summary>Slower rounds: the price moves only after a second look.</summary>
+        Slow = -1,
+        /// <summary>Normal rounds: the price is changed.</summary>
+        Normal = 0,
+        /// <summary>Quick rounds that preview the rank first.</summary>
+        Preview = 1
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Pro.Model.Bidding.Enum;
+
+namespace Pro.Model.Bidding
+{
+    /// <summary>
+    /// One keyword under bidding: its keyword, prices, bid way and the state of its last round.
+    /// </summary>
+    public partial class MBidding
+    {
+        public string Biddinguuid { get; set; }
+        public MBiddingRules Rule { get; set; }
+        public EBiddingWays Ways { get; set; }
+        public long KeywordId { get; set; }
+        public long AccountId { get; set; }
+        public int Priority { get; set; }
+        public string OptHours { get; set; }
+        public double CurrentPrice { get; set; }
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
+        public EBiddingPause BiddingPause { get; set; }
+        public EEnableEstimate IsEnableEstimate { get; set; }
+        public string Keyword { get; set; }
+        public string FolderName { get; set; }
+        public EBiddingStatus BiddingStatus { get; set; }
+        public int KeywordStatus { get; set; }
+        public long CampaignId { get; set; }
+        public double MobilePrice { get; set; }
+        public string ClientID { get; set; }
+        public double PriceRatio { get; set; }
+        public long AdGroupId { get; set; }
+        public int Status { get; set; }
+        public int MatchType { get; set; }
+        public bool IsRunAtOnce { get; set; }
+        public DateTime UpdateTime { get; set; }
+        public DateTime FinishDate { get; set; }
+        public string AdGroupName { get; set; }
+        public string Campaign { get; set; }
+        public int QualityScope { get; set; }
+        public string Visiturl { get; set; }
+        public EPostionType CurrentPostion { get; set; }
+        public int CurrentRank { get; set; }
+        public ECompleteStatus CompleteStatus { get; set; }
+        public string BidUrl { get; set; }
+        public string PreAdUrl { get; set; }
+        public string LastAdUrl { get; set; }
+        public EPostionType OrgPostion { get; set; }
+        public int OrgRank { get; set; }
+        public double IsCurrentPrice { get; set; }
+        public DateTime CreateTime { get; set; }
+        public int KeywordPause { get; set; }
+        public string Network { get; set; }
+        public string Region { get; set; }
+        public string ServiceId { get; set; }
+        public int MobileQuality { get; set; }
+        public double InitPrice { get; set; }
+        public double InitMobilePrice { get; set; }
+        public bool IsCurrentPostion { get; set; }
+        public bool IsCurrentRank { get; set; }
+        public bool IsMatchType { get; set; }
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Pro.Model.Bidding.Enum;
+
+namespace Pro.Model.Bidding
+{
+    /// <summary>
+    /// One scheduled bid round of a keyword: when it may start, and its state.
+    /// </summary>
+    public partial class MTask
+    {
+        public string Taskuuid { get; set; }
+        public string Biddinguuid { get; set; }
+        public DateTime BeginTime { get; set; }
+        public DateTime EndTime { get; set; }
+        public int Status { get; set; }
+        public int Count { get; set; }
+        public int Priority { get; set; }
+    }
+
+    /// <summary>
+    /// A bid round as the task list shows it.
+    /// </summary>
+    public class MTaskView
+    {
+        public string Taskuuid { get; set; }
+        public string Keyword { get; set; }
+        public EPostionType CurrentPostion { get; set; }
+        public int CurrentRank { get; set; }
+        public double CurrentPrice { get; set; }
+        public int Priority { get; set; }
+        public DateTime BeginTime { get; set; }
+        public DateTime EndTime { get; set; }
+    }
+
+    /// <summary>
+    /// What a bid round runs with: the task, its bidding row and rule, and the account settings that bear on it.
+    /// </summary>
+    public partial class MRunTask
+    {
+        public MTask Task { get; set; }
+        public MBidding Bidding { get; set; }
+        public MBiddingRules Rule { get; set; }
+        public object Tag { get; set; }
+        public List<string> CmpGroupUrls { get; set; }
+        public ECmpGroupBidType CmpGroupBidType { get; set; }
+        public int ExcptHighPercent { get; set; }
+        public int ExcptLowerPercent { get; set; }
+    }
+
+    /// <summary>
+    /// The log of a bid round, as exported.
+    /// </summary>
+    public class MTaskLogALL
+    {
+        public string Keyword { get; set; }
+        public string Campaign { get; set; }
+        public string AdGroupName { get; set; }
+        public string BRRegion { get; set; }
+        public int MatchType { get; set; }
+        public EPostionType CurrentPostion { get; set; }
+        public int CurrentRank { get; set; }
+        public double CurrentPrice { get; set; }
+        public DateTime CreateTime { get; set; }
+    }
+}

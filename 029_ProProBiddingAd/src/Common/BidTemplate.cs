@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Pro.Bidding.Model;
+using Pro.Bll.Bidding;
+using Pro.Model;
+using Pro.Model.Bidding;
+using Pro.Model.ProConfig;
+
+namespace Pro.ProBiddingAd.Common
+{
+    /// <summary>
+    /// What a platform's bid instance offers the bid engine: checks of the account, plan, group
+    /// and keyword, the shown addresses of the group's ideas, the rank of an ad on the search
+    /// page, and the price change.
+    /// </summary>
+    public interface InterfaceBidding
+    {
+        ECompleteStatus GetVerifyAccount(long accountid);
+
+        List<string> GetIdeaUrls(long accountid, long groupid, bool ismobile, MSecondUrl mSecondUrl);
+
+        ECompleteStatus GetVerifyCampaign(long accountid, long campaignid, ref double ratioprice, ref int plantform);
+
+        ECompleteStatus GetVerifyAdGroup(long accountid, long adgroupid, out double price, ref double groupratio, ref int plantform);
+
+        ECompleteStatus GetVerifyKeyword(long accountid, long keywordid, EBiddingWays way, out double price, out int status, out int qualityscope, out string visitPcUrl, out string visitMobileUrl);
+
+        MADPostion GetADPostionSearchEngine(string keyword, List<string> ideaurls, List<string> rivalsurls);
+
+        MADPostion GetADPostionSearchEngineMobile(string keyword, List<string> ideaurls, List<string> rivalsurls);
+
+        MADPostion GetADPostionWebManager(long accountid, long groupid, long keywordid, string keyword, List<string> ideaurls, List<string> rivalsurls, string region);
+
+        MADPostion GetADPostionWebManagerMobile(long accountid, long groupid, long keywordid, string keyword, List<string> ideaurls, List<string> rivalsurls, string region, int platform);
+
+        MADPostion GetADPostionMiredorService(string keyword, List<string> ideaurls, List<string> rivalsurls, string region);
+
+        ECompleteStatus UpdateKeywodPrice(long accountid, long keywordid, ref double price, ref int status, ref int qualityscope, bool isMobileBid);
+
+        MResultOpt GetResultOpt(MADPostion adpostion, long accountid, string serviceid, double historyprice, int keywordstatus, int qualityscope, EMemoryType memorytype);
+    }
+
+    /// <summary>
+    /// Where a bid service keeps what it learnt of a keyword.
+    /// </summary>
+    public enum EMemoryType
+    {
+        None,
+        Memory,
+        DataBase
+    }
+
+    /// <summary>
+    /// A price a bid service proposes for a rank it found.
+    /// </summary>
+    public class MResultOpt
+    {
+        public double Price { get; set; }
+        public MADPostion Postion { get; set; }
+    }
+
+    public delegate void BidAnalyticHandler(BidAnalyticEvent e);
+
+    /// <summary>
+    /// One bid round of a keyword: checks the account, plan, group and keyword, then looks up the
+    /// ad's rank and moves the price step by step towards the rule's rank range, never above the
+    /// rule's highest nor below its lowest price. Each rank found is reported through
+    /// UpdateBidInfo_Event.
+    /// </summary>
+    public class BidTemplate
+    {
+        /// <summary>
+        /// Most price changes in one round.
+        /// </summary>
+        public static int MaxSteps = 20;
+
+        public delegate void DelegateUpdateBidInfo(MUpdateInfo info);
+
+        /// <summary>
+        /// What a round reports to the screens after each rank lookup.
+        /// </summary>
+        public class MUpdateInfo
+        {
+            public long KeywordId { get; set; }
+            public string Taskuuid { get; set; }
+            public MADPostion AdPostion { get; set; }
+            public int KeywordStatus { get; set; }
+            public bool IsIniBid { get; set; }
+            public ECompleteStatus Status { get; set; }
+            public double Price { get; set; }
+            public double InitPrice { get; set; }
+            public double MobilePrice { get; set; }
+            public double MobileRatio { get; set; }
+        }
+
+        public BidTemplate(DBType network, InterfaceBidding instance, MBidSleep bidSleep)
+        {
+            Network = network;
+            Instance = instance;
+            BidSleep = bidSleep ?? new MBidSleep();
+            MinInterval = 0.01;
+        }
+
+        public DBType Network { get; private set; }
+        public InterfaceBidding Instance { get; private set; }
+        public MBidSleep BidSleep { get; set; }
+
+        /// <summary>
+        /// Smallest price step.
+        /// </summary>
+        public double MinInterval { get; set; }
+
+        public EBidMemory EBidMemoryState { get; set; }
+        public MBidRankMemory BidRankMemory { get; set; }
+        public DelegateUpdateBidInfo UpdateBidInfo_Event { get; set; }
+
+        public MRunTask RunTask { get; private set; }
+        public bool isMobileBid { get; private set; }
+        public double OriginalPrice { get; private set; }
+        public double Groupratio { get; set; }
+
+        /// <summary>
+        /// The first and the last rank of the round, the current one, and the one the round ends on.
+        /// </summary>
+        public MADPostion TheFirstADPostion { get; private set; }
+        public MADPostion TheLastADPostion { get; private set; }
+        public MADPostion CurrentADPostion { get; private set; }
+        public MADPostion ReturnPostion { get; private set; }
+
+        /// <summary>
+        /// The next due bid round of the network's bidding database; null when none is due.
+        /// </summary>
+        public static MRunTask GetRunBidTask(DBType network)
+        {
+            return BTask.GetNextRunTask(new DBKey { Type = network });
+        }
+
+        public static bool IsMobileWay(EBiddingWays way)
+        {
+            string name = way.ToString();
+            return name.IndexOf("移动", StringComparison.Ordinal) >= 0 || name.IndexOf("Mobile", StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        /// <summary>
+        /// Runs the round and tells how it ended.
+        /// </summary>
+        public ECompleteStatus RunBidTask(MRunTask task)
+        {
+            RunTask = task;
+            MBidding bidding = task.Bidding;
+            MBiddingRules rule = task.Rule ?? bidding.Rule;
+            if (rule == null) return ECompleteStatus.InvalidParameterError;
+            isMobileBid = IsMobileWay(bidding.Ways);
+
+            ECompleteStatus status = Instance.GetVerifyAccount(bidding.AccountId);
+            if (status != ECompleteStatus.NormalEnd) return status;
+            double ratio = 0;
+            int platform = 0;
+            status = Instance.GetVerifyCampaign(bidding.AccountId, bidding.CampaignId, ref ratio, ref platform);
+            if (status != ECompleteStatus.NormalEnd) return status;
+            double groupPrice;
+            double groupRatio = Groupratio;
+            status = Instance.GetVerifyAdGroup(bidding.AccountId, bidding.AdGroupId, out groupPrice, ref groupRatio, ref platform);
+            Groupratio = groupRatio;
+            if (status != ECompleteStatus.NormalEnd) return status;
+            double price;
+            int keywordStatus, quality;
+            string pcUrl, mobileUrl;
+            status = Instance.GetVerifyKeyword(bidding.AccountId, bidding.KeywordId, bidding.Ways, out price, out keywordStatus, out quality, out pcUrl, out mobileUrl);
+            task.KeywordStatus = keywordStatus;
+            if (status != ECompleteStatus.NormalEnd) return status;
+            OriginalPrice = price;
+
+            List<string> urls = Instance.GetIdeaUrls(bidding.AccountId, bidding.AdGroupId, isMobileBid, null) ?? new List<string>();
+            string own = HostOf(isMobileBid ? mobileUrl : pcUrl);
+            if (!string.IsNullOrEmpty(own) && !urls.Contains(own)) urls.Add(own);
+
+            for (int step = 0; step <= MaxSteps; step++)
+            {
+                MADPostion position = isMobileBid
+                    ? Instance.GetADPostionWebManagerMobile(bidding.AccountId, bidding.AdGroupId, bidding.KeywordId, bidding.Keyword, urls, null, rule.Region, platform)
+                    : Instance.GetADPostionWebManager(bidding.AccountId, bidding.AdGroupId, bidding.KeywordId, bidding.Keyword, urls, null, rule.Region)
+                      ?? Instance.GetADPostionWebManagerMobile(bidding.AccountId, bidding.AdGroupId, bidding.KeywordId, bidding.Keyword, urls, null, rule.Region, platform);
+                if (position == null) return ECompleteStatus.ServiceApiUnavailable;
+                position.Price = price;
+                CurrentADPostion = TheLastADPostion = ReturnPostion = position;
+                if (TheFirstADPostion == null) TheFirstADPostion = position;
+                Report(task, position, keywordStatus, price, step == 0);
+
+                int rank = position.Postion == EPostionType.OutPutNum || position.Ranking <= 0 ? int.MaxValue : position.Ranking;
+                if (rank >= rule.AdRankBegin && rank <= rule.AdRankEnd) return ECompleteStatus.BidSucced;
+
+                double next = NextPrice(price, rank < rule.AdRankBegin, rule);
+                if (next == price)
+                {
+                    // The price is at the rule's limit: a rank above the range is kept, one below
+                    // it cannot be reached within the rule.
+                    return rank < rule.AdRankBegin ? ECompleteStatus.BidSucced : ECompleteStatus.NormalEnd;
+                }
+                status = Instance.UpdateKeywodPrice(bidding.AccountId, bidding.KeywordId, ref next, ref keywordStatus, ref quality, isMobileBid);
+                if (status != ECompleteStatus.NormalEnd) return status;
+                price = next;
+                if (BidSleep.LocalSleep > 0) Thread.Sleep((int)BidSleep.LocalSleep);
+            }
+            return ECompleteStatus.NormalEnd;
+        }
+
+        /// <summary>
+        /// The price of the next step: a tenth more (at least MinInterval) when the ad is below the
+        /// range, a tenth less when it is above, kept within the rule's lowest and highest price.
+        /// </summary>
+        public double NextPrice(double price, bool rankAboveRange, MBiddingRules rule)
+        {
+            double step = Math.Max(MinInterval, Math.Round(price * 0.1, 2));
+            double next = rankAboveRange ? price - step : price + step;
+            if (rule.MaxBid > 0) next = Math.Min(next, rule.MaxBid);
+            next = Math.Max(next, Math.Max(rule.MinBid, MinInterval));
+            return Math.Round(next, 2);
+        }
+
+        private void Report(MRunTask task, MADPostion position, int keywordStatus, double price, bool first)
+        {
+            DelegateUpdateBidInfo handler = UpdateBidInfo_Event;
+            if (handler == null) return;
+            handler(new MUpdateInfo
+            {
+                KeywordId = task.Bidding.KeywordId,
+                Taskuuid = task.Task == null ? null : task.Task.Taskuuid,
+                AdPostion = position,
+                KeywordStatus = keywordStatus,
+                IsIniBid = false,
+                Status = ECompleteStatus.Waiting,
+                Price = isMobileBid ? task.Bidding.CurrentPrice : price,
+                InitPrice = OriginalPrice,
+                MobilePrice = isMobileBid ? price : task.Bidding.MobilePrice,
+                MobileRatio = task.Bidding.PriceRatio
+            });
+        }
+
+        private static string HostOf(string url)
+        {
+            if (string.IsNullOrEmpty(url)) return null;
+            string host = url.Trim();
+            int scheme = host.IndexOf("://", StringComparison.Ordinal);
+            if (scheme >= 0) host = host.Substring(scheme + 3);
+            int slash = host.IndexOfAny(new[] { '/', '?', '#' });
+            return (slash >= 0 ? host.Substring(0, slash) : host).ToLowerInvariant();
+        }
+    }
+}

@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Jwsem.qh360api.Api.Management;
+using Jwsem.qh360api.Common;
+using Jwsem.qh360api.Model;
+using Pro.API.QH360;
+using Pro.API.QH360.Model;
+using Pro.Log;
+using Pro.ProjectInterfaces;
+using Pro.PromotePlatformQH360.MyClass;
+
+namespace Pro.PromotePlatformQH360
+{
+    /// <summary>
+    /// 360推广账户登录的结果
+    /// </summary>
+    public class LogonModel
+    {
+        /// <summary>
+        /// FinishBoth: signed in and the account read; NotCache / No: the platform refused the name or
+        /// password; Error: the sign-in could not be made (no answer, cancelled).
+        /// </summary>
+        public enum EState
+        {
+            None, FinishBoth, FinishTree, Error, NotCache, No
+        }
+
+        public string AccountName { get; set; }
+
+        public string AccountPassword { get; set; }
+
+        public EState State { get; set; }
+    }
+
+    /// <summary>
+    /// 360推广账户的登录：登录所得的令牌按账户（平台的用户ID）保存，供各模块调用API。
+    /// </summary>
+    public static class QH360Logon
+    {
+        private static readonly object sync = new object();
+
+        /// <summary>
+        /// The accounts the program knows, by the platform's user id.
+        /// </summary>
+        private static readonly Dictionary<string, ISettingItem> accounts = new Dictionary<string, ISettingItem>();
+
+        /// <summary>
+        /// 登录360推广：平台认可账户名与密码时取得令牌并读取账户信息；isChange 为真时总是重新登录，
+        /// 否则同一密码已有的有效令牌沿用。
+        /// </summary>
+        public static LogonModel Logon(string name, string password, bool isChange)
+        {
+            LogonModel model = new LogonModel() { AccountName = name, AccountPassword = password, State = LogonModel.EState.None };
+            if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(password))
+            {
+                model.State = LogonModel.EState.No;
+                return model;
+            }
+            try
+            {
+                ISettingItem known = GetSettingByName(name);
+                string accountid = string.Empty, accountname = string.Empty;
+                long quotaremain = 0;
+                MAccountInfo info = null;
+                LogonNormal logon = new LogonNormal();
+                if (!isChange && known != null && known.AccountPassword == password && !string.IsNullOrEmpty(known.AccessToken)
+                    && logon.GetAccountInfo(known.AccessToken, known.SessionToken, ref accountid, ref quotaremain, ref accountname, ref info).Succeed)
+                {
+                    model.State = LogonModel.EState.FinishBoth;
+                    return model;
+                }
+
+                APIResult<loginRsp> answer = new LoginService().login(name, password);
+                if (answer.status != ResultStatus.SUCCESS || answer.body == null)
+                {
+                    int code = answer.failures.Count > 0 ? answer.failures[0].code : 0;
+                    MyLog.PromotePlatformQH360.Print.Error("360账户[" + name + "]登录失败:" + code);
+                    model.State = code == ErrorCodes.WrongPassword ? LogonModel.EState.NotCache : LogonModel.EState.Error;
+                    return model;
+                }
+
+                string accessToken = answer.body.accessToken;
+                string sessionToken = string.Empty;
+                HttpResult result = logon.GetAccountInfo(accessToken, sessionToken, ref accountid, ref quotaremain, ref accountname, ref info);
+                if (!result.Succeed)
+                {
+                    MyLog.PromotePlatformQH360.Print.Error("360账户[" + name + "]读取账户信息失败:" + result.ErrorMessage);
+                    model.State = LogonModel.EState.Error;
+                    return model;
+                }
+
+                lock (sync)
+                {
+                    ISettingItem item;
+                    if (!accounts.TryGetValue(accountid, out item))
+                    {
+                        item = new ISettingItem() { AccountID = accountid, Platform = RoutedProtocol.PlatformType.QH360 };
+                        accounts[accountid] = item;
+                    }
+                    item.AccountName = name;
+                    item.LoginName = accountname;
+                    item.AccountPassword = password;
+                    item.AccessToken = accessToken;
+                    item.SessionToken = sessionToken;
+                }
+                model.State = LogonModel.EState.FinishBoth;
+                return model;
+            }
+            catch (Exception ex)
+            {
+                MyLog.PromotePlatformQH360.Print.Error("QH360Logon.Logon", ex);
+                model.State = LogonModel.EState.Error;
+                return model;
+            }
+        }
+
+        /// <summary>
+        /// 用保存的账户名与密码重新登录；item 不为空时先以它更新保存的账户。
+        /// </summary>
+        public static bool LogonAgain(string userId, ISettingItem item)
+        {
+            if (item != null)
+            {
+                SetAccount(item);
+            }
+            ISettingItem account = GetSetting(userId);
+            if (account == null)
+            {
+                return false;
+            }
+            return Logon(account.AccountName, account.AccountPassword, true).State == LogonModel.EState.FinishBoth;
+        }
+
+        /// <summary>
+        /// 登记程序已有的账户（及其保存的令牌）
+        /// </summary>
+        public static void SetAccount(ISettingItem item)
+        {
+            if (item == null || string.IsNullOrEmpty(item.AccountID))
+            {
+                return;
+            }
+            lock (sync)
+            {
+                accounts[item.AccountID] = item;
+            }
+        }
+
+        public static ISettingItem GetSettingByUserID(long userId)
+        {
+            return GetSetting(userId.ToString());
+        }
+
+        public static QH360AuthHeader GetAuthHeaderByUserID(string userId)
+        {
+            return ToHeader(GetSetting(userId));
+        }
+
+        public static QH360AuthHeader GetAuthHeaderByName(string name)
+        {
+            return ToHeader(GetSettingByName(name));
+        }
+
+        /// <summary>
+        /// 弹窗让用户重新输入账户的密码并登录；取消或登录失败时为假。
+        /// </summary>
+        public static bool AccountPopLoginComand(ISettingItem account)
+        {
+            if (account == null)
+            {
+                return false;
+            }
+            string password = LogonWindow.AskPassword(account.AccountName);
+            if (string.IsNullOrEmpty(password))
+            {
+                return false;
+            }
+            return Logon(account.AccountName, password, true).State == LogonModel.EState.FinishBoth;
+        }
+
+        private static ISettingItem GetSetting(string userId)
+        {
+            if (string.IsNullOrEmpty(userId))
+            {
+                return null;
+            }
+            lock (sync)
+            {
+                ISettingItem item;
+                return accounts.TryGetValue(userId, out item) ? item : null;
+            }
+        }
+
+        private static ISettingItem GetSettingByName(string name)
+        {
+            lock (sync)
+            {
+                return accounts.Values.FirstOrDefault(a => string.Equals(a.AccountName, name, StringComparison.Ordinal))
+                    ?? accounts.Values.FirstOrDefault(a => string.Equals(a.LoginName, name, StringComparison.Ordinal));
+            }
+        }
+
+        private static QH360AuthHeader ToHeader(ISettingItem item)
+        {
+            if (item == null)
+            {
+                return null;
+            }
+            return new QH360AuthHeader() { accessToken = item.AccessToken, sessionToken = item.SessionToken };
+        }
+    }
+}
