@@ -13,14 +13,9 @@ using Pro.ProReportCenterQH360.Enum;
 using Pro.Bll.QH360;
 using Pro.ProReportCenterQH360.Control;
 using System.IO;
-using Pro.Common.Compress.Implementation.Zip;
-using Pro.Common.Files;
-using Pro.Common.Web.API;
-using Pro.Common.Extensions.EnumExtensions;
 using System.Collections.ObjectModel;
 using MelriRio;
 using System.Diagnostics;
-using Pro.Common.Utils;
 using Pro.Log;
 using Pro.ProReportCenterQH360.Common;
 using Pro.ProQH360.Manager;
@@ -29,6 +24,7 @@ using Pro.Common;
 using Pro.Model.QH360;
 using Pro.Model.Enum;
 using Pro.ProReportCenterQH360.Model;
+using BReportCenter = Pro.Bll.Baidu.BReportCenter;
 
 namespace Pro.ProReportCenterQH360
 {
@@ -433,7 +429,7 @@ namespace Pro.ProReportCenterQH360
             _adbKey = new DBKey()
             {
                 Key = SelectedAccount.AccountID.ToString(),
-                Type = DBType.Account
+                Type = DBType.ProReportCenterQH360
             };
             // RefreshLoadData reads the path from the ini itself rather than from SavePath.
             RefreshLoadData();  //重新刷新数据源

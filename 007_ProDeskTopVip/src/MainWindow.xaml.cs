@@ -17,6 +17,7 @@ namespace Pro.DeskTopVip
     public partial class MainWindow : Window
     {
         private readonly ProjectHost host = new ProjectHost();
+        private InterfaceMain currentProject;
 
         /// <summary>
         /// Raised once the window has loaded.
@@ -52,17 +53,39 @@ namespace Pro.DeskTopVip
                 ShowProject(projects[0]);
         }
 
+        /// <summary>
+        /// Shows a module: its child menu and main page. The pages of the module that is left hear
+        /// MenuLeaved; a page whose menu button is clicked hears ChildMenuClick.
+        /// </summary>
         private void ShowProject(InterfaceMain project)
         {
+            if (currentProject != null && currentProject != project)
+            {
+                foreach (ButtonMenu menu in currentProject.ChildMenu())
+                {
+                    UserControlTemplate page = menu.Control as UserControlTemplate;
+                    if (page != null)
+                        page.RaiseMenuLeaved();
+                }
+            }
+            currentProject = project;
             spChildMenu.Children.Clear();
             foreach (ButtonMenu menu in project.ChildMenu())
             {
                 Button button = new Button { Content = menu.Header, Margin = new Thickness(2), Tag = menu.Control };
-                button.Click += (s, e) => ContentProject.Content = ((Button)s).Tag;
+                button.Click += ChildMenu_Click;
                 spChildMenu.Children.Add(button);
             }
             ContentProject.Content = project.MainControl();
             Title = project.GetProjectTitle();
+        }
+
+        private void ChildMenu_Click(object sender, RoutedEventArgs e)
+        {
+            ContentProject.Content = ((Button)sender).Tag;
+            UserControlTemplate page = ((Button)sender).Tag as UserControlTemplate;
+            if (page != null)
+                page.RaiseChildMenuClick(sender, e);
         }
 
         private void MainWindow_Loaded(object sender, RoutedEventArgs e)

@@ -6,48 +6,48 @@ using Pro.ProjectInterfaces;
 namespace Pro.DeskTopVip
 {
     /// <summary>
-    /// The modules (projects) of the shell, in the order of the main window's navigation buttons
-    /// (health check, platform modules, bidding, report centres, search tools, malicious-click
-    /// prevention, account manager): one entry per module's ProjectMain, each made by the program
-    /// itself.
+    /// The modules (projects) of the shell: one entry per module's ProjectMain, each made by the
+    /// program itself. Each module registers in its own file under Projects/, with its place among
+    /// the main window's navigation buttons (health check, platform modules, bidding, report
+    /// centres, search tools, malicious-click prevention, account manager).
     /// </summary>
-    public static class ProjectRegistry
+    public static partial class ProjectRegistry
     {
         private sealed class Entry
         {
+            public int Order;
             public Type Type;
             public Func<InterfaceMain> Create;
         }
 
-        private static Entry Of<T>() where T : InterfaceMain, new()
+        private static List<Entry> entries;
+
+        private static Entry Of<T>(int order) where T : InterfaceMain, new()
         {
-            return new Entry { Type = typeof(T), Create = () => new T() };
+            Entry entry = new Entry { Order = order, Type = typeof(T), Create = () => new T() };
+            (entries ?? (entries = new List<Entry>())).Add(entry);
+            return entry;
         }
 
-        private static readonly Entry[] Entries =
+        private static IEnumerable<Entry> Ordered()
         {
-            Of<Pro.GallaLor.ProjectMain>(),
-            Of<Pro.ProBiddingAd.Shenma.ProjectMain>(),
-            Of<Pro.ProReportCenter.ProjectMain>(),
-            Of<Pro.ProIdeaSearch.ProjectMain>(),
-            Of<Pro.ProPreventMaliciousClick.ProjectMain>(),
-            Of<ProjectMainAccount>(),
-        };
+            return (entries ?? new List<Entry>()).OrderBy(e => e.Order);
+        }
 
         /// <summary>
-        /// The ProjectMain class of each module.
+        /// The ProjectMain class of each module, in the order of the navigation buttons.
         /// </summary>
         public static IList<Type> ProjectTypes
         {
-            get { return Entries.Select(e => e.Type).ToList(); }
+            get { return Ordered().Select(e => e.Type).ToList(); }
         }
 
         /// <summary>
-        /// A new instance of every module.
+        /// A new instance of every module, in the order of the navigation buttons.
         /// </summary>
         public static List<InterfaceMain> CreateProjects()
         {
-            return Entries.Select(e => e.Create()).ToList();
+            return Ordered().Select(e => e.Create()).ToList();
         }
     }
 }

@@ -97,6 +97,16 @@ namespace Pro.Common
         /// Reads the text with the given format, or with any format the current culture knows when format is empty;
         /// unreadable text gives DateTime.MinValue.
         /// </summary>
+        /// <summary>
+        /// The value as a date (any format DateTime understands); DateTime.MinValue when it is none.
+        /// </summary>
+        public static DateTime ToDateTime(object value)
+        {
+            if (value is DateTime) return (DateTime)value;
+            DateTime result;
+            return value != null && DateTime.TryParse(Convert.ToString(value), out result) ? result : DateTime.MinValue;
+        }
+
         public static DateTime ToDateTime(object value, string format)
         {
             if (value is DateTime dateTime)

@@ -13,6 +13,17 @@ namespace Pro.Common
     public static class MyTools
     {
         /// <summary>
+        /// The hash of the text a Shenma plan shows for "all regions" (全部地域): the region editor
+        /// compares the chosen text's hash with it.
+        /// </summary>
+        public static readonly int ShenmaAllRegionsHashCode = "全部地域".GetHashCode();
+
+        /// <summary>
+        /// The hash of the schedule JSON of a Shenma plan that runs every hour of the week.
+        /// </summary>
+        public static readonly int ShenmaAllScheduleHashCode = MyJson.SerializeObject(System.Linq.Enumerable.Range(1, 7).Select(d => new { weekDay = d, startHour = 0, endHour = 24 }).ToList()).GetHashCode();
+
+        /// <summary>
         /// A click rate (clicks / impressions) is stored as a whole number scaled by this factor, e.g. 0.0123 as 123.
         /// </summary>
         public const long CtrMultiples = 10000;

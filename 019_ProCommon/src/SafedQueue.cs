@@ -4,7 +4,7 @@ namespace Pro.Common
     /// A queue that many threads may use at once. A worker's Dequeue waits for an item instead of spinning; it gives
     /// default(T) after waiting a second in vain, so the worker's loop can check whether it should stop.
     /// </summary>
-    public class SafedQueue<T>
+    public class SafedQueue<T> : IEnumerable<T>
     {
         private static readonly TimeSpan DequeueWait = TimeSpan.FromSeconds(1);
 
@@ -41,6 +41,22 @@ namespace Pro.Common
 
                 return _queue.Count > 0 ? _queue.Dequeue() : default;
             }
+        }
+
+        /// <summary>
+        /// The items waiting, oldest first (a copy taken under the lock).
+        /// </summary>
+        public IEnumerator<T> GetEnumerator()
+        {
+            lock (_queue)
+            {
+                return _queue.ToList().GetEnumerator();
+            }
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
 
         public void Clear()

@@ -15,5 +15,14 @@ namespace Pro.Common
         public static bool ToBool(this object value) => MyConvert.ToBool(value);
 
         public static DateTime ToDatetime(this object value) => MyConvert.ToDateTime(value, string.Empty);
+
+        /// <summary>The value as a double rounded to two decimals (prices, costs), e.g. 1.005 gives 1.01.</summary>
+        public static double ToDoubleF2(this object value) => Math.Round(MyConvert.ToDouble(value), 2, MidpointRounding.AwayFromZero);
+
+        /// <summary>The value as a decimal rounded to two decimals.</summary>
+        public static decimal ToDecimailF2(this object value) => Math.Round((decimal)MyConvert.ToDouble(value), 2, MidpointRounding.AwayFromZero);
+
+        /// <summary>The pinyin initials of a text (see <see cref="Tools.PinYinConverter.GetFirst"/>).</summary>
+        public static string GetFirst(this string value) => Tools.PinYinConverter.GetFirst(value);
     }
 }

@@ -1,5 +1,3 @@
-using Pro.BidSogou.Model;
-
 namespace Pro.Model
 {
     /// <summary>

@@ -15,34 +15,4 @@ namespace Pro.ProBiddingAd.Baidu
     {
         public static Dictionary<string, Thread> DicMThreads = new Dictionary<string, Thread>();
     }
-
-    /// <summary>
-    /// 百度竞价实例用到的账户
-    /// </summary>
-    public static class BiddingBaiduInstance
-    {
-        /// <summary>
-        /// 已登录百度账户（BaiduGlobal.CurrentUserList）的 API 登录头；账户未登录时为 null
-        /// </summary>
-        public static BaiduAuthHeader getAuthHeader(long accountId)
-        {
-            ISettingItem item;
-            lock (BaiduGlobal.CurrentUserList)
-            {
-                item = BaiduGlobal.CurrentUserList.FirstOrDefault(a => a.AccountID == accountId.ToString());
-            }
-            if (item == null)
-            {
-                return null;
-            }
-            return new BaiduAuthHeader()
-            {
-                Username = item.AccountName,
-                Password = item.AccountPassword,
-                Token = string.IsNullOrEmpty(item.AccessToken) ? TokenLibrary.BaiduToken : item.AccessToken,
-                Target = string.Empty,
-                AccessToken = string.Empty
-            };
-        }
-    }
 }

@@ -12,7 +12,7 @@ using MelriRio.Controls;
 using MelriRio.Progress;
 using Pro.Model;
 using Pro.Model.Enum;
-using Pro.Model.Enum.BaseEnum;
+using static Pro.Model.Enum.BaseEnum;
 using Pro.ProjectInterfaces;
 using Pro.Bll.ImportExport;
 using MelriRio.Progress.ProgressHandler;

@@ -8,7 +8,9 @@ using Pro.API.Sogou.Common;
 using Pro.Log;
 using Pro.Model.Bidding;
 using Pro.Model.ProConfig;
-using Pro.Model.WebResult;
+using Pro.ProBiddingAd.Common;
+using Jwsem.sogouapi.Common;
+using MyHtmlManager = Pro.ProBiddingAd.Shenma.MyHtmlManager;
 using Pro.ProBiddingAd.Sogou.Common;
 using Pro.ProjectInterfaces;
 using Pro.PromotePlatformSogou;
@@ -63,9 +65,9 @@ namespace Pro.ProBiddingAd.Sogou
 
             // Idea URLs for the ad group are read from the local Sogou store for this account, not
             // from the API.
-            var ideaurls = Bll.Sogou.BIdea.GetUrlListByAdgroupId(new Model.DBKey()
+            var ideaurls = Bll.Sogou.BIdea.GetUrlListByAdgroupId(new Pro.Model.DBKey()
             {
-                Type = Model.DBType.Sogou,
+                Type = Pro.Model.DBType.Sogou,
                 Key = accountid.ToString()
             },groupid);
             if (ideaurls==null || ideaurls.Count<=0)

@@ -131,6 +131,6 @@ namespace Pro.ProBiddingAd.Sogou
             }
             return src;
         }
-        private const string SogouPageKey = "PAGE_KEY_HEX_16C";
+        private const string SogouPageKey = "EE62EE40F3A8A842";
     }
 }

@@ -83,7 +83,7 @@ namespace Pro.ProjectInterfaces
     /// </summary>
     public enum StateType
     {
-        Default, Action, Off, Close, Release, Initializing, Administrator, LoginFail, Uncertified,
+        Default, Action, Off, Close, Release, Initializing, Administrator, LoginFail, Uncertified, Hide,
         Null = Default
     }
 
@@ -97,6 +97,6 @@ namespace Pro.ProjectInterfaces
 
     public enum UserLogonStatus
     {
-        None, Logining
+        None, Logining, Logined
     }
 }

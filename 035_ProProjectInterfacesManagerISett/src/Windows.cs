@@ -22,6 +22,28 @@ namespace Pro.ProjectInterfaces
 
         public event SettingChanged_Event SettingChanged_Event;
 
+        /// <summary>
+        /// The shell tells the page that one of its project's menu buttons was clicked.
+        /// </summary>
+        public event RoutedEventHandler ChildMenuClick_Event;
+
+        /// <summary>
+        /// The shell tells the page that the user left its project's menu.
+        /// </summary>
+        public event MelriRio.IsNullDelegate MenuLeaved_Event;
+
+        public void RaiseChildMenuClick(object sender, RoutedEventArgs e)
+        {
+            if (ChildMenuClick_Event != null)
+                ChildMenuClick_Event(sender, e);
+        }
+
+        public void RaiseMenuLeaved()
+        {
+            if (MenuLeaved_Event != null)
+                MenuLeaved_Event();
+        }
+
         public Routed_Event Routed_Event;
 
         public List<ISettingItem> Settings

@@ -24,6 +24,7 @@ using Pro.ProShenma.Command;
 using Pro.ProShenma.Manager;
 using Pro.ProjectInterfaces;
 using Pro.RoutedProtocol;
+using ManagerISettingItem = Pro.ProjectInterfaces.ManagerISettingItem;
 
 namespace Pro.ProShenma
 {
@@ -142,7 +143,7 @@ namespace Pro.ProShenma
                 // are searched.
                 foreach (EditorTreeModel item in LeftRecordView.MyTreeView.Items)
                 {
-                    if (item.Id == user.AccountID)
+                    if (item.Id.ToString() == user.AccountID)
                     {
                         item.IsExpanded = true;
                     }

@@ -60,21 +60,21 @@ namespace Pro.Services
     /// <summary>
     /// An answer of the service: its status and body (JSON text).
     /// </summary>
-    internal class ResponseData
+    public class ResponseData
     {
         public ResponseHeader Header { get; set; }
 
         public string Body { get; set; }
     }
 
-    internal class ResponseHeader
+    public class ResponseHeader
     {
         public ResultEnum Status { get; set; }
 
         public string Desc { get; set; }
     }
 
-    internal enum ResultEnum
+    public enum ResultEnum
     {
         Successful,
         Failure

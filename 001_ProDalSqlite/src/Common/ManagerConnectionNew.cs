@@ -460,6 +460,15 @@ namespace Pro.DalSqlite.Common
         }
 
         /// <summary>
+        /// The same, in the form the BLL calls it (the connection passed by reference; it is not
+        /// replaced).
+        /// </summary>
+        public static void AcquireWrite(ref DbConnection oldconn, Action callback)
+        {
+            AcquireWrite(oldconn, callback);
+        }
+
+        /// <summary>
         /// 申请写连接
         /// </summary>
         public static bool AcquireWrite(DbConnection oldconn)

@@ -11,6 +11,9 @@ namespace Pro.DalInterface.Shenma
         /// Every plan, with the fields whose flag is set.
         /// </summary>
         List<Pro.Model.Shenma.VPlan> GetDataList(Dictionary<Pro.Model.Shenma.EPlan, bool> DicBools);
+
+        /// <summary>Writes the plan rows of the lines in a transaction the caller commits (D2).</summary>
+        void ExecuteTransaction(Pro.Model.DBKey key, List<Pro.Model.Common.BatchHelper> lines, out System.Data.Common.DbTransaction transaction);
     }
 
     /// <summary>
@@ -18,6 +21,11 @@ namespace Pro.DalInterface.Shenma
     /// </summary>
     public interface IKeyWord
     {
+        /// <summary>The account database's pooled connection (D2).</summary>
+        System.Data.Common.DbConnection GetDbConnection(Pro.Model.DBKey key);
+
+        /// <summary>Writes the keyword rows of the lines in a transaction the caller commits (D2).</summary>
+        void ExecuteTransaction(Pro.Model.DBKey key, List<Pro.Model.Common.BatchHelper> lines, out System.Data.Common.DbTransaction transaction);
     }
 
     /// <summary>

@@ -103,7 +103,42 @@ namespace Pro.DalSqlite.Shenma
 
         private void EnsureTable(SQLiteConnection connection)
         {
-            string id = ManagerFile.GetDataBasePath(Key) + "|" + TableName;
+            EnsureTable(connection, ManagerFile.GetDataBasePath(Key) + "|" + TableName);
+        }
+
+        /// <summary>
+        /// Creates the table (or adds the columns it lacks) on a connection the caller holds.
+        /// </summary>
+        public void EnsureOn(SQLiteConnection connection)
+        {
+            EnsureTable(connection, (string.IsNullOrEmpty(connection.FileName) ? connection.ConnectionString : connection.FileName) + "|" + TableName);
+        }
+
+        /// <summary>
+        /// The INSERT OR REPLACE of one row (text with @v0.. and its parameters), to run on a
+        /// connection the caller holds.
+        /// </summary>
+        public string InsertStatement(TModel row, IDictionary<string, object> extra, List<SQLiteParameter> parameters)
+        {
+            List<string> cols = columns.Where(c => Props.ContainsKey(c)).ToList();
+            List<object> values = cols.Select(c => ToDb(Value(row, c))).ToList();
+            if (extra != null)
+            {
+                foreach (KeyValuePair<string, object> e in extra)
+                {
+                    string c = columns.FirstOrDefault(x => string.Equals(x, e.Key, StringComparison.OrdinalIgnoreCase));
+                    if (c == null || cols.Contains(c)) continue;
+                    cols.Add(c);
+                    values.Add(ToDb(e.Value));
+                }
+            }
+            for (int i = 0; i < values.Count; i++) parameters.Add(new SQLiteParameter("@v" + i, values[i]));
+            return "INSERT OR REPLACE INTO [" + TableName + "] (" + string.Join(", ", cols.Select(c => "[" + c + "]")) + ") VALUES ("
+                + string.Join(", ", cols.Select((c, i) => "@v" + i)) + ")";
+        }
+
+        private void EnsureTable(SQLiteConnection connection, string id)
+        {
             lock (Ensured)
             {
                 if (Ensured.Contains(id)) return;
@@ -447,6 +482,24 @@ namespace Pro.DalSqlite.Shenma
                 }
                 return n;
             });
+        }
+
+        /// <summary>
+        /// Inserts (or replaces) the rows on a connection the caller holds, inside the caller's
+        /// transaction.
+        /// </summary>
+        public int InsertOn(SQLiteConnection connection, IEnumerable<TModel> rows)
+        {
+            EnsureTable(connection);
+            List<string> cols = columns.Where(c => Props.ContainsKey(c)).ToList();
+            string text = "INSERT OR REPLACE INTO [" + TableName + "] (" + string.Join(", ", cols.Select(c => "[" + c + "]")) + ") VALUES ("
+                + string.Join(", ", cols.Select((c, i) => "@v" + i)) + ")";
+            int n = 0;
+            foreach (TModel row in rows)
+            {
+                n += Execute(connection, text, cols.Select((c, i) => new SQLiteParameter("@v" + i, ToDb(Value(row, c)))).ToList());
+            }
+            return n;
         }
 
         /// <summary>

@@ -17,6 +17,14 @@ namespace MelriRio.Controls
         }
 
         /// <summary>
+        /// Empties the box.
+        /// </summary>
+        public void ClearValue()
+        {
+            Text = string.Empty;
+        }
+
+        /// <summary>
         /// Whether more than one non-blank line is typed.
         /// </summary>
         public bool IsMultipleLines()

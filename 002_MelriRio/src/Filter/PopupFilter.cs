@@ -47,7 +47,7 @@ namespace MelriRio.Filter
         /// Opens the popup under target for a filter on column. Decimals is the number of decimal
         /// places a number range keeps. The header text is target's Tag (else its content).
         /// </summary>
-        public void Popup(string column, UIElement target, FilterEnum type, int decimals)
+        public void Popup(string column, UIElement target, FilterEnum type, int decimals = 2)
         {
             string header = HeaderOf(target);
             StackPanel body = new StackPanel { Margin = new Thickness(10), MinWidth = 180 };

@@ -1,14 +1,13 @@
 using Pro.API.QH360;
 using Pro.API.QH360.MyEnum;
 using Pro.Bll.QH360;
-using Pro.Common.Utils;
+using IniFiles = Pro.Common.FileHelper.IniFileHelper;
 using Pro.Log;
 using Pro.ProjectInterfaces;
 using Pro.Model;
 using Pro.ProReportCenterQH360.Enum;
 using System;
 using System.Data.Common;
-using System.Data.Odbc;
 using System.IO;
 using System.Windows.Controls;
 using Pro.Common;

@@ -19,6 +19,7 @@ using Pro.API.QH360;
 using Pro.API.QH360.Model;
 using OfficeOpenXml;
 using Pro.API;
+using BReportCenter = Pro.Bll.Baidu.BReportCenter;
 using ReportItemType = Pro.Model.Enum.QH360Enum.ReportItemType;
 
 namespace Pro.ProReportCenterQH360.Common
@@ -105,30 +106,30 @@ namespace Pro.ProReportCenterQH360.Common
         {
             List<MReportItem> returnList = new List<MReportItem>();
             BReport.GetDataReader(adbKey, new List<SqlWhere> {
-               new SqlWhere(){ColumnName=EReport.userName.ToString(),Connection=ConnectionSign.And,Search=SearchSign.Equal,Value=_user.AccountUuid}
+               new SqlWhere(){ColumnName=EReport.Accountuuid.ToString(),Connection=ConnectionSign.And,Search=SearchSign.Equal,Value=_user.AccountUuid}
             }, new List<SqlSort> {
-                new SqlSort() {ColumnName=EReport.lastModify.ToString(),Order=Order.Desc}
+                new SqlSort() {ColumnName=EReport.UpdateTime.ToString(),Order=Order.Desc}
             }, null, null, reader =>
             {
                 while (reader.Read())
                 {
                     reader[EReport.remark.ToString()].ToString();
                     MReportItem m = new MReportItem();
-                    m.reportUuid = reader[EReport.reportId.ToString()].ToString();
+                    m.reportUuid = reader[EReport.Reportuuid.ToString()].ToString();
                     m.accountName = _user.AccountName;
-                    m.startDate = (DateTime)reader[EReport.startDate.ToString()];
-                    m.endDate = (DateTime)reader[EReport.endDate.ToString()];
-                    m.SearchType = (ReportItemType)Convert.ToInt16(reader[EReport.reportType.ToString()]);
-                    m.name = reader[EReport.fileName.ToString()].ToString();
+                    m.startDate = (DateTime)reader[EReport.StartDate.ToString()];
+                    m.endDate = (DateTime)reader[EReport.EndData.ToString()];
+                    m.SearchType = (ReportItemType)Convert.ToInt16(reader[EReport.ReportType.ToString()]);
+                    m.name = reader[EReport.FileName.ToString()].ToString();
                     // isDaily is stored as an integer, and any non-zero value reads as true.
-                    m.isDaily = Convert.ToBoolean(Convert.ToInt16(reader[EReport.isDaily.ToString()]));
-                    m.lastModify = reader[EReport.lastModify.ToString()].ToString();
+                    m.isDaily = Convert.ToBoolean(Convert.ToInt16(reader[EReport.IsDaily.ToString()]));
+                    m.lastModify = reader[EReport.UpdateTime.ToString()].ToString();
                     m.dateRange = m.startDate.ToShortDateString() + "至" + m.endDate.ToShortDateString();
 
-                    m.fileName = reader[EReport.fileName.ToString()].ToString();
+                    m.fileName = reader[EReport.FileName.ToString()].ToString();
                     // regionType is stored as a number and cast to ReportEnum. rDataType is the
                     // label derived from it.
-                    m.isRegion = (ReportEnum)Convert.ToInt16(reader[EReport.regionType.ToString()]);
+                    m.isRegion = (ReportEnum)Convert.ToInt16(reader[EReport.RegionOrNormal.ToString()]);
                     m.rDataType = ((ReportEnum)m.isRegion).GetAttachBinderData();
 
                     returnList.Add(m);

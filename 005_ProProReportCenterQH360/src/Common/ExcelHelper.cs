@@ -12,7 +12,7 @@ namespace Pro.ProReportCenterQH360.Common
         /// <summary>
         /// 注意区分大小写和路径
         /// </summary>
-        static string ReportTemplatePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"ReportTemplate\");
+        static string ReportTemplatePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ReportTemplate");
         /// <summary>
         /// 初始化模版到指定路径
         /// </summary>

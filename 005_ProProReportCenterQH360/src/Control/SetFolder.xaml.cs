@@ -8,9 +8,9 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Forms;
 using Pro.ProjectInterfaces;
-using Pro.Common.Utils;
 using Pro.ProReportCenterQH360.Common;
 using Pro.ProReportCenterQH360.Model;
+using ComputerHelper = Pro.Common.ComputerHelper;
 
 namespace Pro.ProReportCenterQH360.Control
 {

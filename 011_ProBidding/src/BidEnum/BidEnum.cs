@@ -30,7 +30,6 @@ namespace Pro.Bidding.Enum
             KeywordNotBid,
             KeywordUpNotBid,
             KeywordDownNotBid,
-            Success,
             NormalEnd,
             OK,
             ErrorStatus,
@@ -39,7 +38,6 @@ namespace Pro.Bidding.Enum
             ExistSucess,
             OperationIsCancle,
             eCancle,
-            eSuccess,
             KeywordStateError,
             Sogou_Bid_Failed,
             ResFailUnkonw,
@@ -354,9 +352,12 @@ namespace Pro.Bidding.Enum
             Enable,
 
             /// <summary>
-            /// The 360 instances' name for Succeed (the same value).
+            /// The names the 360 (QH360_Complete_Ok) and Sogou (Success, eSuccess) instances give
+            /// Succeed: the same value.
             /// </summary>
-            QH360_Complete_Ok = Succeed
+            QH360_Complete_Ok = Succeed,
+            Success = Succeed,
+            eSuccess = Succeed
         }
 
         /// <summary>

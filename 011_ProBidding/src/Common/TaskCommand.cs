@@ -61,7 +61,7 @@ namespace Pro.Bidding.Common
 
         public double CurrentValue { get; private set; }
 
-        public int TotalValue { get; private set; }
+        public double TotalValue { get; private set; }
 
         public string ReportText { get; private set; }
 
@@ -105,7 +105,7 @@ namespace Pro.Bidding.Common
             thread.Start();
         }
 
-        public void Report(double done, int total, string text = null, object data = null)
+        public void Report(double done, double total, string text = null, object data = null)
         {
             CurrentValue = done;
             TotalValue = total;

@@ -58,6 +58,10 @@ namespace Pro.API.QH360.Model
     public class MReportApiAccount
     {
         public DateTime date { get; set; }
+        /// <summary>
+        /// The device the row counts ("computer", "mobile"); empty for the total over all devices.
+        /// </summary>
+        public string type { get; set; }
         public long views { get; set; }
         public long clicks { get; set; }
         public double totalCost { get; set; }

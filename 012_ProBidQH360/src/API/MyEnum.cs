@@ -14,7 +14,9 @@ namespace Pro.API.QH360.MyEnum
     /// </summary>
     public enum ReportDeviceType
     {
-        TOTAL
+        TOTAL,
+        COMPUTER,
+        MOBILE
     }
 
     /// <summary>

@@ -90,7 +90,7 @@ namespace Pro.API.QH360
     /// <summary>
     /// 报告: the platform's report rows of the signed-in account, summed per day (and province).
     /// </summary>
-    public class APIReport : APIBase
+    public partial class APIReport : APIBase
     {
         public const int PageSize = 500;
 
@@ -132,9 +132,11 @@ namespace Pro.API.QH360
         public Result accountDaily(DateTime startDate, DateTime endDate, ReportDeviceType device, ref List<MReportApiAccount> rows)
         {
             APIResultBase answer = new APIResultBase();
+            string type = device == ReportDeviceType.TOTAL ? string.Empty : device.ToString().ToLowerInvariant();
             rows = Rows(startDate, endDate, Level.Account.ToString(), null, null, answer)
+                .Where(r => type.Length == 0 || string.Equals(r.Device, type, StringComparison.OrdinalIgnoreCase))
                 .GroupBy(r => r.Date.Date).OrderBy(g => g.Key)
-                .Select(g => new MReportApiAccount { date = g.Key, views = g.Sum(r => r.Views), clicks = g.Sum(r => r.Clicks), totalCost = g.Sum(r => r.TotalCost) })
+                .Select(g => new MReportApiAccount { date = g.Key, type = type, views = g.Sum(r => r.Views), clicks = g.Sum(r => r.Clicks), totalCost = g.Sum(r => r.TotalCost) })
                 .ToList();
             return ToResult(answer);
         }

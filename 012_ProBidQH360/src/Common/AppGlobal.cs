@@ -24,6 +24,16 @@ namespace Pro.BidQH360.Common
         public static string ProgramVersion = typeof(AppGlobal).Assembly.GetName().Version.ToString();
 
         /// <summary>
+        /// The start parameters the maker's shell hands the client: its instance id, the window
+        /// that hosts it and the account to open first.
+        /// </summary>
+        public static string AppUnique { get; set; }
+
+        public static IntPtr HostHandle { get; set; }
+
+        public static long DefaultAccID { get; set; }
+
+        /// <summary>
         /// The signed-in user of the maker's service.
         /// </summary>
         public static MUserCache CurrentUser { get; set; }
@@ -49,6 +59,36 @@ namespace Pro.BidQH360.Common
         {
             get { return appSetting; }
             set { appSetting = value ?? new AppBidSettingItem(); }
+        }
+
+        /// <summary>
+        /// Asks the licence service for the user's rights in the 360 bid product; false (and the
+        /// rights left as they were) when it refuses.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool UpdateUserRight()
+        {
+            try
+            {
+                var result = Jw.SDK.Xiaolu.V4.Permission.Get<PermissionBid>((int)Jw.Common.EProduct.BidQH360);
+                if (result.Status != Jwsem.MainSDK.V2.MyEnums.ResutStatus.Susess || result.Data == null || result.Data.Detail == null)
+                    return false;
+                PermissionBid detail = result.Data.Detail;
+                lock (syncRoot)
+                {
+                    UserProductPermission = detail;
+                    Permission.KeywordAdCount = detail.KC;
+                    Permission.ThreadCount = detail.TC;
+                    Permission.IsAPI = detail.IsA;
+                    Permission.IsView = detail.IsP;
+                }
+                return true;
+            }
+            catch (Exception e)
+            {
+                BidQH360Log.Common.Print.Error("UpdateUserRight", e);
+                return false;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

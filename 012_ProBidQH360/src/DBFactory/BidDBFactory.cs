@@ -27,7 +27,7 @@ namespace Pro.BidQH360.DBFactory
 
         private static ICommand Command(DbConnection connection, string sql)
         {
-            return new ICommand { Connection = connection, SqlText = sql, Parameters = new DbParameter[0] };
+            return new ICommand { Connection = connection, SqlText = sql, Parameters = new System.Data.SQLite.SQLiteParameter[0] };
         }
 
         /// <summary>

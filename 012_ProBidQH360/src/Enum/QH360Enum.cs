@@ -22,6 +22,7 @@ namespace Pro.BidQH360.Enum
             StartStatus = Online,
             NeedStart = Online,
             NeedPause = Pause,
+            PauseStatus = Pause,
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using Jw.Control.IPC;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Model.MQ;
 using Pro.BidQH360;
 using Pro.Common;
 using Jwsem.MainSDK.V2.MyModels.User;

@@ -1,7 +1,6 @@
 using Jw.Control.IPC;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Model.MQ;
 using Pro.Common;
 using Jwsem.MainSDK.V2;
 using Jwsem.MainSDK.V2.Common;

@@ -6,7 +6,6 @@ using Jwsem.MQSDK;
 using Pro.BidQH360.AccountManager;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
-using Pro.BidQH360.Model.MQ;
 using Pro.Common;
 using System;
 using System.Windows;

@@ -31,6 +31,14 @@ namespace Pro.Common.FileHelper
             return int.TryParse(ReadString(section, key, null), out var value) ? value : defaultValue;
         }
 
+        /// <summary>
+        /// Whether the section holds the key.
+        /// </summary>
+        public bool ValueExists(string section, string key)
+        {
+            return FindKey(ReadLines(), section, key, out _) >= 0;
+        }
+
         public void WriteString(string section, string key, string value)
         {
             var lines = ReadLines();

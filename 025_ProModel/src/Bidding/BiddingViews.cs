@@ -34,6 +34,8 @@ namespace Pro.Model.Bidding
         public DateTime BeginTime { get { return _beginTime; } set { _beginTime = value; OnPropertyChanged("BeginTime"); } }
         private DateTime _endtime;
         public DateTime Endtime { get { return _endtime; } set { _endtime = value; OnPropertyChanged("Endtime"); } }
+        private ECompleteStatus _status;
+        public ECompleteStatus Status { get { return _status; } set { _status = value; OnPropertyChanged("Status"); } }
     }
 
     /// <summary>
@@ -41,8 +43,11 @@ namespace Pro.Model.Bidding
     /// </summary>
     public class MBiddingInfo
     {
-        public string T { get; set; }
-        public string N { get; set; }
+        /// <summary>What was done.</summary>
+        public Pro.Model.Analytics.EType T { get; set; }
+
+        /// <summary>How many keywords it touched.</summary>
+        public long N { get; set; }
     }
 
     /// <summary>
@@ -88,5 +93,22 @@ namespace Pro.Model.Bidding
         public int RankState { get; set; }
         public string FinishTaskuuid { get; set; }
         public DateTime UpdateDate { get; set; }
+    }
+
+    /// <summary>
+    /// The totals of a bidder's log: keywords and rounds bid, log lines, and how often the rank
+    /// and the price went up, down or stayed.
+    /// </summary>
+    public class MBidAnalyticViewDisplayCount
+    {
+        public int BiddingCountWord { get; set; }
+        public int BiddingCountTimes { get; set; }
+        public int BidLogCount { get; set; }
+        public int RankUpCount { get; set; }
+        public int RankLowCount { get; set; }
+        public int RankFixedCount { get; set; }
+        public int PriceUpCount { get; set; }
+        public int PriceLowCount { get; set; }
+        public int PriceFixedCount { get; set; }
     }
 }

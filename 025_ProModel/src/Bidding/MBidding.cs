@@ -31,7 +31,7 @@ namespace Pro.Model.Bidding
         public string ClientID { get; set; }
         public double PriceRatio { get; set; }
         public long AdGroupId { get; set; }
-        public int Status { get; set; }
+        public ECompleteStatus Status { get; set; }
         public int MatchType { get; set; }
         public bool IsRunAtOnce { get; set; }
         public DateTime UpdateTime { get; set; }
@@ -46,15 +46,15 @@ namespace Pro.Model.Bidding
         public string BidUrl { get; set; }
         public string PreAdUrl { get; set; }
         public string LastAdUrl { get; set; }
-        public EPostionType OrgPostion { get; set; }
+        public int OrgPostion { get; set; }
         public int OrgRank { get; set; }
-        public double IsCurrentPrice { get; set; }
+        public bool IsCurrentPrice { get; set; }
         public DateTime CreateTime { get; set; }
-        public int KeywordPause { get; set; }
-        public string Network { get; set; }
+        public bool KeywordPause { get; set; }
+        public Pro.Model.DBType Network { get; set; }
         public string Region { get; set; }
         public string ServiceId { get; set; }
-        public int MobileQuality { get; set; }
+        public long MobileQuality { get; set; }
         public double InitPrice { get; set; }
         public double InitMobilePrice { get; set; }
         public bool IsCurrentPostion { get; set; }

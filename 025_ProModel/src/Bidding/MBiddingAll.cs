@@ -22,8 +22,8 @@ namespace Pro.Model.Bidding
         public double InitMobilePrice { get; set; }
         public string BRRegion { get; set; }
         public EBiddingRulesType Type { get; set; }
-        public long MinBid { get; set; }
-        public long MaxBid { get; set; }
+        public double MinBid { get; set; }
+        public double MaxBid { get; set; }
         public int AdRankBegin { get; set; }
         public int AdRankEnd { get; set; }
         public string Keyword { get; set; }
@@ -35,7 +35,7 @@ namespace Pro.Model.Bidding
         public ECompleteStatus CompleteStatus { get; set; }
         public double PriceRatio { get; set; }
         public string Folderuuid { get; set; }
-        public int Status { get; set; }
+        public ECompleteStatus Status { get; set; }
         public string PreAdUrl { get; set; }
         public string BidUrl { get; set; }
         public string LastAdUrl { get; set; }

@@ -15,7 +15,7 @@ namespace Pro.Model.Bidding
         public bool IsNewFolder { get; set; }
         public string Serverid { get; set; }
         public long Accountid { get; set; }
-        public string Network { get; set; }
+        public long Network { get; set; }
         public int Pause { get; set; }
         public DateTime CreateTime { get; set; }
         public DateTime UpdateTime { get; set; }

@@ -14,7 +14,7 @@ namespace Pro.Model.Bidding
         public string Biddinguuid { get; set; }
         public DateTime BeginTime { get; set; }
         public DateTime EndTime { get; set; }
-        public int Status { get; set; }
+        public ECompleteStatus Status { get; set; }
         public int Count { get; set; }
         public int Priority { get; set; }
     }
@@ -47,6 +47,18 @@ namespace Pro.Model.Bidding
         public ECmpGroupBidType CmpGroupBidType { get; set; }
         public int ExcptHighPercent { get; set; }
         public int ExcptLowerPercent { get; set; }
+
+        /// <summary>The keyword's platform state read at the start of the round.</summary>
+        public int KeywordStatus { get; set; }
+
+        /// <summary>Whether the round used the rule of the keyword's group.</summary>
+        public bool UsedGroupRule { get; set; }
+
+        /// <summary>The group's mobile price ratio.</summary>
+        public double MobileRatio { get; set; }
+
+        /// <summary>The keyword's url (its site is looked for on the result page).</summary>
+        public string KeywordUrl { get; set; }
     }
 
     /// <summary>
@@ -54,6 +66,7 @@ namespace Pro.Model.Bidding
     /// </summary>
     public class MTaskLogALL
     {
+        public string TaskLoguuid { get; set; }
         public string Keyword { get; set; }
         public string Campaign { get; set; }
         public string AdGroupName { get; set; }

@@ -24,6 +24,14 @@ namespace Pro.Model.Common
 
         public long Groupid { get; set; }
 
+        /// <summary>The uuid and id of the stored item the line updates (empty and 0 for a new one).</summary>
+        public string Itemuuid { get; set; }
+
+        public long Itemid { get; set; }
+
         public object Tag { get; set; }
+
+        /// <summary>The row the line makes or changes (a VPlan, VGroup, VKeyWord ...), when it was parsed.</summary>
+        public object Model { get; set; }
     }
 }

@@ -19,5 +19,8 @@ namespace Pro.Model.Common
         public string Uuid { get; set; }
 
         public ExportModel Parent { get; set; }
+
+        /// <summary>The plans of an account, the groups of a plan (null for a whole branch).</summary>
+        public System.Collections.Generic.List<ExportModel> Children { get; set; }
     }
 }

@@ -24,6 +24,13 @@ namespace Pro.Model
         public string Message { get; set; }
 
         /// <summary>
+        /// The number of the message the job reports with this state, and its value.
+        /// </summary>
+        public int MessageID { get; set; }
+
+        public object Value { get; set; }
+
+        /// <summary>
         /// Where a job stands. The screens name each state in several ways; the names of one state
         /// share its value: Start (the job begins), ING (one item done), Complete (the job ended
         /// well), Error (the job stopped), Cancel (the user stopped it).
@@ -41,9 +48,9 @@ namespace Pro.Model
             Close = 9,
 
             Run = Start, begin = Start, BeginGetData = Start, BeginUpdate = Start,
-            Continue = ING, Doing = ING, CurrentChange = ING, Running = ING, Working = ING, Process = ING, Processing = ING, Updating = ING,
-            Success = Complete, Completed = Complete, COMPLETE = Complete, complete = Complete, completed = Complete, Completion = Complete,
-            Succeed = Complete, Done = Complete, Finsh = Complete, Complate = Complete, SucceedSave = Complete, UpdateOver = Complete, Suscess = Complete,
+            Continue = ING, Doing = ING, completed = ING, Succeed = ING, SucceedSave = ING, CurrentChange = ING, Running = ING, Working = ING, Process = ING, Processing = ING, Updating = ING,
+            Success = Complete, Completed = Complete, COMPLETE = Complete, complete = Complete, Completion = Complete,
+            Done = Complete, Finsh = Complete, Complate = Complete, UpdateOver = Complete, Suscess = Complete,
             Failure = Error, ERROR = Error, Fail = Error, Failed = Error, Exit = Error
         }
     }

@@ -19,7 +19,7 @@ namespace Pro.Model.Enum
         public enum ImportType
         {
             NONE, OnlyAdd, OnlyEdit, AddOrEdit,
-            None = NONE, Add = OnlyAdd, Edit = OnlyEdit, AddEdit = AddOrEdit
+            None = NONE, All = NONE, Auto = NONE, Add = OnlyAdd, Edit = OnlyEdit, AddEdit = AddOrEdit
         }
     }
 }

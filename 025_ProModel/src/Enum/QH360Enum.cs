@@ -37,7 +37,7 @@ namespace Pro.Model.Enum
         /// </summary>
         public enum OnlineType
         {
-            Default, None, Normal, Add, Update, Delete, CutAdd, CutDelete, Conflict, UpdatePlan, Discard
+            Default, None, Normal, Add, Update, Delete, CutAdd, CutDelete, Conflict, UpdatePlan, Discard, Online
         }
 
         /// <summary>
@@ -50,7 +50,8 @@ namespace Pro.Model.Enum
 
         public enum ReportItemType
         {
-            Account, Plan, Group, Keyword, Idea, Create, Sublink, SearchWord, APlan, AGroup, AKeyWord, ACreate, ASearchWord, ASendUrl
+            Account, Plan, Group, Keyword, Idea, Create, Sublink, SearchWord, APlan, AGroup, AKeyWord, ACreate, ASearchWord, ASendUrl,
+            全部分析, 大区分析, 区域分析, 区下详细, 顾问分析, 顾问下属分析, 销售下属分析
         }
     }
 

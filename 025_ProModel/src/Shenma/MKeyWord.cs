@@ -97,10 +97,10 @@ namespace Pro.Model.Shenma
         public bool IsAccountID { get; set; }
         public long AccountID { get { return _accountID; } set { if (!Equals(value, _accountID)) { IsAccountID = true; _accountID = value; NotifyPropertyChanged("AccountID"); } } }
         public void SetAccountID(long value) { AccountID = value; }
-        private string _biddingStatus;
+        private Pro.Model.Bidding.ECompleteStatus _biddingStatus;
         public bool IsBiddingStatus { get; set; }
-        public string BiddingStatus { get { return _biddingStatus; } set { if (!Equals(value, _biddingStatus)) { IsBiddingStatus = true; _biddingStatus = value; NotifyPropertyChanged("BiddingStatus"); } } }
-        public void SetBiddingStatus(string value) { BiddingStatus = value; }
+        public Pro.Model.Bidding.ECompleteStatus BiddingStatus { get { return _biddingStatus; } set { if (!Equals(value, _biddingStatus)) { IsBiddingStatus = true; _biddingStatus = value; NotifyPropertyChanged("BiddingStatus"); } } }
+        public void SetBiddingStatus(Pro.Model.Bidding.ECompleteStatus value) { BiddingStatus = value; }
         private double _groupPrice;
         public bool IsGroupPrice { get; set; }
         public double GroupPrice { get { return _groupPrice; } set { if (!Equals(value, _groupPrice)) { IsGroupPrice = true; _groupPrice = value; NotifyPropertyChanged("GroupPrice"); } } }

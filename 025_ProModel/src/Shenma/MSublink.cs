@@ -193,10 +193,10 @@ namespace Pro.Model.Shenma
         public bool IsStatus_ { get; set; }
         public long Status_ { get { return _status_; } set { if (!Equals(value, _status_)) { IsStatus_ = true; _status_ = value; NotifyPropertyChanged("Status_"); } } }
         public void SetStatus_(long value) { Status_ = value; }
-        private long _sublinkDevice;
+        private ShenmaEnum.SublinkDevice _sublinkDevice;
         public bool IsSublinkDevice { get; set; }
-        public long SublinkDevice { get { return _sublinkDevice; } set { if (!Equals(value, _sublinkDevice)) { IsSublinkDevice = true; _sublinkDevice = value; NotifyPropertyChanged("SublinkDevice"); } } }
-        public void SetSublinkDevice(long value) { SublinkDevice = value; }
+        public ShenmaEnum.SublinkDevice SublinkDevice { get { return _sublinkDevice; } set { if (!Equals(value, _sublinkDevice)) { IsSublinkDevice = true; _sublinkDevice = value; NotifyPropertyChanged("SublinkDevice"); } } }
+        public void SetSublinkDevice(ShenmaEnum.SublinkDevice value) { SublinkDevice = value; }
         private long __Status;
         public bool Is_Status { get; set; }
         public long _Status { get { return __Status; } set { if (!Equals(value, __Status)) { Is_Status = true; __Status = value; NotifyPropertyChanged("_Status"); } } }

@@ -49,9 +49,9 @@ namespace Pro.Model.Shenma
         /// <summary>
         /// Cost of the report period, as shown.
         /// </summary>
-        public string RealCost
+        public long RealCost
         {
-            get { return RCost.ToString("0.00"); }
+            get { return (long)Math.Round(RCost * 100); }
         }
 
         /// <summary>

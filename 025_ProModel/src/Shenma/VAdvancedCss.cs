@@ -9,6 +9,12 @@ namespace Pro.Model.Shenma
     /// </summary>
     public partial class VAdvancedCss : MAdvancedCss
     {
+        /// <summary>The plan id under the name the report rows use (read only, not stored).</summary>
+        public long AdCampaignId { get { return PlanID; } }
+
+        /// <summary>The group id under the name the report rows use (read only, not stored).</summary>
+        public long AdGroupId { get { return GroupID; } }
+
         private bool _proSelected;
 
         /// <summary>
@@ -49,9 +55,9 @@ namespace Pro.Model.Shenma
         /// <summary>
         /// Cost of the report period, as shown.
         /// </summary>
-        public string RealCost
+        public long RealCost
         {
-            get { return RCost.ToString("0.00"); }
+            get { return (long)Math.Round(RCost * 100); }
         }
 
         /// <summary>

@@ -49,9 +49,9 @@ namespace Pro.Model.Shenma
         /// <summary>
         /// Cost of the report period, as shown.
         /// </summary>
-        public string RealCost
+        public long RealCost
         {
-            get { return RCost.ToString("0.00"); }
+            get { return (long)Math.Round(RCost * 100); }
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace Pro.Model.Shenma
         /// <summary>
         /// Makes this a new local sublink (Tag Add) under the group.
         /// </summary>
-        public void Create(string planuuid, long planid, string groupuuid, long groupid, long sublinkid, string description1, string description2, string description3, string description4, string description5, string url1, string url2, string url3, string url4, string url5, ShenmaEnum.Status pause, long sublinkDevice)
+        public void Create(string planuuid, long planid, string groupuuid, long groupid, long sublinkid, string description1, string description2, string description3, string description4, string description5, string url1, string url2, string url3, string url4, string url5, ShenmaEnum.Status pause, ShenmaEnum.SublinkDevice sublinkDevice)
         {
             Sublinkuuid = Pro.Common.MyTools.NewGuid();
             Planuuid = planuuid;

@@ -8,7 +8,7 @@ namespace Pro.Model.ShenmaReport {
     /// Settings for one daily report request. Each setting has an Is* flag that its setter turns on
     /// when the value actually changes; nothing here turns the flags off.
     /// </summary>
-    public class MReportDay : INotifyPropertyChanged {
+    public partial class MReportDay : INotifyPropertyChanged {
         #region 属性
 
         private long m_DeviceType;
@@ -202,6 +202,18 @@ namespace Pro.Model.ShenmaReport {
         /// <summary>
         /// 实例化对象MReportDay
         /// </summary>
+        /// <summary>
+        /// The day's report figures: cost, cost per click, cost per thousand impressions,
+        /// conversions, clicks, impressions and click rate.
+        /// </summary>
+        public double RCost { get; set; }
+        public double RCpc { get; set; }
+        public double RCpm { get; set; }
+        public long RConversion { get; set; }
+        public long RClick { get; set; }
+        public long RImpression { get; set; }
+        public long RCtr { get; set; }
+
         public  void Create(long planid) {
             // Resets the values through the fields; the Is* flags and listeners are not touched.
             // RDateTime goes back to default(DateTime).

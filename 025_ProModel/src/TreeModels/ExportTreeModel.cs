@@ -16,7 +16,7 @@ namespace Pro.Model.TreeModels
         /// </summary>
         public ExportTreeModel(DBKey key, TreeBaseModel parent,
             TreeItemType itemType, string name, string uuid,
-            Func<TreeBaseModel, List<TreeBaseModel>> loadChildrenFun,
+            Func<TreeBaseModel, List<TreeBaseModel>> loadChildrenFun = null,
             ObservableCollection<TreeBaseModel> children = null) : base(parent)
         {
             MKey = key;

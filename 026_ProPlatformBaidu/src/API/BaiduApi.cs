@@ -439,6 +439,13 @@ namespace Pro.API.Baidu.V4API
             return result;
         }
 
+        public Result getCampaignByCampaignId(List<long> campaignIds, ref List<MCampaignInfo> campaigns)
+        {
+            Result result = Logon();
+            if (result.Successed) campaigns = Held<MCampaignInfo>().Where(c => campaignIds.Contains(c.campaignId)).ToList();
+            return result;
+        }
+
         public Result updateCampaign(List<MCampaignInfo> campaigns, ref List<MCampaignInfo> updated)
         {
             return Update(campaigns, c => c.campaignId, ref updated);
@@ -453,6 +460,13 @@ namespace Pro.API.Baidu.V4API
         {
             Result result = Logon();
             if (result.Successed) adgroups = Held<MAdgroupInfo>().Where(a => campaignIds.Contains(a.campaignId ?? 0)).ToList();
+            return result;
+        }
+
+        public Result getAdgroupByAdgroupId(List<long> adgroupIds, ref List<MAdgroupInfo> adgroups)
+        {
+            Result result = Logon();
+            if (result.Successed) adgroups = Held<MAdgroupInfo>().Where(a => adgroupIds.Contains(a.adgroupId)).ToList();
             return result;
         }
 
@@ -471,6 +485,19 @@ namespace Pro.API.Baidu.V4API
             Result result = Logon();
             if (result.Successed) keywords = Held<MKeywordInfo>().Where(k => adgroupIds.Contains(k.adgroupId ?? 0)).ToList();
             return result;
+        }
+
+        public Result getKeywordByKeywordId(List<long> keywordIds, ref List<MKeywordInfo> keywords)
+        {
+            Result result = Logon();
+            if (result.Successed) keywords = Held<MKeywordInfo>().Where(k => keywordIds.Contains(k.keywordId)).ToList();
+            return result;
+        }
+
+        /// <summary>Sets the given fields (price ...) of the keywords; the platform ranks by the new price at once.</summary>
+        public Result updateKeyword(List<MKeywordInfo> keywords, ref List<MKeywordInfo> updated)
+        {
+            return Update(keywords, k => k.keywordId, ref updated);
         }
     }
 

@@ -31,6 +31,42 @@ namespace Pro.Bll.Baidu
         }
 
         /// <summary>
+        /// The account rows the conditions select, with their registered domain; null on error.
+        /// </summary>
+        public static List<VAccount> GetList(DBKey key, List<SqlWhere> wheres)
+        {
+            try
+            {
+                var accounts = new List<VAccount>();
+                BaiduTables.AccountTable(key).GetDataReader(wheres, null, 0, 0, reader =>
+                {
+                    int regDomain = reader.GetOrdinal("RegDomain");
+                    while (reader.Read())
+                    {
+                        MAccount row = Pro.DalSqlite.Shenma.DShenmaTable<MAccount>.Read(reader);
+                        accounts.Add(new VAccount
+                        {
+                            Accountuuid = row.Accountuuid,
+                            AccountName = row.AccountName,
+                            Balance = row.Balance,
+                            domains = row.domains,
+                            ExcludeIps = row.ExcludeIps,
+                            ExcludeIpsBackup = row.ExcludeIpsBackup,
+                            ExcludeIpsTag = row.ExcludeIpsTag,
+                            RegDomain = reader.IsDBNull(regDomain) ? null : Convert.ToString(reader.GetValue(regDomain))
+                        });
+                    }
+                });
+                return accounts;
+            }
+            catch (Exception ex)
+            {
+                MyLog.Bll.Print.Error("读取百度账户列表失败:" + key, ex);
+                return null;
+            }
+        }
+
+        /// <summary>
         /// How many plans, groups, ideas and keywords the key's database holds (the *Start counts
         /// stay 0); null on error.
         /// </summary>
@@ -71,13 +107,7 @@ namespace Pro.Bll.Baidu
                 if (model.ExcludeIps != null) columns.Add(new KeyValuePair<string, object>("ExcludeIps", model.ExcludeIps));
                 if (model.ExcludeIpsBackup != null) columns.Add(new KeyValuePair<string, object>("ExcludeIpsBackup", model.ExcludeIpsBackup));
                 if (model.ExcludeIps != null || model.ExcludeIpsBackup != null) columns.Add(new KeyValuePair<string, object>("ExcludeIpsTag", model.ExcludeIpsTag));
-                int changed = 0;
-                foreach (var column in columns)
-                {
-                    // Every column is set on the same rows, so the last count is the rows changed.
-                    changed = table.UpdateColumn(column.Key, column.Value, wheres);
-                }
-                return changed;
+                return BaiduTables.UpdateColumns(table, columns, wheres);
             }
             catch (Exception ex)
             {

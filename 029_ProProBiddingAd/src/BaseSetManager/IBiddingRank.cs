@@ -36,3 +36,72 @@ namespace Pro.ProBiddingAd.BaseSetManager
         public string LastAdUrl { get; set; }
     }
 }
+
+namespace Pro.ProBiddingAd.BaseSetManager
+{
+    /// <summary>
+    /// Hands a keyword's looked-up rank to the screens.
+    /// </summary>
+    public delegate void FindRankHandler(SetKeywordModule keywordModule);
+
+    /// <summary>
+    /// Where the rank look-ups report: every screen that shows ranks listens to RankHandlerEvent.
+    /// </summary>
+    public static class SetKeywordDictionary
+    {
+        public static event FindRankHandler RankHandlerEvent;
+
+        public static void Report(SetKeywordModule module)
+        {
+            FindRankHandler handler = RankHandlerEvent;
+            if (handler != null) handler(module);
+        }
+    }
+
+    /// <summary>
+    /// Looks up the ranks of keywords one after another on a worker thread (the platform's
+    /// IBiddingRank does the look-up) and reports each through SetKeywordDictionary.
+    /// </summary>
+    public static class BiddingShowRankManager
+    {
+        private static readonly object QueueLock = new object();
+
+        public static void SetKeywordTask(Pro.Model.DBKey accountKey, string region, IBiddingRank ranker, bool? isMobileChoice, System.Collections.Generic.List<string> keywordIds)
+        {
+            if (ranker == null || keywordIds == null || keywordIds.Count == 0) return;
+            bool isMobile = isMobileChoice == true;
+            long accountId;
+            long.TryParse(accountKey == null ? null : accountKey.Key, out accountId);
+            System.Collections.Generic.List<SetKeywordModule> modules = new System.Collections.Generic.List<SetKeywordModule>();
+            if (accountKey != null && accountKey.Type == Pro.Model.DBType.Shenma)
+            {
+                foreach (Pro.Model.Shenma.VKeyWord k in Pro.Bll.Shenma.BKeyWord.GetBiddingList(accountKey, keywordIds))
+                {
+                    modules.Add(new SetKeywordModule { DBkey = accountKey, AccountId = accountId, GroupId = k.GroupID, KeywordId = k.KeyWordID, Keyworduuid = k.KeyWorduuid, Keyword = k.KeyWord, VisitUrl = k.Url, IsMobile = isMobile, Region = region });
+                }
+            }
+            else
+            {
+                foreach (string id in keywordIds)
+                {
+                    long keywordId;
+                    long.TryParse(id, out keywordId);
+                    modules.Add(new SetKeywordModule { DBkey = accountKey, AccountId = accountId, KeywordId = keywordId, IsMobile = isMobile, Region = region });
+                }
+            }
+            System.Threading.ThreadPool.QueueUserWorkItem(o =>
+            {
+                lock (QueueLock)
+                {
+                    foreach (SetKeywordModule module in modules)
+                    {
+                        module.State = Pro.Model.Bidding.RankSate.GetRanking;
+                        SetKeywordDictionary.Report(module);
+                        ranker.GetRank(module);
+                        SetKeywordDictionary.Report(module);
+                    }
+                }
+            });
+        }
+    }
+}

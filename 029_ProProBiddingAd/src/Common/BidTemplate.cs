@@ -79,6 +79,17 @@ namespace Pro.ProBiddingAd.Common
         public delegate void DelegateUpdateBidInfo(MUpdateInfo info);
 
         /// <summary>
+        /// A line for the bidding log of the screens: its text and kind (4 = shown to the user).
+        /// </summary>
+        public static event Action<string, byte> DisplayBiddingLog_Event;
+
+        public static void DisplayBiddingLog(string text, byte kind)
+        {
+            Action<string, byte> handler = DisplayBiddingLog_Event;
+            if (handler != null) handler(text, kind);
+        }
+
+        /// <summary>
         /// What a round reports to the screens after each rank lookup.
         /// </summary>
         public class MUpdateInfo
@@ -93,6 +104,9 @@ namespace Pro.ProBiddingAd.Common
             public double InitPrice { get; set; }
             public double MobilePrice { get; set; }
             public double MobileRatio { get; set; }
+            public double InitMobilePrice { get; set; }
+            /// <summary>Whether the round bid the mobile price.</summary>
+            public bool isMobileBidModel { get; set; }
         }
 
         public BidTemplate(DBType network, InterfaceBidding instance, MBidSleep bidSleep)
@@ -170,6 +184,7 @@ namespace Pro.ProBiddingAd.Common
             string pcUrl, mobileUrl;
             status = Instance.GetVerifyKeyword(bidding.AccountId, bidding.KeywordId, bidding.Ways, out price, out keywordStatus, out quality, out pcUrl, out mobileUrl);
             task.KeywordStatus = keywordStatus;
+            task.KeywordUrl = isMobileBid ? mobileUrl : pcUrl;
             if (status != ECompleteStatus.NormalEnd) return status;
             OriginalPrice = price;
 
@@ -201,6 +216,8 @@ namespace Pro.ProBiddingAd.Common
                 }
                 status = Instance.UpdateKeywodPrice(bidding.AccountId, bidding.KeywordId, ref next, ref keywordStatus, ref quality, isMobileBid);
                 if (status != ECompleteStatus.NormalEnd) return status;
+                DisplayBiddingLog(string.Format("[{0:yyyy-MM-dd HH:mm:ss}]关键词“{1}”排名{2}，出价由{3:0.00}调整为{4:0.00}", DateTime.Now, bidding.Keyword,
+                    rank == int.MaxValue ? "无" : rank.ToString(), price, next), 4);
                 price = next;
                 if (BidSleep.LocalSleep > 0) Thread.Sleep((int)BidSleep.LocalSleep);
             }
@@ -231,7 +248,8 @@ namespace Pro.ProBiddingAd.Common
                 AdPostion = position,
                 KeywordStatus = keywordStatus,
                 IsIniBid = false,
-                Status = ECompleteStatus.Waiting,
+                Status = first ? ECompleteStatus.开启 : ECompleteStatus.Waiting,
+                isMobileBidModel = isMobileBid,
                 Price = isMobileBid ? task.Bidding.CurrentPrice : price,
                 InitPrice = OriginalPrice,
                 MobilePrice = isMobileBid ? price : task.Bidding.MobilePrice,

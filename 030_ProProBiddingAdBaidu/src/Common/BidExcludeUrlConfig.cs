@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-
+using static Pro.Model.Enum.BaiduEnum;
 using Pro.API.Baidu.Model;
 using Pro.API.Baidu.V4API;
 using Pro.Common;

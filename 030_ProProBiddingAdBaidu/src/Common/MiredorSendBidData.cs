@@ -16,6 +16,7 @@ using Pro.Log;
 using System.Threading;
 using MelriRio;
 using MyCommon = Pro.Common;
+using MyHtmlManager = Pro.ProBiddingAd.Shenma.MyHtmlManager;
 
 namespace Pro.ProBiddingAd.Baidu.Common
 {

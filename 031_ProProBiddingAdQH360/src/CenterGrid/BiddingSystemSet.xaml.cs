@@ -1,10 +1,5 @@
-using Pro.API.AppApi;
-using Pro.Callback;
 using Pro.Common;
 using MelriRio;
-using MelriRio.Windows.Eventbus;
-using MelriRio.Windows.UrlBaseData;
-using MelriRio.Windows.UrlGroup;
 using Pro.Exceptions;
 using Pro.Log;
 using Pro.Model;

@@ -1,14 +1,10 @@
 using Pro.Common;
 using System;
 using System.Collections.Generic;
-using MelriRio.Windows.AdViewList;
 using Pro.Model;
-using Pro.API.AppApi;
 using System.Xml.Serialization;
 using Pro.PromotePlatformQH360;
-using MelriRio.Windows.AppendAd;
 using MelriRio;
-using MelriRio.Windows.Eventbus;
 using Pro.Log;
 
 namespace Pro.ProBiddingAd.QH360.Common

@@ -1,4 +1,5 @@
 using System;
+using EQuickSearch = Pro.ProBiddingAd.Shenma.Control.EQuickSearch;
 
 namespace Pro.ProBiddingAd.QH360.Control
 {

@@ -12,7 +12,6 @@ using Pro.ProjectInterfaces;
 using Pro.Model.Bidding;
 using Pro.Bll;
 using Pro.Bll.Bidding;
-using Pro.Bll.BidOperate;
 using Pro.Common;
 using Pro.Model.Enum;
 

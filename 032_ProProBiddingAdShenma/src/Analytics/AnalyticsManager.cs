@@ -109,9 +109,9 @@ namespace Pro.Analytics
     /// </summary>
     public static class TrackingManager
     {
-        public static void Click(TrackingModuleCode module, long id, string name)
+        public static void Click(TrackingModuleCode module, long id, string name, EDepth depth = default(EDepth))
         {
-            AnalyticsManager.Record("Click", module + " " + id + " " + name);
+            AnalyticsManager.Record("Click", module + " " + id + " " + name + " " + depth);
         }
 
         /// <summary>

@@ -34,6 +34,7 @@ using Pro.RoutedProtocol;
 using Pro.Bll;
 using Pro.Bll.Shenma;
 using Pro.ProBiddingAd.Common;
+using RegionManager = Pro.API.Shenma.RegionManagerV3;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {

@@ -24,6 +24,8 @@ using Jwsem.Tracking;
 using System.Windows.Media;
 using Pro.ProBiddingAd.Shenma.Control;
 using Pro.ProBiddingAd.Shenma.Model;
+using MPlan = Pro.Model.Shenma.MPlan;
+using MGroup = Pro.Model.Shenma.MGroup;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {

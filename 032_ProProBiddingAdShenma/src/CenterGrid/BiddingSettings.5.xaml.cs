@@ -31,7 +31,6 @@ using Pro.ProBiddingAd.BaseSetManager;
 using System.Windows.Controls.Primitives;
 using Pro.ProBiddingAd.Baidu.CenterGrid;
 using System.Windows.Documents;
-using App = System.Windows.Application;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {
@@ -79,7 +78,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 log.T = EType.Remove;
                 log.N = num;
                 AnalyticsManager.RecordEvnet(EnumEvnet.DBbidding, MyJson.SerializeObject(log));
-                MessageDialog.Show(App.Current.MainWindow, span, "提示", MessageBoxButton.OK, num);
+                MessageDialog.Show(Application.Current.MainWindow, span, "提示", MessageBoxButton.OK, num);
                 // For the keyword-rule view, rebinding the list is enough. Any other view reloads
                 // its data from scratch.
                 if (aDBKey.Type == DBType.账户关键词调价规则)
@@ -122,7 +121,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 return;
             }
             EditBiddingFolder edit = new EditBiddingFolder(mFolder);
-            edit.Owner = App.Current.MainWindow;
+            edit.Owner = Application.Current.MainWindow;
             edit.ShowDialog();
             // The dialog edits mFolder in place, so after OK its Name already holds the new value.
             if (edit.DialogResult.Value)
@@ -213,7 +212,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 span.Inlines.Add(new Run("已经暂停了"));
                 span.Inlines.Add(new Run(pauseCount.ToString()) { Foreground = Brushes.Red });
                 span.Inlines.Add(new Run("个调价关键词"));
-                MessageDialog.Show(App.Current.MainWindow, span, "提示", MessageBoxButton.OK, pauseCount);
+                MessageDialog.Show(Application.Current.MainWindow, span, "提示", MessageBoxButton.OK, pauseCount);
                 MyListView.Rebinding();
                 loadDataViewTask();
             }
@@ -295,7 +294,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         // after the user confirms.
                         AddBiddingFolder addBidFolder = new AddBiddingFolder(folder);
                         addBidFolder.AdvancedPanel_Header.Digital = keyIds.Count;
-                        addBidFolder.Owner = App.Current.MainWindow;
+                        addBidFolder.Owner = Application.Current.MainWindow;
                         addBidFolder.ShowDialog();
                         if (addBidFolder.DialogResult.Value)
                         {
@@ -329,7 +328,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                             s.Inlines.Add(new Run("确定要将所选择的关键词添加到"));
                             s.Inlines.Add(new Run(folder.Name) { Foreground = Brushes.Blue });
                             s.Inlines.Add(new Run("?"));
-                            MessageBoxResult result = MessageDialog.Show(App.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OKCancel, keyIds.Count);
+                            MessageBoxResult result = MessageDialog.Show(Application.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OKCancel, keyIds.Count);
                             if (result != MessageBoxResult.OK)
                             {
                                 return;
@@ -343,7 +342,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         {
                             Span s = new Span();
                             s.Inlines.Add(new Run("所选择的关键词均无调价规则不能加入调价文件夹。"));
-                            MessageDialog.Show(App.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OK, keyIds.Count);
+                            MessageDialog.Show(Application.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OK, keyIds.Count);
                             return;
                         }
                         else
@@ -358,7 +357,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                             s.Inlines.Add(new Run("注：其中"));
                             s.Inlines.Add(new Run(cannotBidding.Count.ToString()) { Foreground = Brushes.Red });
                             s.Inlines.Add(new Run("个关键词无调价规则不能加入调价文件夹。"));
-                            MessageBoxResult result = MessageDialog.Show(App.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OKCancel, keyIds.Count);
+                            MessageBoxResult result = MessageDialog.Show(Application.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OKCancel, keyIds.Count);
                             if (result != MessageBoxResult.OK)
                             {
                                 return;
@@ -497,7 +496,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             {
                 Dictionary<long, List<string>> indexKeywordIdsDic = BBidding.GetMAccountAndKeywordIds(aDBKey, TargetIndexsList);
                 CheckRanking ranking = new CheckRanking(indexKeywordIdsDic);
-                ranking.Owner = App.Current.MainWindow;
+                ranking.Owner = Application.Current.MainWindow;
                 ranking.ShowDialog();
             }
             else
@@ -511,7 +510,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         Dictionary<long, List<string>> aidAndkeyword = new Dictionary<long, List<string>>();
                         aidAndkeyword.Add(aid, TargetIndexsList);
                         CheckRanking ranking = new CheckRanking(aidAndkeyword);
-                        ranking.Owner = App.Current.MainWindow;
+                        ranking.Owner = Application.Current.MainWindow;
                         ranking.ShowDialog();
                     }
                 }
@@ -651,7 +650,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                     MyListView.Rebinding();
                 }));
             });
-            res.Owner = App.Current.MainWindow;
+            res.Owner = Application.Current.MainWindow;
             bool? rs = res.ShowDialog();
             // The busy banner is shown only when the dialog is confirmed. The callback above hides
             // it again.
@@ -674,7 +673,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 return;
             }
             KeywordMathTypeEdit keywordMath = new KeywordMathTypeEdit(aDBKey, keywordIdList);
-            keywordMath.Owner = App.Current.MainWindow;
+            keywordMath.Owner = Application.Current.MainWindow;
             if (keywordMath.ShowDialog().Value)
             {
                 MyListView.Rebinding();

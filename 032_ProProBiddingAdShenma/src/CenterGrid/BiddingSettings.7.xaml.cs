@@ -41,6 +41,7 @@ using Pro.API.Shenma;
 using Pro.API.Shenma.Model;
 using Pro.Model.Shenma;
 using Pro.API.Shenma.MyEnum;
+using TreeModels = Pro.Model.TreeModels;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {

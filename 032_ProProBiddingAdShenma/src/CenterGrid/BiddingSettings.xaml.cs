@@ -371,7 +371,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                     // The local tables are only written from the keywords the service returns, not
                     // from the request, so keywords the service did not return keep their old
                     // local prices.
-                    var up = keywordService.updateKeyword(_keywords, out _updatekeywords);
+                    var up = keywordService.updateKeyword(_keywords, ref _updatekeywords);
                     //更改策略中修改的数据
                     if (up != null && up.Status == ResultStatus.SUCESS && _updatekeywords != null && _updatekeywords.Count > 0)
                     {

@@ -11,6 +11,7 @@ using Pro.Bll.ProConfig;
 using Pro.API.Shenma.MyEnum;
 using Pro.API.Shenma;
 using Pro.Analytics;
+using ColumnState = Pro.Model.Enum.ShenmaEnum.ColumnState;
 
 namespace Pro.ProBiddingAd.Shenma.Common
 {

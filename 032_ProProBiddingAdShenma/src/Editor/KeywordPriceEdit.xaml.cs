@@ -142,7 +142,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
 
                     ShenmaAuthHeader authHead = BiddingShenmaInstance.getAuthHeader(accountid);
                     KeywordService serive = new KeywordService(authHead);
-                    aResult = serive.updateKeyword(_list, out reyurnList);
+                    aResult = serive.updateKeyword(_list, ref reyurnList);
                     if (aResult.Status == ResultStatus.OK && reyurnList != null && reyurnList.Count > 0) {
                         long[] keyIds = new long[_list.Count];
                         for (int i = 0; i < _list.Count; i++) {
@@ -156,7 +156,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                         // is OK with a non-null list. The ids come from the ratio map, which holds
                         // the same keywords as the update list.
                         for (int i = 0; (aResult == null || aResult.Status != ResultStatus.OK || list == null) && i < 3; i++) {
-                            aResult = serive.getKeywordByKeywordId(_temppriceratio[accountid].Keys.ToArray(), out list);
+                            aResult = serive.getKeywordByKeywordId(_temppriceratio[accountid].Keys.ToArray(), ref list);
                         }
 
                         // After 3 failed reads, aResult holds the last reply. The local store is

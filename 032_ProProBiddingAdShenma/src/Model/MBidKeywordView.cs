@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using Pro.Model.Bidding;
+using Pro.Model.Enum;
 
 namespace Pro.ProBiddingAd.Shenma.Model
 {
@@ -25,8 +26,8 @@ namespace Pro.ProBiddingAd.Shenma.Model
         public string Keyworduuid { get { return _keyworduuid; } set { _keyworduuid = value; OnPropertyChanged("Keyworduuid"); } }
         private string _keyWord;
         public string KeyWord { get { return _keyWord; } set { _keyWord = value; OnPropertyChanged("KeyWord"); } }
-        private long _accountId;
-        public long AccountId { get { return _accountId; } set { _accountId = value; OnPropertyChanged("AccountId"); } }
+        private string _accountId;
+        public string AccountId { get { return _accountId; } set { _accountId = value; OnPropertyChanged("AccountId"); } }
         private string _accountName;
         public string AccountName { get { return _accountName; } set { _accountName = value; OnPropertyChanged("AccountName"); } }
         private long _planId;
@@ -37,16 +38,16 @@ namespace Pro.ProBiddingAd.Shenma.Model
         public long GroupID { get { return _groupID; } set { _groupID = value; OnPropertyChanged("GroupID"); } }
         private string _groupName;
         public string GroupName { get { return _groupName; } set { _groupName = value; OnPropertyChanged("GroupName"); } }
-        private int _matchType;
-        public int MatchType { get { return _matchType; } set { _matchType = value; OnPropertyChanged("MatchType"); } }
-        private int _quality;
-        public int Quality { get { return _quality; } set { _quality = value; OnPropertyChanged("Quality"); } }
-        private int _mobileQuality;
-        public int MobileQuality { get { return _mobileQuality; } set { _mobileQuality = value; OnPropertyChanged("MobileQuality"); } }
-        private string _onlineStatus;
-        public string OnlineStatus { get { return _onlineStatus; } set { _onlineStatus = value; OnPropertyChanged("OnlineStatus"); } }
-        private int _status;
-        public int Status { get { return _status; } set { _status = value; OnPropertyChanged("Status"); } }
+        private ShenmaEnum.MatchType _matchType;
+        public ShenmaEnum.MatchType MatchType { get { return _matchType; } set { _matchType = value; OnPropertyChanged("MatchType"); } }
+        private long _quality;
+        public long Quality { get { return _quality; } set { _quality = value; OnPropertyChanged("Quality"); } }
+        private long _mobileQuality;
+        public long MobileQuality { get { return _mobileQuality; } set { _mobileQuality = value; OnPropertyChanged("MobileQuality"); } }
+        private ShenmaEnum.OnlineStatus _onlineStatus;
+        public ShenmaEnum.OnlineStatus OnlineStatus { get { return _onlineStatus; } set { _onlineStatus = value; OnPropertyChanged("OnlineStatus"); } }
+        private ECompleteStatus _status;
+        public ECompleteStatus Status { get { return _status; } set { _status = value; OnPropertyChanged("Status"); } }
         private double _price;
         public double Price { get { return _price; } set { _price = value; OnPropertyChanged("Price"); } }
         private double _mobilePrice;
@@ -71,10 +72,10 @@ namespace Pro.ProBiddingAd.Shenma.Model
         public EBiddingStatus BiddingStatus { get { return _biddingStatus; } set { _biddingStatus = value; OnPropertyChanged("BiddingStatus"); } }
         private EBiddingRulesType _type;
         public EBiddingRulesType Type { get { return _type; } set { _type = value; OnPropertyChanged("Type"); } }
-        private long _minBid;
-        public long MinBid { get { return _minBid; } set { _minBid = value; OnPropertyChanged("MinBid"); } }
-        private long _maxBid;
-        public long MaxBid { get { return _maxBid; } set { _maxBid = value; OnPropertyChanged("MaxBid"); } }
+        private double _minBid;
+        public double MinBid { get { return _minBid; } set { _minBid = value; OnPropertyChanged("MinBid"); } }
+        private double _maxBid;
+        public double MaxBid { get { return _maxBid; } set { _maxBid = value; OnPropertyChanged("MaxBid"); } }
         private int _adRankBegin;
         public int AdRankBegin { get { return _adRankBegin; } set { _adRankBegin = value; OnPropertyChanged("AdRankBegin"); } }
         private int _adRankEnd;
@@ -111,8 +112,8 @@ namespace Pro.ProBiddingAd.Shenma.Model
         public string BiddingShowSetting { get { return _biddingShowSetting; } set { _biddingShowSetting = value; OnPropertyChanged("BiddingShowSetting"); } }
         private string _displayBidRuleDetail;
         public string DisplayBidRuleDetail { get { return _displayBidRuleDetail; } set { _displayBidRuleDetail = value; OnPropertyChanged("DisplayBidRuleDetail"); } }
-        private bool _showMobileRank;
-        public bool ShowMobileRank { get { return _showMobileRank; } set { _showMobileRank = value; OnPropertyChanged("ShowMobileRank"); } }
+        private string _showMobileRank;
+        public string ShowMobileRank { get { return _showMobileRank; } set { _showMobileRank = value; OnPropertyChanged("ShowMobileRank"); } }
         private bool _isLookRankEnabled;
         public bool IsLookRankEnabled { get { return _isLookRankEnabled; } set { _isLookRankEnabled = value; OnPropertyChanged("IsLookRankEnabled"); } }
         private bool _isLookMobileRankEnabled;

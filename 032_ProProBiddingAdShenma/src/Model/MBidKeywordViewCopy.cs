@@ -21,5 +21,14 @@ namespace Pro.ProBiddingAd.Shenma.Model
         {
             BiddingStatus = status;
         }
+
+        /// <summary>
+        /// Sets the state of the round shown (a round that starts shows as bidding).
+        /// </summary>
+        public void SetBiddingStatus(Pro.Model.Bidding.ECompleteStatus status)
+        {
+            Status = status;
+            if (status == Pro.Model.Bidding.ECompleteStatus.开启) BiddingStatus = Pro.Model.Bidding.EBiddingStatus.开启调价;
+        }
     }
 }

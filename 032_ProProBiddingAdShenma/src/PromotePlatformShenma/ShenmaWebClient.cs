@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using Jwsem.shenmaapi;
 using Pro.ProjectInterfaces;
 using Pro.PromotePlatformShenma.BidModel;
+using Pro.RoutedProtocol;
 
 namespace Pro.PromotePlatformShenma.BidModel
 {

@@ -248,11 +248,11 @@ namespace Pro.ProBiddingAd.Sogou.Common
                 DBKey key = new DBKey { Key = accountId.ToString(), Type = DBType.ManageAccount };
                 // Current value and backup are set to the same list and the tag is marked
                 // Unchange, so the local row shows as in sync with the platform.
-                Pro.Model.Sogou.MAccount dataM = new Model.Sogou.MAccount()
+                Pro.Model.Sogou.MAccount dataM = new Pro.Model.Sogou.MAccount()
                 {
                     ExcludeIps = ipListString,
                     ExcludeIpsBackup = ipListString,
-                    ExcludeIpsTag = Model.Enum.SogouEnum.ColumnState.Unchange
+                    ExcludeIpsTag = Pro.Model.Enum.SogouEnum.ColumnState.Unchange
                 };
                 // Runs only after the platform update has succeeded, so a failed remote call
                 // leaves the local row unchanged.

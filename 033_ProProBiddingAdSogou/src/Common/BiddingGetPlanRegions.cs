@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Pro.API;
-using Pro.API.Sogou.Data;
+using Jwsem.sogouapi;
+using Jwsem.sogouapi.Common;
 using Pro.API.Sogou;
 using Pro.Bll.Sogou;
 using Pro.Common;
@@ -134,7 +135,7 @@ namespace Pro.ProBiddingAd.Sogou.Common
                         if (!RegionListOfAccount.ContainsKey(keywordplan.AccountID))
                         {
                             //获取当前账户地区
-                            var account = Bll.Sogou.BAccount.GetMAccount(new DBKey { Type = Model.DBType.Sqlite, Key = keywordplan.AccountID.ToString() });
+                            var account = Bll.Sogou.BAccount.GetMAccount(new DBKey { Type = Pro.Model.DBType.Sqlite, Key = keywordplan.AccountID.ToString() });
                             RegionListOfAccount[keywordplan.AccountID] = account.RegionsBackup;
                         }
                         AccountRegion = MyJson.Deserialize<List<string>>(RegionListOfAccount[keywordplan.AccountID]);

@@ -1,4 +1,4 @@
-using PromoteLogRouteHtml;
+using MyHtmlManager = Pro.ProBiddingAd.Shenma.MyHtmlManager;
 using Pro.Analytics;
 using Pro.Bll.Sogou;
 using Pro.Common;

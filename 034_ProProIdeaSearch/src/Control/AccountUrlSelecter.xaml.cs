@@ -104,13 +104,13 @@ namespace Pro.ProIdeaSearch.Control
         {
             //获取此key所关联的不同站点下的账户信息
             Pro.Model.SqlWhere where = new SqlWhere();
-            where.ColumnName = Model.Shenma.EAccount.CAPTION_SM_ACCOUNT.ToString();
+            where.ColumnName = Pro.Model.Shenma.EAccount.AccountID.ToString();
             where.Connection = ConnectionSign.And;
             where.Search = SearchSign.Equal;
             where.Value = mKey.Key;
             // Only the first matching account row is read. Any further rows are ignored.
             var vaccList = Pro.Bll.Shenma.BAccount.GetList(mKey, new List<SqlWhere>() { where });
-            Model.Shenma.VAccount vAccount;
+            Pro.Model.Shenma.VAccount vAccount;
             if (vaccList != null && vaccList.Count > 0)
             {
                 vAccount = vaccList[0];
@@ -164,12 +164,12 @@ namespace Pro.ProIdeaSearch.Control
         {
             //获取此key所关联的不同站点下的账户信息
             Pro.Model.SqlWhere where = new SqlWhere();
-            where.ColumnName = Model.QH360.EAccount.CAPTION_QH360_ACCOUNT.ToString();
+            where.ColumnName = Pro.Model.QH360.EAccount.CAPTION_QH360_ACCOUNT.ToString();
             where.Connection = ConnectionSign.And;
             where.Search = SearchSign.Equal;
             where.Value = mKey.Key;
-            var vaccList = Pro.Bll.QH360.BAccount.GetList(mKey, new List<Model.SqlWhere>() { where });
-            Model.QH360.VAccount vAccount;
+            var vaccList = Pro.Bll.QH360.BAccount.GetList(mKey, new List<Pro.Model.SqlWhere>() { where });
+            Pro.Model.QH360.VAccount vAccount;
             if (vaccList != null && vaccList.Count > 0)
             {
                 vAccount = vaccList[0];
@@ -217,14 +217,14 @@ namespace Pro.ProIdeaSearch.Control
         {
             //获取此key所关联的不同站点下的账户信息
             Pro.Model.SqlWhere where = new SqlWhere();
-            where.ColumnName = Model.Baidu.EAccount.CAPTION_BD_ACCOUNT.ToString();
+            where.ColumnName = Pro.Model.Baidu.EAccount.CAPTION_BD_ACCOUNT.ToString();
             where.Connection = ConnectionSign.And;
             where.Search = SearchSign.Equal;
             where.Value = mKey.Key;
             // Baidu filters on its own account caption column but otherwise queries the same way
             // as the other channels.
-            var vaccList = Pro.Bll.Baidu.BAccount.GetList(mKey, new List<Model.SqlWhere>() { where });
-            Model.Baidu.VAccount vAccount;
+            var vaccList = Pro.Bll.Baidu.BAccount.GetList(mKey, new List<Pro.Model.SqlWhere>() { where });
+            Pro.Model.Baidu.VAccount vAccount;
             if (vaccList != null && vaccList.Count > 0)
             {
                 vAccount = vaccList[0];

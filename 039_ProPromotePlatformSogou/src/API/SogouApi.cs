@@ -58,7 +58,15 @@ namespace Pro.API.Sogou.Common
     {
         public string desc { get; set; }
         public int status { get; set; }
-        public ResFailure[] failures { get; set; }
+        public List<ResFailure> failures { get; set; }
+
+        /// <summary>
+        /// The call did not go through.
+        /// </summary>
+        public bool IsFail
+        {
+            get { return failures != null; }
+        }
 
         internal static MyResHeader From(ApiResult result)
         {
@@ -67,8 +75,8 @@ namespace Pro.API.Sogou.Common
             {
                 List<ApiFailure> failures = result.failures ?? new List<ApiFailure>();
                 header.failures = failures.Count == 0
-                    ? new[] { new ResFailure { code = 0, message = result.desc } }
-                    : failures.Select(f => new ResFailure { code = f.code, message = f.message, position = f.position }).ToArray();
+                    ? new List<ResFailure> { new ResFailure { code = 0, message = result.desc } }
+                    : failures.Select(f => new ResFailure { code = f.code, message = f.message, position = f.position }).ToList();
             }
             return header;
         }
@@ -96,6 +104,43 @@ namespace Pro.API.Sogou.Services
 {
     using Pro.API.Sogou.AccountService;
     using Pro.API.Sogou.Common;
+
+    /// <summary>
+    /// The search-result page a keyword gets in a region (the platform's page preview).
+    /// </summary>
+    public class ServicePagePreview
+    {
+        private readonly SogouAuthHeader header;
+
+        public ServicePagePreview(SogouAuthHeader header)
+        {
+            this.header = header;
+        }
+
+        /// <summary>
+        /// The desktop page into html (left as it is when the call fails).
+        /// </summary>
+        public MyResHeader GetPCPagePreview(string keyword, string province, string city, ref string html)
+        {
+            var result = new Jwsem.sogouapi.Api.PagePreviewService(header == null ? null : header.ToApiHeader())
+                .getPagePreview(new Jwsem.sogouapi.Model.pagePreviewGetPagePreviewReq { adQueryRequestDto = new Jwsem.sogouapi.Model.AdQueryRequestDto { adKey = keyword, province = province, city = city } });
+            MyResHeader answer = MyResHeader.From(result);
+            if (!answer.IsFail && result.body != null) html = result.body.pagePreviewContent;
+            return answer;
+        }
+
+        /// <summary>
+        /// The mobile page into html (left as it is when the call fails).
+        /// </summary>
+        public MyResHeader GetMobilePagePreview(string keyword, string province, string city, ref string html)
+        {
+            var result = new Jwsem.sogouapi.Api.PagePreviewService(header == null ? null : header.ToApiHeader())
+                .getMobilePagePreview(new Jwsem.sogouapi.Model.pagePreviewGetMobilePagePreviewReq { adQueryRequestDto = new Jwsem.sogouapi.Model.AdQueryRequestDto { adKey = keyword, province = province, city = city } });
+            MyResHeader answer = MyResHeader.From(result);
+            if (!answer.IsFail && result.body != null) html = result.body.pagePreviewContent;
+            return answer;
+        }
+    }
 
     /// <summary>
     /// The account calls.

@@ -64,7 +64,7 @@ namespace Pro.ProQH360.Manager
                 {
                     var analyticsService = new Services.Service.AnalyticsService();
                     var result = analyticsService.Get360ReportUpdateTime(MyConvert.ToLong(aKey.Key));
-                    var times = Services.MyJson.Deserialize<Services.Model.ReportUploadDate>(result.Body);
+                    var times = MyJson.Deserialize<Services.Model.ReportUploadDate>(result.Body);
                     // Only the date parts are used, so the time of day in the returned range is
                     // ignored.
                     DateTime startTime = times.StartTime.Date;
@@ -135,7 +135,7 @@ namespace Pro.ProQH360.Manager
                         senddata.R.Add(d);
                     }
 
-                    var bodydata = Services.MyJson.SerializeObject(senddata);
+                    var bodydata = MyJson.SerializeObject(senddata);
                     analyticsService.Save360ReportData(bodydata);
                     return true;
                 }

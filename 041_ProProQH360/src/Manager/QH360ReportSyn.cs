@@ -57,8 +57,8 @@ namespace Pro.ProQH360.Manager
                 {
                     MRptData mRepData = new MRptData();
                     mRepData.Cost = data.totalCost;
-                    mRepData.Click = data.clicks;
-                    mRepData.IMP = data.views;
+                    mRepData.Click = (int)data.clicks;
+                    mRepData.IMP = (int)data.views;
                     mRepData.Date = data.date;
                     mRsp.List.Add(mRepData);
                 }

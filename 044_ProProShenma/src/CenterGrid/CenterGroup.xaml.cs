@@ -99,7 +99,7 @@ namespace Pro.ProShenma.CenterGrid
                 Dictionary<string, MSearchs> MDic = new Dictionary<string, MSearchs>();
                 // Once four header filters exist for groups, a different popup kind opens and the
                 // method returns before Sure_Delegate is set, so no new filter can be added.
-                if (ShenmaGlobal.FilterArgs.HeaderSearchs.TryGetValue(DataType.Shenma.Group, out MDic) && MDic != null && MDic.Count >= 4)
+                if (ShenmaGlobal.FilterArgs.HeaderSearchs.TryGetValue(DataType.Group, out MDic) && MDic != null && MDic.Count >= 4)
                 {
                     popupFilter.Popup(string.Empty, btn, FilterEnum.FixedExtend, 2);
                     return;
@@ -204,21 +204,21 @@ namespace Pro.ProShenma.CenterGrid
 
 
             // The filter is stored and the grid refreshed only if the manager accepts the header.
-            if (MainManager.SetFilterHeader(ShenmaGlobal.CurrentDBKey, DataType.Shenma.Group, column, strname))
+            if (MainManager.SetFilterHeader(ShenmaGlobal.CurrentDBKey, DataType.Group, column, strname))
             {
                 MSearchs search = new MSearchs();
                 search = new MSearchs();
                 search.Name = strname;
                 search.SearchItems = new List<MSearchItem>() { item };
                 search.Uuid = column;
-                if (!ShenmaGlobal.FilterArgs.HeaderSearchs.ContainsKey(DataType.Shenma.Group))
+                if (!ShenmaGlobal.FilterArgs.HeaderSearchs.ContainsKey(DataType.Group))
                 {
-                    ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.Shenma.Group] = new Dictionary<string, MSearchs>();
+                    ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.Group] = new Dictionary<string, MSearchs>();
                 }
                 // The filter is keyed by column, so filtering the same column again replaces the
                 // earlier condition.
-                ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.Shenma.Group][column] = search;
-                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Shenma.Group, ShenmaGlobal.FilterArgs, true);
+                ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.Group][column] = search;
+                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Group, ShenmaGlobal.FilterArgs, true);
             }
         }
 
@@ -442,7 +442,7 @@ namespace Pro.ProShenma.CenterGrid
             if (string.IsNullOrEmpty(name) || sortDirection == null)
             {
                 var worker = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BGroup.SourceWheres, BGroup.SourceLoadSorts,
-                    new DataType[] { DataType.Shenma.Group });
+                    new DataType[] { DataType.Group });
                 worker.LoadIndex();
                 return;
             }
@@ -463,7 +463,7 @@ namespace Pro.ProShenma.CenterGrid
             // A single-column sort replaces the source sorts but keeps SourceWheres, so the active
             // filters still apply.
             var loadIndexHelper = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BGroup.SourceWheres, new List<SqlSort> { sqlSort },
-                 new DataType[] { DataType.Shenma.Group });
+                 new DataType[] { DataType.Group });
             loadIndexHelper.LoadIndex();
         }
 
@@ -562,8 +562,8 @@ namespace Pro.ProShenma.CenterGrid
             List<string> lines = TextBox_SearchValue.GetLines();
             if (lines.Count > 0)
             {
-                MainManager.SetFilterText(ShenmaGlobal.CurrentDBKey, DataType.Shenma.Group, lines, IsExplicit);
-                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Shenma.Group, ShenmaGlobal.FilterArgs, false);
+                MainManager.SetFilterText(ShenmaGlobal.CurrentDBKey, DataType.Group, lines, IsExplicit);
+                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Group, ShenmaGlobal.FilterArgs, false);
             }
         }
 
@@ -594,9 +594,9 @@ namespace Pro.ProShenma.CenterGrid
         void Filter_LabelControl_FilterClearEvent(object sender, RoutedEventArgs e)
         {
             //点击清空所有筛选
-            MainManager.CloseFilterAll(ShenmaGlobal.CurrentDBKey, DataType.Shenma.Group);
+            MainManager.CloseFilterAll(ShenmaGlobal.CurrentDBKey, DataType.Group);
             //刷新网格
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Shenma.Group, ShenmaGlobal.FilterArgs, true);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Group, ShenmaGlobal.FilterArgs, true);
         }
 
         /// <summary>
@@ -609,7 +609,7 @@ namespace Pro.ProShenma.CenterGrid
             //关闭 目录树筛选条件
             MainManager.CloseFilterTemplate();
             //刷新网格
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Shenma.Group, ShenmaGlobal.FilterArgs, true);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Group, ShenmaGlobal.FilterArgs, true);
         }
 
         /// <summary>
@@ -620,9 +620,9 @@ namespace Pro.ProShenma.CenterGrid
         void Filter_LabelControl_FilterHeaderCloseEvent(object sender, RoutedEventArgs e)
         {
             //关闭 表头筛选条件
-            MainManager.CloseFilterHeader(DataType.Shenma.Group, sender.ToString());
+            MainManager.CloseFilterHeader(DataType.Group, sender.ToString());
             //刷新网格
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Shenma.Group, ShenmaGlobal.FilterArgs, true);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Group, ShenmaGlobal.FilterArgs, true);
         }
         /// <summary>
         /// 筛选按钮  - 点击文本框筛选条件
@@ -632,9 +632,9 @@ namespace Pro.ProShenma.CenterGrid
         void Filter_LabelControl_FilterTextCloseEvent(object sender, RoutedEventArgs e)
         {
             //关闭 搜索框筛选条件
-            MainManager.CloseFilterText(DataType.Shenma.Group);
+            MainManager.CloseFilterText(DataType.Group);
             //刷新网格
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Shenma.Group, ShenmaGlobal.FilterArgs, true);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Group, ShenmaGlobal.FilterArgs, true);
         }
         #endregion
 

@@ -17,7 +17,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Windows;
-using Pro.ProShenma.Properties;
 
 namespace Pro.ProShenma.Command
 {
@@ -215,7 +214,7 @@ namespace Pro.ProShenma.Command
 
                 // Because && short-circuits, the confirmation dialog only appears when something
                 // is selected. Answering No leaves the data untouched.
-                if (data != null && data.Count > 0 && MessageDialog.Show(Strings.Shenma_Delete_OperTip, "提示信息", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                if (data != null && data.Count > 0 && MessageDialog.Show(Properties.Strings.Shenma_Delete_OperTip, "提示信息", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     ComandManager mana = new ComandManager(ShenmaGlobal.CurrentDBKey, type);
                     mana.DeleteComand(data);
@@ -508,7 +507,7 @@ namespace Pro.ProShenma.Command
 
                 // Because && short-circuits, the restore confirmation is only asked when there is
                 // a selection.
-                if (data != null && data.Count > 0 && MessageDialog.Show(Strings.Shenma_Restore_OperTip, "提示信息", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                if (data != null && data.Count > 0 && MessageDialog.Show(Properties.Strings.Shenma_Restore_OperTip, "提示信息", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     ComandManager mana = new ComandManager(ShenmaGlobal.CurrentDBKey, type);
                     mana.RestoreComand(data);

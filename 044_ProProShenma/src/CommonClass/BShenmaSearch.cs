@@ -201,7 +201,7 @@ namespace Pro.ProShenma.CommonClass
            // AddRange it.
            List<SqlWhere> whereList = new List<SqlWhere>();
            MSearchs Searchs = filter.TemplateSearchs;
-           if (dataType == DataType.None || Searchs == null || Searchs.SearchType == SearchType.None)
+           if (dataType == DataType.None || Searchs == null || Searchs.SearchType == (int)SearchType.None)
            {
                return whereList;
            }

@@ -13,6 +13,13 @@ namespace Pro.ProShenma.CommonClass
     /// </summary>
     public class NetType
     {
+        public string Name { get; set; }
+        public DBType Work { get; set; }
+
+        public override string ToString()
+        {
+            return Name;
+        }
     }
 
     /// <summary>

@@ -12,6 +12,7 @@ using System.Text;
 using System.Collections.Generic;
 using System.Threading;
 using MyEnum = Pro.API.Shenma.MyEnum;
+using Pro.Services.Service;
 
 
 namespace Pro.ProShenma.Manager

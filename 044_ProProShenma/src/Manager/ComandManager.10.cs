@@ -46,7 +46,7 @@ namespace Pro.ProShenma.Manager
 
                         // Only the Delete status counts as a removal. Every other status,
                         // including any that are not updates, is recorded as an updated key.
-                        if (item.Tag == (int)DataHandlerStatus.Delete)
+                        if ((int)item.Tag == (int)DataHandlerStatus.Delete)
                         {
                             progressBar.ProgressArg.DeletedKeys.Add(item.KeyWorduuid);
                         }
@@ -213,7 +213,7 @@ namespace Pro.ProShenma.Manager
                         // A deleted plan has its subordinate data removed at once, through
                         // DataType.PlanAddition. Its tree node is only removed later, in
                         // PlanRestoreComplete.
-                        if (item.Tag == (int)DataHandlerStatus.Delete)
+                        if ((int)item.Tag == (int)DataHandlerStatus.Delete)
                         {
                             progressBar.ProgressArg.DeletedKeys.Add(item.Planuuid);
 
@@ -332,7 +332,7 @@ namespace Pro.ProShenma.Manager
                         VSublink item = result.Tag as VSublink;
 
                         // Only Delete is a removal. Every other status counts as an update.
-                        if (item.Tag == (int)DataHandlerStatus.Delete)
+                        if ((int)item.Tag == (int)DataHandlerStatus.Delete)
                         {
                             progressBar.ProgressArg.DeletedKeys.Add(item.Sublinkuuid);
                         }
@@ -437,7 +437,7 @@ namespace Pro.ProShenma.Manager
                         VPhone item = result.Tag as VPhone;
 
                         // A status other than Delete counts as an update.
-                        if (item.Tag == (int)DataHandlerStatus.Delete)
+                        if ((int)item.Tag == (int)DataHandlerStatus.Delete)
                         {
                             progressBar.ProgressArg.DeletedKeys.Add(item.Phoneuuid);
                         }
@@ -538,7 +538,7 @@ namespace Pro.ProShenma.Manager
                         VAdvancedGolden item = result.Tag as VAdvancedGolden;
 
                         // Only Delete is recorded as a deletion.
-                        if (item.Tag == (int)DataHandlerStatus.Delete)
+                        if ((int)item.Tag == (int)DataHandlerStatus.Delete)
                         {
                             progressBar.ProgressArg.DeletedKeys.Add(item.AdvancedGoldenUuid);
                         }
@@ -637,7 +637,7 @@ namespace Pro.ProShenma.Manager
                         VAdvancedImgLink item = result.Tag as VAdvancedImgLink;
 
                         // Any status other than Delete counts as an update.
-                        if (item.Tag == (int)DataHandlerStatus.Delete)
+                        if ((int)item.Tag == (int)DataHandlerStatus.Delete)
                         {
                             progressBar.ProgressArg.DeletedKeys.Add(item.AdvancedImgLinkUuid);
                         }
@@ -736,7 +736,7 @@ namespace Pro.ProShenma.Manager
                         VAdvancedAPP item = result.Tag as VAdvancedAPP;
 
                         // Any status other than Delete counts as an update.
-                        if (item.Tag == (int)DataHandlerStatus.Delete)
+                        if ((int)item.Tag == (int)DataHandlerStatus.Delete)
                         {
                             progressBar.ProgressArg.DeletedKeys.Add(item.AdvancedAPPUuid);
                         }
@@ -835,7 +835,7 @@ namespace Pro.ProShenma.Manager
                         VAdvancedCss item = result.Tag as VAdvancedCss;
 
                         // Any status other than Delete counts as an update.
-                        if (item.Tag == (int)DataHandlerStatus.Delete)
+                        if ((int)item.Tag == (int)DataHandlerStatus.Delete)
                         {
                             progressBar.ProgressArg.DeletedKeys.Add(item.AdvancedCssUuid);
                         }
@@ -934,7 +934,7 @@ namespace Pro.ProShenma.Manager
                         VAPP item = result.Tag as VAPP;
 
                         // Any status other than Delete counts as an update.
-                        if (item.Tag == (int)DataHandlerStatus.Delete)
+                        if ((int)item.Tag == (int)DataHandlerStatus.Delete)
                         {
                             progressBar.ProgressArg.DeletedKeys.Add(item.APPuuid);
                         }
@@ -1034,7 +1034,7 @@ namespace Pro.ProShenma.Manager
                         VProducts item = result.Tag as VProducts;
 
                         // Any status other than Delete counts as an update.
-                        if (item.Tag == (int)DataHandlerStatus.Delete)
+                        if ((int)item.Tag == (int)DataHandlerStatus.Delete)
                         {
                             progressBar.ProgressArg.DeletedKeys.Add(item.Uuid);
                         }

@@ -359,7 +359,7 @@ namespace Pro.ProShenma.Manager
                     }
                     // The tracking click is sent for every outcome, including failure or cancel,
                     // with the final download state passed as its last argument.
-                    Pro.Analytics.TrackingManager.Click(Pro.Analytics.TrackingModuleCode.Shenma_PlanOperationCode, 20L, "下载完成", Jwsem.Tracking.EDepth.Panel, progressWnd.DownState.ToString());
+                    Pro.Analytics.TrackingManager.Click2(Pro.Analytics.TrackingModuleCode.Shenma_PlanOperationCode, 20L, "下载完成", Jwsem.Tracking.EDepth.Panel, progressWnd.DownState.ToString());
                     // The same state test is repeated because tracking has to run between the
                     // completion dialog and the refresh, whatever the result.
                     if (progressWnd.DownState == Pro.Model.Enum.ShenmaEnum.AccountDownState.Downloading)

@@ -26,6 +26,7 @@ using Pro.ProShenma.CommonClass;
 using Pro.ProShenma.Editor.Advanced.View;
 using Pro.ProShenma.ImportExport;
 using Pro.Bll.ImportExport.Shenma;
+using Pro.ProShenma.SynOnline.Upload;
  
 namespace Pro.ProShenma.Manager
 {
@@ -564,7 +565,7 @@ namespace Pro.ProShenma.Manager
                     }
                     break;
             }
-            TrackingManager.Click(TrackingModuleCode.ProShenma, 19, "上传完成", EDepth.Depth2, CommonUploadMain.State.ToString());
+            TrackingManager.Click2(TrackingModuleCode.ProShenma, 19, "上传完成", EDepth.Depth2, CommonUploadMain.State.ToString());
             // StandBy and Uploading also count as success, so the operate time is stamped and the
             // tree refreshed even when the upload has not finished.
             if (CommonUploadMain.State == ShenmaEnum.UploadState.Uploaded || CommonUploadMain.State == ShenmaEnum.UploadState.StandBy

@@ -14,6 +14,7 @@ using Pro.Model.Analytics;
 using Jwsem.Tracking;
 using Pro.Common;
 using Pro.Bll;
+using Pro.Model.ShenmaReport;
 
 namespace Pro.ProShenma.Manager
 {

@@ -21,6 +21,7 @@ using Pro.ProShenma.Selecter.View;
 using Pro.PromotePlatformShenma;
 using Pro.PromotePlatformShenma.MyClass;
 using Pro.Model.ShenmaReport;
+using ReportItemType = Pro.Model.Enum.ShenmaEnum.ReportItemType;
 
 namespace Pro.ProShenma.Manager
 {
@@ -477,7 +478,7 @@ namespace Pro.ProShenma.Manager
             {
                 // The tracking code is 400 plus the numeric item type for export, and 300 plus it
                 // for import, so each kind of item gets its own event id.
-                TrackingManager.Click(TrackingModuleCode.ToolBar, 400 + (int) ItemType,
+                TrackingManager.Click2(TrackingModuleCode.ToolBar, 400 + (int) ItemType,
                     ItemType.GetAttachBinderData() + "导出", Jwsem.Tracking.EDepth.Control, "");
                 if (SelectedData != null && SelectedData.Count > 0)
                 {
@@ -804,7 +805,7 @@ namespace Pro.ProShenma.Manager
             GroupSelector v2;
             try
             {
-                TrackingManager.Click(TrackingModuleCode.ToolBar, 300 + (int) ItemType,
+                TrackingManager.Click2(TrackingModuleCode.ToolBar, 300 + (int) ItemType,
                     ItemType.GetAttachBinderData() + "导入", Jwsem.Tracking.EDepth.Control, "");
                 switch (ItemType)
                 {

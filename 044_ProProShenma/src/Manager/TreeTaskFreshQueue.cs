@@ -25,7 +25,7 @@ namespace Pro.ProShenma.Manager
                 {
                     // Before InitTaskQueue runs the count is reported as 0 even if tasks were
                     // already queued.
-                    return aQueue.Count();
+                    return aQueue.Count;
                 }
                 else
                 { return 0; }

@@ -84,8 +84,8 @@ namespace Pro.API.Shenma.Model
         public int? budgetType { get; set; }
         public double? budget { get; set; }
         public List<string> regionTarget { get; set; }
-        public List<string> excludeIp { get; set; }
-        public List<string> openDomains { get; set; }
+        public string[] excludeIp { get; set; }
+        public string[] openDomains { get; set; }
         public string regDomain { get; set; }
         public int? userStat { get; set; }
     }
@@ -96,7 +96,7 @@ namespace Pro.API.Shenma.Model
         public string campaignName { get; set; }
         public double? budget { get; set; }
         public List<string> regionTarget { get; set; }
-        public List<string> excludeIp { get; set; }
+        public string[] excludeIp { get; set; }
         public List<string> negativeWords { get; set; }
         public List<string> exactNegativeWords { get; set; }
         public string schedule { get; set; }
@@ -117,7 +117,7 @@ namespace Pro.API.Shenma.Model
         public bool? pause { get; set; }
         public int? status { get; set; }
         /// <summary>The devices the group serves (the platform's OS code).</summary>
-        public long? adPlatformOS { get; set; }
+        public int? adPlatformOS { get; set; }
     }
 
     public class MKeywordInfo
@@ -163,8 +163,8 @@ namespace Pro.API.Shenma.Model
     public class ReportRequestType
     {
         public string[] performanceData { get; set; }
-        public DateTime? startDate { get; set; }
-        public DateTime? endDate { get; set; }
+        public string startDate { get; set; }
+        public string endDate { get; set; }
         public int? reportType { get; set; }
         public int? levelOfDetails { get; set; }
         public int? unitOfTime { get; set; }
@@ -902,6 +902,31 @@ namespace Pro.API.Shenma
         {
             MRegionCodeItem province = GetRegionItemByName(provinceName);
             return province == null ? new List<MRegionCodeItem>() : GetCityRegionsByCode(province.areacode);
+        }
+    }
+}
+
+namespace Pro.API.Shenma
+{
+    /// <summary>
+    /// Hooks of the API client: FreshAccessTokenDelegate is asked for a new token of an account
+    /// (its name, whether to show a dialog) when the platform refuses the held one. The stand-in
+    /// platform never refuses a token, so it is only held.
+    /// </summary>
+    public static class ShenmaAPIEvent
+    {
+        public static Func<string, bool, bool> FreshAccessTokenDelegate { get; set; }
+    }
+
+    /// <summary>
+    /// The account's creative formats (templates) the platform offers. The stand-in platform
+    /// has none, so the call reads nothing and succeeds.
+    /// </summary>
+    public static class AccountFormat
+    {
+        public static Pro.API.Shenma.Model.Result GetTemplateCreative(ShenmaAuthHeader auth, long accountId)
+        {
+            return new Pro.API.Shenma.Model.Result { Status = Pro.API.Shenma.MyEnum.ResultStatus.SUCCESS, Res = new Pro.API.Shenma.Model.ApiResHeader() };
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Baidu ad platform's servers: the accounts it knows (user name and password), what each account holds
-// (plans, units, keywords, ideas ... as the API client sends or reads them), its report rows and its search previews,
+// (plans, units, keywords, ideas ... as the API client sends or reads them), its report rows and its search previews (lists given, or the auction of the held keywords and given rivals by price),
 // all in this process. It starts empty and keeps only what it is given or sent.
 using System;
 using System.Collections.Generic;
@@ -33,6 +33,7 @@ namespace StandIns.Baidu
 
         private static readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
         private static readonly Dictionary<string, List<string>> previews = new Dictionary<string, List<string>>();
+        private static readonly Dictionary<string, List<KeyValuePair<string, double>>> rivals = new Dictionary<string, List<KeyValuePair<string, double>>>();
         private static readonly object sync = new object();
 
         /// <summary>Opens an account (replacing one of the same user name) holding the given objects.</summary>
@@ -104,13 +105,56 @@ namespace StandIns.Baidu
             }).ToArray());
         }
 
+        /// <summary>An advertiser outside the accounts held here bidding on a keyword: its ad (display url) at its price.</summary>
+        public static void SetRival(string keyword, int device, string displayUrl, double price)
+        {
+            lock (sync)
+            {
+                List<KeyValuePair<string, double>> list;
+                if (!rivals.TryGetValue(keyword + "|" + device, out list)) rivals[keyword + "|" + device] = list = new List<KeyValuePair<string, double>>();
+                list.RemoveAll(r => r.Key == displayUrl);
+                list.Add(new KeyValuePair<string, double>(displayUrl, price));
+            }
+        }
+
+        /// <summary>
+        /// The ads the search shows for a keyword on a device (0 = PC, else mobile), in rank order: the
+        /// list given by SetPreview when there is one, else the auction of the keyword — the rivals and
+        /// every held account's keyword of that text that is not paused, each with the display url of its
+        /// group's first idea (mobile: the mobile url when the idea has one) at the keyword's price (the
+        /// group's highest price when the keyword has none), the highest price first.
+        /// </summary>
         public static List<string> GetPreview(string keyword, int device)
         {
             lock (sync)
             {
                 List<string> list;
-                return previews.TryGetValue(keyword + "|" + device, out list) ? list.ToList() : new List<string>();
+                if (previews.TryGetValue(keyword + "|" + device, out list)) return list.ToList();
+                var bids = new List<KeyValuePair<string, double>>();
+                List<KeyValuePair<string, double>> rivalBids;
+                if (rivals.TryGetValue(keyword + "|" + device, out rivalBids)) bids.AddRange(rivalBids);
+                foreach (Account account in accounts.Values)
+                {
+                    foreach (object kw in account.Items.Where(i => i.GetType().Name == "MKeywordInfo"))
+                    {
+                        if ((string)Prop(kw, "keyword") != keyword || Prop(kw, "pause") as bool? == true) continue;
+                        object groupId = Prop(kw, "adgroupId");
+                        object group = account.Items.FirstOrDefault(i => i.GetType().Name == "MAdgroupInfo" && Equals(Prop(i, "adgroupId"), groupId));
+                        object idea = account.Items.FirstOrDefault(i => i.GetType().Name == "MCreativeInfo" && Equals(Prop(i, "adgroupId"), groupId));
+                        if (idea == null) continue;
+                        string url = device != 0 && !string.IsNullOrEmpty(Prop(idea, "mobileDisplayUrl") as string) ? (string)Prop(idea, "mobileDisplayUrl") : Prop(idea, "pcDisplayUrl") as string;
+                        double price = Prop(kw, "price") as double? ?? (group == null ? null : Prop(group, "maxPrice") as double?) ?? 0;
+                        if (!string.IsNullOrEmpty(url)) bids.Add(new KeyValuePair<string, double>(url, price));
+                    }
+                }
+                return bids.Select((b, i) => new { b, i }).OrderByDescending(x => x.b.Value).ThenBy(x => x.i).Select(x => x.b.Key).ToList();
             }
+        }
+
+        private static object Prop(object item, string name)
+        {
+            var p = item.GetType().GetProperty(name);
+            return p == null ? null : p.GetValue(item);
         }
     }
 }

@@ -71,7 +71,10 @@ namespace Jwsem.qh360api.Model.MCampaignInfo
 
     public class capaignBatchUpdateRsp
     {
-        public List<long> affectedIds { get; set; } = new List<long>();
+        /// <summary>
+        /// Ids of the plans the update changed.
+        /// </summary>
+        public List<long> affectedRecords { get; set; } = new List<long>();
         public List<FailureItem> failures { get; set; } = new List<FailureItem>();
     }
 }
@@ -119,6 +122,10 @@ namespace Jwsem.qh360api.Model.MKeywordInfo
         public string mobileStatus { get; set; }
         public string destinationUrl { get; set; }
         public string mobileDestinationUrl { get; set; }
+        /// <summary>
+        /// The keyword's own switch ("pause" or "enable").
+        /// </summary>
+        public string optStatus { get; set; }
     }
 
     public class keywordInfoItemRsp

@@ -113,6 +113,11 @@ namespace Jwsem.qh360api.Api
             return result;
         }
 
+        /// <summary>
+        /// The batch form of update (same answer).
+        /// </summary>
+        public APIResult<capaignBatchUpdateRsp> batchUpdate(List<campaignUpdateReq> reqs) => update(reqs);
+
         public APIResult<capaignBatchUpdateRsp> update(List<campaignUpdateReq> reqs)
         {
             APIResult<capaignBatchUpdateRsp> result = new APIResult<capaignBatchUpdateRsp>();
@@ -135,7 +140,7 @@ namespace Jwsem.qh360api.Api
                     if (req.status != null) c.Status = PauseText(req.status);
                     if (req.mobilePriceRate.HasValue) c.MobilePriceRate = req.mobilePriceRate.Value;
                 }
-                result.body.affectedIds.Add(c.Id);
+                result.body.affectedRecords.Add(c.Id);
             }
             return result;
         }
@@ -171,6 +176,11 @@ namespace Jwsem.qh360api.Api
             if (result.body.groupList.Count > 0) result.status = ResultStatus.SUCCESS;
             return result;
         }
+
+        /// <summary>
+        /// The batch form of update (same answer).
+        /// </summary>
+        public APIResult<groupBatchUpdateRsp> batchUpdate(List<groupUpdateReq> reqs) => update(reqs);
 
         public APIResult<groupBatchUpdateRsp> update(List<groupUpdateReq> reqs)
         {
@@ -225,7 +235,7 @@ namespace Jwsem.qh360api.Api
                 {
                     id = k.Id, groupId = k.GroupId, word = k.Word, price = k.Price, matchType = k.MatchType,
                     status = k.Status == "pause" ? "PAUSED" : k.OnlineStatus, mobileStatus = k.Status == "pause" ? "PAUSED" : k.OnlineStatus,
-                    destinationUrl = k.DestinationUrl, mobileDestinationUrl = k.MobileDestinationUrl
+                    destinationUrl = k.DestinationUrl, mobileDestinationUrl = k.MobileDestinationUrl, optStatus = k.Status
                 });
             }
             if (result.body.keywordList.Count > 0) result.status = ResultStatus.SUCCESS;

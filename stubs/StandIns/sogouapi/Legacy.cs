@@ -249,7 +249,7 @@ namespace Jwsem.sogouapi.Api
                 performanceData = request.performanceData == null ? null : request.performanceData.ToList(),
                 startDate = request.startDate,
                 endDate = request.endDate,
-                reportType = request.reportType,
+                reportType = (M.EGenReportType)request.reportType,
                 unitOfTime = request.unitOfTime == 4 ? EUnitOfTime.Day : EUnitOfTime.Hour
             });
             return new ApiResult<getReportDownloadFile> { header = r.header, body = r.body == null ? null : new getReportDownloadFile { FileInfo = r.body.reportId } };

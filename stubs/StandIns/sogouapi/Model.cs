@@ -188,15 +188,43 @@ namespace Jwsem.sogouapi.Model
         public List<string> performanceData { get; set; }
         public DateTime startDate { get; set; }
         public DateTime endDate { get; set; }
-        public int reportType { get; set; }
+        public EGenReportType reportType { get; set; }
         public int? device { get; set; }
         public EUnitOfTime unitOfTime { get; set; }
         public List<long> idList { get; set; }
+        /// <summary>Only the ids, no names, in the report rows.</summary>
+        public bool idOnly { get; set; }
+        public ELevelOfDetails levelOfDetails { get; set; }
+        public ESogouPlatform platform { get; set; }
+        public EGenStatRange statRange { get; set; }
     }
+
+    /// <summary>What a report's rows are.</summary>
+    public enum EGenReportType { account = 1, plan = 2, group = 3, idea = 4, keyword = 5 }
+
+    /// <summary>The level the figures are summed at.</summary>
+    public enum ELevelOfDetails { account = 1, plan = 2, group = 3, idea = 4, keyword = 5 }
+
+    /// <summary>Which devices' traffic a report counts.</summary>
+    public enum ESogouPlatform { all = 0, pc = 1, mobile = 2 }
+
+    /// <summary>Which objects a report is limited to.</summary>
+    public enum EGenStatRange { account = 1, plan = 2, group = 3, idea = 4, keyword = 5 }
 
     public class reportGetReportIdRsp { public string reportId { get; set; } }
     public class reportGetReportStateReq { public string reportId { get; set; } }
     public class reportGetReportStateRsp { public EGeneratedStaus isGenerated { get; set; } }
     public class reportGetReportPathReq { public string reportId { get; set; } }
     public class reportGetReportPathRsp { public string reportPath { get; set; } }
+
+    // page preview (the search-result page a keyword gets in a region)
+    public class AdQueryRequestDto
+    {
+        public string adKey { get; set; }
+        public string province { get; set; }
+        public string city { get; set; }
+    }
+    public class pagePreviewGetPagePreviewReq { public AdQueryRequestDto adQueryRequestDto { get; set; } }
+    public class pagePreviewGetMobilePagePreviewReq { public AdQueryRequestDto adQueryRequestDto { get; set; } }
+    public class pagePreviewGetPagePreviewRsp { public string pagePreviewContent { get; set; } }
 }

@@ -9,15 +9,22 @@ namespace Jwsem.sogouapi
     /// <summary>
     /// A region as the bidding (search preview) side sees it.
     /// </summary>
-    public class RegionBiddingItemSogou
+    public class RegionBiddingItemSogou : RegionBiddingItem
     {
         public int Code { get; set; }
         public string Text { get; set; }
         public int ParentCode { get; set; }
         public string ParentName { get; set; }
+        public bool IsChecked { get; set; }
+    }
+
+    /// <summary>
+    /// The codes a search-page preview of a region is asked with.
+    /// </summary>
+    public class RegionBiddingItem
+    {
         public string CityCode { get; set; }
         public string WebCode { get; set; }
-        public bool IsChecked { get; set; }
     }
 }
 

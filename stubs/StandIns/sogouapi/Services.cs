@@ -79,6 +79,25 @@ namespace Jwsem.sogouapi.Api
         }
     }
 
+    /// <summary>
+    /// The search-result page a keyword gets: every account's live ads on that keyword, the highest
+    /// price first (each with its group's first live creative).
+    /// </summary>
+    public class PagePreviewService : ServiceBase
+    {
+        public PagePreviewService(ApiHeader header) : base(header) { }
+
+        public ApiResult<pagePreviewGetPagePreviewRsp> getPagePreview(pagePreviewGetPagePreviewReq req)
+        {
+            return Call<pagePreviewGetPagePreviewRsp>((acc, r) => new pagePreviewGetPagePreviewRsp { pagePreviewContent = SogouPlatform.PreviewPage(req?.adQueryRequestDto?.adKey, false) });
+        }
+
+        public ApiResult<pagePreviewGetPagePreviewRsp> getMobilePagePreview(pagePreviewGetMobilePagePreviewReq req)
+        {
+            return Call<pagePreviewGetPagePreviewRsp>((acc, r) => new pagePreviewGetPagePreviewRsp { pagePreviewContent = SogouPlatform.PreviewPage(req?.adQueryRequestDto?.adKey, true) });
+        }
+    }
+
     public class CpcPlanService : ServiceBase
     {
         public CpcPlanService(ApiHeader header) : base(header) { }

@@ -111,6 +111,42 @@ namespace Jwsem.sogouapi
             return acc;
         }
 
+        /// <summary>
+        /// The preview page of a keyword (called under the platform lock): a header, then one block per
+        /// live ad on the keyword across all accounts, the highest price first; "mobile" uses the
+        /// mobile price where one is set. The page is padded past 1 KB like a real one.
+        /// </summary>
+        internal static string PreviewPage(string keyword, bool mobile)
+        {
+            var ads = new List<Tuple<double, cpcType, cpcIdeaType>>();
+            foreach (SogouPlatformAccount acc in accounts.Values)
+            {
+                foreach (cpcType k in acc.Keywords)
+                {
+                    if (k.pause == true || !string.Equals(k.cpc, keyword, StringComparison.Ordinal)) continue;
+                    cpcIdeaType idea = acc.Ideas.FirstOrDefault(i => i.cpcGrpId == k.cpcGrpId && i.pause != true);
+                    if (idea == null) continue;
+                    cpcGrpType grp = acc.Groups.FirstOrDefault(g => g.cpcGrpId == k.cpcGrpId);
+                    double price = k.price ?? grp?.maxPrice ?? 0;
+                    if (mobile && grp?.mobilePrice != null) price = grp.mobilePrice.Value;
+                    ads.Add(Tuple.Create(price, k, idea));
+                }
+            }
+            StringBuilder page = new StringBuilder();
+            page.Append("<html><head><title>").Append(WebUtility.HtmlEncode(keyword ?? string.Empty)).Append(" - 搜狗搜索</title></head><body>");
+            page.Append("<div class=\"results_side results_side_left\">");
+            foreach (var ad in ads.OrderByDescending(a => a.Item1))
+            {
+                page.Append("<div class=\"biz_rb\"><i class=\"new-pd icon-tag\">广告</i><h3>").Append(WebUtility.HtmlEncode(ad.Item3.showUrl ?? string.Empty))
+                    .Append("</h3><p>").Append(WebUtility.HtmlEncode(ad.Item3.title ?? string.Empty)).Append("</p><cite>")
+                    .Append(WebUtility.HtmlEncode(ad.Item3.showUrl ?? string.Empty)).Append("</cite></div>");
+            }
+            page.Append("</div>");
+            while (page.Length <= 1100) page.Append("<!-- search page -->");
+            page.Append("</body></html>");
+            return page.ToString();
+        }
+
         internal static object Lock { get { return sync; } }
 
         #region files

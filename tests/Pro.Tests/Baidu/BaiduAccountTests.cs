@@ -98,5 +98,60 @@ namespace Pro.Tests.Baidu
             Assert.Equal("[]", rows[1].ExcludeIps);
             Assert.Equal(BaiduEnum.ColumnState.NoSet, rows[1].ExcludeIpsTag);
         }
+    
+
+        [Fact]
+        public void APlanRatioUpdateWritesOnlyTheFlaggedFieldsOfTheSelectedPlan()
+        {
+            BaiduTables.PlanTable(key).Insert(new[]
+            {
+                new MPlan { Planuuid = "p1", CampaignId = 11, PlanName = "鲜花", BidPreferBackup = 2, PriceRatio = 1.5, PCPriceRatio = 1.2, PriceRatioTag = BaiduEnum.ColumnState.SUCCESS },
+                new MPlan { Planuuid = "p2", CampaignId = 12, PlanName = "绿植", PriceRatio = 1.1, PCPriceRatio = 1.0 }
+            });
+
+            int changed = BPlan.Update(key, new MPlan { PCPriceRatio = 2.0, PCPriceRatioBackup = 2.0, PCPriceRatioTag = BaiduEnum.ColumnState.NoSet, IsPCPriceRatio = true, IsPCPriceRatioBackup = true, IsPCPriceRatioTag = true },
+                new List<SqlWhere> { new SqlWhere { ColumnName = EPlan.CampaignId.ToString(), Search = SearchSign.Equal, Value = 11L } });
+
+            Assert.Equal(1, changed);
+            var plan = Assert.Single(BPlan.GetPlanRatioById(key, new[] { "11" }));
+            Assert.Equal(2, plan.BidPreferBackup);
+            Assert.Equal(2.0, plan.PCPriceRatio);
+            Assert.Equal(2.0, plan.PCPriceRatioBackup);
+            Assert.Equal(1.5, plan.PriceRatio);
+            Assert.Equal(BaiduEnum.ColumnState.SUCCESS, plan.PriceRatioTag);
+            Assert.Equal(1.0, Assert.Single(BPlan.GetPlanRatioById(key, new[] { "12" })).PCPriceRatio);
+            Assert.Equal(2, BAccount.GetAccountData(key).PlanCount);
+        }
+
+        [Fact]
+        public void TheAccountListCarriesTheRegisteredDomain()
+        {
+            StoreAccount(7001, "shop");
+            BaiduTables.AccountTable(key).UpdateColumn("RegDomain", "shop.example", null);
+            BaiduTables.AccountTable(key).UpdateColumn(EAccount.CAPTION_BD_ACCOUNT.ToString(), "7001", null);
+
+            var list = BAccount.GetList(key, new List<SqlWhere> { new SqlWhere { ColumnName = EAccount.CAPTION_BD_ACCOUNT.ToString(), Search = SearchSign.Equal, Value = "7001" } });
+
+            var account = Assert.Single(list);
+            Assert.Equal("shop.example", account.RegDomain);
+            Assert.Equal("[\"shop.example\"]", account.domains);
+            Assert.Empty(BAccount.GetList(key, new List<SqlWhere> { new SqlWhere { ColumnName = EAccount.CAPTION_BD_ACCOUNT.ToString(), Search = SearchSign.Equal, Value = "7002" } }));
+        }
+
+        [Fact]
+        public void TheIdeasOfAGroupAreReadWithTheirLinks()
+        {
+            BaiduTables.IdeaTable(key).Insert(new[]
+            {
+                new VIdea { Ideauuid = "i1", GroupID = 21, VisitUrl = "http://www.shop.example/a", ShowUrl = "www.shop.example" },
+                new VIdea { Ideauuid = "i2", GroupID = 21, VisitUrl = "http://m.shop.example/b", ShowUrl = "m.shop.example" },
+                new VIdea { Ideauuid = "i3", GroupID = 22, VisitUrl = "http://other.example/", ShowUrl = "other.example" }
+            });
+
+            var ideas = BIdea.GetList(key, new List<SqlWhere> { new SqlWhere { ColumnName = EIdea.GroupID.ToString(), Search = SearchSign.Equal, Value = 21L } });
+
+            Assert.Equal(new[] { "http://www.shop.example/a", "http://m.shop.example/b" }, ideas.ConvertAll(i => i.VisitUrl));
+            Assert.Equal(3, BAccount.GetAccountData(key).IdeaCount);
+        }
     }
 }

@@ -9,6 +9,7 @@ namespace Pro.Tests.Baidu
     /// Domain info of the check page (003): the account's domains split from their stored list, and each
     /// domain's ICP number read from the lookup site's page (a page made here, served by the local web stand-in).
     /// </summary>
+    [Collection("WebProxy")]
     public class DomainInfoTests
     {
         private const string Lookup = "http://www.icpchaxun.com/frame/icp.aspx";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data.SQLite;
 using Pro.BidSqlite;
 using Pro.DalSqlite.Common;
@@ -7,6 +8,8 @@ using Pro.DalSqlite.Shenma;
 using Pro.Model;
 using Pro.Model.Shenma;
 using Xunit;
+using SqlWhere = Pro.Model.SqlWhere;
+using SearchSign = Pro.Model.SearchSign;
 
 namespace Pro.Tests.Data
 {
@@ -63,6 +66,34 @@ namespace Pro.Tests.Data
             Assert.Equal("summer", plan.PlanName);
             Assert.Equal(80.0, plan.Budget);
 
+            Assert.True(Exec("DELETE FROM Shenma_Plan WHERE Planuuid = @p0", "p-1"));
+            Assert.Empty(ReadAll());
+        }
+
+        [Fact]
+        public void APlanAndItsKeywordsAreWrittenReadUpdatedAndDeleted()
+        {
+            DShenmaTable<VPlan> plans = new DShenmaTable<VPlan>(key, "Shenma_Plan", "Planuuid", null);
+            DShenmaTable<VKeyWord> keywords = new DShenmaTable<VKeyWord>(key, "Shenma_KeyWord", "KeyWorduuid", null);
+            Assert.Equal(1, plans.Insert(new[] { new VPlan { Planuuid = "p-1", PlanId = 101, PlanName = "spring", Budget = 50 } }));
+            Assert.Equal(2, keywords.Insert(new[]
+            {
+                new VKeyWord { KeyWorduuid = "k-1", KeyWordID = 1, Planuuid = "p-1", PlanID = 101, KeyWord = "flowers", Price = 1.5 },
+                new VKeyWord { KeyWorduuid = "k-2", KeyWordID = 2, Planuuid = "p-1", PlanID = 101, KeyWord = "roses", Price = 2.0 }
+            }));
+
+            Assert.Equal("spring", Assert.Single(ReadAll()).PlanName);
+            List<SqlWhere> ofPlan = new List<SqlWhere> { new SqlWhere { ColumnName = "Planuuid", Search = SearchSign.Equal, Value = "p-1" } };
+            List<VKeyWord> read = keywords.GetList(ofPlan, null);
+            Assert.Equal(new[] { "flowers", "roses" }, read.Select(k => k.KeyWord).OrderBy(k => k));
+
+            VKeyWord flowers = read.Single(k => k.KeyWorduuid == "k-1");
+            flowers.Price = 3.25;
+            Assert.Equal(1, keywords.Update(new[] { flowers }, "Price"));
+            Assert.Equal(3.25, Assert.Single(keywords.GetByKeys(new[] { "k-1" })).Price);
+
+            Assert.Equal(2, keywords.Delete(ofPlan));
+            Assert.Empty(keywords.GetList(ofPlan, null));
             Assert.True(Exec("DELETE FROM Shenma_Plan WHERE Planuuid = @p0", "p-1"));
             Assert.Empty(ReadAll());
         }

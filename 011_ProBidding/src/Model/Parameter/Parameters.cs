@@ -98,6 +98,16 @@ namespace Pro.Bidding.Model.Parameter
 
     public class ParaWebAdPostion : ParaBase
     {
+        public ParaWebAdPostion()
+        {
+        }
+
+        public ParaWebAdPostion(long accountId, long groupId)
+        {
+            AccountId = accountId;
+            GroupId = groupId;
+        }
+
         public long PlanId { get; set; }
         public long GroupId { get; set; }
         public long KeywordId { get; set; }

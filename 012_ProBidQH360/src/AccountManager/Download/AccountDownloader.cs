@@ -105,8 +105,8 @@ namespace Pro.BidQH360.AccountManager.Download
                         }
                         groups.Add(new MGroup
                         {
-                            GroupID = group.id, PlanID = campaign.id, GroupName = group.name, Price = group.price, Pause = ToPause(group.status),
-                            OnlineStatus = ToOnline(group.status), KeywordCount = groupKeywords.Count, IdeaCount = ideaInfo.body.ideaList.Count,
+                            GroupID = group.id, PlanID = campaign.id, GroupName = group.name, Price = group.price, Pause = (int)ToPause(group.status),
+                            OnlineStatus = (int)ToOnline(group.status), KeywordCount = groupKeywords.Count, IdeaCount = ideaInfo.body.ideaList.Count,
                             CreateTime = now, UpdateTime = now
                         });
                         planKeywords += groupKeywords.Count;
@@ -114,8 +114,8 @@ namespace Pro.BidQH360.AccountManager.Download
                     }
                     plans.Add(new MPlan
                     {
-                        PlanId = campaign.id, AccountID = accountId, PlanName = campaign.name, Budget = campaign.budget, Pause = ToPause(campaign.status),
-                        OnlineStatus = ToOnline(campaign.status), Regions = campaign.region ?? string.Empty, Groupcount = campaignGroups.Count,
+                        PlanId = campaign.id, AccountID = accountId, PlanName = campaign.name, Budget = campaign.budget, Pause = (int)ToPause(campaign.status),
+                        OnlineStatus = (int)ToOnline(campaign.status), Regions = campaign.region ?? string.Empty, Groupcount = campaignGroups.Count,
                         Keywordcount = planKeywords, Ideacount = planIdeas, CreateTime = now, UpdateTime = now
                     });
                     done++;

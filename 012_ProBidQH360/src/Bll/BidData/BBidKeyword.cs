@@ -27,6 +27,36 @@ namespace Pro.BidQH360.Bll.BidData
         /// </summary>
         public static ConcurrentDictionary<long, int> SelectIndexDic = new ConcurrentDictionary<long, int>();
 
+        /// <summary>
+        /// Set by the keyword grid: reloads the rows it shows.
+        /// </summary>
+        public static Action GridUpdateData = null;
+
+        /// <summary>
+        /// Sets the mobile price ratio of the plans' keywords (the plans the platform changed).
+        /// </summary>
+        public static bool UpdatePlanPriceRatio(DBKey key, List<long> planIds, double priceRatio, Pro.BidQH360.Enum.QH360Enum.PriceRatioType ratioType)
+        {
+            if (planIds == null || planIds.Count == 0) return true;
+            return Update(key, new MBidKeyword { PriceRatio = priceRatio, PriceRatioType = ratioType },
+                new List<SqlWhere> { new SqlWhere { ColumnName = EBidKeyword.PlanID.ToString(), Search = SearchSign.In, Value = planIds.ToArray() } });
+        }
+
+        /// <summary>
+        /// Tells the keyword grid that the keyword table changed.
+        /// </summary>
+        public static void BindingDataUpdate(DBKey key)
+        {
+            try
+            {
+                GridUpdateData?.Invoke();
+            }
+            catch (Exception ex)
+            {
+                BidQH360Log.Bll.Print.Error(ex);
+            }
+        }
+
         public static BidKeywordDataGridDicData ConvertToDicData(DataGridIndexDataBase<long> dataGridIndex)
         {
             BidKeywordDataGridDicData dic = new BidKeywordDataGridDicData();

@@ -12,8 +12,8 @@ namespace Pro.BidQH360.Model.BidData
         protected Int64 _planid;
         protected String _groupname;
         protected Double _price;
-        protected Pro.BidQH360.Enum.QH360Enum.PauseStatus _pause;
-        protected Pro.BidQH360.Enum.QH360Enum.OnlineStatus _onlinestatus;
+        protected Int32 _pause;
+        protected Int32 _onlinestatus;
         protected Int64 _ideacount;
         protected Int64 _keywordcount;
         protected Pro.BidQH360.Enum.QH360Enum.PriceRatioType _priceratiotype;
@@ -59,13 +59,13 @@ namespace Pro.BidQH360.Model.BidData
             set { _isprice = true; if (value != _price) { _price = value; NotifyPropertyChanged("Price"); } }
         }
 
-        public virtual Pro.BidQH360.Enum.QH360Enum.PauseStatus Pause
+        public virtual Int32 Pause
         {
             get { return _pause; }
             set { _ispause = true; if (value != _pause) { _pause = value; NotifyPropertyChanged("Pause"); } }
         }
 
-        public virtual Pro.BidQH360.Enum.QH360Enum.OnlineStatus OnlineStatus
+        public virtual Int32 OnlineStatus
         {
             get { return _onlinestatus; }
             set { _isonlinestatus = true; if (value != _onlinestatus) { _onlinestatus = value; NotifyPropertyChanged("OnlineStatus"); } }
@@ -131,8 +131,8 @@ namespace Pro.BidQH360.Model.BidData
         public void SetPlanID(Int64 planID_) { _planid = planID_; }
         public void SetGroupName(String groupName_) { _groupname = groupName_; }
         public void SetPrice(Double price_) { _price = price_; }
-        public void SetPause(Pro.BidQH360.Enum.QH360Enum.PauseStatus pause_) { _pause = pause_; }
-        public void SetOnlineStatus(Pro.BidQH360.Enum.QH360Enum.OnlineStatus onlineStatus_) { _onlinestatus = onlineStatus_; }
+        public void SetPause(Int32 pause_) { _pause = pause_; }
+        public void SetOnlineStatus(Int32 onlineStatus_) { _onlinestatus = onlineStatus_; }
         public void SetIdeaCount(Int64 ideaCount_) { _ideacount = ideaCount_; }
         public void SetKeywordCount(Int64 keywordCount_) { _keywordcount = keywordCount_; }
         public void SetPriceRatioType(Pro.BidQH360.Enum.QH360Enum.PriceRatioType priceRatioType_) { _priceratiotype = priceRatioType_; }

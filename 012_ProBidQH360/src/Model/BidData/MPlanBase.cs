@@ -12,8 +12,8 @@ namespace Pro.BidQH360.Model.BidData
         protected Int64 _accountid;
         protected String _planname;
         protected Double _budget;
-        protected Pro.BidQH360.Enum.QH360Enum.PauseStatus _pause;
-        protected Pro.BidQH360.Enum.QH360Enum.OnlineStatus _onlinestatus;
+        protected Int32 _pause;
+        protected Int32 _onlinestatus;
         protected Int32 _isaccountregions;
         protected String _regions;
         protected Int32 _defaultregion;
@@ -67,13 +67,13 @@ namespace Pro.BidQH360.Model.BidData
             set { _isbudget = true; if (value != _budget) { _budget = value; NotifyPropertyChanged("Budget"); } }
         }
 
-        public virtual Pro.BidQH360.Enum.QH360Enum.PauseStatus Pause
+        public virtual Int32 Pause
         {
             get { return _pause; }
             set { _ispause = true; if (value != _pause) { _pause = value; NotifyPropertyChanged("Pause"); } }
         }
 
-        public virtual Pro.BidQH360.Enum.QH360Enum.OnlineStatus OnlineStatus
+        public virtual Int32 OnlineStatus
         {
             get { return _onlinestatus; }
             set { _isonlinestatus = true; if (value != _onlinestatus) { _onlinestatus = value; NotifyPropertyChanged("OnlineStatus"); } }
@@ -167,8 +167,8 @@ namespace Pro.BidQH360.Model.BidData
         public void SetAccountID(Int64 accountID_) { _accountid = accountID_; }
         public void SetPlanName(String planName_) { _planname = planName_; }
         public void SetBudget(Double budget_) { _budget = budget_; }
-        public void SetPause(Pro.BidQH360.Enum.QH360Enum.PauseStatus pause_) { _pause = pause_; }
-        public void SetOnlineStatus(Pro.BidQH360.Enum.QH360Enum.OnlineStatus onlineStatus_) { _onlinestatus = onlineStatus_; }
+        public void SetPause(Int32 pause_) { _pause = pause_; }
+        public void SetOnlineStatus(Int32 onlineStatus_) { _onlinestatus = onlineStatus_; }
         public void SetIsAccountRegions(Int32 isAccountRegions_) { _isaccountregions = isAccountRegions_; }
         public void SetRegions(String regions_) { _regions = regions_; }
         public void SetDefaultRegion(Int32 defaultRegion_) { _defaultregion = defaultRegion_; }

@@ -222,7 +222,8 @@ namespace Pro.Model.Enum
             Changed,
             Unchange = UnChanged,
             Initialization = UnChanged,
-            Normal = UnChanged
+            Normal = UnChanged,
+            Tm = Changed
         }
         /// <summary>
         /// 常用程度
@@ -1308,7 +1309,10 @@ namespace Pro.Model.Enum
             Sublink = SublinkReport,
             App = AppReport,
             Phone = PhoneReport,
-            All = 27
+            All = 27,
+            Account = AccountReport,
+            MaterialReport = 28,
+            Ad = 29
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace Pro.BidSogou.Platform
     /// <summary>
     /// 预览广告
     /// </summary>
-    public class HtmlParsingPC
+    public partial class HtmlParsingPC
     {
 
 

@@ -134,7 +134,7 @@ namespace Pro.BidSogouTask.BidManager
                     return AccountState.Error;
                 }
                 //错误处理 Success
-                if (proxyResult.Header.Status != Head.StatusState.Success)
+                if (proxyResult.Header.Status != ResutHeader.ResutStatus.Success)
                 {
                     // Every non-success header pauses the worker thread for one second before the
                     // failure is classified.

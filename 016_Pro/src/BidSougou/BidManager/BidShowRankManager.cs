@@ -23,7 +23,7 @@ namespace Pro.BidSogou.BidManager
     /// The frozen dictionaries hold each keyword that is queued or in progress, per device, so the
     /// same keyword is never queued twice for one device until its check ends.
     /// </summary>
-    public static class BidShowRankManager
+    public static partial class BidShowRankManager
     {
         //显示排名Task
         private static BlockingCollection<MKeywordShowRank> m_KeywordBidA = new BlockingCollection<MKeywordShowRank>();

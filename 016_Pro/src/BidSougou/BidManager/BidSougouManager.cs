@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Collections.Concurrent;
 using Pro.Bidding.BidPermission;
-using Pro.Bll.ProConfig.BidSougou.BidSystemSetConfig;
+using static Pro.Bll.ProConfig.BidSougou.BidSystemSetConfig;
 using Pro.BidSogou.BidInstance;
 using Pro.Bidding.BidHandler;
 using Pro.BidSogou.Model.BidTask;
@@ -58,7 +58,7 @@ namespace Pro.BidSogou.BidManager
             if (TimerExecBidTask == null) TimerExecBidTask = new Timer(TimerCallback_TimerExecBidTask, false, 1000, Timeout.Infinite);
             // A null permission keeps the previous object, so the timer still runs against the
             // default Permission until a real one is supplied.
-            if (bidpermissions == null) BidSogouTask.Print.Error("未设定账号权限");
+            if (bidpermissions == null) BidSogouLog.BidSogouTask.Print.Error("未设定账号权限");
             else mBidPermissions = bidpermissions;
         }
 
@@ -190,7 +190,7 @@ namespace Pro.BidSogou.BidManager
             }
             catch (Exception ex)
             {
-                BidSogouTask.Print.Error("TASK-:", ex);
+                BidSogouLog.BidSogouTask.Print.Error("TASK-:", ex);
             }
             finally
             {
@@ -401,7 +401,7 @@ namespace Pro.BidSogou.BidManager
             }
             catch (Exception ex)
             {
-                BidSogouTask.Print.Error("BidMemory:",ex);
+                BidSogouLog.BidSogouTask.Print.Error("BidMemory:",ex);
                 // Any failure turns memory off for this run instead of stopping the task.
                 return EBidMemory.CLOSE;
             }

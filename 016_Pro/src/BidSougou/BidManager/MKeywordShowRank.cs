@@ -13,7 +13,7 @@ namespace Pro.BidSogou.BidManager
         public long AccountId { get; set; }
         public long PlanId { get; set; }
         public long GroupId { get; set; }
-        public int Region { get; set; }
+        public string Region { get; set; }
         public BidEnum.EDeviceType Device { get; set; }
         public string VisitUrl { get; set; }
         public IBidInterface BidRank { get; set; }

@@ -9,6 +9,7 @@ using System.Threading;
 using Pro.Common;
 using Pro.BidSqlite;
 using Pro.Bidding.Enum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.BidSogou.Common.DataGrid;
 
 namespace Pro.BidSogou.Common

@@ -29,11 +29,12 @@ using Pro.Bidding;
 using MTask = Pro.BidSogou.Model.BidTask.MTask;
 using MBidRankMemory = Pro.BidSogou.Model.BidData.MBidRankMemory;
 using MBidKeyword = Pro.BidSogou.Model.BidData.MBidKeyword;
+using ProConfig = Pro.Bll.ProConfig;
 
 
 namespace Pro.BidSogou.Common
 {
-    public class OperatorDB
+    public partial class OperatorDB
     {
         static DBType KeywordDbType = DBType.UserData;  //关键词类型数据库
         static DBType TaskDbType = DBType.TaskDB;  //关键词任务数据库
@@ -134,7 +135,7 @@ namespace Pro.BidSogou.Common
                 keywordModel.PCPrice = Model.KeywordCurrentPCPrice.ToDoubleF2();
                 keywordModel.MobilePrice = Model.KeywordCurrentMbPrice.ToDoubleF2();
                 keywordModel.PriceRatio = Model.MobileRatio.ToDoubleF2();
-                keywordModel.PriceRatioType = Model.EPriceRatioType;
+                keywordModel.PriceRatioType = (Pro.BidSogou.Enum.SogouEnum.PriceRatioType)Model.EPriceRatioType;
                 //不保存task
                 BBidKeywordBase.AsynUpdate(key, keywordModel, null);
             }

@@ -21,7 +21,7 @@ namespace Pro.BidSogou.Common
     /// Log messages go through a blocking queue and are printed by one background thread, so
     /// bidding threads never wait on the UI handler.
     /// </summary>
-    public class OperatorLog
+    public partial class OperatorLog
     {
 
         static int QueueCount = 20;

@@ -140,7 +140,7 @@ namespace Pro.ProShenma.SynOnline.UploadClass
                 bool IsDequeue = false;
                 lock (this.lockerOfQueue)
                 {
-                    if (this.queueOfWork.Count() > 0)
+                    if (this.queueOfWork.Count > 0)
                     {
                         ute = this.queueOfWork.Dequeue();
                         IsDequeue = true;

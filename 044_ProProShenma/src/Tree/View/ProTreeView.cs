@@ -178,7 +178,7 @@ namespace Pro.ProShenma.Tree.View
             {
                 System.Collections.IList removed = e.OldValue == null ? new object[0] : new[] { e.OldValue };
                 System.Collections.IList added = e.NewValue == null ? new object[0] : new[] { e.NewValue };
-                handler(this, new SelectionChangedEventArgs(Selector.SelectionChangedEvent, removed, added));
+                handler(this, new SelectionChangedEventArgs(System.Windows.Controls.Primitives.Selector.SelectionChangedEvent, removed, added));
             }
         }
 

@@ -6,6 +6,7 @@ using Pro.Common;
 using Pro.Common.HttpRequest;
 using Pro.Bidding;
 using Pro.Bidding.SQLite;
+using Pro.Launcher;
 using BidShenmaLog = Pro.BidShenma.Common.BidShenmaLog;
 
 namespace Pro.Bidding.Common

@@ -18,7 +18,7 @@ namespace Pro.BidSogou.BidManager.Model
     /// One queued ranking lookup for a device, region and keyword; identity is the generated
     /// ItemId, so two lookups with equal fields are still distinct items.
     /// </summary>
-    public class MQueue
+    public partial class MQueue
     {
         public MQueue(Pro.Bidding.Enum.BidEnum.EDeviceType device,int region,string keyword,long _accountID)
         {

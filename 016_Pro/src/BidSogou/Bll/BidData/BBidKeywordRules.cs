@@ -21,6 +21,7 @@ using Pro.BidSogou.Common.DataGrid;
 using Pro.Bidding.Model.Common;
 using Pro.BidSqlite.DBLog;
 using System.Data.SQLite;
+using BidKeywordDataGridDicData = Pro.BidSogou.Common.DataGridDicData;
 
 namespace Pro.BidSogou.Bll.BidData
 {

@@ -68,6 +68,51 @@ namespace Pro.BidSogou.Bll.BidData
             }
         }
 
+        public static bool Update(DBKey dbKey, MBidRankMemory model, List<SqlWhere> wheres = null)
+        {
+            try
+            {
+                if (model == null) throw new ArgumentNullException("model");
+                DbConnection conn = ManagerConnection.GetSQLiteConnection(dbKey);
+                return mDBidRankMemory.SynchroExec(conn, mDBidRankMemory.GetUpdateCommand(conn, model, wheres), null, null);
+            }
+            catch (Exception e)
+            {
+                DBSqliteLog.BLL.Print.Error("修改BidRankMemory失败！", e);
+            }
+            return false;
+        }
+
+        public static bool Update(DBKey dbKey, List<MBidRankMemory> models, DBNonQueryCallBack callback = null, MDBTaskCancle cancle = null)
+        {
+            try
+            {
+                if (models == null || models.Count <= 0)
+                {
+                    if (callback != null) callback(new DBNonQueryEvent() { State = EQueryState.Finish, AllCount = 0 });
+                    return true;
+                }
+                List<ICommand> commands = new List<ICommand>();
+                DbConnection conn = ManagerConnection.GetSQLiteConnection(dbKey);
+                foreach (MBidRankMemory model in models)
+                {
+                    if (cancle != null && cancle.IsCancle)
+                    {
+                        if (callback != null) callback(new DBNonQueryEvent() { State = EQueryState.Cancle, AllCount = models.Count });
+                        return false;
+                    }
+                    commands.Add(mDBidRankMemory.GetUpdateCommand(conn, model, null));
+                }
+                return mDBidRankMemory.SynchroExec(conn, commands, callback, cancle);
+            }
+            catch (Exception e)
+            {
+                if (callback != null) callback(new DBNonQueryEvent() { State = EQueryState.Exception, AllCount = 0 });
+                DBSqliteLog.BLL.Print.Error("修改BidRankMemory失败！", e);
+            }
+            return false;
+        }
+
         public static void AsynDelete(DBKey dbKey, List<SqlWhere> wheres, DBNonQueryCallBack callback = null)
         {
             try

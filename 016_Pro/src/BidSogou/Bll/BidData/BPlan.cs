@@ -70,7 +70,7 @@ namespace Pro.BidSogou.Bll.BidData
             if (keywordIds == null) return new List<string>();
             object[] ids = keywordIds.Distinct().Select(k => (object)k).ToArray();
             if (ids.Length == 0) return new List<string>();
-            List<MBidKeyword> keywords = BBidKeyword.GetList(dbKey, new List<SqlWhere>
+            List<MBidKeyword> keywords = BBidKeywordBase.GetList(dbKey, new List<SqlWhere>
             {
                 new SqlWhere { ColumnName = EBidKeyword.KeywordID.ToString(), Search = SearchSign.Contain, Value = ids }
             }, null, null, null, EBidKeyword.KeywordID, EBidKeyword.PlanID) ?? new List<MBidKeyword>();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Pro.BidSogou.Model.BidReport;
 using Pro.BidSogou.Model.BidReport.ColumnName;
 using Pro.BidSqlite;
+using Jwsem.sogouapi;
 using Jwsem.sogouapi.Model;
 using Pro.BidSogou.Common;
 using Jwsem.sogouapi.MyEnum;

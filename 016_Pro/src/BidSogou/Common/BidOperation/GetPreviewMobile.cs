@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Jwsem.sogouapi.Api;
-using Jwsem.sogouapi.Common;
+using Pro.API.Sogou;
+using Pro.API.Sogou.Common;
+using Pro.API.Sogou.Services;
+using Pro.ProBiddingAd.Sogou;
 using Pro.BidSogou.BidManager.Enum;
 using Pro.BidSogou.BidManager.Model;
 using Pro.Common;

@@ -57,6 +57,96 @@ namespace Pro.BidSogou.Dal.BidData
         }
 
         /// <summary>
+        /// 获取一个 Update 的Command：只写 Is 标记为已赋值的列；wheres 为空时按 KeywordId 更新本行。
+        /// 没有要写的列时返回一条不改动任何行的 select。
+        /// </summary>
+        public virtual ICommand GetUpdateCommand(DbConnection connection, MBidRankMemory model, List<SqlWhere> wheres)
+        {
+            SogouSchema.Ensure(connection);
+            MySqlString sqlText = new MySqlString(2048);
+            bool hasData = false;
+            List<SQLiteParameter> paramList = new List<SQLiteParameter>();
+            sqlText.Append("update [BidRankMemory] set ");
+            if (model.IsDevice)
+            {
+                hasData = true;
+                sqlText.Append(" [Device] =@Device ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "Device", Value = model.Device });
+            }
+            if (model.IsRegion)
+            {
+                hasData = true;
+                sqlText.Append(" [Region] =@Region ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "Region", Value = model.Region });
+            }
+            if (model.IsAccountId)
+            {
+                hasData = true;
+                sqlText.Append(" [AccountId] =@AccountId ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "AccountId", Value = model.AccountId });
+            }
+            if (model.IsKeyword)
+            {
+                hasData = true;
+                sqlText.Append(" [Keyword] =@Keyword ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "Keyword", Value = model.Keyword });
+            }
+            if (model.IsRuleFlag)
+            {
+                hasData = true;
+                sqlText.Append(" [RuleFlag] =@RuleFlag ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "RuleFlag", Value = model.RuleFlag });
+            }
+            if (model.IsPrice)
+            {
+                hasData = true;
+                sqlText.Append(" [Price] =@Price ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "Price", Value = model.Price });
+            }
+            if (model.IsPostion)
+            {
+                hasData = true;
+                sqlText.Append(" [Postion] =@Postion ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "Postion", Value = model.Postion });
+            }
+            if (model.IsRank)
+            {
+                hasData = true;
+                sqlText.Append(" [Rank] =@Rank ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "Rank", Value = model.Rank });
+            }
+            if (model.IsFinishTaskuuid)
+            {
+                hasData = true;
+                sqlText.Append(" [FinishTaskuuid] =@FinishTaskuuid ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "FinishTaskuuid", Value = model.FinishTaskuuid });
+            }
+            if (model.IsRankState)
+            {
+                hasData = true;
+                sqlText.Append(" [RankState] =@RankState ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "RankState", Value = model.RankState });
+            }
+            if (model.IsUpdateDate)
+            {
+                hasData = true;
+                sqlText.Append(" [UpdateDate] =@UpdateDate ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "UpdateDate", Value = model.UpdateDate });
+            }
+            if (!hasData)
+                return new ICommand() { Connection = connection, SqlText = "select '0'" };
+            sqlText.RemoveLast(" ,");
+            if (wheres == null)
+            {
+                sqlText.Append(" where [KeywordId] =@key_KeywordId");
+                paramList.Add(new SQLiteParameter() { ParameterName = "key_KeywordId", Value = model.KeywordId });
+            }
+            else
+                MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
+            return new ICommand() { Connection = connection, SqlText = sqlText.ToString(), Parameters = paramList.ToArray() };
+        }
+
+        /// <summary>
         /// 获取一个 Delete 的Command；wheres 为空时删除全部行。
         /// </summary>
         public virtual ICommand GetDeleteCommand(DbConnection connection, List<SqlWhere> wheres)

@@ -1,4 +1,6 @@
 using System.ComponentModel;
+using Pro.Bidding.Enum;
+using Pro.Bidding.Model;
 
 namespace Pro.BidSogou.Model.BidData
 {
@@ -9,6 +11,20 @@ namespace Pro.BidSogou.Model.BidData
     {
         public MBidRankMemory()
         {
+        }
+
+        /// <summary>
+        /// 记下的位置（区域、名次、价格）作为竞价引擎的位置，用来与此刻的位置比较。
+        /// </summary>
+        public MAdPostion CorrectMAdPostion()
+        {
+            return new MAdPostion
+            {
+                Postion = (BidEnum.EPostionType)Postion,
+                Ranking = Rank,
+                Price = (decimal)Price,
+                Keyword = Keyword
+            };
         }
     }
 }

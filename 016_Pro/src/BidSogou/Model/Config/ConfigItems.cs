@@ -21,18 +21,21 @@ namespace Pro.BidSogou.Model.Config
         public int StepInterval { get; set; }
 
         /// <summary>
-        /// 两次改价之间的最小差价。
+        /// 改价步长达到 10 以上时，两次改价之间等待的秒数。
         /// </summary>
-        public double PriceInterval { get; set; }
+        public int PriceInterval { get; set; }
 
         /// <summary>
         /// 降价时的最低出价。
         /// </summary>
         public decimal LowerPrice { get; set; }
 
-        public bool BidAlarm { get; set; }
+        /// <summary>
+        /// 预警方式：0 用这里的预警价（AlarmPrice），其他值由规则自己定。
+        /// </summary>
+        public int BidAlarm { get; set; }
 
-        public double AlarmPrice { get; set; }
+        public decimal AlarmPrice { get; set; }
 
         public Pro.BidSogou.DBFactory.Model.Config.AlarmSettings AlarmSetting { get; set; }
 
@@ -40,7 +43,7 @@ namespace Pro.BidSogou.Model.Config
         {
             LoopInterval = 10;
             StepInterval = 5;
-            PriceInterval = 0.01;
+            PriceInterval = 5;
             LowerPrice = 0.3m;
             AlarmSetting = new Pro.BidSogou.DBFactory.Model.Config.AlarmSettings();
         }
@@ -139,21 +142,6 @@ namespace Pro.BidSogou.Model.Config
         public int HighPercent { get; set; }
 
         public int LowPercent { get; set; }
-    }
-
-    /// <summary>
-    /// 不参与竞价的关键词（一项配置，词存在配置明细里）。
-    /// </summary>
-    public class MDisBidKeywords : MAccountConfigItem
-    {
-        public const string ConfigParentuuid = "BidSogouDisBidKeywords";
-
-        public MDisBidKeywords(long accountId) : base(accountId, ConfigParentuuid)
-        {
-            DisBidKeywords = new List<string>();
-        }
-
-        public List<string> DisBidKeywords { get; set; }
     }
 
     /// <summary>

@@ -5,7 +5,7 @@ namespace Pro.BidSogou.BidUI.BidShowRank
     /// <summary>  
     /// 自动抢位统计数据操作  
     /// </summary>  
-    public class BidShowRankStaticDisplay
+    public partial class BidShowRankStaticDisplay
     {
         /// <summary>
         /// 初始化自动竞价统计数据

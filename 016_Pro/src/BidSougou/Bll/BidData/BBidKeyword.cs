@@ -18,7 +18,7 @@ using Pro.Common;
 using MBidKeyword = Pro.BidSogou.Model.BidData.MBidKeyword;
 
 namespace Pro.BidSogou.Bll.BidData {
-    public class BBidKeyword : BBidKeywordBase {
+    public partial class BBidKeyword : BBidKeywordBase {
         /// <summary>
         /// One shared loader and one shared index back the single keyword grid. All of the grid
         /// state in this class is static.

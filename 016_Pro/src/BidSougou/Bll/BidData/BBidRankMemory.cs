@@ -15,7 +15,7 @@ namespace Pro.BidSogou.Bll.BidData
     /// <summary>
     /// 写入出价台账B表方法，可以被View层调用
     /// </summary> 
-    public class BBidRankMemory : BBidRankMemoryBase
+    public partial class BBidRankMemory : BBidRankMemoryBase
     {
         /// <summary>
         /// 得到对象。

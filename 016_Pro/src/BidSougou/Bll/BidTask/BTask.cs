@@ -28,7 +28,7 @@ namespace Pro.BidSogou.Bll.BidTask
     /// scheduler: starting a keyword inserts a task, and pausing, restarting or finishing it
     /// deletes the task. The keyword rule's status columns are changed alongside each of these.
     /// </summary>
-    public class BTask : BTaskBase
+    public partial class BTask : BTaskBase
     {
         #region  日志
         public static object BidTaskLog { get; private set; }
@@ -138,7 +138,7 @@ namespace Pro.BidSogou.Bll.BidTask
 
                 MBidRunTask bidRunTask = new MBidRunTask(mTask, mBidRunRule);
 
-                Pro.BidSogou.Model.Config.MCompanyUrl companyUrl = Pro.Bll.ProConfig.BidSougou.BidCompanyUrlConfig.GetBidMCompanyUrl(mTask.AccountId);
+                Pro.BidSogou.Model.Config.MCompanyUrl companyUrl = Pro.Bll.ProConfig.BidSougou.BidCompanyUrlConfig.GetCompanyUrl(mTask.AccountId);
                 if (companyUrl != null)
                 {
                     bidRunTask.CmpGroupUrls = companyUrl.CompanyUrls;

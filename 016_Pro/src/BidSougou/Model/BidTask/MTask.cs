@@ -6,7 +6,7 @@ namespace Pro.BidSogou.Model.BidTask
 	/// <summary>
 	/// 核价任务对象
 	/// </summary>
-	public class MTask : MTaskBase, INotifyPropertyChanged
+	public partial class MTask : MTaskBase, INotifyPropertyChanged
 	{
         /// <summary>
         /// 转换为历史记录表对象

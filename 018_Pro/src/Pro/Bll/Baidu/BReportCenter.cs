@@ -5,7 +5,6 @@ using Pro.Log;
 using Pro.Model;
 using Pro.Model.Enum;
 using Pro.Model.QH360;
-using Pro.Model.QH360.Model;
 using Pro.ProjectInterfaces;
 using QH = Pro.PromotePlatformQH360;
 using System;

@@ -13,6 +13,12 @@ namespace Pro.Bll.Bidding
     /// </summary>
     public class BBidding
     {
+        /// <summary>The uuids of all bidding rows of the database.</summary>
+        public List<string> GetListbiddinguuid(DBKey key)
+        {
+            return BiddingStore.Bidding(key).GetKeys(null, null);
+        }
+
         private static List<MBidding> WithRules(DBKey key, List<MBidding> list)
         {
             if (list.Count == 0) return list;
@@ -27,12 +33,12 @@ namespace Pro.Bll.Bidding
 
         public static MBidding GetMBidding(DBKey key, string biddinguuid)
         {
-            return WithRules(key, Bidding(key).GetByKeys(new[] { biddinguuid })).FirstOrDefault();
+            return WithRules(key, BiddingStore.Bidding(key).GetByKeys(new[] { biddinguuid })).FirstOrDefault();
         }
 
         public static List<MBidding> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, Pro.BidSqlite.SqlGroup group = null, Pro.BidSqlite.SqlLimit limit = null, params EBidding[] columns)
         {
-            return WithRules(key, Bidding(key).GetList(wheres, sorts, columns == null ? null : columns.Select(c => c.ToString()).ToArray()));
+            return WithRules(key, BiddingStore.Bidding(key).GetList(wheres, sorts, columns == null ? null : columns.Select(c => c.ToString()).ToArray()));
         }
 
         public static List<MBidding> GetList(DBKey key, IEnumerable<long> keywordIds)
@@ -49,7 +55,7 @@ namespace Pro.Bll.Bidding
         {
             List<long> ids = Ids(keywordIds);
             if (ids.Count == 0) return new List<MBidding>();
-            return WithRules(key, Bidding(key).GetList(new List<SqlWhere> { In(EBidding.KeywordId.ToString(), ids) }, null));
+            return WithRules(key, BiddingStore.Bidding(key).GetList(new List<SqlWhere> { In(EBidding.KeywordId.ToString(), ids) }, null));
         }
 
         /// <summary>
@@ -59,7 +65,7 @@ namespace Pro.Bll.Bidding
         {
             List<long> ids = Ids(keywordIds);
             if (ids.Count == 0) return new List<MBidding>();
-            return Bidding(key).GetList(new List<SqlWhere> { In(EBidding.KeywordId.ToString(), ids) }, null);
+            return BiddingStore.Bidding(key).GetList(new List<SqlWhere> { In(EBidding.KeywordId.ToString(), ids) }, null);
         }
 
         /// <summary>
@@ -105,7 +111,7 @@ namespace Pro.Bll.Bidding
         /// </summary>
         public static List<string> GetKeywordIds(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null)
         {
-            return Bidding(key).GetList(wheres, sorts, EBidding.KeywordId.ToString()).Select(b => b.KeywordId.ToString()).ToList();
+            return BiddingStore.Bidding(key).GetList(wheres, sorts, EBidding.KeywordId.ToString()).Select(b => b.KeywordId.ToString()).ToList();
         }
 
         /// <summary>
@@ -143,12 +149,12 @@ namespace Pro.Bll.Bidding
         public static int GetKeywordBiddingCount(DBKey key, System.Collections.IEnumerable keywordIds)
         {
             List<long> ids = Ids(keywordIds);
-            return Bidding(key).Count(keywordIds == null ? null : new List<SqlWhere> { In(EBidding.KeywordId.ToString(), ids) });
+            return BiddingStore.Bidding(key).Count(keywordIds == null ? null : new List<SqlWhere> { In(EBidding.KeywordId.ToString(), ids) });
         }
 
         public static int GetKeywordBiddingCountByWhere(DBKey key, List<SqlWhere> wheres)
         {
-            return Bidding(key).Count(wheres);
+            return BiddingStore.Bidding(key).Count(wheres);
         }
 
         /// <summary>
@@ -158,7 +164,7 @@ namespace Pro.Bll.Bidding
         {
             foreach (MBidding b in list.Where(b => string.IsNullOrEmpty(b.Biddinguuid))) b.Biddinguuid = MyTools.NewGuid();
             foreach (MBidding b in list.Where(b => b.CreateTime == default(DateTime))) b.CreateTime = DateTime.Now;
-            int n = Bidding(key).Insert(list);
+            int n = BiddingStore.Bidding(key).Insert(list);
             SaveRules(key, list);
             return n;
         }
@@ -166,7 +172,7 @@ namespace Pro.Bll.Bidding
         public static int Update(DBKey key, List<MBidding> list)
         {
             foreach (MBidding b in list) b.UpdateTime = DateTime.Now;
-            int n = Bidding(key).Update(list);
+            int n = BiddingStore.Bidding(key).Update(list);
             SaveRules(key, list);
             return n;
         }
@@ -182,14 +188,30 @@ namespace Pro.Bll.Bidding
         /// </summary>
         public static int UpdatePrice(DBKey key, List<MBidding> list)
         {
-            return Bidding(key).Update(list, EBidding.CurrentPrice.ToString(), EBidding.MobilePrice.ToString());
+            return BiddingStore.Bidding(key).Update(list, EBidding.CurrentPrice.ToString(), EBidding.MobilePrice.ToString());
+        }
+
+        /// <summary>
+        /// The bidding rows of one ad account (the desktop's account list drops them with the account).
+        /// </summary>
+        public static List<MBidding> GetBiddingsByAccountid(DBKey key, string accountId)
+        {
+            return BiddingStore.Bidding(key).GetList(new List<SqlWhere> { Is(EBidding.AccountId.ToString(), MyConvert.ToLong(accountId)) }, null);
+        }
+
+        /// <summary>
+        /// How many keywords of the ad account are under bidding.
+        /// </summary>
+        public static int GetBiddingCountByAccountid(DBKey key, string accountId)
+        {
+            return BiddingStore.Bidding(key).Count(new List<SqlWhere> { Is(EBidding.AccountId.ToString(), MyConvert.ToLong(accountId)) });
         }
 
         public static int Delete(DBKey key, List<MBidding> list)
         {
             List<string> uuids = list.Select(b => b.Biddinguuid).ToList();
             Rules(key).DeleteByKeys(uuids);
-            return Bidding(key).DeleteByKeys(uuids);
+            return BiddingStore.Bidding(key).DeleteByKeys(uuids);
         }
 
         /// <summary>
@@ -206,7 +228,7 @@ namespace Pro.Bll.Bidding
                 b.BiddingStatus = EBiddingStatus.Wait;
                 b.UpdateTime = DateTime.Now;
             }
-            int n = Bidding(key).Update(list, EBidding.Ways.ToString(), EBidding.BiddingPause.ToString(), EBidding.BiddingStatus.ToString(), "UpdateTime");
+            int n = BiddingStore.Bidding(key).Update(list, EBidding.Ways.ToString(), EBidding.BiddingPause.ToString(), EBidding.BiddingStatus.ToString(), "UpdateTime");
             foreach (MBidding b in list) BTask.AddTask(key, b, DateTime.Now);
             return n;
         }
@@ -221,13 +243,13 @@ namespace Pro.Bll.Bidding
         /// </summary>
         public static bool BiddingPause(DBKey key, string[] biddinguuids)
         {
-            List<MBidding> rows = Bidding(key).GetByKeys(biddinguuids);
+            List<MBidding> rows = BiddingStore.Bidding(key).GetByKeys(biddinguuids);
             foreach (MBidding b in rows)
             {
                 b.BiddingPause = EBiddingPause.Pause;
                 b.BiddingStatus = EBiddingStatus.Pause;
             }
-            Bidding(key).Update(rows, EBidding.BiddingPause.ToString(), EBidding.BiddingStatus.ToString());
+            BiddingStore.Bidding(key).Update(rows, EBidding.BiddingPause.ToString(), EBidding.BiddingStatus.ToString());
             Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", biddinguuids) });
             return true;
         }
@@ -238,14 +260,14 @@ namespace Pro.Bll.Bidding
         /// </summary>
         public static List<MBidding> BiddingIniPause(DBKey key, string[] biddinguuids)
         {
-            List<MBidding> rows = Bidding(key).GetByKeys(biddinguuids).Where(b => b.BiddingPause != EBiddingPause.Pause).ToList();
+            List<MBidding> rows = BiddingStore.Bidding(key).GetByKeys(biddinguuids).Where(b => b.BiddingPause != EBiddingPause.Pause).ToList();
             BiddingPause(key, rows.Select(b => b.Biddinguuid).ToArray());
             return rows;
         }
 
         public static EBiddingPause GetIsPause(DBKey key, string biddinguuid)
         {
-            MBidding b = Bidding(key).GetByKeys(new[] { biddinguuid }).FirstOrDefault();
+            MBidding b = BiddingStore.Bidding(key).GetByKeys(new[] { biddinguuid }).FirstOrDefault();
             return b == null ? EBiddingPause.Pause : b.BiddingPause;
         }
 

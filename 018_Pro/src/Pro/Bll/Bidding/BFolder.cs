@@ -13,9 +13,11 @@ namespace Pro.Bll.Bidding
     /// </summary>
     public class BFolder
     {
-        public static List<MFolder> GetTreeFolders(DBKey key)
+        public static FolderList GetTreeFolders(DBKey key)
         {
-            return Folder(key).GetList(null, new List<SqlSort> { new SqlSort { ColumnName = "Name", Order = Order.Asc } });
+            FolderList list = new FolderList();
+            list.AddRange(Folder(key).GetList(null, new List<SqlSort> { new SqlSort { ColumnName = "Name", Order = Order.Asc } }));
+            return list;
         }
 
         public List<MFolder> GetList(DBKey key)
@@ -48,6 +50,14 @@ namespace Pro.Bll.Bidding
             if (folder.CreateTime == default(DateTime)) folder.CreateTime = DateTime.Now;
             folder.UpdateTime = DateTime.Now;
             return Folder(key).Insert(new[] { folder });
+        }
+
+        /// <summary>Writes the folders (their name and settings).</summary>
+        public int Update(DBKey key, List<MFolder> folders, List<SqlWhere> wheres)
+        {
+            int n = 0;
+            foreach (MFolder f in folders ?? new List<MFolder>()) n += Update(key, f);
+            return n;
         }
 
         public int Update(DBKey key, MFolder folder)
@@ -127,6 +137,18 @@ namespace Pro.Bll.Bidding
         public static int GetKeywordBiddingCountOnFoldByWhere(DBKey key, List<SqlWhere> wheres)
         {
             return FolderRelation(key).Count(wheres);
+        }
+    }
+
+    /// <summary>
+    /// The bidding folders; the tree pages read them as folders (MFolder) or as tree nodes
+    /// (MBiddingFolder: id, name, no parent).
+    /// </summary>
+    public class FolderList : List<MFolder>
+    {
+        public static implicit operator List<MBiddingFolder>(FolderList folders)
+        {
+            return folders == null ? null : folders.Select(f => new MBiddingFolder { Id = f.Folderuuid, Name = f.Name, ParentId = "" }).ToList();
         }
     }
 }

@@ -14,6 +14,31 @@ namespace Pro.Bll.Bidding
     /// </summary>
     public class BTask
     {
+        /// <summary>
+        /// The totals of the log lines the conditions select: keywords, rounds, and per keyword
+        /// (in time order) how often its rank and price rose, fell or stayed.
+        /// </summary>
+        public static MBidAnalyticViewDisplayCount GetBidAnalyticViewDisplayCount(DBKey key, List<SqlWhere> wheres)
+        {
+            List<MTaskLogALL> logs = TaskLog(key).GetList(wheres, new List<SqlSort> { new SqlSort { ColumnName = "CreateTime", Order = Order.Asc } });
+            MBidAnalyticViewDisplayCount count = new MBidAnalyticViewDisplayCount { BidLogCount = logs.Count, BiddingCountTimes = logs.Count };
+            foreach (IGrouping<string, MTaskLogALL> keyword in logs.GroupBy(l => l.Keyword ?? ""))
+            {
+                count.BiddingCountWord++;
+                MTaskLogALL last = null;
+                foreach (MTaskLogALL log in keyword)
+                {
+                    if (last != null)
+                    {
+                        if (log.CurrentRank < last.CurrentRank) count.RankUpCount++; else if (log.CurrentRank > last.CurrentRank) count.RankLowCount++; else count.RankFixedCount++;
+                        if (log.CurrentPrice > last.CurrentPrice) count.PriceUpCount++; else if (log.CurrentPrice < last.CurrentPrice) count.PriceLowCount++; else count.PriceFixedCount++;
+                    }
+                    last = log;
+                }
+            }
+            return count;
+        }
+
         public const int Waiting = 0;
         public const int Running = 1;
         public const int Done = 2;
@@ -48,7 +73,7 @@ namespace Pro.Bll.Bidding
                         Task(key).DeleteByKeys(new[] { task.Taskuuid });
                         continue;
                     }
-                    task.Status = Running;
+                    task.Status = (ECompleteStatus)Running;
                     Task(key).Update(new[] { task }, "Status");
                     return new MRunTask { Task = task, Bidding = bidding, Rule = bidding.Rule };
                 }
@@ -90,7 +115,7 @@ namespace Pro.Bll.Bidding
         public static List<MTaskView> GetMTaskAllByTaskuuids(DBKey key, IEnumerable<string> taskuuids)
         {
             List<MTask> tasks = Task(key).GetByKeys(taskuuids ?? new string[0]);
-            Dictionary<string, MBidding> biddings = Bidding(key).GetByKeys(tasks.Select(t => t.Biddinguuid).Distinct()).ToDictionary(b => b.Biddinguuid);
+            Dictionary<string, MBidding> biddings = BiddingStore.Bidding(key).GetByKeys(tasks.Select(t => t.Biddinguuid).Distinct()).ToDictionary(b => b.Biddinguuid);
             return tasks.Select(t =>
             {
                 MBidding b;
@@ -176,6 +201,12 @@ namespace Pro.Bll.Bidding
             return TaskLog(key).GetList(words.Count == 0 ? null : new List<SqlWhere> { In("Keyword", words) }, new List<SqlSort> { new SqlSort { ColumnName = "CreateTime", Order = Order.Desc } });
         }
 
+        /// <summary>Every log line of the bidding database.</summary>
+        public static List<MTaskLogALL> GetList(DBKey key)
+        {
+            return TaskLog(key).GetList(null, null);
+        }
+
         public static void Add(DBKey key, MTaskLogALL log)
         {
             if (string.IsNullOrEmpty(log.TaskLoguuid)) log.TaskLoguuid = MyTools.NewGuid();
@@ -214,7 +245,7 @@ namespace Pro.Bll.Bidding
         public static int ICommand_BiddingUpdate(DBType network, MBidding bidding)
         {
             DBKey key = new DBKey { Type = network };
-            MBidding stored = Bidding(key).GetByKeys(new[] { bidding.Biddinguuid }).FirstOrDefault();
+            MBidding stored = BiddingStore.Bidding(key).GetByKeys(new[] { bidding.Biddinguuid }).FirstOrDefault();
             if (stored == null) return 0;
             foreach (System.Reflection.PropertyInfo p in typeof(MBidding).GetProperties())
             {
@@ -223,7 +254,7 @@ namespace Pro.Bll.Bidding
                 object empty = p.PropertyType.IsValueType ? Activator.CreateInstance(p.PropertyType) : null;
                 if (!Equals(value, empty)) p.SetValue(stored, value, null);
             }
-            return Bidding(key).Update(new[] { stored });
+            return BiddingStore.Bidding(key).Update(new[] { stored });
         }
 
         public static int ICommand_TaskInsert(DBType network, MTask task)
@@ -245,6 +276,37 @@ namespace Pro.Bll.Bidding
         public static int ICommand_TaskLogDelete(DBType network, MTask task)
         {
             return 0;
+        }
+
+        /// <summary>
+        /// Deletes the tasks the conditions select (the cleaner's "run more than a month ago":
+        /// ETask.RunDate is the task's begin time; the IsEnable condition (0 or 1) selects every task).
+        /// </summary>
+        public static int ICommand_TaskDelete(DBType network, List<SqlWhere> wheres)
+        {
+            List<SqlWhere> mapped = Mapped(wheres, new Dictionary<string, string> { { ETask.RunDate.ToString(), "BeginTime" } }, ETask.IsEnable.ToString());
+            return Task(new DBKey { Type = network }).Delete(mapped);
+        }
+
+        /// <summary>
+        /// Deletes the task logs the conditions select (ETaskLog.CreateDate is the log's CreateTime).
+        /// </summary>
+        public static int ICommand_TaskLogDelete(DBType network, List<SqlWhere> wheres)
+        {
+            List<SqlWhere> mapped = Mapped(wheres, new Dictionary<string, string> { { ETaskLog.CreateDate.ToString(), "CreateTime" } });
+            return TaskLog(new DBKey { Type = network }).Delete(mapped);
+        }
+
+        private static List<SqlWhere> Mapped(List<SqlWhere> wheres, Dictionary<string, string> names, params string[] dropped)
+        {
+            List<SqlWhere> mapped = new List<SqlWhere>();
+            foreach (SqlWhere w in wheres ?? new List<SqlWhere>())
+            {
+                if (w == null || dropped.Contains(w.ColumnName)) continue;
+                string name;
+                mapped.Add(new SqlWhere { ColumnName = names.TryGetValue(w.ColumnName ?? string.Empty, out name) ? name : w.ColumnName, Search = w.Search, Value = w.Value, Connection = ConnectionSign.And });
+            }
+            return mapped;
         }
 
         public static int ICommand_BidRankMemoryInsert(DBType network, MBidRankMemory memory)

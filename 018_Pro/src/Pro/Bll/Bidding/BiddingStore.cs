@@ -91,3 +91,37 @@ namespace Pro.Bll.Bidding
         }
     }
 }
+
+namespace Pro.Bll.Bidding
+{
+    /// <summary>
+    /// Parameters of this computer: the client id the bid rules are stamped with (a uuid made on
+    /// first use and kept in the user's application data).
+    /// </summary>
+    public static class LocalParaFactory
+    {
+        private static string clientId;
+
+        public static string GetClientID()
+        {
+            if (clientId != null) return clientId;
+            try
+            {
+                string folder = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "Pro");
+                string file = System.IO.Path.Combine(folder, "clientid");
+                if (System.IO.File.Exists(file)) clientId = System.IO.File.ReadAllText(file).Trim();
+                if (string.IsNullOrEmpty(clientId))
+                {
+                    clientId = System.Guid.NewGuid().ToString();
+                    System.IO.Directory.CreateDirectory(folder);
+                    System.IO.File.WriteAllText(file, clientId);
+                }
+            }
+            catch (System.Exception)
+            {
+                if (string.IsNullOrEmpty(clientId)) clientId = System.Guid.NewGuid().ToString();
+            }
+            return clientId;
+        }
+    }
+}

@@ -11,7 +11,7 @@ namespace Pro.Bll.ImportExport
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static DataTable ExportForTable(List<ColumnItem> ExportColumns, ExportModel accountModel,
-            DataType dataType, DBKey dbKey, bool isExportClipboard, AsyncCallback asyncCallback = null)
+            DataType dataType, DBKey dbKey, bool isExportClipboard = false, AsyncCallback asyncCallback = null)
         {
             DataTable myexportdt = new DataTable();
             myexportdt = CreateTableByList(ExportColumns);

@@ -7,6 +7,7 @@ using System.Text;
 using Pro.Common;
 using Pro.Model.Enum;
 using Pro.Model.Shenma;
+using Pro.Model.ShenmaReport;
 using Pro.ProjectInterfaces;
 
 #endregion

@@ -8,7 +8,9 @@ using Pro.Log;
 using Pro.Model;
 using Pro.Model.Enum;
 using Pro.Model.Shenma;
+using Pro.Model.ShenmaReport;
 
+using ICommand = Pro.BidSqlite.ICommand;
 namespace Pro.Bll.Shenma
 {
     /// <summary>

@@ -8,13 +8,11 @@ using Pro.DalInterface;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Enum;
-using Pro.Model.Info;
 using Pro.Bll.Shenma;
-using Pro.Model.Match;
-using Pro.Model.Sogou;
 using Pro.Model.Shenma;
-using Pro.Bll.ProjectClass.Download;
 using Pro.DalSqlite;
+using ICommand = Pro.BidSqlite.ICommand;
+using DataAccessLayer;
 namespace Pro.Bll.Shenma
 {
     public partial class BReportDay
@@ -128,7 +126,7 @@ namespace Pro.Bll.Shenma
                     // The date bounds are concatenated into the SQL text as given by the two
                     // helpers, and both ends are inclusive. {2}{3} sit side by side, so {3} must
                     // carry its own leading " AND ".
-                    sqlsb.Append("AND {2}{3} AND R.RDatetime>= " + BReportDay.getStartDatetimeToString(beginDate) + " And R.RDatetime<=" + BReportDay.getEndDatetimeToString(endDate) + " GROUP BY {4} ");
+                    sqlsb.Append("AND {2}{3} AND R.RDatetime>= " + MyTools.SqlStringGetValue(BReportDay.getStartDatetimeToString(beginDate)) + " And R.RDatetime<=" + MyTools.SqlStringGetValue(BReportDay.getEndDatetimeToString(endDate)) + " GROUP BY {4} ");
                     // Folder totals group on MaterialsID itself, so {3} is empty here. Every other
                     // query adds "AND R.MaterialsID != 0" so only rows tied to a material are
                     // counted.

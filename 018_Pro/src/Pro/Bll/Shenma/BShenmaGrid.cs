@@ -227,6 +227,14 @@ namespace Pro.Bll.Shenma
         }
 
         /// <summary>
+        /// The table of a view model with the columns of its model only.
+        /// </summary>
+        public static DShenmaTable<TView> TableOf<TView>(DBKey key) where TView : class, new()
+        {
+            return new DShenmaTable<TView>(AccountKey(key), new TableNames().GetTableName<TView>(), KeyOf(typeof(TView)), null);
+        }
+
+        /// <summary>
         /// The database of the account a key names. The screens name the one Shenma database of
         /// an account under several database types; all of them mean the account's Shenma
         /// database, which is found by the account id (Key) alone.
@@ -445,14 +453,42 @@ namespace Pro.Bll.Shenma
         /// <summary>
         /// The rows whose column holds the value.
         /// </summary>
-        protected static List<TView> GetBy(DBKey key, TColumn column, object value)
+        public static List<TView> GetBy(DBKey key, TColumn column, object value)
         {
             return Table(key).GetList(new List<SqlWhere> { new SqlWhere { ColumnName = column.ToString(), Search = SearchSign.Equal, Value = value } }, null);
         }
 
-        protected static List<TView> GetIn(DBKey key, TColumn column, System.Collections.IEnumerable values)
+        public static List<TView> GetIn(DBKey key, TColumn column, System.Collections.IEnumerable values)
         {
             return Table(key).GetList(new List<SqlWhere> { new SqlWhere { ColumnName = column.ToString(), Search = SearchSign.Contain, Value = values } }, null);
+        }
+
+        /// <summary>
+        /// Writes the columns that are set on the model (its Is* flag is true, or every stored
+        /// column for a model without flags) to the rows the conditions select.
+        /// </summary>
+        public static int UpdateSet(DBKey key, object model, List<SqlWhere> wheres)
+        {
+            if (model == null) return 0;
+            DShenmaTable<TView> table = Table(key);
+            System.Reflection.PropertyInfo[] props = model.GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            bool hasFlags = props.Any(p => p.Name.StartsWith("Is") && p.PropertyType == typeof(bool) && props.Any(q => q.Name == p.Name.Substring(2)));
+            int n = 0;
+            foreach (System.Reflection.PropertyInfo p in props)
+            {
+                if (!p.CanRead || p.GetIndexParameters().Length > 0) continue;
+                if (!table.Columns.Any(c => string.Equals(c, p.Name, StringComparison.OrdinalIgnoreCase))) continue;
+                if (string.Equals(p.Name, table.KeyColumn, StringComparison.OrdinalIgnoreCase)) continue;
+                if (hasFlags)
+                {
+                    System.Reflection.PropertyInfo flag = props.FirstOrDefault(q => q.Name == "Is" + p.Name && q.PropertyType == typeof(bool));
+                    if (flag == null || !(bool)flag.GetValue(model, null)) continue;
+                }
+                object value = p.GetValue(model, null);
+                if (value is Enum) value = Convert.ToInt64(value);
+                n = Math.Max(n, table.UpdateColumn(p.Name, value, wheres));
+            }
+            return n;
         }
 
         #endregion

@@ -8,7 +8,6 @@ using Pro.Model.Common;
 using Pro.Model.Enum;
 using Pro.Model.QH360;
 
-using Pro.DalSqlite.QH360;
 using Pro.DalSqlite.Common;
 using Pro.Model.Shenma;
 
@@ -230,7 +229,7 @@ namespace Pro.Bll.Shenma
                 result.MessageID = 5;
                 result.State = MyAsyncCallbackModel.StateType.UpdateOver;
                 result.Value = null;
-                UpdateAsyncCallbackEvnet(result);
+                UpdateAsyncCallbackEvnet(new MyAsyncResult(result));
             });
         }
         /// <summary>

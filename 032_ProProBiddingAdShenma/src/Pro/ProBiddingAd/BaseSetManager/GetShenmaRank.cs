@@ -7,6 +7,7 @@ using Pro.ProBiddingAd.Shenma;
 using Pro.ProBiddingAd.Shenma.Common;
 using Pro.Log;
 using Pro.Model.ProConfig;
+using Pro.PromotePlatformShenma;
 
 namespace Pro.ProBiddingAd.BaseSetManager
 {

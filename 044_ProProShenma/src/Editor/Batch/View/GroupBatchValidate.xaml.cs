@@ -21,6 +21,7 @@ using Pro.ProShenma.Editor.Batch.View;
 
 namespace Pro.ProShenma.Editor.Batch.View
 {
+    using Control = MelriRio;
     public partial class GroupBatchValidate : UserControl
     {
         public bool DoInsert;

@@ -61,7 +61,7 @@ namespace Pro.ProShenma.Editor.Edit.View
         protected abstract void AfterSave();
 
         /// <summary>Shows the first selected row; uuids are all the selected rows.</summary>
-        public void LoadData(string[] uuids, TView model, object tag)
+        public void LoadData(string[] uuids, TView model, object tag = null)
         {
             Uuids = uuids ?? new string[0];
             Model = model;
@@ -95,6 +95,12 @@ namespace Pro.ProShenma.Editor.Edit.View
             Uuids = Uuids.Except(deleted).ToArray();
             if (Uuids.Length == 0) ClearData();
             else if (Model != null && !Uuids.Contains(UuidOf(Model))) RefreshData();
+        }
+
+        /// <summary>Saves the changed fields (the columns given are the ones the caller knows).</summary>
+        public void SaveData<TColumn>(TColumn[] columns)
+        {
+            SaveData();
         }
 
         /// <summary>Saves the fields the user changed to every selected row.</summary>

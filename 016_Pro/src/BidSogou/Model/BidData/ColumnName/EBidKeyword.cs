@@ -112,5 +112,13 @@ namespace Pro.BidSogou.Model.BidData.ColumnName
         TConv2Cost,
         TConv3Cost,     
         #endregion
+
+        // Names of the keyword list's report columns (the report query's result, not columns of the BidKeyword table):
+        // a filter or sort on one of them makes the list load through the report query.
+        UpCounts,
+        DownCounts,
+        Rank,
+        Pricereason,
+        Planname,
     }
 }

@@ -1,13 +1,111 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Pro.Bll.Bidding;
+using Pro.Bll.Shenma;
+using Pro.Common;
+using Pro.Model;
+using Pro.Model.Bidding;
+using Pro.Model.Enum;
+using Pro.Model.Shenma;
+using static Pro.Model.Enum.BaseEnum;
 
 namespace Pro.Bll.ImportExport.Bidding
 {
     /// <summary>
-    /// Imports a file of keywords to bid: reads each row, finds the keyword, and puts it in a bidding folder with its rule.
+    /// Imports a file of keywords to bid: each row names an account, a keyword id (or the plan,
+    /// group and keyword), the price limits and the target rank; the keyword gets a bidding rule
+    /// and, with a folder column, a place in that bidding folder.
+    /// Columns: 账户, 关键词ID, 推广计划名称, 推广单元名称, 关键词, 最低出价, 最高出价, 目标排名(起), 目标排名(止), 文件夹.
     /// </summary>
-    public class ImportBidOperat
+    public class ImportBidOperat : ImportOperatBase
     {
+        private readonly ImportType importType;
+        private readonly DataType dataType;
+        private readonly Dictionary<string, long> accounts;
+
+        public ImportBidOperat(string filePath, DBType sourceType, string sourceName, DBType targetType, ImportType importType, DataType dataType, DBKey key, Dictionary<string, long> accounts)
+            : base(filePath, key)
+        {
+            this.importType = importType;
+            this.dataType = dataType;
+            this.accounts = accounts ?? new Dictionary<string, long>();
+            AddBidFolder = new List<MFolder>();
+        }
+
+        /// <summary>The same import for the bidder of a network given by its number.</summary>
+        public ImportBidOperat(string filePath, DBType sourceType, int network, DBType targetType, ImportType importType, DataType dataType, DBKey key, Dictionary<string, long> accounts)
+            : this(filePath, sourceType, network.ToString(), targetType, importType, dataType, key, accounts)
+        {
+        }
+
+        /// <summary>The bidding folders the import made.</summary>
+        public List<MFolder> AddBidFolder { get; private set; }
+
+        protected override string ImportRow(List<string> row)
+        {
+            string accountName = Cell(row, "账户", "账户名称");
+            long accountId;
+            if (!accounts.TryGetValue(accountName, out accountId))
+            {
+                if (accounts.Count == 1 && accountName.Length == 0) accountId = accounts.Values.First();
+                else return "失败：账户不存在";
+            }
+            DBKey accountKey = new DBKey { Type = DBType.Shenma, Key = accountId.ToString() };
+            VKeyWord keyword = null;
+            long keywordId;
+            if (long.TryParse(Cell(row, "关键词ID", "关键词id"), out keywordId))
+                keyword = BKeyWord.GetBiddingList(accountKey, new List<string> { keywordId.ToString() }).FirstOrDefault();
+            if (keyword == null)
+            {
+                string plan = Cell(row, "推广计划名称", "推广计划"), group = Cell(row, "推广单元名称", "推广单元"), word = Cell(row, "关键词");
+                VPlan p = BPlan.GetList(accountKey, null).FirstOrDefault(x => x.PlanName == plan);
+                VGroup g = p == null ? null : BGroup.GetList(accountKey, null).FirstOrDefault(x => x.Planuuid == p.Planuuid && x.GroupName == group);
+                keyword = g == null ? null : BKeyWord.GetList(accountKey, null).FirstOrDefault(x => x.Groupuuid == g.Groupuuid && x.KeyWord == word);
+            }
+            if (keyword == null || keyword.KeyWordID <= 0) return "失败：关键词不存在或未上传";
+
+            double min, max;
+            int begin, end;
+            if (!double.TryParse(Cell(row, "最低出价"), out min) || !double.TryParse(Cell(row, "最高出价"), out max) || min <= 0 || max < min)
+                return "失败：出价范围不正确";
+            if (!int.TryParse(Cell(row, "目标排名(起)", "目标排名起", "目标排名"), out begin)) begin = 1;
+            if (!int.TryParse(Cell(row, "目标排名(止)", "目标排名止"), out end)) end = begin;
+            if (begin < 1 || end < begin) return "失败：目标排名不正确";
+
+            MBidding held = BBidding.GetList(Key, new[] { keyword.KeyWordID }).FirstOrDefault();
+            if (held != null && importType == ImportType.OnlyAdd) return "失败：关键词已在调价中";
+            if (held == null && importType == ImportType.OnlyEdit) return "失败：关键词未调价";
+            MBidding bidding = held ?? new MBidding { Biddinguuid = MyTools.NewGuid(), CreateTime = DateTime.Now };
+            bidding.KeywordId = keyword.KeyWordID;
+            bidding.AccountId = accountId;
+            bidding.Keyword = keyword.KeyWord;
+            bidding.CampaignId = keyword.PlanID;
+            bidding.AdGroupId = keyword.GroupID;
+            bidding.InitPrice = keyword.Price;
+            bidding.CurrentPrice = keyword.Price;
+            bidding.Ways = EBiddingWays.Once;
+            bidding.UpdateTime = DateTime.Now;
+            bidding.Rule = new MBiddingRules { Biddinguuid = bidding.Biddinguuid, Rulesuuid = MyTools.NewGuid(), MinBid = min, MaxBid = max, AdRankBegin = begin, AdRankEnd = end, CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            if (held == null) BBidding.Insert(Key, new List<MBidding> { bidding });
+            else BBidding.Update(Key, new List<MBidding> { bidding });
+
+            string folder = Cell(row, "文件夹", "调价文件夹");
+            if (dataType == DataType.BiddingFolder && folder.Length > 0)
+            {
+                string folderuuid = BFolder.GetFolderuuid(Key, folder);
+                if (string.IsNullOrEmpty(folderuuid))
+                {
+                    MFolder f = new MFolder { Folderuuid = MyTools.NewGuid(), Name = folder, Accountid = accountId, IsNewFolder = true, CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+                    BFolder.Insert(Key, f);
+                    AddBidFolder.Add(f);
+                    folderuuid = f.Folderuuid;
+                }
+                BFolderRelation.Delete(Key, new[] { keyword.KeyWordID });
+                BFolderRelation.Insert(Key, new List<MFolderRelation> { new MFolderRelation { Folderuuid = folderuuid, keywordid = keyword.KeyWordID } });
+            }
+            return Success;
+        }
     }
 
     /// <summary>

@@ -1,3 +1,5 @@
+using Pro.BidQH360.AccountManager;
+
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {
     /// <summary>

@@ -1,6 +1,4 @@
 namespace Pro.BidQH360.Client.ExControls.Windows {
-    using Jwsem.MQSDK;
-    using Microsoft.Windows.Shell;
     using Pro.BidQH360.Client.Common;
     using Pro.BidQH360.Common;
     using Pro.Common.ExControls;

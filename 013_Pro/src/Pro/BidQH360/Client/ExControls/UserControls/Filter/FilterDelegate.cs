@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MelriRio.Filter;
 
 namespace Pro.BidQH360.Client.ExControls.UserControls.Filter
 {

@@ -1,16 +1,16 @@
 using Pro.ProjectInterfaces;
 using Pro.RoutedProtocol;
 
-namespace Pro.ProReportCenter
+namespace Pro.ProReportCenterQH360
 {
     /// <summary>
-    /// 报告中心模块：选择账户与报告，下载到所选文件夹，并列出下载历史
+    /// 360报告中心模块：选择账户与报告层级，下载报告或生成分析报告到所选文件夹，并列出下载历史
     /// </summary>
     public class ProjectMain : ProjectTemplate, InterfaceMain
     {
         public ProjectMain()
         {
-            setButton("But_ReportCenter", "报告中心", true, new MainControl(), null);
+            setButton("But_ReportCenterQH360", "360报告中心", true, new MainControl(), null);
         }
 
         public override PlatformType GetPlatformType()
@@ -25,12 +25,12 @@ namespace Pro.ProReportCenter
 
         public string GetProjectName()
         {
-            return "ProReportCenter";
+            return "ProReportCenterQH360";
         }
 
         public string GetProjectTitle()
         {
-            return "报告中心";
+            return "360报告中心";
         }
 
         public ResultRouted ExecuteRouted(Routed routed)

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using Pro.ProjectInterfaces;
+using Pro.RoutedProtocol;
+
+namespace Pro.ProBiddingAd.Sogou
+{
+    /// <summary>
+    /// 搜狗竞价模块：用户的搜狗账户（Settings）；页面与模块共用的调价管理（BiddingManager）见 ProjectMain.Pages.cs。
+    /// </summary>
+    public partial class ProjectMain : ProjectTemplate, InterfaceMain
+    {
+        /// <summary>
+        /// The signed-in user's accounts the bidding works on (the pages keep it up to date from the shell's settings).
+        /// </summary>
+        public static List<ISettingItem> Settings = new List<ISettingItem>();
+
+        public override PlatformType GetPlatformType()
+        {
+            return PlatformType.Sogou;
+        }
+
+        public ProjectType GetProjectType()
+        {
+            return ProjectType.ProSogou;
+        }
+
+        public string GetProjectName()
+        {
+            return "ProBiddingAdSogou";
+        }
+
+        public string GetProjectTitle()
+        {
+            return "搜狗竞价";
+        }
+
+        public ResultRouted ExecuteRouted(Routed routed)
+        {
+            return null;
+        }
+    }
+}
