@@ -21,6 +21,7 @@ namespace MelriRio
         {
             HeaderList = new List<FilterLabel>();
             MainStackPanel = new StackPanel { Orientation = Orientation.Horizontal };
+            MainWrapPanel = new WrapPanel { Orientation = Orientation.Horizontal };
             textLabel = NewLabel("文本搜索：");
             textLabel.ConditionCloseEvent += (s, e) =>
             {
@@ -48,6 +49,7 @@ namespace MelriRio
                 }
                 SetClearVisibility();
             };
+            MainStackPanel.Children.Add(MainWrapPanel);
             MainStackPanel.Children.Add(textLabel);
             MainStackPanel.Children.Add(templateLabel);
             DockPanel dock = new DockPanel { LastChildFill = true };
@@ -71,6 +73,53 @@ namespace MelriRio
         public StackPanel MainStackPanel { get; private set; }
 
         public List<FilterLabel> HeaderList { get; private set; }
+
+        /// <summary>
+        /// The panel holding the labels of HeaderList added by the caller (InitNewFilterLabel), in
+        /// the order of HeaderList.
+        /// </summary>
+        public WrapPanel MainWrapPanel { get; private set; }
+
+        /// <summary>
+        /// The button that clears all filters.
+        /// </summary>
+        public Button FilterClear
+        {
+            get { return clearButton; }
+        }
+
+        /// <summary>
+        /// Shows the labels the caller added to HeaderList that are not shown yet; closing one of
+        /// them raises FilterHeaderCloseEvent with the label as sender.
+        /// </summary>
+        public void InitNewFilterLabel()
+        {
+            foreach (FilterLabel label in HeaderList)
+            {
+                if (label.Parent != null)
+                {
+                    continue;
+                }
+                if (string.IsNullOrEmpty(label.FilterHeader) && !string.IsNullOrEmpty(label.FilterColumn))
+                {
+                    label.FilterHeader = label.FilterColumn + "：";
+                }
+                label.Margin = new Thickness(0, 0, 6, 0);
+                if (label.Background == null)
+                {
+                    label.Background = new SolidColorBrush(Color.FromRgb(0xfc, 0xee, 0xe9));
+                }
+                label.ConditionCloseEvent += (s, e) =>
+                {
+                    if (FilterHeaderCloseEvent != null)
+                    {
+                        FilterHeaderCloseEvent(label, e);
+                    }
+                };
+                MainWrapPanel.Children.Add(label);
+            }
+            SetClearVisibility();
+        }
 
         /// <summary>
         /// The text searched; setting text shows its label, setting nothing hides it.

@@ -44,6 +44,11 @@ namespace MelriRio
 
         public event RoutedEventHandler ConditionCloseEvent;
 
+        /// <summary>
+        /// The column (field name) whose condition this label shows.
+        /// </summary>
+        public string FilterColumn { get; set; }
+
         public string FilterHeader
         {
             get { return headerText.Text; }

@@ -82,7 +82,7 @@ namespace Pro.Common
         /// <summary>
         /// Milliseconds from start to end (negative when end comes first).
         /// </summary>
-        public static long GetDateTimeTicks(DateTime start, DateTime end)
+        public static long GetDateTimeTicks(this DateTime start, DateTime end)
         {
             return (long)(end - start).TotalMilliseconds;
         }
@@ -90,7 +90,7 @@ namespace Pro.Common
         /// <summary>
         /// Milliseconds from start to now.
         /// </summary>
-        public static long GetDateTimeTicks(DateTime start)
+        public static long GetDateTimeTicks(this DateTime start)
         {
             return GetDateTimeTicks(start, DateTime.Now);
         }

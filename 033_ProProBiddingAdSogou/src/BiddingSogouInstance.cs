@@ -9,8 +9,9 @@ using Pro.Log;
 using Pro.Model.Bidding;
 using Pro.Model.ProConfig;
 using Pro.ProBiddingAd.Common;
-using Jwsem.sogouapi.Common;
+using RegionBiddingManager = Jwsem.sogouapi.Common.RegionBiddingManager;
 using MyHtmlManager = Pro.ProBiddingAd.Shenma.MyHtmlManager;
+using Pro.BidSogou.Common.BidOperation;
 using Pro.ProBiddingAd.Sogou.Common;
 using Pro.ProjectInterfaces;
 using Pro.PromotePlatformSogou;
@@ -22,6 +23,7 @@ using CpcService = Pro.API.Sogou.CpcService;
 
 namespace Pro.ProBiddingAd.Sogou
 {
+    using Services = Pro.API.Sogou.Services;
     internal class BiddingSogouInstance : InterfaceBidding
     {
         /// <summary>

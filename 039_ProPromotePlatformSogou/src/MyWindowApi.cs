@@ -56,7 +56,9 @@ namespace Pro.PromotePlatformSogou
         /// <summary>
         /// 手机登录
         /// </summary>
-        PhoneLogin
+        PhoneLogin,
+
+        Succeed = Success
     }
     /// <summary>
     /// Two sets of success and failure names exist side by side; only the shown values can be

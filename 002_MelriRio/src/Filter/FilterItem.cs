@@ -5,6 +5,11 @@ namespace MelriRio.Filter
     /// </summary>
     public class FilterItem
     {
+        /// <summary>
+        /// The item's place in its list (the order the items were offered in).
+        /// </summary>
+        public int Id { get; set; }
+
         public string Text { get; set; }
 
         public object Value { get; set; }

@@ -51,6 +51,11 @@ namespace Pro.BidQH360.Platform
         public List<MPreviewSemAdItem> right { get => _rightAds; set => _rightAds = value; }
 
         /// <summary>
+        /// The page the ads were read from (null when the preview service sent none).
+        /// </summary>
+        public String html { get; set; }
+
+        /// <summary>
         /// 有没有效，有广告就等爬取3秒
         /// </summary>
         /// <returns></returns>

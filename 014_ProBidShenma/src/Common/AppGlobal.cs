@@ -17,7 +17,7 @@ namespace Pro.BidShenma.Common
     /// The Shenma bid tool's global state: the signed-in user, its product rights, and the ad accounts it
     /// manages (the account manager's lists).
     /// </summary>
-    public class AppGlobal
+    public partial class AppGlobal
     {
         /// <summary>
         /// The synchronisation context of the thread that first used this class (the UI thread in the

@@ -7,6 +7,8 @@ namespace Pro.BidShenma.Common
     {
         None,
         Length,
-        Pinyin
+        Pinyin,
+        Default = None,
+        正序 = None
     }
 }

@@ -11,6 +11,9 @@ namespace Pro.BidShenma.Common
     /// </summary>
     public class TrackBiddingManager
     {
+        /// <summary>The event tag of a plain click.</summary>
+        public const string DO_CLICK = "click";
+
         /// <summary>
         /// One shared client serves every click and exposure event, including those sent from
         /// thread-pool threads.

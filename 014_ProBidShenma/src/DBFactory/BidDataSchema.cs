@@ -24,7 +24,10 @@ namespace Pro.BidShenma.DBFactory
             "CREATE TABLE IF NOT EXISTS [KPriceBackup] ([Backupuuid] TEXT, [BackupName] TEXT, [Descript] TEXT, [Pinyin] TEXT, [BackupStatus] INT, [CreateTime] DATETIME, [UpdateTime] DATETIME, PRIMARY KEY ([Backupuuid]));",
             "CREATE TABLE IF NOT EXISTS [KPriceBackupDetail] ([Backupuuid] TEXT, [KeywordID] INTEGER, [AccountID] INTEGER, [PlanID] INTEGER, [GroupID] INTEGER, [Keyword] TEXT, [PCPrice] DOUBLE, [MBPrice] DOUBLE, [PriceRatioType] INT, [PriceRatio] DOUBLE, [AccountName] TEXT, [PlanName] TEXT, [GroupName] TEXT, [Pinyin] TEXT, [CreateTime] DATETIME, [UpdateTime] DATETIME, PRIMARY KEY ([Backupuuid], [KeywordID]));",
             "CREATE TABLE IF NOT EXISTS [ConvReport] ([KeywordID] INTEGER, [PlanID] INTEGER, [GroupID] INTEGER, [IdeaID] INTEGER, [ReportDate] DATETIME, [DeviceType] INT, [Conv] INTEGER, [LastUpdateTime] DATETIME, PRIMARY KEY ([KeywordID], [IdeaID], [ReportDate], [DeviceType]));",
-            "CREATE TABLE IF NOT EXISTS [ConvReportDate] ([ReportDate] DATETIME, PRIMARY KEY ([ReportDate]));"
+            "CREATE TABLE IF NOT EXISTS [ConvReportDate] ([ReportDate] DATETIME, PRIMARY KEY ([ReportDate]));",
+            "CREATE TABLE IF NOT EXISTS [Task] ([Taskuuid] TEXT, [KeywordId] INTEGER, [Keyword] TEXT, [AccountId] INTEGER, [Priority] INT, [BeginTime] DATETIME, [EndTime] DATETIME, [Status] INT, [Count] INT, PRIMARY KEY ([Taskuuid]));",
+            "CREATE TABLE IF NOT EXISTS [Config] ([Configuuid] TEXT PRIMARY KEY, [Parentuuid] TEXT, [ItemType] INTEGER, [ItemValue] TEXT, [Index] INTEGER, [Description] TEXT, [UpdateTime] DATETIME, [CreateTime] DATETIME);",
+            "CREATE TABLE IF NOT EXISTS [ConfigDetails] ([Itemuuid] TEXT PRIMARY KEY, [Configuuid] TEXT, [ItemType] INTEGER, [ItemValue] TEXT, [Description] TEXT, [UpdateTime] DATETIME, [CreateTime] DATETIME);"
         };
 
         private static readonly HashSet<SQLiteConnection> prepared = new HashSet<SQLiteConnection>();

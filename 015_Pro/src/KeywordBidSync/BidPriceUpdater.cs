@@ -17,6 +17,7 @@ using Pro.Common;
 using Pro.BidSqlite;
 using System.Threading;
 using AccountLevels;
+using BidTaskCommands;
 
 namespace KeywordBidSync
 {

@@ -44,11 +44,16 @@ namespace Pro.API.Sogou.Common
     /// <summary>
     /// One failure of a call: its code and text.
     /// </summary>
-    public class ResFailure
+    public class MyFailure
     {
         public int code { get; set; }
         public string message { get; set; }
         public string position { get; set; }
+
+        public override string ToString()
+        {
+            return code + ":" + message;
+        }
     }
 
     /// <summary>
@@ -58,7 +63,7 @@ namespace Pro.API.Sogou.Common
     {
         public string desc { get; set; }
         public int status { get; set; }
-        public List<ResFailure> failures { get; set; }
+        public List<MyFailure> failures { get; set; }
 
         /// <summary>
         /// The call did not go through.
@@ -75,8 +80,8 @@ namespace Pro.API.Sogou.Common
             {
                 List<ApiFailure> failures = result.failures ?? new List<ApiFailure>();
                 header.failures = failures.Count == 0
-                    ? new List<ResFailure> { new ResFailure { code = 0, message = result.desc } }
-                    : failures.Select(f => new ResFailure { code = f.code, message = f.message, position = f.position }).ToList();
+                    ? new List<MyFailure> { new MyFailure { code = 0, message = result.desc } }
+                    : failures.Select(f => new MyFailure { code = f.code, message = f.message, position = f.position }).ToList();
             }
             return header;
         }
@@ -88,7 +93,7 @@ namespace Pro.API.Sogou.AccountService
     /// <summary>
     /// The account's information as the platform keeps it.
     /// </summary>
-    public class AccountInfoType
+    public partial class AccountInfoType
     {
         public long accountid { get; set; }
         public double balance { get; set; }
@@ -108,7 +113,7 @@ namespace Pro.API.Sogou.Services
     /// <summary>
     /// The search-result page a keyword gets in a region (the platform's page preview).
     /// </summary>
-    public class ServicePagePreview
+    public partial class ServicePagePreview
     {
         private readonly SogouAuthHeader header;
 
@@ -125,7 +130,7 @@ namespace Pro.API.Sogou.Services
             var result = new Jwsem.sogouapi.Api.PagePreviewService(header == null ? null : header.ToApiHeader())
                 .getPagePreview(new Jwsem.sogouapi.Model.pagePreviewGetPagePreviewReq { adQueryRequestDto = new Jwsem.sogouapi.Model.AdQueryRequestDto { adKey = keyword, province = province, city = city } });
             MyResHeader answer = MyResHeader.From(result);
-            if (!answer.IsFail && result.body != null) html = result.body.pagePreviewContent;
+            if (!answer.IsFail && result.body != null) html = Encoded(result.body.pagePreviewContent);
             return answer;
         }
 
@@ -137,7 +142,7 @@ namespace Pro.API.Sogou.Services
             var result = new Jwsem.sogouapi.Api.PagePreviewService(header == null ? null : header.ToApiHeader())
                 .getMobilePagePreview(new Jwsem.sogouapi.Model.pagePreviewGetMobilePagePreviewReq { adQueryRequestDto = new Jwsem.sogouapi.Model.AdQueryRequestDto { adKey = keyword, province = province, city = city } });
             MyResHeader answer = MyResHeader.From(result);
-            if (!answer.IsFail && result.body != null) html = result.body.pagePreviewContent;
+            if (!answer.IsFail && result.body != null) html = Encoded(result.body.pagePreviewContent);
             return answer;
         }
     }
@@ -145,7 +150,7 @@ namespace Pro.API.Sogou.Services
     /// <summary>
     /// The account calls.
     /// </summary>
-    public class ServiceAccount
+    public partial class ServiceAccount
     {
         private readonly SogouAuthHeader header;
 

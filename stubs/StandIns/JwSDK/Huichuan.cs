@@ -38,6 +38,11 @@ namespace Jw.SDK.Feed.Huichuan
             Info = new AccountInfo { AccountId = accountId };
         }
 
+        public static List<Store> All()
+        {
+            lock (Accounts) return Accounts.Values.ToList();
+        }
+
         public static Store Of(long accountId)
         {
             lock (Accounts)
@@ -113,6 +118,47 @@ namespace Jw.SDK.Feed.Huichuan
                 foreach (var i in ideas ?? new IdeaInfo[0]) s.Ideas[i.IdeaId ?? 0] = i;
                 foreach (var k in keywords ?? new KeywordInfo[0]) s.Keywords[k.KeywordId ?? 0] = k;
             }
+        }
+    }
+
+    /// <summary>
+    /// The search result page of a keyword: the ads of every held account whose (not paused) keyword has that text, and the
+    /// bids of other advertisers the platform was told of, ranked by price, highest first (on a tie the other advertisers come first).
+    /// </summary>
+    public static class SearchResult
+    {
+        private static readonly Dictionary<string, double[]> Rivals = new Dictionary<string, double[]>();
+
+        /// <summary>The bids other advertisers place on a keyword.</summary>
+        public static void PutRivals(string keyword, params double[] prices)
+        {
+            lock (Rivals) Rivals[keyword ?? string.Empty] = prices ?? new double[0];
+        }
+
+        /// <summary>The rank (1 = first) of the account's keyword on its search page; 0 when it is not shown.</summary>
+        public static int Rank(long accountId, long keywordId, string keyword)
+        {
+            var bids = new List<Tuple<double, long, long>>();
+            foreach (var s in Store.All())
+            {
+                lock (s)
+                {
+                    foreach (var k in s.Keywords.Values)
+                    {
+                        if (!string.Equals(k.Keyword, keyword, StringComparison.Ordinal) || k.Pause == true) continue;
+                        bids.Add(Tuple.Create(k.Price ?? 0, s.Info.AccountId ?? 0, k.KeywordId ?? 0));
+                    }
+                }
+            }
+            lock (Rivals)
+            {
+                double[] rivals;
+                if (Rivals.TryGetValue(keyword ?? string.Empty, out rivals))
+                    for (int i = 0; i < rivals.Length; i++) bids.Add(Tuple.Create(rivals[i], -1L, (long)-(i + 1)));
+            }
+            var ordered = bids.Where(b => b.Item1 > 0).OrderByDescending(b => b.Item1).ThenBy(b => b.Item2 < 0 ? 0 : 1).ToList();
+            int index = ordered.FindIndex(b => b.Item2 == accountId && b.Item3 == keywordId);
+            return index < 0 ? 0 : index + 1;
         }
     }
 

@@ -77,8 +77,10 @@ namespace Jwsem.sogouapi
                     UserName = userName,
                     Password = password,
                     Token = Guid.NewGuid().ToString("N"),
-                    Info = new AccountInfoType { accountid = accountId, userName = userName, balance = 0, totalCost = 0, totalPay = 0, budget = 0, regions = new List<int>(), domains = new List<string>() }
+                    Info = new AccountInfoType { accountid = accountId, userName = userName, balance = 0, totalCost = 0, totalPay = 0, budget = 0, regions = new List<int> { 1 }, domains = new List<string>() }
                 };
+                // Every account has the "no tag" keyword tag (value 0); the user's own tags come on top.
+                acc.ColorTags.Add(new ColorTagType { tagId = 0, tagName = "无标签", color = string.Empty, tagType = 1, tagValue = 0, tagValueDesc = "无标签" });
                 accounts[userName] = acc;
                 return acc;
             }

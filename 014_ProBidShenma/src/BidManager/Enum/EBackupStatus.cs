@@ -47,6 +47,36 @@ namespace Pro.BidShenma.BidManager.Enum
         [AttachBinderData("失败")]
         Failed,
         [AttachBinderData("未同步")]
-        NoSync
+        NoSync,
+        // The names the bid client's backup screens use for the same states.
+        Doing = UpdateData,
+        DoFinish = Finish,
+        Downloading = Download,
+        下载中 = Download,
+        CanSync = Sync,
+        下载成功 = Sync,
+        同步 = Sync,
+        Manage = Sync,
+        上传 = Upload,
+        BackingUp = Upload,
+        Saving = Upload,
+        EBackupStatus_生成中 = Upload,
+        正在进行 = Upload,
+        下载 = Download,
+        NotSync = NoSync,
+        NotDo = None,
+        No = None,
+        无 = None,
+        Detaulst = None,
+        NotBackup = None,
+        Fail = Failed,
+        Timeout = Failed,
+        // The states of loading a backup list.
+        [AttachBinderData("查询中")]
+        Querying = 20,
+        [AttachBinderData("没有备份")]
+        QueryNoData = 21,
+        [AttachBinderData("查询完成")]
+        Query = 22
     }
 }

@@ -9,6 +9,8 @@ namespace Pro.BidShenma.BidManager.Enum
     {
         None,
         Where,
-        Group
+        Group,
+        /// <summary>列头筛选（条件为一组 where）。</summary>
+        Filter = Where
     }
 }

@@ -10,6 +10,9 @@ namespace Pro.BidShenma.BidManager.Enum
         Default,
         WaitInsert,
         WaitDelete,
-        WaitUpdate
+        WaitUpdate,
+        Update = WaitUpdate,
+        Delete = WaitDelete,
+        Insert = WaitInsert
     }
 }

@@ -9,6 +9,10 @@ namespace Pro.BidShenma.BidManager.Enum
     public enum EOutOfTimeInterval
     {
         UseDefaultRule,
-        UserTimeIntervalRule
+        UserTimeIntervalRule,
+        /// <summary>分时规则的时段以外用默认规则（“时段外关闭分时”勾选时）。</summary>
+        Close = UseDefaultRule,
+        /// <summary>时段以外也用分时规则。</summary>
+        Open = UserTimeIntervalRule
     }
 }

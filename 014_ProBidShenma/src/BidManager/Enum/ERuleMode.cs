@@ -12,6 +12,8 @@ namespace Pro.BidShenma.BidManager.Enum
         [AttachBinderData("使用默认规则")]
         UseSelfRule,
         [AttachBinderData("使用文件夹规则")]
-        UseFolderRule
+        UseFolderRule,
+        /// <summary>用文件夹（组）的规则。</summary>
+        Group = UseFolderRule
     }
 }

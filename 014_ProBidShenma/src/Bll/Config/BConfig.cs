@@ -19,7 +19,7 @@ namespace Pro.BidShenma.Bll.Config
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool Update(DBKey dbKey, MConfig MConfig)
         {
-            var connection = ManagerConnection.GetSQLiteConnection(dbKey);
+            var connection = BidDataSchema.Open(dbKey);
             var command = mDConfig.GetUpdateCommand(connection, MConfig);
             var res = mDConfig.SynchroExec(connection, command);
             return res;
@@ -32,7 +32,7 @@ namespace Pro.BidShenma.Bll.Config
             // All update commands share one connection and are run together by a single
             // SynchroExec call, which returns one result for the whole batch.
             var commands = new List<ICommand>();
-            var connection = ManagerConnection.GetSQLiteConnection(dbKey);
+            var connection = BidDataSchema.Open(dbKey);
             foreach (var item in MConfigs)
             {
                 var command = mDConfig.GetUpdateCommand(connection, item);
@@ -91,7 +91,7 @@ namespace Pro.BidShenma.Bll.Config
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool Delete(DBKey dbKey, List<MConfig> MConfigs)
         {
-            var connection = ManagerConnection.GetSQLiteConnection(dbKey);
+            var connection = BidDataSchema.Open(dbKey);
             var list = new List<string>();
             // Entries are matched only by Configuuid; other fields of each MConfig are ignored.
             // Duplicate identifiers are passed into the IN list as they are.
@@ -127,7 +127,7 @@ namespace Pro.BidShenma.Bll.Config
             whereName.Value = configuuid;
             where.Add(whereName);
 
-            var connection = ManagerConnection.GetSQLiteConnection(dbKey);
+            var connection = BidDataSchema.Open(dbKey);
             var command = mDConfig.GetDeleteCommand(connection, where);
             var res = mDConfig.SynchroExec(connection, command);
             return res;

@@ -5,7 +5,7 @@ namespace Pro.BidShenma.Model.BidData
     /// <summary>
     /// 竞价文件夹
     /// </summary>
-    public class MBidFolder : MBidFolderBase, INotifyPropertyChanged
+    public partial class MBidFolder : MBidFolderBase, INotifyPropertyChanged
     {
     }
 }

@@ -6,7 +6,7 @@ namespace Pro.BidShenma.Model.BidData
     /// <summary>
     /// 关键词竞价规则
     /// </summary>
-    public class MBidKeywordRules : MBidKeywordRulesBase, INotifyPropertyChanged
+    public partial class MBidKeywordRules : MBidKeywordRulesBase, INotifyPropertyChanged
     {
         /// <summary>
         /// Makes this the rule a keyword gets before any is set: every setting at its empty value, created

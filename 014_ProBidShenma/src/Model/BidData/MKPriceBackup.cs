@@ -7,7 +7,7 @@ namespace Pro.BidShenma.Model.BidData
     /// <summary>
     /// 关键词出价备份
     /// </summary>
-    public class MKPriceBackup : MKPriceBackupBase, INotifyPropertyChanged
+    public partial class MKPriceBackup : MKPriceBackupBase, INotifyPropertyChanged
     {
         private MTimedRecovery timeRecovery;
 

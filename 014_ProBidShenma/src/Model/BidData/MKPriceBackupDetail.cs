@@ -5,7 +5,7 @@ namespace Pro.BidShenma.Model.BidData
     /// <summary>
     /// 关键词出价备份明细
     /// </summary>
-    public class MKPriceBackupDetail : MKPriceBackupDetailBase, INotifyPropertyChanged
+    public partial class MKPriceBackupDetail : MKPriceBackupDetailBase, INotifyPropertyChanged
     {
     }
 }

@@ -334,6 +334,11 @@ namespace Pro.BidSogou.Enum
             /// </summary>
             [AttachBinderData("启用")]
             enable = 0,
+            // The names the client's pause sync (017) gives the two states.
+            [AttachBinderData("暂停")]
+            Pause = pause,
+            [AttachBinderData("启用")]
+            Active = enable,
         }
 
         /// <summary>
@@ -652,7 +657,10 @@ namespace Pro.BidSogou.Enum
             /// PC比例
             /// </summary>
             [AttachBinderData("PC比例")]
-            PCRatio = 2
+            PCRatio = 2,
+            // The client's (017) name for the mobile ratio.
+            [AttachBinderData("移动比例")]
+            Mobile = MobileRatio
         }
 
         /// <summary>
@@ -1157,7 +1165,10 @@ namespace Pro.BidSogou.Enum
             /// 创意类型
             /// </summary>
             [AttachBinderData("创意")]
-            Creative
+            Creative,
+            // The client's (017) name for the keyword tab.
+            [AttachBinderData("关键词")]
+            KeywordTab = Keyword
         }
 
         /// <summary>
@@ -1190,7 +1201,31 @@ namespace Pro.BidSogou.Enum
             /// <summary>
             /// The value of Changed is 1.
             /// </summary>
-            Changed = 1
+            Changed = 1,
+            // The names the desktop bidding (033) gives the unchanged state.
+            nomody = UnChanged,
+            Unchange = UnChanged,
+        }
+
+        /// <summary>
+        /// 关键词在平台上的状态（平台回的状态码）。
+        /// </summary>
+        public enum StatusAll
+        {
+            [AttachBinderData("不宜推广")]
+            Unqualified = 31,
+            [AttachBinderData("暂停推广")]
+            Pause = 32,
+            [AttachBinderData("审核中")]
+            Qualifying = 33,
+            [AttachBinderData("待审核")]
+            Inspection = 34,
+            [AttachBinderData("有效")]
+            Enabled = 35,
+            [AttachBinderData("待激活")]
+            ToBeActivated = 36,
+            [AttachBinderData("搜索无效")]
+            SearchInvalid = 37
         }
     }
 }

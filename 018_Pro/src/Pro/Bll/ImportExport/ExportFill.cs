@@ -98,7 +98,7 @@ namespace Pro.Bll.ImportExport
         private static object Read(object row, string name)
         {
             if (row == null) return null;
-            PropertyInfo p = row.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            PropertyInfo p = Pro.Bll.Shenma.ShenmaTables.Prop(row.GetType(), name);
             return p == null ? null : p.GetValue(row, null);
         }
 

@@ -236,7 +236,7 @@ namespace Pro.Bll.Shenma
 
         private static object Get(object row, string name)
         {
-            PropertyInfo p = row.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            PropertyInfo p = ShenmaTables.Prop(row.GetType(), name);
             return p == null ? null : p.GetValue(row, null);
         }
 

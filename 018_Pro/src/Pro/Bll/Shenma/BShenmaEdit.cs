@@ -25,7 +25,7 @@ namespace Pro.Bll.Shenma
 
         protected static PropertyInfo Prop(string name)
         {
-            return typeof(TView).GetProperty(name, Public | BindingFlags.IgnoreCase);
+            return ShenmaTables.Prop(typeof(TView), name);
         }
 
         protected static object Get(TView row, string name)

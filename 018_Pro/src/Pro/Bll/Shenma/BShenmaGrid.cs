@@ -195,6 +195,18 @@ namespace Pro.Bll.Shenma
     /// </summary>
     public static class ShenmaTables
     {
+        /// <summary>
+        /// The public instance property of the name: the exact name first, else the first whose
+        /// name differs only in case (the models carry alias pairs like Groupuuid/GroupUUID).
+        /// </summary>
+        public static System.Reflection.PropertyInfo Prop(Type type, string name)
+        {
+            if (type == null || string.IsNullOrEmpty(name)) return null;
+            return type.GetProperty(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
+                ?? type.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
+                    .FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase) && p.GetIndexParameters().Length == 0);
+        }
+
         private static readonly Dictionary<Type, string> Keys = new Dictionary<Type, string>
         {
             { typeof(VAccount), "Accountuuid" },
@@ -296,7 +308,7 @@ namespace Pro.Bll.Shenma
 
         protected static string KeyOf(TView view)
         {
-            return Convert.ToString(typeof(TView).GetProperty(KeyColumn, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase).GetValue(view, null));
+            return Convert.ToString(ShenmaTables.Prop(typeof(TView), KeyColumn).GetValue(view, null));
         }
 
         protected static string[] Names(TColumn[] columns)

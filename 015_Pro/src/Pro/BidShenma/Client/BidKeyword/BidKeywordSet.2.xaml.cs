@@ -24,6 +24,7 @@ using static Pro.Bidding.Enum.BidEnum;
 using System.IO;
 using Pro.BidShenma.BidManager;
 using BidFolderTasks;
+using BidTaskCommands;
 using Pro.Bidding.Model.Common;
 
 namespace Pro.BidShenma.Client.BidKeyword

@@ -461,7 +461,7 @@ namespace Pro.BidShenma.Client.BidKeyword
 
                 customFilter.Visibility = Visibility.Collapsed;
 
-                FilterControl.MainWrapPanel.Children.Remove(customFilter);
+                aFilterControl.MainWrapPanel.Children.Remove(customFilter);
             }
             catch (Exception ex)
             {
@@ -484,7 +484,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                 // The wrap panel's first HeaderList.Count children are assumed to be the filter
                 // labels; removal must come before HeaderList.Clear, which sets that count to
                 // zero.
-                FilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
+                aFilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
                 aFilterControl.HeaderList.Clear();
 
                 SetMainManager.KeywordSearch_SetQuickSearchStrList(ESearchDataType.All, CurrentDbKey, null);

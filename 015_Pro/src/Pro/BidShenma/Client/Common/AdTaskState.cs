@@ -12,6 +12,8 @@ namespace Pro.BidShenma.Client.Common
         /// </summary>
         Fail,
         Finish,
-        Pause
+        Pause,
+        /// <summary>出价结束、竞价格局（排名）有变化。</summary>
+        竞价格局变化
     }
 }

@@ -124,7 +124,7 @@ namespace Pro.Bll.Shenma
             report(step, EnumState.Download, null);
             var table = BShenmaGrid<TView, TColumn>.Table(key);
             string keyColumn = ShenmaTables.KeyOf(typeof(TView));
-            PropertyInfo keyProp = typeof(TView).GetProperty(keyColumn, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            PropertyInfo keyProp = ShenmaTables.Prop(typeof(TView), keyColumn);
             PropertyInfo idProp = typeof(TView).GetProperty(idColumn);
             Dictionary<long, string> held = new Dictionary<long, string>();
             foreach (TView r in table.GetList(null, null))

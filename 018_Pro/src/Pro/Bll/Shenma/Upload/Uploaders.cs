@@ -170,7 +170,7 @@ namespace Pro.Bll.Shenma.Upload
 
         private static string UuidOf(TView row)
         {
-            PropertyInfo p = typeof(TView).GetProperty(ShenmaTables.KeyOf(typeof(TView)), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            PropertyInfo p = ShenmaTables.Prop(typeof(TView), ShenmaTables.KeyOf(typeof(TView)));
             return p == null ? null : Convert.ToString(p.GetValue(row, null));
         }
 

@@ -1,4 +1,4 @@
-namespace Pro.BidBaidu.Client.ExControls.AttachedProperty
+namespace Pro.BidShenma.Client.ExControls.AttachedProperty
 {
     using System.Windows;
     using System.Windows.Media;

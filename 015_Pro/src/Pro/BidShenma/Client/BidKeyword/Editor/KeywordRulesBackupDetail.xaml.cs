@@ -229,7 +229,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
 
 
         item.Visibility = Visibility.Collapsed;
-        FilterControl.MainWrapPanel.Children.Remove(item);
+        aFilterControl.MainWrapPanel.Children.Remove(item);
         listCenter(clickLeftItem);
       }
       catch (Exception ex)
@@ -244,7 +244,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
       {
         // This removes the first HeaderList.Count children of the wrap panel, which assumes the
         // filter labels sit at the front of the panel in the same order.
-        FilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
+        aFilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
         aFilterControl.HeaderList.Clear();
         colSqlWhere.Clear();
         colFilterItem.Clear();

@@ -309,7 +309,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 }
                 //2、移除自身列表
                 fLabel.Visibility = Visibility.Collapsed;
-                FilterControl.MainWrapPanel.Children.Remove(fLabel);
+                aFilterControl.MainWrapPanel.Children.Remove(fLabel);
                 LoadCenterData(CurrentBackupUuid);
             }
             catch (Exception ex)
@@ -325,7 +325,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 // RemoveRange assumes the first HeaderList.Count children of the shared wrap panel
                 // are exactly the filter labels. If the counts differ, this throws and the error
                 // is logged.
-                FilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
+                aFilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
                 aFilterControl.HeaderList.Clear();
                 _WheresDic.Clear();
                 _filterItemDicEnumFilter.Clear();

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using FilterItem = MelriRio.Filter.FilterItem;
+using FilterSign = MelriRio.Filter.FilterSign;
 
 namespace Pro.BidShenma.Client.ExControls.UserControls.Filter
 {

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Pro.Bidding.BidHandler;
+using Pro.Bidding.BidPermission;
+using Pro.Bidding.Model;
+using Pro.BidShenma.BidInstance;
+using Pro.BidShenma.Bll.BidTask;
+using Pro.BidShenma.Common;
+using Pro.BidShenma.Model.BidTask;
+using static Pro.Bidding.Enum.BidEnum;
+
+namespace Pro.BidShenma.BidManager
+{
+    /// <summary>
+    /// 竞价任务管理器：按权限允许的并发数，从等待出价的任务中取出下一个，以出价算法（Pro.Bidding 的 BidAlgorithm）
+    /// 在神马平台上出价；出价结束后按出价方式结束或重新排队任务。
+    /// </summary>
+    public class BidShenmaManager
+    {
+        /// <summary>竞价权限（并发数）。</summary>
+        private static Permission mBidPermissions = new Permission();
+
+        private static Timer TimerExecBidTask = null;
+
+        /// <summary>正在出价的关键词。</summary>
+        public static ConcurrentDictionary<long, BidAlgorithm> CurrTaskDictionary = new ConcurrentDictionary<long, BidAlgorithm>();
+
+        /// <summary>取任务到加入正在出价列表之间为 Execute，此时停止任务要等待。</summary>
+        private static ETaskStartState BTaskThreadStartState = ETaskStartState.None;
+
+        /// <summary>出价的实例（平台接口）。</summary>
+        public static Func<Pro.Bidding.Interface.IBidInterface> CreateInstance = () => new BidShenmaInstance();
+
+        /// <summary>两次查排名之间的等待。</summary>
+        public static MBidSleep BidSleep = new MBidSleep { LocalSleep = 20 * 1000, ServiceSleep = 13 * 1000 };
+
+        /// <summary>循环出价的关键词两次出价之间的秒数。</summary>
+        public static int LoopIntervalSeconds = 10 * 60;
+
+        /// <summary>开始按权限定时取任务出价。</summary>
+        public static void IniBidingTask(Permission permission)
+        {
+            if (permission == null) BidShenmaLog.BidShenmaTask.Print.Error("未设定账号权限");
+            else mBidPermissions = permission;
+            if (TimerExecBidTask == null) TimerExecBidTask = new Timer(TimerCallback_TimerExecBidTask, null, 1000, Timeout.Infinite);
+        }
+
+        /// <summary>停止关键词的出价：正在出价的关键词收到取消。</summary>
+        public static void StopBidingTask(List<long> keywordIds, EPasueType pauseType)
+        {
+            try
+            {
+                while (BTaskThreadStartState == ETaskStartState.Execute) Thread.Sleep(100);
+                foreach (long keywordId in keywordIds ?? new List<long>())
+                {
+                    BidAlgorithm bidTask;
+                    if (!CurrTaskDictionary.TryGetValue(keywordId, out bidTask)) continue;
+                    bidTask.DisplayLog_Event?.Invoke(bidTask, new BidPrintLogEvent(EBidLogType.Message_7));
+                    bidTask.MCancle.CancleType = pauseType;
+                    bidTask.MCancle.IsCancle = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                BidShenmaLog.BidShenma.Print.Error("StopBidingTask:", ex);
+            }
+        }
+
+        private static void TimerCallback_TimerExecBidTask(object state)
+        {
+            int pause = 1;
+            try
+            {
+                pause = StartNextTask(AppGlobal.CurrentAccounts.AccountIDs) ? 1 : 3000;
+            }
+            catch (Exception ex)
+            {
+                BidShenmaLog.BidShenmaTask.Print.Error("TASK-:", ex);
+            }
+            finally
+            {
+                TimerExecBidTask.Change(pause, Timeout.Infinite);
+            }
+        }
+
+        /// <summary>
+        /// 取下一个要出价的任务并在后台线程中出价；没有并发名额、没有任务时返回 false。
+        /// </summary>
+        public static bool StartNextTask(IEnumerable<long> accountIds)
+        {
+            BidAlgorithm bidHandler = RunNextTask(accountIds);
+            if (bidHandler == null) return false;
+            Thread thread = new Thread(t => RunBidTimer(t)) { Name = bidHandler.MRunTask.Rule.KeywordId + "_" + bidHandler.MRunTask.Rule.Keyword, IsBackground = true };
+            thread.Start(bidHandler);
+            return true;
+        }
+
+        /// <summary>
+        /// 取下一个要出价的任务（并发数未满时），建出它的出价算法并加入正在出价的列表；没有时为 null。
+        /// </summary>
+        public static BidAlgorithm RunNextTask(IEnumerable<long> accountIds)
+        {
+            try
+            {
+                if (CurrTaskDictionary.Count >= mBidPermissions.ThreadCount) return null;
+                BTaskThreadStartState = ETaskStartState.Execute;
+                MTask task = BTask.GetBidTask(accountIds);
+                MBidRunTask runTask = BTask.ParseBidRunTask(task);
+                if (runTask == null) return null;
+                BidAlgorithm bidHandler = new BidAlgorithm(runTask, CreateInstance(), BidSleep, 0.3M);
+                bidHandler.UpdateDB_Event += OperatorDB.UpdateDB;
+                bidHandler.UpdateUI_Event += OperatorUI.UpdateUI;
+                bidHandler.DisplayLog_Event += OperatorLog.BidPrintLog;
+                CurrTaskDictionary[runTask.Rule.KeywordId] = bidHandler;
+                return bidHandler;
+            }
+            finally
+            {
+                BTaskThreadStartState = ETaskStartState.None;
+            }
+        }
+
+        /// <summary>出一个关键词的价，结束后把它移出正在出价的列表并结束（或重新排队）它的任务。</summary>
+        public static ECompleteStatus RunBidTimer(object target)
+        {
+            BidAlgorithm bidAlgorithm = target as BidAlgorithm;
+            ECompleteStatus status = ECompleteStatus.Fail;
+            if (bidAlgorithm == null) return status;
+            long keywordId = bidAlgorithm.MRunTask.Rule.KeywordId;
+            try
+            {
+                status = bidAlgorithm.ExecBidTask();
+            }
+            catch (Exception ex)
+            {
+                BidShenmaLog.BidShenma.Print.Error("RunTimer:", ex);
+            }
+            finally
+            {
+                BidAlgorithm removed;
+                CurrTaskDictionary.TryRemove(keywordId, out removed);
+                MTask task = bidAlgorithm.MRunTask.Task as MTask;
+                bool paused = status == ECompleteStatus.PauseOK;
+                if (!paused) BTask.FinishBidTask(task, BTask.IsLoop(bidAlgorithm.MRunTask.Rule.Ways), LoopIntervalSeconds);
+                try
+                {
+                    BidResultAlarmManager.bidTaskResultCcollection.Add(new BidTaskResult
+                    {
+                        KeywordId = keywordId,
+                        AccountId = bidAlgorithm.MRunTask.Rule.AccountId,
+                        ResStatus = status,
+                        FinishTime = DateTime.Now
+                    });
+                }
+                catch (Exception ex)
+                {
+                    BidShenmaLog.BidShenma.Print.Error("BidResultAlarm:", ex);
+                }
+            }
+            return status;
+        }
+    }
+}

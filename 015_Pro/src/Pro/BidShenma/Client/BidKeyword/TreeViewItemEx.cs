@@ -1,0 +1,99 @@
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using Pro.BidShenma.BidManager.Enum;
+
+namespace Pro.BidShenma.Client.BidKeyword
+{
+    /// <summary>
+    /// 快捷筛选的条件：筛选的种类与它的值（文件夹 id、模板 id 等）。
+    /// </summary>
+    public class MSearch
+    {
+        public EQuickSearch Type { get; set; }
+
+        public object Value { get; set; }
+    }
+
+    /// <summary>
+    /// 左侧树（快捷筛选、筛选模板、文件夹）的一个节点。
+    /// </summary>
+    public class TreeViewItemEx : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void Set<T>(ref T field, T value, [CallerMemberName] string name = null)
+        {
+            field = value;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+
+        private string header;
+        private string headerPinyin;
+        private TreeItemType itemType;
+        private bool isExpanded;
+        private bool isSelected;
+        private bool? isCheck = false;
+        private MSearch quickSearch;
+        private object tag;
+        private long id;
+
+        public string Header { get { return header; } set { Set(ref header, value); } }
+
+        /// <summary>名称的拼音首字母（按名称排序、搜索用）。</summary>
+        public string HeaderPinyin { get { return headerPinyin; } set { Set(ref headerPinyin, value); } }
+
+        public TreeItemType ItemType { get { return itemType; } set { Set(ref itemType, value); } }
+
+        public bool IsExpanded { get { return isExpanded; } set { Set(ref isExpanded, value); } }
+
+        public bool IsSelected { get { return isSelected; } set { Set(ref isSelected, value); } }
+
+        public bool? IsCheck { get { return isCheck; } set { Set(ref isCheck, value); } }
+
+        public MSearch QuickSearch { get { return quickSearch; } set { Set(ref quickSearch, value); } }
+
+        public object Tag { get { return tag; } set { Set(ref tag, value); } }
+
+        public long Id { get { return id; } set { Set(ref id, value); } }
+
+        public TreeViewItemEx Parent { get; set; }
+
+        public ObservableCollection<TreeViewItemEx> Items { get; } = new ObservableCollection<TreeViewItemEx>();
+
+        public override string ToString()
+        {
+            return Header;
+        }
+    }
+
+    /// <summary>
+    /// 文件夹列表的一行：文件夹（或“全部”）、它的云备份状态与显示颜色。
+    /// </summary>
+    public class BidFolderItemEx : TreeViewItemEx
+    {
+        /// <summary>名称正常时的颜色。</summary>
+        public const string DefaultBrush = "#333333";
+
+        /// <summary>名称与另一个文件夹重复时的颜色。</summary>
+        public const string ErrorBrush = "#FF0000";
+
+        private string folderuuid;
+        private DateTime updateTime;
+        private EBackupStatus backupStatus;
+        private string headerColor = DefaultBrush;
+        private int count;
+
+        public string Folderuuid { get { return folderuuid; } set { Set(ref folderuuid, value); } }
+
+        public DateTime UpdateTime { get { return updateTime; } set { Set(ref updateTime, value); } }
+
+        public EBackupStatus BackupStatus { get { return backupStatus; } set { Set(ref backupStatus, value); } }
+
+        public string HeaderColor { get { return headerColor; } set { Set(ref headerColor, value); } }
+
+        /// <summary>文件夹中的关键词个数。</summary>
+        public int Count { get { return count; } set { Set(ref count, value); } }
+    }
+}
