@@ -38,6 +38,14 @@ namespace Pro.Common
                 : defaultValue;
         }
 
+        /// <summary>
+        /// The text as a whole number (an account id); 0 when it is blank or unreadable.
+        /// </summary>
+        public static long ToInt64(this string value)
+        {
+            return ToLong(value);
+        }
+
         public static int ToInt(object value, int defaultValue = 0)
         {
             var result = ToLong(value, defaultValue);

@@ -13,6 +13,7 @@ using System.Linq;
 using Pro.Bll.Sogou;
 using System.Threading;
 using Pro.Bll.Bidding;
+using MBidSleep = Pro.Bidding.Model.MBidSleep;
 using MelriRio;
 using System.Windows;
 

@@ -5,14 +5,11 @@ namespace Pro.ProBiddingAd.Sogou
     public partial class ProjectMain
     {
         /// <summary>
-        /// Runs the due bid rounds of the Sogou keywords.
+        /// The bidding settings page (调价设置). The keyword-bidding page BiddingSettings (no XAML in the repo) and the
+        /// analysis page BiddingAnalyzes (its Sogou analysis layer is absent) are not built (README, "Left out").
         /// </summary>
-        public static BiddingSogouManager BiddingManager = new BiddingSogouManager();
-
-        public ProjectMain()
+        partial void AddPages()
         {
-            setButton("But_BiddingSogou", "关键词调价", true, new BiddingSettings(), null);
-            setButton("But_BiddingSogouAnalyzes", "调价分析", true, new BiddingAnalyzes(), null);
             setButton("But_BiddingSogouSystemSet", "调价设置", true, new BiddingSystemSet(), null);
         }
     }

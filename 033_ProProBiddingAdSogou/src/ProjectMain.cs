@@ -5,7 +5,7 @@ using Pro.RoutedProtocol;
 namespace Pro.ProBiddingAd.Sogou
 {
     /// <summary>
-    /// 搜狗竞价模块：用户的搜狗账户（Settings）；页面与模块共用的调价管理（BiddingManager）见 ProjectMain.Pages.cs。
+    /// 搜狗竞价模块：用户的搜狗账户（Settings）；页面与模块共用的调价管理（BiddingManager）；页面见 ProjectMain.Pages.cs。
     /// </summary>
     public partial class ProjectMain : ProjectTemplate, InterfaceMain
     {
@@ -13,6 +13,22 @@ namespace Pro.ProBiddingAd.Sogou
         /// The signed-in user's accounts the bidding works on (the pages keep it up to date from the shell's settings).
         /// </summary>
         public static List<ISettingItem> Settings = new List<ISettingItem>();
+
+        /// <summary>
+        /// Runs the due bid rounds of the Sogou keywords.
+        /// </summary>
+        public static BiddingSogouManager BiddingManager = new BiddingSogouManager();
+
+        public ProjectMain()
+        {
+            AddPages();
+            BiddingManager.Initialize();
+        }
+
+        /// <summary>
+        /// The module's pages (ProjectMain.Pages.cs, built once the pages compile).
+        /// </summary>
+        partial void AddPages();
 
         public override PlatformType GetPlatformType()
         {

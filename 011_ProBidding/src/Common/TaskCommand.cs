@@ -113,7 +113,7 @@ namespace Pro.Bidding.Common
             Reported?.Invoke(this);
         }
 
-        public void Complate(object result, object data, string message)
+        public void Complate(object result = null, object data = null, string message = null)
         {
             Result = result;
             Data = data;

@@ -188,7 +188,9 @@ namespace Pro.Model.Bidding
             [ExceptionInfo(90)]
             完成 = NormalEnd,
             [ExceptionInfo(91)]
-            已通过 = 89
+            已通过 = 89,
+            账户异常 = AccountFail,
+            账户余额为零 = NoBlance
         }
 
     /// <summary>
@@ -298,6 +300,7 @@ namespace Pro.Model.Bidding
         InboxPosition,
         SearchScreen_mobile,
         InboxPosition_mobile,
+        立即下线,
             逐词出价 = Once,
             分时出价 = Loop,
             分时移动出价 = Time,

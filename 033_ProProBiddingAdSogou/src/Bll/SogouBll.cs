@@ -83,6 +83,21 @@ namespace Pro.Bll.Sogou
         {
             return SogouTables.UpdateSet(Table(key), model, wheres);
         }
+
+        /// <summary>
+        /// How many plans, groups, ideas and keywords the account's database holds (the account
+        /// manager's keyword count; the *Start counts stay 0).
+        /// </summary>
+        public static Pro.Model.Common.MAccountInfo GetAccountData(DBKey key)
+        {
+            return new Pro.Model.Common.MAccountInfo
+            {
+                PlanCount = BPlan.Table(key).Count(null),
+                GroupCount = BGroup.Table(key).Count(null),
+                IdeaCount = BIdea.Table(key).Count(null),
+                KeywordCount = BKeyword.Table(key).Count(null)
+            };
+        }
     }
 
     /// <summary>

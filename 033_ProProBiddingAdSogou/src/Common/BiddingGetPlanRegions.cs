@@ -4,6 +4,7 @@ using Pro.API;
 using Jwsem.sogouapi;
 using Jwsem.sogouapi.Common;
 using Pro.API.Sogou;
+using RegionBiddingManager = Pro.API.Sogou.RegionBiddingManager;
 using Pro.Bll.Sogou;
 using Pro.Common;
 using Pro.Log;

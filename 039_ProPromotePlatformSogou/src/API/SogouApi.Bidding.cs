@@ -64,6 +64,8 @@ namespace Pro.API.Sogou.CpcService
         public bool priceSpecified { get; set; }
         public int matchType { get; set; }
         public bool matchTypeSpecified { get; set; }
+        public bool pause { get; set; }
+        public bool pauseSpecified { get; set; }
         public int status { get; set; }
         public double cpcQuality { get; set; }
         public double mobileQuality { get; set; }
@@ -147,7 +149,7 @@ namespace Pro.API.Sogou.Services
             return new CpcType
             {
                 cpcId = k.cpcId, cpcIdSpecified = true, cpcGrpId = k.cpcGrpId, cpc = k.cpc, price = k.price ?? 0, priceSpecified = k.price.HasValue,
-                matchType = k.matchType ?? 0, matchTypeSpecified = k.matchType.HasValue, status = k.status ?? 0, cpcQuality = k.cpcQuality ?? 0,
+                matchType = k.matchType ?? 0, matchTypeSpecified = k.matchType.HasValue, pause = k.pause ?? false, pauseSpecified = k.pause.HasValue, status = k.status ?? 0, cpcQuality = k.cpcQuality ?? 0,
                 mobileQuality = k.mobileQuality ?? 0, visitUrl = k.visitUrl, mobileVisitUrl = k.mobileVisitUrl
             };
         }
@@ -173,7 +175,8 @@ namespace Pro.API.Sogou.Services
             {
                 cpcId = c.cpcId,
                 price = c.priceSpecified ? c.price : (double?)null,
-                matchType = c.matchTypeSpecified ? c.matchType : (int?)null
+                matchType = c.matchTypeSpecified ? c.matchType : (int?)null,
+                pause = c.pauseSpecified ? c.pause : (bool?)null
             }).ToList();
             var result = new Jwsem.sogouapi.Api.CpcService(header == null ? null : header.ToApiHeader()).updateCpc(new cpcUpdateCpcReq { cpcTypes = sent });
             MyResHeader answer = MyResHeader.From(result);

@@ -18,6 +18,10 @@ namespace Jwsem.MainSDK.V2.MyModels.User
         public string Mobile { get; set; }
         public UserRole Role { get; set; }
         public List<MUserCacheItem> Users { get; set; }
+        public Dictionary<EPlatform, int> PerAccTotal { get; set; } = new Dictionary<EPlatform, int>();
+
+        public int GetPerAccTotalCountByPT(EPlatform platform) =>
+            PerAccTotal != null && PerAccTotal.TryGetValue(platform, out var n) ? n : 0;
     }
 
     /// <summary>One organisation (identity) the user may switch to.</summary>
@@ -208,6 +212,15 @@ namespace Jwsem.MainSDK.V2.MyModels.Soft
     {
         public string Title { get; set; }
         public string Content { get; set; }
+        /// <summary>The contact group's name (e.g. a QQ group).</summary>
+        public string gname { get; set; }
+        /// <summary>The group's links.</summary>
+        public System.Collections.Generic.List<AboutLink> list { get; set; }
+    }
+
+    public class AboutLink
+    {
+        public string link { get; set; }
     }
 
     public class Soft_Config

@@ -167,6 +167,31 @@ namespace Jwsem.sogouapi.Common
         }
 
         /// <summary>
+        /// Whether the platform opened that feature (e.g. "region_city") to the account.
+        /// </summary>
+        public static bool isSmallAccount(long accountId, string feature)
+        {
+            SogouPlatformAccount account = SogouPlatform.GetAccount(accountId);
+            if (account == null) return false;
+            lock (account.Features) return account.Features.Contains(feature);
+        }
+
+        /// <summary>
+        /// The client fetches these accounts' features ahead of isSmallAccount; the in-memory platform answers
+        /// isSmallAccount itself, so there is nothing to fetch.
+        /// </summary>
+        public static void SetSmallAccount(IEnumerable<string> accountIds)
+        {
+        }
+
+        /// <summary>
+        /// The client loads the platform's city list here; this table holds the regions it was given (AddRegion).
+        /// </summary>
+        public static void LoadingCity()
+        {
+        }
+
+        /// <summary>
         /// Codes of every province (the whole country as a plan region list).
         /// </summary>
         public static List<int> GetRegions()

@@ -30,6 +30,11 @@ namespace Jwsem.sogouapi
         public readonly List<cpcType> Keywords = new List<cpcType>();
         public readonly List<cpcIdeaType> Ideas = new List<cpcIdeaType>();
         public readonly List<ColorTagType> ColorTags = new List<ColorTagType>();
+
+        /// <summary>
+        /// The features the platform opened to the account (e.g. "region_city": regions down to cities).
+        /// </summary>
+        public readonly HashSet<string> Features = new HashSet<string>();
     }
 
     /// <summary>
@@ -92,6 +97,14 @@ namespace Jwsem.sogouapi
             {
                 SogouPlatformAccount acc;
                 return accounts.TryGetValue(userName ?? string.Empty, out acc) ? acc : null;
+            }
+        }
+
+        public static SogouPlatformAccount GetAccount(long accountId)
+        {
+            lock (sync)
+            {
+                return accounts.Values.FirstOrDefault(a => a.Info.accountid == accountId);
             }
         }
 

@@ -51,10 +51,10 @@ namespace Pro.Tests.Bidding
             return algorithm;
         }
 
-        private static ECompleteStatus Run(BidAlgorithmNotBid algorithm)
+        private static ECompleteStatus Run(BidAlgorithmNotBid algorithm, bool shown = true)
         {
-            MAdPostion shown = new MAdPostion { Postion = EPostionType.Top, Ranking = 1 };
-            return algorithm.ExecBidTask(2.00m, EPriceRatioType.ePCPriceRatio, 1m, shown);
+            MAdPostion postion = shown ? new MAdPostion { Postion = EPostionType.Top, Ranking = 1 } : new MAdPostion { Postion = EPostionType.None };
+            return algorithm.ExecBidTask(2.00m, EPriceRatioType.ePCPriceRatio, 1m, postion);
         }
 
         [Fact]
@@ -66,6 +66,17 @@ namespace Pro.Tests.Bidding
             Assert.Equal(ECompleteStatus.Succeed, Run(algorithm));
             Assert.Equal(new[] { 1.41m }, platform.Prices);
             Assert.Equal(1.41m, algorithm.MRunTask.KeywordCurrentBidPrice);
+        }
+
+        [Fact]
+        public void NoRankFoundUpToTheCeilingRestoresTheStartPrice()
+        {
+            Platform platform = new Platform();
+            BidAlgorithmNotBid algorithm = Algorithm(platform);
+
+            Assert.Equal(ECompleteStatus.MaxBidRestore, Run(algorithm, shown: false));
+            Assert.Equal(new[] { 2.00m }, platform.Prices);
+            Assert.Equal(2.00m, algorithm.MRunTask.KeywordCurrentBidPrice);
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace Pro.BidShenma.Bll.BidData
         /// 获取时间规则列表
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<MBidTimeIntervalRules> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EBidTimeIntervalRules[] columns)
+        public static List<MBidTimeIntervalRules> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EBidTimeIntervalRules[] columns)
         {
             try
             {

@@ -736,7 +736,7 @@ namespace Pro.BidShenma.Bll.BidData
             try
             {
                 DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
-                return BKTabRuleBackupDetailBase.mDKTabRuleBackupDetail.GetListJoinKeyword(conn, sqlWheres);
+                return BKTabRuleBackupDetailBase.mDKTabRuleBackupDetail.GetDetailBackup(conn, sqlWheres);
             }
             catch (Exception ex)
             {
@@ -749,7 +749,7 @@ namespace Pro.BidShenma.Bll.BidData
             try
             {
                 DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
-                return BKTabRuleBackupDetailBase.mDKTabRuleBackupDetail.GetListJoinKeyword(conn, sqlWheres);
+                return BKTabRuleBackupDetailBase.mDKTabRuleBackupDetail.GetDetailBackup(conn, sqlWheres);
             }
             catch (Exception ex)
             {

@@ -92,7 +92,7 @@ namespace Pro.BidShenma.Bll.BidData
                 };
             // Only the ID column is requested because the rows are used just to test for
             // existence.
-            var models = GetList(key, swheres, null, null, null, ColumnName.ETabs.ID);
+            var models = GetList(key, swheres, null, null, null, ColumnName.ETabs.TabID);
             if (models != null && models.Count > 0)
                 return true;
             return false;
@@ -117,7 +117,7 @@ namespace Pro.BidShenma.Bll.BidData
                 };
             // Only the ID column is loaded, so the returned model carries no other field values.
             // Null is returned when no tab has the colour.
-            var models = GetList(key, swheres, null, null, null, ColumnName.ETabs.ID);
+            var models = GetList(key, swheres, null, null, null, ColumnName.ETabs.TabID);
             if (models != null && models.Count > 0)
                 return models[0];
             return null;

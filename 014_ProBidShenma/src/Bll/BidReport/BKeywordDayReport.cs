@@ -12,6 +12,7 @@ namespace Pro.BidShenma.Bll.BidReport
     using Jw.SDK.Feed.Huichuan.Model;
     using Jw.Common;
     using Jw.SDK;
+    using EReportType = Jw.SDK.Feed.Huichuan.EReportType;
 
     /// <summary>
     /// Downloads keyword reports from the platform and reads and totals per-keyword daily

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Common;
+using Pro.BidShenma.DBFactory;
 using Pro.BidShenma.Model.Config;
+using Pro.BidShenma.Model.Config.ColumnName;
 using Pro.BidSqlite;
 
 namespace Pro.BidShenma.Bll.Config

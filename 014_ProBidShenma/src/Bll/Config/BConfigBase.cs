@@ -5,6 +5,7 @@ using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Dal.Config;
+using Pro.BidShenma.DBFactory;
 using MConfig = Pro.BidShenma.Model.Config.MConfig;
 using EConfig = Pro.BidShenma.Model.Config.ColumnName.EConfig;
 

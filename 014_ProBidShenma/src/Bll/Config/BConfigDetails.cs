@@ -5,6 +5,8 @@ using Pro.BidSqlite;
 using Pro.BidShenma.Model.Config;
 using Pro.BidShenma.Model.Config.ColumnName;
 using Pro.Common;
+using MBAccountAddItem = Pro.Model.ProConfig.MBAccountAddItem;
+using MBAcountAddOfJeson = Pro.Model.ProConfig.MBAcountAddOfJeson;
 
 namespace Pro.BidShenma.Bll.Config
 {

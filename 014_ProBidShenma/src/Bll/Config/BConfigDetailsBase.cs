@@ -5,6 +5,7 @@ using Pro.BidSqlite;
 using Pro.BidSqlite.DBLog;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Dal.Config;
+using Pro.BidShenma.DBFactory;
 using MConfigDetails = Pro.BidShenma.Model.Config.MConfigDetails;
 using EConfigDetails = Pro.BidShenma.Model.Config.ColumnName.EConfigDetails;
 

@@ -24,7 +24,7 @@ namespace Pro.BidShenma.Dal.BidData
             // Each entry here must line up with a "@name" placeholder in the text. The SET
             // parameters are added first, then the WHERE parameters.
             List<SQLiteParameter> parameters = new List<SQLiteParameter>();
-            sql.Append($"update m_bid_keyword set ");
+            sql.Append($"update [{MBidKeyword.TableName}] set ");
             // Flags are compared with "== true". A flag that is false leaves that column untouched
             // in the database, even if the model holds a value for it.
             if (model.IsAccountID == true)
@@ -574,7 +574,7 @@ namespace Pro.BidShenma.Dal.BidData
             }
             // Every flagged column above appends "col=@col," with a trailing comma, so the final
             // comma is removed here before the WHERE part is added. If no column was flagged, the
-            // text is only "update m_bid_keyword set " and this call has no separating comma to
+            // text is only "update [BidKeyword] set " and this call has no separating comma to
             // strip.
             sql.RemoveLast(",");
             // " where " is appended even when no column was flagged. That text is thrown away in

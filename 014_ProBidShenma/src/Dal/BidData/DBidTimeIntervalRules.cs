@@ -15,6 +15,8 @@ namespace Pro.BidShenma.Dal.BidData
     /// </summary>
     public class DBidTimeIntervalRules : DBidTimeIntervalRulesBase
     {
+        private const string TALE_EBidTimeIntervalRules = MBidTimeIntervalRules.TableName;
+
         #region 插入数据
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual ICommand GetAutoInsertCommand(DbConnection connection, MBidTimeIntervalRules model)

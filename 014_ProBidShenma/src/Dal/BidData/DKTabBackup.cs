@@ -320,7 +320,7 @@ namespace Pro.BidShenma.Dal.BidData
                     {
                         // The stored integer is unboxed straight to the enum, so the column value
                         // must come back as the enum's underlying type.
-                        _model.SetIDType((Enum.ShenmaEnum.TabType)ojb_IDType);
+                        _model.SetIDType((Pro.Model.Enum.ShenmaEnum.TabType)ojb_IDType);
                     }
                     tablist.Add(_model);
 

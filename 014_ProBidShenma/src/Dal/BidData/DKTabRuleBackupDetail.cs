@@ -30,7 +30,7 @@ namespace Pro.BidShenma.Dal.BidData
 
             MySqlString strSql = new MySqlString();
             strSql.Append("select a.Backupuuid,a.KeywordID,a.Keyword,a.Tabs, b.PlanName,b.GroupName");
-            strSql.Append($" from {Table} a ");
+            strSql.Append($" from {TabRuleBackupDetail.Table} a ");
             // The == in the join condition is accepted by SQLite as equality.
             strSql.Append($" join {TbKeyword.TableName} b on a.KeywordID == b.KeywordID ");
 

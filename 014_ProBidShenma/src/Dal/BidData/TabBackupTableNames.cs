@@ -65,4 +65,12 @@ namespace Pro.BidShenma.Dal.BidData
     {
         public const string Table = "BidKeywordRules";
     }
+
+    /// <summary>
+    /// The bid keyword table, as the tag-rule backup joins it.
+    /// </summary>
+    public static class TbKeyword
+    {
+        public const string TableName = "BidKeyword";
+    }
 }

@@ -5,7 +5,6 @@ using System.Data.SQLite;
 using Pro.BidSqlite;
 using Pro.BidShenma.DBFactory;
 using Pro.Bidding.Enum;
-using Pro.BidShenma.Enum;
 using Pro.BidShenma.BidManager.Enum;
 using MConfig = Pro.BidShenma.Model.Config.MConfig;
 using EConfig = Pro.BidShenma.Model.Config.ColumnName.EConfig;
@@ -55,7 +54,7 @@ namespace Pro.BidShenma.Dal.Config
         /// 获取一个 Update 的Command：只写 Is 标记为已赋值的列；wheres 为空时按 Configuuid 更新本行。
         /// 没有要写的列时返回一条不改动任何行的 select。
         /// </summary>
-        public virtual ICommand GetUpdateCommand(DbConnection connection, MConfig model, List<SqlWhere> wheres)
+        public virtual ICommand GetUpdateCommand(DbConnection connection, MConfig model, List<SqlWhere> wheres = null)
         {
             MySqlString sqlText = new MySqlString(2048);
             bool hasData = false;

@@ -5,7 +5,6 @@ using System.Data.SQLite;
 using Pro.BidSqlite;
 using Pro.BidShenma.DBFactory;
 using Pro.Bidding.Enum;
-using Pro.BidShenma.Enum;
 using Pro.BidShenma.BidManager.Enum;
 using MConfigDetails = Pro.BidShenma.Model.Config.MConfigDetails;
 using EConfigDetails = Pro.BidShenma.Model.Config.ColumnName.EConfigDetails;

@@ -47,7 +47,7 @@ namespace Pro.BidShenma.Model.BidData
                     _tabrelationid = value;
                     // The event carries the column name from ColumnName.MTabRelation, so bound
                     // listeners see column names rather than names taken from the property.
-                    NotifyPropertyChanged(ColumnName.MTabRelation.TabRelationID);
+                    NotifyPropertyChanged(ColumnName.ETabRelation.TabRelationID.ToString());
                 }
             }
         }
@@ -68,7 +68,7 @@ namespace Pro.BidShenma.Model.BidData
                 if (value != _tabid)
                 {
                     _tabid = value;
-                    NotifyPropertyChanged(ColumnName.MTabRelation.TabID);
+                    NotifyPropertyChanged(ColumnName.ETabRelation.TabID.ToString());
                 }
             }
         }
@@ -174,9 +174,9 @@ namespace Pro.BidShenma.Model.BidData
             switch (column)
             {
                 case ColumnName.ETabRelation.TabRelationID:
-                    return ColumnName.MTabRelation.TabRelationID;
+                    return ColumnName.ETabRelation.TabRelationID.ToString();
                 case ColumnName.ETabRelation.TabID:
-                    return ColumnName.MTabRelation.TabID;
+                    return ColumnName.ETabRelation.TabID.ToString();
                 default:
                     // Any enum value not listed above throws instead of returning a name.
                     throw new System.Exception("unknow field");

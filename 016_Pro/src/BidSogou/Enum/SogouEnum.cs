@@ -635,6 +635,14 @@ namespace Pro.BidSogou.Enum
             /// </summary>
             [AttachBinderData("短语-同义包含")]
             mathtype_groupsynonymous = 5,
+            // The names the desktop bidding (033 KeywordMathTypeEdit) offers: the platform's codes 2 (phrase), 0 (exact) and
+            // 1 (broad), with the same texts as the names above.
+            [AttachBinderData("短语-核心包含")]
+            Default = mathtype_groupcore,
+            [AttachBinderData("精确匹配")]
+            AbsoluteRule = exact,
+            [AttachBinderData("广泛匹配")]
+            BroadRule = phrase,
         }
 
         /// <summary>
@@ -1042,6 +1050,10 @@ namespace Pro.BidSogou.Enum
             /// 取消暂停
             /// </summary>
             CancelPause = 0,
+            // The names the desktop bidding (033) gives the two states.
+            暂停 = Pause,
+            Yes = Pause,
+            启动 = CancelPause,
         }
 
         /// <summary>
@@ -1205,6 +1217,7 @@ namespace Pro.BidSogou.Enum
             // The names the desktop bidding (033) gives the unchanged state.
             nomody = UnChanged,
             Unchange = UnChanged,
+            修改前 = UnChanged,
         }
 
         /// <summary>
@@ -1225,7 +1238,12 @@ namespace Pro.BidSogou.Enum
             [AttachBinderData("待激活")]
             ToBeActivated = 36,
             [AttachBinderData("搜索无效")]
-            SearchInvalid = 37
+            SearchInvalid = 37,
+            // The names the desktop bidding (033) sets after a pause or start it sent.
+            [AttachBinderData("暂停推广")]
+            暂停投放_账户暂停 = Pause,
+            [AttachBinderData("有效")]
+            启动投放启动 = Enabled
         }
     }
 }

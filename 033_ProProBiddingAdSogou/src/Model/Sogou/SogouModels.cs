@@ -184,9 +184,9 @@ namespace Pro.Model.Sogou
         private string _mobileSnapShotPath;
         public bool IsMobileSnapShotPath { get; set; }
         public string MobileSnapShotPath { get { return _mobileSnapShotPath; } set { if (!Equals(value, _mobileSnapShotPath)) { IsMobileSnapShotPath = true; _mobileSnapShotPath = value; NotifyPropertyChanged("MobileSnapShotPath"); } } }
-        private EBiddingStatus _biddingStatus;
+        private ECompleteStatus _biddingStatus;
         public bool IsBiddingStatus { get; set; }
-        public EBiddingStatus BiddingStatus { get { return _biddingStatus; } set { if (!Equals(value, _biddingStatus)) { IsBiddingStatus = true; _biddingStatus = value; NotifyPropertyChanged("BiddingStatus"); } } }
+        public ECompleteStatus BiddingStatus { get { return _biddingStatus; } set { if (!Equals(value, _biddingStatus)) { IsBiddingStatus = true; _biddingStatus = value; NotifyPropertyChanged("BiddingStatus"); } } }
         private string _exception;
         public bool IsException { get; set; }
         public string Exception { get { return _exception; } set { if (!Equals(value, _exception)) { IsException = true; _exception = value; NotifyPropertyChanged("Exception"); } } }

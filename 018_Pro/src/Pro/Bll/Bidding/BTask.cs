@@ -236,7 +236,19 @@ namespace Pro.Bll.Bidding
         /// </summary>
         public static void InitializeShenma()
         {
-            DBKey key = new DBKey { Type = DBType.Shenma_Bidding };
+            PauseRunning(new DBKey { Type = DBType.Shenma_Bidding });
+        }
+
+        /// <summary>
+        /// The same for the Sogou bidding database.
+        /// </summary>
+        public static void InitializeSogou()
+        {
+            PauseRunning(new DBKey { Type = DBType.SogouBidding });
+        }
+
+        private static void PauseRunning(DBKey key)
+        {
             List<MTask> running = Task(key).GetList(new List<SqlWhere> { Is("Status", BTask.Running) }, null);
             foreach (MTask t in running) t.Status = BTask.Waiting;
             Task(key).Update(running, "Status");

@@ -58,6 +58,12 @@ namespace Pro.BidShenma.Bll.BidData
             return GetKeywordRulesWithFolder(key, keywordIds);
         }
 
+        /// <summary>一组关键词的规则所带的标签组合（各一次；没有标签的规则略过）。</summary>
+        public static List<long> GetHaveTabsRulesTabs(DBKey key, List<long> keywordIds)
+        {
+            return GetTabsList(key, keywordIds).Where(r => r.Tabs > 0).Select(r => r.Tabs).Distinct().ToList();
+        }
+
         /// <summary>标签组合为 relationId 的规则。</summary>
         public static List<MBidKeywordRules> GetRuleByRel(DBKey key, long relationId)
         {

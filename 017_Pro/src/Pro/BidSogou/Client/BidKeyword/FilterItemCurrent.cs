@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using Pro.BidSogou.Client.ExControls.UserControls.Filter;
+using MelriRio.Filter;
 
 namespace Pro.BidSogou.Client.BidKeyword
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Windows;
+using Jw.Common;
 using Jwsem.MainSDK;
 using Jwsem.MainSDK.Api;
 using Pro.Bidding.Model.Common;

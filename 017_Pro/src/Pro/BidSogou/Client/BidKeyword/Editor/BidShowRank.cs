@@ -9,6 +9,7 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
     using Pro.Bidding.Common;
     using System.Collections.Generic;
     using Jwsem.sogouapi;
+    using Jwsem.sogouapi.Common;
     using Pro.Bidding.SQLite;
     using System.Linq;
     using System.Threading;

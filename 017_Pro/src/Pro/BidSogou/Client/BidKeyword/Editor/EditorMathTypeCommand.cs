@@ -107,7 +107,7 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
 
                     Jwsem.sogouapi.Model.cpcType cpcType = new Jwsem.sogouapi.Model.cpcType();
                     cpcType.cpcId = lstKeywordId[0];
-                    cpcType.matchType = type;
+                    cpcType.matchType = (int)type;
                     lstCpcTypes.Add(cpcType);
                     lstKeywordId.RemoveAt(0);
                 }

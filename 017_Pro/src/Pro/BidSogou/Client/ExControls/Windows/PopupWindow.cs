@@ -36,6 +36,11 @@ namespace Pro.BidSogou.Client.ExControls.Windows
             return MelriRio.MessageDialog.Show(text, caption, button);
         }
 
+        public static MessageBoxResult Show(Window owner, string text)
+        {
+            return MelriRio.MessageDialog.Show(owner, text);
+        }
+
         public static MessageBoxResult Show(Window owner, string text, string caption, MessageBoxButton button)
         {
             return MelriRio.MessageDialog.Show(owner, text, caption, button);
