@@ -5,7 +5,7 @@ using MelriRio;
 using MelriRio.Progress.ProgressHandler;
 using Pro.Model;
 using Pro.Model.Enum;
-using Pro.Model.Enum.BaseEnum;
+using static Pro.Model.Enum.BaseEnum;
 using Pro.ProjectInterfaces;
 using System;
 using System.Collections.Generic;
@@ -37,13 +37,13 @@ namespace Pro.ProBiddingAd.Sogou
 
         //文件路径
         string filePath = string.Empty;
-        Model.Enum.DataType dataType;
+        Pro.Model.Enum.DataType dataType;
 
         public string SelectPlanUuid{ get; set; }
 
         public string SelectGroupUuid { get; set; }
 
-        public Model.Enum.DataType DataType
+        public Pro.Model.Enum.DataType DataType
         {
             get { return dataType; }
             set { dataType = value; }
@@ -164,7 +164,7 @@ namespace Pro.ProBiddingAd.Sogou
             // When unchecked, dataType keeps whatever was assigned through the DataType property.
             if (ImportCheckBox_ContainFolder.IsChecked.Value)
             {
-                this.dataType = Model.Enum.DataType.FolderFile;
+                this.dataType = Pro.Model.Enum.DataType.FolderFile;
             }
 
 

@@ -27,7 +27,10 @@ namespace Pro.BidShenma.DBFactory
             "CREATE TABLE IF NOT EXISTS [ConvReportDate] ([ReportDate] DATETIME, PRIMARY KEY ([ReportDate]));",
             "CREATE TABLE IF NOT EXISTS [Task] ([Taskuuid] TEXT, [KeywordId] INTEGER, [Keyword] TEXT, [AccountId] INTEGER, [Priority] INT, [BeginTime] DATETIME, [EndTime] DATETIME, [Status] INT, [Count] INT, PRIMARY KEY ([Taskuuid]));",
             "CREATE TABLE IF NOT EXISTS [Config] ([Configuuid] TEXT PRIMARY KEY, [Parentuuid] TEXT, [ItemType] INTEGER, [ItemValue] TEXT, [Index] INTEGER, [Description] TEXT, [UpdateTime] DATETIME, [CreateTime] DATETIME);",
-            "CREATE TABLE IF NOT EXISTS [ConfigDetails] ([Itemuuid] TEXT PRIMARY KEY, [Configuuid] TEXT, [ItemType] INTEGER, [ItemValue] TEXT, [Description] TEXT, [UpdateTime] DATETIME, [CreateTime] DATETIME);"
+            "CREATE TABLE IF NOT EXISTS [ConfigDetails] ([Itemuuid] TEXT PRIMARY KEY, [Configuuid] TEXT, [ItemType] INTEGER, [ItemValue] TEXT, [Description] TEXT, [UpdateTime] DATETIME, [CreateTime] DATETIME);",
+            "CREATE TABLE IF NOT EXISTS [TabInfo] ([TabID] INTEGER, [TabName] TEXT, [IDType] INT, [TabColor] TEXT, PRIMARY KEY ([TabID]));",
+            "CREATE TABLE IF NOT EXISTS [tbTabRelation] ([TabRelationID] INTEGER, [TabID] INTEGER, PRIMARY KEY ([TabRelationID], [TabID]));",
+            "CREATE TABLE IF NOT EXISTS [BidTimeIntervalRules] ([IntervalID] INTEGER, [KeywordID] INTEGER, [Device] INT, [AdRankBegin] INT, [AdRankEnd] INT, [Type] INT, [RankType] INT, [MaxBid] DOUBLE, [MaxBidType] INT, [IsEnableEstimate] INT, [RegionType] INT, [Region] INT, [DefaultRegion] INT, [MinBid] DOUBLE, [Ways] INT, [Priority] INT, [Strategy] INT, [RestorePrice] DOUBLE, [IntervalStart] INTEGER, [IntervalEnd] INTEGER, [CreateTime] DATETIME, [UpdateTime] DATETIME, [MinBidType] INT, PRIMARY KEY ([IntervalID]));"
         };
 
         private static readonly HashSet<SQLiteConnection> prepared = new HashSet<SQLiteConnection>();

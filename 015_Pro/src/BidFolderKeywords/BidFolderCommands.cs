@@ -12,6 +12,8 @@ using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.BidKeyword;
 using Pro.BidShenma.Client.BidKeyword.Editor;
 using Pro.BidShenma.Common;
+using FIFOTaskQueueManager = Pro.BidQH360.Common.FIFOTaskQueueManager;
+using FIFOTaskItem = Pro.BidQH360.Common.FIFOTaskItem;
 
 namespace BidFolderKeywords
 {

@@ -11,6 +11,8 @@ using Pro.BidShenma.Client.BidKeyword.Editor;
 using Jwsem.MainSDK.V2.MyModels.File;
 using Jwsem.MainSDK.V2.MyEnums;
 using BidShenma = Pro.BidShenma;
+using FIFOTaskQueueManager = Pro.BidQH360.Common.FIFOTaskQueueManager;
+using FIFOTaskItem = Pro.BidQH360.Common.FIFOTaskItem;
 
 namespace BidFolderTasks
 {

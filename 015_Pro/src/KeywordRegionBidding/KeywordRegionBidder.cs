@@ -15,6 +15,7 @@ using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
+using Pro.BidShenma.Client.Controls.ProgressBar;
 
 namespace KeywordRegionBidding
 {

@@ -8,6 +8,7 @@ using Pro.BidShenma.BidManager.Enum;
 using Pro.Common;
 using PriceRatios;
 using System;
+using Pro.BidShenma.Client.Controls.ProgressBar;
 
 namespace SyncTasks
 {

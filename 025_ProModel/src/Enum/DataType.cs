@@ -155,6 +155,7 @@ namespace Pro.Model.Enum
         普通创意 = Idea,
         幻灯片 = AdvancedGolden,
         图片 = AdvancedImgLink,
-        图文 = AdvancedCss
+        图文 = AdvancedCss,
+        FolderFile = BiddingFolder
     }
 }

@@ -169,23 +169,23 @@ namespace Pro.ProBiddingAd.Common
             isMobileBid = IsMobileWay(bidding.Ways);
 
             ECompleteStatus status = Instance.GetVerifyAccount(bidding.AccountId);
-            if (status != ECompleteStatus.NormalEnd) return status;
+            if (!Passed(status)) return status;
             double ratio = 0;
             int platform = 0;
             status = Instance.GetVerifyCampaign(bidding.AccountId, bidding.CampaignId, ref ratio, ref platform);
-            if (status != ECompleteStatus.NormalEnd) return status;
+            if (!Passed(status)) return status;
             double groupPrice;
             double groupRatio = Groupratio;
             status = Instance.GetVerifyAdGroup(bidding.AccountId, bidding.AdGroupId, out groupPrice, ref groupRatio, ref platform);
             Groupratio = groupRatio;
-            if (status != ECompleteStatus.NormalEnd) return status;
+            if (!Passed(status)) return status;
             double price;
             int keywordStatus, quality;
             string pcUrl, mobileUrl;
             status = Instance.GetVerifyKeyword(bidding.AccountId, bidding.KeywordId, bidding.Ways, out price, out keywordStatus, out quality, out pcUrl, out mobileUrl);
             task.KeywordStatus = keywordStatus;
             task.KeywordUrl = isMobileBid ? mobileUrl : pcUrl;
-            if (status != ECompleteStatus.NormalEnd) return status;
+            if (!Passed(status)) return status;
             OriginalPrice = price;
 
             List<string> urls = Instance.GetIdeaUrls(bidding.AccountId, bidding.AdGroupId, isMobileBid, null) ?? new List<string>();
@@ -215,7 +215,7 @@ namespace Pro.ProBiddingAd.Common
                     return rank < rule.AdRankBegin ? ECompleteStatus.BidSucced : ECompleteStatus.NormalEnd;
                 }
                 status = Instance.UpdateKeywodPrice(bidding.AccountId, bidding.KeywordId, ref next, ref keywordStatus, ref quality, isMobileBid);
-                if (status != ECompleteStatus.NormalEnd) return status;
+                if (!Passed(status)) return status;
                 DisplayBiddingLog(string.Format("[{0:yyyy-MM-dd HH:mm:ss}]关键词“{1}”排名{2}，出价由{3:0.00}调整为{4:0.00}", DateTime.Now, bidding.Keyword,
                     rank == int.MaxValue ? "无" : rank.ToString(), price, next), 4);
                 price = next;
@@ -235,6 +235,14 @@ namespace Pro.ProBiddingAd.Common
             if (rule.MaxBid > 0) next = Math.Min(next, rule.MaxBid);
             next = Math.Max(next, Math.Max(rule.MinBid, MinInterval));
             return Math.Round(next, 2);
+        }
+
+        /// <summary>
+        /// Whether a check or a price change went through: the instances answer NormalEnd, or OK / Enable (the Sogou one).
+        /// </summary>
+        private static bool Passed(ECompleteStatus status)
+        {
+            return status == ECompleteStatus.NormalEnd || status == ECompleteStatus.OK || status == ECompleteStatus.Enable;
         }
 
         private void Report(MRunTask task, MADPostion position, int keywordStatus, double price, bool first)

@@ -128,7 +128,8 @@ namespace Jwsem.sogouapi
 
         /// <summary>
         /// The preview page of a keyword (called under the platform lock): a header, then one block per
-        /// live ad on the keyword across all accounts, the highest price first; "mobile" uses the
+        /// live ad on the keyword across all accounts, the highest price first (between the page's top-ad markers, each with its
+        /// ad_leftresult id, as the search-page readers of 016 and 039 find them); "mobile" uses the
         /// mobile price where one is set. The page is padded past 1 KB like a real one.
         /// </summary>
         internal static string PreviewPage(string keyword, bool mobile)
@@ -149,14 +150,15 @@ namespace Jwsem.sogouapi
             }
             StringBuilder page = new StringBuilder();
             page.Append("<html><head><title>").Append(WebUtility.HtmlEncode(keyword ?? string.Empty)).Append(" - 搜狗搜索</title></head><body>");
-            page.Append("<div class=\"results_side results_side_left\">");
+            page.Append("<div class=\"results_side results_side_left\"><!--Top ADV Start-->");
+            int n = 0;
             foreach (var ad in ads.OrderByDescending(a => a.Item1))
             {
-                page.Append("<div class=\"biz_rb\"><i class=\"new-pd icon-tag\">广告</i><h3>").Append(WebUtility.HtmlEncode(ad.Item3.showUrl ?? string.Empty))
+                page.Append("<div class=\"biz_rb\" id=\"ad_leftresult_").Append(++n).Append("\"><i class=\"new-pd icon-tag\">广告</i><h3>").Append(WebUtility.HtmlEncode(ad.Item3.showUrl ?? string.Empty))
                     .Append("</h3><p>").Append(WebUtility.HtmlEncode(ad.Item3.title ?? string.Empty)).Append("</p><cite>")
                     .Append(WebUtility.HtmlEncode(ad.Item3.showUrl ?? string.Empty)).Append("</cite></div>");
             }
-            page.Append("</div>");
+            page.Append("<!--Top ADV End--></div>");
             while (page.Length <= 1100) page.Append("<!-- search page -->");
             page.Append("</body></html>");
             return page.ToString();

@@ -21,9 +21,9 @@ namespace Pro.BidShenma.Bll.BidData
         public static List<Pro.BidShenma.Model.BidData.MKTabBackupDetail> GetList(
             Pro.Bidding.SQLite.DBKey key,
             List<Pro.BidSqlite.SqlWhere> wheres,
-            List<Pro.BidSqlite.SqlSort> sorts,
-            Pro.BidSqlite.SqlGroup group,
-            Pro.BidSqlite.SqlLimit limit,
+            List<Pro.BidSqlite.SqlSort> sorts = null,
+            Pro.BidSqlite.SqlGroup group = null,
+            Pro.BidSqlite.SqlLimit limit = null,
             params Pro.BidShenma.Model.BidData.ColumnName.EKTabBackupDetail[] columns)
         {
             try

@@ -37,7 +37,7 @@ namespace Pro.BidShenma.Bll.BidData
 		/// <param name="limit">分页条件</param>
 		/// <param name="columns">导出字段列表</param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static List<MKTabRelationBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKTabRelationBackupDetail[] columns)
+		public static List<MKTabRelationBackupDetail> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKTabRelationBackupDetail[] columns)
 		{
 			// Errors are logged and null is returned, so callers cannot tell a failure from a
 			// query that was never run; an empty result is a list, not null.

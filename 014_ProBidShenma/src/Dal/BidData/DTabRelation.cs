@@ -83,8 +83,8 @@ namespace Pro.BidShenma.Dal.BidData
             // HAVING count(1) equals the list length, so with tabs {3,7} a relation linked to both
             // gives count 2 and matches. A duplicate ID in the list raises the target count, and a
             // relation that also has other tabs still matches.
-            sql.Append(" from TabRelation where " + ColumnName.ETabRelation.TabRelationID.ToString()
-                + string.Format(" in (select TabRelationID from MidTabs where TabID in ({1}) group by TabRelationID having count(1)={0})", e.Count, tabIDs.ToString()));
+            sql.Append(" from tbTabRelation where " + ColumnName.ETabRelation.TabRelationID.ToString()
+                + string.Format(" in (select TabRelationID from tbTabRelation where TabID in ({1}) group by TabRelationID having count(1)={0})", e.Count, tabIDs.ToString()));
             var command = new ICommand()
             {
                 Connection = c,
@@ -113,7 +113,7 @@ namespace Pro.BidShenma.Dal.BidData
         /// </summary>
         private ICommand GetNewIDCommand(DbConnection c)
         {
-            string sql = "select  Max(TabRelationID)+1 as \'newid\'  from TabRelation  ";
+            string sql = "select  Max(TabRelationID)+1 as \'newid\'  from tbTabRelation  ";
             return new ICommand()
             {
                 Connection = c,

@@ -29,6 +29,8 @@ using DataGridColumnEventArgs = System.Windows.Controls.DataGridColumnEventArgs;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using SelectionChangedEventArgs = System.Windows.Controls.SelectionChangedEventArgs;
 using Pro.Common.ExAttachedProperty;
+using LIFOTaskQueueManager = Pro.BidQH360.Common.LIFOTaskQueueManager;
+using LIFOTaskItem = Pro.BidQH360.Common.LIFOTaskItem;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {

@@ -7,6 +7,7 @@ using Pro.Bidding.SQLite;
 using Pro.BidShenma.Client.BidKeyword;
 using Pro.BidShenma.Common;
 using Pro.Common;
+using Pro.BidShenma.Client.BidSystem;
 
 namespace Pro.BidShenma.Client.Common
 {

@@ -2,6 +2,7 @@ using System.Windows;
 using Pro.BidShenma.Client.Controls;
 using Pro.BidShenma.Client.Controls.Download;
 using Pro.BidShenma.Model.Config;
+using MBAcountAddOfJeson = Pro.Model.ProConfig.MBAcountAddOfJeson;
 
 namespace Pro.BidShenma.Client.Download
 {

@@ -29,6 +29,9 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
+using LIFOTaskQueueManager = Pro.BidQH360.Common.LIFOTaskQueueManager;
+using LIFOTaskItem = Pro.BidQH360.Common.LIFOTaskItem;
+using PriceRatioType = Pro.Model.Enum.ShenmaEnum.PriceRatioType;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {

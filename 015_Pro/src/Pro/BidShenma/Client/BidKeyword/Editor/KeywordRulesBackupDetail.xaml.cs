@@ -23,6 +23,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Threading;
+using FilterSign = MelriRio.Filter.FilterSign;
+using FilterItem = MelriRio.Filter.FilterItem;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {

@@ -21,6 +21,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using LIFOTaskQueueManager = Pro.BidQH360.Common.LIFOTaskQueueManager;
+using LIFOTaskItem = Pro.BidQH360.Common.LIFOTaskItem;
+using PriceRatioType = Pro.Model.Enum.ShenmaEnum.PriceRatioType;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {

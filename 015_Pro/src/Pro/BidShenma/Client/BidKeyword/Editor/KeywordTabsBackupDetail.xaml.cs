@@ -21,6 +21,8 @@ using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Client.Common;
 using Jwsem.MainSDK.V2.MyModels.File;
+using FilterSign = MelriRio.Filter.FilterSign;
+using FilterItem = MelriRio.Filter.FilterItem;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {

@@ -26,8 +26,10 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
-using DBUtil = Pro.Bidding.SQLite.DBUtil;
 using ManagerConnection = Pro.Bidding.SQLite.ManagerConnection;
+using LIFOTaskQueueManager = Pro.BidQH360.Common.LIFOTaskQueueManager;
+using LIFOTaskItem = Pro.BidQH360.Common.LIFOTaskItem;
+using SortType = Pro.BidShenma.Common.SortType;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {

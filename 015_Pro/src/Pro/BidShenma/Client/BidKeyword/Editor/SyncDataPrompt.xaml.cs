@@ -2,6 +2,7 @@ using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Model.Config;
 using System.Windows;
 using System.Windows.Controls;
+using MBAcountAddOfJeson = Pro.Model.ProConfig.MBAcountAddOfJeson;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {

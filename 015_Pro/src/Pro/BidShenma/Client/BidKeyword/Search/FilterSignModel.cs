@@ -1,5 +1,7 @@
 using Pro.BidShenma.Client.ExControls.UserControls.Filter;
 using Pro.Common;
+using FilterSign = MelriRio.Filter.FilterSign;
+using FilterItem = MelriRio.Filter.FilterItem;
 
 namespace Pro.BidShenma.Client.BidKeyword.Search
 {

@@ -13,6 +13,8 @@ using Pro.BidShenma.Model.BidData.ColumnName;
 using Pro.BidSqlite;
 using ECompleteStatus = Pro.Bidding.Enum.BidEnum.ECompleteStatus;
 using Pro.Common;
+using FilterSign = MelriRio.Filter.FilterSign;
+using FilterItem = MelriRio.Filter.FilterItem;
 
 namespace Pro.BidShenma.Client.BidKeyword.Search
 {

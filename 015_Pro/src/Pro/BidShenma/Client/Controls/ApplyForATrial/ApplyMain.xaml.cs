@@ -11,6 +11,7 @@ using Jw.Login.V4;
 using Jwsem.MainSDK.V2.Api;
 using Jwsem.MainSDK.V2;
 using Jwsem.MainSDK.V2.MyModels.User;
+using MyEnums = Jwsem.MainSDK.V2.MyEnums;
 
 namespace Pro.BidShenma.Client.Controls.ApplyForATrial
 {

@@ -18,6 +18,8 @@ using Pro.Common;
 using Pro.BidShenma.DBFactory.Model.BidData;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
+using FilterSign = MelriRio.Filter.FilterSign;
+using FilterItem = MelriRio.Filter.FilterItem;
 
 namespace Pro.BidShenma.Client.Controls.TemplateSearch
 {

@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Windows.Data;
+using FilterSign = MelriRio.Filter.FilterSign;
 
 namespace Pro.BidShenma.Client.ExControls.UserControls.Filter
 {

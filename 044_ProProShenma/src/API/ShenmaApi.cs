@@ -1,5 +1,5 @@
-// Stand-in for the maker's Shenma API client of the desktop program (Pro.API.Shenma): the same in-memory Shenma platform as
-// Jwsem.shenmaapi (ShenmaPlatform), answering from what it was sent. A call without an account in its header fails.
+// The program's Shenma API client (Pro.API.Shenma) of the desktop module: it talks to the Shenma platform through the
+// Jwsem.shenmaapi stand-in (ShenmaPlatform, an in-memory platform answering from what it was sent). A call without an account in its header fails.
 using System;
 using System.Collections.Generic;
 using System.IO;

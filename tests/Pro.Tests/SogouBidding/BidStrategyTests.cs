@@ -1,0 +1,109 @@
+using System;
+using System.Linq;
+using Jwsem.sogouapi;
+using Jwsem.sogouapi.Model;
+using Pro.Model;
+using Pro.Model.Bidding;
+using Pro.Bidding.Model;
+using Pro.ProBiddingAd.Common;
+using Pro.ProBiddingAd.Sogou;
+using Pro.ProjectInterfaces;
+using Pro.RoutedProtocol;
+using Xunit;
+
+namespace Pro.Tests.SogouBidding
+{
+    /// <summary>
+    /// A bid round of the Sogou bidding: the rank is read from the keyword's search-result page (the platform's preview),
+    /// and the price moves towards the rule's rank range within its lowest and highest price.
+    /// </summary>
+    [Collection("Sogou")]
+    public class BidStrategyTests
+    {
+        /// <summary>
+        /// The query of this test (each test has its own search page).
+        /// </summary>
+        private readonly string Word = "鲜花速递" + Guid.NewGuid().ToString("N").Substring(0, 6);
+
+        static BidStrategyTests()
+        {
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+        }
+
+        private static long NewId()
+        {
+            return 500000000L + new Random().Next(1, 99999999);
+        }
+
+        /// <summary>
+        /// An account with one keyword on Word (at price) whose ad shows site; the account is one the bidding works on.
+        /// </summary>
+        private cpcType Keyword(string site, double price, bool mine)
+        {
+            long id = NewId();
+            SogouPlatformAccount account = SogouPlatform.AddAccount(id, "sg" + id, "pw");
+            account.Info.balance = 100;
+            cpcPlanType plan = new cpcPlanType { cpcPlanId = NewId(), cpcPlanName = "plan", status = 0 };
+            cpcGrpType group = new cpcGrpType { cpcGrpId = NewId(), cpcPlanId = plan.cpcPlanId.Value, cpcGrpName = "group", maxPrice = 1, status = 0 };
+            cpcType keyword = new cpcType { cpcId = NewId(), cpcGrpId = group.cpcGrpId, cpc = Word, price = price, status = 31, visitUrl = "http://" + site + "/a" };
+            account.Plans.Add(plan);
+            account.Groups.Add(group);
+            account.Keywords.Add(keyword);
+            account.Ideas.Add(new cpcIdeaType { cpcIdeaId = NewId(), cpcGrpId = group.cpcGrpId, title = site, showUrl = site, visitUrl = "http://" + site + "/a" });
+            if (mine)
+            {
+                ProjectMain.Settings.Add(new ISettingItem { AccountID = id.ToString(), AccountName = "sg" + id, AccountPassword = "pw", Platform = PlatformType.Sogou });
+            }
+            return keyword;
+        }
+
+        private ECompleteStatus Round(cpcType keyword, int rankBegin, int rankEnd, double maxBid)
+        {
+            SogouPlatformAccount account = ProjectMain.Settings.Select(s => SogouPlatform.GetAccount(s.AccountName))
+                .First(a => a != null && a.Keywords.Contains(keyword));
+            cpcGrpType group = account.Groups.Single();
+            MRunTask task = new MRunTask
+            {
+                Bidding = new MBidding
+                {
+                    AccountId = account.Info.accountid.Value, CampaignId = group.cpcPlanId, AdGroupId = group.cpcGrpId,
+                    KeywordId = keyword.cpcId, Keyword = Word, Ways = EBiddingWays.prepare
+                },
+                Rule = new MBiddingRules { AdRankBegin = rankBegin, AdRankEnd = rankEnd, MinBid = 0.1, MaxBid = maxBid, Region = "1000" }
+            };
+            return new BidTemplate(DBType.BiddingSogou, new BiddingSogouInstance(), new MBidSleep { LocalSleep = 0 }).RunBidTask(task);
+        }
+
+        [Fact]
+        public void TheRankFromTheSearchPageSetsThePrice()
+        {
+            cpcType rival = Keyword("rival-" + NewId() + ".com", 2.3, false);
+
+            // At the target already: nothing changes.
+            cpcType top = Keyword("mine-" + NewId() + ".com", 2.6, true);
+            Assert.Equal(ECompleteStatus.BidSucced, Round(top, 1, 1, 5));
+            Assert.Equal(2.6, top.price);
+
+            // Below the target: raised step by step until it leads.
+            cpcType low = Keyword("mine-" + NewId() + ".com", 2.0, true);
+            Assert.Equal(ECompleteStatus.BidSucced, Round(low, 1, 1, 5));
+            Assert.True(low.price > 2.6 && low.price < 3.2, "raised to " + low.price);
+        }
+
+        [Fact]
+        public void AnAdAboveItsRangeIsLoweredAndTheCeilingIsKept()
+        {
+            cpcType rival = Keyword("rival-" + NewId() + ".com", 2.5, false);
+
+            // Above the range (first, wanted second): lowered until it is second.
+            cpcType high = Keyword("mine-" + NewId() + ".com", 3.0, true);
+            Assert.Equal(ECompleteStatus.BidSucced, Round(high, 2, 2, 5));
+            Assert.True(high.price < 2.5 && high.price >= 2.2, "lowered to " + high.price);
+
+            // The first place needs more than the highest price: the round stops at it.
+            cpcType capped = Keyword("mine-" + NewId() + ".com", 2.0, true);
+            Assert.Equal(ECompleteStatus.NormalEnd, Round(capped, 1, 1, 2.3));
+            Assert.Equal(2.3, capped.price);
+        }
+    }
+}
