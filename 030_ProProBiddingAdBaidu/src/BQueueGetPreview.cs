@@ -321,10 +321,10 @@ namespace Pro.ProBiddingAd.Baidu {
         /// object is a GUID string stored in DicAccountLock, which the shared lock creates once per
         /// user name. The delay is a random 2 to 29 seconds, or 60 seconds after a Busy reply.
         /// </summary>
-        private static Pro.PromotePlatformBaidu.RequestResult GetFengChaoPreview(MAccountInf account, string strkeywod, int device, int WebRegionCode)
+        private static Pro.ProBiddingAd.Common.RequestResult GetFengChaoPreview(MAccountInf account, string strkeywod, int device, int WebRegionCode)
         {
             Pro.PromotePlatformBaidu.BaiduRequestState _baidusate = Pro.PromotePlatformBaidu.BaiduRequestState.Unknown;
-            Pro.PromotePlatformBaidu.RequestResult requestResult = null;
+            Pro.ProBiddingAd.Common.RequestResult requestResult = null;
 
             try
             {
@@ -735,7 +735,7 @@ namespace Pro.ProBiddingAd.Baidu {
                 // The web account path handles only the first keyword. The region is passed as the
                 // WebCode of the RegionBiddingItem, not as the numeric region id.
                 string tempK = keywordList[0];
-                Pro.PromotePlatformBaidu.RequestResult _requestResult = GetFengChaoPreview(myAccount, tempK, mq.Device, Convert.ToInt32(((API.RegionBiddingItem)mq.RegionBidding).WebCode));
+                Pro.ProBiddingAd.Common.RequestResult _requestResult = GetFengChaoPreview(myAccount, tempK, mq.Device, Convert.ToInt32(((API.RegionBiddingItem)mq.RegionBidding).WebCode));
 
                 lock (queusResults[mq.Device][mq.Region])
                 {

@@ -12,7 +12,7 @@ using Pro.Model.ProConfig;
 using Pro.ProBiddingAd.Common;
 using Pro.ProjectInterfaces;
 using Pro.PromotePlatformBaidu;
-using RequestResult = Pro.PromotePlatformBaidu.RequestResult;
+using RequestResult = Pro.ProBiddingAd.Common.RequestResult;
 
 namespace Pro.ProBiddingAd.Baidu
 {

@@ -4,6 +4,7 @@ using System.Net;
 using System.Text;
 using System.Web;
 using Pro.PlatformBaidu;
+using RequestResult = Pro.ProBiddingAd.Common.RequestResult;
 
 namespace Pro.PromotePlatformBaidu
 {

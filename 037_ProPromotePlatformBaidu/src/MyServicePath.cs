@@ -3,6 +3,7 @@ using System.Linq;
 using System.Web;
 using Pro.Bll;
 using Pro.PlatformBaidu;
+using RequestResult = Pro.ProBiddingAd.Common.RequestResult;
 using Pro.ProjectInterfaces;
 using StandIns.Baidu;
 

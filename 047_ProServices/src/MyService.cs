@@ -1,4 +1,5 @@
 using Pro.Services.Model;
+using RequestHeader = Pro.BidSogou.ServicesDeploy.RequestHeader;
 using Pro.Common;
 using Pro.ServicesAPI.ServicesDeploy;
 using System;

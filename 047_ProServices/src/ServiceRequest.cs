@@ -1,4 +1,7 @@
 using System.IO;
+using ResutDataRequest = Pro.BidSogou.ServicesDeploy.ResutDataRequest;
+using ResutHeader = Pro.BidSogou.ServicesDeploy.ResutHeader;
+using RequestHeader = Pro.BidSogou.ServicesDeploy.RequestHeader;
 using System.Net;
 using System.Text;
 using Pro.Common;

@@ -18,6 +18,12 @@ namespace Jw.Control
         public event PropertyChangedEventHandler PropertyChanged;
 
         protected void NotifyPropertyChanged(string propertyName) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+
+        /// <summary>The row's check box in the grid.</summary>
+        public bool ProSelected { get; set; }
+
+        /// <summary>The row's identity among the grid's items; items override it.</summary>
+        public virtual string GetKey() => GetHashCode().ToString();
     }
 
     public class JwRadioButton : RadioButton { }

@@ -955,5 +955,21 @@ namespace Pro.GallaLor.Dal
               }
               return dataList;
           }
+
+        /// <summary>
+        /// Updates the [Group] rows the wheres match with every column of the model.
+        /// </summary>
+        public ICommand GetUpdateCommand(System.Data.Common.DbConnection connection, MGroup mbidding, List<SqlWhere> wheres)
+        {
+            return GetUpdateCommand<Pro.GallaLor.DalModel.Baidu.ColumnName.EGroup>(connection, "Group", mbidding, wheres);
+        }
+
+        /// <summary>
+        /// Copies the [Group] row suuid as row tuuid under the given parent.
+        /// </summary>
+        public ICommand GetInsertIntoSelectCommand(System.Data.Common.DbConnection connection, string parentuuid, long parentid, string suuid, string tuuid)
+        {
+            return GetInsertIntoSelectCommand<Pro.GallaLor.DalModel.Baidu.ColumnName.EGroup>(connection, "Group", "Groupuuid", suuid, tuuid, new Dictionary<string, object>() { { "Planuuid", parentuuid }, { "PlanID", parentid } });
+        }
     }
 }

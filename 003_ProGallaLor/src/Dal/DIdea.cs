@@ -711,5 +711,26 @@ namespace Pro.GallaLor.Dal
             return 0;
         }
         #endregion
+
+        /// <summary>
+        /// Updates the [Idea] rows the wheres match with every column of the model.
+        /// </summary>
+        public ICommand GetUpdateCommand(System.Data.Common.DbConnection connection, MIdea mbidding, List<SqlWhere> wheres)
+        {
+            return GetUpdateCommand<Pro.GallaLor.DalModel.Baidu.ColumnName.EIdea>(connection, "Idea", mbidding, wheres);
+        }
+
+        public ICommand GetDeleteCommand(System.Data.Common.DbConnection connection, List<SqlWhere> wheres)
+        {
+            return GetDeleteCommand(connection, "Idea", wheres);
+        }
+
+        /// <summary>
+        /// Copies the [Idea] row suuid as row tuuid under the given parents.
+        /// </summary>
+        public ICommand GetInsertIntoSelectCommand(System.Data.Common.DbConnection connection, string planuuid, long planid, string groupuuid, long groupid, string suuid, string tuuid)
+        {
+            return GetInsertIntoSelectCommand<Pro.GallaLor.DalModel.Baidu.ColumnName.EIdea>(connection, "Idea", "Ideauuid", suuid, tuuid, new Dictionary<string, object>() { { "Planuuid", planuuid }, { "PlanID", planid }, { "Groupuuid", groupuuid }, { "GroupID", groupid } });
+        }
     }
 }

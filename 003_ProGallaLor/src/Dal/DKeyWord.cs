@@ -1256,5 +1256,31 @@ namespace Pro.GallaLor.Dal
             return keywordList;
         }
         #endregion
+
+        /// <summary>
+        /// Updates the [KeyWord] rows the wheres match with every column of the model.
+        /// </summary>
+        public ICommand GetUpdateCommand(System.Data.Common.DbConnection connection, MKeyWord mbidding, List<SqlWhere> wheres)
+        {
+            return GetUpdateCommand<Pro.GallaLor.DalModel.Baidu.ColumnName.EKeyWord>(connection, "KeyWord", mbidding, wheres);
+        }
+
+        public ICommand GetDeleteCommand(System.Data.Common.DbConnection connection, List<SqlWhere> wheres)
+        {
+            return GetDeleteCommand(connection, "KeyWord", wheres);
+        }
+
+        public ICommand GetSelectFullCommand(System.Data.Common.DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params Pro.GallaLor.DalModel.Baidu.ColumnName.EKeyWord[] columns)
+        {
+            return GetSelectFullCommand(connection, "KeyWord", wheres, sorts, group, limit, columns);
+        }
+
+        /// <summary>
+        /// Copies the [KeyWord] row suuid as row tuuid under the given parents.
+        /// </summary>
+        public ICommand GetInsertIntoSelectCommand(System.Data.Common.DbConnection connection, string planuuid, long planid, string groupuuid, long groupid, string suuid, string tuuid)
+        {
+            return GetInsertIntoSelectCommand<Pro.GallaLor.DalModel.Baidu.ColumnName.EKeyWord>(connection, "KeyWord", "Keyworduuid", suuid, tuuid, new Dictionary<string, object>() { { "Planuuid", planuuid }, { "PlanID", planid }, { "Groupuuid", groupuuid }, { "GroupID", groupid } });
+        }
     }
 }

@@ -413,5 +413,31 @@ namespace Pro.GallaLor.Dal
             });
             return tempList;
         }
+
+        /// <summary>
+        /// Updates the [MobileSublink] rows the wheres match with every column of the model.
+        /// </summary>
+        public ICommand GetUpdateCommand(System.Data.Common.DbConnection connection, MMobileSublink mbidding, List<SqlWhere> wheres)
+        {
+            return GetUpdateCommand<Pro.GallaLor.DalModel.Baidu.ColumnName.EMobileSublink>(connection, "MobileSublink", mbidding, wheres);
+        }
+
+        public ICommand GetDeleteCommand(System.Data.Common.DbConnection connection, List<SqlWhere> wheres)
+        {
+            return GetDeleteCommand(connection, "MobileSublink", wheres);
+        }
+
+        public ICommand GetSelectFullCommand(System.Data.Common.DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params Pro.GallaLor.DalModel.Baidu.ColumnName.EMobileSublink[] columns)
+        {
+            return GetSelectFullCommand(connection, "MobileSublink", wheres, sorts, group, limit, columns);
+        }
+
+        /// <summary>
+        /// Copies the [MobileSublink] row suuid as row tuuid under the given parents.
+        /// </summary>
+        public ICommand GetInsertIntoSelectCommand(System.Data.Common.DbConnection connection, string planuuid, long planid, string groupuuid, long groupid, string suuid, string tuuid)
+        {
+            return GetInsertIntoSelectCommand<Pro.GallaLor.DalModel.Baidu.ColumnName.EMobileSublink>(connection, "MobileSublink", "MobileSublinkuuid", suuid, tuuid, new Dictionary<string, object>() { { "Planuuid", planuuid }, { "PlanID", planid }, { "Groupuuid", groupuuid }, { "GroupID", groupid } });
+        }
     }
 }

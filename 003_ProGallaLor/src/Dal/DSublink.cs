@@ -400,5 +400,31 @@ namespace Pro.GallaLor.Dal
                 });
             return list;
         }
+
+        /// <summary>
+        /// Updates the [Sublink] rows the wheres match with every column of the model.
+        /// </summary>
+        public ICommand GetUpdateCommand(System.Data.Common.DbConnection connection, MSublink mbidding, List<SqlWhere> wheres)
+        {
+            return GetUpdateCommand<Pro.GallaLor.DalModel.Baidu.ColumnName.ESublink>(connection, "Sublink", mbidding, wheres);
+        }
+
+        public ICommand GetDeleteCommand(System.Data.Common.DbConnection connection, List<SqlWhere> wheres)
+        {
+            return GetDeleteCommand(connection, "Sublink", wheres);
+        }
+
+        public ICommand GetSelectFullCommand(System.Data.Common.DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params Pro.GallaLor.DalModel.Baidu.ColumnName.ESublink[] columns)
+        {
+            return GetSelectFullCommand(connection, "Sublink", wheres, sorts, group, limit, columns);
+        }
+
+        /// <summary>
+        /// Copies the [Sublink] row suuid as row tuuid under the given parents.
+        /// </summary>
+        public ICommand GetInsertIntoSelectCommand(System.Data.Common.DbConnection connection, string planuuid, long planid, string groupuuid, long groupid, string suuid, string tuuid)
+        {
+            return GetInsertIntoSelectCommand<Pro.GallaLor.DalModel.Baidu.ColumnName.ESublink>(connection, "Sublink", "Sublinkuuid", suuid, tuuid, new Dictionary<string, object>() { { "Planuuid", planuuid }, { "PlanID", planid }, { "Groupuuid", groupuuid }, { "GroupID", groupid } });
+        }
     }
 }

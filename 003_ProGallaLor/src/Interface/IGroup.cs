@@ -23,6 +23,7 @@ namespace Pro.GallaLor.Interface
         DataTable GetDataTable(ICommand command);
 
         ICommand GetInsertCommand(DbConnection connection, MGroup mbidding);
+        ICommand GetUpdateCommand(DbConnection connection, MGroup mbidding, List<SqlWhere> wheres);
         ICommand GetDeleteCommand(DbConnection connection, List<SqlWhere> wheres);
         ICommand GetSelectCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string column);
         ICommand GetSelectCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EGroup[] columns);
@@ -35,6 +36,11 @@ namespace Pro.GallaLor.Interface
         /// </summary>
         ICommand GetRepeatValidationCommand(DbConnection connection, List<string> planuuids);
         List<ICommand> GetRepeatValidationCommands(DbConnection connection, List<String> planuuids);
+        /// <summary>
+        /// Copies rows selected by the source uuid under a target uuid, and sets the new parent
+        /// uuid and id on the copies.
+        /// </summary>
+        ICommand GetInsertIntoSelectCommand(DbConnection connection, string parentuuid, long parentid, string suuid, string tuuid);
         int GetSumGroup(DbConnection connection);
         int GetSumPauseGroup(DbConnection connection);
         /// <summary>

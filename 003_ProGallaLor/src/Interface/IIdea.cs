@@ -22,10 +22,17 @@ namespace Pro.GallaLor.Interface
         DataTable GetDataTable(ICommand command);
 
         ICommand GetInsertCommand(DbConnection connection, MIdea mbidding);
+        ICommand GetUpdateCommand(DbConnection connection, MIdea mbidding, List<SqlWhere> wheres);
+        ICommand GetDeleteCommand(DbConnection connection, List<SqlWhere> wheres);
         ICommand GetSelectCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string column);
         ICommand GetSelectCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EIdea[] columns);
         ICommand GetSelectFullCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EIdea[] columns);
         List<MIdea> GetList(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EIdea[] columns);
+        /// <summary>
+        /// Copies ideas under a target plan and group; both the uuid and id of each parent must be
+        /// supplied so the copies keep both kinds of key.
+        /// </summary>
+        ICommand GetInsertIntoSelectCommand(DbConnection connection, string planuuid, long planid, string groupuuid, long groupid, string suuid, string tuuid);
         /// <summary>
         /// Totals for ideas that feed the campaign check summary.
         /// </summary>

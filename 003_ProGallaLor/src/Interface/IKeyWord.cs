@@ -35,7 +35,13 @@ namespace Pro.GallaLor.Interface
 
         ICommand GetInsertCommand(DbConnection connection, MKeyWord mbidding);
 
+        /// <summary>
+        /// The where list decides which rows change; an empty list gives no filter in the shown
+        /// signature, so callers should pass one.
+        /// </summary>
+        ICommand GetUpdateCommand(DbConnection connection, MKeyWord mbidding, List<SqlWhere> wheres);
 
+        ICommand GetDeleteCommand(DbConnection connection, List<SqlWhere> wheres);
 
         ICommand GetSelectCommand(
               DbConnection connection,
@@ -61,6 +67,12 @@ namespace Pro.GallaLor.Interface
               SqlGroup group, SqlLimit limit,
               params EKeyWord[] columns);
 
+        ICommand GetSelectFullCommand(
+              DbConnection connection,
+              List<SqlWhere> wheres,
+              List<SqlSort> sorts,
+              SqlGroup group, SqlLimit limit,
+              params EKeyWord[] columns);
 
         List<MKeyWord> GetList(
             DbConnection connection,
@@ -84,6 +96,15 @@ namespace Pro.GallaLor.Interface
             SqlGroup group, SqlLimit limit,
             string column);
 
+        /// <summary>
+        /// Copies keywords from one source into the target plan and group, whose ids are passed
+        /// both as uuid and numeric id.
+        /// </summary>
+        ICommand GetInsertIntoSelectCommand(
+            DbConnection connection,
+            string planuuid, long planid,
+            string groupuuid, long groupid,
+            string suuid, string tuuid);
 
         #region GetSum
 

@@ -29,7 +29,13 @@ namespace Pro.GallaLor.Interface
 
         ICommand GetInsertCommand(DbConnection connection,MMobileSublink mbidding);
 
+        ICommand GetUpdateCommand(DbConnection connection, MMobileSublink mbidding, List<SqlWhere> wheres);
 
+        /// <summary>
+        /// Rows removed are those matching the where list, so an empty list should not be passed
+        /// without meaning it.
+        /// </summary>
+        ICommand GetDeleteCommand(DbConnection connection, List<SqlWhere>  wheres);
 
         ICommand GetSelectCommand(
               DbConnection connection,
@@ -44,6 +50,15 @@ namespace Pro.GallaLor.Interface
               SqlGroup group, SqlLimit limit,
               params EMobileSublink[] columns);
 
+        /// <summary>
+        /// Same arguments as GetSelectCommand; the full form selects a wider row.
+        /// </summary>
+        ICommand GetSelectFullCommand(
+             DbConnection connection,
+             List<SqlWhere> wheres,
+             List<SqlSort> sorts,
+             SqlGroup group, SqlLimit limit,
+             params EMobileSublink[] columns);
 
         List<MMobileSublink> GetList(
             DbConnection connection,
@@ -53,6 +68,15 @@ namespace Pro.GallaLor.Interface
             params EMobileSublink[] columns);
 
 
+        /// <summary>
+        /// Copies mobile sublinks from a source into the target plan and group, given by both uuid
+        /// and numeric id.
+        /// </summary>
+        ICommand GetInsertIntoSelectCommand(
+            DbConnection connection,
+            string planuuid, long planid,
+            string groupuuid, long groupid,
+            string suuid, string tuuid);
 
     }
 }

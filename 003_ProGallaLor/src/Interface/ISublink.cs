@@ -29,7 +29,13 @@ namespace Pro.GallaLor.Interface
 
         ICommand GetInsertCommand(DbConnection connection, MSublink mbidding);
 
+        ICommand GetUpdateCommand(DbConnection connection, MSublink mbidding, List<SqlWhere> wheres);
 
+        /// <summary>
+        /// Rows removed are those matching the where list, so an empty list should not be passed
+        /// without meaning it.
+        /// </summary>
+        ICommand GetDeleteCommand(DbConnection connection, List<SqlWhere>  wheres);
 
         ICommand GetSelectCommand(
               DbConnection connection,
@@ -44,6 +50,12 @@ namespace Pro.GallaLor.Interface
               SqlGroup group, SqlLimit limit,
               params ESublink[] columns);
 
+        ICommand GetSelectFullCommand(
+             DbConnection connection,
+             List<SqlWhere> wheres,
+             List<SqlSort> sorts,
+             SqlGroup group, SqlLimit limit,
+             params ESublink[] columns);
 
         List<MSublink> GetList(
             DbConnection connection,
@@ -53,6 +65,15 @@ namespace Pro.GallaLor.Interface
             params ESublink[] columns);
 
 
+        /// <summary>
+        /// Copies sublinks from a source into the target plan and group, given by both uuid and
+        /// numeric id.
+        /// </summary>
+        ICommand GetInsertIntoSelectCommand(
+            DbConnection connection,
+            string planuuid,long planid,
+            string groupuuid, long groupid,
+            string suuid,string tuuid);
 
     }
 }

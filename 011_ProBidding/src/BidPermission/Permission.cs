@@ -3,7 +3,7 @@ namespace Pro.Bidding.BidPermission
     /// <summary>
     /// The bidding rights of the signed-in product licence (copied from the service's
     /// PermissionBid): how many keywords and accounts may bid, how many bid threads and API
-    /// channels run, and which features are open. A new Permission grants nothing but one thread.
+    /// channels run, and which features are open. A new Permission grants nothing.
     /// </summary>
     public class Permission
     {
@@ -11,7 +11,7 @@ namespace Pro.Bidding.BidPermission
         public int KeywordAdCount { get; set; }
 
         /// <summary>Bid tasks run at the same time.</summary>
-        public int ThreadCount { get; set; } = 1;
+        public int ThreadCount { get; set; }
 
         /// <summary>Accounts that may bid.</summary>
         public int AccountCount { get; set; }

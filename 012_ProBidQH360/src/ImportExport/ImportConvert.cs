@@ -15,7 +15,7 @@ namespace Pro.BidQH360.ImportExport
     /// </summary>
     public static class ImportConvert
     {
-        private static bool TryEnum<T>(string text, out T value) where T : struct, System.Enum
+        internal static bool TryEnum<T>(string text, out T value) where T : struct, System.Enum
         {
             foreach (T item in System.Enum.GetValues(typeof(T)))
             {

@@ -25,18 +25,10 @@ namespace Pro.BidShenma.Model.BidData
     /// </summary>
     public static class ImportConvert
     {
+        /// <summary>The enum member whose display text (GetAttachBinderData) is the text; the 360 rule reader's lookup.</summary>
         private static bool TryEnum<T>(string text, out T value) where T : struct, System.Enum
         {
-            foreach (T item in System.Enum.GetValues(typeof(T)))
-            {
-                if (string.Equals(item.GetAttachBinderData(), text, StringComparison.Ordinal))
-                {
-                    value = item;
-                    return true;
-                }
-            }
-            value = default(T);
-            return false;
+            return Pro.BidQH360.ImportExport.ImportConvert.TryEnum(text, out value);
         }
 
         private static bool TryNumber(string text, out double number)

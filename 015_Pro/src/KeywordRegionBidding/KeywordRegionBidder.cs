@@ -16,6 +16,7 @@ using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Client.Controls.ProgressBar;
+using ObjectExtensions = Pro.Common.StringExtensions;
 
 namespace KeywordRegionBidding
 {

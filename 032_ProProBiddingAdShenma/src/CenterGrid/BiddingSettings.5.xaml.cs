@@ -34,6 +34,7 @@ using System.Windows.Documents;
 
 namespace Pro.ProBiddingAd.Shenma.CenterGrid
 {
+    using App = Pro.DeskTopVip.App;
     /// <summary>
     /// BiddingSettings.xaml 的交互逻辑
     /// </summary>
@@ -78,7 +79,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 log.T = EType.Remove;
                 log.N = num;
                 AnalyticsManager.RecordEvnet(EnumEvnet.DBbidding, MyJson.SerializeObject(log));
-                MessageDialog.Show(Application.Current.MainWindow, span, "提示", MessageBoxButton.OK, num);
+                MessageDialog.Show(App.Current.MainWindow, span, "提示", MessageBoxButton.OK, num);
                 // For the keyword-rule view, rebinding the list is enough. Any other view reloads
                 // its data from scratch.
                 if (aDBKey.Type == DBType.账户关键词调价规则)
@@ -121,7 +122,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 return;
             }
             EditBiddingFolder edit = new EditBiddingFolder(mFolder);
-            edit.Owner = Application.Current.MainWindow;
+            edit.Owner = App.Current.MainWindow;
             edit.ShowDialog();
             // The dialog edits mFolder in place, so after OK its Name already holds the new value.
             if (edit.DialogResult.Value)
@@ -212,7 +213,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 span.Inlines.Add(new Run("已经暂停了"));
                 span.Inlines.Add(new Run(pauseCount.ToString()) { Foreground = Brushes.Red });
                 span.Inlines.Add(new Run("个调价关键词"));
-                MessageDialog.Show(Application.Current.MainWindow, span, "提示", MessageBoxButton.OK, pauseCount);
+                MessageDialog.Show(App.Current.MainWindow, span, "提示", MessageBoxButton.OK, pauseCount);
                 MyListView.Rebinding();
                 loadDataViewTask();
             }
@@ -294,7 +295,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         // after the user confirms.
                         AddBiddingFolder addBidFolder = new AddBiddingFolder(folder);
                         addBidFolder.AdvancedPanel_Header.Digital = keyIds.Count;
-                        addBidFolder.Owner = Application.Current.MainWindow;
+                        addBidFolder.Owner = App.Current.MainWindow;
                         addBidFolder.ShowDialog();
                         if (addBidFolder.DialogResult.Value)
                         {
@@ -328,7 +329,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                             s.Inlines.Add(new Run("确定要将所选择的关键词添加到"));
                             s.Inlines.Add(new Run(folder.Name) { Foreground = Brushes.Blue });
                             s.Inlines.Add(new Run("?"));
-                            MessageBoxResult result = MessageDialog.Show(Application.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OKCancel, keyIds.Count);
+                            MessageBoxResult result = MessageDialog.Show(App.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OKCancel, keyIds.Count);
                             if (result != MessageBoxResult.OK)
                             {
                                 return;
@@ -342,7 +343,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         {
                             Span s = new Span();
                             s.Inlines.Add(new Run("所选择的关键词均无调价规则不能加入调价文件夹。"));
-                            MessageDialog.Show(Application.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OK, keyIds.Count);
+                            MessageDialog.Show(App.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OK, keyIds.Count);
                             return;
                         }
                         else
@@ -357,7 +358,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                             s.Inlines.Add(new Run("注：其中"));
                             s.Inlines.Add(new Run(cannotBidding.Count.ToString()) { Foreground = Brushes.Red });
                             s.Inlines.Add(new Run("个关键词无调价规则不能加入调价文件夹。"));
-                            MessageBoxResult result = MessageDialog.Show(Application.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OKCancel, keyIds.Count);
+                            MessageBoxResult result = MessageDialog.Show(App.Current.MainWindow, s, "添加至调价文件夹", MessageBoxButton.OKCancel, keyIds.Count);
                             if (result != MessageBoxResult.OK)
                             {
                                 return;
@@ -496,7 +497,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             {
                 Dictionary<long, List<string>> indexKeywordIdsDic = BBidding.GetMAccountAndKeywordIds(aDBKey, TargetIndexsList);
                 CheckRanking ranking = new CheckRanking(indexKeywordIdsDic);
-                ranking.Owner = Application.Current.MainWindow;
+                ranking.Owner = App.Current.MainWindow;
                 ranking.ShowDialog();
             }
             else
@@ -510,7 +511,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         Dictionary<long, List<string>> aidAndkeyword = new Dictionary<long, List<string>>();
                         aidAndkeyword.Add(aid, TargetIndexsList);
                         CheckRanking ranking = new CheckRanking(aidAndkeyword);
-                        ranking.Owner = Application.Current.MainWindow;
+                        ranking.Owner = App.Current.MainWindow;
                         ranking.ShowDialog();
                     }
                 }
@@ -650,7 +651,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                     MyListView.Rebinding();
                 }));
             });
-            res.Owner = Application.Current.MainWindow;
+            res.Owner = App.Current.MainWindow;
             bool? rs = res.ShowDialog();
             // The busy banner is shown only when the dialog is confirmed. The callback above hides
             // it again.
@@ -673,7 +674,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 return;
             }
             KeywordMathTypeEdit keywordMath = new KeywordMathTypeEdit(aDBKey, keywordIdList);
-            keywordMath.Owner = Application.Current.MainWindow;
+            keywordMath.Owner = App.Current.MainWindow;
             if (keywordMath.ShowDialog().Value)
             {
                 MyListView.Rebinding();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Pro.Common;
 using Pro.PromotePlatformBaidu;
+using RequestResult = Pro.ProBiddingAd.Common.RequestResult;
 using System.Threading;
 using System.Web;
 using System.Diagnostics;

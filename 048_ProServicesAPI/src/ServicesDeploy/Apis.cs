@@ -1,4 +1,6 @@
 using System;
+using ResutData = Pro.BidSogou.ServicesDeploy.ResutData;
+using RequestHeader = Pro.BidSogou.ServicesDeploy.RequestHeader;
 using System.Collections.Generic;
 using System.Text;
 using Pro.Common;

@@ -1,4 +1,7 @@
 using Newtonsoft.Json;
+using ResutDataRequest = Pro.BidSogou.ServicesDeploy.ResutDataRequest;
+using ResutHeader = Pro.BidSogou.ServicesDeploy.ResutHeader;
+using RequestHeader = Pro.BidSogou.ServicesDeploy.RequestHeader;
 using System;
 using System.Text;
 using Pro.Common;

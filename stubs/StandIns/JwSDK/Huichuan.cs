@@ -43,6 +43,12 @@ namespace Jw.SDK.Feed.Huichuan
             lock (Accounts) return Accounts.Values.ToList();
         }
 
+        /// <summary>Whether the platform was told of the account (Platform.Put).</summary>
+        public static bool Holds(long accountId)
+        {
+            lock (Accounts) return Accounts.ContainsKey(accountId);
+        }
+
         public static Store Of(long accountId)
         {
             lock (Accounts)

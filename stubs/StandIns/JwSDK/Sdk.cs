@@ -67,7 +67,7 @@ namespace Jw.SDK
         public string GetUserName() => Feed.Huichuan.Store.Of(AccountId).Info.UserName;
 
         public static Auth GetAuth(EPlatform platform, long accountId, DataOperation operation = DataOperation.Read) =>
-            accountId <= 0 ? null : new Auth { Platform = platform, AccountId = accountId, Operation = operation };
+            !Feed.Huichuan.Store.Holds(accountId) ? null : new Auth { Platform = platform, AccountId = accountId, Operation = operation };
 
         /// <summary>The platform's web sign-in page; the platform is not reachable here, so there is none.</summary>
         public static string GetWebLoginSkipUrl(EPlatform platform) => string.Empty;

@@ -464,6 +464,6 @@ namespace Jwsem.MainSDK.V2.MyModels.DetailPermission
         public bool CRK { get; set; }
         public bool CSTB { get; set; }
         public bool CTB { get; set; }
-        public bool SUAC { get; set; }
+        public int SUAC { get; set; }
     }
 }

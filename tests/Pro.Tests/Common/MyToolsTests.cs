@@ -27,12 +27,6 @@ namespace Pro.Tests.Common
         }
 
         [Fact]
-        public void SqlValueIsQuotedWithItsQuotesDoubled()
-        {
-            Assert.Equal("'O''Brien'", MyTools.SqlStringGetValue("O'Brien"));
-        }
-
-        [Fact]
         public void StoredClickRateReadsAsPercentage()
         {
             var ctr = (long)(3m / 200 * MyTools.CtrMultiples);

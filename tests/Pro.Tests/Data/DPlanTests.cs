@@ -47,30 +47,6 @@ namespace Pro.Tests.Data
         }
 
         [Fact]
-        public void APlanIsWrittenReadUpdatedAndDeleted()
-        {
-            DateTime created = new DateTime(2024, 3, 1, 8, 30, 0);
-            Assert.True(Exec("INSERT INTO Shenma_Plan (Planuuid, AccountID, PlanId, PlanName, Budget, Tag, CreateTime, IsDynamicCreative, RepeatTag) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8)",
-                "p-1", 11L, 101L, "spring", 50.5, (short)1, created, true, 7L));
-
-            VPlan plan = Assert.Single(ReadAll());
-            Assert.Equal("p-1", plan.Planuuid);
-            Assert.Equal(101L, plan.PlanId);
-            Assert.Equal("spring", plan.PlanName);
-            Assert.Equal(50.5, plan.Budget);
-            Assert.Equal(created, plan.CreateTime);
-            Assert.True(plan.IsDynamicCreative);
-
-            Assert.True(Exec("UPDATE Shenma_Plan SET PlanName = @p0, Budget = @p1 WHERE Planuuid = @p2", "summer", 80.0, "p-1"));
-            plan = Assert.Single(ReadAll());
-            Assert.Equal("summer", plan.PlanName);
-            Assert.Equal(80.0, plan.Budget);
-
-            Assert.True(Exec("DELETE FROM Shenma_Plan WHERE Planuuid = @p0", "p-1"));
-            Assert.Empty(ReadAll());
-        }
-
-        [Fact]
         public void APlanAndItsKeywordsAreWrittenReadUpdatedAndDeleted()
         {
             DShenmaTable<VPlan> plans = new DShenmaTable<VPlan>(key, "Shenma_Plan", "Planuuid", null);

@@ -47,14 +47,22 @@ namespace Pro.Tests.Shell
         }
 
         [Fact]
-        public void ASignedInUserHoldsNoLicence()
+        public void TheLicenceCheckRefusesASignedInUser()
         {
             SignInNewUser();
-            MyAccount.MySettings.Permissions = null;
+            Pro.Tests.Sogou.WpfTypesOnLinux.Install();
+            SogouLicenceIsRefused();
+        }
 
-            Assert.Equal(MyResultHeader.ErrorCode.Success, ServiceManage.GetPermissions().Code);
-
-            Assert.Empty(MyAccount.MySettings.Permissions);
+        /// <summary>
+        /// A module's own licence check: it asks the maker's permission service and keeps only the rights granted.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void SogouLicenceIsRefused()
+        {
+            Assert.False(Pro.BidSogou.Common.AppGlobal.UpdateUserRight());
+            Assert.Null(Pro.BidSogou.Common.AppGlobal.UserProductPermission);
+            Assert.True(Pro.BidSogou.Common.AppGlobal.IsExpried);
         }
     }
 }

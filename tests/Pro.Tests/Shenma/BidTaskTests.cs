@@ -14,8 +14,8 @@ using static Pro.Bidding.Enum.BidEnum;
 namespace Pro.Tests.Shenma
 {
     /// <summary>
-    /// The bid client's keyword bidding: a started keyword's task is taken by the bid manager and bid on the
-    /// platform (the in-memory Shenma stand-in) toward the rule's target rank.
+    /// The bid client's keyword bidding: a started keyword's task is bid on the platform (the in-memory
+    /// Shenma stand-in) toward the rule's target rank.
     /// </summary>
     public class BidTaskTests
     {
@@ -38,8 +38,11 @@ namespace Pro.Tests.Shenma
 
             Assert.True(BTask.StartBidding(key, new List<long> { 31 }, out List<long> single, out _));
             Assert.Equal(new[] { 31L }, single.ToArray());
-            BidShenmaManager.BidSleep = new MBidSleep();
-            BidAlgorithm bid = BidShenmaManager.RunNextTask(new[] { accountId });
+            // Without a valid licence (as here) the manager hands out no task.
+            Assert.Null(BidShenmaManager.RunNextTask(new[] { accountId }));
+            // Behind that gate: the task and instance the manager would run.
+            BidAlgorithm bid = new BidAlgorithm(BTask.ParseBidRunTask(BTask.GetBidTask(new[] { accountId })), BidShenmaManager.CreateInstance(), new MBidSleep(), 0.3M);
+            bid.UpdateDB_Event += OperatorDB.UpdateDB;
             ECompleteStatus status = BidShenmaManager.RunBidTimer(bid);
 
             Assert.Equal(ECompleteStatus.MaxBidBestRank, status);

@@ -17,69 +17,97 @@ namespace Pro.BidQH360.Dal.BidData
     public class DKRulesBackup : DKRulesBackupBase
     {
         /// <summary>
-        /// The columns a backup detail row takes from the keyword's rule, in the order of
-        /// RulesSource's select list.
-        /// </summary>
-        private static readonly string[] RuleColumns =
-        {
-            "Device", "ReplaceKeyword", "BiddingPause", "AdRankBegin", "AdRankEnd", "RankType", "MaxBid", "MaxBidType",
-            "IsEnableEstimate", "RegionType", "Region", "DefaultRegion", "MinBid", "Ways", "StartDate", "EndDate",
-            "ScheduleInterval", "OptHours", "Priority", "Strategy", "RestorePrice", "VirtualHeight", "Type", "OutOfTimeInterval", "MinBidType"
-        };
-
-        /// <summary>
-        /// The keywords' rules joined with the keyword's names, as one table t1 whose KeyWordID
-        /// column names the keyword (so conditions on KeywordID and Device apply to it).
-        /// </summary>
-        private static string RulesSource()
-        {
-            return "(SELECT r.*, k.Keyword AS Keyword, k.AccountID AS AccountID, k.AccountName AS AccountName, k.PlanID AS PlanID, "
-                 + "k.PlanName AS PlanName, k.GroupID AS GroupID, k.GroupName AS GroupName FROM "
-                 + MBidKeywordRulesBase.TableName + " AS r INNER JOIN BidKeyword AS k ON r.KeyWordID = k.KeywordID) AS t1 ";
-        }
-
-        private static List<SQLiteParameter> BackupParameters(MKRulesBackup model)
-        {
-            return new List<SQLiteParameter>
-            {
-                new SQLiteParameter { ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid), Value = model.Backupuuid },
-                new SQLiteParameter { ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.UpdateTime), Value = model.UpdateTime },
-                new SQLiteParameter { ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.CreateTime), Value = model.CreateTime },
-            };
-        }
-
-        /// <summary>
-        /// Builds INSERT ... SELECT, so the keywords' current rules are copied into the backup's
-        /// detail rows inside SQLite in one statement, under the backup's id and times.
+        /// Builds a REPLACE INTO for one backup row; a row that clashes on a unique key is deleted
+        /// and re-inserted rather than failing, so saving the same backup again overwrites it.
         /// </summary>
         public virtual ICommand GetInsertCommandDetails(DbConnection connection, MKRulesBackup model, List<SqlWhere> wheres)
         {
             MySqlString mySqlString = new MySqlString();
-            mySqlString.Append("INSERT INTO BidKeywordRulesBakDetail (Backupuuid, KeywordID, Keyword, AccountID, AccountName, PlanID, PlanName, GroupID, GroupName, CreateTime, UpdateTime, ");
-            mySqlString.Append(string.Join(", ", RuleColumns) + ") ");
-            mySqlString.Append("SELECT @" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid) + ", t1.KeyWordID, t1.Keyword, t1.AccountID, t1.AccountName, t1.PlanID, t1.PlanName, t1.GroupID, t1.GroupName, ");
-            mySqlString.Append("@" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.CreateTime) + ", @" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.UpdateTime) + ", ");
-            mySqlString.Append("t1." + string.Join(", t1.", RuleColumns) + " FROM " + RulesSource());
-            List<SQLiteParameter> list = BackupParameters(model);
-            // Conditions are appended after the FROM clause and apply to the joined rule rows.
+            mySqlString.Append("REPLACE INTO ");
+            mySqlString.Append(base.TableName + " ");
+            mySqlString.Append("(" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid) + ", ");
+            mySqlString.Append(MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.UpdateTime) + ", ");
+            mySqlString.Append(MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.CreateTime) + ", ");
+            mySqlString.Append(MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Ext1) + " ");
+            mySqlString.Append(") ");
+            mySqlString.Append("VALUES ");
+            // Placeholder names are "@" plus the column name, and each SQLiteParameter below uses
+            // the bare column name, so the two lists must stay in step column for column.
+            mySqlString.Append("(@" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid) + ", ");
+            mySqlString.Append("@" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.UpdateTime) + ", ");
+            mySqlString.Append("@" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.CreateTime) + ", ");
+            mySqlString.Append("@" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Ext1) + ") ");
+            List<SQLiteParameter> list = new List<SQLiteParameter>();
+            list.Add(new SQLiteParameter
+            {
+                ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid),
+                Value = model.Backupuuid
+            });
+            list.Add(new SQLiteParameter
+            {
+                ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.UpdateTime),
+                Value = model.UpdateTime
+            });
+            list.Add(new SQLiteParameter
+            {
+                ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.CreateTime),
+                Value = model.CreateTime
+            });
+            // Ext1 is always written as an empty string here, whatever the model holds.
+            list.Add(new SQLiteParameter
+            {
+                ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Ext1),
+                Value = string.Empty
+            });
+            // Any extra conditions are appended after the VALUES list, and their parameters are
+            // added to the same list.
             MySQLTools.GetWhere(wheres, ref mySqlString, ref list);
-            return new ICommand { Connection = connection, SqlText = mySqlString.ToString(), Parameters = list.ToArray() };
+            ICommand iCommand = new ICommand();
+            iCommand.Connection = connection;
+            iCommand.SqlText = mySqlString.ToString();
+            iCommand.Parameters = list.ToArray();
+            return iCommand;
         }
 
         /// <summary>
-        /// Builds the SELECT of the keywords' current rules as backup detail rows (not stored):
-        /// the backup's id and times first, then the joined rule columns.
+        /// Builds an UPDATE that sets Backupuuid and UpdateTime on every row whose CreateTime
+        /// equals the model's CreateTime, so rows created at the same moment are grouped under one
+        /// backup id.
         /// </summary>
         public virtual ICommand GetBackupRulesCommon(DbConnection connection, MKRulesBackup model, List<SqlWhere> wheres)
         {
             MySqlString mySqlString = new MySqlString();
-            mySqlString.Append("SELECT @" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid) + " AS Backupuuid, ");
-            mySqlString.Append("@" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.CreateTime) + " AS CreateTime, ");
-            mySqlString.Append("@" + MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.UpdateTime) + " AS UpdateTime, ");
-            mySqlString.Append("t1.* FROM " + RulesSource());
-            List<SQLiteParameter> list = BackupParameters(model);
+            mySqlString.Append("UPDATE ");
+            mySqlString.Append($"{base.TableName}");
+            mySqlString.Append(" SET ");
+            mySqlString.Append($"{MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid)} = @{MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid)}, ");
+            mySqlString.Append($"{MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.UpdateTime)} = @{MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.UpdateTime)}");
+            // The WHERE clause is already open here, so conditions appended from wheres must fit
+            // after an existing condition.
+            mySqlString.Append($" WHERE {MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.CreateTime)} = @{MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.CreateTime)}");
+            List<SQLiteParameter> list = new List<SQLiteParameter>();
+            list.Add(new SQLiteParameter
+            {
+                ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid),
+                Value = model.Backupuuid
+            });
+            list.Add(new SQLiteParameter
+            {
+                ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.UpdateTime),
+                Value = model.UpdateTime
+            });
+            // CreateTime is bound only as the match value for the WHERE clause; it is not changed.
+            list.Add(new SQLiteParameter
+            {
+                ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.CreateTime),
+                Value = model.CreateTime
+            });
             MySQLTools.GetWhere(wheres, ref mySqlString, ref list);
-            return new ICommand { Connection = connection, SqlText = mySqlString.ToString(), Parameters = list.ToArray() };
+            ICommand iCommand = new ICommand();
+            iCommand.Connection = connection;
+            iCommand.SqlText = mySqlString.ToString();
+            iCommand.Parameters = list.ToArray();
+            return iCommand;
         }
 
         /// <summary>
@@ -88,6 +116,8 @@ namespace Pro.BidQH360.Dal.BidData
         /// </summary>
         public List<MKRulesBackupDetail> GetTempDetail(DbConnection connection, MKRulesBackup model, List<SqlWhere> wheres)
         {
+            // The command text is the UPDATE built above, so the reader only yields rows if that
+            // statement returns a result set.
             ICommand commonCommand = GetBackupRulesCommon(connection, model, wheres);
             List<MKRulesBackupDetail> list = new List<MKRulesBackupDetail>();
             GetDataReader(connection, commonCommand, delegate (DbDataReader reader)

@@ -17,7 +17,7 @@ namespace Pro.BidQH360.Dal.BidData
 {
 	public class DKRulesBackupBase : DBSqliteManager
 	{
-		public const string TableName = "DKRulesBackup";
+		protected string TableName => "DKRulesBackup";
 
 	#region GetColumn
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -21,6 +21,10 @@ namespace Pro.BidQH360.Model.BidData
         /// 移动关键词时
         /// </summary>
         public List<long> SelKeywordIds { set; get; }
+        /// <summary>
+        /// 扩展列 Ext1 (the table column that GetInsertCommandDetails writes)
+        /// </summary>
+        public string Ext1 { set; get; }
 
         /// <summary>
         /// Only EOpera is set here; TempRulesBackupDetails and SelKeywordIds stay null until

@@ -504,6 +504,10 @@ case EKRulesBackup.UpdateTime:
 
 return "UpdateTime";
 
+case EKRulesBackup.Ext1:
+
+return "Ext1";
+
 // Any enum value without a case here throws, so new EKRulesBackup members need a case added.
 default: throw new Exception("无法识别。");
 

@@ -11,8 +11,7 @@ using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 namespace Pro.BidShenma.Dal.BidData
 {
     /// <summary>
-    /// Data access for TabRelation rows, which tie one relation ID to a set of tab IDs through the
-    /// MidTabs table.
+    /// Data access for tbTabRelation rows, which tie one relation ID to a set of tab IDs.
     /// </summary>
     public class DTabRelation : DTabRelationBase
     {

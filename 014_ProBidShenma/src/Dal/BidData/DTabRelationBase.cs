@@ -24,7 +24,7 @@ namespace Pro.BidShenma.Dal.BidData
             {
                 foreach (ColumnName.ETabRelation str in columns)
                     sb.Append("`" + str.ToString() + "`,");
-                sb.RemoveLast("");
+                sb.RemoveLast(",");
             }
         }
 
@@ -83,7 +83,7 @@ namespace Pro.BidShenma.Dal.BidData
                 sb.Append("`" + MTabRelation.GetColumnString(ColumnName.ETabRelation.TabID) + "` =@" + MTabRelation.GetColumnString(ColumnName.ETabRelation.TabID) + ",");
                 parasList.Add(new SQLiteParameter() { ParameterName = MTabRelation.GetColumnString(ColumnName.ETabRelation.TabID), Value = model.TabID });
             }
-            sb.RemoveLast("");
+            sb.RemoveLast(",");
             sb.Append(" WHERE ");
             // With neither Is flag set, the command text is only an SQL comment with no
             // parameters. Executing it changes no rows, and no WHERE clause is ever built.
@@ -189,7 +189,7 @@ namespace Pro.BidShenma.Dal.BidData
             {
                 foreach (ColumnName.ETabRelation str in columns)
                     sb.Append("`" + MTabRelation.GetColumnString(str) + "`,");
-                sb.RemoveLast("");
+                sb.RemoveLast(",");
             }
 
             sb.Append(" FROM tbTabRelation ");

@@ -129,6 +129,7 @@ namespace Pro.BidSogou.ServicesDeploy
             /// 结果：成功
             /// </summary>
             Success = 0,
+            OK = Success,
             /// <summary>
             /// 结果：部分成功
             /// </summary>

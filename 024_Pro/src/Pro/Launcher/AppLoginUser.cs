@@ -1,4 +1,5 @@
 using Pro.Common;
+using ResutHeader = Pro.BidSogou.ServicesDeploy.ResutHeader;
 using Pro.Common.HttpRequest;
 using Pro.Common.Log;
 using Pro.ServicesAPI;

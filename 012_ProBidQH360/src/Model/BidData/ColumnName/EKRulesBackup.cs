@@ -28,7 +28,10 @@ namespace Pro.BidQH360.Model.BidData.ColumnName
         CreateTime,
 
         //更新时间
-        UpdateTime
+        UpdateTime,
+
+        //扩展列（DKRulesBackup.GetInsertCommandDetails 写入空串）
+        Ext1
 
 
         #endregion

@@ -105,7 +105,7 @@ namespace Pro.BidShenma.BidManager
         {
             try
             {
-                if (CurrTaskDictionary.Count >= mBidPermissions.ThreadCount) return null;
+                if (CurrTaskDictionary.Count >= mBidPermissions.ThreadCount || AppGlobal.IsExpried) return null;
                 BTaskThreadStartState = ETaskStartState.Execute;
                 MTask task = BTask.GetBidTask(accountIds);
                 MBidRunTask runTask = BTask.ParseBidRunTask(task);

@@ -18,5 +18,6 @@ namespace Pro.BidSogou.AccountManager.AccountHandler
         // The names the client's login callback gives the first two.
         LoginFaild = Failure,
         LoginSuccess = Succeed,
+        Success = Succeed,
     }
 }

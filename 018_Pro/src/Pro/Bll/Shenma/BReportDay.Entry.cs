@@ -459,7 +459,8 @@ namespace Pro.Bll.Shenma
                 EnsureMaterialTable(connection);
                 using (DbCommand command = connection.CreateCommand())
                 {
-                    command.CommandText = "SELECT [MyID], [RCost], [RCpc], [RClick], [RImpression], [RCtr] FROM [" + MaterialTable + "] WHERE [DataType] = " + (long)type;
+                    command.CommandText = "SELECT [MyID], [RCost], [RCpc], [RClick], [RImpression], [RCtr] FROM [" + MaterialTable + "] WHERE [DataType] = @type";
+                    command.Parameters.Add(new SQLiteParameter("@type", (long)type));
                     using (DbDataReader reader = command.ExecuteReader())
                     {
                         while (reader.Read())

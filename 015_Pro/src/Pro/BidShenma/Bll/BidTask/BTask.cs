@@ -45,9 +45,10 @@ namespace Pro.BidShenma.Bll.BidTask
             return db.SynchroExec(conn, new ICommand { Connection = conn, SqlText = sql, Parameters = parameters });
         }
 
-        private static string InList(IEnumerable<long> ids)
+        private static string InList(IEnumerable<long> ids, out SQLiteParameter[] parameters)
         {
-            return "(" + string.Join(",", ids.Select(i => i.ToString())) + ")";
+            parameters = ids.Select((id, i) => new SQLiteParameter("@p" + i, id)).ToArray();
+            return "(" + string.Join(",", parameters.Select(p => p.ParameterName)) + ")";
         }
 
         private static MTask ToTask(DataRow row)
@@ -76,8 +77,9 @@ namespace Pro.BidShenma.Bll.BidTask
         /// <summary>账户的任务（status 为空时全部）。</summary>
         public static List<MTask> GetList(DBKey key, params ECompleteStatus[] status)
         {
-            string where = status == null || status.Length == 0 ? string.Empty : " WHERE [Status] IN (" + string.Join(",", status.Select(s => ((int)s).ToString())) + ")";
-            return Query(key, "SELECT * FROM [Task]" + where).Rows.Cast<DataRow>().Select(ToTask).ToList();
+            SQLiteParameter[] p = new SQLiteParameter[0];
+            string where = status == null || status.Length == 0 ? string.Empty : " WHERE [Status] IN " + InList(status.Select(s => (long)s), out p);
+            return Query(key, "SELECT * FROM [Task]" + where, p).Rows.Cast<DataRow>().Select(ToTask).ToList();
         }
 
         /// <summary>
@@ -123,7 +125,7 @@ namespace Pro.BidShenma.Bll.BidTask
             try
             {
                 if (key == null || keywordIds == null || keywordIds.Count == 0) return false;
-                Execute(key, "DELETE FROM [Task] WHERE [KeywordId] IN " + InList(keywordIds));
+                Execute(key, "DELETE FROM [Task] WHERE [KeywordId] IN " + InList(keywordIds, out SQLiteParameter[] p), p);
                 bool cancel = pause == EPasueType.CancelBidding || pause == EPasueType.CancleTask || pause == EPasueType.HandPause_1;
                 return BBidKeywordRulesBase.Update(key, new MBidKeywordRules
                 {
@@ -195,7 +197,7 @@ namespace Pro.BidShenma.Bll.BidTask
                 HashSet<long> existing = new HashSet<long>(BBidKeyword.GetList(accountKey, taskKeywords, EBidKeyword.KeywordID).Select(k => k.KeywordID));
                 List<long> gone = taskKeywords.Where(id => !existing.Contains(id)).ToList();
                 if (gone.Count == 0) continue;
-                Execute(accountKey, "DELETE FROM [Task] WHERE [KeywordId] IN " + InList(gone));
+                Execute(accountKey, "DELETE FROM [Task] WHERE [KeywordId] IN " + InList(gone, out SQLiteParameter[] p), p);
                 removed.AddRange(gone);
             }
             return removed;

@@ -101,6 +101,7 @@ namespace Pro.BidShenma.Client.BidKeyword
             InitializeComponent();
 
             SetMainManager.mCenter = this;
+            Loaded += (sender, e) => { Window host = Window.GetWindow(this); if (host != null) SetMainManager.MainForm = host; };
             ListBox_DisplayLog.ItemsSource = PendingLogs;
             ComboBox_ShowRank.ItemsSource = new List<CommonControlItem>
             {

@@ -21,26 +21,6 @@ namespace Pro.BidShenma.Client.BidKeyword
     /// </summary>
     public static partial class SetMainManager
     {
-        private static Window mainForm;
-
-        /// <summary>
-        /// 主窗体：承载关键词竞价页的窗口（未设置时为应用程序的主窗口）。弹出窗口以它为所有者。
-        /// </summary>
-        public static Window MainForm
-        {
-            get
-            {
-                if (mainForm != null) return mainForm;
-                if (mCenter != null)
-                {
-                    Window host = Window.GetWindow(mCenter);
-                    if (host != null) return host;
-                }
-                return Application.Current?.MainWindow;
-            }
-            set { mainForm = value; }
-        }
-
         /// <summary>
         /// 关键词竞价页（主界面的中心区）。
         /// </summary>

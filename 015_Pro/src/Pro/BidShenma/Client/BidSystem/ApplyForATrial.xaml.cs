@@ -1,4 +1,5 @@
 using Jw.Common;
+using Jw.Common.Extensions;
 using Pro.BidShenma.Client.Controls.ApplyForATrial;
 using Pro.BidShenma.Client.ExControls.Windows;
 using System.Collections.Generic;

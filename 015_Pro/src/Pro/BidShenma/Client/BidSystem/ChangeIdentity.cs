@@ -180,7 +180,7 @@ namespace Pro.BidShenma.Client.BidSystem
             Jwsem.MainSDK.V2.MyModels.User.MUserCache cache = null;
             try
             {
-                Jwsem.MainSDK.V2.Result result = Pro.BidShenma.APIServiceV2.ChangeUserIdentity(selectitem.GetGroupId(), ref cache);
+                Jwsem.MainSDK.V2.Result result = Pro.BidShenma.APIServiceV2.ChangeUserIdentity(selectitem.GetGroupId(), out cache);
                 if (result.status != 0)
                 {
                     ShowMessage("切换身份失败！");

@@ -12,7 +12,6 @@ using System;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using AccountAddUI = Pro.BidShenma.Client.BidMenu.AccountAddUI;
 using Jw.Common;
 using Jwsem.IPC.SDK.Models.Account;
 

@@ -1,12 +1,15 @@
 using Jw.Common;
 using Jw.ExControl;
 using Pro.BidShenma.AccountManager;
+using Pro.BidSogou.AccountManager.AccountHandler;
 using Pro.BidShenma.Client.BidKeyword;
 using Pro.BidShenma.Common;
 using Pro.Common;
 using System;
 using System.Windows;
 using Jw.SDK.Xiaolu.V4;
+using Jw.SDK;
+using TokenData = Jw.SDK.Xiaolu.V4.OAuth.Token.TokenData;
 
 namespace Pro.BidShenma.Client.Common
 {

@@ -1,6 +1,7 @@
 using System.Windows;
 using Pro.BidShenma.Client.Controls;
 using Pro.BidShenma.Client.Controls.Download;
+using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Model.Config;
 using MBAcountAddOfJeson = Pro.Model.ProConfig.MBAcountAddOfJeson;
 

@@ -216,7 +216,7 @@ public partial class DownloadSingle : UserControlPopup, IResultFilter<object>
             foreach (var info in result.Datas)
                 planViewModels.Add(new DownloadViewModel
                 {
-                    ID = info.GroupId,
+                    ID = info.GroupId ?? 0L,
                     Name = info.GroupName,
                     Pause = info.Pause.HasValue && info.Pause.Value,
                     Platform = (int)EPlatform.ESEM,

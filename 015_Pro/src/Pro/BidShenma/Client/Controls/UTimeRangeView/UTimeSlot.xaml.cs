@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Pro.BidShenma.Model.BidData;
+using Pro.BidQH360.Client.Controls.UTimeRangeView;
 
 namespace Pro.BidShenma.Client.Controls.UTimeRangeView
 {

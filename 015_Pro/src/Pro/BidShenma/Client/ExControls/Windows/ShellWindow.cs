@@ -134,9 +134,19 @@ namespace Pro.BidShenma.Client.ExControls.Windows
             {
                 // The error is logged and swallowed, so a bad template does not stop the window
                 // from showing.
-                Print.Error(ex);
+                BidShenmaClientLog.Controls.Print.Error(ex);
             }
 
+        }
+
+        /// <summary>
+        /// Shows a popup's content in a popup window over the owner and waits until it closes.
+        /// </summary>
+        public static bool? PopupShowDialog(string title, Pro.BidShenma.Client.Controls.UserControlPopup content, Window owner)
+        {
+            var window = new Jw.Control.JwWindowPopup { Title = title, Content = content, Owner = owner };
+            content.Initialize(window);
+            return window.ShowDialog();
         }
     }
 }

@@ -3,15 +3,6 @@ using System.Net;
 namespace Pro.PromotePlatformBaidu
 {
     /// <summary>
-    /// 一次页面请求的结果：网络状态与返回的页面
-    /// </summary>
-    public class RequestResult
-    {
-        public WebExceptionStatus State { get; set; }
-        public string Html { get; set; }
-    }
-
-    /// <summary>
     /// 页面请求的完成状态（RequestResult.State 的取值）
     /// </summary>
     public static class RequestState
