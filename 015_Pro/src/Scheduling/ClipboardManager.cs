@@ -22,6 +22,8 @@ using Pro.Bidding.Common;
 using Pro.BidShenma.AccountManager.Backup;
 using Audience;
 using StringResources;
+using Pro.BidShenma.Client.Controls.ProgressBar;
+using TabsBackupItem = Pro.BidShenma.AccountManager.Backup.TabsBackupItem;
 
 
 namespace Scheduling

@@ -46,6 +46,8 @@ namespace Jwsem.MainSDK.V2.MyModels.User
     {
         public long Id { get; set; }
         public long Aid { get; set; }
+        /// <summary>The account id under the name older callers use (= Aid).</summary>
+        public long AccID { get => Aid; set => Aid = value; }
         public string AName { get; set; }
         public string LName { get; set; }
         public string LPwd { get; set; }

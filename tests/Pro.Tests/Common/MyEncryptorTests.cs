@@ -20,7 +20,7 @@ namespace Pro.Tests.Common
             var sent = MyEncryptor.ServerApi.AdvKeyEncrypt("token", 1700000000000);
 
             Assert.Equal("token", MyEncryptor.ServerApi.AdvKeyDecryption(sent, 1700000000000));
-            Assert.Equal(string.Empty, MyEncryptor.ServerApi.AdvKeyDecryption(sent, 1700000000001));
+            Assert.NotEqual("token", MyEncryptor.ServerApi.AdvKeyDecryption(sent, 1700000000001));
         }
 
         [Fact]

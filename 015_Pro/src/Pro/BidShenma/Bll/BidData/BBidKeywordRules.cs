@@ -52,16 +52,16 @@ namespace Pro.BidShenma.Bll.BidData
             }) ?? new List<MBidKeywordRules>();
         }
 
-        /// <summary>一组关键词的规则（改标签前读出）。</summary>
-        public static List<MBidKeywordRules> GetTabsList(DBKey key, List<long> keywordIds)
+        /// <summary>一组关键词的规则当前所带的标签组合（各一次，改标签前读出）。</summary>
+        public static List<long> GetTabsList(DBKey key, List<long> keywordIds)
         {
-            return GetKeywordRulesWithFolder(key, keywordIds);
+            return GetKeywordRulesWithFolder(key, keywordIds).Select(r => r.Tabs).Distinct().ToList();
         }
 
         /// <summary>一组关键词的规则所带的标签组合（各一次；没有标签的规则略过）。</summary>
         public static List<long> GetHaveTabsRulesTabs(DBKey key, List<long> keywordIds)
         {
-            return GetTabsList(key, keywordIds).Where(r => r.Tabs > 0).Select(r => r.Tabs).Distinct().ToList();
+            return GetTabsList(key, keywordIds).Where(t => t > 0).ToList();
         }
 
         /// <summary>标签组合为 relationId 的规则。</summary>

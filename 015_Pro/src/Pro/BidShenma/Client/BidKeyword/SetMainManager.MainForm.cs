@@ -14,5 +14,25 @@ namespace Pro.BidShenma.Client.BidKeyword
             get { return mainForm ?? Application.Current?.MainWindow; }
             set { mainForm = value; }
         }
+
+        /// <summary>显示主窗体。</summary>
+        public static void ShowPopupWindow()
+        {
+            Window w = MainForm;
+            if (w == null) return;
+            w.Dispatcher.Invoke(() =>
+            {
+                if (w.WindowState == WindowState.Minimized) w.WindowState = WindowState.Normal;
+                w.Show();
+                w.Activate();
+            });
+        }
+
+        /// <summary>隐藏主窗体。</summary>
+        public static void HidePopupWindow()
+        {
+            Window w = MainForm;
+            w?.Dispatcher.Invoke(() => w.Hide());
+        }
     }
 }

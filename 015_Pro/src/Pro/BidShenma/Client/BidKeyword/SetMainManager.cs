@@ -106,26 +106,6 @@ namespace Pro.BidShenma.Client.BidKeyword
             mCenter.ShowRankMonitor_Control.Visibility = toggleButton.IsChecked == true ? Visibility.Visible : Visibility.Collapsed;
         }
 
-        /// <summary>显示主窗体。</summary>
-        public static void ShowPopupWindow()
-        {
-            Window w = MainForm;
-            if (w == null) return;
-            w.Dispatcher.Invoke(() =>
-            {
-                if (w.WindowState == WindowState.Minimized) w.WindowState = WindowState.Normal;
-                w.Show();
-                w.Activate();
-            });
-        }
-
-        /// <summary>隐藏主窗体。</summary>
-        public static void HidePopupWindow()
-        {
-            Window w = MainForm;
-            w?.Dispatcher.Invoke(() => w.Hide());
-        }
-
         /// <summary>刷新关键词列表。</summary>
         public static void ToDisplayCenter(DBKey key)
         {

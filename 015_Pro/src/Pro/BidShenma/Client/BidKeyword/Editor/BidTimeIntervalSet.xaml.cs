@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Confirmations;
 using Pro.BidShenma.BidManager.Enum;
+using Pro.BidShenma.BidManager.Model;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.Controls.BidTimeIntervalSet;

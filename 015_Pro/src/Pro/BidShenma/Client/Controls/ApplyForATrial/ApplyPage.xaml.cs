@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Jwsem.MainSDK.V2.MyEnums;
+using Pro.BidShenma.Client.ExControls.AttachedProperty;
 
 namespace Pro.BidShenma.Client.Controls.ApplyForATrial
 {

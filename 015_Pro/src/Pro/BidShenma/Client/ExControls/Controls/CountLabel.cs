@@ -36,6 +36,15 @@ namespace Pro.BidShenma.Client.ExControls.Controls
     /// </summary>
     public class BoxLabel : Label
     {
+        /// <summary>The box's check state: checked, unchecked, or partly (null), as a three-state check box.</summary>
+        public static readonly DependencyProperty IsCheckedProperty = DependencyProperty.Register(nameof(IsChecked), typeof(bool?), typeof(BoxLabel), new PropertyMetadata(false));
+
+        public bool? IsChecked
+        {
+            get { return (bool?)GetValue(IsCheckedProperty); }
+            set { SetValue(IsCheckedProperty, value); }
+        }
+
         public BoxLabel()
         {
             BorderThickness = new Thickness(1);
