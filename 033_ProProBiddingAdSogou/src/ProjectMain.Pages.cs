@@ -5,12 +5,14 @@ namespace Pro.ProBiddingAd.Sogou
     public partial class ProjectMain
     {
         /// <summary>
-        /// The bidding settings page (调价设置). The keyword-bidding page BiddingSettings (no XAML in the repo) and the
-        /// analysis page BiddingAnalyzes (its Sogou analysis layer is absent) are not built (README, "Left out").
+        /// The module's pages, as the Shenma bidding module shows its own: the keyword-bidding page (关键词调价) first and
+        /// opened by default, then the analysis page (调价分析) and the bidding settings page (调价设置).
         /// </summary>
         partial void AddPages()
         {
-            setButton("But_BiddingSogouSystemSet", "调价设置", true, new BiddingSystemSet(), null);
+            setButton("But_Project", "关键词调价", true, new BiddingSettings(), null);
+            setButton("But_Analyze", "调价分析", false, new BiddingAnalyzes(), null);
+            setButton("But_BiddingSogouSystemSet", "调价设置", false, new BiddingSystemSet(), null);
         }
     }
 }

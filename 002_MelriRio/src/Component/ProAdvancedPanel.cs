@@ -11,7 +11,7 @@ namespace MelriRio.Component
     public class ProAdvancedPanel : Control
     {
         public static readonly DependencyProperty DigitalProperty =
-            DependencyProperty.Register("Digital", typeof(int), typeof(ProAdvancedPanel), new PropertyMetadata(0));
+            DependencyProperty.Register("Digital", typeof(long), typeof(ProAdvancedPanel), new PropertyMetadata(0L));
 
         public static readonly DependencyProperty DescTextProperty =
             DependencyProperty.Register("DescText", typeof(string), typeof(ProAdvancedPanel), new PropertyMetadata(string.Empty));
@@ -24,9 +24,9 @@ namespace MelriRio.Component
             Resources["AdvancedPanelTView"] = CreateStyle();
         }
 
-        public int Digital
+        public long Digital
         {
-            get { return (int)GetValue(DigitalProperty); }
+            get { return (long)GetValue(DigitalProperty); }
             set { SetValue(DigitalProperty, value); }
         }
 

@@ -8,6 +8,9 @@ namespace Pro.Model.Analytics
         add,
         cancel,
         AddTask,
-        Remove
+        Remove,
+        添加,
+        修改,
+        通过插件设置调价关键词
     }
 }

@@ -1,3 +1,5 @@
+using Pro.Common;
+
 namespace Pro.Model.Bidding
 {
     /// <summary>
@@ -251,7 +253,25 @@ namespace Pro.Model.Bidding
             [ExceptionInfo(117)]
             头部 = Front,
             [ExceptionInfo(118)]
-            尾部 = Back
+            尾部 = Back,
+            // The Sogou bidding screens' names: the search page parser (039) gives Left, Right or None.
+            左侧 = Left,
+            右侧 = Right,
+            无展现 = None,
+            查看中 = 20,
+            徘徊中 = 21,
+            // The Sogou keyword-bidding page's names: its export reads 左位/右位 as the left and right side, and its
+            // rank sort scores 首, 中, 尾, 或 (4 to 1) and 头 (0).
+            左位 = Left,
+            右位 = Right,
+            头 = 22,
+            首 = 23,
+            中 = 24,
+            尾 = 25,
+            或 = 26,
+            // The rank-check result the Sogou page shows: 通用推广 while the check still runs, 手机推广 before it is set.
+            手机推广 = 27,
+            通用推广 = 28
         }
 
     /// <summary>
@@ -287,12 +307,15 @@ namespace Pro.Model.Bidding
         AutoBidTask,
         OnceBidTask,
         AutoBidPC,
+        [AttachBinderData("搜索-调整一次")]
         Fixed,
+        [AttachBinderData("搜索-循环出价")]
         Normal,
         prepare,
         seve,
         website,
         websiteprepare,
+        [AttachBinderData("移动-循环出价")]
         Move,
         PC_And_Move,
         None,
@@ -300,13 +323,30 @@ namespace Pro.Model.Bidding
         InboxPosition,
         SearchScreen_mobile,
         InboxPosition_mobile,
+        [AttachBinderData("移动-单次出价")]
         立即下线,
             逐词出价 = Once,
             分时出价 = Loop,
             分时移动出价 = Time,
             逐词移动出价 = Mobile_Rank,
             PC价格优先 = PC,
-            PC排名优先 = Rank
+            PC排名优先 = Rank,
+            // The Sogou rule editors' ways: the Sogou manager pauses Fixed and 立即下线 after a run and
+            // keeps the PC snapshot for Normal and Fixed.
+            [AttachBinderData("搜索-循环出价")]
+            循环出价 = Normal,
+            [AttachBinderData("搜索-调整一次")]
+            调整一次 = Fixed,
+            [AttachBinderData("移动-循环出价")]
+            循环点击 = Move,
+            [AttachBinderData("移动-单次出价")]
+            单次出价 = 立即下线,
+            点击 = 27,
+            花费 = 28,
+            // The Sogou keyword-bidding page's PC and mobile ways (the Sogou manager's Normal, Move and 立即下线).
+            PC优先 = Normal,
+            移动优先 = Move,
+            移动 = 立即下线
         }
 
     /// <summary>
@@ -325,7 +365,28 @@ namespace Pro.Model.Bidding
         BidLeftMobile,
         BidRight,
         BidRightMobile,
-        Only
+        Only,
+        // The Sogou rule editors' targets: the tab Tags of BiddingRule.xaml (排名控制 0, 搜索控制 1, 侧栏控制 2,
+        // 首位首页 3) and BiddingRuleMobile.xaml (指定出价 0, 左侧 1, 右侧 2, 指定排名 3) are these values; the
+        // keyword view names the same targets by their lowest-price texts.
+        排名控制 = 0,
+        指定出价 = 0,
+        首页最低出价 = 0,
+        搜索控制_固定位置 = 1,
+        指定范围_左侧 = 1,
+        左侧第XX位最低出价 = 1,
+        侧栏控制_固定位置 = 2,
+        指定范围_右侧 = 2,
+        右侧第XX位最低出价 = 2,
+        首位首页_展示至搜索首条 = 3,
+        指定排名 = 3,
+        锁一万一最低出价 = 3,
+        搜索控制_浮动位置 = 12,
+        保持固定排名_左侧 = 12,
+        左侧XX到YY间位置最低出价 = 12,
+        侧栏控制_浮动位置 = 13,
+        保持固定排名_右侧 = 13,
+        右侧XX到YY间位置最低出价 = 13
     }
 
     /// <summary>
@@ -444,7 +505,8 @@ namespace Pro.Model.Bidding
         BaiduPause,
         ProgramPause,
         None,
-            开启调价 = Bidding
+            开启调价 = Bidding,
+            关闭通道 = 22
         }
 
     /// <summary>
@@ -466,7 +528,14 @@ namespace Pro.Model.Bidding
         EffectiveTime,
         EffectiveRank,
             开启 = Default,
-            删除 = 13
+            删除 = 13,
+            // The Sogou rule editors' states: the Sogou manager queues the next round while a bidding is Normal.
+            恢复任务 = Normal,
+            启用 = Normal,
+            暂停任务 = Pause,
+            暂停 = Pause,
+            正在启动 = 14,
+            正在暂停 = 15
         }
 
     /// <summary>
@@ -482,7 +551,10 @@ namespace Pro.Model.Bidding
         ClickRate,
         flexible,
         waiting,
-        stop
+        stop,
+        固定出价,
+        排名锁定,
+        排名区间
     }
 
     /// <summary>
@@ -496,9 +568,15 @@ namespace Pro.Model.Bidding
         NoSet,
         Price,
         Percent,
+        [AttachBinderData("固定虚高")]
         FixedMoney,
+        [AttachBinderData("比例虚高")]
         ScaleMoney,
-        None
+        None,
+        [AttachBinderData("固定虚高")]
+        固定虚高 = FixedMoney,
+        [AttachBinderData("比例虚高")]
+        比例虚高 = ScaleMoney
     }
 
     /// <summary>
@@ -542,7 +620,9 @@ namespace Pro.Model.Bidding
         BiddingUUID,
         StartTime,
         RunDate,
-        IsEnable
+        IsEnable,
+        // The Sogou keyword-bidding page lists the tasks whose download flag is neither 0 nor 1.
+        是否下载
     }
 
     /// <summary>
@@ -661,7 +741,8 @@ namespace Pro.Model.Bidding
         Exception,
         Completed,
         ErrorCompleted,
-        GetRanking
+        GetRanking,
+        查询中 = GetRanking
     }
 }
 
@@ -689,5 +770,11 @@ namespace Pro.Model.Bidding
         }
 
         public int SortIndex { get; private set; }
+
+        /// <summary>
+        /// The outcome's text on the Sogou screens. The texts are not in the repo (the attribute carries only the entry
+        /// number), so the entry number is handed back as text, as the obfuscator's string tables do.
+        /// </summary>
+        public string SogouDescription { get { return SortIndex.ToString(); } }
     }
 }

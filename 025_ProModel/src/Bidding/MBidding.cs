@@ -60,5 +60,7 @@ namespace Pro.Model.Bidding
         public bool IsCurrentPostion { get; set; }
         public bool IsCurrentRank { get; set; }
         public bool IsMatchType { get; set; }
+        public bool IsMobilePrice { get; set; }
+        public bool IsKeywordStatus { get; set; }
     }
 }

@@ -77,4 +77,12 @@ namespace Pro.Model.Bidding
         public double CurrentPrice { get; set; }
         public DateTime CreateTime { get; set; }
     }
+
+    /// <summary>
+    /// A log line of one bid round (task): the Sogou analysis window charts a bidding's prices by its rounds.
+    /// </summary>
+    public class MTaskLog : MTaskLogALL
+    {
+        public string Taskuuid { get; set; }
+    }
 }

@@ -34,6 +34,11 @@ namespace Pro.ProBiddingAd.BaseSetManager
         public string MobileSnapShotPath { get; set; }
         public string PreAdUrl { get; set; }
         public string LastAdUrl { get; set; }
+
+        /// <summary>
+        /// The platform's look-up that SetKeywordTask(module) runs for this keyword.
+        /// </summary>
+        public IBiddingRank BiddingRank { get; set; }
     }
 }
 
@@ -65,6 +70,23 @@ namespace Pro.ProBiddingAd.BaseSetManager
     public static class BiddingShowRankManager
     {
         private static readonly object QueueLock = new object();
+
+        /// <summary>
+        /// Looks up the rank of one keyword with its own BiddingRank (the Sogou rank screens hand each keyword in so).
+        /// </summary>
+        public static void SetKeywordTask(SetKeywordModule module)
+        {
+            if (module == null || module.BiddingRank == null) return;
+            System.Threading.ThreadPool.QueueUserWorkItem(o =>
+            {
+                lock (QueueLock)
+                {
+                    SetKeywordDictionary.Report(module);
+                    module.BiddingRank.GetRank(module);
+                    SetKeywordDictionary.Report(module);
+                }
+            });
+        }
 
         public static void SetKeywordTask(Pro.Model.DBKey accountKey, string region, IBiddingRank ranker, bool? isMobileChoice, System.Collections.Generic.List<string> keywordIds)
         {

@@ -139,7 +139,7 @@ namespace Pro.Bll.Sogou
         /// </summary>
         public static List<MPlan> GetPlanRegionsByKeywordids(DBKey key, string[] keywordIds)
         {
-            string[] planIds = BKeyword.GetKeyword(key, keywordIds).Select(k => k.PlanID.ToString()).Distinct().ToArray();
+            string[] planIds = BKeyword.GetKeywordRows(key, keywordIds).Select(k => k.PlanID.ToString()).Distinct().ToArray();
             return GetPlanRegionsByPlanids(key, planIds);
         }
 
@@ -195,15 +195,23 @@ namespace Pro.Bll.Sogou
         public static List<VKeyWord> GetBiddingList(DBKey key, List<string> keywordIds)
         {
             List<VKeyWord> keywords = Table(key).GetList(new List<SqlWhere> { SogouTables.In(EKeyWord.keywordId, Ids(keywordIds)) }, null);
-            Dictionary<long, string> plans = BPlan.Table(key).GetList(new List<SqlWhere> { SogouTables.In(EPlan.PlanId, keywords.Select(k => k.PlanID).Distinct().ToArray()) }, null)
-                .GroupBy(p => p.PlanId).ToDictionary(g => g.Key, g => g.First().PlanName);
-            Dictionary<long, string> groups = BGroup.Table(key).GetList(new List<SqlWhere> { SogouTables.In(EGroup.GroupId, keywords.Select(k => k.GroupID).Distinct().ToArray()) }, null)
-                .GroupBy(g => g.GroupId).ToDictionary(g => g.Key, g => g.First().GroupName);
+            Dictionary<long, VPlan> plans = BPlan.Table(key).GetList(new List<SqlWhere> { SogouTables.In(EPlan.PlanId, keywords.Select(k => k.PlanID).Distinct().ToArray()) }, null)
+                .GroupBy(p => p.PlanId).ToDictionary(g => g.Key, g => g.First());
+            Dictionary<long, MGroup> groups = BGroup.Table(key).GetList(new List<SqlWhere> { SogouTables.In(EGroup.GroupId, keywords.Select(k => k.GroupID).Distinct().ToArray()) }, null)
+                .GroupBy(g => g.GroupId).ToDictionary(g => g.Key, g => g.First());
             foreach (VKeyWord keyword in keywords)
             {
-                string name;
-                keyword.VPlanName = plans.TryGetValue(keyword.PlanID, out name) ? name : string.Empty;
-                keyword.VGroupName = groups.TryGetValue(keyword.GroupID, out name) ? name : string.Empty;
+                VPlan plan;
+                MGroup group;
+                bool hasPlan = plans.TryGetValue(keyword.PlanID, out plan);
+                bool hasGroup = groups.TryGetValue(keyword.GroupID, out group);
+                keyword.VPlanName = hasPlan ? plan.PlanName : string.Empty;
+                keyword.VGroupName = hasGroup ? group.GroupName : string.Empty;
+                keyword.GroupPrice = hasGroup ? group.MaxPrice : 0;
+                keyword.VPriceRate = hasPlan ? plan.PriceRate : 0;
+                keyword.Planuuid = hasPlan ? plan.Planuuid : string.Empty;
+                keyword.Regions = hasPlan ? plan.Regions : string.Empty;
+                keyword.VMobilePrice = Math.Round(keyword.Price * keyword.VPriceRate, 2);
             }
             return keywords;
         }
@@ -216,7 +224,15 @@ namespace Pro.Bll.Sogou
             return Table(key).GetList(new List<SqlWhere> { SogouTables.In(EKeyWord.keywordId, Ids(keywordIds)) }, null).Cast<MKeyWord>().ToList();
         }
 
-        public static List<VKeyWord> GetKeyword(DBKey key, string[] keywordIds)
+        /// <summary>
+        /// The keyword texts of those platform ids (what the pages copy to the clipboard).
+        /// </summary>
+        public static List<string> GetKeyword(DBKey key, string[] keywordIds)
+        {
+            return GetKeywordRows(key, keywordIds).Select(k => k.KeyWord).ToList();
+        }
+
+        internal static List<VKeyWord> GetKeywordRows(DBKey key, string[] keywordIds)
         {
             return Table(key).GetList(new List<SqlWhere> { SogouTables.In(EKeyWord.keywordId, Ids(keywordIds)) }, null);
         }
@@ -241,6 +257,14 @@ namespace Pro.Bll.Sogou
         public static int Update(DBKey key, MKeyWord model)
         {
             return SogouTables.UpdateSet(Table(key), model, new List<SqlWhere> { SogouTables.Where(EKeyWord.keyworduuid, model.KeyWorduuid) });
+        }
+
+        /// <summary>
+        /// Writes the columns set on model to the rows the conditions select (to its row by uuid when there are none).
+        /// </summary>
+        public static int Update(DBKey key, MKeyWord model, List<SqlWhere> wheres)
+        {
+            return wheres == null || wheres.Count == 0 ? Update(key, model) : SogouTables.UpdateSet(Table(key), model, wheres);
         }
 
         /// <summary>

@@ -23,6 +23,7 @@ using Pro.ProBiddingAd.Sogou.Model;
 using Pro.ProjectInterfaces;
 using Pro.RoutedProtocol;
 using Pro.API.Sogou;
+using BiddingOverflow = Pro.ProBiddingAd.Shenma.Control.BiddingOverflow;
 
 #endregion
 
@@ -558,7 +559,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                 return new List<VKeyWord>().ToArray();
             }
             var mblist = BTask.GetMTaskAllByTaskuuids(aDBKeyBid, ids);
-            List<MBidTaskView> list = new List<Model.MBidTaskView>();
+            List<MBidTaskView> list = new List<MBidTaskView>();
             // Task rows are matched by task uuid, in the order of the requested ids.
             foreach (var id in ids)
             {

@@ -11,24 +11,19 @@ using PJ = Pro.Model.TreeModels;
 using System.Linq;
 using Pro.RoutedProtocol;
 using Pro.Common;
-using MelriRio.Grid;
 using MelriRio;
 using Pro.Log;
 using System.Windows.Input;
-using MelriRio.Adorners;
 using System.IO;
 using Pro.ProBiddingAd.Common;
 using Pro.Model.Bidding;
-using Pro.Config.J;
 using Pro.Bll;
 using BLL = Pro.Bll.Bidding;
 using Pro.ProBiddingAd.Sogou.Control;
 using Pro.ProBiddingAd.Sogou.Model;
 using System.Threading;
 using Pro.Exceptions;
-using MelriRio.Documents;
 using MelriRio.Controls;
-using Pro.Common.J.Tools;
 using System.Windows.Threading;
 
 namespace Pro.ProBiddingAd.Sogou.CenterGrid
@@ -832,8 +827,8 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                                         DBKey = new DBKey { Key = item.AccountID.ToString(), Type = DBType.Account },
                                         ID = AccountInfoDic.GetItem(tree.DBKey.Key).ID,
                                         OnlyFlag = AccountInfoDic.GetItem(tree.DBKey.Key).OnlyFlag,
-                                        Platform = (TreeItemPlatform)Config.J.PlatformType.Sogou,
-                                        ItemId = item.PlanID.ToString(),
+                                        Platform = (TreeItemPlatform)PlatformType.Sogou,
+                                        ItemId = item.PlanId.ToString(),
                                         IItemType = PJ.TreeItemType.Campaign,
                                     };
                                     tree.ChildsCollection.Add(node);
@@ -858,8 +853,8 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                                         DBKey = new DBKey { Key = item.AccountID.ToString(), Type = DBType.Account },
                                         ID = AccountInfoDic.GetItem(tree.DBKey.Key).ID,
                                         OnlyFlag = AccountInfoDic.GetItem(tree.DBKey.Key).OnlyFlag,
-                                        Platform = (TreeItemPlatform)Config.J.PlatformType.Sogou,
-                                        ItemId = item.GroupID.ToString(),
+                                        Platform = (TreeItemPlatform)PlatformType.Sogou,
+                                        ItemId = item.GroupId.ToString(),
                                         IItemType = PJ.TreeItemType.KeyWordGroup
                                     };
                                     tree.ChildsCollection.Add(node);
@@ -888,12 +883,12 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                                     {
                                         MyTreeViewItem node = new MyTreeViewItem
                                         {
-                                            ItemName = item.FolderName,
-                                            DBKey = new DBKey { Key = item.AccountID.ToString(), Type = DBType.Account },
+                                            ItemName = item.Name,
+                                            DBKey = new DBKey { Key = item.Accountid.ToString(), Type = DBType.Account },
                                             ID = AccountInfoDic.GetItem(tree.DBKey.Key).ID,
                                             OnlyFlag = AccountInfoDic.GetItem(tree.DBKey.Key).OnlyFlag,
-                                            Platform = (TreeItemPlatform)Config.J.PlatformType.Sogou,
-                                            ItemId = item.FolderID.ToString(),
+                                            Platform = (TreeItemPlatform)PlatformType.Sogou,
+                                            ItemId = item.Folderuuid,
                                             IItemType = PJ.TreeItemType.BidFolder
                                         };
                                         tree.ChildsCollection.Add(node);

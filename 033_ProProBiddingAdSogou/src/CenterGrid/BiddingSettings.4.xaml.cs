@@ -10,7 +10,9 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
     using Pro.Common;
     using Pro.Common.Extensions;
     using MelriRio;
+    using Pro.Model.Bidding;
     using Pro.Model.Sogou;
+    using Pro.ProBiddingAd.Common;
     using Pro.ProBiddingAd.BaseSetManager;
     using Pro.ProjectInterfaces;
     using System;

@@ -23,11 +23,8 @@ using MelriRio;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Bidding;
-using Pro.Model.Column;
 using Pro.Model.Enum;
-using Pro.Model.Enum.SogouEnum;
-using Pro.Model.Position;
-using Pro.Model.Report;
+using static Pro.Model.Enum.SogouEnum;
 using Pro.Model.Sogou;
 using Pro.Model.TreeModels;
 using Pro.ProjectInterfaces;
@@ -40,6 +37,9 @@ using Pro.ProBiddingAd.Sogou.Control;
 using Pro.ProBiddingAd.Sogou.Model;
 using Pro.Analytics;
 using Pro.Model.Analytics;
+using MyHtmlManager = Pro.ProBiddingAd.Shenma.MyHtmlManager;
+using BiddingSnapShot = Pro.ProBiddingAd.Shenma.Control.BiddingSnapShot;
+using BiddingOverflow = Pro.ProBiddingAd.Shenma.Control.BiddingOverflow;
 
 namespace Pro.ProBiddingAd.Sogou.CenterGrid
 {

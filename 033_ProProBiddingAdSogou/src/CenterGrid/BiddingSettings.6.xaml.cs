@@ -18,7 +18,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
         void ExportKeywordInfo(object sender, System.Windows.RoutedEventArgs e) {
             System.Collections.Generic.List<string> selectedkeyIndexs = MyListView.SelectedIndexs;
             if (selectedkeyIndexs.Count <= 0) {
-                Control.MessageDialog.Show("请选择需要导出的调价关键词！", "提示");
+                MelriRio.MessageDialog.Show("请选择需要导出的调价关键词！", "提示");
                 return;
             }
 
@@ -109,10 +109,10 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 // Any write failure is logged and reported, and the method returns without
                 // offering to open a file that may be incomplete.
                 Log.MyLog.BiddingSogou.Print.Error("导出调价记录失败！", ex);
-                Control.MessageDialog.Show("导出调价记录失败！", "提示");
+                MelriRio.MessageDialog.Show("导出调价记录失败！", "提示");
                 return;
             }
-            if (Control.MessageDialog.Show("数据导出成功！是否直接打开查看", "提示", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes) {
+            if (MelriRio.MessageDialog.Show("数据导出成功！是否直接打开查看", "提示", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes) {
                 // Opens the file with whatever program the shell has associated with the
                 // extension.
                 System.Diagnostics.Process.Start(filePath);
@@ -129,13 +129,13 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             List<string> selectedkeyIndexs = MyListView.SelectedIndexs;
             //数量判断
             if (selectedkeyIndexs.Count <= 0) {
-                Control.MessageDialog.Show("请选择需要暂停的调价关键词！", "提示");
+                MelriRio.MessageDialog.Show("请选择需要暂停的调价关键词！", "提示");
                 return;
             }
             // Selections larger than 500 are refused here, before any grouping or API call is
             // made.
             if (selectedkeyIndexs.Count > 500) {
-                Control.MessageDialog.Show("需要暂停的关键词超过500,重新选择", "提示信息", System.Windows.MessageBoxButton.OK);
+                MelriRio.MessageDialog.Show("需要暂停的关键词超过500,重新选择", "提示信息", System.Windows.MessageBoxButton.OK);
                 return;
             }
             List<string> tempIDs = new List<string>();
@@ -147,7 +147,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 }
             }
             if (tempIDs.Count <= 0) {
-                Control.MessageDialog.Show("正在调价的关键词不能暂停！", "提示");
+                MelriRio.MessageDialog.Show("正在调价的关键词不能暂停！", "提示");
                 return;
             }
             //进行划分推广帐户，临时用于接受字典
@@ -166,13 +166,13 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             List<string> selectedkeyIndexs = MyListView.SelectedIndexs;
             //数量判断
             if (selectedkeyIndexs.Count <= 0) {
-                Control.MessageDialog.Show("请选择需要启动的调价关键词！", "提示");
+                MelriRio.MessageDialog.Show("请选择需要启动的调价关键词！", "提示");
                 return;
             }
             // Uses the same 500 limit as pause. Unlike pause, keywords that are currently bidding
             // are not filtered out.
             if (selectedkeyIndexs.Count > 500) {
-                Control.MessageDialog.Show("需要启动的关键词超过500,重新选择", "提示信息", System.Windows.MessageBoxButton.OK);
+                MelriRio.MessageDialog.Show("需要启动的关键词超过500,重新选择", "提示信息", System.Windows.MessageBoxButton.OK);
                 return;
             }
             //进行划分推广帐户，临时用于接受字典
@@ -207,7 +207,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 // notice.
                 List<Pro.Model.Bidding.MBiddingAll> listall = Bll.Bidding.BBidding.GetMBiddingAllByKeywordIds(this.aDBKeyBid, keywordlists);
                 if (listall == null || listall.Count <= 0) {
-                    Control.MessageDialog.Show("没有找到需要更改的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
+                    MelriRio.MessageDialog.Show("没有找到需要更改的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
                     return;
                 }
 
@@ -240,7 +240,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 }
                 try {
                     //获取认证
-                    Pro.API.Sogou.SogouAuthHeader sogouAuthHeader = this.BiddingSogouInstance.getAuthHeader(accountid);
+                    Pro.API.Sogou.SogouAuthHeader sogouAuthHeader = BiddingSogouInstance.getAuthHeader(accountid);
                     Pro.API.Sogou.Services.ServiceCpc serviceCpc = new Pro.API.Sogou.Services.ServiceCpc(sogouAuthHeader);
                     // cpcArray is passed by ref, so the loop below reads the ids as returned by
                     // the service rather than as built here.
@@ -269,7 +269,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                         }
                         Pro.Bll.Sogou.BKeyword.UpdateByKeywordid(new DBKey { Type = DBType.AdAccount, Key = accountid.ToString() }, listkeyword);
                     } else {
-                        Control.MessageDialog.Show("关键词价格更新失败", "提示信息", System.Windows.MessageBoxButton.OK);
+                        MelriRio.MessageDialog.Show("关键词价格更新失败", "提示信息", System.Windows.MessageBoxButton.OK);
                     }
                 } catch (Exception ex) {
                     Log.MyLog.SogouAPI.Print.Error("ServiceKeyword.UpdateKeywordPrice错误：", ex);
@@ -291,7 +291,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             List<string> selectedkeyIndexs = MyListView.SelectedIndexs;
             //数量判断
             if (selectedkeyIndexs.Count <= 0) {
-                Control.MessageDialog.Show("请先选择需要修改移动出价比例的关键词！", "提示");
+                MelriRio.MessageDialog.Show("请先选择需要修改移动出价比例的关键词！", "提示");
                 return;
             }
             // If aDBKey is neither AdAccount nor Sogou, both ids stay 0 and the plan lookup below
@@ -300,7 +300,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             if (this.aDBKey.Type == DBType.AdAccount) {
                 List<Pro.Model.Sogou.MKeyWord> listkeyword = Bll.Sogou.BKeyword.GetListPrice(this.aDBKey, selectedkeyIndexs);
                 if (listkeyword == null || listkeyword.Count <= 0) {
-                    Control.MessageDialog.Show("没有找到需要更改的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
+                    MelriRio.MessageDialog.Show("没有找到需要更改的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
                     return;
                 }
                 //校验推广组信息
@@ -308,7 +308,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 // The mobile ratio editor receives only one plan id and one plan ratio, so every
                 // selected keyword must share one group. An empty list also fails this check.
                 if (listgroupids == null || listgroupids.Count != 1) {
-                    Control.MessageDialog.Show("请选择同一个推广组的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
+                    MelriRio.MessageDialog.Show("请选择同一个推广组的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
                     return;
                 }
                 accountid = Convert.ToInt64(this.aDBKey.Key);
@@ -318,13 +318,13 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             } else if (this.aDBKey.Type == DBType.Sogou) {
                 List<Pro.Model.Bidding.MBidding> listall = Bll.Bidding.BBidding.GetMBiddingByKeywordIds(this.aDBKeyBid, selectedkeyIndexs);
                 if (listall == null || listall.Count <= 0) {
-                    Control.MessageDialog.Show("没有找到需要更改的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
+                    MelriRio.MessageDialog.Show("没有找到需要更改的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
                     return;
                 }
                 //校验推广组信息
                 List<long> listgroupids = listall.Select(p => p.AdGroupId).Distinct().ToList();
                 if (listgroupids == null || listgroupids.Count != 1) {
-                    Control.MessageDialog.Show("请选择同一个推广组的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
+                    MelriRio.MessageDialog.Show("请选择同一个推广组的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
                     return;
                 }
                 accountid = listall[0].AccountId;
@@ -338,7 +338,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 // Without plan data the editor is not opened at all.
                 planRatio = listplan[0].PriceRatioBackup;
             } else {
-                Control.MessageDialog.Show("所选关键词没有推广计划信息", "提示信息", System.Windows.MessageBoxButton.OK);
+                MelriRio.MessageDialog.Show("所选关键词没有推广计划信息", "提示信息", System.Windows.MessageBoxButton.OK);
                 return;
             }
             Pro.ProBiddingAd.Sogou.Editor.InitialSogouInfo SogouInfo = new Sogou.Editor.InitialSogouInfo {
@@ -389,7 +389,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                     List<string> selectedkeyIndexs = MyListView.SelectedIndexs;
                     //数量判断
                     if (selectedkeyIndexs.Count <= 0) {
-                        Control.MessageDialog.Show("请先选择需要清除规则的调价关键词！", "提示");
+                        MelriRio.MessageDialog.Show("请先选择需要清除规则的调价关键词！", "提示");
                         return;
                     }
                     List<Pro.Model.SqlWhere> listWhere = new List<Pro.Model.SqlWhere>();
@@ -448,12 +448,12 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 // delete returns zero.
                 listall.ForEach(c => Common.BiddinguuidManager.DicRemove(c.KeywordId.ToString()));
             } else {
-                Control.MessageDialog.Show("所选范围内无调价规则信息，不需要取消调价！", "提示");
+                MelriRio.MessageDialog.Show("所选范围内无调价规则信息，不需要取消调价！", "提示");
                 return;
             }
             // The count is also passed to the dialog next to the formatted Span, which shows that
             // same count in red.
-            System.Windows.MessageBoxResult result = Control.MessageDialog.Show(System.Windows.Application.Current.MainWindow, my, "提示",
+            System.Windows.MessageBoxResult result = MelriRio.MessageDialog.Show(System.Windows.Application.Current.MainWindow, my, "提示",
                 System.Windows.MessageBoxButton.YesNo, listall.Count);
             if (result != System.Windows.MessageBoxResult.Yes)
                 return;
@@ -515,7 +515,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             List<string> selectedkeyIndexs = MyListView.SelectedIndexs;
             //数量判断
             if (selectedkeyIndexs.Count <= 0) {
-                Control.MessageDialog.Show("请先选择需要查看排名的关键词！", "提示");
+                MelriRio.MessageDialog.Show("请先选择需要查看排名的关键词！", "提示");
                 return;
             }
             List<string> tempIds = new List<string>();
@@ -525,7 +525,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 tempIds.Add(key);
             }
             if (tempIds.Count <= 0) {
-                Control.MessageDialog.Show("正在调价的关键词不能查看排名！", "提示");
+                MelriRio.MessageDialog.Show("正在调价的关键词不能查看排名！", "提示");
                 return;
             }
             switch (device) {
@@ -587,7 +587,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             Pro.Bll.ImportExport.Bidding.EImoprtExportState state = Pro.Bll.ImportExport.Bidding.EImoprtExportState.Fail;
             List<string> selectedkeyIndexs = MyListView.SelectedIndexs;
             if (selectedkeyIndexs.Count <= 0) {
-                Control.MessageDialog.Show("请选择需要导出的调价关键词！", "提示");
+                MelriRio.MessageDialog.Show("请选择需要导出的调价关键词！", "提示");
                 return;
             }
             System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog {
@@ -610,13 +610,13 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 Log.MyLog.BiddingSogou.Print.Error("导出调价规则失败！", bide);
                 // A BidException's own message is shown to the user. Other exceptions get a
                 // generic message.
-                Control.MessageDialog.Show(bide.Message, "提示");
+                MelriRio.MessageDialog.Show(bide.Message, "提示");
             } catch (Exception ex) {
                 Log.MyLog.BiddingSogou.Print.Error("导出调价规则失败！", ex);
-                Control.MessageDialog.Show("导出调价记录失败！", "提示");
+                MelriRio.MessageDialog.Show("导出调价记录失败！", "提示");
             }
             if (state == Pro.Bll.ImportExport.Bidding.EImoprtExportState.Save) {
-                if (Control.MessageDialog.Show("数据导出成功！是否直接打开查看", "提示",
+                if (MelriRio.MessageDialog.Show("数据导出成功！是否直接打开查看", "提示",
                     System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes) {
                     System.Diagnostics.Process.Start(p_exportExcelPath);
                 }

@@ -6,15 +6,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Pro.API.Sogou;
-using Pro.API.Sogou.Data;
-using Pro.Auth;
 using Pro.Bll.Bidding;
 using Pro.Bll.Sogou;
 using Pro.Common;
-using Pro.Common.SogouHelper;
 using MelriRio;
 using MelriRio.Component;
-using Pro.log;
 using Pro.Log;
 using Pro.Model;
 using Pro.Model.Bidding;
@@ -24,13 +20,12 @@ using Pro.Model.TreeModels;
 using Pro.ProBiddingAd.Sogou.Common;
 using Pro.ProBiddingAd.Sogou.Control;
 using System.Data;
-using WPF.Themes;
 using System.Windows.Media.TextFormatting;
 using MelriRio.Data;
 using Pro.ProBiddingAd.Common;
-using MelriRio.Enum;
 using Pro.Exceptions;
 using Window = System.Windows.Window;
+using MyRoutedCommand = Pro.ProShenma.Editor.Advanced.View.MyRoutedCommand;
 
 namespace Pro.ProBiddingAd.Sogou.CenterGrid
 {
@@ -58,18 +53,18 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
         /// Rebuilds the plan level under an account node. Each plan node's children are loaded on a
         /// pool thread, so they can fill in after this method returns.
         /// </summary>
-        private void FindPlan(Model.TreeModels.TreeItemType t, MyTreeViewItem tree)
+        private void FindPlan(Pro.Model.TreeModels.TreeItemType t, MyTreeViewItem tree)
         {
             tree.Items.Clear();
-            var list = g.ci.BPlan.GetMPlansByAccountID(tree.DBKey, tree.ItemId.ToInt());
+            var list = BPlan.GetMPlansByAccountID(tree.DBKey, tree.ItemId.ToInt());
             foreach (var item in list)
             {
                 var itemTree = new MyTreeViewItem { DBKey = tree.DBKey, Header = item.PlanName, ItemId = item.PlanId.ToString() };
                 itemTree.CheckedChanged += _tree_CheckedChanged;
                 // The plan is marked enabled only when its backed-up pause state is Surcease; any
                 // other state counts as not enabled.
-                itemTree.Pause = item.PauseBackup == Model.Enum.SogouEnum.PauseState.Surcease ? TreeEnum.StatusType.Enable : TreeEnum.StatusType.UnEnable;
-                itemTree.ItemType = Model.TreeModels.TreeItemType.Plan;
+                itemTree.Pause = item.PauseBackup == Pro.Model.Enum.SogouEnum.PauseState.Surcease ? TreeEnum.StatusType.Enable : TreeEnum.StatusType.UnEnable;
+                itemTree.ItemType = Pro.Model.TreeModels.TreeItemType.Plan;
                 tree.Items.Add(itemTree);
                 ThreadPool.QueueUserWorkItem(TreeLoading, itemTree);
             }
@@ -78,16 +73,16 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
         /// Rebuilds the group level under a plan node. No background loading is queued here, so the
         /// tree ends at the group level.
         /// </summary>
-        private void FindGroup(Model.TreeModels.TreeItemType t, MyTreeViewItem tree)
+        private void FindGroup(Pro.Model.TreeModels.TreeItemType t, MyTreeViewItem tree)
         {
             tree.Items.Clear();
-            var list = g.ci.BGroup.GetGroupByPlanId(tree.DBKey, tree.ItemId.ToInt());
+            var list = BGroup.GetGroupByPlanId(tree.DBKey, tree.ItemId.ToInt());
             foreach (var item in list)
             {
-                var itemTree = new MyTreeViewItem { DBKey = tree.DBKey, Header = item.GroupName, ItemId = item.GroupID.ToString() };
+                var itemTree = new MyTreeViewItem { DBKey = tree.DBKey, Header = item.GroupName, ItemId = item.GroupId.ToString() };
                 itemTree.CheckedChanged += _tree_CheckedChanged;
-                itemTree.Pause = item.PauseBackup == Model.Enum.SogouEnum.PauseState.Surcease ? TreeEnum.StatusType.Enable : TreeEnum.StatusType.UnEnable;
-                itemTree.ItemType = Model.TreeModels.TreeItemType.Group;
+                itemTree.Pause = item.PauseBackup == Pro.Model.Enum.SogouEnum.PauseState.Surcease ? TreeEnum.StatusType.Enable : TreeEnum.StatusType.UnEnable;
+                itemTree.ItemType = Pro.Model.TreeModels.TreeItemType.Group;
                 tree.Items.Add(itemTree);
             }
         }
@@ -101,7 +96,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
             // Both the folder tree and the folder combo box are cleared and refilled from the same
             // list, newest folder first, so the two stay in step.
             BiddingFolderView.Items.Clear();
-            var list = g.ci.Folder.GetMFolder(tree.DBKey).OrderByDescending(p => p.AddTime).ToList();
+            var list = BFolder.GetTreeFolders(tree.DBKey).OrderByDescending(p => p.CreateTime).ToList();
             // Clearing the selection before clearing the items keeps the combo box from pointing
             // at an item that no longer exists.
             Cbox_Folder.SelectedIndex = -1;

@@ -1141,7 +1141,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
         /// Rows not in the currently loaded page are ignored. Prices are updated only for
         /// non-initial bids, because an initial-bid update counts as a new task.
         /// </summary>
-        void BiddingManager_UpdateBidInfo_Event(Control.BidTemplate.MUpdateInfo info) {
+        void BiddingManager_UpdateBidInfo_Event(Pro.ProBiddingAd.Common.BidTemplate.MUpdateInfo info) {
             lock (_loadDataView_lock) {
                 var adBaidu = MyListView.GetItem<Pro.ProBiddingAd.Sogou.Model.BidSogouAnalyticView>(info.KeywordId.ToString());
                 if (adBaidu == null) {
@@ -1157,7 +1157,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                     adBaidu.PriceRatio = info.MobileRatio;
                 }
                 if (UpdateBidAnalyticEvent != null) {
-                    var _event = new Common.BidAnalyticEvent();
+                    var _event = new Pro.ProBiddingAd.Common.BidAnalyticEvent();
                     if (info.IsIniBid) {
                         _event.AddTaskCount += 1;
                     }
@@ -1180,7 +1180,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                     adBaidu.EndTime = biddingInfo.Bidding.FinishDate;
                 }
                 if (UpdateBidAnalyticEvent != null) {
-                    var _event = new Common.BidAnalyticEvent();
+                    var _event = new Pro.ProBiddingAd.Common.BidAnalyticEvent();
                     if (biddingInfo.PCPriceChange == "1") {
                         _event.PriceUpCount += 1;
                     }

@@ -23,7 +23,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
         /// <summary>
         /// 搜索引擎类型
         /// </summary>
-        private DBKey mBiddingDbKey = new DBKey() { Type = Model.DBType.BiddingShenma, Key = string.Empty };
+        private DBKey mBiddingDbKey = new DBKey() { Type = Pro.Model.DBType.BiddingSogou, Key = string.Empty };
 
         #endregion
         /// <summary>
@@ -154,11 +154,11 @@ namespace Pro.ProBiddingAd.Sogou.Editor
 
                 //虚高价格
                 string _fakePrice = "未设置";
-                if (1 == myBidingRules.VirtualHeightType)
+                if ((long)EVirtualType.固定虚高 == myBidingRules.VirtualHeightType)
                 {
                     _fakePrice = "固定虚高 " + Math.Round(myBidingRules.VirtualHeight, 2) + "元";
                 }
-                else if (2 == myBidingRules.VirtualHeightType)
+                else if ((long)EVirtualType.比例虚高 == myBidingRules.VirtualHeightType)
                 {
                     // The proportional value is stored as a fraction, so 0.15 is shown as 15%.
                     _fakePrice = "比例虚高 " + myBidingRules.VirtualHeight * 100 + "%";

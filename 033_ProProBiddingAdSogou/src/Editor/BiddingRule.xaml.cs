@@ -15,12 +15,13 @@ using MelriRio;
 using Pro.Exceptions;
 using Pro.Model.Analytics;
 using Pro.Model.Bidding.Enum;
-using Pro.Model.Sogou.Enum;
 using Pro.ProBiddingAd.Sogou.Common;
 using System.Windows.Input;
 using Pro.API;
 using Pro.Log;
 using Pro.ProBiddingAd.Sogou.Editor.View;
+using MRegionCodeItem = Jwsem.sogouapi.Common.MRegionCodeItem;
+using MRegionProvinceItem = Jwsem.sogouapi.Common.MRegionProvinceItem;
 
 namespace Pro.ProBiddingAd.Sogou.Editor
 {

@@ -21,6 +21,8 @@ using Pro.Analytics;
 using Pro.ProjectInterfaces;
 using Pro.Bll.Bidding;
 using Pro.Bll.Sogou;
+using MRegionCodeItem = Jwsem.sogouapi.Common.MRegionCodeItem;
+using MRegionProvinceItem = Jwsem.sogouapi.Common.MRegionProvinceItem;
 
 namespace Pro.ProBiddingAd.Sogou.Editor
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Pro.API;
-using Pro.BiddingAd.BaseSetManager;
 using MelriRio;
 using MelriRio.Component;
 using MelriRio.Controls;
@@ -15,6 +14,8 @@ using Pro.ProjectInterfaces;
 using Pro.Log;
 using System.Linq;
 using Pro.API.Sogou;
+using MRegionCodeItem = Jwsem.sogouapi.Common.MRegionCodeItem;
+using MRegionProvinceItem = Jwsem.sogouapi.Common.MRegionProvinceItem;
 
 namespace Pro.ProBiddingAd.Sogou.Editor
 {

@@ -38,7 +38,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
 		/// </summary>
 		private DBKey aDBKeyBid = new DBKey
 		{
-			Type = DBType.Bidding
+			Type = DBType.SogouBidding
 		};
 
 		private long CurAccountID;
@@ -321,7 +321,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
 				}, list);
 				BBidding.UpdatePrice(new DBKey
 				{
-					Type = DBType.Bidding
+					Type = DBType.SogouBidding
 				}, list2);
 				return true;
 			}

@@ -6,7 +6,7 @@ using Pro.Bll.Sogou;
 using MelriRio;
 using Pro.Log;
 using Pro.Model;
-using Pro.Model.Enum.SogouEnum;
+using static Pro.BidSogou.Enum.SogouEnum;
 using Pro.Model.Sogou;
 using Pro.ProjectInterfaces;
 using System;
@@ -109,7 +109,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
 
             try
             {
-                SogouAuthHeader authHeader = BiddingSogou.BiddingSogouInstance.getAuthHeader(accountId);
+                SogouAuthHeader authHeader = BiddingSogouInstance.getAuthHeader(accountId);
 
                 // Both values are rounded to two decimals before comparing, so a stored ratio that
                 // only differs past the second decimal counts as unchanged and no API call or

@@ -1054,6 +1054,8 @@ namespace Pro.BidSogou.Enum
             暂停 = Pause,
             Yes = Pause,
             启动 = CancelPause,
+            // The name the desktop bidding page's plan tree gives the running (not paused) state.
+            Surcease = CancelPause,
         }
 
         /// <summary>
@@ -1218,6 +1220,7 @@ namespace Pro.BidSogou.Enum
             nomody = UnChanged,
             Unchange = UnChanged,
             修改前 = UnChanged,
+            Normal = UnChanged,
         }
 
         /// <summary>

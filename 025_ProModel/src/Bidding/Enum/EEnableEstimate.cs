@@ -13,6 +13,11 @@ namespace Pro.Model.Bidding.Enum
         /// <summary>Normal rounds: the price is changed.</summary>
         Normal = 0,
         /// <summary>Quick rounds that preview the rank first.</summary>
-        Preview = 1
+        Preview = 1,
+        // The Sogou rule editors' choice: 排名优先 (是, 启用) previews the rank first, 出价优先 (否, 不启用) is a normal round.
+        是 = Preview,
+        启用 = Preview,
+        否 = Normal,
+        不启用 = Normal
     }
 }

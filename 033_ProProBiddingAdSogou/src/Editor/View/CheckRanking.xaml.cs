@@ -1,30 +1,23 @@
 using Pro.API;
-using Pro.BiddingAd.BaseSetManager;
 using Pro.Bll;
-using Pro.BLL.DAL.API;
 using Pro.Common;
 using MelriRio;
 using MelriRio.Controls;
-using Pro.ControlLib;
-using Pro.ControlLib.Components;
-using Pro.ControlLib.Components.LabelCheckBox;
-using Pro.ControlLib.Controls.AdvancedDataGrid;
 using Pro.Log;
-using Pro.Log.Interface;
-using Pro.Log.LogFactory;
 using Pro.Model;
+using Pro.Model.Bidding;
 using Pro.ProBiddingAd.BaseSetManager;
 using Pro.ProBiddingAd.Common;
 using Pro.ProBiddingAd.Sogou.Common;
-using Pro.ProBiddingAd.Sogou.Common.TableCommon;
 using Pro.ProjectInterfaces;
-using Pro.PromotePlatformSogou.API.Model.TGTRankQuery;
 using Pro.RoutedProtocol;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using MRegionCodeItem = Jwsem.sogouapi.Common.MRegionCodeItem;
+using MRegionProvinceItem = Jwsem.sogouapi.Common.MRegionProvinceItem;
 
 namespace Pro.ProBiddingAd.Sogou.Editor.View
 {

@@ -55,6 +55,10 @@ namespace Pro.Model.Sogou
         private SogouEnum.ColumnState _excludeIpsTag;
         public bool IsExcludeIpsTag { get; set; }
         public SogouEnum.ColumnState ExcludeIpsTag { get { return _excludeIpsTag; } set { if (!Equals(value, _excludeIpsTag)) { IsExcludeIpsTag = true; _excludeIpsTag = value; NotifyPropertyChanged("ExcludeIpsTag"); } } }
+        private DateTime _createTime;
+        public bool IsCreateTime { get; set; }
+        /// <summary>When the account's data was last written to the local database (the bidding page shows it as the update time).</summary>
+        public DateTime CreateTime { get { return _createTime; } set { if (!Equals(value, _createTime)) { IsCreateTime = true; _createTime = value; NotifyPropertyChanged("CreateTime"); } } }
     }
 
     /// <summary>
@@ -83,18 +87,23 @@ namespace Pro.Model.Sogou
         private string _regionsBackup;
         public bool IsRegionsBackup { get; set; }
         public string RegionsBackup { get { return _regionsBackup; } set { if (!Equals(value, _regionsBackup)) { IsRegionsBackup = true; _regionsBackup = value; NotifyPropertyChanged("RegionsBackup"); } } }
-        private double _mobilePriceRate;
-        public bool IsMobilePriceRate { get; set; }
-        public double MobilePriceRate { get { return _mobilePriceRate; } set { if (!Equals(value, _mobilePriceRate)) { IsMobilePriceRate = true; _mobilePriceRate = value; NotifyPropertyChanged("MobilePriceRate"); } } }
-        private double _mobilePriceRateBackup;
-        public bool IsMobilePriceRateBackup { get; set; }
-        public double MobilePriceRateBackup { get { return _mobilePriceRateBackup; } set { if (!Equals(value, _mobilePriceRateBackup)) { IsMobilePriceRateBackup = true; _mobilePriceRateBackup = value; NotifyPropertyChanged("MobilePriceRateBackup"); } } }
-        private SogouEnum.ColumnState _mobilePriceRateTag;
-        public bool IsMobilePriceRateTag { get; set; }
-        public SogouEnum.ColumnState MobilePriceRateTag { get { return _mobilePriceRateTag; } set { if (!Equals(value, _mobilePriceRateTag)) { IsMobilePriceRateTag = true; _mobilePriceRateTag = value; NotifyPropertyChanged("MobilePriceRateTag"); } } }
+        /// <summary>The plan's mobile price ratio (PriceRate), as last read from the platform (PriceRatioBackup), and whether they differ.</summary>
+        private double _priceRate;
+        public bool IsPriceRate { get; set; }
+        public double PriceRate { get { return _priceRate; } set { if (!Equals(value, _priceRate)) { IsPriceRate = true; _priceRate = value; NotifyPropertyChanged("PriceRate"); } } }
+        private double _priceRatioBackup;
+        public bool IsPriceRatioBackup { get; set; }
+        public double PriceRatioBackup { get { return _priceRatioBackup; } set { if (!Equals(value, _priceRatioBackup)) { IsPriceRatioBackup = true; _priceRatioBackup = value; NotifyPropertyChanged("PriceRatioBackup"); } } }
+        private SogouEnum.ColumnState _priceRatioTag;
+        public bool IsPriceRatioTag { get; set; }
+        public SogouEnum.ColumnState PriceRatioTag { get { return _priceRatioTag; } set { if (!Equals(value, _priceRatioTag)) { IsPriceRatioTag = true; _priceRatioTag = value; NotifyPropertyChanged("PriceRatioTag"); } } }
         private bool _pause;
         public bool IsPause { get; set; }
         public bool Pause { get { return _pause; } set { if (!Equals(value, _pause)) { IsPause = true; _pause = value; NotifyPropertyChanged("Pause"); } } }
+        private SogouEnum.PauseState _pauseBackup;
+        public bool IsPauseBackup { get; set; }
+        /// <summary>The pause state as last read from the platform.</summary>
+        public SogouEnum.PauseState PauseBackup { get { return _pauseBackup; } set { if (!Equals(value, _pauseBackup)) { IsPauseBackup = true; _pauseBackup = value; NotifyPropertyChanged("PauseBackup"); } } }
     }
 
     /// <summary>
@@ -114,6 +123,8 @@ namespace Pro.Model.Sogou
         private long _groupId;
         public bool IsGroupId { get; set; }
         public long GroupId { get { return _groupId; } set { if (!Equals(value, _groupId)) { IsGroupId = true; _groupId = value; NotifyPropertyChanged("GroupId"); } } }
+        /// <summary>The group's id under the name the analysis page's tree reads.</summary>
+        public long GroupID { get { return GroupId; } }
         private string _groupName;
         public bool IsGroupName { get; set; }
         public string GroupName { get { return _groupName; } set { if (!Equals(value, _groupName)) { IsGroupName = true; _groupName = value; NotifyPropertyChanged("GroupName"); } } }
@@ -123,6 +134,10 @@ namespace Pro.Model.Sogou
         private bool _pause;
         public bool IsPause { get; set; }
         public bool Pause { get { return _pause; } set { if (!Equals(value, _pause)) { IsPause = true; _pause = value; NotifyPropertyChanged("Pause"); } } }
+        private SogouEnum.PauseState _pauseBackup;
+        public bool IsPauseBackup { get; set; }
+        /// <summary>The pause state as last read from the platform.</summary>
+        public SogouEnum.PauseState PauseBackup { get { return _pauseBackup; } set { if (!Equals(value, _pauseBackup)) { IsPauseBackup = true; _pauseBackup = value; NotifyPropertyChanged("PauseBackup"); } } }
     }
 
     /// <summary>
@@ -163,6 +178,10 @@ namespace Pro.Model.Sogou
         private SogouEnum.MatchType _matchType;
         public bool IsMatchType { get; set; }
         public SogouEnum.MatchType MatchType { get { return _matchType; } set { if (!Equals(value, _matchType)) { IsMatchType = true; _matchType = value; NotifyPropertyChanged("MatchType"); } } }
+        private SogouEnum.MatchType _matchTypeBackup;
+        public bool IsMatchTypeBackup { get; set; }
+        /// <summary>The match type as last read from the platform.</summary>
+        public SogouEnum.MatchType MatchTypeBackup { get { return _matchTypeBackup; } set { if (!Equals(value, _matchTypeBackup)) { IsMatchTypeBackup = true; _matchTypeBackup = value; NotifyPropertyChanged("MatchTypeBackup"); } } }
         private SogouEnum.StatusAll _onlineStatus;
         public bool IsOnlineStatus { get; set; }
         public SogouEnum.StatusAll OnlineStatus { get { return _onlineStatus; } set { if (!Equals(value, _onlineStatus)) { IsOnlineStatus = true; _onlineStatus = value; NotifyPropertyChanged("OnlineStatus"); } } }
@@ -190,6 +209,24 @@ namespace Pro.Model.Sogou
         private string _exception;
         public bool IsException { get; set; }
         public string Exception { get { return _exception; } set { if (!Equals(value, _exception)) { IsException = true; _exception = value; NotifyPropertyChanged("Exception"); } } }
+        private SogouEnum.PauseState _pause;
+        public bool IsPause { get; set; }
+        public SogouEnum.PauseState Pause { get { return _pause; } set { if (!Equals(value, _pause)) { IsPause = true; _pause = value; NotifyPropertyChanged("Pause"); } } }
+        private SogouEnum.PauseState _pauseBackup;
+        public bool IsPauseBackup { get; set; }
+        public SogouEnum.PauseState PauseBackup { get { return _pauseBackup; } set { if (!Equals(value, _pauseBackup)) { IsPauseBackup = true; _pauseBackup = value; NotifyPropertyChanged("PauseBackup"); } } }
+        private SogouEnum.ColumnState _pauseTag;
+        public bool IsPauseTag { get; set; }
+        public SogouEnum.ColumnState PauseTag { get { return _pauseTag; } set { if (!Equals(value, _pauseTag)) { IsPauseTag = true; _pauseTag = value; NotifyPropertyChanged("PauseTag"); } } }
+
+        /// <summary>
+        /// Sets the platform id without raising its Is* flag: the id selects the row an update writes (UpdateByKeywordid),
+        /// it is not itself written.
+        /// </summary>
+        public void SetKeyWordID(long keywordId)
+        {
+            _keyWordID = keywordId;
+        }
     }
 
     /// <summary>
@@ -237,6 +274,22 @@ namespace Pro.Model.Sogou
     {
         public string VPlanName { get; set; }
         public string VGroupName { get; set; }
+
+        /// <summary>The account's id under the name the bidding page reads (AccountId).</summary>
+        public long AccountID { get { return AccountId; } set { AccountId = value; } }
+
+        /// <summary>The mobile quality under the name the bidding page reads (MobilessQuality).</summary>
+        public long MobileQuality { get { return MobilessQuality; } set { MobilessQuality = value; } }
+
+        /// <summary>The group's max price, the plan's mobile price ratio and the mobile price they give (price × ratio).</summary>
+        public double GroupPrice { get; set; }
+
+        /// <summary>The plan's uuid and regions (what the rule editors copy into a bidding) and the keyword's visit url.</summary>
+        public string Planuuid { get; set; }
+        public string Regions { get; set; }
+        public string Url { get { return VisitUrl; } set { VisitUrl = value; } }
+        public double VPriceRate { get; set; }
+        public double VMobilePrice { get; set; }
     }
 
     /// <summary>
@@ -250,7 +303,7 @@ namespace Pro.Model.Sogou
 
     public enum EPlan
     {
-        Planuuid, AccountID, PlanId, PlanName, Budget, Regions, RegionsBackup, MobilePriceRate, MobilePriceRateBackup, MobilePriceRateTag, Pause
+        Planuuid, AccountID, PlanId, PlanName, Budget, Regions, RegionsBackup, PriceRate, PriceRatioBackup, PriceRatioTag, Pause
     }
 
     public enum EGroup
@@ -260,7 +313,7 @@ namespace Pro.Model.Sogou
 
     public enum EKeyWord
     {
-        keyworduuid, accountid, planid, groupid, keywordId, keyword, price, pricebackup, pricetag, initprice, matchtype, onlinestatus,
+        keyworduuid, accountid, planid, groupid, keywordId, keyword, price, pricebackup, pricetag, initprice, matchtype, matchtypebackup, onlinestatus,
         quality, mobilessquality, visiturl, mobilevisiturl, snapshotpath, mobilesnapshotpath, biddingstatus, exception
     }
 

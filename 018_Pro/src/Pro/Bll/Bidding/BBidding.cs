@@ -146,7 +146,7 @@ namespace Pro.Bll.Bidding
             }
         }
 
-        public static int GetKeywordBiddingCount(DBKey key, System.Collections.IEnumerable keywordIds)
+        public static int GetKeywordBiddingCount(DBKey key, System.Collections.IEnumerable keywordIds = null)
         {
             List<long> ids = Ids(keywordIds);
             return BiddingStore.Bidding(key).Count(keywordIds == null ? null : new List<SqlWhere> { In(EBidding.KeywordId.ToString(), ids) });
@@ -184,11 +184,29 @@ namespace Pro.Bll.Bidding
         }
 
         /// <summary>
-        /// Writes the current prices (PC and mobile) of the bidding rows.
+        /// Writes what the price and match-type editors changed to the bidding rows of each keyword: the editors name a
+        /// row by its keyword id (SetKeywordId) and raise the Is* flag of each value they set; a new price carries its
+        /// mobile price.
         /// </summary>
         public static int UpdatePrice(DBKey key, List<MBidding> list)
         {
-            return BiddingStore.Bidding(key).Update(list, EBidding.CurrentPrice.ToString(), EBidding.MobilePrice.ToString());
+            var table = BiddingStore.Bidding(key);
+            int n = 0;
+            foreach (MBidding b in list)
+            {
+                List<SqlWhere> row = new List<SqlWhere> { Is(EBidding.KeywordId.ToString(), b.KeywordId) };
+                var values = new Dictionary<string, object>();
+                if (b.IsCurrentPrice) values["CurrentPrice"] = b.CurrentPrice;
+                if (b.IsCurrentPrice || b.IsMobilePrice) values["MobilePrice"] = b.MobilePrice;
+                if (b.IsKeywordStatus) values["KeywordStatus"] = b.KeywordStatus;
+                if (b.IsMatchType) values["MatchType"] = b.MatchType;
+                if (b.IsCurrentPostion) values["CurrentPostion"] = (int)b.CurrentPostion;
+                if (b.IsCurrentRank) values["CurrentRank"] = b.CurrentRank;
+                int changed = 0;
+                foreach (KeyValuePair<string, object> v in values) changed = Math.Max(changed, table.UpdateColumn(v.Key, v.Value, row));
+                n += changed;
+            }
+            return n;
         }
 
         /// <summary>
@@ -231,6 +249,14 @@ namespace Pro.Bll.Bidding
             int n = BiddingStore.Bidding(key).Update(list, EBidding.Ways.ToString(), EBidding.BiddingPause.ToString(), EBidding.BiddingStatus.ToString(), "UpdateTime");
             foreach (MBidding b in list) BTask.AddTask(key, b, DateTime.Now);
             return n;
+        }
+
+        /// <summary>
+        /// The same with the two ways as one pair { once way, schedule way } (the Sogou page's form).
+        /// </summary>
+        public static int BiddingStart(DBKey key, List<MBidding> list, EBiddingWays[] ways)
+        {
+            return BiddingStart(key, list, ways[0], ways[1]);
         }
 
         public static int BiddingPause(DBKey key, List<MBidding> list)

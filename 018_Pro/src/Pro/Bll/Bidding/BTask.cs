@@ -207,6 +207,13 @@ namespace Pro.Bll.Bidding
             return TaskLog(key).GetList(null, null);
         }
 
+        /// <summary>The log lines of one round (task), oldest first.</summary>
+        public static List<MTaskLog> GetTaskLogListByTaskuuid(DBKey key, string taskuuid)
+        {
+            return new Pro.DalSqlite.Shenma.DShenmaTable<MTaskLog>(BiddingKey(key), "TaskLog", "TaskLoguuid", null)
+                .GetList(new List<SqlWhere> { Is("Taskuuid", taskuuid) }, new List<SqlSort> { new SqlSort { ColumnName = "CreateTime", Order = Order.Asc } });
+        }
+
         public static void Add(DBKey key, MTaskLogALL log)
         {
             if (string.IsNullOrEmpty(log.TaskLoguuid)) log.TaskLoguuid = MyTools.NewGuid();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Pro.Model.Bidding;
 
 namespace Pro.ProBiddingAd.BaseSetManager
 {
@@ -11,7 +12,7 @@ namespace Pro.ProBiddingAd.BaseSetManager
         /// instance in the process.
         /// </summary>
         static public object LockRank = "Pro.ProBiddingAd.BaseSetManager.GetSogouRank";
-        public void GetRank(Model.SetKeywordModule KeywordModule)
+        public void GetRank(SetKeywordModule KeywordModule)
         {
             // Defaults written back by the finally block when lookup exits early: display "无",
             // rank 0, state Completed, empty snapshot and neighbour URLs.
@@ -31,7 +32,7 @@ namespace Pro.ProBiddingAd.BaseSetManager
                 if (KeywordModule.AccountId <= 0) throw new Exception("账户ID不能为空！");
 
                 Pro.ProBiddingAd.Sogou.BiddingSogouInstance b_instance = new ProBiddingAd.Sogou.BiddingSogouInstance();
-                List<string> adUrls = b_instance.GetIdeaUrls(KeywordModule.AccountId, KeywordModule.GroupId, KeywordModule.IsMobile);
+                List<string> adUrls = b_instance.GetIdeaUrls(KeywordModule.AccountId, KeywordModule.GroupId, KeywordModule.IsMobile, null);
 
                 // No idea URLs means the ad cannot be matched on the page; the early return still
                 // runs finally, leaving state Completed with rank 0.
@@ -51,7 +52,7 @@ namespace Pro.ProBiddingAd.BaseSetManager
                     }
                     else
                     {
-                        mPostion = b_instance.GetADPostionWebManagerMobile(KeywordModule.AccountId, KeywordModule.GroupId, KeywordModule.KeywordId, KeywordModule.Keyword, adUrls, new List<string>(), KeywordModule.Region);
+                        mPostion = b_instance.GetADPostionWebManagerMobile(KeywordModule.AccountId, KeywordModule.GroupId, KeywordModule.KeywordId, KeywordModule.Keyword, adUrls, new List<string>(), KeywordModule.Region, 0);
                     }
                 }
                 // A null position is treated like an empty URL list: logged, then the defaults are
@@ -62,13 +63,13 @@ namespace Pro.ProBiddingAd.BaseSetManager
                     return;
                 }
 
-                // Only Up and Down give a "左:"/"右:" label; any other position keeps "无" but still
+                // Only Left and Right (the areas the page parser gives) give a "左:"/"右:" label; any other position keeps "无" but still
                 // copies Ranking into Rank.
-                if (mPostion.Postion == Model.Bidding.EPostionType.Up)
+                if (mPostion.Postion == Model.Bidding.EPostionType.Left)
                 {
                     display = "左:" + mPostion.Ranking;
                 }
-                else if (mPostion.Postion == Model.Bidding.EPostionType.Down)
+                else if (mPostion.Postion == Model.Bidding.EPostionType.Right)
                 {
                     display = "右:" + mPostion.Ranking;
                 }

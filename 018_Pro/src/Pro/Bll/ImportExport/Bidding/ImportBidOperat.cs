@@ -114,6 +114,9 @@ namespace Pro.Bll.ImportExport.Bidding
     public enum EImoprtExportState
     {
         Successfull,
-        Error
+        Error,
+        // The names the Sogou keyword-bidding page's rule export reads (a saved file, a failed export).
+        Save = Successfull,
+        Fail = Error
     }
 }

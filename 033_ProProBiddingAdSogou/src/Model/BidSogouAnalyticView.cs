@@ -1,0 +1,83 @@
+using System;
+using System.ComponentModel;
+using Pro.Common;
+using Pro.Model.Bidding;
+
+namespace Pro.ProBiddingAd.Sogou.Model
+{
+    /// <summary>
+    /// A keyword's row of the Sogou bid analysis grid: its last round's rank and prices and the texts the grid shows.
+    /// </summary>
+    public class BidSogouAnalyticView : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private int currentPostion, currentRank, taskStatus, postionChange, orgRank, orgPostion, device;
+        private double currentPrice, initPrice, mobilePrice, initMobilePrice, priceRatio, pcPriceChange;
+        private bool proSelected;
+
+        public long KeywordId { get; set; }
+        public string Keyword { get; set; }
+        public string AdGroupName { get; set; }
+        public string CampaignName { get; set; }
+        public string Region { get; set; }
+        public DateTime EndTime { get; set; }
+
+        public int CurrentPostion { get { return currentPostion; } set { currentPostion = value; Notify("ShowCurrentRank"); } }
+        public int CurrentRank { get { return currentRank; } set { currentRank = value; Notify("ShowCurrentRank"); } }
+        public int TaskStatus { get { return taskStatus; } set { taskStatus = value; Notify("ShowStatus"); } }
+        public int PostionChange { get { return postionChange; } set { postionChange = value; } }
+        public double CurrentPrice { get { return currentPrice; } set { currentPrice = value; Notify("CurrentPrice"); } }
+        public double InitPrice { get { return initPrice; } set { initPrice = value; Notify("InitPrice"); } }
+        public double MobilePrice { get { return mobilePrice; } set { mobilePrice = value; Notify("MobilePrice"); } }
+        public double InitMobilePrice { get { return initMobilePrice; } set { initMobilePrice = value; Notify("InitMobilePrice"); } }
+        public double PriceRatio { get { return priceRatio; } set { priceRatio = value; } }
+        /// <summary>The PC price's change in the last round (current minus initial).</summary>
+        public double PcPriceChange { get { return pcPriceChange; } set { pcPriceChange = value; Notify("PcPriceChange"); } }
+        public bool ProSelected { get { return proSelected; } set { proSelected = value; Notify("ProSelected"); } }
+
+        public string ShowStatus { get { return ((ECompleteStatus)taskStatus).GetAttachBinderData(); } }
+        public string ShowDevice { get { return device == 1 ? "移动设备" : "计算机"; } }
+        public string ShowRegion { get { return string.IsNullOrEmpty(Region) ? "全部地域" : Pro.API.Sogou.RegionBiddingManager.GetRegionText(Region); } }
+        public string ShowOrgRank { get { return RankText(orgPostion, orgRank); } }
+        public string ShowCurrentRank { get { return RankText(currentPostion, currentRank); } }
+
+        /// <summary>
+        /// The rank with its side of the Sogou result page, e.g. "左:3"; rank 0 or 999 is "无".
+        /// </summary>
+        public static string RankText(int postion, int rank)
+        {
+            if (rank <= 0 || rank == 999) return "无";
+            return ((EPostionType)postion == EPostionType.右侧 ? "右:" : "左:") + rank;
+        }
+
+        /// <summary>Takes the keyword and last round of a bidding row.</summary>
+        public void Copy(BidAnalyticView view)
+        {
+            if (view == null) return;
+            KeywordId = view.KeywordId;
+            Keyword = view.Keyword;
+            CurrentPostion = (int)view.CurrentPostion;
+            CurrentRank = view.CurrentRank;
+            CurrentPrice = view.CurrentPrice;
+            EndTime = view.CreateTime;
+        }
+
+        /// <summary>Copies this row into another.</summary>
+        public void Copy(BidSogouAnalyticView target)
+        {
+            if (target == null) return;
+            target.KeywordId = KeywordId; target.Keyword = Keyword; target.AdGroupName = AdGroupName; target.CampaignName = CampaignName;
+            target.Region = Region; target.EndTime = EndTime; target.CurrentPostion = currentPostion; target.CurrentRank = currentRank;
+            target.orgPostion = orgPostion; target.orgRank = orgRank; target.TaskStatus = taskStatus; target.PostionChange = postionChange;
+            target.device = device; target.CurrentPrice = currentPrice; target.InitPrice = initPrice; target.MobilePrice = mobilePrice;
+            target.InitMobilePrice = initMobilePrice; target.PriceRatio = priceRatio; target.PcPriceChange = pcPriceChange;
+        }
+
+        private void Notify(string name)
+        {
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(name));
+        }
+    }
+}
