@@ -8,6 +8,14 @@ namespace Pro.Common
     /// </summary>
     public static class MyConvert
     {
+        /// <summary>
+        /// The closing messages of a background task (TaskCommand.Complate).
+        /// </summary>
+        public static class Status
+        {
+            public const string Complate = "处理完成。";
+        }
+
         public static long ToLong(object value, long defaultValue = 0)
         {
             switch (value)

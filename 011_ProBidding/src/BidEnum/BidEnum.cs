@@ -979,11 +979,13 @@ namespace Pro.Bidding.Enum
 {
     /// <summary>
     /// Product folder of a bidding client's data (ManagerFile.SetEproductType): the folder takes the
-    /// member's name. PsouthKeywordTool is the folder an older 360 client kept its data in.
+    /// member's name. PsouthKeywordTool is the folder an older 360 client kept its data in,
+    /// PCBidManager the one an older Shenma client kept its data in.
     /// </summary>
     public enum EFileProductType
     {
         Sougou,
-        PsouthKeywordTool
+        PsouthKeywordTool,
+        PCBidManager
     }
 }

@@ -13,6 +13,7 @@ using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Bll.BidReport;
 using Pro.BidShenma.Client;
 using Pro.BidShenma.Client.Common;
+using Pro.BidShenma.Client.Controls.ProgressBar;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
@@ -134,7 +135,7 @@ namespace BidReportSync
                 // Only the days that NeedDownload reports as missing are fetched. When nothing is
                 // missing, the download step is skipped and the recomputation works from what is
                 // already stored.
-                if (BKeywordDayReportDownloadedDate.NeedDownload(dbKey, slot, ref missingSlots))
+                if (BKeywordDayReportDownloadedDate.NeedDownload(dbKey, slot, out missingSlots))
                 {
                     // If any download fails, the whole sync stops here. Nothing is reset or
                     // recomputed, so the stored keyword figures stay as they were.

@@ -26,14 +26,14 @@ namespace BidTaskCommands
     }
 
     /// <summary>
-    /// 一次关键词价格任务的参数：种类、数值（价格、比例或金额）、上下限、方向（1 加价，-1 降价）与备份 id。
+    /// 一次关键词价格任务的参数：种类、数值（价格、比例或金额）、上下限、方向（0 加价，1 降价，BidPriceUpdater 这样读）与备份 id。
     /// </summary>
     public class BidCommandArgs
     {
         private BidModuleCode.BidTaskKind kind = BidModuleCode.BidTaskKind.None;
         private double value;
         private double limit;
-        private int direction = 1;
+        private int direction = 0;
 
         public string backupuuid = string.Empty;
 
@@ -42,7 +42,7 @@ namespace BidTaskCommands
             kind = taskKind;
         }
 
-        public void SetValue(double taskValue, double taskLimit = 0, int taskDirection = 1)
+        public void SetValue(double taskValue, double taskLimit = 0, int taskDirection = 0)
         {
             value = taskValue;
             limit = taskLimit;
@@ -67,7 +67,7 @@ namespace BidTaskCommands
             return limit;
         }
 
-        /// <summary>方向：1 加价，-1 降价</summary>
+        /// <summary>方向：0 加价，1 降价</summary>
         public int xTH4oYlOek()
         {
             return direction;

@@ -3,6 +3,7 @@ using Pro.Bidding.SQLite;
 using Pro.Bidding.Common;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Client.ExControls.Windows;
+using Pro.BidShenma.Client.Controls.ProgressBar;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using System;
@@ -16,6 +17,7 @@ using Jw.Common;
 using Pro.Common;
 using Pro.BidSqlite;
 using System.Threading;
+using Pro.Bidding.ExceptionEx;
 using AccountLevels;
 using BidTaskCommands;
 
@@ -432,6 +434,10 @@ namespace KeywordBidSync
                                     {
                                         OperatorLog.SetDisplayLog(StringResources.StringTable.F0bxDjJJlU(69020) + keywordIds.Count + StringResources.StringTable.F0bxDjJJlU(69002));
                                     }
+                                }
+                                else if (commandArgs.iDK4Mjyxmu() == BidModuleCode.BidTaskKind.PriceBackup)
+                                {
+                                    flag = CreatePriceBackup(commandArgs.backupuuid);
                                 }
                             }
                         }

@@ -1,6 +1,6 @@
 // Stand-in for the maker's SDK of the Shenma feed ad platform (Jw.SDK.Feed.Huichuan): an in-memory ad platform that keeps
 // what it is sent (account budget, group budgets/pauses/regions, plan pauses, keyword prices/pauses) and answers from it.
-// It holds no statistics, so reports come back empty.
+// Its statistics are the keyword report rows it was told of (Platform.PutKeywordReport); a report answers the rows of its days.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,6 +32,7 @@ namespace Jw.SDK.Feed.Huichuan
         public readonly Dictionary<long, PlanInfo> Plans = new Dictionary<long, PlanInfo>();
         public readonly Dictionary<long, IdeaInfo> Ideas = new Dictionary<long, IdeaInfo>();
         public readonly Dictionary<long, KeywordInfo> Keywords = new Dictionary<long, KeywordInfo>();
+        public readonly List<KeywordReport> KeywordReports = new List<KeywordReport>();
 
         private Store(long accountId)
         {
@@ -125,6 +126,13 @@ namespace Jw.SDK.Feed.Huichuan
                 foreach (var k in keywords ?? new KeywordInfo[0]) s.Keywords[k.KeywordId ?? 0] = k;
             }
         }
+
+        /// <summary>The account's keyword statistics of some days, as the platform counted them.</summary>
+        public static void PutKeywordReport(long accountId, params KeywordReport[] rows)
+        {
+            var s = Store.Of(accountId);
+            lock (s) s.KeywordReports.AddRange(rows ?? new KeywordReport[0]);
+        }
     }
 
     /// <summary>
@@ -183,7 +191,7 @@ namespace Jw.SDK.Feed.Huichuan
             var s = Store.Of(accountId);
             lock (s)
             {
-                if (edit.Budget.HasValue) s.Info.Budget = edit.Budget;
+                s.Info.Budget = edit.Budget;
                 r.Data = s.Info;
             }
             return r;
@@ -226,6 +234,7 @@ namespace Jw.SDK.Feed.Huichuan
             {
                 if (!s.Plans.TryGetValue(id, out var p)) s.Plans[id] = p = new PlanInfo { PlanId = id };
                 p.Paused = edit.Pause;
+                p.State = edit.Pause ? 0 : 2;
                 return p;
             }).ToList());
     }
@@ -250,11 +259,12 @@ namespace Jw.SDK.Feed.Huichuan
                 if (!s.Keywords.TryGetValue(e.KeywordId.Value, out var k)) s.Keywords[e.KeywordId.Value] = k = new KeywordInfo { KeywordId = e.KeywordId };
                 if (e.Price.HasValue) k.Price = e.Price;
                 if (e.Pause.HasValue) k.Pause = e.Pause;
+                if (e.MatchType.HasValue) k.MatchType = e.MatchType;
                 return k;
             }).ToList());
     }
 
-    /// <summary>Report download; the in-memory platform has no statistics, so a report is empty.</summary>
+    /// <summary>Report download: the keyword rows the platform holds for the report's days (start and end day included).</summary>
     public class Download
     {
         public void DownloadReport(Auth auth, DownReport report, ProgressGroup progress, Func<Auth, KeywordReport[], int> receive)
@@ -264,7 +274,12 @@ namespace Jw.SDK.Feed.Huichuan
                 if (progress != null) progress.State = ProgressState.Fail;
                 return;
             }
-            int taken = receive?.Invoke(auth, new KeywordReport[0]) ?? 0;
+            var s = Store.Of(auth.AccountId);
+            KeywordReport[] rows;
+            lock (s) rows = report.CRType == EReportType.Keyword
+                ? s.KeywordReports.Where(r => r.Date.Date >= report.StartDate.Date && r.Date.Date <= report.EndDate.Date).ToArray()
+                : new KeywordReport[0];
+            int taken = receive?.Invoke(auth, rows) ?? 0;
             if (progress != null) progress.State = taken == 0 ? ProgressState.Success : ProgressState.Fail;
         }
     }
@@ -299,6 +314,8 @@ namespace Jw.SDK.Feed.Huichuan.Model
         public long? PlanId { get; set; }
         public string PlanName { get; set; }
         public bool? Paused { get; set; }
+        /// <summary>The plan's raw state: 0 paused, 2 delivering.</summary>
+        public int? State { get; set; }
     }
 
     public class IdeaContent
@@ -357,7 +374,7 @@ namespace Jw.SDK.Feed.Huichuan.Model
     public class AccountEdit
     {
         public long AccountId { get; set; }
-        public double? Budget { get; set; }
+        public double Budget { get; set; }
     }
 
     public class HcBudgetEdit
@@ -377,5 +394,6 @@ namespace Jw.SDK.Feed.Huichuan.Model
         public long? KeywordId { get; set; }
         public double? Price { get; set; }
         public bool? Pause { get; set; }
+        public int? MatchType { get; set; }
     }
 }

@@ -81,10 +81,10 @@ namespace Jw.SDK
         public static int GetQuantityLimit(EPlatform platform, EMaterialType material, EOperationType operation) => QuantityLimit;
 
         /// <summary>Calls the request until it succeeds, the request says a retry is useless, or the tries run out.</summary>
-        public static T ExecuteAutoRetry<T>(Func<(bool canRetry, T result)> request, int times) where T : ReturnBase
+        public static T ExecuteAutoRetry<T>(Func<(bool canRetry, T result)> request, int tryMaxCount) where T : ReturnBase
         {
             T last = null;
-            for (int i = 0; i < Math.Max(1, times); i++)
+            for (int i = 0; i < Math.Max(1, tryMaxCount); i++)
             {
                 var (canRetry, result) = request();
                 last = result;

@@ -95,7 +95,6 @@ namespace Pro.BidShenma.BidManager.Enum
         NegativeKeyWord,
         LinkText,
         LinkUrl,
-        KeyWord = Keyword,
         // The fields the bid client's search templates list (MySearchControlItem, SearchTemplateManager).
         AdjustmentOperation,
         BidKeywordStatus,
@@ -157,6 +156,8 @@ namespace Pro.BidShenma.BidManager.Enum
         Tagstatus,
         TargetLink,
         TargetLinkType,
-        ThresholdKeyword
+        ThresholdKeyword,
+        // Another name of Keyword; last, so that it does not renumber the members after it.
+        KeyWord = Keyword
     }
 }

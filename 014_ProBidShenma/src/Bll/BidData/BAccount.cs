@@ -19,5 +19,13 @@ namespace Pro.BidShenma.Bll.BidData
         {
             return GetList(key, null, null, null, null, columns)?.FirstOrDefault();
         }
+
+        /// <summary>
+        /// 账户结构已下载到本地（账户库里有账户行）。
+        /// </summary>
+        public static bool IsDownloadAccount(DBKey dbKey)
+        {
+            return GetList(dbKey) != null;
+        }
     }
 }

@@ -82,6 +82,27 @@ namespace Pro.BidShenma.Bll.BidData
             }
         }
 
+        /// <summary>Updates several keywords (each by its own key) in one run on the account's database.</summary>
+        public static bool Update(DBKey dbKey, List<MBidKeyword> models, DBNonQueryCallBack callback = null, MDBTaskCancle cancle = null)
+        {
+            try
+            {
+                if (models == null || models.Count <= 0) return true;
+                var conn = BidDataSchema.Open(dbKey);
+                List<ICommand> commands = new List<ICommand>();
+                foreach (MBidKeyword model in models)
+                {
+                    commands.Add(mDBidKeyword.GetUpdateCommand(conn, model, null));
+                }
+                return mDBidKeyword.SynchroExec(conn, commands, callback, cancle);
+            }
+            catch (Exception error)
+            {
+                DBSqliteLog.BLL.Print.Error("批量改失败！", error);
+                return false;
+            }
+        }
+
         public static bool Delete(DBKey dbKey, List<SqlWhere> wheres)
         {
             try

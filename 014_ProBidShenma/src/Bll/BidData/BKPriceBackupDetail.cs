@@ -133,7 +133,7 @@ namespace Pro.BidShenma.Bll.BidData
         /// <param name="backupuuid"></param>
         /// <param name="limit"></param>
         /// <returns></returns>
-        public static List<MKPriceBackupDetail> GetDetaillList(DBKey key, string backupuuid, SqlLimit limit = null, SqlSort msort = null)
+        public static List<MKPriceBackupDetail> GetDetaillList(DBKey key, string backupuuid, SqlLimit limit, SqlSort msort = null)
         {
             SqlWhere sqlWhere = new SqlWhere();
             sqlWhere.ColumnName = ColumnName.EKPriceBackupDetail.Backupuuid.ToString();

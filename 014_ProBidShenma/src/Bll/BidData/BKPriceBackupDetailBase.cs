@@ -82,6 +82,37 @@ namespace Pro.BidShenma.Bll.BidData
             }
         }
 
+        /// <summary>Inserts several detail rows in one run.</summary>
+        public static bool Insert(DBKey dbKey, List<MKPriceBackupDetail> models)
+        {
+            return InsertBySplicing(dbKey, models);
+        }
+
+        /// <summary>Updates several detail rows, each by its backup and keyword, in one run.</summary>
+        public static bool Update(DBKey dbKey, List<MKPriceBackupDetail> models, DBNonQueryCallBack callback = null, MDBTaskCancle cancle = null)
+        {
+            try
+            {
+                if (models == null || models.Count <= 0) return true;
+                var conn = BidDataSchema.Open(dbKey);
+                List<ICommand> commands = new List<ICommand>();
+                foreach (MKPriceBackupDetail model in models)
+                {
+                    commands.Add(mDKPriceBackupDetail.GetUpdateCommand(conn, model, new List<SqlWhere>
+                    {
+                        new SqlWhere { Connection = ConnectionSign.And, ColumnName = EKPriceBackupDetail.Backupuuid.ToString(), Search = SearchSign.Equal, Value = model.Backupuuid },
+                        new SqlWhere { Connection = ConnectionSign.And, ColumnName = EKPriceBackupDetail.KeywordID.ToString(), Search = SearchSign.Equal, Value = model.KeywordID }
+                    }));
+                }
+                return mDKPriceBackupDetail.SynchroExec(conn, commands, callback, cancle);
+            }
+            catch (Exception error)
+            {
+                DBSqliteLog.BLL.Print.Error("批量改失败！", error);
+                return false;
+            }
+        }
+
         public static bool Delete(DBKey dbKey, List<SqlWhere> wheres)
         {
             try

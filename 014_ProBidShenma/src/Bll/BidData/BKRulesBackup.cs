@@ -110,7 +110,7 @@ namespace Pro.BidShenma.Bll.BidData
                 var delRulesBackup = mDKRulesBackup.GetDeleteCommand(cnn, wheres);
                 // The detail delete uses the same Backupuuid filter as the header delete, so both
                 // tables need a Backupuuid column under that name.
-                var detailBackup = new DKPriceBackupDetail();
+                var detailBackup = new DKRulesBackupDetail();
                 var delRulesDetailBackup = detailBackup.GetDeleteCommand(cnn, wheres);
                 // Both deletes run in one SynchroExec call, so the header and its details are
                 // removed as a pair.

@@ -29,8 +29,8 @@ public class BKRulesBackupBase
     protected static DKRulesBackup mDKRulesBackup = new DKRulesBackup();
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static List<MKRulesBackup> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group,
-        SqlLimit limit, params ColumnName.EKRulesBackup[] columns)
+    public static List<MKRulesBackup> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null,
+        SqlLimit limit = null, params ColumnName.EKRulesBackup[] columns)
     {
         try
         {
@@ -269,7 +269,7 @@ public class BKRulesBackupBase
     /// <param name="wheres">更新条件，如果where条件为空，则更新全部</param>
     /// <returns>成功返回true，否则返回false</returns>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static bool Update(DBKey dbKey, MKRulesBackup mKRulesBackup, List<SqlWhere> wheres)
+    public static bool Update(DBKey dbKey, MKRulesBackup mKRulesBackup, List<SqlWhere> wheres = null)
     {
         try
         {

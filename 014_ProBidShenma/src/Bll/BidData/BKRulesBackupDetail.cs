@@ -15,6 +15,7 @@ namespace Pro.BidShenma.Bll.BidData
     using Pro.BidShenma.Dal.BidData;
     using Pro.BidShenma.Model.BidData;
     using Pro.BidShenma.Model.BidData.ColumnName;
+    using static Pro.BidShenma.Model.BidData.MKRulesBackupDetailBase;
     using Pro.BidSqlite;
     using Pro.Common;
     using static Pro.Bidding.Enum.BidEnum;

@@ -35,7 +35,7 @@ namespace Pro.BidShenma.Bll.BidData
         /// <param name="limit">limit</param>
         /// <param name="columns">columns</param>
         /// <returns>返回数据记录的集合</returns>
-        public static List<MKTabBackup> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKTabBackup[] columns)
+        public static List<MKTabBackup> GetList(DBKey key, List<SqlWhere> wheres = null, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKTabBackup[] columns)
         {
             try
             {

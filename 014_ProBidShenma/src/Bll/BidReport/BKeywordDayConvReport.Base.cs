@@ -37,9 +37,9 @@ namespace Pro.BidShenma.Bll.BidReport
         /// <returns>返回<![CDATA[List<MKeywordDayConvReport>]]></returns>
         public static List<MKeywordDayConvReport> GetList(DBKey key,
                                                                 List<SqlWhere> wheres,
-                                                                List<SqlSort> sorts,
-                                                                SqlGroup group,
-                                                                SqlLimit limit,
+                                                                List<SqlSort> sorts = null,
+                                                                SqlGroup group = null,
+                                                                SqlLimit limit = null,
                                                                 params EKeywordDayConvReport[] columns)
         {
             // Every failure is logged and turned into null, so a caller cannot tell a failed query

@@ -32,7 +32,7 @@ namespace Pro.BidShenma.Bll.BidReport
         /// <param name="limit">分页条件</param>
         /// <param name="columns">指定列</param>
         /// <returns>数据列表，若出现异常返回null</returns>
-        public static List<MKeywordDayCustomReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKeywordDayCustomReport[] columns)
+        public static List<MKeywordDayCustomReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKeywordDayCustomReport[] columns)
         {
             try
             {

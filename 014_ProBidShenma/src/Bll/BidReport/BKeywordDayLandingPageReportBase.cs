@@ -34,7 +34,7 @@ namespace Pro.BidShenma.Bll.BidReport
         /// <param name="limit">页</param>
         /// <param name="columns">指定字段，不写时获取全表</param>
         /// <returns>符合条件的列表</returns>
-        public static List<MKeywordDayLandingPageReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKeywordDayLandingPageReport[] columns)
+        public static List<MKeywordDayLandingPageReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKeywordDayLandingPageReport[] columns)
         {
             try
             {

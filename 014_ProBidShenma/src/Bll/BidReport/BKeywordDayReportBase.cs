@@ -22,7 +22,7 @@ namespace Pro.BidShenma.Bll.BidReport
 		/// Returns null when the query throws, which a caller cannot tell apart from a normal
 		/// result without checking for null first.
 		/// </summary>
-		public static List<MKeywordDayReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, params EKeywordDayReport[] columns)
+		public static List<MKeywordDayReport> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null, SqlGroup group = null, SqlLimit limit = null, params EKeywordDayReport[] columns)
 		{
 			try
 			{

@@ -331,5 +331,31 @@ namespace Pro.BidShenma.Dal.BidData
         }
 
         #endregion ========select========
+
+        /// <summary>
+        /// The view a backup's rules are written into (GetInsertCommandDetails): the backup id, update and
+        /// create time, then the rule table's columns; its insert trigger keeps each row in RulesBackupDetail
+        /// with the keyword's names.
+        /// </summary>
+        public string RelationName
+        {
+            get { return "RulesBackupRelation"; }
+        }
+
+        /// <summary>
+        /// The columns read from the backed-up rules.
+        /// </summary>
+        public string GetRelationGroupColumn()
+        {
+            return "*";
+        }
+
+        /// <summary>
+        /// The table the backed-up rules are read from.
+        /// </summary>
+        public string GetRelationGroupName()
+        {
+            return MKRulesBackupBase.GKRulesBackupDetailNmae;
+        }
     }
 }

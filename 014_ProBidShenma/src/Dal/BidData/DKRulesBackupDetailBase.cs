@@ -880,5 +880,21 @@ namespace    Pro.BidShenma.Dal.BidData
             return base.ExecuteScalar(connection, new ICommand { Connection = connection, SqlText = sqlText.ToString(), Parameters = lstParam.ToArray() }); ;
         }
 
+
+        /// <summary>
+        /// The columns of the backed-up rules that a keyword join reads.
+        /// </summary>
+        public string GetGroupColumn()
+        {
+            return MKRulesBackupBase.GKRulesBackupDetailNmae + ".*";
+        }
+
+        /// <summary>
+        /// The table of the backed-up rules.
+        /// </summary>
+        public string GetGroupName()
+        {
+            return MKRulesBackupBase.GKRulesBackupDetailNmae;
+        }
     }
 } 

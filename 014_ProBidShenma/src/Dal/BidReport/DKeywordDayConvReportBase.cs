@@ -2,6 +2,7 @@ namespace Pro.BidShenma.Dal.BidReport
 {
     using Pro.BidShenma.Model.BidReport;
     using Pro.BidShenma.Model.BidReport.ColumnName;
+    using ColumnName = Pro.BidShenma.Model.BidReport.ColumnName;
     using Pro.BidSqlite;
     using System;
     using System.Collections.Generic;

@@ -347,6 +347,14 @@ namespace Pro.BidShenma.Model.BidData
 
         #region 获得DataBase数据字段映射
         /// <summary>
+        /// The table of the rule backups.
+        /// </summary>
+        public const string EKRulesBackupName = "RulesBackup";
+        /// <summary>
+        /// The table of the backed-up rules, one row a keyword of a backup.
+        /// </summary>
+        public const string GKRulesBackupDetailNmae = "RulesBackupDetail";
+        /// <summary>
         /// Each name returned here must match the column name in the KRulesBackup table; an enum
         /// value with no case falls through to the exception below.
         /// </summary>

@@ -15,6 +15,10 @@ namespace Pro.BidSogou.AccountManager.AccountHandler
 
         AccountAddLimit,//账户添加上限
 
+        MultipleLoginError,//代理账户已在别处登录
+
+        AccError,//账户与代理信息不匹配
+
         // The names the client's login callback gives the first two.
         LoginFaild = Failure,
         LoginSuccess = Succeed,

@@ -6,6 +6,7 @@ using Pro.Bidding.Enum;
 using Pro.Bidding.Model;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
+using Pro.BidShenma.AccountManager.Backup;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
@@ -99,13 +100,60 @@ namespace Pro.BidShenma.Bll.BidData
             return Math.Min(count, limit);
         }
 
-        /// <summary>用于更新的规则副本（只有关键词与规则的设置，不含出价进度）。</summary>
-        public static MBidKeywordRules ConvertToRules(MBidKeywordRules rule)
+        /// <summary>备份的一行转换成出价规则（只有关键词与规则的设置，不含出价进度）；null 得到默认规则。</summary>
+        public static MBidKeywordRules ConvertToRules(MKRulesBackupDetail detail)
         {
-            if (rule == null) return null;
-            MBidKeywordRules copy = MyJson.Deserialize<MBidKeywordRules>(MyJson.SerializeObject(rule));
-            copy.KeyWordID = rule.KeyWordID;
-            return copy;
+            MBidKeywordRules rules = new MBidKeywordRules();
+            rules.SetDefault();
+            if (detail == null) return rules;
+            try
+            {
+                rules = new MBidKeywordRules()
+                {
+                    KeyWordID = detail.KeywordID,
+                    Device = detail.Device,
+                    ReplaceKeyword = detail.ReplaceKeyword,
+                    BiddingPause = detail.BiddingPause,
+                    AdRankBegin = detail.AdRankBegin,
+                    AdRankEnd = detail.AdRankEnd,
+                    RankType = detail.RankType,
+                    MaxBid = detail.MaxBid,
+                    MaxBidType = detail.MaxBidType,
+                    IsEnableEstimate = detail.IsEnableEstimate,
+                    RegionType = detail.RegionType,
+                    Region = detail.Region,
+                    DefaultRegion = detail.DefaultRegion,
+                    MinBid = detail.MinBid,
+                    Ways = detail.Ways,
+                    StartDate = detail.StartDate,
+                    EndDate = detail.EndDate,
+                    ScheduleInterval = detail.ScheduleInterval,
+                    OptHours = detail.OptHours,
+                    Priority = detail.Priority,
+                    Strategy = detail.Strategy,
+                    RestorePrice = detail.RestorePrice,
+                    VirtualHeight = detail.VirtualHeight,
+                    Type = detail.Type,
+                    OutOfTimeInterval = detail.OutOfTimeInterval,
+                    MinBidType = detail.MinBidType
+                };
+                // 分时规则在备份里是上传项的 JSON 列表，只在分时出价方式下转换。
+                if (rules.Ways == BidEnum.EBiddingWays.TimeInterval && !string.IsNullOrEmpty(detail.TimeIntervalRules))
+                {
+                    rules.TimeIntervalRules = new List<MBidTimeIntervalRules>();
+                    foreach (BidTimeIntervalUploadItem item in MyJson.Deserialize<List<BidTimeIntervalUploadItem>>(detail.TimeIntervalRules))
+                        rules.TimeIntervalRules.Add(item.ConvertToIntervalRules());
+                }
+                // 最高价用默认规则时，不保留固定的 PC 与移动最高价。
+                if (rules.MaxBidType == BidEnum.EFixedBidType.UseDefaultRule)
+                    rules.MaxBidMBPrice = rules.MaxBidPCPrice = 0;
+                return rules;
+            }
+            catch (Exception ex)
+            {
+                BidShenmaLog.Bll.Print.Error("BidKeywordRules:ConvertToRules", ex);
+                return rules;
+            }
         }
 
         public static bool UpdateRule(DBKey key, MBidKeywordRules rule, List<SqlWhere> wheres)

@@ -15,6 +15,8 @@ using Pro.BidShenma.Model.Config;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Client.Converter;
 using BidFolderTasks;
+using Pro.Model.ProConfig;
+using Pro.BidShenma.Client.ExControls.AttachedProperty;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {

@@ -26,6 +26,8 @@ using Pro.BidShenma.BidManager;
 using BidFolderTasks;
 using BidTaskCommands;
 using Pro.Bidding.Model.Common;
+using Pro.BidShenma.Bll.BidTask;
+using Pro.Model.ProConfig;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {
@@ -88,7 +90,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                 }
                 // The local database is brought up to the program version before any data is read;
                 // on failure loading stops so nothing runs against an unmigrated store.
-                bool _ret = DataBaseUpdater.ExecuteDBUpdate(CurrentDbKey.Key, UpdateManager.ProgramVersion.ToString());
+                bool _ret = DataBaseUpdater.ExecuteDBUpdate(CurrentDbKey.Key, AppGlobal.ProgramVersion);
                 if (!_ret)
                 {
                     BidShenmaLog.Common.Print.Error("DataBaseUpdater.ExecuteDBUpdate 执行数据库更新出错");

@@ -77,7 +77,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                 long planId = 0;
                 // With no current key, planId stays 0. On OK the center view is refreshed for the
                 // current key.
-                if (CurrentDbKey != null && !string.IsNullOrEmpty(CurrentDbKey.Key)) planId = ObjectExtensions.ToLong(CurrentDbKey.Key);
+                if (CurrentDbKey != null && !string.IsNullOrEmpty(CurrentDbKey.Key)) planId = MyConvert.ToLong(CurrentDbKey.Key);
                 var window = new DefaultRegionSet(planId);
                 window.Owner = SetMainManager.MainForm;
                 if (window.ShowDialog() == true) SetMainManager.ToDisplayCenter(CurrentDbKey);
@@ -240,7 +240,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                         MBidTimeIntervalRules timeRule = null;
                         // timeRule is only filled when this returns true, so it is read only
                         // inside this branch.
-                        if (BBidTimeIntervalRules.HaveIRByKwAndContainCTime(dbKeyPlan, rules.KeyWordID, rules.StartDate, rules.EndDate, ref timeRule))
+                        if (BBidTimeIntervalRules.HaveIRByKwAndContainCTime(dbKeyPlan, rules.KeyWordID, rules.StartDate, rules.EndDate, out timeRule))
                         {
                             //时段规则
                             if (timeRule.RegionType == ERegionType.RegionValue)

@@ -25,6 +25,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
+using FIFOTaskItem = Pro.BidQH360.Common.FIFOTaskItem;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {

@@ -45,6 +45,9 @@ using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;
 using BidFolderTasks;
 using BidKeywordPause;
+using static Pro.Bidding.Enum.BidEnum;
+using PauseStatus = Pro.Model.Enum.ShenmaEnum.PauseStatus;
+using GridTreeView = Pro.BidShenma.Client.Controls.GridTreeView;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {

@@ -16,6 +16,8 @@ using Pro.BidShenma.BidManager;
 using Pro.BidShenma.Common;
 using BidKeywordPause;
 using ShenmaEnum = Pro.Model.Enum.ShenmaEnum;
+using BidTaskCommands;
+using Pro.Bidding.ImportExport;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {

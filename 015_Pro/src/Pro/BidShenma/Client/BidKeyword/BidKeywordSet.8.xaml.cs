@@ -28,6 +28,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Markup;
 using static Pro.Bidding.Enum.BidEnum;
+using FIFOTaskItem = Pro.BidQH360.Common.FIFOTaskItem;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {
@@ -95,7 +96,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                 {
                     // Only visible columns go into the header and into systemList. BuildRowText
                     // gets the same list, so header and cells stay aligned.
-                    if (item.IsShow && item.DisplayName != "#")
+                    if (item.IsShow == true && item.DisplayName != "#")
                     {
                         systemList.Add(item);
                         // Each header cell ends with " ,", so the header row ends with a trailing
@@ -572,7 +573,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                 // A negative task count marks the result as automatic pause-and-resume. Otherwise
                 // the way stays 无.
                 if (task.Count < 0) ways = EBiddingWays.自动暂停恢复;
-                BidStaticItem value = new BidStaticItem(AdTaskState.竞价格局变化, e.KeywordId, ways);
+                BidStaticItem value = new BidStaticItem(Pro.BidShenma.Client.Common.AdTaskState.竞价格局变化, e.KeywordId, ways);
                 // The target counts as reached only when bidding has settled.
                 value.EnqualTarget = e.Status == ECompleteStatus.竞价平稳;
 

@@ -28,6 +28,8 @@ using Pro.BidShenma.Client.ExControls;
 using BidReportSync;
 using Metadata;
 using StringTable = StringResources.StringTable;
+using BidHandler = Pro.Bidding.BidHandler;
+using Pro.BidShenma.Client.Controls;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {
@@ -561,8 +563,8 @@ namespace Pro.BidShenma.Client.BidKeyword
             {
                 // On resume from sleep the stored login is validated again. The outcome is written
                 // to the log through the error channel whatever it is.
-                var bl = APIServiceV2.ValidResetUserLogin(Login.Mobile, Login.Password);
-                CommonLog.ServicesAPI.Print.Error(StringTable.GetString(49836) + Login.Mobile + StringTable.GetString(6150) + bl);
+                var bl = APIServiceV2.ValidResetUserLogin(Jw.Login.V4.Login.Mobile, Jw.Login.V4.Login.Password);
+                CommonLog.ServicesAPI.Print.Error(StringTable.GetString(49836) + Jw.Login.V4.Login.Mobile + StringTable.GetString(6150) + bl);
             }
         }
 

@@ -15,6 +15,7 @@ using Pro.Bidding.SQLite;
 using Pro.BidShenma.AccountManager;
 using Pro.BidShenma.BidManager;
 using Pro.BidShenma.Bll.BidData;
+using Pro.BidShenma.Client.BidKeyword.Editor;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.BidShenma.Common;
@@ -24,6 +25,8 @@ using Pro.BidSqlite;
 using FIFOTaskItem = Pro.BidQH360.Common.FIFOTaskItem;
 using FIFOTaskQueueManager = Pro.BidQH360.Common.FIFOTaskQueueManager;
 using LIFOTaskQueueManager = Pro.BidQH360.Common.LIFOTaskQueueManager;
+using static Pro.Bidding.Enum.BidEnum;
+using BidHandler = Pro.Bidding.BidHandler;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {
@@ -335,6 +338,17 @@ namespace Pro.BidShenma.Client.BidKeyword
             return true;
         }
 
+        /// <summary>
+        /// 启动时有未恢复的出价任务：问用户是否马上恢复。恢复为 true，不恢复为 false，关闭提示为 null。
+        /// </summary>
+        private bool? IsLingDanContinue()
+        {
+            MessageBoxResult result = MessageDialog.Show("检测到您有出价任务未恢复!是否马上恢复出价进行!", "提示", MessageBoxButton.YesNoCancel);
+            if (result == MessageBoxResult.Yes) return true;
+            if (result == MessageBoxResult.No) return false;
+            return null;
+        }
+
         /// <summary>关闭账户数据的载入进度。</summary>
         private void CancleLoading()
         {
@@ -368,15 +382,14 @@ namespace Pro.BidShenma.Client.BidKeyword
         #endregion
 
         #region 出价规则
-        /// <summary>出价设置：打开选中关键词的竞价规则编辑（右侧的规则区）。</summary>
+        /// <summary>出价设置：修改选中关键词的出价（KeywordPriceEdit）。</summary>
         private void OpenKeywordPriceSet(object sender, RoutedEventArgs e)
         {
-            if (BBidKeyword.SelectIndexDic.Count <= 0)
-            {
-                MessageDialog.Show("请先选择要操作的关键词", "提示");
-                return;
-            }
-            RuleEditor.Visibility = Visibility.Visible;
+            List<long> ids;
+            if (!TryGetSelectedKeywordIds(out ids)) return;
+            KeywordPriceEdit dialog = new KeywordPriceEdit(CurrentDbKey, ids);
+            dialog.Owner = SetMainManager.MainForm;
+            dialog.ShowDialog();
         }
         #endregion
 

@@ -31,6 +31,10 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
+using FIFOTaskItem = Pro.BidQH360.Common.FIFOTaskItem;
+using Pro.Bidding.Enum;
+using Pro.BidShenma.Client.Controls.ProgressBar;
+using BidKeywordService = BidFolderTasks;
 
 namespace Pro.BidShenma.Client.BidKeyword
 {
@@ -247,7 +251,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                     {
                     new SqlWhere()
                     {
-                        ColumnName = Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.Id.ToString(),
+                        ColumnName = Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.KeywordID.ToString(),
                         Search = SearchSign.ContainList,
                         Value = ids.ToArray(),
                     }
@@ -271,7 +275,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                     {
                     new SqlWhere()
                     {
-                        ColumnName = Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.Id.ToString(),
+                        ColumnName = Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.KeywordID.ToString(),
                         Search = SearchSign.ContainList,
                         Value = ids.ToArray(),
                     }

@@ -145,7 +145,8 @@ namespace Pro.BidShenma.Client.BidKeyword
         /// <summary>监控面板上的刷新说明，例如“2024-03-05 14:30 刷新 3 次”。</summary>
         public static string FormatRefershAction(object daterange, object refershAction)
         {
-            string range = daterange == null ? string.Empty : daterange.ToString();
+            // A date format (EBidDateRange) is no text of its own: only the action is shown then.
+            string range = daterange == null || daterange is Enum ? string.Empty : daterange.ToString();
             string action = refershAction == null ? string.Empty : refershAction.ToString();
             if (string.IsNullOrEmpty(range)) return action;
             if (string.IsNullOrEmpty(action)) return range;

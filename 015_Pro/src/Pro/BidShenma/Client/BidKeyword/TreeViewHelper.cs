@@ -46,7 +46,7 @@ namespace Pro.BidShenma.Client.BidKeyword
             {
                 AccountTreeNode node = new AccountTreeNode { Id = plan.PlanId, PlanId = plan.PlanId, Header = plan.PlanName, NodeType = TreeViewItemType.Plan, Online = plan.Pause != (int)ShenmaEnum.PauseStatus.Pause };
                 foreach (MGroup group in groups.Where(g => g.PlanID == plan.PlanId).OrderBy(g => g.GroupName))
-                    node.Items.Add(new AccountTreeNode { Id = group.GroupID, PlanId = plan.PlanId, Header = group.GroupName, NodeType = TreeViewItemType.Group, Online = group.Pause != (int)ShenmaEnum.PauseStatus.Pause, Parent = node });
+                    node.Items.Add(new AccountTreeNode { Id = group.GroupID, PlanId = plan.PlanId, Header = group.GroupName, NodeType = TreeViewItemType.Group, Online = group.Pause != (int)ShenmaEnum.PauseStatus.Pause, ParentItem = node });
                 nodes.Add(node);
             }
             Action fill = () =>

@@ -33,7 +33,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         private string headerPinyin;
         private TreeItemType itemType;
         private bool isExpanded;
-        private bool isSelected;
+        private bool? isSelected = false;
         private bool? isCheck = false;
         private MSearch quickSearch;
         private object tag;
@@ -48,7 +48,39 @@ namespace Pro.BidShenma.Client.BidKeyword
 
         public bool IsExpanded { get { return isExpanded; } set { Set(ref isExpanded, value); } }
 
-        public bool IsSelected { get { return isSelected; } set { Set(ref isSelected, value); } }
+        /// <summary>
+        /// 选中（区域树中为勾选：true、false，下级部分选中时为 null）。赋值后通知 OnViewItemChecked，
+        /// 通知期间 IsSelecting 为 true。
+        /// </summary>
+        public bool? IsSelected
+        {
+            get { return isSelected; }
+            set
+            {
+                Set(ref isSelected, value);
+                IsSelecting = true;
+                try
+                {
+                    OnViewItemChecked?.Invoke(this);
+                }
+                finally
+                {
+                    IsSelecting = false;
+                }
+            }
+        }
+
+        /// <summary>正在把自己的选中状态推给下级（此时不按下级重算自己）。</summary>
+        public bool IsSelecting { get; private set; }
+
+        /// <summary>选中状态变了（由 IsSelected 赋值引发；SetSelected 不引发）。</summary>
+        public event Pro.Common.EventHandler.CallBackHandler OnViewItemChecked;
+
+        /// <summary>只改选中状态，不通知 OnViewItemChecked。</summary>
+        public void SetSelected(bool? value)
+        {
+            Set(ref isSelected, value, nameof(IsSelected));
+        }
 
         public bool? IsCheck { get { return isCheck; } set { Set(ref isCheck, value); } }
 
@@ -58,7 +90,7 @@ namespace Pro.BidShenma.Client.BidKeyword
 
         public long Id { get { return id; } set { Set(ref id, value); } }
 
-        public TreeViewItemEx Parent { get; set; }
+        public TreeViewItemEx ParentItem { get; set; }
 
         public ObservableCollection<TreeViewItemEx> Items { get; } = new ObservableCollection<TreeViewItemEx>();
 
@@ -92,6 +124,11 @@ namespace Pro.BidShenma.Client.BidKeyword
         public EBackupStatus BackupStatus { get { return backupStatus; } set { Set(ref backupStatus, value); } }
 
         public string HeaderColor { get { return headerColor; } set { Set(ref headerColor, value); } }
+
+        private bool? isSync;
+
+        /// <summary>与云端备份一致（“全部”行：云端为空时为 null）。</summary>
+        public bool? IsSync { get { return isSync; } set { Set(ref isSync, value); } }
 
         /// <summary>文件夹中的关键词个数。</summary>
         public int Count { get { return count; } set { Set(ref count, value); } }

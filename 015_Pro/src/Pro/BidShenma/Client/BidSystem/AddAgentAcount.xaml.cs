@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using Pro.BidShenma.AccountManager;
+using Pro.BidSogou.AccountManager.AccountHandler;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Client.ExControls.Windows;
 using Pro.Common;

@@ -23,6 +23,13 @@ namespace Pro.Bidding.BidHandler
 
 namespace Pro.BidShenma.Client.Common
 {
+    /// <summary>监控面板上日期的显示：AttachBinderData 为日期格式。</summary>
+    public enum EBidDateRange
+    {
+        [Pro.Common.AttachBinderData("yyyy-MM-dd HH:mm")]
+        Minute = 0
+    }
+
     /// <summary>关键词一批出价的结果。</summary>
     public enum EKeywordBidResult
     {
@@ -38,7 +45,8 @@ namespace Pro.BidShenma.Client.Common
     {
         public DateTime StartDate { get; set; } = DateTime.Now;
         public DateTime? EndDate { get; set; }
-        public string Daterange { get; set; } = string.Empty;
+        /// <summary>监控面板上日期的显示格式（它的 AttachBinderData）。</summary>
+        public EBidDateRange Daterange { get; set; } = EBidDateRange.Minute;
         public string RefershAction { get; set; } = string.Empty;
         public string Remark { get; set; } = string.Empty;
         public int KeywordCount { get; set; }

@@ -42,6 +42,18 @@ namespace Pro.BidShenma.Client.Common
             return new LoginResult { Status = ResultStaus.Success };
         }
 
+        /// <summary>
+        /// Adds the agent's child accounts (with the agent's sign-in) to the user at the maker's service;
+        /// on success Data holds the service's answer (ResAccAdds).
+        /// </summary>
+        public static LoginResult AddAgentAccounts(Jwsem.MainSDK.V2.MyModels.User.AccAdds accAdds)
+        {
+            var result = APIServiceV2.AddAgentAcounts(accAdds);
+            if (result != null && result.status == Jwsem.MainSDK.V2.MyEnums.ResutStatus.Success)
+                return new LoginResult { Status = ResultStaus.Success, Data = result.body };
+            return new LoginResult { Status = ResultStaus.Failure, Message = result?.GetFirstErroMsg() };
+        }
+
 
     }
 }

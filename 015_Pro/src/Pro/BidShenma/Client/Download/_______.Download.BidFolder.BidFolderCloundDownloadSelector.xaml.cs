@@ -70,6 +70,7 @@ namespace Pro.BidShenma.Client.Download
         {
             // Submit is blocked while the online list failed or timed out, because the selected
             // items cannot be trusted then.
+            List<MBidFolder> MFolders;
             if (LoadStatus.LoadStatus == EBackupStatus.Fail)
             {
                 Label_Warning.Content = "获取列表失败，请刷新后重试！";
@@ -82,7 +83,7 @@ namespace Pro.BidShenma.Client.Download
                 Label_Warning.Visibility = Visibility.Visible;
                 return;
             }
-            else if (!SyncData(out List<MBidFolder> MFolders))
+            else if (!SyncData(out MFolders))
             {
                 Label_Warning.Content = "多次操作，请刷新后重试！";
                 Label_Warning.Visibility = Visibility.Visible;
@@ -219,7 +220,7 @@ namespace Pro.BidShenma.Client.Download
         {
             // The load callback may arrive off the UI thread, so the panel changes are marshalled
             // through the main form.
-            SetMainManager.MainForm.Invoke(() =>
+            SetMainManager.MainForm.Dispatcher.Invoke(() =>
             {
                 if (isError)
                 {

@@ -11,7 +11,7 @@ namespace Pro.BidShenma.Model.BidData
     {
         public EBackupStatus BackupStatus { get; set; }
 
-        public bool IsSync { get; set; }
+        public bool? IsSync { get; set; }
 
         public EBackupOpera EOpera { get; set; }
 
@@ -39,31 +39,33 @@ namespace Pro.BidShenma.Model.BidData
     /// </summary>
     public partial class MKPriceBackupDetail
     {
-        public bool IsSelected { get; set; }
+        private bool isSelected;
 
-        /// <summary>一份各列都相同的副本。</summary>
-        public MKPriceBackupDetail Copy()
+        public bool IsSelected
         {
-            return new MKPriceBackupDetail
-            {
-                Backupuuid = Backupuuid,
-                KeywordID = KeywordID,
-                AccountID = AccountID,
-                PlanID = PlanID,
-                GroupID = GroupID,
-                Keyword = Keyword,
-                PCPrice = PCPrice,
-                MBPrice = MBPrice,
-                PriceRatioType = PriceRatioType,
-                PriceRatio = PriceRatio,
-                AccountName = AccountName,
-                PlanName = PlanName,
-                GroupName = GroupName,
-                Pinyin = Pinyin,
-                CreateTime = CreateTime,
-                UpdateTime = UpdateTime,
-                IsSelected = IsSelected
-            };
+            get { return isSelected; }
+            set { isSelected = value; NotifyPropertyChanged("IsSelected"); }
+        }
+
+        /// <summary>把 item 的各列抄到这一行上（列表换页时复用已显示的行）；勾选不抄。</summary>
+        public void Copy(MKPriceBackupDetail item)
+        {
+            Backupuuid = item.Backupuuid;
+            KeywordID = item.KeywordID;
+            AccountID = item.AccountID;
+            PlanID = item.PlanID;
+            GroupID = item.GroupID;
+            Keyword = item.Keyword;
+            PCPrice = item.PCPrice;
+            MBPrice = item.MBPrice;
+            PriceRatioType = item.PriceRatioType;
+            PriceRatio = item.PriceRatio;
+            AccountName = item.AccountName;
+            PlanName = item.PlanName;
+            GroupName = item.GroupName;
+            Pinyin = item.Pinyin;
+            CreateTime = item.CreateTime;
+            UpdateTime = item.UpdateTime;
         }
     }
 

@@ -129,7 +129,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                     if (SetMainManager.HaveFileWithDc(FolderBackupHelper.YunType, item.QuickSearch.Value.ToString(), fileName, out var resultfid))
                     {
                         // When replacing, the key becomes the existing cloud file id. The rules
-                        // and the local folder row whose BackupFileGuid or uuid equals that id are
+                        // and the local folder row whose Folderuuid equals that id are
                         // then pointed at this folder.
                         if (RadioButton_Replace_Yes.IsChecked == true) mFolder.Folderuuid = resultfid;
                         else{ Lable_ErrorTs.Content = $"文件名重复，可修改名称或使用‘替换’完成备份"; return; }
@@ -168,10 +168,10 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                         }
                         if (!string.IsNullOrEmpty(md5Fid.Value.Folderuuid))
                             BBidKeywordRulesBase.Update(key, new MBidKeywordRules() { Folderuuid = md5Fid.Value.Folderuuid }, new List<SqlWhere>()
-                            { new SqlWhere() { ColumnName= EBidKeywordRules.BackupFileGuid.ToString(), Search = SearchSign.Equals, Value= md5Fid.Key } });
+                            { new SqlWhere() { ColumnName= EBidKeywordRules.Folderuuid.ToString(), Search = SearchSign.Equals, Value= md5Fid.Key } });
 
                         if (!BBidFolderBase.Update(key, md5Fid.Value, new List<SqlWhere>()
-                        { new SqlWhere() { ColumnName= EBidFolder.uuid.ToString(), Search = SearchSign.Equals, Value= md5Fid.Key } }))
+                        { new SqlWhere() { ColumnName= EBidFolder.Folderuuid.ToString(), Search = SearchSign.Equals, Value= md5Fid.Key } }))
                         {
                             Lable_ErrorTs.Content = $"更新本地数据失败";
                             return;

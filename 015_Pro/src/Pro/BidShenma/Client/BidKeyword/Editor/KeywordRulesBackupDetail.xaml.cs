@@ -76,7 +76,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
       CustomeGridList.GridGetIndexByPost = KeywordRulesBackupHelper.GetBindingIndexRange;
       CustomeGridList.GridLoadDataByPost = KeywordRulesBackupHelper.LoadBindingPage;
       CustomeGridList.GridSetSelectValue = KeywordRulesBackupHelper.SetItemSelected;
-      CustomeGridList.GridSortBindingDataIndex = KeywordRulesBackupHelper.SortData;
+      CustomeGridList.GridSortBindingDataIndex = KeywordRulesBackupHelper.SortHandler;
       CustomeGridList.GridSelectCountChanged = KeywordRulesBackupHelper.UpdateSelectAllState;
       Bll.BidData.BKRulesBackupDetail.GridClearMateInfo = KeywordRulesBackupHelper.ResetGridState;
       Bll.BidData.BKRulesBackupDetail.GridUpdateData = KeywordRulesBackupHelper.RefreshBindingCounts;
@@ -111,7 +111,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
     }
     private void SelectRow_Unchecked_ForHead(object a, RoutedEventArgs b)
     {
-      KeywordRulesBackupHelper.UnselectAll();
+      KeywordRulesBackupHelper.RemoveSelectTrueHandler();
     }
     private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
     {

@@ -24,6 +24,8 @@ using System.Threading;
 using LIFOTaskQueueManager = Pro.BidQH360.Common.LIFOTaskQueueManager;
 using LIFOTaskItem = Pro.BidQH360.Common.LIFOTaskItem;
 using PriceRatioType = Pro.Model.Enum.ShenmaEnum.PriceRatioType;
+using static Pro.Bidding.Enum.BidEnum;
+using TabType = Pro.Model.Enum.ShenmaEnum.TabType;
 
 namespace Pro.BidShenma.Client.BidKeyword.Editor
 {

@@ -116,7 +116,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             // them.
             CustomeGridList.InitControl();
             //列表中的复制
-            CustomeGridList.GridCopyItem = KeywordTabsBackupHelper.CopyRules;
+            CustomeGridList.GridCopyItem = KeywordTabsBackupHelper.ItemOp;
             //数据索引分页
             CustomeGridList.GridGetIndexByPost = KeywordTabsBackupHelper.GetIndexRange;
             //数据根据索引查询

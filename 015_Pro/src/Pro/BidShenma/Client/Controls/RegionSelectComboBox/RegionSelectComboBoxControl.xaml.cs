@@ -1,5 +1,6 @@
 using Pro.BidShenma.Client.BidKeyword;
 using Pro.BidShenma.Client.Common;
+using Pro.BidShenma.Client.ExControls.AttachedProperty;
 using Pro.BidShenma.Common;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -8,6 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Pro.Common;
+using EventHandler = Pro.Common.EventHandler;
 using DataGrid = System.Windows.Controls.DataGrid;
 using UserControl = System.Windows.Controls.UserControl;
 

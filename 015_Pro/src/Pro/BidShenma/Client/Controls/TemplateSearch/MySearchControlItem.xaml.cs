@@ -1051,7 +1051,7 @@ namespace Pro.BidShenma.Client.Controls.TemplateSearch
             {
                 // 关键词
                 case ESearchType.KeywordId: // 搜索词ID
-                    result = MBidKeywordBase.GetColumnString(EBidKeyword.KeywordId);
+                    result = MBidKeywordBase.GetColumnString(EBidKeyword.KeywordID);
                     break;
                 case ESearchType.Keyword:// 搜索词名称
                     result = MBidKeywordBase.GetColumnString(EBidKeyword.Keyword);
@@ -1060,13 +1060,13 @@ namespace Pro.BidShenma.Client.Controls.TemplateSearch
                     result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.Device);
                     break;
                 case ESearchType.BidStatus:// 出价状态
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.BidStatus);
+                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.BiddingStatus);
                     break;
                 case ESearchType.BidStatusDesc:// 出价状态描述
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.BidStatusDesc);
+                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.CompleteStatus);
                     break;
                 case ESearchType.RankChange:// 排名变动趋势
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.RankChange);
+                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.PostionChange);
                     break;
                 case ESearchType.PcDynamicCreative: // 创意-组件类型
                     result = "PcDynamicCreative";
@@ -1075,16 +1075,16 @@ namespace Pro.BidShenma.Client.Controls.TemplateSearch
                     result = MBidKeywordBase.GetColumnString(EBidKeyword.OnlineStatus);
                     break;
                 case ESearchType.KeywordPauseStatus: // 搜索词状态
-                    result = MBidKeywordBase.GetColumnString(EBidKeyword.PauseStatus);
+                    result = MBidKeywordBase.GetColumnString(EBidKeyword.Pause);
                     break;
                 case ESearchType.BidKeywordStatus: // 关键词状态
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.BidKeywordStatus);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.FolderStatus: // 推广单元
-                    result = MBidFolderBase.GetColumnString(EBidFolder.PauseStatus);
+                    result = MBidFolderBase.GetColumnString(EBidFolder.Pause);
                     break;
                 case ESearchType.KeywordMathType: // 关键词-匹配方式
-                    result = MBidKeywordBase.GetColumnString(EBidKeyword.Mathtype);
+                    result = MBidKeywordBase.GetColumnString(EBidKeyword.MatchType);
                     break;
                 case ESearchType.CreativeCropType: // 创意-创意类型
                     result = "CreativeCropType";
@@ -1093,55 +1093,55 @@ namespace Pro.BidShenma.Client.Controls.TemplateSearch
                     result = "CreativeSubCropType";
                     break;
                 case ESearchType.Tagstatus: // 人群包/智投包-状态
-                    result = MBidKeywordBase.GetColumnString(EBidKeyword.clicksex);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.PlatformLimitType: // 创意-限投人群包
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.UserLimitType);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.SmallPortrayalQualifiedType: // 投放管理-小流量人群资格
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.Shunbirthday);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.OpenType: // 人群包/智投包-推广方式
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.idFrom);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.Mediagroup: // 人群包/智投包-场景
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.tagstatus);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.BidWord:// 关键词
-                    result = MBidKeywordBase.GetColumnString(EBidKeyword.BidWord);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.SmallPortrayalStatus: // 投放管理-小流量人群状态
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.Shuncard);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.PlatformPlanStatus: // 通投-平台全域计划状态
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.Status);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.SearchQualityZJSEnum: // 投放管理-智键
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.SearchQualityZJSEnum);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.CreativeMonitorStatus: // 创意-监控状态
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.Mediagroup);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.SearchQualityWJSEnum:// 投放管理-万家
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.SearchQualityWJSEnum);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.CreativeStatusDesc: // 创意-通过状态(推广计划-计划状态)
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.Shunshiguid);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.CreativeBaseStatus: // 创意-创意状态
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.Opentype);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.PlatformStatus: // 通投-平台类型
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.PlatformProjectType);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.ScheduleSettingType: // 投放管理-投放时间
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.ShowSchedule);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.PortrayalStatus: // 通投-智投人群状态
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.PortrayalStatus);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
                 case ESearchType.SmallPortrayalNumber: // 投放管理-小流量人群策略
-                    result = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.RelatedTagcount);
+                    result = string.Empty; // no such column in the Shenma tables;
                     break;
             }
             return result;

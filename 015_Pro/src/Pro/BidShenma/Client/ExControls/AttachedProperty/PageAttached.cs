@@ -24,5 +24,12 @@ namespace Pro.BidShenma.Client.ExControls.AttachedProperty
         public static bool GetIsRefresh(DependencyObject target) => (bool)target.GetValue(IsRefreshProperty);
 
         public static void SetIsRefresh(DependencyObject target, bool value) => target.SetValue(IsRefreshProperty, value);
+
+        /// <summary>排名刷新图标所属的设备（电脑或移动）；没有设置时为 -1。</summary>
+        public static readonly DependencyProperty RefreshDeviceProperty = DependencyProperty.RegisterAttached("RefreshDevice", typeof(Pro.Bidding.Enum.BidEnum.EDeviceType), typeof(RefreshAttach), new PropertyMetadata((Pro.Bidding.Enum.BidEnum.EDeviceType)(-1)));
+
+        public static Pro.Bidding.Enum.BidEnum.EDeviceType GetRefreshDevice(DependencyObject target) => (Pro.Bidding.Enum.BidEnum.EDeviceType)target.GetValue(RefreshDeviceProperty);
+
+        public static void SetRefreshDevice(DependencyObject target, Pro.Bidding.Enum.BidEnum.EDeviceType value) => target.SetValue(RefreshDeviceProperty, value);
     }
 }

@@ -22,6 +22,13 @@ namespace Pro.BidShenma.Client.ExControls.Windows
             return MelriRio.MessageDialog.Show(text, caption, button);
         }
 
+        /// <summary>按 UCMessageForm 的按钮显示，确定时为 Yes。</summary>
+        public static UCMessageForm.EDialogResult Show(string text, UCMessageForm.EMessageButtons buttons)
+        {
+            MessageBoxButton button = buttons == UCMessageForm.EMessageButtons.确定取消 ? MessageBoxButton.OKCancel : MessageBoxButton.OK;
+            return MelriRio.MessageDialog.Show(text, "提示", button) == MessageBoxResult.OK ? UCMessageForm.EDialogResult.Yes : UCMessageForm.EDialogResult.No;
+        }
+
         public static MessageBoxResult Show(Window owner, string text, string caption, MessageBoxButton button)
         {
             return MelriRio.MessageDialog.Show(owner, text, caption, button);

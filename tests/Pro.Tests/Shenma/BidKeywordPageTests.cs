@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Jw.SDK.Feed.Huichuan;
+using Jw.SDK.Feed.Huichuan.Model;
+using Pro.Bidding.ImportExport;
+using Pro.Bidding.SQLite;
+using Pro.BidShenma.BidManager.Enum;
+using Pro.BidShenma.Bll.BidData;
+using Pro.BidShenma.Client.BidKeyword.Search;
+using Pro.BidShenma.Client.ExControls.UserControls.Filter;
+using Pro.BidShenma.Client.Common;
+using Pro.BidShenma.Model.BidData;
+using Pro.Model.Enum;
+using Xunit;
+
+namespace Pro.Tests.Shenma
+{
+    /// <summary>
+    /// The jobs beneath the Shenma bid client's keyword page (BidKeywordSet): export, rule import,
+    /// match type, the account's lists, and the search template's editor kinds.
+    /// </summary>
+    public class BidKeywordPageTests
+    {
+        private static DBKey NewAccount(out long accountId)
+        {
+            accountId = AccountDownloadTests.NewAccountId();
+            return new DBKey { Type = DBType.日志账号, Key = accountId.ToString() };
+        }
+
+        private static void PutKeyword(DBKey key, long accountId, long keywordId, string keyword)
+        {
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword
+            {
+                KeywordID = keywordId, AccountID = accountId, PlanID = 11, GroupID = 21, Keyword = keyword,
+                AccountName = "shop", PlanName = "鲜花", GroupName = "玫瑰", PCPrice = 1.5, MobilePrice = 2.25
+            }));
+        }
+
+        [Fact]
+        public void ExportWritesAHeaderAndOneRowPerKeyword()
+        {
+            DBKey key = NewAccount(out long accountId);
+            PutKeyword(key, accountId, 31, "红玫瑰");
+            string file = Path.GetTempFileName();
+
+            Assert.True(BidExportProcess.Export(key, new List<long> { 31 }, file));
+
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal(2, lines.Length);
+            Assert.StartsWith("账户, 推广计划, 推广单元, 关键词", lines[0]);
+            Assert.StartsWith("shop, 鲜花, 玫瑰, 红玫瑰", lines[1]);
+            Assert.Contains(", 1.5, 2.25, ", lines[1]);
+            Assert.Throws<ImportException>(() => BidExportProcess.Export(key, new List<long> { 999 }, file));
+        }
+
+        [Fact]
+        public void ImportedRulesReplaceTheKeywordsTimeIntervalsAndBadLinesAreReported()
+        {
+            DBKey key = NewAccount(out long accountId);
+            PutKeyword(key, accountId, 41, "白玫瑰");
+            string rule = new MBidTimeIntervalRules { KeywordID = 41, IntervalStart = 9 * 60, IntervalEnd = 18 * 60, MinBid = 0.5, MaxBid = 3 }.VIntervalRules;
+
+            int count = KeywordRuleImport.Import(key, new[] { "关键词ID\t规则", "41\t" + rule, "42\tnot a rule" }, out List<string> errors);
+
+            Assert.Equal(1, count);
+            Assert.Equal(new[] { "第3行：规则读不出" }, errors);
+            MBidTimeIntervalRules stored = Assert.Single(BBidTimeIntervalRules.GetTimeIntervalRulesByKwId(key, 41));
+            Assert.Equal(540, stored.IntervalStart);
+            Assert.Equal(1080, stored.IntervalEnd);
+            Assert.Equal(3, stored.MaxBid);
+        }
+
+        [Fact]
+        public void MatchTypeIsChangedOnThePlatformAndInTheLocalDatabase()
+        {
+            DBKey key = NewAccount(out long accountId);
+            PutKeyword(key, accountId, 51, "黄玫瑰");
+            Platform.Put(accountId, new AccountInfo { UserName = "shop" }, new GroupInfo[0], new PlanInfo[0], new IdeaInfo[0],
+                new[] { new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = 51, Keyword = "黄玫瑰", MatchType = 0 } });
+
+            Assert.True(KeywordMatchTypeUpdater.EditMatchType(key, new List<long> { 51 }, ShenmaEnum.MatchType.Shenma_MathType_GroupCore, out string message));
+
+            Assert.Equal(string.Empty, message);
+            Assert.Equal((int)ShenmaEnum.MatchType.Shenma_MathType_GroupCore, Keyword.List(accountId, new long[] { 51 }, EIdType.keywordId).Datas.Single().MatchType);
+            Assert.Equal(ShenmaEnum.MatchType.Shenma_MathType_GroupCore, BBidKeyword.GetMKeyword(key, 51).MatchType);
+        }
+
+        [Fact]
+        public void AnAccountListIsReplacedTrimmedAndWithoutRepeats()
+        {
+            NewAccount(out long accountId);
+            Assert.True(AccountListSettings.Save(accountId, AccountListSettings.CompanyUrls, new[] { "a.example.com" }));
+
+            Assert.True(AccountListSettings.Save(accountId, AccountListSettings.CompanyUrls, new[] { " b.example.com\r", "", "c.example.com", "b.example.com" }));
+
+            Assert.Equal(new[] { "b.example.com", "c.example.com" }, AccountListSettings.Get(accountId, AccountListSettings.CompanyUrls));
+            Assert.Empty(AccountListSettings.Get(accountId, AccountListSettings.SecondUrls));
+        }
+
+        [Fact]
+        public void SearchFieldsGetTheirOwnEditorKind()
+        {
+            // Plan (an enum field) and PlanPrice (a number) must not share a value in ESearchType.
+            Assert.Equal(FilterEnum.EnumFilter, SearchTemplateManager.GetFilterEnum(ESearchType.Plan));
+            Assert.Equal(FilterEnum.DigitFilter, SearchTemplateManager.GetFilterEnum(ESearchType.PlanPrice));
+            Assert.Equal(FilterEnum.TextFilter, SearchTemplateManager.GetFilterEnum(ESearchType.Region));
+        }
+    }
+}
