@@ -13,5 +13,10 @@ namespace MelriRio.Filter
         public string Text { get; set; }
 
         public object Value { get; set; }
+
+        /// <summary>
+        /// Whether the value is ticked in a check-box list of values.
+        /// </summary>
+        public bool Check { get; set; }
     }
 }

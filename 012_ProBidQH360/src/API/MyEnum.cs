@@ -10,6 +10,18 @@ namespace Pro.API.QH360.MyEnum
     }
 
     /// <summary>
+    /// The level a report sums at.
+    /// </summary>
+    public enum ReportLevel
+    {
+        None = 1,
+        Account = 2,
+        Plan = 3,
+        Group = 4,
+        Keyword = 5
+    }
+
+    /// <summary>
     /// Devices a report sums over.
     /// </summary>
     public enum ReportDeviceType

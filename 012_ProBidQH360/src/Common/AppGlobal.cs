@@ -33,6 +33,12 @@ namespace Pro.BidQH360.Common
 
         public static long DefaultAccID { get; set; }
 
+        /// <summary>云备份的总容量（字节）。</summary>
+        public static long CloudBackupCapacity { get; set; } = 100L * 1024 * 1024;
+
+        /// <summary>转化报告（转化、客资、落地页）要下载。</summary>
+        public static bool IsConv { get; set; }
+
         /// <summary>
         /// The signed-in user of the maker's service.
         /// </summary>

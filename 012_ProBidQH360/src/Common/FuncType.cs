@@ -14,6 +14,8 @@ namespace Pro.BidQH360.Common
         Keyword = 6,
         Ways = 7,
         BidFolder = 8,
-        MinPrice = 9
+        MinPrice = 9,
+        // The name the keyword page gives the minimum-price box's new-feature marker.
+        决标信息 = MinPrice
     }
 }

@@ -10,6 +10,10 @@ namespace Pro.BidQH360.Common
         /// </summary>
         None = 0,
         Length = 1,
-        Pinyin = 2
+        Pinyin = 2,
+        // The names the bid client's backup helpers (013) use.
+        GENERAL = None,
+        Null = None,
+        ByWords = Pinyin
     }
 }

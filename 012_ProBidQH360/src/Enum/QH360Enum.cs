@@ -23,6 +23,8 @@ namespace Pro.BidQH360.Enum
             NeedStart = Online,
             NeedPause = Pause,
             PauseStatus = Pause,
+            Resume = Online,
+            Stop = Pause,
         }
 
         /// <summary>
@@ -106,6 +108,16 @@ namespace Pro.BidQH360.Enum
             Mobile = 1,
             [AttachBinderData("PC比例")]
             PC = 2,
+            // The names the bid client's backup helpers (013) read from backup files.
+            移动溢价 = Mobile,
+            PriceRatioTypeNone = None,
+            PriceRatioTypePercent = Mobile,
+            PriceRatioTypeFix = PC,
+            Increase = Mobile,
+            Decrease = PC,
+            BaiduRatio = None,
+            S360Ratio = Mobile,
+            BingRatio = PC,
         }
 
         /// <summary>
@@ -118,7 +130,8 @@ namespace Pro.BidQH360.Enum
             [AttachBinderData("关键词")]
             Keyword,
             [AttachBinderData("创意")]
-            Creative
+            Creative,
+            Normal = None
         }
     }
 }

@@ -26,6 +26,8 @@ using Pro.Bidding.Enum;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
 using Pro.Common;
+using ReportLevel = Pro.API.QH360.MyEnum.ReportLevel;
+using ReportDeviceType = Pro.API.QH360.MyEnum.ReportDeviceType;
 using ResourceStrings;
 using Telemetry.Buffers;
 using Telemetry.Channels;
@@ -152,7 +154,7 @@ namespace BidReportSync
                 // Only the parts of the range that have not been downloaded before are fetched.
                 // When nothing is missing, the download step is skipped and the local data is
                 // aggregated directly.
-                if (BKeywordDayReportDownloadedDate.NeedDownload(dbKey, timeSlot, ref newBKRTimeSlots))
+                if (BKeywordDayReportDownloadedDate.NeedDownload(dbKey, timeSlot, out newBKRTimeSlots))
                 {
                     // A failed download aborts the whole sync before the clear, so the stored
                     // figures stay as they were.

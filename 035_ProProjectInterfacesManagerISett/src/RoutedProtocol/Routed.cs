@@ -50,7 +50,7 @@ namespace Pro.RoutedProtocol
     public enum ProjectType
     {
         Pro, GallaLor, ProBaidu, ProSogou, ProIdeaSearch, ShenmaBidding, ShenmaBiddingAdProject, ProBiddingAdBaidu, ProReportCenter,
-        ProKeywordSearch, ProPreventMaliciousClick,
+        ProKeywordSearch, ProPreventMaliciousClick, BidQH360,
         神马 = ShenmaBidding
     }
 

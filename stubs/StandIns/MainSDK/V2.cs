@@ -83,7 +83,7 @@ namespace Jwsem.MainSDK.V2.MyEnums
 
     public enum EMiddleCode { Index = 102 }
 
-    public enum EFunCode { WeixinSQ = 1, CompanyToUser = 2 }
+    public enum EFunCode { WeixinSQ = 1, CompanyToUser = 2, BidQhFreeTrailPackage = 3, EBidOpenDetailCommit = 4 }
 
     /// <summary>Kinds of file the user keeps in the service's file store.</summary>
     public enum EFileYunType

@@ -18,6 +18,8 @@ namespace Jwsem.MainSDK.V2.MyModels.User
         public string Mobile { get; set; }
         public UserRole Role { get; set; }
         public List<MUserCacheItem> Users { get; set; }
+        /// <summary>Whether the user has paid for the product: the stand-in never says so.</summary>
+        public bool Ispay { get; set; }
         public Dictionary<EPlatform, int> PerAccTotal { get; set; } = new Dictionary<EPlatform, int>();
 
         public int GetPerAccTotalCountByPT(EPlatform platform) =>

@@ -67,6 +67,9 @@ namespace Jwsem.qh360api.Common
         public int code { get; set; }
         public string message { get; set; }
         public long id { get; set; }
+
+        /// <summary>The failure's description (callers read it under this name too).</summary>
+        public string desc { get { return message; } set { message = value; } }
     }
 
     public class APIResultBase

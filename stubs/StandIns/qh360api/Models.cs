@@ -139,6 +139,8 @@ namespace Jwsem.qh360api.Model.MKeywordInfo
         public double? price { get; set; }
         public string url { get; set; }
         public string mobileUrl { get; set; }
+        /// <summary>exact, phrase or broad; null leaves the match type as it is.</summary>
+        public string matchType { get; set; }
     }
 
     public class keywordUpdateStatusReq
@@ -284,7 +286,11 @@ namespace Jwsem.qh360api.Model.MReportInfo
 
     public class reportKeywordItem
     {
+        public long campaignId { get; set; }
+        public long groupId { get; set; }
         public long keywordId { get; set; }
+        /// <summary>Average rank, as the platform sends it (text; empty when not known).</summary>
+        public string avgPosition { get; set; }
         public string keyword { get; set; }
         public string date { get; set; }
         public long views { get; set; }

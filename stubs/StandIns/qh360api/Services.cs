@@ -269,6 +269,7 @@ namespace Jwsem.qh360api.Api
                     if (req.price.HasValue) k.Price = req.price.Value;
                     if (req.url != null) k.DestinationUrl = req.url;
                     if (req.mobileUrl != null) k.MobileDestinationUrl = req.mobileUrl;
+                    if (req.matchType != null) k.MatchType = req.matchType;
                 }
                 result.body.affectedIds.Add(k.Id);
             }
@@ -440,6 +441,8 @@ namespace Jwsem.qh360api.Api
                 .Select(r => new reportKeywordItem
                 {
                     keywordId = r.KeywordId, keyword = QH360Platform.Keyword(r.KeywordId)?.Word, date = r.Date.ToString("yyyy-MM-dd"),
+                    groupId = QH360Platform.Keyword(r.KeywordId)?.GroupId ?? 0,
+                    campaignId = QH360Platform.Group(QH360Platform.Keyword(r.KeywordId)?.GroupId ?? 0)?.CampaignId ?? 0,
                     views = r.Views, clicks = r.Clicks, totalCost = r.TotalCost, type = r.Device
                 }).ToList();
         }

@@ -93,11 +93,18 @@ namespace Pro.Bidding.Model.Common
     public class MBidAccounts : ObservableCollection<MBidAccount>
     {
         /// <summary>
-        /// The account with the id, or null.
+        /// The account with the id, or null. Setting it puts the account in the place of the one
+        /// with that id, or adds it when there is none.
         /// </summary>
         public MBidAccount this[long accountId]
         {
             get { return this.FirstOrDefault(a => a.AccountId == accountId); }
+            set
+            {
+                int index = IndexOf(this[accountId]);
+                if (index >= 0) this[index] = value;
+                else Add(value);
+            }
         }
 
         public List<long> AccountIDs

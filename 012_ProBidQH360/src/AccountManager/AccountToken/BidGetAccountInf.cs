@@ -34,5 +34,13 @@ namespace Pro.BidQH360.AccountManager.AccountToken
                 : BidEnum.ECompleteStatus.QH360_Complete_CookieInvalid;
             return account;
         }
+
+        /// <summary>
+        /// Whether the account can be bid on now (one of the current accounts, with a sign-in token).
+        /// </summary>
+        public static bool ValidAccount(long accountId)
+        {
+            return GetValidAccountInf(accountId, false, false).BidStatus == BidEnum.ECompleteStatus.QH360_Complete_Ok;
+        }
     }
 }

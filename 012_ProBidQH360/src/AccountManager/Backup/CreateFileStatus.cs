@@ -10,7 +10,16 @@ namespace Pro.BidQH360.AccountManager.Backup
         /// </summary>
         GetReady = 0,//准备中
         Createing = 1,//生成中
-        Created = 2
+        Created = 2,
+        // The names the bid client's backup helpers (013) use for the same stages.
+        FPreparped = GetReady,
+        CreateStart = Createing,
+        CreateFile = Createing,
+        Creating = Createing,
+        正在生成文件 = Createing,
+        CreateSuccess = Created,
+        FOk = Created,
+        创建成功 = Created
 
     }
 

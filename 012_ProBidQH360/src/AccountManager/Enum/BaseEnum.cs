@@ -161,6 +161,7 @@ namespace Pro.BidQH360.AccountManager.Enum
 
             [AttachBinderData("关键词")]
             QH360Keyword = 0x0024,
+            KEYWORD = QH360Keyword,
 
             [AttachBinderData("子链")]
             QH360Sublink = 0x0025,

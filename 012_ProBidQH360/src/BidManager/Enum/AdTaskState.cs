@@ -12,5 +12,7 @@ namespace Pro.BidQH360.BidManager.Enum
         Fail = 1,
         Finish = 2,
         Pause = 3,
+        /// <summary>推广中的关键词出完一次价（出价统计的一项）。</summary>
+        OnlinePromotion = 4,
     }
 }

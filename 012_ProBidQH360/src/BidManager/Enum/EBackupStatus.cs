@@ -62,5 +62,39 @@ namespace Pro.BidQH360.BidManager.Enum
 
         [AttachBinderData("未同步")]
         NoSync = 16,
+
+        // The names the bid client's backup screens (013) use for the same states.
+        [AttachBinderData("本地")]
+        Local = 17,
+        [AttachBinderData("加载中")]
+        Loading = 18,
+        [AttachBinderData("加载文件夹失败")]
+        loadFolderUUIDsFail = 19,
+        [AttachBinderData("加载文件夹失败")]
+        loadFolderUUIDsFail_ForUpload = 20,
+        FSyncLocal = Local,
+        StatusLocal = Local,
+        Backuped = Local,
+        FSyncSucessful = Sync,
+        StatusYun = Sync,
+        FAsyncCloud = Upload,
+        BACKUPING = Upload,
+        Backuping = Upload,
+        Create = Upload,
+        Generating = Upload,
+        正在备份 = Upload,
+        开始同步 = Upload,
+        Downloading = Download,
+        Normal = None,
+        正常 = None,
+        无操作 = None,
+        BP_Empty = None,
+        待备份 = NoSync,
+        动态更新 = UpdateData,
+        还原关键字 = StartUpdateData,
+        还原关键字成功 = UpdateDataComplete,
+        加载文件夹 = Loading,
+        已加载文件夹 = Finish,
+        网络故障 = Failed,
     }
 }

@@ -10,5 +10,7 @@ namespace Pro.BidQH360.BidManager.Enum
         None = 0,
         Where = 1,
         Group = 2,
+        /// <summary>筛选模板的条件（一组 where）。</summary>
+        SearchCondition = Where,
     }
 }

@@ -17,5 +17,9 @@ namespace Pro.BidQH360.BidManager.Enum
         [AttachBinderData("使用文件夹规则")]
         UseFolderRule = 1,
 
+        /// <summary>The names the bid client (013) uses: Normal keeps the keyword's own rule, Both takes the folder's.</summary>
+        Normal = UseSelfRule,
+        Both = UseFolderRule,
+
     }
 }

@@ -50,7 +50,7 @@ namespace Pro.BidQH360.Bll.BidData
             }
             return dic;
         }
-        public static List<MKPriceBackupDetail> GetDetaillList(DBKey key, string backupuuid, SqlLimit limit = null, SqlSort msort = null)
+        public static List<MKPriceBackupDetail> GetDetaillList(DBKey key, string backupuuid, SqlLimit limit, SqlSort msort = null)
         {
             SqlWhere search = new SqlWhere();
             search.ColumnName = ColumnName.EKPriceBackupDetail.Backupuuid.ToString();

@@ -206,7 +206,7 @@ namespace Pro.BidQH360.Bll.BidData
       }
     }
 
-    public static bool Update(DBKey dbKey, Pro.BidQH360.Model.BidData.MKRulesBackup mKRulesBackup, List<SqlWhere> wheres)
+    public static bool Update(DBKey dbKey, Pro.BidQH360.Model.BidData.MKRulesBackup mKRulesBackup, List<SqlWhere> wheres = null)
     {
       try
       {

@@ -1,6 +1,6 @@
 namespace Pro.BidQH360.Model.BidData
 {
-    public class MBidFolder : MBidFolderBase
+    public partial class MBidFolder : MBidFolderBase
     {
     }
 }

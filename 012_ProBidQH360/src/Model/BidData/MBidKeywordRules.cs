@@ -7,7 +7,7 @@ namespace Pro.BidQH360.Model.BidData
     /// <summary>
     /// 关键词出价规则
     /// </summary>
-    public class MBidKeywordRules : MBidKeywordRulesBase
+    public partial class MBidKeywordRules : MBidKeywordRulesBase
     {
         /// <summary>
         /// Fills the rule with the defaults of a new rule: PC and mobile, bid once to rank 1 by

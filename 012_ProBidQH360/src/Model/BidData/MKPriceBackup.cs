@@ -7,7 +7,7 @@ namespace Pro.BidQH360.Model.BidData
     /// <summary>
     /// 关键词出价备份
     /// </summary>
-    public class MKPriceBackup : MKPriceBackupBase
+    public partial class MKPriceBackup : MKPriceBackupBase
     {
         /// <summary>
         /// The account whose database holds the backup (set when read).
@@ -15,9 +15,9 @@ namespace Pro.BidQH360.Model.BidData
         public long AccountId { get; set; }
 
         /// <summary>
-        /// The keywords chosen for a new backup.
+        /// The keywords chosen for a new backup; null for a stored backup (its details are read from the store).
         /// </summary>
-        public List<long> SelKeywordIds { get; set; } = new List<long>();
+        public List<long> SelKeywordIds { get; set; }
 
         private MTimedRecovery timeRecovery;
 

@@ -12,7 +12,7 @@ namespace Pro.BidQH360.Model.BidData
         protected String _backupname;
         protected String _descript;
         protected String _pinyin;
-        protected Int32 _backupstatus;
+        protected Pro.BidQH360.BidManager.Enum.EBackupStatus _backupstatus;
         protected DateTime _createtime;
         protected DateTime _updatetime;
         protected bool _isbackupuuid;
@@ -47,7 +47,7 @@ namespace Pro.BidQH360.Model.BidData
             set { _ispinyin = true; if (value != _pinyin) { _pinyin = value; NotifyPropertyChanged("Pinyin"); } }
         }
 
-        public virtual Int32 BackupStatus
+        public virtual Pro.BidQH360.BidManager.Enum.EBackupStatus BackupStatus
         {
             get { return _backupstatus; }
             set { _isbackupstatus = true; if (value != _backupstatus) { _backupstatus = value; NotifyPropertyChanged("BackupStatus"); } }
@@ -77,7 +77,7 @@ namespace Pro.BidQH360.Model.BidData
         public void SetBackupName(String backupName_) { _backupname = backupName_; }
         public void SetDescript(String descript_) { _descript = descript_; }
         public void SetPinyin(String pinyin_) { _pinyin = pinyin_; }
-        public void SetBackupStatus(Int32 backupStatus_) { _backupstatus = backupStatus_; }
+        public void SetBackupStatus(Pro.BidQH360.BidManager.Enum.EBackupStatus backupStatus_) { _backupstatus = backupStatus_; }
         public void SetCreateTime(DateTime createTime_) { _createtime = createTime_; }
         public void SetUpdateTime(DateTime updateTime_) { _updatetime = updateTime_; }
 

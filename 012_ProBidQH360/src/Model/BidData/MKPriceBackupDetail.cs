@@ -1,6 +1,6 @@
 namespace Pro.BidQH360.Model.BidData
 {
-    public class MKPriceBackupDetail : MKPriceBackupDetailBase
+    public partial class MKPriceBackupDetail : MKPriceBackupDetailBase
     {
     }
 }

@@ -91,6 +91,9 @@ namespace Pro.BidQH360.Model.BidTask
         public void SetKeyword(string keyword) { _keyword = keyword; }
         public void SetAccountId(long accountid) { _accountid = accountid; }
         public void SetPriority(BidEnum.EPriority priority) { _priority = priority; }
+        public void SetBeginTime(DateTime begintime) { _begintime = begintime; }
+        public void SetEndTime(DateTime endtime) { _endtime = endtime; }
+        public void SetStatus(BidEnum.ECompleteStatus status) { _status = status; }
         public void SetCount(int count) { _count = count; }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -38,5 +38,6 @@ namespace Telemetry.Buffers
         internal volatile int BufferEpoch = -1;
         internal volatile int BufferCursor = -1;
         internal volatile int BufferReserve = -1;
+        internal volatile int C9oKLiovVQ = -1;
     }
 }

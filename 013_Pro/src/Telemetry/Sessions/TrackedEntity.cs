@@ -7,6 +7,10 @@ namespace Telemetry.Sessions
     {
         Conv = 1,
 
-        Customer = 2
+        Customer = 2,
+
+        Keyword = 3,
+
+        LandingPage = 4
     }
 }

@@ -19,5 +19,9 @@ namespace Pro.BidSogou.AccountManager.AccountHandler
         LoginFaild = Failure,
         LoginSuccess = Succeed,
         Success = Succeed,
+
+        // The 360 client's agent-account add also names these (numbered apart from the ones above).
+        DBExits = 20,//账户已存在
+        AccTokenInvalid = 21,//账户或密码不存在
     }
 }

@@ -1,6 +1,7 @@
 using Pro.BidQH360.Bll.BidData;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.Client.BidKeyword.Editor;
+using Pro.BidQH360.Client.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -121,8 +122,8 @@ namespace Pro.BidQH360.Client.BidKeyword
         {
             string vDelFolderName = string.Empty;
             // Nothing is refreshed or logged unless the delete succeeds. The deleted folder's name
-            // comes back through the out parameter so the message can name it.
-            if (BBidFolder.DeleteFolder(dbkey, folderuuid, out vDelFolderName))
+            // comes back through the ref parameter so the message can name it.
+            if (BBidFolder.DeleteFolder(dbkey, folderuuid, ref vDelFolderName))
             {
                 //更新文件夹
                 BidFolderHelper.InitBidFolder(dbkey);

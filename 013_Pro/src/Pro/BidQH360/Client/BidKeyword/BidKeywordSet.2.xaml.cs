@@ -169,7 +169,7 @@ namespace Pro.BidQH360.Client.BidKeyword
 						// EveryWayRank rule, its region wins. Otherwise the keyword rule's own
 						// region is used. When either says the region is not set, the plan's
 						// default region is used.
-						if (mRule.Ways == EBiddingWays.EveryWayRank && BBidTimeIntervalRules.HaveIRByKwAndContainCTime(dBKey, mRule.KeyWordID, mRule.StartDate, mRule.EndDate, ref timeRanges))
+						if (mRule.Ways == EBiddingWays.EveryWayRank && BBidTimeIntervalRules.HaveIRByKwAndContainCTime(dBKey, mRule.KeyWordID, mRule.StartDate, mRule.EndDate, out timeRanges))
 						{
 							if (timeRanges.RegionType == ERegionType.RegionSetting)
 							{
@@ -181,7 +181,7 @@ namespace Pro.BidQH360.Client.BidKeyword
 								{
 									mRule.KeyWordID.ToString()
 								}, new EPlan[0]);
-								dictionary[mRule.KeyWordID] = listByKeywordIds[0].DefaultRegion;
+								dictionary[mRule.KeyWordID] = listByKeywordIds[0].DefaultRegion.ToString();
 							}
 						}
 						else if (mRule.RegionType == ERegionType.RegionSetting)
@@ -194,7 +194,7 @@ namespace Pro.BidQH360.Client.BidKeyword
 							{
 								mRule.KeyWordID.ToString()
 							}, new EPlan[0]);
-							dictionary[mRule.KeyWordID] = listByKeywordIds2[0].DefaultRegion;
+							dictionary[mRule.KeyWordID] = listByKeywordIds2[0].DefaultRegion.ToString();
 						}
 						list.Add(item);
 						if (list.Count >= 1000)
@@ -618,7 +618,7 @@ namespace Pro.BidQH360.Client.BidKeyword
 					MAccount mAccount = BAccount.GetList(DbKey, new EAccount[]
 					{
 						default(EAccount),
-						EAccount.IsDeleted
+						EAccount.AccountID
 					});
 					// A missing local account record only triggers a warning when the caller asks
 					// for the download tip. Loading still goes ahead.
@@ -646,7 +646,7 @@ namespace Pro.BidQH360.Client.BidKeyword
 					MAccount mAccount2 = BAccount.GetList(dBKey, new EAccount[]
 					{
 						default(EAccount),
-						EAccount.IsDeleted
+						EAccount.AccountID
 					});
 					if (mAccount2 == null)
 					{

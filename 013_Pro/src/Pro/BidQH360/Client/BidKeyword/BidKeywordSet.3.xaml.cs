@@ -152,7 +152,7 @@ namespace Pro.BidQH360.Client.BidKeyword
 
                     if (!isLocalBid)
                     {
-                        MAccount accountListModel = BAccount.GetList(DbKey, EAccount.AccountId, EAccount.IsOptimize);
+                        MAccount accountListModel = BAccount.GetList(DbKey, EAccount.AccountID);
 
                         if (accountListModel == null)
                         {
@@ -365,7 +365,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                 }
 
                 filterLabel.Visibility = System.Windows.Visibility.Collapsed;
-                FilterControl.MainWrapPanel.Children.Remove(filterLabel);
+                aFilterControl.MainWrapPanel.Children.Remove(filterLabel);
             }
             catch (Exception ex)
             {
@@ -390,7 +390,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                 // Removes as many children from the front of the panel as there are header labels.
                 // This assumes the header labels are the first children of the panel, in the same
                 // count.
-                FilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
+                aFilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
                 aFilterControl.HeaderList.Clear();
 
                 SetMainManager.RefreshSearchByFilterControl(default(ESearchDataType), DbKey, null);

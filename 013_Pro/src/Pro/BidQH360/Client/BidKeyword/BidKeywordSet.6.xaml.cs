@@ -13,8 +13,6 @@ using Pro.BidQH360.Enum;
 using Pro.BidQH360.Model;
 using Pro.BidQH360.Model.BidData;
 using Pro.Common;
-using Pro.DBSqlite;
-using Pro.QH360API.ApiObject;
 using Jw.Control;
 using Jwsem.MQSDK;
 

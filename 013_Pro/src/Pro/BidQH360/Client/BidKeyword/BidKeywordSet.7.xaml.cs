@@ -329,7 +329,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                         // A non-fixed region falls back to the plan's DefaultRegion, taken from
                         // the first plan found for the keyword.
                         var list = Bll.BidData.BPlan.GetListByKeywordIds(DbKey, new List<string>() { model.KeywordID.ToString() });
-                        regionDic[model.KeywordID] = list[0].DefaultRegion;
+                        regionDic[model.KeywordID] = list[0].DefaultRegion.ToString();
                     }
                 }
                 else
@@ -339,7 +339,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                     else
                     {
                         var list = Bll.BidData.BPlan.GetListByKeywordIds(DbKey, new List<string>() { model.KeywordID.ToString() });
-                        regionDic[model.KeywordID] = list[0].DefaultRegion;
+                        regionDic[model.KeywordID] = list[0].DefaultRegion.ToString();
                     }
                 }
 

@@ -26,6 +26,10 @@ using Pro.BidQH360.BidManager;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.BidManager.Model;
+using Pro.BidQH360.Bll.BidData;
+using Pro.BidQH360.Model.BidData;
+using Pro.BidQH360.Model.BidTask;
+using AdTaskState = Pro.BidQH360.BidManager.Enum.AdTaskState;
 using Pro.BidQH360.Client;
 using Pro.BidQH360.Client.ExControls.Controls;
 using Pro.BidQH360.Client.BidSystem;
@@ -33,6 +37,7 @@ using Pro.BidQH360.Client.BidSystem;
 using Pro.Bidding;
 using Pro.Bidding.Common;
 using Pro.Bidding.Enum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.BidHandler;
 
 using Pro.BidQH360.Client.BidKeyword.Editor;
@@ -102,7 +107,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                     item.FinilPrice = uiEvent.PcPrice;
             }
             if (uiEvent.IsPriceChange)
-                item.PriceState = uiEvent.PriceChange;
+                item.PriceState = Math.Sign(uiEvent.PriceChange);
             if (uiEvent.IsPostionChange)
                 item.RankState = uiEvent.PostionChange;
             // PriceDelay is checked after the item is built, so the item is discarded in that case

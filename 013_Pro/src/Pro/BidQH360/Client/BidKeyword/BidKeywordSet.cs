@@ -14,6 +14,8 @@ using Pro.Bidding.Model.Common;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.BidManager;
 using Pro.BidQH360.Bll.BidData;
+using Pro.BidQH360.Bll.BidTask;
+using Pro.BidQH360.Client.BidSystem;
 using Pro.BidQH360.Client.BidKeyword.Editor;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Client.Download;
@@ -21,7 +23,8 @@ using Pro.BidQH360.Client.ExControls.Windows;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.Common.DataGrid;
 using Pro.BidQH360.Model.BidData;
-using Pro.BidQH360.Model.Config;
+using Pro.BidQH360.DBFactory.Model.Config;
+using MBAcountAddOfJeson = Pro.Model.ProConfig.MBAcountAddOfJeson;
 using Pro.Common;
 
 namespace Pro.BidQH360.Client.BidKeyword
@@ -196,7 +199,7 @@ namespace Pro.BidQH360.Client.BidKeyword
             };
             MAccount localAccount = BAccount.GetList(DbKey, new Pro.BidQH360.Model.BidData.ColumnName.EAccount[]
             {
-                Pro.BidQH360.Model.BidData.ColumnName.EAccount.AccountId,
+                Pro.BidQH360.Model.BidData.ColumnName.EAccount.AccountID,
                 Pro.BidQH360.Model.BidData.ColumnName.EAccount.AccountName
             });
             // The second value tells the download whether a local account row already exists.
@@ -251,7 +254,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                 }
                 // First check: the raw selection size against the licence limit, unless the
                 // keyword count is unlimited.
-                if (!AppGlobal.Permission.IsNoLimitKeyword() && BBidKeyword.SelectIndexDic.Count > AppGlobal.Permission.KeywordAdCount)
+                if (!AppGlobal.Permission.IsNoLimitKeyword && BBidKeyword.SelectIndexDic.Count > AppGlobal.Permission.KeywordAdCount)
                 {
                     this.Dispatcher.Invoke(new Action(() =>
                     {
@@ -278,7 +281,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                 // already-running keywords are counted once via the current counts and only unseen
                 // ids are added. E.g. 3 running + 2 new = 5 against a limit of 4 is refused, even
                 // if only 2 are selected.
-                if (!AppGlobal.Permission.IsNoLimitKeyword() && totalCount > AppGlobal.Permission.KeywordAdCount)
+                if (!AppGlobal.Permission.IsNoLimitKeyword && totalCount > AppGlobal.Permission.KeywordAdCount)
                 {
                     this.Dispatcher.Invoke(new Action(() =>
                     {

@@ -2,13 +2,17 @@ using CsvReader;
 using FontAwesome.WPF;
 using Jwsem.AdSDK;
 using Jwsem.MainSDK.V2;
+using EFunCode = Jwsem.MainSDK.V2.MyEnums.EFunCode;
+using RecordUsing = Jwsem.MainSDK.V2.MyModels.User.RecordUsing;
 using Microsoft.Win32;
 using Pro.Bidding;
 using Pro.Bidding.BidEnum;
 using Pro.Bidding.Common;
 using Pro.Bidding.Enum;
+using static Pro.Bidding.Enum.BidEnum;
 using Pro.Bidding.SQLite;
-using Pro.Bll.ProConfig.BidQH360.BidSystemSetConfig;
+using Pro.BidSqlite;
+using Pro.Bll.ProConfig.BidQH360;
 using Pro.BidQH360;
 using Pro.BidQH360.Bll.BidData;
 using Pro.BidQH360.Client.BidKeyword.Editor;
@@ -38,7 +42,6 @@ using System.Windows.Shapes;
 using System.Windows.Threading;
 using MessageBox = System.Windows.MessageBox;
 using System.Windows.Forms;
-using Pro.Bll.ProConfig.BidQH360.BidSetConfig;
 using Pro.Common;
 using Pro.BidQH360.AccountManager;
 using Pro.BidQH360.AccountManager.Report;
@@ -114,7 +117,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                         {
                             new Pro.BidSqlite.SqlWhere
                             {
-                                ColumnName = EBidKeyword.Id.ToString(),
+                                ColumnName = EBidKeywordRules.KeyWordID.ToString(),
                                 Search = Pro.BidSqlite.SearchSign.MemberOf,
                                 Value = ids.ToArray()
                             }
@@ -138,7 +141,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                         {
                             new Pro.BidSqlite.SqlWhere
                             {
-                                ColumnName = EBidKeyword.Id.ToString(),
+                                ColumnName = EBidKeywordRules.KeyWordID.ToString(),
                                 Search = Pro.BidSqlite.SearchSign.MemberOf,
                                 Value = ids.ToArray()
                             }
@@ -422,7 +425,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                 {
                     System.Threading.Thread.Sleep(100);
                 }
-	            this.InvokeOnCheck(() => { LoadAccountListAndLeftImgUrl(); },"",0);
+	            InvokeHelper.InvokeOnCheck(this, () => { LoadAccountListAndLeftImgUrl(); },"",0);
                 LoadAccountHistorySearch();
                 LoadFolderHistorySearch();
 	        }

@@ -8,6 +8,7 @@ using Pro.BidQH360.Client;
 using Pro.Bidding.Model.Common;
 using Jwsem.qh360api.Common;
 using Jwsem.qh360api.ICore;
+using Pro.BidSogou.AccountManager.AccountHandler;
 using Jwsem.MainSDK.V2;
 using Jwsem.MainSDK.V2.MyModels.User;
 using System;

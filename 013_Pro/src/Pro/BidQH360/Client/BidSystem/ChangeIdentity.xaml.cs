@@ -1,5 +1,7 @@
 using Jwsem.MainSDK.V2;
 using Jwsem.MainSDK.V2.MyModels.User;
+using ApiStatusV2 = Jwsem.MainSDK.V2.MyEnums.ResutStatus;
+using static Pro.BidQH360.Common.BidQH360Log.Common;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Client.ExControls.Windows;
 using Pro.BidQH360.Common;

@@ -20,5 +20,17 @@ namespace Pro.BidQH360.Client.Common
                     yield return item;
             }
         }
+
+        /// <summary>The first item that matches, or null (as object, for the caller to cast).</summary>
+        public static object FindInObservableCollection<T>(this System.Collections.ObjectModel.ObservableCollection<T> items, Func<T, bool> match)
+        {
+            if (items == null || match == null) return null;
+            foreach (var item in items)
+            {
+                if (match(item))
+                    return item;
+            }
+            return null;
+        }
     }
 }

@@ -99,7 +99,7 @@ namespace Pro.BidQH360.Client.Common
                             // The user value is itself JSON nested in the map. If it deserializes
                             // to null, reading Id throws, and the catch makes Initialize return
                             // false.
-                            var userModel = MyJson.Deserialize<ResGetInfo>(value);
+                            var userModel = MyJson.Deserialize<Jwsem.MainSDK.V2.MyModels.User.MUserCache>(value);
                             AppGlobal.CurrentUser = userModel;
 
                             // Ties local database keys to this user's Id. It must follow setting
@@ -140,7 +140,7 @@ namespace Pro.BidQH360.Client.Common
                 switch (arg.Action)
                 {
                     case EIpcSdkAction.Launch:
-                        return IpcActions.Launch(arg);
+                        return IpcActions.AddAccount(arg);
                     case EIpcSdkAction.AddAccount:
                         return IpcActions.AddAgentAccount(arg);
                     case EIpcSdkAction.DeleteAccount:
@@ -148,7 +148,7 @@ namespace Pro.BidQH360.Client.Common
                     case EIpcSdkAction.AccountSign:
                         return IpcActions.CheckStatus(arg);
                     case EIpcSdkAction.PaymentComplate:
-                        return IpcActions.PaymentComplate(arg);
+                        return IpcActions.PaymentComplete(arg);
                     case EIpcSdkAction.BidAlarm:
                         return IpcActions.ShowPopup(arg);
                     case EIpcSdkAction.Bidding:

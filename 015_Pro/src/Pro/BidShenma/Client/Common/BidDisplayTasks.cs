@@ -16,6 +16,10 @@ namespace Pro.Bidding.BidHandler
         public int AllErr { get; set; }
         public int IgnoreTask { get; set; }
         public int Status { get; set; }
+        /// <summary>进度的当前值与最大值、已用时间的文字（360 客户端的进度条显示它们）。</summary>
+        public double Value { get; set; }
+        public double MaxValue { get; set; }
+        public string CostTime { get; set; }
     }
 
     public delegate void BidProgressHandler(object sender, BidProgressEvent e);

@@ -215,13 +215,13 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                         }
                         if (!string.IsNullOrEmpty(item.Value.Folderuuid))
                         {
-                            // Rule rows whose Kuuid is the local uuid are moved to the new
+                            // Rule rows whose Folderuuid is the local uuid are moved to the new
                             // Folderuuid, so they follow the folder.
-                            BBidKeywordRulesBase.Update(key, new MBidKeywordRules() { Folderuuid = item.Value.Folderuuid }, new List<SqlWhere>() { new SqlWhere() { ColumnName = EBidKeywordRules.Kuuid.ToString(), Search = SearchSign.Equal, Value = item.Key }, });
+                            BBidKeywordRulesBase.Update(key, new MBidKeywordRules() { Folderuuid = item.Value.Folderuuid }, new List<SqlWhere>() { new SqlWhere() { ColumnName = EBidKeywordRules.Folderuuid.ToString(), Search = SearchSign.Equal, Value = item.Key }, });
                         }
-                        // Updates the row whose Fuuid is the local uuid. A failed update stops the
+                        // Updates the row whose Folderuuid is the local uuid. A failed update stops the
                         // loop, and earlier entries stay written.
-                        if (!BBidFolderBase.Update(key, item.Value, new List<SqlWhere>() { new SqlWhere { ColumnName = EBidFolder.Fuuid.ToString(), Search = SearchSign.Equal, Value = item.Key }, }))
+                        if (!BBidFolderBase.Update(key, item.Value, new List<SqlWhere>() { new SqlWhere { ColumnName = EBidFolder.Folderuuid.ToString(), Search = SearchSign.Equal, Value = item.Key }, }))
                         {
                             this.Lable_ErrorTs.Content = "保存失败";
                             return;

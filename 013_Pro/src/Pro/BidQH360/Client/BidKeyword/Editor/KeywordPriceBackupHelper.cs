@@ -23,6 +23,7 @@ using Pro.BidQH360.Model.BidData;
 using Pro.Bidding;
 using Pro.Bidding.SQLite;
 using Pro.BidSqlite;
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.Common;
 using Pro.Common.Tools;
 using PriceRatioType = Pro.BidQH360.Enum.QH360Enum.PriceRatioType;

@@ -30,6 +30,7 @@ using Jwsem.MQSDK;
 using Pro.BidQH360.Client.Controls.DataGridView;
 using System.IO;
 using RightChecks;
+using FilterItem = MelriRio.Filter.FilterItem;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {
@@ -234,9 +235,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     }
                 }
                 filterLabel.Visibility = Visibility.Collapsed;
-                // MainWrapPanel is reached through the FilterControl type, not through the
-                // aFilterControl instance.
-                FilterControl.MainWrapPanel.Children.Remove(filterLabel);
+                aFilterControl.MainWrapPanel.Children.Remove(filterLabel);
                 SetKeywordDisplay(CurrentBackupUuid);
             }
             catch (Exception ex)
@@ -253,9 +252,9 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             try
             {
                 // The header labels are assumed to be the first HeaderList.Count children of the
-                // shared MainWrapPanel. RemoveRange throws if the panel holds fewer; that error is
+                // filter bar's MainWrapPanel. RemoveRange throws if the panel holds fewer; that error is
                 // caught and logged.
-                FilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
+                aFilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
                 aFilterControl.HeaderList.Clear();
                 _sqlWheres.Clear();
                 dic_FilterItems.Clear();

@@ -27,6 +27,7 @@ using static Pro.BidQH360.Enum.QH360Enum;
 using System.Collections.Concurrent;
 using Collection = System.Collections.ObjectModel.ObservableCollection<object>;
 using Pro.BidSqlite;
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {

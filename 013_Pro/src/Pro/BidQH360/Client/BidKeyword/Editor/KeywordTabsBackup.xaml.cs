@@ -15,6 +15,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using ColumnName = Pro.BidQH360.Model.BidData.ColumnName;
+using Tools = Pro.Common.Tools;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {
@@ -125,7 +127,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 {
                     if (Bll.BidData.BKTabBackupBase.Update(key, item, new List<SqlWhere>()
                     {
-                        new SqlWhere(){ ColumnName=nameof(ColumnName.EKTabBackup.backupuuid),Value=item.Backupuuid, Search = SearchSign.Equal
+                        new SqlWhere(){ ColumnName=nameof(ColumnName.EKTabBackup.Backupuuid),Value=item.Backupuuid, Search = SearchSign.Equal
                         }
                     }))
                     {
@@ -133,12 +135,12 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     }
                     else
                     {
-                        this.Lable_ErrorTs.Content = Language.StrExEditorKeywordRetentionteFailed;
+                        this.Lable_ErrorTs.Content = EStringResource.Language.StrExEditorKeywordRetentionteFailed;
                     }
                 }
                 else
                 {
-                    this.Lable_ErrorTs.Content = Language.StrExEditorKeywordRetentionteFailed;
+                    this.Lable_ErrorTs.Content = EStringResource.Language.StrExEditorKeywordRetentionteFailed;
                 }
 
                 return;
@@ -154,7 +156,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             var needhandkeywordcount = BBidKeywordRules.HaveTabs(key, this.selectedKeyords);
             if (!(needhandkeywordcount > 0))
             {
-                this.Lable_ErrorTs.Content = Language.StrExEditorKeywordRetentionSelectedEmpty2;
+                this.Lable_ErrorTs.Content = EStringResource.Language.StrExEditorKeywordRetentionSelectedEmpty2;
                 this.Lable_ErrorTs.Visibility = Visibility.Visible;
                 return;
             }
@@ -173,7 +175,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             }
             else
             {
-                this.Lable_ErrorTs.Content = Language.StrExEditorKeywordRetentionFailed;
+                this.Lable_ErrorTs.Content = EStringResource.Language.StrExEditorKeywordRetentionFailed;
                 this.Lable_ErrorTs.Visibility = this.Visibility;
             }
         }

@@ -27,6 +27,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
+using FilterItem = MelriRio.Filter.FilterItem;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {
@@ -283,7 +284,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     }
                 }
                 lb.Visibility = Visibility.Collapsed;
-                FilterControl.MainWrapPanel.Children.Remove(lb);
+                aFilterControl.MainWrapPanel.Children.Remove(lb);
 
                 LoadCenterDisplay(CurrentBackupUuid);
             }
@@ -303,8 +304,8 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             try
             {
                 // Removes as many children as there are header labels, starting at index 0 of the
-                // static MainWrapPanel.
-                FilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
+                // filter bar's MainWrapPanel.
+                aFilterControl.MainWrapPanel.Children.RemoveRange(0, aFilterControl.HeaderList.Count);
                 aFilterControl.HeaderList.Clear();
                 ColumnWhereDic.Clear();
                 FilterItemCache.Clear();

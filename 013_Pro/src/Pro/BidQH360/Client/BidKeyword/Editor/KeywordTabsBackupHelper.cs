@@ -418,7 +418,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                             {
                           new SqlWhere()
                           {
-                              ColumnName = EKTabBackup.backupuuid.ToString(),
+                              ColumnName = EKTabBackup.Backupuuid.ToString(),
                               Value = cbParameter.FSoftDataItem.fid,
                               Search = SearchSign.Equal
                           }
@@ -433,7 +433,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     {
                         new SqlWhere()
                         {
-                            ColumnName = EKTabBackup.backupuuid.ToString(),
+                            ColumnName = EKTabBackup.Backupuuid.ToString(),
                             Search = SearchSign.Equal,
                             Value = b.Backupuuid
                         }
@@ -457,7 +457,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 {
                     new SqlWhere()
                     {
-                        ColumnName = EKTabRuleBackupDetail.backupuuid.ToString(),
+                        ColumnName = EKTabRuleBackupDetail.Backupuuid.ToString(),
                         Value = cbParameter.Backupuuid,
                         Search = SearchSign.Equal
                     }
@@ -543,7 +543,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 // null instead of stopping the whole file.
                 return new MKTabRuleBackupDetail()
                 {
-                    Backupuuid = csvDic[EKTabRuleBackupDetail.backupuuid.ToString()],
+                    Backupuuid = csvDic[EKTabRuleBackupDetail.Backupuuid.ToString()],
                     KeywordID = Convert.ToInt64(csvDic[EKTabRuleBackupDetail.KeywordID.ToString()]),
                     Keyword = csvDic[EKTabRuleBackupDetail.Keyword.ToString()],
                     Tabs = Convert.ToInt64(csvDic[EKTabRuleBackupDetail.Tabs.ToString()])
@@ -562,7 +562,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             {
                 return new MKTabBackupDetail()
                 {
-                    Backupuuid = csvDic[EKTabBackupDetail.backupuuid.ToString()],
+                    Backupuuid = csvDic[EKTabBackupDetail.Backupuuid.ToString()],
                     TabID = Convert.ToInt64(csvDic[ETabs.TabID.ToString()]),
                     TabName = csvDic[ETabs.TabName.ToString()],
                     IDType = (TabType)Convert.ToInt32(csvDic[ETabs.IDType.ToString()]),
@@ -582,7 +582,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             {
                 return new MKTabRelationBackupDetail()
                 {
-                    Backupuuid = csvDic[EKTabBackupDetail.backupuuid.ToString()],
+                    Backupuuid = csvDic[EKTabBackupDetail.Backupuuid.ToString()],
                     TabRelationID = Convert.ToInt64(csvDic[ETabRelation.TabRelationID.ToString()]),
                     TabID = Convert.ToInt64(csvDic[ETabRelation.TabID.ToString()])
                 };
@@ -819,7 +819,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 {
                     new SqlWhere()
                     {
-                        ColumnName = EKTabBackup.backupuuid.ToString(),
+                        ColumnName = EKTabBackup.Backupuuid.ToString(),
                         Value = uuid,
                         Search = SearchSign.Equal
                     }
@@ -836,7 +836,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     {
                         new SqlWhere()
                         {
-                            ColumnName = EKTabBackup.backupuuid.ToString(),
+                            ColumnName = EKTabBackup.Backupuuid.ToString(),
                             Search = SearchSign.Equal,
                             Value = uuid
                         }
@@ -871,7 +871,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 {
                     new SqlWhere()
                     {
-                        ColumnName = EKTabBackup.backupuuid.ToString(),
+                        ColumnName = EKTabBackup.Backupuuid.ToString(),
                         Value =uuid,
                         Search = SearchSign.Equal
                     }
@@ -888,7 +888,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     {
                         new SqlWhere()
                         {
-                            ColumnName = EKTabBackup.backupuuid.ToString(),
+                            ColumnName = EKTabBackup.Backupuuid.ToString(),
                             Search = SearchSign.Equal,
                             Value = uuid
                         }
@@ -1568,7 +1568,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             // 查询条件
             sqlWheres.Add(new SqlWhere()
             {
-                ColumnName = EKTabRuleBackupDetail.backupuuid.ToString(),
+                ColumnName = EKTabRuleBackupDetail.Backupuuid.ToString(),
                 Connection = ConnectionSign.AND,
                 Search = SearchSign.Equal,
                 Value = searhTxt

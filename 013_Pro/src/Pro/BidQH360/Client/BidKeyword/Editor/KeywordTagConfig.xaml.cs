@@ -446,7 +446,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 return mTabRelation.TabRelationID;
             }
 
-            if (BTabRelation.CreateNewTabRelation(_DBKey, tabs, ref mTabRelation))
+            if (BTabRelation.CreateNewTabRelation(_DBKey, tabs, out mTabRelation))
             {
                 return mTabRelation.TabRelationID;
             }

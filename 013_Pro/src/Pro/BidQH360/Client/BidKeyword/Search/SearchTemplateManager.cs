@@ -14,6 +14,7 @@ using System.Linq;
 using System.Windows;
 using Pro.BidSqlite;
 using ECompleteStatus = Pro.Bidding.Enum.BidEnum.ECompleteStatus;
+using FilterItem = MelriRio.Filter.FilterItem;
 
 namespace Pro.BidQH360.Client.BidKeyword.Search
 {
@@ -210,9 +211,9 @@ namespace Pro.BidQH360.Client.BidKeyword.Search
                             foreach (var obj in objs)
                                 valueint.Add((int)obj);
                             var newsqlwhere = new SqlWhere();
-                            // Every rebuilt where targets the PurCompareMethod column, whatever
+                            // Every rebuilt where targets the CompleteStatus column, whatever
                             // option it came from.
-                            newsqlwhere.ColumnName = EBidKeywordRules.PurCompareMethod.ToString();
+                            newsqlwhere.ColumnName = EBidKeywordRules.CompleteStatus.ToString();
                             if (valueint.Count == 1)
                             {
                                 newsqlwhere.Connection = connection;

@@ -3,6 +3,7 @@ using Jw.Login.V4.Interface;
 using Jw.SDK.Xiaolu.V4;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Client.ExControls.AttachedProperty;
+using ApplyButton = Pro.BidShenma.Client.ExControls.AttachedProperty.ApplyButton;
 using Pro.BidQH360.Common;
 using Pro.Common;
 using System;

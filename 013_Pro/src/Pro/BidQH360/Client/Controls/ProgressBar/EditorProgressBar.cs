@@ -8,7 +8,8 @@ namespace Pro.BidQH360.Client.Controls.ProgressBar
 {
     /// <summary>
     /// 编辑进度: shows a task command's progress and closes when the command completes; a command
-    /// that completes within the delay (ms) closes it before it is seen.
+    /// that completes within the delay (ms) closes it before it is seen. With showCancel true it
+    /// also has a cancel button (cancels the command); null or false, none.
     /// </summary>
     public class EditorProgressBar : PopupWindow
     {
@@ -16,11 +17,18 @@ namespace Pro.BidQH360.Client.Controls.ProgressBar
         private readonly System.Windows.Controls.ProgressBar bar = new System.Windows.Controls.ProgressBar { Width = 360, Height = 18, Margin = new Thickness(0, 8, 0, 0) };
         private readonly TextBlock text = new TextBlock { TextWrapping = TextWrapping.Wrap, Width = 360 };
 
-        public EditorProgressBar(TaskCommand command, int delay)
+        public EditorProgressBar(TaskCommand command, int delay = 500, bool? showCancel = null)
         {
             this.command = command;
             Title = command.Name;
-            Content = new StackPanel { Margin = new Thickness(16), Children = { text, bar } };
+            StackPanel panel = new StackPanel { Margin = new Thickness(16), Children = { text, bar } };
+            if (showCancel == true)
+            {
+                Button cancel = new Button { Content = "取消", Width = 80, Margin = new Thickness(0, 10, 0, 0), HorizontalAlignment = HorizontalAlignment.Right };
+                cancel.Click += (s, e) => command.Cancel();
+                panel.Children.Add(cancel);
+            }
+            Content = panel;
             Opacity = 0;
             command.Reported += OnReported;
             command.Complated += OnComplated;

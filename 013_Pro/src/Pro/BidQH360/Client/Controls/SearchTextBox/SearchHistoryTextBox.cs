@@ -10,7 +10,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using BidQH360ClientLog = Pro.BidQH360.Client.Common.BidQH360ClientLog;
 using System.Windows.Threading;
-using NewLogController=Pro.BidQH360.Client.NewMainHouse.Log.LogController;
 
 namespace Pro.BidQH360.Client.Controls.SearchTextBox
 {
@@ -21,6 +20,17 @@ namespace Pro.BidQH360.Client.Controls.SearchTextBox
     public class SearchHistoryTextBox : TextBox
     {
         
+
+        /// <summary>
+        /// 是否按整词匹配（页面按它决定搜索方式）。
+        /// </summary>
+        public static readonly DependencyProperty IsExactProperty = DependencyProperty.Register("IsExact", typeof(bool), typeof(SearchHistoryTextBox));
+
+        public bool IsExact
+        {
+            get { return (bool)GetValue(IsExactProperty); }
+            set { SetValue(IsExactProperty, value); }
+        }
 
         public static readonly DependencyProperty HasItemsProperty = DependencyProperty.Register("HasItems", typeof(bool), typeof(SearchHistoryTextBox));
 

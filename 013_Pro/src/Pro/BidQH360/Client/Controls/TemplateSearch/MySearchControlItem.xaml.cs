@@ -25,6 +25,7 @@ using Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.BidSqlite;
 using Pro.BidQH360.BidManager.Enum;
 using Pro.Common;
+using FilterItem = MelriRio.Filter.FilterItem;
 
 namespace Pro.BidQH360.Client.Controls.TemplateSearch
 {
@@ -903,43 +904,43 @@ namespace Pro.BidQH360.Client.Controls.TemplateSearch
             switch (seltype.SearchType)
             {
                 case ESearchType.DeviceKey:
-                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.Device);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.BidSection:
-                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.BidSection);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.BidTime:
-                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.BidTime);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.BidFee:
-                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.BidFee);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.Device:
                     empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.Device);
                     break;
                 case ESearchType.BidStatus:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.IsDelete);
+                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.BiddingStatus);
                     break;
                 case ESearchType.BidStatusDesc:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.YxBidStatusDesc);
+                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.CompleteStatus);
                     break;
                 case ESearchType.RankChange:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.RankChange);
+                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.PostionChange);
                     break;
                 case ESearchType.BidSource:
                     empty = "kFk";
                     break;
                 case ESearchType.KeywordOnLineStatus:
-                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.OnLineStatus);
+                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.OnlineStatus);
                     break;
                 case ESearchType.KeywordPause:
                     empty = MBidKeywordBase.GetColumnString(EBidKeyword.Pause);
                     break;
                 case ESearchType.KeywordStatus:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.KeywordStatus);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.FolderId:
-                    empty = MBidFolderBase.GetColumnString(EBidFolder.Id);
+                    empty = MBidFolderBase.GetColumnString(EBidFolder.Folderuuid);
                     break;
                 case ESearchType.KeywordMathType:
                     empty = MBidKeywordBase.GetColumnString(EBidKeyword.MatchType);
@@ -951,61 +952,61 @@ namespace Pro.BidQH360.Client.Controls.TemplateSearch
                     empty = "Fzd";
                     break;
                 case ESearchType.KeywordTag:
-                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.Remarks);
+                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.Tabs);
                     break;
                 case ESearchType.KeywordPlatWord:
-                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.KeywordPlatWord);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.PlanOriginalAuthorMobilePrice:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.OriginalAuthorMobilePrice);
+                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.InitMobilePrice);
                     break;
                 case ESearchType.PlanOriginalAuthorWebPrice:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.OriginalAuthorWebPrice);
+                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.InitPCPrice);
                     break;
                 case ESearchType.PlanBidMobilePrice:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.BidMobilePrice);
+                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.MobilePrice);
                     break;
                 case ESearchType.PlanBidWebPrice:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.BidWebPrice);
+                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.PCPrice);
                     break;
                 case ESearchType.PlanMobileLimitPrice:
-                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.MobileLimitPrice);
+                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.MaxBidMBPrice);
                     break;
                 case ESearchType.PlanWebLimitPrice:
-                    empty = MBidKeywordBase.GetColumnString(EBidKeyword.WebLimitPrice);
+                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.MaxBidPCPrice);
                     break;
                 case ESearchType.PlanTraffic:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.Flow);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.PlanNetworkTraffic:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.NetworkFlow);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.RankInterval:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.RankInterval);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.RankOnline:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.RankOnline);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.PlanStatusDesc:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.YxStatusDesc);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.RankStatus:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.Status);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.RankClass:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.RankClass);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.PlanLimitStatus:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.LimitStatus);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.PlanLimitStatusDesc:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.LimitStatusDesc);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.RankSchedule:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.RankSchedule);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
                 case ESearchType.PlanType:
-                    empty = MBidKeywordRulesBase.GetColumnString(EBidKeywordRules.YxType);
+                    empty = string.Empty; // no such column in the 360 tables
                     break;
             }
 
