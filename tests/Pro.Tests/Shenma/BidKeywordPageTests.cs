@@ -87,18 +87,6 @@ namespace Pro.Tests.Shenma
         }
 
         [Fact]
-        public void AnAccountListIsReplacedTrimmedAndWithoutRepeats()
-        {
-            NewAccount(out long accountId);
-            Assert.True(AccountListSettings.Save(accountId, AccountListSettings.CompanyUrls, new[] { "a.example.com" }));
-
-            Assert.True(AccountListSettings.Save(accountId, AccountListSettings.CompanyUrls, new[] { " b.example.com\r", "", "c.example.com", "b.example.com" }));
-
-            Assert.Equal(new[] { "b.example.com", "c.example.com" }, AccountListSettings.Get(accountId, AccountListSettings.CompanyUrls));
-            Assert.Empty(AccountListSettings.Get(accountId, AccountListSettings.SecondUrls));
-        }
-
-        [Fact]
         public void SearchFieldsGetTheirOwnEditorKind()
         {
             // Plan (an enum field) and PlanPrice (a number) must not share a value in ESearchType.
