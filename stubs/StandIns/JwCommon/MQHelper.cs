@@ -8,7 +8,7 @@ namespace Jw.Common
         private static readonly object sync = new object();
         private static string[] addresses = new string[0];
 
-        /// <summary>Polls the account's keyword-task and account-task queues (empty addresses are skipped).</summary>
+        /// <summary>Records the account's keyword-task and account-task queue addresses (empty ones are skipped); nothing is polled here.</summary>
         public static void StartLongPullConnect(string keywordTaskUrl, string accountTaskUrl)
         {
             lock (sync)

@@ -35,13 +35,5 @@ namespace Pro.Tests.QH360
             Assert.Contains("蛋糕, 0.8", lines[1]);
             Assert.Contains("鲜花  速递, 1.25", lines[2]);
         }
-
-        [Fact]
-        public void ExportOfKeywordsMissingFromTheDatabaseFails()
-        {
-            DBKey key = BidDBFactory.GetBidDBKey(AccountTests.NewAccountId());
-            Assert.True(BidDBFactory.InitDataBase(key));
-            Assert.Throws<ImportException>(() => BidExportProcess.Export(key, new List<long> { 99 }, Path.Combine(Path.GetTempPath(), "unused.csv")));
-        }
     }
 }

@@ -1,3 +1,4 @@
+// Stand-in for the 360 bid client's text resources (EStringResource, lg), which are not in the repo: each text reads as its key.
 using System.Collections.Generic;
 
 namespace Pro.BidQH360.Client.Common
