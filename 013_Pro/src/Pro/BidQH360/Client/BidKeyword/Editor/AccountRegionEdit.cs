@@ -4,6 +4,7 @@ using KeywordBidSync;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.Client.Controls.RegionSelectComboBox;
 using Pro.BidQH360.Client.ExControls.Windows;
+using DialogLayout = Pro.BidShenma.Client.BidKeyword.Editor.DialogLayout;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {

@@ -4,6 +4,7 @@ using BidSync;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.Client.ExControls.Windows;
 using Pro.Common;
+using DialogLayout = Pro.BidShenma.Client.BidKeyword.Editor.DialogLayout;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {

@@ -6,6 +6,7 @@ using Microsoft.Win32;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Client.ExControls.Windows;
+using DialogLayout = Pro.BidShenma.Client.BidKeyword.Editor.DialogLayout;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {

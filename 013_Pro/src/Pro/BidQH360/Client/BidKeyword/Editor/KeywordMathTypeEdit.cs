@@ -15,6 +15,7 @@ using Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.BidSqlite;
 using Pro.Common;
 using keywordUpdateReq = Jwsem.qh360api.Model.MKeywordInfo.keywordUpdateReq;
+using DialogLayout = Pro.BidShenma.Client.BidKeyword.Editor.DialogLayout;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {

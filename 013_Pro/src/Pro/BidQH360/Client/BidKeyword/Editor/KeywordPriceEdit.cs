@@ -5,6 +5,7 @@ using Pro.Bidding.SQLite;
 using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Client.ExControls.Windows;
 using Pro.Common;
+using DialogLayout = Pro.BidShenma.Client.BidKeyword.Editor.DialogLayout;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {

@@ -7,6 +7,7 @@ using Pro.BidQH360.Client.ExControls.Windows;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.BidSqlite;
+using DialogLayout = Pro.BidShenma.Client.BidKeyword.Editor.DialogLayout;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {

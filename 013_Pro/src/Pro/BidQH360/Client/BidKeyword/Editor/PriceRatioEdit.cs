@@ -8,6 +8,7 @@ using Pro.BidQH360.Enum;
 using Pro.BidQH360.Model.BidData;
 using Pro.Common;
 using PriceRatioSettings = PriceRatioModels.PriceRatioSettings;
+using DialogLayout = Pro.BidShenma.Client.BidKeyword.Editor.DialogLayout;
 
 namespace Pro.BidQH360.Client.BidKeyword.Editor
 {
