@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using Pro.Bidding.BidEnum;
@@ -106,18 +105,15 @@ namespace Pro.BidQH360.Client.Common
     }
 
     /// <summary>
-    /// 列表行刷新的记录：各关键词最后一次刷新时是出完价、出价状态已定，还是仍要再刷新。
+    /// 列表行刷新时报告各关键词是出完价、出价状态已定，还是仍要再刷新。客户端里没有读这份记录的地方，所以不保存。
     /// </summary>
     public static class BidPriceSkipHistory
     {
-        private static readonly ConcurrentDictionary<long, string> History = new ConcurrentDictionary<long, string>();
+        public static void CompleteStatus(long keywordId) { }
 
-        public static void CompleteStatus(long keywordId) { History[keywordId] = "Complete"; }
+        public static void BiddingStatus(long keywordId) { }
 
-        public static void BiddingStatus(long keywordId) { History[keywordId] = "BiddingStatus"; }
-
-        public static void Update(long keywordId) { History[keywordId] = "Update"; }
-
+        public static void Update(long keywordId) { }
     }
 }
 
