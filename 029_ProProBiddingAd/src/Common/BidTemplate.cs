@@ -238,11 +238,12 @@ namespace Pro.ProBiddingAd.Common
         }
 
         /// <summary>
-        /// Whether a check or a price change went through: the instances answer NormalEnd, or OK / Enable (the Sogou one).
+        /// Whether a check or a price change went through: the instances answer NormalEnd (the Shenma one
+        /// CampaignStateOpen for an open plan), or OK / Enable (the Sogou one).
         /// </summary>
         private static bool Passed(ECompleteStatus status)
         {
-            return status == ECompleteStatus.NormalEnd || status == ECompleteStatus.OK || status == ECompleteStatus.Enable;
+            return status == ECompleteStatus.NormalEnd || status == ECompleteStatus.CampaignStateOpen || status == ECompleteStatus.OK || status == ECompleteStatus.Enable;
         }
 
         private void Report(MRunTask task, MADPostion position, int keywordStatus, double price, bool first)

@@ -86,6 +86,22 @@ namespace Pro.Tests.ShenmaModule
         }
 
         [Fact]
+        public void AnAccountDownloadEndsInTheStateThePageTakesAsFinished()
+        {
+            AddOnlineKeyword("玫瑰花", 1.0);
+            BAccountDown down = new BAccountDown(user) { IsDownAll = true };
+            AsyncDownEventArgs last = null;
+            down.AsyncDownCallback += (r, e) => last = e;
+            down.BeginDownLoadAccount(null, false, false);
+
+            // The progress window (DownloadProgress) sets Completed on this last report; the page
+            // (ComandManager.DownloadData) takes Downloading as the finished download.
+            Assert.Equal(EnumProgressType.DataLoading, last.ProgressType);
+            Assert.Equal(EnumState.Completed, last.State);
+            Assert.Equal(ShenmaEnum.AccountDownState.Downloading, ShenmaEnum.AccountDownState.Completed);
+        }
+
+        [Fact]
         public void AKeywordThePlatformRefusesStaysChangedAndIsReported()
         {
             long keywordId = AddOnlineKeyword("百合花", 1.0);

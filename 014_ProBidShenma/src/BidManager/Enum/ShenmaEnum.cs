@@ -89,7 +89,7 @@ namespace Pro.Model.Enum
             DownCancel,
             Completed = DownSuccess,
             Error = DownFailure,
-            Downloading = 14,
+            Downloading = DownSuccess,
             NotFound = 15,
             BadRequest = 16,
             RequestError = 17,

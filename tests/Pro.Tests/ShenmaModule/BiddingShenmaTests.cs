@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using Pro.API.Shenma;
+using Pro.API.Shenma.Model;
+using Pro.Bidding.Model;
+using Pro.Model;
+using Pro.Model.Bidding;
+using Pro.ProBiddingAd.Common;
+using Pro.ProBiddingAd.Shenma;
+using Pro.ProBiddingAd.Shenma.Common;
+using Pro.ProjectInterfaces;
+using Pro.PromotePlatformShenma;
+using Xunit;
+
+namespace Pro.Tests.ShenmaModule
+{
+    /// <summary>
+    /// The Shenma bidding module (032): a round of the bid engine over the Shenma instance checks
+    /// the keyword's plan, group and keyword on the platform stand-in, reads its rank from the
+    /// search preview (an API account's preview queue), where the ads of the same keyword rank by
+    /// price, and raises the price toward the rule's rank.
+    /// </summary>
+    public class BiddingShenmaTests
+    {
+        private static long NewAccountId() => 600000000 + new Random().Next(1, 99999999);
+
+        /// <summary>
+        /// An open plan with a group, an idea shown as host and the keyword at the price.
+        /// </summary>
+        private static long AddKeyword(long accountId, string word, double price, string host)
+        {
+            ShenmaAuthHeader header = new ShenmaAuthHeader(accountId, "bid" + accountId, "pw", "token");
+            List<MCampaignInfo> campaigns = new List<MCampaignInfo>();
+            new CampaignService(header).addCampaign(new List<MCampaignInfo> { new MCampaignInfo { campaignName = "鲜花", status = 1 } }, ref campaigns);
+            List<MAdgroupInfo> groups = new List<MAdgroupInfo>();
+            new AdgroupService(header).addAdgroup(new List<MAdgroupInfo> { new MAdgroupInfo { campaignId = campaigns[0].campaignId, adgroupName = "玫瑰", maxPrice = 1, status = 2 } }, ref groups);
+            List<MKeywordInfo> keywords = new List<MKeywordInfo>();
+            new KeywordService(header).addKeyword(new List<MKeywordInfo> { new MKeywordInfo { adgroupId = groups[0].adgroupId, keyword = word, price = price, status = 7, destinationUrl = "http://" + host + "/" } }, ref keywords);
+            List<MCreativeInfo> ideas = new List<MCreativeInfo>();
+            new CreativeService(header).addCreative(new List<MCreativeInfo> { new MCreativeInfo { adgroupId = groups[0].adgroupId, title = word, displayUrl = host } }, ref ideas);
+            return keywords[0].keywordId.Value;
+        }
+
+        [Fact]
+        public void AKeywordOnAnOpenPlanIsRaisedToTheRulesRank()
+        {
+            long accountId = NewAccountId();
+            string word = "玫瑰花" + accountId;
+            long keywordId = AddKeyword(accountId, word, 1.0, "www.myshop" + accountId + ".example");
+            AddKeyword(NewAccountId(), word, 3.0, "www.a.example");
+            AddKeyword(NewAccountId(), word, 2.1, "www.b.example");
+            ISettingItem user = new ISettingItem { AccountID = accountId.ToString(), AccountName = "bid" + accountId, AccountPassword = "pw", AccessToken = "token" };
+            ShenmaLogon.SetSetting(user);
+            BQueueAccount.AddAccount(new MAccountInf(user.AccountName, "pw", AccountChannelType.ApiAccount, AccountState.Normal));
+            ShenmaAuthHeader header = BiddingShenmaInstance.getAuthHeader(accountId);
+            List<MKeywordInfo> held = new List<MKeywordInfo>();
+            new KeywordService(header).getKeywordByKeywordId(new[] { keywordId }, ref held);
+            MBiddingRules rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 2, MinBid = 0.3, MaxBid = 5, Region = "1000" };
+            // The engine as BiddingShenmaManager.getBidTemplate sets it up, without its waits.
+            BidTemplate engine = new BidTemplate(DBType.BiddingShenma, new BiddingShenmaInstance(), new MBidSleep { LocalSleep = 0 }) { MinInterval = 0.2 };
+
+            ECompleteStatus status = engine.RunBidTask(new MRunTask
+            {
+                Bidding = new MBidding { AccountId = accountId, CampaignId = held[0].campaignId.Value, AdGroupId = held[0].adgroupId.Value, KeywordId = keywordId, Keyword = word, Ways = EBiddingWays.Normal, Rule = rule },
+                Rule = rule
+            });
+
+            Assert.Equal(ECompleteStatus.BidSucced, status);
+            Assert.Equal(3, engine.TheFirstADPostion.Ranking);
+            Assert.Equal(2, engine.CurrentADPostion.Ranking);
+            new KeywordService(header).getKeywordByKeywordId(new[] { keywordId }, ref held);
+            Assert.InRange(held[0].price.Value, 2.11, 2.99);
+        }
+    }
+}
