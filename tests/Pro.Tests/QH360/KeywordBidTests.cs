@@ -1,13 +1,19 @@
+using System.Collections.Generic;
 using Jwsem.qh360api.Common;
 using Jwsem.qh360api.InMemory;
 using Pro.Bidding;
 using Pro.Bidding.BidHandler;
+using Pro.Bidding.SQLite;
 using Pro.Bidding.Model;
 using Pro.Bidding.Model.Parameter;
 using Pro.BidQH360.BidInstance;
 using Pro.BidQH360.BidManager;
 using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.BidManager.Model;
+using Pro.BidQH360.Bll.BidData;
+using Pro.BidQH360.Bll.BidTask;
+using Pro.BidQH360.DBFactory;
+using Pro.BidQH360.Model.BidData;
 using Xunit;
 using static Pro.Bidding.Enum.BidEnum;
 
@@ -37,7 +43,7 @@ namespace Pro.Tests.QH360
         }
 
         [Fact]
-        public void ThePriceRisesTowardTheTargetRankAndStopsAtTheCeiling()
+        public void AStartedKeywordIsBidTowardTheTargetRankAndStopsAtTheCeiling()
         {
             long id = AccountDownloadTests.ManagedAccount();
             var plan = QH360Platform.AddCampaign(new PlatformCampaign { AccountId = id, Name = "鲜花" });
@@ -46,18 +52,29 @@ namespace Pro.Tests.QH360
             var keyword = QH360Platform.AddKeyword(new PlatformKeyword { GroupId = group.Id, Word = word, Price = 1.00 });
             // At 1.00 the ad ranks fourth; second place needs more than 2.00.
             QH360Platform.SetRivalBids(word, 3.00, 2.00, 1.50);
-            MBidRunTask task = new MBidRunTask(null, new MBidRunRule
+            DBKey key = BidDBFactory.GetBidDBKey(id);
+            Assert.True(BidDBFactory.InitDataBase(key));
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = keyword.Id, AccountID = id, PlanID = plan.Id, GroupID = group.Id, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
+            Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules
             {
-                AccountId = id, PlanId = plan.Id, GroupId = group.Id, KeywordId = keyword.Id, Keyword = word, Region = 1,
-                Device = EDeviceType.PC, MinBid = 0.30m, MaxBid = 1.80m, AdRankBegin = 1, AdRankEnd = 2,
-                Strategy = EBiddingRulesStrategy.OptimalRanking, PcPrice = 1.00m, InitPcPrice = 1.00m
-            });
+                KeyWordID = keyword.Id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, Region = 1, MinBid = 0.30, MaxBid = 1.80,
+                AdRankBegin = 1, AdRankEnd = 2, Strategy = EBiddingRulesStrategy.OptimalRanking
+            }));
 
-            ECompleteStatus status = new BidAlgorithm(task, new RankFromTheApiTask(), new MBidSleep(), 0.3M).ExecBidTask();
+            Assert.True(BTask.StartBidding(key, new List<long> { keyword.Id }, out _, out _));
+            // Without a licence (as here) the manager hands out no task.
+            Assert.Null(BidQH360Manager.RunNextTask(new[] { id }));
+            // Behind that gate: the task the manager would run.
+            BidAlgorithm bid = new BidAlgorithm(BTask.ParseBidRunTask(BTask.GetBidTask(new[] { id })), new RankFromTheApiTask(), new MBidSleep(), 0.3M);
+            bid.UpdateDB_Event += OperatorDB.UpdateDB;
+            ECompleteStatus status = BidQH360Manager.RunBidTimer(bid);
 
             Assert.Equal(ECompleteStatus.MaxBidBestRank, status);
             Assert.Equal(1.80, QH360Platform.Keyword(keyword.Id).Price);
             Assert.Equal(3, QH360Platform.RankOf(id, word));
+            Assert.Equal(1.80, BBidKeyword.GetMKeyword(key, keyword.Id).PCPrice);
+            // A keyword bid once has no task left.
+            Assert.Empty(BTask.GetTasks(key));
         }
     }
 }

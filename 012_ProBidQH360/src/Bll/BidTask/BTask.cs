@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Pro.Bidding.Model;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.Bll.BidData;
 using Pro.BidQH360.Common;
@@ -177,6 +178,58 @@ namespace Pro.BidQH360.Bll.BidTask
                 removed.AddRange(gone);
             }
             return removed;
+        }
+
+        private static List<SqlWhere> ByTaskuuid(MTask task)
+        {
+            return new List<SqlWhere> { new SqlWhere { ColumnName = ETask.Taskuuid.ToString(), Search = SearchSign.Equal, Value = task.Taskuuid } };
+        }
+
+        /// <summary>
+        /// 下一个要出价的任务：各账户中到了开始时间、等待出价的任务里优先级最高、最早的。
+        /// </summary>
+        public static MTask GetBidTask(IEnumerable<long> accountIds)
+        {
+            MTask next = null;
+            foreach (long accountId in accountIds ?? new List<long>())
+            {
+                foreach (MTask task in GetTasks(BidDBFactory.GetBidDBKey(accountId), ECompleteStatus.ready))
+                {
+                    if (task.BeginTime > DateTime.Now) continue;
+                    if (next == null || task.Priority > next.Priority || (task.Priority == next.Priority && task.BeginTime < next.BeginTime)) next = task;
+                }
+            }
+            return next;
+        }
+
+        /// <summary>
+        /// 任务的出价规则：把任务与关键词规则合成 MBidRunTask，任务改为正在出价；关键词没有规则时任务结束并给出 null。
+        /// </summary>
+        public static MBidRunTask ParseBidRunTask(MTask task)
+        {
+            if (task == null) return null;
+            DBKey key = BidDBFactory.GetBidDBKey(task.AccountId);
+            MBidRunRule rule = BBidKeywordRules.GetMBidRunRule(key, task.KeywordId);
+            if (rule == null)
+            {
+                Delete(key, ByTaskuuid(task));
+                return null;
+            }
+            rule.AccountId = task.AccountId;
+            Update(key, new MTask { Status = ECompleteStatus.runing }, ByTaskuuid(task));
+            task.Status = ECompleteStatus.runing;
+            return new MBidRunTask(task, rule);
+        }
+
+        /// <summary>
+        /// 出价结束：单次出价的任务删去；循环出价的任务在 intervalSeconds 秒后再次等待出价。
+        /// </summary>
+        public static bool FinishBidTask(MTask task, bool loop, int intervalSeconds)
+        {
+            if (task == null) return false;
+            DBKey key = BidDBFactory.GetBidDBKey(task.AccountId);
+            if (!loop) return Delete(key, ByTaskuuid(task));
+            return Update(key, new MTask { Status = ECompleteStatus.ready, BeginTime = DateTime.Now.AddSeconds(Math.Max(intervalSeconds, 1)), EndTime = DateTime.Now, Count = task.Count + 1 }, ByTaskuuid(task));
         }
     }
 }

@@ -63,7 +63,7 @@ namespace Pro.Bll.Bidding
         {
             lock (NextLock)
             {
-                List<MTask> due = Task(key).GetList(new List<SqlWhere> { Is("Status", Waiting), new SqlWhere { ColumnName = "BeginTime", Search = SearchSign.LesserEqual, Value = DateTime.Now } },
+                List<MTask> due = Task(key).GetList(new List<SqlWhere> { Is("Status", Waiting), new SqlWhere { ColumnName = "BeginTime", Connection = ConnectionSign.And, Search = SearchSign.LesserEqual, Value = DateTime.Now } },
                     new List<SqlSort> { new SqlSort { ColumnName = "Priority", Order = Order.Desc }, new SqlSort { ColumnName = "BeginTime", Order = Order.Asc } });
                 foreach (MTask task in due)
                 {

@@ -235,7 +235,7 @@ namespace Pro.Bll.Shenma
             int errors = BGroup.Table(node.MKey).Count(new List<SqlWhere>
             {
                 new SqlWhere { ColumnName = EGroup.Planuuid.ToString(), Search = SearchSign.Equal, Value = plan.Planuuid },
-                new SqlWhere { ColumnName = EGroup.LocalState.ToString(), Search = SearchSign.UnEqual, Value = 0 }
+                new SqlWhere { ColumnName = EGroup.LocalState.ToString(), Connection = ConnectionSign.And, Search = SearchSign.UnEqual, Value = 0 }
             });
             node.ItemError = plan.LocalState != 0 || errors > 0 ? TreeEnum.ErrorType.Error : TreeEnum.ErrorType.None;
         }
@@ -248,7 +248,7 @@ namespace Pro.Bll.Shenma
             int errors = BGroup.Table(key).Count(new List<SqlWhere>
             {
                 new SqlWhere { ColumnName = EGroup.Planuuid.ToString(), Search = SearchSign.Equal, Value = planuuid },
-                new SqlWhere { ColumnName = EGroup.LocalState.ToString(), Search = SearchSign.UnEqual, Value = 0 }
+                new SqlWhere { ColumnName = EGroup.LocalState.ToString(), Connection = ConnectionSign.And, Search = SearchSign.UnEqual, Value = 0 }
             });
             if (errors > 0 && plan.LocalState == 0)
             {
@@ -365,7 +365,7 @@ namespace Pro.Bll.Shenma
             int errors = BKeyWord.Table(node.MKey).Count(new List<SqlWhere>
             {
                 new SqlWhere { ColumnName = EKeyWord.Groupuuid.ToString(), Search = SearchSign.Equal, Value = group.Groupuuid },
-                new SqlWhere { ColumnName = EKeyWord.LocalState.ToString(), Search = SearchSign.UnEqual, Value = 0 }
+                new SqlWhere { ColumnName = EKeyWord.LocalState.ToString(), Connection = ConnectionSign.And, Search = SearchSign.UnEqual, Value = 0 }
             });
             node.ItemError = group.LocalState != 0 || errors > 0 ? TreeEnum.ErrorType.Error : TreeEnum.ErrorType.None;
         }
@@ -378,7 +378,7 @@ namespace Pro.Bll.Shenma
             int errors = BKeyWord.Table(key).Count(new List<SqlWhere>
             {
                 new SqlWhere { ColumnName = EKeyWord.Groupuuid.ToString(), Search = SearchSign.Equal, Value = groupuuid },
-                new SqlWhere { ColumnName = EKeyWord.LocalState.ToString(), Search = SearchSign.UnEqual, Value = 0 }
+                new SqlWhere { ColumnName = EKeyWord.LocalState.ToString(), Connection = ConnectionSign.And, Search = SearchSign.UnEqual, Value = 0 }
             });
             if (errors > 0 && group.LocalState == 0)
             {

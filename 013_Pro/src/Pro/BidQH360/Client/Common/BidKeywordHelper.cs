@@ -128,7 +128,7 @@ namespace Pro.BidQH360.Client.Common
                     wheres.Add(new SqlWhere { ColumnName = EBidKeyword.KeywordID.ToString(), Search = SearchSign.In, Value = ids.ToArray() });
                 }
                 if (!string.IsNullOrEmpty(text))
-                    wheres.Add(new SqlWhere { ColumnName = EBidKeyword.Keyword.ToString(), Search = SearchSign.Like, Value = "%" + text + "%" });
+                    wheres.Add(new SqlWhere { ColumnName = EBidKeyword.Keyword.ToString(), Connection = ConnectionSign.And, Search = SearchSign.Like, Value = "%" + text + "%" });
                 List<MBidKeyword> keywords = BBidKeywordBase.GetList(key, wheres.Count == 0 ? null : wheres) ?? new List<MBidKeyword>();
                 Rebuild(key, keywords);
             }
