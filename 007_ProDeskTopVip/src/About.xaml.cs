@@ -29,7 +29,7 @@ namespace Pro.DeskTopVip
         /// <param name="e"></param>
         private void Button_Web_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start(Pro.Common.ProSystemConfig.MiredorWebUrl);
+            Process.Start(new ProcessStartInfo(Pro.Common.ProSystemConfig.MiredorWebUrl) { UseShellExecute = true });
         }
         /// <summary>
         /// 访问腾讯微博
@@ -38,7 +38,7 @@ namespace Pro.DeskTopVip
         /// <param name="e"></param>
         private void Button_TecentBlog_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("http://tencent-blog.example/company");
+            Process.Start(new ProcessStartInfo("http://tencent-blog.example/company") { UseShellExecute = true });
         }
         /// <summary>
         /// 访问新浪微博
@@ -47,7 +47,7 @@ namespace Pro.DeskTopVip
         /// <param name="e"></param>
         private void Button_SinaBlog_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("http://sina-blog.example/company");
+            Process.Start(new ProcessStartInfo("http://sina-blog.example/company") { UseShellExecute = true });
         }
         /// <summary>
         /// 在线帮助
@@ -56,7 +56,7 @@ namespace Pro.DeskTopVip
         /// <param name="e"></param>
         private void Button_Online_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("http://"+DeskTopVip.Properties.Settings.Default.OnlineHelp+"/repo/Help/Help.html");
+            Process.Start(new ProcessStartInfo("http://"+DeskTopVip.Properties.Settings.Default.OnlineHelp+"/repo/Help/Help.html") { UseShellExecute = true });
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Pro.DeskTopVip {
             // The empty name and password with the change flag set let the Baidu logon step
             // collect the account itself. On success `account` is filled. On the FinishBoth state
             // it stays null and the check below ends the click without a message.
-            string error = BaiduLogon( string.Empty, string.Empty, true, ref account );
+            string error = AccountLogon.BaiduLogon( string.Empty, string.Empty, true, ref account );
 
             if( !( string.IsNullOrEmpty( error ) ) ) {
                 MyLog.DeskTop.Print.Error( "[百度数据来源错误]" + error );
@@ -75,61 +75,10 @@ namespace Pro.DeskTopVip {
                     break;
             }
         }
-        /// <summary>
-        /// This returns an empty string when no error occurred. `account` is set only when the
-        /// platform's account info was read. The FinishBoth state returns empty with `account` left
-        /// as it was, and callers treat a null account as nothing to do.
-        /// </summary>
-        private string BaiduLogon( string accountname, string password, bool ischange, ref WServices.Account account ) {
-            PromotePlatformBaidu.LogonModel model = PromotePlatformBaidu.MyServicePath.Logon( accountname, password, ischange );
-
-            if( model.State == PromotePlatformBaidu.LogonModel.EState.FinishBoth ) { return string.Empty; }
-
-            // FinishTree and None both count as a failed logon and return the same message.
-            if( model.State == PromotePlatformBaidu.LogonModel.EState.FinishTree || model.State == PromotePlatformBaidu.LogonModel.EState.None ) {
-                return "账户信息错误";
-            }
-
-            BaiduAuthHeader header = new BaiduAuthHeader();
-            header.Username = model.AccountName;
-            header.Password = model.AccountPassword;
-            header.Token = "YOUR_BAIDU_DEVELOPER_TOKEN";
-            header.Target = string.Empty;
-            header.AccessToken = string.Empty;
-
-            ServiceAccount userService = new ServiceAccount( header );
-            API.Baidu.AccountService.AccountInfoType accountInfomationType = new API.Baidu.AccountService.AccountInfoType();
-
-            // No target is passed to GetAccountInfo. Any non-null Failures ends the logon, and
-            // only the first failure's message is passed back.
-            MyResHeader result = userService.GetAccountInfo( null, ref accountInfomationType );
-            long token;
-            if( result.Failures != null ) {
-                return result.Failures[ 0 ].Message;
-            }
-
-            // The Baidu userid is used both as the key for SetAccount and as the accountId sent to
-            // the service.
-            token = accountInfomationType.userid;
-
-            PromotePlatformBaidu.BaiduLogon.SetAccount( token.ToString(), model.AccountName, model.AccountPassword );
-
-            account = new WServices.Account();
-            account.accountId = accountInfomationType.userid.ToString();
-            account.accountName = header.Username;
-            account.password = model.AccountPassword;
-            account.platform = (int)PlatformType.BAIDU;
-            // The Baidu account is stored with an empty token. The 360 path instead stores the
-            // access token from its auth header.
-            account.token = "";
-
-            return string.Empty;
-        }
-
         void But_QH360_Click( object sender, RoutedEventArgs e ) {
             WServices.Account account = null;
 
-            string error = QH360Logon( string.Empty, string.Empty, true, ref account );
+            string error = AccountLogon.QH360Logon( string.Empty, string.Empty, true, ref account );
 
             if( !( string.IsNullOrEmpty( error ) ) ) {
                 MyLog.DeskTop.Print.Error( "[360数据来源错误]:" + error );
@@ -162,43 +111,6 @@ namespace Pro.DeskTopVip {
                     break;
             }
         }
-        private string QH360Logon( string accountname, string password, bool ischange, ref WServices.Account account ) {
-            // This clears `account` first, so any early return leaves it null and callers skip the
-            // add or update.
-            account = null;
-
-            PromotePlatformQH360.LogonModel model = PromotePlatformQH360.QH360Logon.Logon( accountname, password, ischange );
-
-            if( model.State == PromotePlatformQH360.LogonModel.EState.FinishBoth ) { return string.Empty; }
-
-            if( model.State == PromotePlatformQH360.LogonModel.EState.FinishTree || model.State == PromotePlatformQH360.LogonModel.EState.None ) {
-                return "账户信息错误";
-            }
-
-            // The auth header is looked up by the name the logon produced, not by the name passed
-            // in.
-            API.QH360.QH360AuthHeader authHeader = PromotePlatformQH360.QH360Logon.GetAuthHeaderByName( model.AccountName );
-
-            API.QH360.APIAccount account1 = new API.QH360.APIAccount( authHeader );
-            API.QH360.Model.MAccountInfo account2 = new API.QH360.Model.MAccountInfo();
-            API.QH360.Model.Result result = account1.getInfo( ref account2 );
-
-            // Only a non-empty Failures array counts as an error, and the platform's message is
-            // replaced by a fixed one.
-            if( result.Failures != null && result.Failures.Length > 0 ) {
-                return "提交的账户资料错误";
-            }
-
-            account = new WServices.Account();
-            account.accountId = account2.uid.ToString();
-            account.accountName = account2.userName;
-            account.password = model.AccountPassword;
-            account.platform = (int)PlatformType.QH360;
-            account.token = authHeader.accessToken;
-
-            return string.Empty;
-        }
-
         void But_Sogou_Click( object sender, RoutedEventArgs e ) {
         }
 
@@ -300,7 +212,7 @@ namespace Pro.DeskTopVip {
             switch( model.Platform ) {
                 case PlatformType.BAIDU:
                     // For Baidu, only the service is updated. No settings change is raised here.
-                    string berror = BaiduLogon( model.AccountName, string.Empty, false, ref account );
+                    string berror = AccountLogon.BaiduLogon( model.AccountName, string.Empty, false, ref account );
                     if( !( string.IsNullOrEmpty( berror ) ) ) {
                         MyLog.DeskTop.Print.Error( "[请求数据来源错误]:" + berror );
                         MyMessageDialog.Show( "请确保360账户信息正确并联网。" );
@@ -310,7 +222,7 @@ namespace Pro.DeskTopVip {
                     account.accountUuid = model.CustomerId;
                     break;
                 case PlatformType.QH360:
-                    string qherror = QH360Logon( model.AccountName, string.Empty, false, ref account );
+                    string qherror = AccountLogon.QH360Logon( model.AccountName, string.Empty, false, ref account );
                     if( !( string.IsNullOrEmpty( qherror ) ) ) {
                         MyLog.DeskTop.Print.Error( "[请求数据来源错误]:" + qherror );
                         MyMessageDialog.Show( "请确保360账户信息正确并联网。" );

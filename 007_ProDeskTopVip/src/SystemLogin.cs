@@ -141,7 +141,7 @@ namespace Pro.DeskTopVip
             // setting must hold only a host name, with no scheme.
             if (Settings.Default.OnlineHelp != "httphttp://" && !string.IsNullOrEmpty(Settings.Default.OnlineHelp))
             {
-                Process.Start("http://" + Settings.Default.OnlineHelp + "/p2p/chat/chat_gaod.aspx");
+                Process.Start(new ProcessStartInfo("http://" + Settings.Default.OnlineHelp + "/p2p/chat/chat_gaod.aspx") { UseShellExecute = true });
             }
         }
         private void SystemLogin_Loaded(object sender, RoutedEventArgs e)

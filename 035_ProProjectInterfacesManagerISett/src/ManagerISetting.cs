@@ -87,12 +87,17 @@ namespace Pro.ProjectInterfaces.ManagerISettingItem
 
         /// <summary>
         /// Writes a change of the accounts: added and updated ones are stored, removed ones deleted.
+        /// Where the upgrade added LoginName, a stored one stays unless the item brings its own.
         /// </summary>
         public static void Save(string userIndex, ISettings settings)
         {
             using (SQLiteConnection con = DBISettingItem.GetSQLiteConnection(userIndex))
             using (SQLiteTransaction tra = con.BeginTransaction())
             {
+                bool loginName;
+                using (SQLiteCommand cmd = new SQLiteCommand("select * from [ISettingItem] where 1=2", con, tra))
+                using (SQLiteDataReader r = cmd.ExecuteReader())
+                    loginName = HasColumn(r, "LoginName");
                 foreach (ISettingItem item in (settings.RemoveItem ?? new List<ISettingItem>()))
                     using (SQLiteCommand cmd = new SQLiteCommand("delete from [ISettingItem] where [AccountID]=@AccountID", con, tra))
                     {
@@ -100,9 +105,10 @@ namespace Pro.ProjectInterfaces.ManagerISettingItem
                         cmd.ExecuteNonQuery();
                     }
                 foreach (ISettingItem item in (settings.AddItem ?? new List<ISettingItem>()).Concat(settings.UpdateItems ?? new List<ISettingItem>()))
-                    using (SQLiteCommand cmd = new SQLiteCommand(@"replace into [ISettingItem]([AccountID],[AccountName],[AccountUuid],[CustomerId],[AccessToken],[AccountPassword],[AgentName],[AgentPassword],[Platform],[State],[IsCommon],[OperateTime])
- values(@AccountID,@AccountName,@AccountUuid,@CustomerId,@AccessToken,@AccountPassword,@AgentName,@AgentPassword,@Platform,@State,@IsCommon,@OperateTime)", con, tra))
+                    using (SQLiteCommand cmd = new SQLiteCommand(@"replace into [ISettingItem]([AccountID],[AccountName],[AccountUuid],[CustomerId],[AccessToken],[AccountPassword],[AgentName],[AgentPassword],[Platform],[State],[IsCommon],[OperateTime]" + (loginName ? ",[LoginName]" : "") + @")
+ values(@AccountID,@AccountName,@AccountUuid,@CustomerId,@AccessToken,@AccountPassword,@AgentName,@AgentPassword,@Platform,@State,@IsCommon,@OperateTime" + (loginName ? ",coalesce(@LoginName,(select [LoginName] from [ISettingItem] where [AccountID]=@AccountID))" : "") + ")", con, tra))
                     {
+                        cmd.Parameters.AddWithValue("@LoginName", item.LoginName);
                         cmd.Parameters.AddWithValue("@AccountID", item.AccountID);
                         cmd.Parameters.AddWithValue("@AccountName", item.AccountName);
                         cmd.Parameters.AddWithValue("@AccountUuid", item.AccountUuid);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -87,16 +88,35 @@ namespace Pro.PromotePlatformBaidu
         }
 
         /// <summary>
-        /// 登录百度推广；平台认可账户与密码时为 FinishBoth，否则为 Error
+        /// The login window: writes the name and password typed into the credential (the name can be
+        /// changed only when isChange, the bool, is set); false when it was cancelled.
+        /// </summary>
+        public static Func<System.Net.NetworkCredential, bool, bool> AskLogon = (typed, isChange) => Pro.PromotePlatformQH360.LogonWindow.Ask("百度推广账户登录", typed, isChange);
+
+        /// <summary>
+        /// 登录百度推广；密码为空时用已登记的密码，仍缺账户名或密码时弹出登录窗口（取消时为 FinishBoth）；
+        /// 平台认可账户与密码时为 Succee，否则为 NotCache
         /// </summary>
         public static LogonModel Logon(string accountName, string password, bool isChange)
         {
-            return new LogonModel()
+            LogonModel model = new LogonModel() { AccountName = accountName, AccountPassword = password };
+            if (string.IsNullOrEmpty(password) && !string.IsNullOrEmpty(accountName))
             {
-                AccountName = accountName,
-                AccountPassword = password,
-                State = BaiduAdPlatform.Logon(accountName, password) ? LogonModel.EState.FinishBoth : LogonModel.EState.Error
-            };
+                lock (BaiduGlobal.CurrentUserList) { model.AccountPassword = BaiduGlobal.CurrentUserList.Where(a => a.AccountName == accountName).Select(a => a.AccountPassword).FirstOrDefault(); }
+            }
+            if (string.IsNullOrEmpty(model.AccountName) || string.IsNullOrEmpty(model.AccountPassword))
+            {
+                System.Net.NetworkCredential typed = new System.Net.NetworkCredential(model.AccountName, model.AccountPassword);
+                if (!AskLogon(typed, isChange) || string.IsNullOrEmpty(typed.UserName) || string.IsNullOrEmpty(typed.Password))
+                {
+                    model.State = LogonModel.EState.FinishBoth;
+                    return model;
+                }
+                model.AccountName = typed.UserName;
+                model.AccountPassword = typed.Password;
+            }
+            model.State = BaiduAdPlatform.Logon(model.AccountName, model.AccountPassword) ? LogonModel.EState.Succee : LogonModel.EState.NotCache;
+            return model;
         }
 
         public static LogonModel Logon(string accountName, string password, bool isChange, bool loadTree, bool showWindow)
@@ -122,7 +142,7 @@ namespace Pro.PromotePlatformBaidu
 
         private static RequestResult OperationGetLive(string userName, string password, string keyword, int regionCode, string device)
         {
-            if (Logon(userName, password, false).State != LogonModel.EState.FinishBoth)
+            if (!BaiduAdPlatform.Logon(userName, password))
             {
                 return new RequestResult() { State = System.Net.WebExceptionStatus.Success, Html = DicURLSetting.BaiduLogOnUrl };
             }

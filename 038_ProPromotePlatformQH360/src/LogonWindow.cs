@@ -1,23 +1,30 @@
+using System.Net;
 using System.Windows;
 using System.Windows.Controls;
 
 namespace Pro.PromotePlatformQH360
 {
     /// <summary>
-    /// 360账户重新登录的弹窗：显示账户名，输入密码。
+    /// 推广账户登录的弹窗（360、百度）：输入账户名与密码；账户名只在可更换账户时可改。
     /// </summary>
     internal class LogonWindow : Window
     {
+        private readonly TextBox nameBox = new TextBox() { MinWidth = 200, Margin = new Thickness(4) };
         private readonly PasswordBox passwordBox = new PasswordBox() { MinWidth = 200, Margin = new Thickness(4) };
 
-        private LogonWindow(string accountName)
+        private LogonWindow(string title, NetworkCredential typed, bool isChange)
         {
-            Title = "360账户登录";
+            Title = title;
             SizeToContent = SizeToContent.WidthAndHeight;
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
             ResizeMode = ResizeMode.NoResize;
+            nameBox.Text = typed.UserName;
+            nameBox.IsEnabled = isChange;
+            passwordBox.Password = typed.Password;
             StackPanel panel = new StackPanel() { Margin = new Thickness(12) };
-            panel.Children.Add(new TextBlock() { Text = "账户 " + accountName + " 登录失效，请重新输入密码：", Margin = new Thickness(4) });
+            panel.Children.Add(new TextBlock() { Text = "账户名：", Margin = new Thickness(4) });
+            panel.Children.Add(nameBox);
+            panel.Children.Add(new TextBlock() { Text = "密码：", Margin = new Thickness(4) });
             panel.Children.Add(passwordBox);
             StackPanel buttons = new StackPanel() { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
             Button ok = new Button() { Content = "登录", IsDefault = true, MinWidth = 70, Margin = new Thickness(4) };
@@ -29,25 +36,28 @@ namespace Pro.PromotePlatformQH360
         }
 
         /// <summary>
-        /// The password typed, or null when the window was cancelled.
+        /// Shows the window on the UI thread and writes the name and password typed into typed;
+        /// false when the window was cancelled.
         /// </summary>
-        public static string AskPassword(string accountName)
+        public static bool Ask(string title, NetworkCredential typed, bool isChange)
         {
-            string password = null;
+            bool ok = false;
             Application app = Application.Current;
             if (app == null)
             {
-                return null;
+                return false;
             }
             app.Dispatcher.Invoke(() =>
             {
-                LogonWindow window = new LogonWindow(accountName);
+                LogonWindow window = new LogonWindow(title, typed, isChange);
                 if (window.ShowDialog() == true)
                 {
-                    password = window.passwordBox.Password;
+                    typed.UserName = window.nameBox.Text.Trim();
+                    typed.Password = window.passwordBox.Password;
+                    ok = true;
                 }
             });
-            return password;
+            return ok;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using Jwsem.qh360api.Api.Management;
 using Jwsem.qh360api.Common;
 using Jwsem.qh360api.Model;
@@ -18,12 +19,13 @@ namespace Pro.PromotePlatformQH360
     public class LogonModel
     {
         /// <summary>
-        /// FinishBoth: signed in and the account read; NotCache / No: the platform refused the name or
-        /// password; Error: the sign-in could not be made (no answer, cancelled).
+        /// Succee: signed in and the account read; FinishBoth: the login window was cancelled (nothing
+        /// to do); NotCache / No: the platform refused the name or password; Error: the sign-in could
+        /// not be made (no answer).
         /// </summary>
         public enum EState
         {
-            None, FinishBoth, FinishTree, Error, NotCache, No
+            None, FinishBoth, FinishTree, Error, NotCache, No, Succee
         }
 
         public string AccountName { get; set; }
@@ -46,20 +48,39 @@ namespace Pro.PromotePlatformQH360
         private static readonly Dictionary<string, ISettingItem> accounts = new Dictionary<string, ISettingItem>();
 
         /// <summary>
+        /// The login window: writes the name and password typed into the credential (the name can be
+        /// changed only when isChange, the bool, is set); false when it was cancelled.
+        /// </summary>
+        public static Func<NetworkCredential, bool, bool> AskLogon = (typed, isChange) => LogonWindow.Ask("360推广账户登录", typed, isChange);
+
+        /// <summary>
         /// 登录360推广：平台认可账户名与密码时取得令牌并读取账户信息；isChange 为真时总是重新登录，
-        /// 否则同一密码已有的有效令牌沿用。
+        /// 否则同一密码已有的有效令牌沿用。密码为空时用已保存的密码；仍缺账户名或密码时弹出登录窗口。
         /// </summary>
         public static LogonModel Logon(string name, string password, bool isChange)
         {
             LogonModel model = new LogonModel() { AccountName = name, AccountPassword = password, State = LogonModel.EState.None };
-            if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(password))
-            {
-                model.State = LogonModel.EState.No;
-                return model;
-            }
             try
             {
-                ISettingItem known = GetSettingByName(name);
+                ISettingItem known = string.IsNullOrEmpty(name) ? null : GetSettingByName(name);
+                if (string.IsNullOrEmpty(password) && known != null)
+                {
+                    password = known.AccountPassword;
+                }
+                if (string.IsNullOrEmpty(name) || string.IsNullOrEmpty(password))
+                {
+                    NetworkCredential typed = new NetworkCredential(name, password);
+                    if (!AskLogon(typed, isChange) || string.IsNullOrEmpty(typed.UserName) || string.IsNullOrEmpty(typed.Password))
+                    {
+                        model.State = LogonModel.EState.FinishBoth;
+                        return model;
+                    }
+                    name = typed.UserName;
+                    password = typed.Password;
+                    known = GetSettingByName(name);
+                }
+                model.AccountName = name;
+                model.AccountPassword = password;
                 string accountid = string.Empty, accountname = string.Empty;
                 long quotaremain = 0;
                 MAccountInfo info = null;
@@ -67,7 +88,7 @@ namespace Pro.PromotePlatformQH360
                 if (!isChange && known != null && known.AccountPassword == password && !string.IsNullOrEmpty(known.AccessToken)
                     && logon.GetAccountInfo(known.AccessToken, known.SessionToken, ref accountid, ref quotaremain, ref accountname, ref info).Succeed)
                 {
-                    model.State = LogonModel.EState.FinishBoth;
+                    model.State = LogonModel.EState.Succee;
                     return model;
                 }
 
@@ -104,7 +125,7 @@ namespace Pro.PromotePlatformQH360
                     item.AccessToken = accessToken;
                     item.SessionToken = sessionToken;
                 }
-                model.State = LogonModel.EState.FinishBoth;
+                model.State = LogonModel.EState.Succee;
                 return model;
             }
             catch (Exception ex)
@@ -129,7 +150,7 @@ namespace Pro.PromotePlatformQH360
             {
                 return false;
             }
-            return Logon(account.AccountName, account.AccountPassword, true).State == LogonModel.EState.FinishBoth;
+            return !string.IsNullOrEmpty(account.AccountPassword) && Logon(account.AccountName, account.AccountPassword, true).State == LogonModel.EState.Succee;
         }
 
         /// <summary>
@@ -171,12 +192,12 @@ namespace Pro.PromotePlatformQH360
             {
                 return false;
             }
-            string password = LogonWindow.AskPassword(account.AccountName);
-            if (string.IsNullOrEmpty(password))
+            NetworkCredential typed = new NetworkCredential(account.AccountName, string.Empty);
+            if (!AskLogon(typed, false) || string.IsNullOrEmpty(typed.Password))
             {
                 return false;
             }
-            return Logon(account.AccountName, password, true).State == LogonModel.EState.FinishBoth;
+            return Logon(account.AccountName, typed.Password, true).State == LogonModel.EState.Succee;
         }
 
         private static ISettingItem GetSetting(string userId)

@@ -90,7 +90,7 @@ namespace Pro.DeskTopVip.AccountControl
 
         private void Hyperlink_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.vendor.example/siterep/contact.html");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("http://www.vendor.example/siterep/contact.html") { UseShellExecute = true });
         }
     }
 }

@@ -72,7 +72,7 @@ namespace Jwsem.MainSDK
         {
             lock (Gate)
             {
-                var user = Users.FirstOrDefault(u => u.Name == name || u.Mobile == name);
+                var user = string.IsNullOrEmpty(name) ? null : Users.FirstOrDefault(u => u.Name == name || u.Mobile == name);
                 if (user == null || user.Password != (password ?? "")) return null;
                 user.Token = Guid.NewGuid().ToString("N");
                 Current = user;

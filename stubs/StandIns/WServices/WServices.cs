@@ -186,16 +186,16 @@ namespace Pro.DeskTopVip.WServices
         public Account accountAdd(Account account)
         {
             if (!SignedIn()) return null;
-            if (account == null)
-            {
-                Fail(SysIllegaldata, "no account");
-                return null;
-            }
-            var stored = new Account
+            var stored = account == null ? null : new Account
             {
                 accountId = account.accountId, accountName = account.accountName, platform = account.platform, state = account.state,
                 accountUuid = Guid.NewGuid().ToString(), token = Decrypt(account.token), password = Decrypt(account.password),
             };
+            if (stored == null || string.IsNullOrEmpty(stored.accountId) || string.IsNullOrEmpty(stored.accountName) || string.IsNullOrEmpty(stored.password))
+            {
+                Fail(SysIllegaldata, "no account");
+                return null;
+            }
             lock (Accounts) MyAccounts().Add(stored);
             Ok();
             account.accountUuid = stored.accountUuid;
@@ -224,8 +224,12 @@ namespace Pro.DeskTopVip.WServices
         public void accountDelete(string accountUuid)
         {
             if (!SignedIn()) return;
-            lock (Accounts) MyAccounts().RemoveAll(a => a.accountUuid == accountUuid);
-            Ok();
+            int removed;
+            lock (Accounts) removed = MyAccounts().RemoveAll(a => a.accountUuid == accountUuid);
+            if (removed == 0)
+                Fail(SysIllegaldata, "no such account");
+            else
+                Ok();
         }
 
         /// <summary>The user's accounts; token and password come encrypted with the answer's timestamp.</summary>

@@ -59,7 +59,7 @@ namespace Pro.Tests.Foundation
         }
 
         [Fact]
-        public void UpgradeAddsTheNewColumnsOnceAndRecordsTheVersion()
+        public void UpgradeAddsTheNewColumnsOnceAndRecordsTheVersionAndASaveKeepsTheLoginName()
         {
             ManagerISetting.Save("u1", new ISettings { AddItem = { new ISettingItem { AccountID = "10", AccountName = "login" } } });
             Assert.True(DataBaseUpdater.IsNeedUpdateDB("u1"));
@@ -69,6 +69,8 @@ namespace Pro.Tests.Foundation
             Assert.False(DataBaseUpdater.IsNeedUpdateDB("u1"));
             Assert.Equal("login", ManagerISetting.GetList("u1")[0].LoginName);
             Assert.True(DataBaseUpdater.UpdateDatabaseValid("u1", "1.0"));
+            ManagerISetting.Save("u1", new ISettings { UpdateItems = { new ISettingItem { AccountID = "10", AccountName = "renamed" } } });
+            Assert.Equal("login", ManagerISetting.GetList("u1")[0].LoginName);
         }
     }
 }

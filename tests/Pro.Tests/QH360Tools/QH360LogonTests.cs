@@ -28,7 +28,7 @@ namespace Pro.Tests.QH360Tools
             Assert.Equal(LogonModel.EState.NotCache, QH360Logon.Logon("tool" + id, "guess", true).State);
             Assert.Null(QH360Logon.GetAuthHeaderByName("tool" + id));
 
-            Assert.Equal(LogonModel.EState.FinishBoth, QH360Logon.Logon("tool" + id, "secret", true).State);
+            Assert.Equal(LogonModel.EState.Succee, QH360Logon.Logon("tool" + id, "secret", true).State);
             QH360AuthHeader header = QH360Logon.GetAuthHeaderByUserID(id.ToString());
             Assert.Equal(id, QH360Platform.Authenticate(header.accessToken).Id);
             Assert.Equal(header.accessToken, QH360Logon.GetAuthHeaderByName("tool" + id).accessToken);

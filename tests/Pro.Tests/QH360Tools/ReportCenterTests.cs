@@ -26,7 +26,7 @@ namespace Pro.Tests.QH360Tools
         {
             long id = QH360LogonTests.AddAccount("pw");
             user = new ISettingItem { AccountID = id.ToString(), AccountName = "tool" + id, AccountUuid = Guid.NewGuid().ToString(), AccountPassword = "pw" };
-            Assert.Equal(LogonModel.EState.FinishBoth, QH360Logon.Logon(user.AccountName, "pw", true).State);
+            Assert.Equal(LogonModel.EState.Succee, QH360Logon.Logon(user.AccountName, "pw", true).State);
             long flowers = Keyword(id, "鲜花", "玫瑰");
             long cakes = Keyword(id, "蛋糕", "生日蛋糕");
             Row(flowers, day1, "北京", 100, 10, 5.5);

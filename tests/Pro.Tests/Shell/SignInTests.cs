@@ -36,13 +36,14 @@ namespace Pro.Tests.Shell
         }
 
         [Fact]
-        public void AWrongPasswordOrAnUnknownUserIsRefused()
+        public void AWrongPasswordAnUnknownUserOrAnEmptyNameIsRefused()
         {
             string mail = Guid.NewGuid().ToString("N") + "@example.com";
             Assert.Equal(MyResultHeader.ErrorCode.Success, ServiceManage.Register(mail, string.Empty, "secret1", string.Empty, string.Empty).Code);
 
             Assert.Equal(MyResultHeader.ErrorCode.SysUserLogonError, ServiceManage.Logon(mail, "secret2", string.Empty).Code);
             Assert.Equal(MyResultHeader.ErrorCode.SysUserLogonError, ServiceManage.Logon("nobody" + mail, "secret1", string.Empty).Code);
+            Assert.Equal(MyResultHeader.ErrorCode.SysUserLogonError, ServiceManage.Logon(string.Empty, "secret1", string.Empty).Code);
             Assert.NotEqual(mail, GetAuthHeader.UserName);
         }
 
