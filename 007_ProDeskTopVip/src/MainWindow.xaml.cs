@@ -31,6 +31,7 @@ namespace Pro.DeskTopVip
             this.Closing += MainWindow_Closing;
             this.btnAbout.Click += delegate { new About { Owner = this }.ShowDialog(); };
             this.btnOption.Click += delegate { new Operation.Operation { Owner = this }.ShowDialog(); };
+            host.Show = project => Dispatcher.Invoke(() => ShowProject(project));
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Pro.Log;
@@ -12,7 +13,7 @@ namespace Pro.DeskTopVip
     /// user, the user's accounts (MyAccount.MySettings) and the shell's handlers; a change of the
     /// accounts that one module makes is kept in the user's account database
     /// (ManagerISetting, which the modules read) and handed to every module; a routed request
-    /// goes to the module that answers it.
+    /// goes to the module that it names.
     /// </summary>
     public class ProjectHost
     {
@@ -78,22 +79,60 @@ namespace Pro.DeskTopVip
         }
 
         /// <summary>
+        /// The module a request to the shell (DeskTopVip) names by its operation: a platform's
+        /// bidding for an account. The station modules (BaiduStationByID, SogouStationDetailByID,
+        /// QH360StationByID) and the 360 bidding module of QH360BiddingByID are not in the repo.
+        /// </summary>
+        private static readonly Dictionary<OperationType, ProjectType> shellOperations = new Dictionary<OperationType, ProjectType>
+        {
+            { OperationType.BaiduBiddingByID, ProjectType.ProBiddingAdBaidu },
+            { OperationType.SogouBiddingDetailByID, ProjectType.ProSogou }
+        };
+
+        /// <summary>
+        /// The module another request names by its navigation; GoTo and AssignNavigation name it
+        /// by their value, a navigation's name ("账户管理").
+        /// </summary>
+        private static readonly Dictionary<NavigationType, ProjectType> navigations = new Dictionary<NavigationType, ProjectType>
+        {
+            { NavigationType.AccountManagement, ProjectType.Pro },
+            { NavigationType.ProIdeaSearch, ProjectType.ProIdeaSearch }
+        };
+
+        /// <summary>
+        /// The requests that go to a module: the main window shows it once it has answered.
+        /// </summary>
+        private static readonly OperationType[] jumps =
+        {
+            OperationType.BaiduBiddingByID, OperationType.SogouBiddingDetailByID, OperationType.Change, OperationType.InitPage, OperationType.Tab
+        };
+
+        /// <summary>
+        /// Shows a module in the main window.
+        /// </summary>
+        public Action<InterfaceMain> Show;
+
+        /// <summary>
         /// A routed request goes to the route registered for its target with RoutedManager, else to
-        /// every module (each acts on the operations it knows); the answer is the route's, else
-        /// the first successful one of a module.
+        /// the module it names, whose answer it returns; one that names no module here fails.
         /// </summary>
         public ResultRouted RoutedRequest(Routed routed)
         {
             ResultRouted result = RoutedManager.Send(routed);
             if (result.State == ResultRouted.EState.Success)
                 return result;
-            foreach (InterfaceMain project in projects)
-            {
-                ResultRouted answer = project.ExecuteRouted(routed);
-                if (answer != null && answer.State == ResultRouted.EState.Success && result.State != ResultRouted.EState.Success)
-                    result = answer;
-            }
-            return result;
+            ProjectType type;
+            NavigationType navigation = routed.Navigation;
+            if (navigation == NavigationType.GoTo || navigation == NavigationType.AssignNavigation)
+                Enum.TryParse(routed.Value as string, out navigation);
+            bool named = navigation == NavigationType.DeskTopVip ? shellOperations.TryGetValue(routed.Operation, out type) : navigations.TryGetValue(navigation, out type);
+            InterfaceMain project = named ? projects.FirstOrDefault(p => p.GetProjectType() == type) : null;
+            ResultRouted answer = project == null ? null : project.ExecuteRouted(routed);
+            if (answer == null || answer.State != ResultRouted.EState.Success)
+                return result;
+            if (jumps.Contains(routed.Operation) && Show != null)
+                Show(project);
+            return answer;
         }
 
         public void Dispose()

@@ -9,6 +9,11 @@ namespace Pro.ProBiddingAd.Baidu
     /// </summary>
     public class ProjectMain : ProjectTemplate, InterfaceMain
     {
+        /// <summary>
+        /// 路由带来的账户 ID（关键词调价页打开时选中该账户）
+        /// </summary>
+        public static string accountID;
+
         private readonly BiddingControl biddingControl = new BiddingControl();
         private readonly BiddingSystemSet biddingSystemSet = new BiddingSystemSet();
 
@@ -39,11 +44,14 @@ namespace Pro.ProBiddingAd.Baidu
         }
 
         /// <summary>
-        /// The pages read the shell's accounts (Settings) when they are shown, so nothing is
-        /// reloaded here.
+        /// BaiduBiddingByID names the account (its id) that the keyword-bidding page selects when
+        /// it is next shown; other requests fail.
         /// </summary>
         public ResultRouted ExecuteRouted(Routed routed)
         {
+            if (routed.Operation != OperationType.BaiduBiddingByID || routed.Value == null)
+                return new ResultRouted { State = ResultRouted.EState.fail };
+            accountID = routed.Value.ToString();
             return new ResultRouted { State = ResultRouted.EState.OK };
         }
     }

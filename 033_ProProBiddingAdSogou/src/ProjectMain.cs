@@ -15,6 +15,11 @@ namespace Pro.ProBiddingAd.Sogou
         public static List<ISettingItem> Settings = new List<ISettingItem>();
 
         /// <summary>
+        /// 路由带来的账户 ID（关键词调价页打开时选中该账户）
+        /// </summary>
+        public static string accountID;
+
+        /// <summary>
         /// Runs the due bid rounds of the Sogou keywords.
         /// </summary>
         public static BiddingSogouManager BiddingManager = new BiddingSogouManager();
@@ -50,9 +55,16 @@ namespace Pro.ProBiddingAd.Sogou
             return "搜狗竞价";
         }
 
+        /// <summary>
+        /// SogouBiddingDetailByID names the account (its id) that the keyword-bidding page selects
+        /// when it is next shown; other requests fail.
+        /// </summary>
         public ResultRouted ExecuteRouted(Routed routed)
         {
-            return null;
+            if (routed.Operation != OperationType.SogouBiddingDetailByID || routed.Value == null)
+                return new ResultRouted { State = ResultRouted.EState.fail };
+            accountID = routed.Value.ToString();
+            return new ResultRouted { State = ResultRouted.EState.OK };
         }
     }
 }

@@ -1,3 +1,5 @@
+using Pro.Common;
+using Pro.ProIdeaSearch.Model;
 using Pro.ProjectInterfaces;
 using Pro.RoutedProtocol;
 
@@ -33,9 +35,17 @@ namespace Pro.ProIdeaSearch
             return "创意拓展";
         }
 
+        /// <summary>
+        /// LoadBaiduRouted (the search asks for a Baidu account to search with) answers the first
+        /// Baidu account the shell handed the module, as the page reads it (AInfo as JSON); other
+        /// requests fail.
+        /// </summary>
         public ResultRouted ExecuteRouted(Routed routed)
         {
-            return null;
+            ISettingItem item = routed.Operation == OperationType.LoadBaiduRouted ? Accounts.Find(a => a.Platform == PlatformType.Baidu) : null;
+            if (item == null)
+                return new ResultRouted { State = ResultRouted.EState.fail };
+            return new ResultRouted { State = ResultRouted.EState.OK, Value = MyJson.SerializeObject(new AInfo { a = item.AccountName, p = item.AccountPassword, t = item.AccessToken }) };
         }
     }
 }

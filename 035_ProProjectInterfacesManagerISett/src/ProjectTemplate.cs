@@ -63,6 +63,14 @@ namespace Pro.ProjectInterfaces
         public string CurrentUserId { get; set; }
 
         /// <summary>
+        /// The accounts the shell handed the project (its pages' Settings).
+        /// </summary>
+        protected List<ISettingItem> Accounts
+        {
+            get { return settings; }
+        }
+
+        /// <summary>
         /// The user's permissions, from the last change the shell handed over that had any.
         /// </summary>
         public List<IPermissionItem> Permissions { get; private set; } = new List<IPermissionItem>();

@@ -30,8 +30,12 @@ namespace Pro.ProBiddingAd.Baidu.CenterGrid
         private void BiddingControl_Loaded(object sender, RoutedEventArgs e)
         {
             // Filled on Loaded rather than in the constructor, so Settings is read when the
-            // control is shown; the list is built once per load.
-            ListBox_Accounts.ItemsSource = GetSource();
+            // control is shown; the list is built once per load. The account a routed request
+            // named (ProjectMain.accountID) is selected once.
+            List<ISettingItem> source = GetSource();
+            ListBox_Accounts.ItemsSource = source;
+            ListBox_Accounts.SelectedItem = source.Find(a => a.AccountID == ProjectMain.accountID);
+            ProjectMain.accountID = null;
         }
 
         //获取元数据源

@@ -639,6 +639,11 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                 set.AddItem = Settings;
                 BiddingSettings_SettingChanged_Event(set);
             }
+            // The account a routed request named (ProjectMain.accountID) is selected once.
+            foreach (MyTreeViewItem tree in LeftRecordView.Items)
+                if (tree.ItemId == ProjectMain.accountID)
+                    tree.IsSelected = true;
+            ProjectMain.accountID = null;
             LoadingSmallAccount();
             if (!ProIsEnabled)
             {
