@@ -109,8 +109,13 @@ namespace StandIns.Malice
             switch (api)
             {
                 case "openFxMalice":
-                    account.Open = string.Equals(p.Value<string>("open"), "True", StringComparison.OrdinalIgnoreCase);
-                    return account.Open;
+                    // The program sends "1" to open protection and "0" to close it; the answer is whether it took.
+                    {
+                        string open = p.Value<string>("open");
+                        if (open != "1" && open != "0") return false;
+                        account.Open = open == "1";
+                        return true;
+                    }
                 case "checkFxMaliceStatus":
                     return account.Open;
                 case "checkIsOld":

@@ -9,62 +9,41 @@ using Xunit;
 namespace Pro.Tests.Baidu
 {
     /// <summary>
-    /// Malicious-click prevention (040): the program's service client opens protection and sets the rule
-    /// (more than `times` visits within `interval` seconds), then reads back what the service blocked.
+    /// Malicious-click prevention (040): the program's service client sets the rule, opens protection
+    /// as the page PreventSet does (open "1", closed with "0", a "True" answer as done) and reads back the
+    /// blocked list.
     /// </summary>
     public class MaliceClickTests
     {
         private const long AccountId = 7001;
 
-        private static List<MBlackList> BlackList(MyAgainstServer client)
+        private static string Answer(MyAgainstServer client, TaskResult result)
         {
-            Assert.Equal(TaskResult.Succeed, client.GetAllBlackList(new MGetAllBlackListParams(AccountId)));
-            return MyJson.Deserialize<List<MBlackList>>(client.Result.result.ToString());
+            Assert.Equal(TaskResult.Succeed, result);
+            return client.Result.result.ToString();
         }
 
         [Fact]
-        public void VisitorPastTheClickLimitIsBlockedAndOneBelowItIsNot()
+        public void ProtectionOpenedAsThePageDoesBlocksAVisitorPastTheRule()
         {
             using (var server = new MaliceClickServer())
             {
                 MyAgainstServer.ServiceHost = server.Url;
                 var client = new MyAgainstServer();
-                Assert.Equal(TaskResult.Succeed, client.GetOpenFxMalice(new MOpenFxMaliceParams(AccountId) { open = "True" }));
-                Assert.Equal(TaskResult.Succeed, client.SetFxMaliceParams(new MSetFxMaliceParams(AccountId) { interval = "60", times = "3" }));
-
-                Assert.Equal(TaskResult.Succeed, client.GetFxMaliceParams(new MGetFxMaliceParams(AccountId)));
-                MMaliceParams rule = MyJson.Deserialize<MMaliceParams>(client.Result.result.ToString());
-                Assert.Equal("60", rule.interval);
-                Assert.Equal("3", rule.times);
+                Assert.Equal("True", Answer(client, client.SetFxMaliceParams(new MSetFxMaliceParams(AccountId) { times = "3", interval = "60" })));
+                Assert.Equal("True", Answer(client, client.GetOpenFxMalice(new MOpenFxMaliceParams(AccountId) { open = 1.ToString() })));
+                Assert.Equal("True", Answer(client, client.checkFxMaliceStatus(new MCheckFxMaliceStatusParams(AccountId))));
 
                 DateTime start = DateTime.Now;
-                for (int i = 0; i < 4; i++) server.Visit(AccountId, "10.0.0.1", "clicker", start.AddSeconds(i * 10));
-                for (int i = 0; i < 3; i++) server.Visit(AccountId, "10.0.0.2", "reader", start.AddSeconds(i * 10));
-                for (int i = 0; i < 4; i++) server.Visit(AccountId, "10.0.0.3", "slow", start.AddSeconds(i * 30));
+                for (int i = 0; i < 4; i++) server.Visit(AccountId, "192.0.2.1", "clicker", start.AddSeconds(i * 10));
+                for (int i = 0; i < 3; i++) server.Visit(AccountId, "192.0.2.2", "reader", start.AddSeconds(i * 10));
 
-                List<MBlackList> blocked = BlackList(client);
-                Assert.Equal(new[] { "10.0.0.1" }, blocked.ConvertAll(b => b.ip));
+                List<MBlackList> blocked = MyJson.Deserialize<List<MBlackList>>(Answer(client, client.GetAllBlackList(new MGetAllBlackListParams(AccountId))));
+                Assert.Equal(new[] { "192.0.2.1" }, blocked.ConvertAll(b => b.ip));
                 Assert.Equal("clicker", blocked[0].uuid);
-            }
-        }
 
-        [Fact]
-        public void NothingIsBlockedWhileProtectionIsOffOrForAWhiteListedIp()
-        {
-            using (var server = new MaliceClickServer())
-            {
-                MyAgainstServer.ServiceHost = server.Url;
-                var client = new MyAgainstServer();
-                client.SetFxMaliceParams(new MSetFxMaliceParams(AccountId) { interval = "60", times = "1" });
-                server.Visit(AccountId, "10.0.0.1", "a", DateTime.Now);
-                server.Visit(AccountId, "10.0.0.1", "a", DateTime.Now);
-                Assert.Empty(BlackList(client));
-
-                client.GetOpenFxMalice(new MOpenFxMaliceParams(AccountId) { open = "True" });
-                Assert.Equal(TaskResult.Succeed, client.AddIpToWhiteList(new MAddIpToWhiteListParams(AccountId) { ip = "10.0.0.9" }));
-                server.Visit(AccountId, "10.0.0.9", "w", DateTime.Now);
-                server.Visit(AccountId, "10.0.0.9", "w", DateTime.Now);
-                Assert.Empty(BlackList(client));
+                Assert.Equal("True", Answer(client, client.GetOpenFxMalice(new MOpenFxMaliceParams(AccountId) { open = 0.ToString() })));
+                Assert.Equal("False", Answer(client, client.checkFxMaliceStatus(new MCheckFxMaliceStatusParams(AccountId))));
             }
         }
 

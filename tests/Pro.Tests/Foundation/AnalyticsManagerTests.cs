@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Pro.Analytics;
 using Xunit;
 
@@ -8,15 +9,18 @@ namespace Pro.Tests.Foundation
     public class AnalyticsManagerTests
     {
         [Fact]
-        public void TheInstallIdIsMadeOnceAndKeptInItsFile()
+        public void ACountedEventIsALineOfTheAnalyticsLogUnderTheInstallId()
         {
             AnalyticsManager.SoftIdPath = Path.Combine(Path.GetTempPath(), "softid_" + Guid.NewGuid().ToString("N"), "SoftID");
-            string id = AnalyticsManager.GetSoftID();
+            string value = "ok-" + Guid.NewGuid().ToString("N");
+            AnalyticsManager.RecordEvnet(EnumEvnet.DataDownload, value);
 
-            Assert.False(string.IsNullOrEmpty(id));
-            Assert.Equal(id, AnalyticsManager.GetSoftID());
-            AnalyticsManager.RecordEvnet(EnumEvnet.DataDownload, "ok");
-            Directory.Delete(Path.GetDirectoryName(AnalyticsManager.SoftIdPath), true);
+            string line = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*", SearchOption.AllDirectories)
+                .Where(f => f.Contains("Analytics"))
+                .SelectMany(f => MyLogTests.ReadShared(f).Split('\n'))
+                .Single(l => l.Contains(value));
+            Assert.Contains(AnalyticsManager.GetSoftID() + " DataDownload " + value, line);
+            if (File.Exists(AnalyticsManager.SoftIdPath)) Directory.Delete(Path.GetDirectoryName(AnalyticsManager.SoftIdPath), true);
         }
     }
 }

@@ -14,14 +14,13 @@ namespace Pro.Tests.Foundation
             string text = "found-log-" + Guid.NewGuid().ToString("N");
             MyLog.Windows.Print.Error(text);
 
-            Assert.Same(MyLog.Windows, MyLog.Windows);
             string file = Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*", SearchOption.AllDirectories)
                 .Where(f => f.Contains("Windows"))
                 .FirstOrDefault(f => ReadShared(f).Contains(text));
             Assert.NotNull(file);
         }
 
-        static string ReadShared(string path)
+        internal static string ReadShared(string path)
         {
             using (var s = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             using (var r = new StreamReader(s))

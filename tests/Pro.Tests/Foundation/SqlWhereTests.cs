@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using Pro.BidSqlite;
@@ -67,17 +66,6 @@ namespace Pro.Tests.Foundation
             };
             Assert.Equal(" ORDER BY Keyword  COLLATE PinYin Desc,Price  Asc ", MySQLTools.SortToString(sorts));
             Assert.Equal("limit 20,10", MySQLTools.LimitToString(new SqlLimit { Index = 20, Length = 10 }));
-        }
-
-        [Fact]
-        public void SplicedValuesAreSqlLiterals()
-        {
-            Assert.Equal("NULL", MySQLTools.GetSplicingStr(null));
-            Assert.Equal("1.5", MySQLTools.GetSplicingStr(1.5));
-            Assert.Equal("1", MySQLTools.GetSplicingStr(true));
-            Assert.Equal("'O''Neil'", MySQLTools.GetSplicingStr("O'Neil"));
-            Assert.Equal("'2016-03-23 08:05:00'", MySQLTools.GetSplicingStr(new DateTime(2016, 3, 23, 8, 5, 0)));
-            Assert.Equal("INSERT OR IGNORE ", MySQLTools.GetInsertPatternStr(EInsertPattern.InsertOrIgnore));
         }
     }
 }

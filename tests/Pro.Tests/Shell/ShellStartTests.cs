@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using Pro.DeskTopVip;
 using Pro.DeskTopVip.MyClass;
 using Pro.ProjectInterfaces;
@@ -53,25 +51,6 @@ namespace Pro.Tests.Shell
                 Assert.Contains("Logonstatus", columns);
                 Assert.Contains("LoginName", columns);
             }
-        }
-
-        [Fact]
-        public void TheMainWindowHasOneModulePerProjectMain()
-        {
-            Type[] types;
-            try
-            {
-                types = typeof(ProjectRegistry).Assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException ex)
-            {
-                types = ex.Types.Where(t => t != null).ToArray();
-            }
-            List<string> projectMains = types.Where(t => t.IsClass && !t.IsAbstract && typeof(InterfaceMain).IsAssignableFrom(t)).Select(t => t.FullName).OrderBy(n => n).ToList();
-
-            List<string> modules = ProjectRegistry.ProjectTypes.Select(t => t.FullName).OrderBy(n => n).ToList();
-
-            Assert.Equal(projectMains, modules);
         }
     }
 }

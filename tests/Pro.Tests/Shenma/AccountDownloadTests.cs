@@ -41,8 +41,8 @@ namespace Pro.Tests.Shenma
             Assert.True(BPlanBase.Insert(key, new MPlan { PlanId = 12, AccountID = accountId, PlanName = "gone", DefaultRegion = "200" }));
             Platform.Put(accountId, new AccountInfo { UserName = "shop", Balance = 5, Budget = 300 },
                 new[] { new GroupInfo { GroupId = 11, GroupName = "鲜花", Budget = 50, Pause = false, AllRegion = ERegionType.全部地区, DeliveryMode = EDeliveryMode.均匀投放 } },
-                new[] { new PlanInfo { GroupId = 11, PlanId = 21, PlanName = "玫瑰", Paused = true } },
-                new IdeaInfo[0],
+                new[] { new PlanInfo { GroupId = 11, PlanId = 21, PlanName = "玫瑰", Paused = true }, new PlanInfo { GroupId = 11, PlanId = 22, PlanName = "百合", Paused = false } },
+                new[] { new IdeaInfo { GroupId = 11, PlanId = 21, IdeaId = 41, Content = new IdeaContent { Title = "It's 'fresh'", TargetUrl = "http://shop.test/?a=1&b='2'" } } },
                 new[] { new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = 31, Keyword = "红玫瑰", Price = 1.5, Status = 7, MatchType = 1, ShowQ = 3 } });
             var progress = new ProgressGroup("download");
 
@@ -56,9 +56,13 @@ namespace Pro.Tests.Shenma
             Assert.Equal(11, plan.PlanId);
             Assert.Equal("鲜花", plan.PlanName);
             Assert.Equal("100", plan.DefaultRegion);
-            var group = Assert.Single(BGroupBase.GetList(key, null, null, null, null));
-            Assert.Equal(21, group.GroupID);
-            Assert.Equal(1, group.Pause);
+            var groups = BGroupBase.GetList(key, null, null, null, null).OrderBy(g => g.GroupID).ToList();
+            Assert.Equal(new long[] { 21, 22 }, groups.Select(g => g.GroupID));
+            Assert.Equal(new[] { "玫瑰", "百合" }, groups.Select(g => g.GroupName));
+            Assert.Equal(new[] { 1, 0 }, groups.Select(g => g.Pause));
+            var idea = Assert.Single(BIdeaBase.GetList(key, null, null, null, null));
+            Assert.Equal("It's 'fresh'", idea.Title);
+            Assert.Equal("http://shop.test/?a=1&b='2'", idea.VisitUrl);
             var keyword = Assert.Single(BBidKeywordBase.GetList(key, null, null, null, null));
             Assert.Equal("红玫瑰", keyword.Keyword);
             Assert.Equal(1.5, keyword.MobilePrice);

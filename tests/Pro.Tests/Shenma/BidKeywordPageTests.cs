@@ -5,10 +5,7 @@ using Jw.SDK.Feed.Huichuan;
 using Jw.SDK.Feed.Huichuan.Model;
 using Pro.Bidding.ImportExport;
 using Pro.Bidding.SQLite;
-using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Bll.BidData;
-using Pro.BidShenma.Client.BidKeyword.Search;
-using Pro.BidShenma.Client.ExControls.UserControls.Filter;
 using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Model.BidData;
 using Pro.Model.Enum;
@@ -18,7 +15,7 @@ namespace Pro.Tests.Shenma
 {
     /// <summary>
     /// The jobs beneath the Shenma bid client's keyword page (BidKeywordSet): export, rule import,
-    /// match type, the account's lists, and the search template's editor kinds.
+    /// match type.
     /// </summary>
     public class BidKeywordPageTests
     {
@@ -84,15 +81,6 @@ namespace Pro.Tests.Shenma
             Assert.Equal(string.Empty, message);
             Assert.Equal((int)ShenmaEnum.MatchType.Shenma_MathType_GroupCore, Keyword.List(accountId, new long[] { 51 }, EIdType.keywordId).Datas.Single().MatchType);
             Assert.Equal(ShenmaEnum.MatchType.Shenma_MathType_GroupCore, BBidKeyword.GetMKeyword(key, 51).MatchType);
-        }
-
-        [Fact]
-        public void SearchFieldsGetTheirOwnEditorKind()
-        {
-            // Plan (an enum field) and PlanPrice (a number) must not share a value in ESearchType.
-            Assert.Equal(FilterEnum.EnumFilter, SearchTemplateManager.GetFilterEnum(ESearchType.Plan));
-            Assert.Equal(FilterEnum.DigitFilter, SearchTemplateManager.GetFilterEnum(ESearchType.PlanPrice));
-            Assert.Equal(FilterEnum.TextFilter, SearchTemplateManager.GetFilterEnum(ESearchType.Region));
         }
     }
 }

@@ -33,17 +33,17 @@ namespace Pro.BidShenma.Dal.BidData
 
         public virtual ICommand GetInsertBySplicingCommand(DbConnection connection, List<MAccount> models, EInsertPattern pattern = EInsertPattern.Insert)
         {
-            // One statement carries the whole batch; every value goes in as SQL literal text.
+            // One statement carries the whole batch; the rows' values go in as one parameter (see JsonRows).
+            List<object[]> rows = new List<object[]>();
             StringBuilder sb = new StringBuilder();
             sb.Append(MySQLTools.GetInsertPatternStr(pattern) + " INTO [" + MAccount.TableName + "] (");
             sb.Append("[" + MAccount.GetColumnString(EAccount.AccountID) + "]" + "," + "[" + MAccount.GetColumnString(EAccount.AccountName) + "]" + "," + "[" + MAccount.GetColumnString(EAccount.Balance) + "]" + "," + "[" + MAccount.GetColumnString(EAccount.Budget) + "]" + "," + "[" + MAccount.GetColumnString(EAccount.Regions) + "]" + "," + "[" + MAccount.GetColumnString(EAccount.ExcludeIps) + "]" + "," + "[" + MAccount.GetColumnString(EAccount.domains) + "]" + "," + "[" + MAccount.GetColumnString(EAccount.UpdateTime) + "]" + "," + "[" + MAccount.GetColumnString(EAccount.CreateTime) + "]");
-            sb.Append(") VALUES ");
+            sb.Append(")" + JsonRows.Select(9));
             foreach (MAccount model in models)
             {
-                sb.Append("(" + MySQLTools.GetSplicingStr(model.AccountID) + "," + MySQLTools.GetSplicingStr(model.AccountName) + "," + MySQLTools.GetSplicingStr(model.Balance) + "," + MySQLTools.GetSplicingStr(model.Budget) + "," + MySQLTools.GetSplicingStr(model.Regions) + "," + MySQLTools.GetSplicingStr(model.ExcludeIps) + "," + MySQLTools.GetSplicingStr(model.domains) + "," + MySQLTools.GetSplicingStr(model.UpdateTime) + "," + MySQLTools.GetSplicingStr(model.CreateTime) + "),");
+                rows.Add(new object[] { model.AccountID, model.AccountName, model.Balance, model.Budget, model.Regions, model.ExcludeIps, model.domains, model.UpdateTime, model.CreateTime });
             }
-            sb.Length--;
-            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[0] };
+            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[] { JsonRows.Parameter(rows) } };
         }
 
         public virtual ICommand GetUpdateCommand(DbConnection connection, MAccount model, List<SqlWhere> wheres)

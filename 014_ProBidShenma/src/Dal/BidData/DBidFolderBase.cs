@@ -33,17 +33,17 @@ namespace Pro.BidShenma.Dal.BidData
 
         public virtual ICommand GetInsertBySplicingCommand(DbConnection connection, List<MBidFolder> models, EInsertPattern pattern = EInsertPattern.Insert)
         {
-            // One statement carries the whole batch; every value goes in as SQL literal text.
+            // One statement carries the whole batch; the rows' values go in as one parameter (see JsonRows).
+            List<object[]> rows = new List<object[]>();
             StringBuilder sb = new StringBuilder();
             sb.Append(MySQLTools.GetInsertPatternStr(pattern) + " INTO [" + MBidFolder.TableName + "] (");
             sb.Append("[" + MBidFolder.GetColumnString(EBidFolder.Folderuuid) + "]" + "," + "[" + MBidFolder.GetColumnString(EBidFolder.FolderType) + "]" + "," + "[" + MBidFolder.GetColumnString(EBidFolder.Serverid) + "]" + "," + "[" + MBidFolder.GetColumnString(EBidFolder.Name) + "]" + "," + "[" + MBidFolder.GetColumnString(EBidFolder.Pause) + "]" + "," + "[" + MBidFolder.GetColumnString(EBidFolder.BiddingRules) + "]" + "," + "[" + MBidFolder.GetColumnString(EBidFolder.Pinyin) + "]" + "," + "[" + MBidFolder.GetColumnString(EBidFolder.CreateTime) + "]" + "," + "[" + MBidFolder.GetColumnString(EBidFolder.UpdateTime) + "]");
-            sb.Append(") VALUES ");
+            sb.Append(")" + JsonRows.Select(9));
             foreach (MBidFolder model in models)
             {
-                sb.Append("(" + MySQLTools.GetSplicingStr(model.Folderuuid) + "," + MySQLTools.GetSplicingStr(model.FolderType) + "," + MySQLTools.GetSplicingStr(model.Serverid) + "," + MySQLTools.GetSplicingStr(model.Name) + "," + MySQLTools.GetSplicingStr(model.Pause) + "," + MySQLTools.GetSplicingStr(model.BiddingRules) + "," + MySQLTools.GetSplicingStr(model.Pinyin) + "," + MySQLTools.GetSplicingStr(model.CreateTime) + "," + MySQLTools.GetSplicingStr(model.UpdateTime) + "),");
+                rows.Add(new object[] { model.Folderuuid, model.FolderType, model.Serverid, model.Name, model.Pause, model.BiddingRules, model.Pinyin, model.CreateTime, model.UpdateTime });
             }
-            sb.Length--;
-            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[0] };
+            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[] { JsonRows.Parameter(rows) } };
         }
 
         public virtual ICommand GetUpdateCommand(DbConnection connection, MBidFolder model, List<SqlWhere> wheres)

@@ -26,17 +26,17 @@ namespace Pro.BidShenma.Dal.BidData
 
         public virtual ICommand GetInsertBySplicingCommand(DbConnection connection, List<MBidFolderKeyword> models, EInsertPattern pattern = EInsertPattern.Insert)
         {
-            // One statement carries the whole batch; every value goes in as SQL literal text.
+            // One statement carries the whole batch; the rows' values go in as one parameter (see JsonRows).
+            List<object[]> rows = new List<object[]>();
             StringBuilder sb = new StringBuilder();
             sb.Append(MySQLTools.GetInsertPatternStr(pattern) + " INTO [" + MBidFolderKeyword.TableName + "] (");
             sb.Append("[" + MBidFolderKeyword.GetColumnString(EBidFolderKeyword.Folderuuid) + "]" + "," + "[" + MBidFolderKeyword.GetColumnString(EBidFolderKeyword.KeywordID) + "]");
-            sb.Append(") VALUES ");
+            sb.Append(")" + JsonRows.Select(2));
             foreach (MBidFolderKeyword model in models)
             {
-                sb.Append("(" + MySQLTools.GetSplicingStr(model.Folderuuid) + "," + MySQLTools.GetSplicingStr(model.KeywordID) + "),");
+                rows.Add(new object[] { model.Folderuuid, model.KeywordID });
             }
-            sb.Length--;
-            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[0] };
+            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[] { JsonRows.Parameter(rows) } };
         }
 
         public virtual ICommand GetUpdateCommand(DbConnection connection, MBidFolderKeyword model, List<SqlWhere> wheres)

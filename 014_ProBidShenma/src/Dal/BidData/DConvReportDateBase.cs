@@ -16,17 +16,17 @@ namespace Pro.BidShenma.Dal.BidData
     {
         public virtual ICommand GetInsertBySplicingCommand(DbConnection connection, List<MConvReportDate> models, EInsertPattern pattern = EInsertPattern.Insert)
         {
-            // One statement carries the whole batch; every value goes in as SQL literal text.
+            // One statement carries the whole batch; the rows' values go in as one parameter (see JsonRows).
+            List<object[]> rows = new List<object[]>();
             StringBuilder sb = new StringBuilder();
             sb.Append(MySQLTools.GetInsertPatternStr(pattern) + " INTO [" + MConvReportDate.TableName + "] (");
             sb.Append("[" + MConvReportDate.GetColumnString(EConvReportDate.ReportDate) + "]");
-            sb.Append(") VALUES ");
+            sb.Append(")" + JsonRows.Select(1));
             foreach (MConvReportDate model in models)
             {
-                sb.Append("(" + MySQLTools.GetSplicingStr(model.ReportDate) + "),");
+                rows.Add(new object[] { model.ReportDate });
             }
-            sb.Length--;
-            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[0] };
+            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[] { JsonRows.Parameter(rows) } };
         }
 
         public virtual ICommand GetSelectCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string column)

@@ -36,17 +36,17 @@ namespace Pro.BidShenma.Dal.BidData
 
         public virtual ICommand GetInsertBySplicingCommand(DbConnection connection, List<MGroup> models, EInsertPattern pattern = EInsertPattern.Insert)
         {
-            // One statement carries the whole batch; every value goes in as SQL literal text.
+            // One statement carries the whole batch; the rows' values go in as one parameter (see JsonRows).
+            List<object[]> rows = new List<object[]>();
             StringBuilder sb = new StringBuilder();
             sb.Append(MySQLTools.GetInsertPatternStr(pattern) + " INTO [" + MGroup.TableName + "] (");
             sb.Append("[" + MGroup.GetColumnString(EGroup.GroupID) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.PlanID) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.GroupName) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.Price) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.Pause) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.OnlineStatus) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.IdeaCount) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.KeywordCount) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.PriceRatio) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.Pinyin) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.UpdateTime) + "]" + "," + "[" + MGroup.GetColumnString(EGroup.CreateTime) + "]");
-            sb.Append(") VALUES ");
+            sb.Append(")" + JsonRows.Select(12));
             foreach (MGroup model in models)
             {
-                sb.Append("(" + MySQLTools.GetSplicingStr(model.GroupID) + "," + MySQLTools.GetSplicingStr(model.PlanID) + "," + MySQLTools.GetSplicingStr(model.GroupName) + "," + MySQLTools.GetSplicingStr(model.Price) + "," + MySQLTools.GetSplicingStr(model.Pause) + "," + MySQLTools.GetSplicingStr(model.OnlineStatus) + "," + MySQLTools.GetSplicingStr(model.IdeaCount) + "," + MySQLTools.GetSplicingStr(model.KeywordCount) + "," + MySQLTools.GetSplicingStr(model.PriceRatio) + "," + MySQLTools.GetSplicingStr(model.Pinyin) + "," + MySQLTools.GetSplicingStr(model.UpdateTime) + "," + MySQLTools.GetSplicingStr(model.CreateTime) + "),");
+                rows.Add(new object[] { model.GroupID, model.PlanID, model.GroupName, model.Price, model.Pause, model.OnlineStatus, model.IdeaCount, model.KeywordCount, model.PriceRatio, model.Pinyin, model.UpdateTime, model.CreateTime });
             }
-            sb.Length--;
-            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[0] };
+            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[] { JsonRows.Parameter(rows) } };
         }
 
         public virtual ICommand GetUpdateCommand(DbConnection connection, MGroup model, List<SqlWhere> wheres)

@@ -38,17 +38,17 @@ namespace Pro.BidShenma.Dal.BidData
 
         public virtual ICommand GetInsertBySplicingCommand(DbConnection connection, List<MIdea> models, EInsertPattern pattern = EInsertPattern.Insert)
         {
-            // One statement carries the whole batch; every value goes in as SQL literal text.
+            // One statement carries the whole batch; the rows' values go in as one parameter (see JsonRows).
+            List<object[]> rows = new List<object[]>();
             StringBuilder sb = new StringBuilder();
             sb.Append(MySQLTools.GetInsertPatternStr(pattern) + " INTO [" + MIdea.TableName + "] (");
             sb.Append("[" + MIdea.GetColumnString(EIdea.IdeaID) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.PlanID) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.GroupID) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.Title) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.Description1) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.Description2) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.MobileVisitUrl) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.VisitUrl) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.MobileShowUrl) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.ShowUrl) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.Pause) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.OnlineStatus) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.CreateTime) + "]" + "," + "[" + MIdea.GetColumnString(EIdea.UpdateTime) + "]");
-            sb.Append(") VALUES ");
+            sb.Append(")" + JsonRows.Select(14));
             foreach (MIdea model in models)
             {
-                sb.Append("(" + MySQLTools.GetSplicingStr(model.IdeaID) + "," + MySQLTools.GetSplicingStr(model.PlanID) + "," + MySQLTools.GetSplicingStr(model.GroupID) + "," + MySQLTools.GetSplicingStr(model.Title) + "," + MySQLTools.GetSplicingStr(model.Description1) + "," + MySQLTools.GetSplicingStr(model.Description2) + "," + MySQLTools.GetSplicingStr(model.MobileVisitUrl) + "," + MySQLTools.GetSplicingStr(model.VisitUrl) + "," + MySQLTools.GetSplicingStr(model.MobileShowUrl) + "," + MySQLTools.GetSplicingStr(model.ShowUrl) + "," + MySQLTools.GetSplicingStr(model.Pause) + "," + MySQLTools.GetSplicingStr(model.OnlineStatus) + "," + MySQLTools.GetSplicingStr(model.CreateTime) + "," + MySQLTools.GetSplicingStr(model.UpdateTime) + "),");
+                rows.Add(new object[] { model.IdeaID, model.PlanID, model.GroupID, model.Title, model.Description1, model.Description2, model.MobileVisitUrl, model.VisitUrl, model.MobileShowUrl, model.ShowUrl, model.Pause, model.OnlineStatus, model.CreateTime, model.UpdateTime });
             }
-            sb.Length--;
-            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[0] };
+            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[] { JsonRows.Parameter(rows) } };
         }
 
         public virtual ICommand GetUpdateCommand(DbConnection connection, MIdea model, List<SqlWhere> wheres)

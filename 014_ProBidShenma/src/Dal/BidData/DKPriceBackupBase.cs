@@ -32,17 +32,17 @@ namespace Pro.BidShenma.Dal.BidData
 
         public virtual ICommand GetInsertBySplicingCommand(DbConnection connection, List<MKPriceBackup> models, EInsertPattern pattern = EInsertPattern.Insert)
         {
-            // One statement carries the whole batch; every value goes in as SQL literal text.
+            // One statement carries the whole batch; the rows' values go in as one parameter (see JsonRows).
+            List<object[]> rows = new List<object[]>();
             StringBuilder sb = new StringBuilder();
             sb.Append(MySQLTools.GetInsertPatternStr(pattern) + " INTO [" + MKPriceBackup.TableName + "] (");
             sb.Append("[" + MKPriceBackup.GetColumnString(EKPriceBackup.Backupuuid) + "]" + "," + "[" + MKPriceBackup.GetColumnString(EKPriceBackup.BackupName) + "]" + "," + "[" + MKPriceBackup.GetColumnString(EKPriceBackup.Descript) + "]" + "," + "[" + MKPriceBackup.GetColumnString(EKPriceBackup.Pinyin) + "]" + "," + "[" + MKPriceBackup.GetColumnString(EKPriceBackup.BackupStatus) + "]" + "," + "[" + MKPriceBackup.GetColumnString(EKPriceBackup.CreateTime) + "]" + "," + "[" + MKPriceBackup.GetColumnString(EKPriceBackup.UpdateTime) + "]");
-            sb.Append(") VALUES ");
+            sb.Append(")" + JsonRows.Select(7));
             foreach (MKPriceBackup model in models)
             {
-                sb.Append("(" + MySQLTools.GetSplicingStr(model.Backupuuid) + "," + MySQLTools.GetSplicingStr(model.BackupName) + "," + MySQLTools.GetSplicingStr(model.Descript) + "," + MySQLTools.GetSplicingStr(model.Pinyin) + "," + MySQLTools.GetSplicingStr(model.BackupStatus) + "," + MySQLTools.GetSplicingStr(model.CreateTime) + "," + MySQLTools.GetSplicingStr(model.UpdateTime) + "),");
+                rows.Add(new object[] { model.Backupuuid, model.BackupName, model.Descript, model.Pinyin, model.BackupStatus, model.CreateTime, model.UpdateTime });
             }
-            sb.Length--;
-            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[0] };
+            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[] { JsonRows.Parameter(rows) } };
         }
 
         public virtual ICommand GetUpdateCommand(DbConnection connection, MKPriceBackup model, List<SqlWhere> wheres)

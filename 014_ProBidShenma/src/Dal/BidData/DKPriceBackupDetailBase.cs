@@ -42,17 +42,17 @@ namespace Pro.BidShenma.Dal.BidData
 
         public virtual ICommand GetInsertBySplicingCommand(DbConnection connection, List<MKPriceBackupDetail> models, EInsertPattern pattern = EInsertPattern.Insert)
         {
-            // One statement carries the whole batch; every value goes in as SQL literal text.
+            // One statement carries the whole batch; the rows' values go in as one parameter (see JsonRows).
+            List<object[]> rows = new List<object[]>();
             StringBuilder sb = new StringBuilder();
             sb.Append(MySQLTools.GetInsertPatternStr(pattern) + " INTO [" + MKPriceBackupDetail.TableName + "] (");
             sb.Append("[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.Backupuuid) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.KeywordID) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.AccountID) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.PlanID) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.GroupID) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.Keyword) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.PCPrice) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.MBPrice) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.PriceRatioType) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.PriceRatio) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.AccountName) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.PlanName) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.GroupName) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.Pinyin) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.CreateTime) + "]" + "," + "[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.UpdateTime) + "]");
-            sb.Append(") VALUES ");
+            sb.Append(")" + JsonRows.Select(16));
             foreach (MKPriceBackupDetail model in models)
             {
-                sb.Append("(" + MySQLTools.GetSplicingStr(model.Backupuuid) + "," + MySQLTools.GetSplicingStr(model.KeywordID) + "," + MySQLTools.GetSplicingStr(model.AccountID) + "," + MySQLTools.GetSplicingStr(model.PlanID) + "," + MySQLTools.GetSplicingStr(model.GroupID) + "," + MySQLTools.GetSplicingStr(model.Keyword) + "," + MySQLTools.GetSplicingStr(model.PCPrice) + "," + MySQLTools.GetSplicingStr(model.MBPrice) + "," + MySQLTools.GetSplicingStr(model.PriceRatioType) + "," + MySQLTools.GetSplicingStr(model.PriceRatio) + "," + MySQLTools.GetSplicingStr(model.AccountName) + "," + MySQLTools.GetSplicingStr(model.PlanName) + "," + MySQLTools.GetSplicingStr(model.GroupName) + "," + MySQLTools.GetSplicingStr(model.Pinyin) + "," + MySQLTools.GetSplicingStr(model.CreateTime) + "," + MySQLTools.GetSplicingStr(model.UpdateTime) + "),");
+                rows.Add(new object[] { model.Backupuuid, model.KeywordID, model.AccountID, model.PlanID, model.GroupID, model.Keyword, model.PCPrice, model.MBPrice, model.PriceRatioType, model.PriceRatio, model.AccountName, model.PlanName, model.GroupName, model.Pinyin, model.CreateTime, model.UpdateTime });
             }
-            sb.Length--;
-            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[0] };
+            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[] { JsonRows.Parameter(rows) } };
         }
 
         public virtual ICommand GetUpdateCommand(DbConnection connection, MKPriceBackupDetail model, List<SqlWhere> wheres)

@@ -40,17 +40,17 @@ namespace Pro.BidShenma.Dal.BidData
 
         public virtual ICommand GetInsertBySplicingCommand(DbConnection connection, List<MPlan> models, EInsertPattern pattern = EInsertPattern.Insert)
         {
-            // One statement carries the whole batch; every value goes in as SQL literal text.
+            // One statement carries the whole batch; the rows' values go in as one parameter (see JsonRows).
+            List<object[]> rows = new List<object[]>();
             StringBuilder sb = new StringBuilder();
             sb.Append(MySQLTools.GetInsertPatternStr(pattern) + " INTO [" + MPlan.TableName + "] (");
             sb.Append("[" + MPlan.GetColumnString(EPlan.PlanId) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.AccountID) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.PlanName) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.Budget) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.Pause) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.OnlineStatus) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.IsAccountRegions) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.Regions) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.DefaultRegion) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.Groupcount) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.Ideacount) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.Keywordcount) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.PriceRatio) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.Pinyin) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.UpdateTime) + "]" + "," + "[" + MPlan.GetColumnString(EPlan.CreateTime) + "]");
-            sb.Append(") VALUES ");
+            sb.Append(")" + JsonRows.Select(16));
             foreach (MPlan model in models)
             {
-                sb.Append("(" + MySQLTools.GetSplicingStr(model.PlanId) + "," + MySQLTools.GetSplicingStr(model.AccountID) + "," + MySQLTools.GetSplicingStr(model.PlanName) + "," + MySQLTools.GetSplicingStr(model.Budget) + "," + MySQLTools.GetSplicingStr(model.Pause) + "," + MySQLTools.GetSplicingStr(model.OnlineStatus) + "," + MySQLTools.GetSplicingStr(model.IsAccountRegions) + "," + MySQLTools.GetSplicingStr(model.Regions) + "," + MySQLTools.GetSplicingStr(model.DefaultRegion) + "," + MySQLTools.GetSplicingStr(model.Groupcount) + "," + MySQLTools.GetSplicingStr(model.Ideacount) + "," + MySQLTools.GetSplicingStr(model.Keywordcount) + "," + MySQLTools.GetSplicingStr(model.PriceRatio) + "," + MySQLTools.GetSplicingStr(model.Pinyin) + "," + MySQLTools.GetSplicingStr(model.UpdateTime) + "," + MySQLTools.GetSplicingStr(model.CreateTime) + "),");
+                rows.Add(new object[] { model.PlanId, model.AccountID, model.PlanName, model.Budget, model.Pause, model.OnlineStatus, model.IsAccountRegions, model.Regions, model.DefaultRegion, model.Groupcount, model.Ideacount, model.Keywordcount, model.PriceRatio, model.Pinyin, model.UpdateTime, model.CreateTime });
             }
-            sb.Length--;
-            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[0] };
+            return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = new SQLiteParameter[] { JsonRows.Parameter(rows) } };
         }
 
         public virtual ICommand GetUpdateCommand(DbConnection connection, MPlan model, List<SqlWhere> wheres)

@@ -220,6 +220,7 @@ namespace Pro.Bll.Shenma
                     ICommand command = new ICommand();
                     command.Connection = connection;
                     command.SqlText = BReportDay.GetModelReportOther(DataType.Folder, myModelReport);
+                    command.Parameters = BReportDay.GetModelReportOtherParameters(DataType.Folder, myModelReport);
                     // Inserts go through the same connection, so they belong to the open
                     // transaction that RebuildReportData later commits or rolls back.
                     DalRegistry.ShenmaReportDay.ExecuteNonQuery(command);
@@ -244,6 +245,7 @@ namespace Pro.Bll.Shenma
                     // Sublink rows are tagged DataType.Sublink so they can be told apart from
                     // other materials that share an ID value.
                     command.SqlText = BReportDay.GetModelReportOther(DataType.Sublink, myModelReport);
+                    command.Parameters = BReportDay.GetModelReportOtherParameters(DataType.Sublink, myModelReport);
                     DalRegistry.ShenmaReportDay.ExecuteNonQuery(command);
                 }
             }
@@ -264,6 +266,7 @@ namespace Pro.Bll.Shenma
                     ICommand command = new ICommand();
                     command.Connection = connection;
                     command.SqlText = BReportDay.GetModelReportOther(DataType.AdvancedAPP, myModelReport);
+                    command.Parameters = BReportDay.GetModelReportOtherParameters(DataType.AdvancedAPP, myModelReport);
                     DalRegistry.ShenmaReportDay.ExecuteNonQuery(command);
                 }
             }
@@ -284,6 +287,7 @@ namespace Pro.Bll.Shenma
                     ICommand command = new ICommand();
                     command.Connection = connection;
                     command.SqlText = BReportDay.GetModelReportOther(DataType.AdvancedCss, myModelReport);
+                    command.Parameters = BReportDay.GetModelReportOtherParameters(DataType.AdvancedCss, myModelReport);
                     DalRegistry.ShenmaReportDay.ExecuteNonQuery(command);
                 }
             }
@@ -304,6 +308,7 @@ namespace Pro.Bll.Shenma
                     ICommand command = new ICommand();
                     command.Connection = connection;
                     command.SqlText = BReportDay.GetModelReportOther(DataType.Creative, myModelReport);
+                    command.Parameters = BReportDay.GetModelReportOtherParameters(DataType.Creative, myModelReport);
                     DalRegistry.ShenmaReportDay.ExecuteNonQuery(command);
                 }
             }
@@ -324,6 +329,7 @@ namespace Pro.Bll.Shenma
                     ICommand command = new ICommand();
                     command.Connection = connection;
                     command.SqlText = BReportDay.GetModelReportOther(DataType.Keyword, myModelReport);
+                    command.Parameters = BReportDay.GetModelReportOtherParameters(DataType.Keyword, myModelReport);
                     DalRegistry.ShenmaReportDay.ExecuteNonQuery(command);
                 }
             }
@@ -345,6 +351,7 @@ namespace Pro.Bll.Shenma
                     command.Connection = connection;
                     // Landing page totals come from rows with RDataType 22.
                     command.SqlText = BReportDay.GetModelReportOther(DataType.DestLink, myModelReport);
+                    command.Parameters = BReportDay.GetModelReportOtherParameters(DataType.DestLink, myModelReport);
                     DalRegistry.ShenmaReportDay.ExecuteNonQuery(command);
                 }
             }

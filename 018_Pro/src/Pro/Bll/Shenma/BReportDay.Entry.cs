@@ -437,13 +437,18 @@ namespace Pro.Bll.Shenma
         }
 
         /// <summary>
-        /// The INSERT of one material's totals (the material's id and kind; numbers only).
+        /// The INSERT of one material's totals (the material's id and kind); its values are the
+        /// parameters GetModelReportOtherParameters gives for the same type and model.
         /// </summary>
         public static string GetModelReportOther(DataType type, MyReportModel model)
         {
-            System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
-            return string.Format(c, "INSERT INTO [{0}] ([MyID], [DataType], [RCost], [RCpc], [RClick], [RImpression], [RCtr]) VALUES ({1}, {2}, {3}, {4}, {5}, {6}, {7})",
-                MaterialTable, model.MyID, (long)type, model.RCost.ToString("R", c), model.RCpc.ToString("R", c), model.RClick, model.RImpression, model.RCtr);
+            return "INSERT INTO [" + MaterialTable + "] ([MyID], [DataType], [RCost], [RCpc], [RClick], [RImpression], [RCtr]) VALUES (@MyID, @DataType, @RCost, @RCpc, @RClick, @RImpression, @RCtr)";
+        }
+
+        public static DbParameter[] GetModelReportOtherParameters(DataType type, MyReportModel model)
+        {
+            return new DbParameter[] { new SQLiteParameter("@MyID", model.MyID), new SQLiteParameter("@DataType", (long)type), new SQLiteParameter("@RCost", model.RCost),
+                new SQLiteParameter("@RCpc", model.RCpc), new SQLiteParameter("@RClick", model.RClick), new SQLiteParameter("@RImpression", model.RImpression), new SQLiteParameter("@RCtr", model.RCtr) };
         }
 
         /// <summary>

@@ -77,6 +77,7 @@ namespace Pro.Bll.Shenma
                     ICommand command = new ICommand();
                     command.Connection = connection;
                     command.SqlText = BReportDay.GetModelReportOther(type, myModelReport);
+                    command.Parameters = BReportDay.GetModelReportOtherParameters(type, myModelReport);
                     DalRegistry.ShenmaReportDay.ExecuteNonQuery(command);
                 }
             }
