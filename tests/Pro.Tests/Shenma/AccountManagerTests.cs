@@ -10,6 +10,8 @@ using Xunit;
 
 namespace Pro.Tests.Shenma
 {
+    // Signs in to the sign-in stand-in, whose current user the shell's sign-in tests read.
+    [Collection("AccountDatabase")]
     public class AccountManagerTests
     {
         private static void SignIn()
