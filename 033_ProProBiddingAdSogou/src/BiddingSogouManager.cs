@@ -408,6 +408,16 @@ namespace Pro.ProBiddingAd.Sogou
                 bidding.OrgPostion = (int)template.CurrentADPostion.Postion;
                 bidding.OrgRank = template.CurrentADPostion.Ranking;
             }
+            // The rank and price the round ended on, where the keyword page and the analysis list read them.
+            if (template.ReturnPostion != null)
+            {
+                bidding.CurrentPostion = template.ReturnPostion.Postion;
+                bidding.CurrentRank = template.ReturnPostion.Ranking;
+                if (template.isMobileBid)
+                    bidding.MobilePrice = template.ReturnPostion.Price;
+                else
+                    bidding.CurrentPrice = template.ReturnPostion.Price;
+            }
             bidding.FinishDate = upTask.EndTime;
             BManager.ICommand_BiddingUpdate(Network, bidding);
 

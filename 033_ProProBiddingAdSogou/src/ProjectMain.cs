@@ -1,4 +1,9 @@
 using System.Collections.Generic;
+using Pro.Bidding.Model.Common;
+using Pro.BidSogou.Bll.Download;
+using Pro.BidSogou.Common;
+using Pro.BidSogou.Enum.Download;
+using Pro.BidSogou.Model.Config;
 using Pro.ProjectInterfaces;
 using Pro.RoutedProtocol;
 
@@ -18,6 +23,40 @@ namespace Pro.ProBiddingAd.Sogou
         /// Runs the due bid rounds of the Sogou keywords.
         /// </summary>
         public static BiddingSogouManager BiddingManager = new BiddingSogouManager();
+
+        static ProjectMain()
+        {
+            RoutedManager.AddRoute(NavigationType.VersionManager, AccountDownload);
+        }
+
+        /// <summary>
+        /// 账户下载 of the keyword-bidding page (VersionManager / AccountAdd with the account's setting): the account's
+        /// plans, groups, keywords and ideas downloaded from the platform into its Sogou bid database (016
+        /// BAllAccountDown), which the page reads. Complete when all was saved; else fail, with the platform's reason.
+        /// </summary>
+        public static ResultRouted AccountDownload(Routed routed)
+        {
+            ISettingItem item = routed.Value as ISettingItem;
+            long accountId;
+            if (routed.Operation != OperationType.AccountAdd || item == null || !long.TryParse(item.AccountID, out accountId))
+                return new ResultRouted { State = ResultRouted.EState.fail };
+            // The Sogou bid layer signs in with the accounts it holds (AppGlobal.GetAuthHeader).
+            MBidAccount account = AppGlobal.CurrentAccounts[accountId];
+            if (account == null)
+                AppGlobal.CurrentAccounts.Add(account = new MBidAccount { AccountId = accountId, AccountName = item.AccountName, LoginName = item.AccountName });
+            account.Password = item.AccountPassword;
+            BAllAccountDown down = new BAllAccountDown(new MBAcountAddOfJeson { AccountID = accountId, AccountName = item.AccountName, Password = item.AccountPassword });
+            string reason = null;
+            down.AsyncDownCallback += (header, e) =>
+            {
+                if (e.State != EnumState.Failure || reason != null) return;
+                reason = header != null && header.failures != null && header.failures.Count > 0 ? header.failures[0].message : e.Data as string;
+            };
+            down.BeginDownLoadAccount(null, true);
+            if (down.IsAllSucessed)
+                return new ResultRouted { State = ResultRouted.EState.Complete };
+            return new ResultRouted { State = ResultRouted.EState.fail, Value = string.IsNullOrEmpty(reason) ? "账户下载失败" : "账户下载失败：" + reason };
+        }
 
         public ProjectMain()
         {

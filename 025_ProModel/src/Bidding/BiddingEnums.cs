@@ -297,7 +297,6 @@ namespace Pro.Model.Bidding
         Loop,
         Once,
         Time,
-        PC,
         Mobile_Price,
         Mobile_Rank,
         Rank,
@@ -311,20 +310,36 @@ namespace Pro.Model.Bidding
         Fixed,
         [AttachBinderData("搜索-循环出价")]
         Normal,
-        prepare,
-        seve,
-        website,
-        websiteprepare,
         [AttachBinderData("移动-循环出价")]
         Move,
-        PC_And_Move,
-        None,
-        SearchScreen,
-        InboxPosition,
-        SearchScreen_mobile,
-        InboxPosition_mobile,
         [AttachBinderData("移动-单次出价")]
         立即下线,
+            // The Sogou parts name each of its four ways several times: the keyword page's PC rules (None, PC: its
+            // restart passes them as the once and the loop way) and mobile rules (Move, PC_And_Move), the PC and mobile
+            // pairs the bid instance checks a keyword for (prepare/seve, website/websiteprepare) and the other page
+            // edition's pairs (InboxPosition/SearchScreen and their _mobile names, also once and loop).
+            [AttachBinderData("搜索-调整一次")]
+            None = Fixed,
+            [AttachBinderData("搜索-循环出价")]
+            PC = Normal,
+            [AttachBinderData("移动-单次出价")]
+            PC_And_Move = 立即下线,
+            [AttachBinderData("搜索-循环出价")]
+            prepare = Normal,
+            [AttachBinderData("搜索-调整一次")]
+            seve = Fixed,
+            [AttachBinderData("移动-循环出价")]
+            website = Move,
+            [AttachBinderData("移动-单次出价")]
+            websiteprepare = 立即下线,
+            [AttachBinderData("搜索-循环出价")]
+            SearchScreen = Normal,
+            [AttachBinderData("搜索-调整一次")]
+            InboxPosition = Fixed,
+            [AttachBinderData("移动-循环出价")]
+            SearchScreen_mobile = Move,
+            [AttachBinderData("移动-单次出价")]
+            InboxPosition_mobile = 立即下线,
             逐词出价 = Once,
             分时出价 = Loop,
             分时移动出价 = Time,

@@ -2,32 +2,135 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Pro.DalSqlite.Shenma;
 using Pro.Model;
 using Pro.Model.Sogou;
-using ConnectionSign = Pro.Model.ConnectionSign;
-using SearchSign = Pro.Model.SearchSign;
+using Store = Pro.Bidding.SQLite.DBKey;
+using StoreType = Pro.Bidding.SQLite.DBType;
+using StoreWhere = Pro.BidSqlite.SqlWhere;
+using StoreSort = Pro.BidSqlite.SqlSort;
+using SogouData = Pro.BidSogou.Bll.BidData;
+using SogouModel = Pro.BidSogou.Model.BidData;
 
 namespace Pro.Bll.Sogou
 {
     /// <summary>
-    /// The tables of the local Sogou database of an account (Sogou_Account, Sogou_Plan, Sogou_Group, Sogou_KeyWord, Sogou_Idea),
-    /// read and written through the generic table of the desktop databases.
+    /// An account's Sogou data (account, plans, groups, keywords, ideas) as the bidding pages read and write it: the rows of
+    /// the account's Sogou bid database, which the account download (016 BAllAccountDown) fills, under the pages' names.
     /// </summary>
     internal static class SogouTables
     {
         /// <summary>
         /// The screens name an account's one Sogou database under several database types; all of them mean the account's
-        /// Sogou database, found by the account id (Key) alone.
+        /// Sogou bid database, found by the account id (Key) alone.
         /// </summary>
-        public static DBKey AccountKey(DBKey key)
+        public static Store AccountKey(DBKey key)
         {
-            return key == null ? null : new DBKey { Type = DBType.Sogou, Key = key.Key, Tag = key.Tag };
+            return new Store { Type = StoreType.User, Key = key == null ? null : key.Key };
         }
 
-        public static DShenmaTable<T> Table<T, TColumn>(DBKey key, string name, string keyColumn) where T : class, new() where TColumn : struct
+        /// <summary>
+        /// The pages' names of the columns whose bid-database column is named otherwise (a page's uuid is the row's id;
+        /// its platform-side "Backup" values are the stored ones).
+        /// </summary>
+        private static readonly Dictionary<Type, Dictionary<string, string>> Renamed = new Dictionary<Type, Dictionary<string, string>>
         {
-            return new DShenmaTable<T>(AccountKey(key), name, keyColumn, Enum.GetNames(typeof(TColumn)));
+            { typeof(SogouModel.MAccount), Names("Accountuuid=AccountID") },
+            { typeof(SogouModel.MPlan), Names("Planuuid=PlanId PriceRate=PriceRatio PriceRatioBackup=PriceRatio RegionsBackup=Regions PauseBackup=Pause") },
+            { typeof(SogouModel.MGroup), Names("Groupuuid=GroupID PlanId=PlanID MaxPrice=Price PauseBackup=Pause") },
+            { typeof(SogouModel.MBidKeyword), Names("KeyWorduuid=KeywordID Price=PCPrice PriceBackup=InitPCPrice InitPrice=InitPCPrice MatchTypeBackup=MatchType Quality=PCQuality MobilessQuality=MobileQuality PauseBackup=Pause") },
+            { typeof(SogouModel.MIdea), Names("Ideauuid=IdeaID AdgroupId=GroupID") }
+        };
+
+        private static Dictionary<string, string> Names(string pairs)
+        {
+            return pairs.Split(' ').Select(p => p.Split('=')).ToDictionary(p => p[0], p => p[1], StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// The bid-database property of a page column, or null when the database keeps no such column.
+        /// </summary>
+        private static PropertyInfo Column(Type stored, string name)
+        {
+            string renamed;
+            if (name != null && Renamed[stored].TryGetValue(name, out renamed)) name = renamed;
+            return name == null ? null : stored.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+        }
+
+        private static object ConvertTo(object value, Type type)
+        {
+            if (value == null) return null;
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (type.IsEnum) return Enum.ToObject(type, Convert.ToInt64(value));
+            if (value is Enum) value = Convert.ToInt64(value);
+            return Convert.ChangeType(value, type);
+        }
+
+        /// <summary>
+        /// Rows of the bid database as page models: each page column takes its stored column's value, and a model
+        /// built this way carries no change flags.
+        /// </summary>
+        public static List<T> Read<TStored, T>(IEnumerable<TStored> rows, long accountId) where T : SogouModelBase, new()
+        {
+            List<T> list = new List<T>();
+            foreach (TStored row in rows ?? new List<TStored>())
+            {
+                T model = new T();
+                foreach (PropertyInfo p in typeof(T).GetProperties().Where(p => p.CanWrite && p.GetIndexParameters().Length == 0))
+                {
+                    PropertyInfo stored = Column(typeof(TStored), p.Name);
+                    if (stored != null)
+                        p.SetValue(model, ConvertTo(stored.GetValue(row, null), p.PropertyType), null);
+                    else if (string.Equals(p.Name, "AccountId", StringComparison.OrdinalIgnoreCase))
+                        p.SetValue(model, accountId, null);
+                }
+                foreach (PropertyInfo flag in typeof(T).GetProperties().Where(f => f.Name.StartsWith("Is") && f.PropertyType == typeof(bool) && f.CanWrite))
+                    flag.SetValue(model, false, null);
+                list.Add(model);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// A bid-database row holding the columns whose Is* flag is up on model (those the database keeps; the row's
+        /// id is never written).
+        /// </summary>
+        public static TStored Changes<TStored>(SogouModelBase model) where TStored : new()
+        {
+            TStored row = new TStored();
+            PropertyInfo[] props = model.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
+            foreach (PropertyInfo p in props)
+            {
+                PropertyInfo flag = props.FirstOrDefault(q => q.Name == "Is" + p.Name && q.PropertyType == typeof(bool));
+                if (flag == null || !(bool)flag.GetValue(model, null) || p.Name.EndsWith("uuid", StringComparison.OrdinalIgnoreCase)) continue;
+                PropertyInfo stored = Column(typeof(TStored), p.Name);
+                if (stored != null && stored.CanWrite) stored.SetValue(row, ConvertTo(p.GetValue(model, null), stored.PropertyType), null);
+            }
+            return row;
+        }
+
+        /// <summary>
+        /// The pages' conditions (and sorts) on the bid database's columns.
+        /// </summary>
+        public static List<StoreWhere> Wheres<TStored>(IEnumerable<SqlWhere> wheres)
+        {
+            if (wheres == null) return null;
+            return wheres.Select(w => new StoreWhere
+            {
+                TableName = w.TableName, Value = w.Value, Tag = w.Tag, Wheres = Wheres<TStored>(w.Wheres),
+                ColumnName = Column(typeof(TStored), w.ColumnName) == null ? w.ColumnName : Column(typeof(TStored), w.ColumnName).Name,
+                Search = (Pro.BidSqlite.SearchSign)(int)w.Search,
+                Connection = (Pro.BidSqlite.ConnectionSign)(int)w.Connection
+            }).ToList();
+        }
+
+        public static List<StoreSort> Sorts<TStored>(IEnumerable<SqlSort> sorts)
+        {
+            if (sorts == null) return null;
+            return sorts.Select(o => new StoreSort
+            {
+                ColumnName = Column(typeof(TStored), o.ColumnName) == null ? o.ColumnName : Column(typeof(TStored), o.ColumnName).Name,
+                Order = (Pro.BidSqlite.Order)(int)o.Order
+            }).ToList();
         }
 
         public static SqlWhere Where(object column, object value)
@@ -40,24 +143,10 @@ namespace Pro.Bll.Sogou
             return new SqlWhere { ColumnName = column.ToString(), Connection = ConnectionSign.And, Search = SearchSign.Contain, Value = values };
         }
 
-        /// <summary>
-        /// Writes the columns whose Is* flag is up on model to the rows the conditions select.
-        /// </summary>
-        public static int UpdateSet<T>(DShenmaTable<T> table, SogouModelBase model, List<SqlWhere> wheres) where T : class, new()
+        public static long Id(DBKey key)
         {
-            if (model == null) return 0;
-            PropertyInfo[] props = model.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
-            int n = 0;
-            foreach (PropertyInfo p in props)
-            {
-                PropertyInfo flag = props.FirstOrDefault(q => q.Name == "Is" + p.Name && q.PropertyType == typeof(bool));
-                if (flag == null || !(bool)flag.GetValue(model, null)) continue;
-                if (string.Equals(p.Name, table.KeyColumn, StringComparison.OrdinalIgnoreCase)) continue;
-                object value = p.GetValue(model, null);
-                if (value is Enum) value = Convert.ToInt64(value);
-                n = Math.Max(n, table.UpdateColumn(p.Name, value, wheres));
-            }
-            return n;
+            long id;
+            return key != null && long.TryParse(key.Key, out id) ? id : 0;
         }
     }
 
@@ -66,22 +155,18 @@ namespace Pro.Bll.Sogou
     /// </summary>
     public static class BAccount
     {
-        internal static DShenmaTable<MAccount> Table(DBKey key)
-        {
-            return SogouTables.Table<MAccount, EAccount>(key, "Sogou_Account", EAccount.Accountuuid.ToString());
-        }
-
         /// <summary>
         /// The account of the database, or null when it holds none.
         /// </summary>
         public static MAccount GetMAccount(DBKey key)
         {
-            return Table(key).GetList(null, null).FirstOrDefault();
+            return SogouTables.Read<SogouModel.MAccount, MAccount>(SogouData.BAccountBase.GetList(SogouTables.AccountKey(key), null), SogouTables.Id(key)).FirstOrDefault();
         }
 
         public static int Update(DBKey key, MAccount model, List<SqlWhere> wheres)
         {
-            return SogouTables.UpdateSet(Table(key), model, wheres);
+            if (model == null) return 0;
+            return SogouData.BAccountBase.Update(SogouTables.AccountKey(key), SogouTables.Changes<SogouModel.MAccount>(model), SogouTables.Wheres<SogouModel.MAccount>(wheres)) ? 1 : 0;
         }
 
         /// <summary>
@@ -90,12 +175,13 @@ namespace Pro.Bll.Sogou
         /// </summary>
         public static Pro.Model.Common.MAccountInfo GetAccountData(DBKey key)
         {
+            Store store = SogouTables.AccountKey(key);
             return new Pro.Model.Common.MAccountInfo
             {
-                PlanCount = BPlan.Table(key).Count(null),
-                GroupCount = BGroup.Table(key).Count(null),
-                IdeaCount = BIdea.Table(key).Count(null),
-                KeywordCount = BKeyword.Table(key).Count(null)
+                PlanCount = (SogouData.BPlanBase.GetList(store, null) ?? new List<SogouModel.MPlan>()).Count,
+                GroupCount = (SogouData.BGroupBase.GetList(store, null) ?? new List<SogouModel.MGroup>()).Count,
+                IdeaCount = (SogouData.BIdeaBase.GetList(store, null) ?? new List<SogouModel.MIdea>()).Count,
+                KeywordCount = (SogouData.BBidKeywordBase.GetList(store, null) ?? new List<SogouModel.MBidKeyword>()).Count
             };
         }
     }
@@ -105,14 +191,15 @@ namespace Pro.Bll.Sogou
     /// </summary>
     public static class BPlan
     {
-        internal static DShenmaTable<VPlan> Table(DBKey key)
+        internal static List<VPlan> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null)
         {
-            return SogouTables.Table<VPlan, EPlan>(key, "Sogou_Plan", EPlan.Planuuid.ToString());
+            return SogouTables.Read<SogouModel.MPlan, VPlan>(SogouData.BPlanBase.GetList(SogouTables.AccountKey(key),
+                SogouTables.Wheres<SogouModel.MPlan>(wheres), SogouTables.Sorts<SogouModel.MPlan>(sorts)), SogouTables.Id(key));
         }
 
         public static List<VPlan> GetListByPlanId(DBKey key, string[] planIds)
         {
-            return Table(key).GetList(new List<SqlWhere> { SogouTables.In(EPlan.PlanId, (planIds ?? new string[0]).Select(long.Parse).ToArray()) }, null);
+            return GetList(key, new List<SqlWhere> { SogouTables.In(EPlan.PlanId, (planIds ?? new string[0]).Select(long.Parse).ToArray()) });
         }
 
         /// <summary>
@@ -120,12 +207,12 @@ namespace Pro.Bll.Sogou
         /// </summary>
         public static List<MPlan> GetTreePlans(DBKey key)
         {
-            return Table(key).GetList(null, new List<SqlSort> { new SqlSort { ColumnName = EPlan.PlanName.ToString() } }).Cast<MPlan>().ToList();
+            return GetList(key, null, new List<SqlSort> { new SqlSort { ColumnName = EPlan.PlanName.ToString() } }).Cast<MPlan>().ToList();
         }
 
         public static List<MPlan> GetMPlansByAccountID(DBKey key, long accountId)
         {
-            return Table(key).GetList(new List<SqlWhere> { SogouTables.Where(EPlan.AccountID, accountId) },
+            return GetList(key, new List<SqlWhere> { SogouTables.Where(EPlan.AccountID, accountId) },
                 new List<SqlSort> { new SqlSort { ColumnName = EPlan.PlanName.ToString() } }).Cast<MPlan>().ToList();
         }
 
@@ -145,7 +232,8 @@ namespace Pro.Bll.Sogou
 
         public static int Update(DBKey key, MPlan model, List<SqlWhere> wheres)
         {
-            return SogouTables.UpdateSet(Table(key), model, wheres);
+            if (model == null) return 0;
+            return SogouData.BPlanBase.Update(SogouTables.AccountKey(key), SogouTables.Changes<SogouModel.MPlan>(model), SogouTables.Wheres<SogouModel.MPlan>(wheres)) ? 1 : 0;
         }
     }
 
@@ -154,9 +242,10 @@ namespace Pro.Bll.Sogou
     /// </summary>
     public static class BGroup
     {
-        internal static DShenmaTable<MGroup> Table(DBKey key)
+        internal static List<MGroup> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null)
         {
-            return SogouTables.Table<MGroup, EGroup>(key, "Sogou_Group", EGroup.Groupuuid.ToString());
+            return SogouTables.Read<SogouModel.MGroup, MGroup>(SogouData.BGroupBase.GetList(SogouTables.AccountKey(key),
+                SogouTables.Wheres<SogouModel.MGroup>(wheres), SogouTables.Sorts<SogouModel.MGroup>(sorts)), SogouTables.Id(key));
         }
 
         /// <summary>
@@ -169,7 +258,7 @@ namespace Pro.Bll.Sogou
 
         public static List<MGroup> GetGroupByPlanId(DBKey key, long planId)
         {
-            return Table(key).GetList(new List<SqlWhere> { SogouTables.Where(EGroup.PlanId, planId) },
+            return GetList(key, new List<SqlWhere> { SogouTables.Where(EGroup.PlanId, planId) },
                 new List<SqlSort> { new SqlSort { ColumnName = EGroup.GroupName.ToString() } });
         }
     }
@@ -179,9 +268,10 @@ namespace Pro.Bll.Sogou
     /// </summary>
     public static class BKeyword
     {
-        internal static DShenmaTable<VKeyWord> Table(DBKey key)
+        internal static List<VKeyWord> GetList(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null)
         {
-            return SogouTables.Table<VKeyWord, EKeyWord>(key, "Sogou_KeyWord", EKeyWord.keyworduuid.ToString());
+            return SogouTables.Read<SogouModel.MBidKeyword, VKeyWord>(SogouData.BBidKeywordBase.GetList(SogouTables.AccountKey(key),
+                SogouTables.Wheres<SogouModel.MBidKeyword>(wheres), SogouTables.Sorts<SogouModel.MBidKeyword>(sorts)), SogouTables.Id(key));
         }
 
         private static long[] Ids(IEnumerable<string> ids)
@@ -194,10 +284,10 @@ namespace Pro.Bll.Sogou
         /// </summary>
         public static List<VKeyWord> GetBiddingList(DBKey key, List<string> keywordIds)
         {
-            List<VKeyWord> keywords = Table(key).GetList(new List<SqlWhere> { SogouTables.In(EKeyWord.keywordId, Ids(keywordIds)) }, null);
-            Dictionary<long, VPlan> plans = BPlan.Table(key).GetList(new List<SqlWhere> { SogouTables.In(EPlan.PlanId, keywords.Select(k => k.PlanID).Distinct().ToArray()) }, null)
+            List<VKeyWord> keywords = GetList(key, new List<SqlWhere> { SogouTables.In(EKeyWord.keywordId, Ids(keywordIds)) });
+            Dictionary<long, VPlan> plans = BPlan.GetList(key, new List<SqlWhere> { SogouTables.In(EPlan.PlanId, keywords.Select(k => k.PlanID).Distinct().ToArray()) })
                 .GroupBy(p => p.PlanId).ToDictionary(g => g.Key, g => g.First());
-            Dictionary<long, MGroup> groups = BGroup.Table(key).GetList(new List<SqlWhere> { SogouTables.In(EGroup.GroupId, keywords.Select(k => k.GroupID).Distinct().ToArray()) }, null)
+            Dictionary<long, MGroup> groups = BGroup.GetList(key, new List<SqlWhere> { SogouTables.In(EGroup.GroupId, keywords.Select(k => k.GroupID).Distinct().ToArray()) })
                 .GroupBy(g => g.GroupId).ToDictionary(g => g.Key, g => g.First());
             foreach (VKeyWord keyword in keywords)
             {
@@ -221,7 +311,7 @@ namespace Pro.Bll.Sogou
         /// </summary>
         public static List<MKeyWord> GetListPrice(DBKey key, List<string> keywordIds)
         {
-            return Table(key).GetList(new List<SqlWhere> { SogouTables.In(EKeyWord.keywordId, Ids(keywordIds)) }, null).Cast<MKeyWord>().ToList();
+            return GetKeywordRows(key, keywordIds.ToArray()).Cast<MKeyWord>().ToList();
         }
 
         /// <summary>
@@ -234,7 +324,7 @@ namespace Pro.Bll.Sogou
 
         internal static List<VKeyWord> GetKeywordRows(DBKey key, string[] keywordIds)
         {
-            return Table(key).GetList(new List<SqlWhere> { SogouTables.In(EKeyWord.keywordId, Ids(keywordIds)) }, null);
+            return GetList(key, new List<SqlWhere> { SogouTables.In(EKeyWord.keywordId, Ids(keywordIds)) });
         }
 
         /// <summary>
@@ -242,21 +332,22 @@ namespace Pro.Bll.Sogou
         /// </summary>
         public static List<string> GetKeywordIds(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts)
         {
-            return Table(key).GetList(wheres, sorts, EKeyWord.keywordId.ToString()).Select(k => k.KeyWordID.ToString()).ToList();
+            return GetList(key, wheres, sorts).Select(k => k.KeyWordID.ToString()).ToList();
         }
 
         public static string GetKeyworduuidById(DBKey key, long keywordId)
         {
-            VKeyWord keyword = Table(key).GetList(new List<SqlWhere> { SogouTables.Where(EKeyWord.keywordId, keywordId) }, null).FirstOrDefault();
+            VKeyWord keyword = GetList(key, new List<SqlWhere> { SogouTables.Where(EKeyWord.keywordId, keywordId) }).FirstOrDefault();
             return keyword == null ? null : keyword.KeyWorduuid;
         }
 
         /// <summary>
-        /// Writes the columns set on model to its row (by uuid).
+        /// Writes the columns set on model to its row (by uuid). Columns the bid database keeps no place for (the
+        /// snapshot paths, the bidding state and exception, the change tags) are not written.
         /// </summary>
         public static int Update(DBKey key, MKeyWord model)
         {
-            return SogouTables.UpdateSet(Table(key), model, new List<SqlWhere> { SogouTables.Where(EKeyWord.keyworduuid, model.KeyWorduuid) });
+            return Update(key, model, new List<SqlWhere> { SogouTables.Where(EKeyWord.keyworduuid, model.KeyWorduuid) });
         }
 
         /// <summary>
@@ -264,7 +355,9 @@ namespace Pro.Bll.Sogou
         /// </summary>
         public static int Update(DBKey key, MKeyWord model, List<SqlWhere> wheres)
         {
-            return wheres == null || wheres.Count == 0 ? Update(key, model) : SogouTables.UpdateSet(Table(key), model, wheres);
+            if (wheres == null || wheres.Count == 0) return Update(key, model);
+            SogouModel.MBidKeyword changes = SogouTables.Changes<SogouModel.MBidKeyword>(model);
+            return SogouData.BBidKeywordBase.Update(SogouTables.AccountKey(key), changes, SogouTables.Wheres<SogouModel.MBidKeyword>(wheres)) ? 1 : 0;
         }
 
         /// <summary>
@@ -275,7 +368,7 @@ namespace Pro.Bll.Sogou
             int n = 0;
             foreach (T model in models ?? new List<T>())
             {
-                n += SogouTables.UpdateSet(Table(key), model, new List<SqlWhere> { SogouTables.Where(EKeyWord.keywordId, model.KeyWordID) });
+                n += Update(key, model, new List<SqlWhere> { SogouTables.Where(EKeyWord.keywordId, model.KeyWordID) });
             }
             return n;
         }
@@ -286,14 +379,9 @@ namespace Pro.Bll.Sogou
     /// </summary>
     public static class BIdea
     {
-        internal static DShenmaTable<MIdea> Table(DBKey key)
-        {
-            return SogouTables.Table<MIdea, EIdea>(key, "Sogou_Idea", EIdea.Ideauuid.ToString());
-        }
-
         public static List<MIdea> GetList(DBKey key, List<SqlWhere> wheres)
         {
-            return Table(key).GetList(wheres, null);
+            return SogouTables.Read<SogouModel.MIdea, MIdea>(SogouData.BIdeaBase.GetList(SogouTables.AccountKey(key), SogouTables.Wheres<SogouModel.MIdea>(wheres)), SogouTables.Id(key));
         }
 
         /// <summary>

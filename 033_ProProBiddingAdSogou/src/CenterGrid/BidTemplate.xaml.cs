@@ -618,6 +618,10 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                 }
                 dicRanks = new Dictionary<string, MBidKeywordRank>();
             }
+            else if (result.Value is string)
+            {
+                MessageDialog.Show(result.Value.ToString(), "提示信息", MessageBoxButton.OK);
+            }
         }
 
         private void But_Edit_Click(object sender, RoutedEventArgs e)

@@ -121,7 +121,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
 
             ComboBox_Region.Visibility = System.Windows.Visibility.Hidden;
             ComboBox_RegionCity.Visibility = System.Windows.Visibility.Hidden;
-            if (aDBKey.Type == DBType.BingXin)
+            if (aDBKey.Type == DBType.Account)
             {
                 // The city picker is shown only when this check passes for the account.
                 if (!RegionBiddingManager.isSmallAccount(Convert.ToInt64(aDBKey.Key), "region_city"))
@@ -439,8 +439,8 @@ namespace Pro.ProBiddingAd.Sogou.Editor
             Dictionary<long, List<string>> dickeywordsByaccountid = new Dictionary<long, List<string>>();
             switch (aDBKey.Type)
             {
-                case DBType.BingXin:
-                    // For BingXin all keyword ids belong to the single account in aDBKey. For 倍赢
+                case DBType.Account:
+                    // For an account key all keyword ids belong to the single account in aDBKey. For 倍赢
                     // the tasks are grouped by their own AccountId.
                     dickeywordsByaccountid[MyConvert.ToLong(aDBKey.Key)] = Keywrodids;
                     break;
@@ -538,11 +538,11 @@ namespace Pro.ProBiddingAd.Sogou.Editor
         /// </summary>
         private void AddRuleOption()
         {
-           // Tasks are created only for BingXin keys. Any other key returns without writing and
+           // Tasks are created only for account keys (the keyword page's tree keys). Any other key returns without writing and
            // leaves the dialog open.
            try
             {
-                if (aDBKey.Type != DBType.BingXin)
+                if (aDBKey.Type != DBType.Account)
                 {
                     return;
                 }
@@ -574,7 +574,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                     // keyword's account differs from aDBKey.Key.
                     if (Fakeaccount == null || aDBKey.Key != item.AccountID.ToString())//如果账户不存在或者账户与调价关键词账户账户不相等，重新获取账户信息
                     {
-                        DBKey key = new DBKey() { Key = item.AccountID.ToString(), Type = DBType.BingXin };
+                        DBKey key = new DBKey() { Key = item.AccountID.ToString(), Type = DBType.Account };
                         Fakeaccount = BAccount.GetMAccount(key);
                     }
                     kidlist.Add(item.KeyWordID.ToString());
@@ -606,7 +606,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                     tt.KeywordPause = MyConvert.ToBool((int)item.PauseBackup);
                     tt.KeywordStatus = (int)item.OnlineStatus;
                     tt.MatchType = (int)item.MatchTypeBackup;
-                    tt.Network = DBType.BingXin;
+                    tt.Network = DBType.Account;
                     tt.OptHours = temp.OptHours;
                     tt.Priority = temp.Priority;
                     tt.QualityScope = item.Quality.ToInt();
@@ -1135,7 +1135,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                     folder.Folderuuid = foldeuuid;
                     folder.Serverid = DBKey.UserNameIndex;
                     folder.Accountid = _bidding.AccountId;
-                    folder.Network = (long)DBType.BingXin;
+                    folder.Network = (long)DBType.Account;
                     folder.Pause = 0;
                     folder.Name = _bidding.FolderName;
                     folder.CreateTime = DateTime.Now;
@@ -1196,7 +1196,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                             // The plan is read with the task's own account key, not aDBKey.
                             var by = new DBKey();
                             by.Key = item.AccountId.ToString();
-                            by.Type = DBType.BingXin;
+                            by.Type = DBType.Account;
                             var plans = BPlan.GetListByPlanId(by, new string[] { item.CampaignId.ToString() });
                             if (plans != null && plans.Count > 0)
                             {
@@ -1205,7 +1205,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                         }
                         if (Fakeaccount == null || aDBKey.Key != item.AccountId.ToString())//如果账户不存在或者账户与调价关键词账户账户不相等，重新获取账户信息
                         {
-                            DBKey key = new DBKey() { Key = item.AccountId.ToString(), Type = DBType.BingXin };
+                            DBKey key = new DBKey() { Key = item.AccountId.ToString(), Type = DBType.Account };
                             Fakeaccount = BAccount.GetMAccount(key);
                         }
                         kidlist.Add(item.KeywordId.ToString());

@@ -10,37 +10,40 @@ using Jwsem.sogouapi.Model;
 namespace Pro.API.Sogou
 {
     /// <summary>
-    /// A keyword's status on the platform (the codes of SogouEnum.StatusAll).
+    /// A keyword's status on the platform, as the bid instance (033 GetVerifyKeyword) names them: the codes 016 reads
+    /// (SogouEnum.OnlineStatus: 35 有效, 31 审核拒绝, 32 暂停, 33 审核中, 34 搜索无效, 36 计算机搜索无效, 37 移动搜索无效).
+    /// The instance bids a valid keyword (unqualified) in both ways, one under review (qualifying) only on PC and
+    /// one whose search is invalid (qualifieding) only on mobile.
     /// </summary>
     public enum CpcStatusType
     {
-        unqualified = 31,
+        unqualified = 35,
+        enabled = 31,
         pause = 32,
         qualifying = 33,
         qualifieding = 34,
-        enabled = 35,
         expired = 36,
         deleted = 37
     }
 
     /// <summary>
-    /// A plan's status on the platform.
+    /// A plan's status on the platform (016's codes: 11 有效, 12 暂停投放, 13 预算撞线).
     /// </summary>
     public enum StatusType
     {
-        normal = 0,
-        updateFail = 1,
-        pause = 2
+        normal = 11,
+        pause = 12,
+        updateFail = 13
     }
 
     /// <summary>
-    /// A group's status on the platform.
+    /// A group's status on the platform (016's codes: 21 有效, 22 暂停投放, 23 推广计划暂停).
     /// </summary>
     public enum CpcGrpStatusType
     {
-        normal = 0,
-        pause = 1,
-        offline = 2
+        normal = 21,
+        pause = 22,
+        offline = 23
     }
 
     /// <summary>

@@ -306,9 +306,10 @@ namespace Jwsem.sogouapi.Api
 namespace Jwsem.sogouapi.Api
 {
     /// <summary>
-    /// Keyword reports: the platform keeps no traffic, so a report lists the account's keywords (of the levels asked
-    /// for) with zero impressions, clicks and cost for each day of the range; it is ready at once and served as a
-    /// tab-separated text file.
+    /// Reports: the rows of the asked type (account, plan, group, idea or keyword) and dates that the caller or a test fed
+    /// the account (SogouPlatformAccount.ReportRows), optionally only those of the asked ids; ready at once and served as a
+    /// comma-separated file (a title line, a header line, then one row a day and item: id, date, name, cost, average
+    /// click price, clicks, impressions, click rate, average rank).
     /// </summary>
     public class ReportService : ServiceBase
     {
@@ -322,22 +323,26 @@ namespace Jwsem.sogouapi.Api
             {
                 if (req.endDate < req.startDate) { r.Fail(ResultStatus.Failure, 905, "报告时间范围错误"); return null; }
                 StringBuilder sb = new StringBuilder();
-                sb.AppendLine(string.Join("\t", new[] { "日期", "账户ID", "推广计划ID", "推广组ID", "关键词ID", "关键词", "展现量", "点击量", "消费", "点击率", "平均点击价格", "平均排名" }));
-                Dictionary<long, long> groupPlan = acc.Groups.ToDictionary(g => g.cpcGrpId, g => g.cpcPlanId);
-                for (DateTime day = req.startDate.Date; day <= req.endDate.Date; day = day.AddDays(1))
+                sb.AppendLine(req.reportType + " " + req.startDate.ToString("yyyy-MM-dd") + " " + req.endDate.ToString("yyyy-MM-dd"));
+                sb.AppendLine(string.Join(",", new[] { "编号", "日期", "名称", "消费", "平均点击价格", "点击量", "展现量", "点击率", "平均排名" }));
+                foreach (SogouReportRow row in acc.ReportRows.Where(x => x.Type == req.reportType && x.Date.Date >= req.startDate.Date && x.Date.Date <= req.endDate.Date)
+                    .Where(x => req.idList == null || req.idList.Count == 0 || req.idList.Contains(x.Id)).OrderBy(x => x.Date).ThenBy(x => x.Id))
                 {
-                    foreach (cpcType k in acc.Keywords)
-                    {
-                        if (req.idList != null && req.idList.Count > 0 && !req.idList.Contains(k.cpcId)) continue;
-                        long planId;
-                        groupPlan.TryGetValue(k.cpcGrpId, out planId);
-                        sb.AppendLine(string.Join("\t", new object[] { day.ToString("yyyy-MM-dd"), acc.Info.accountid, planId, k.cpcGrpId, k.cpcId, k.cpc, 0, 0, 0, 0, 0, 0 }));
-                    }
+                    double cpc = row.Clicks == 0 ? 0 : Math.Round(row.Cost / row.Clicks, 2);
+                    double ctr = row.Impressions == 0 ? 0 : Math.Round(100.0 * row.Clicks / row.Impressions, 2);
+                    sb.AppendLine(string.Join(",", new object[] { row.Id, row.Date.ToString("yyyy-MM-dd"), Field(row.Name), row.Cost, cpc, row.Clicks, row.Impressions, ctr + "%", row.Rank }));
                 }
                 string id = Guid.NewGuid().ToString("N");
                 lock (reports) reports[id] = sb.ToString();
                 return new reportGetReportIdRsp { reportId = id };
             });
+        }
+
+        private static string Field(string value)
+        {
+            value = value ?? string.Empty;
+            if (value.IndexOfAny(new[] { ',', '"', '\n', '\r' }) < 0) return value;
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         public ApiResult<reportGetReportStateRsp> getReportState(reportGetReportStateReq req)

@@ -35,6 +35,26 @@ namespace Jwsem.sogouapi
         /// The features the platform opened to the account (e.g. "region_city": regions down to cities).
         /// </summary>
         public readonly HashSet<string> Features = new HashSet<string>();
+
+        /// <summary>
+        /// The traffic the platform reports for the account's items (fed by the caller or a test).
+        /// </summary>
+        public readonly List<SogouReportRow> ReportRows = new List<SogouReportRow>();
+    }
+
+    /// <summary>
+    /// One day's traffic of one item (account, plan, group, idea or keyword, by Type and Id).
+    /// </summary>
+    public class SogouReportRow
+    {
+        public Jwsem.sogouapi.Model.EGenReportType Type;
+        public long Id;
+        public string Name;
+        public DateTime Date;
+        public long Impressions;
+        public long Clicks;
+        public double Cost;
+        public double Rank;
     }
 
     /// <summary>

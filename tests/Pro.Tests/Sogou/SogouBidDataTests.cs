@@ -1,19 +1,21 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Text;
 using Jwsem.sogouapi;
 using Jwsem.sogouapi.Model;
 using Pro.Bidding.Enum;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.Model.Parameter;
-using Pro.Bidding.SQLite;
 using Pro.BidSogou.BidInstance;
-using Pro.BidSogou.Bll.BidData;
-using Pro.BidSogou.Bll.Download;
 using Pro.BidSogou.Common;
-using Pro.BidSogou.Model.BidData;
-using Pro.BidSogou.Model.Config;
+using Pro.Bll.Sogou;
+using Pro.Model;
+using Pro.Model.Sogou;
+using Pro.ProjectInterfaces;
+using Pro.RoutedProtocol;
 using Xunit;
+
 
 namespace Pro.Tests.Sogou
 {
@@ -31,38 +33,63 @@ namespace Pro.Tests.Sogou
         /// An account the platform knows (one plan, one group, two keywords, one creative) and the
         /// client works on.
         /// </summary>
-        private static SogouPlatformAccount ManagedAccount(long id)
+        internal static SogouPlatformAccount ManagedAccount(long id)
         {
             SogouPlatformAccount account = SogouAccountTests.PlatformAccount(id, "pw");
             long planId = id * 10 + 1, groupId = id * 10 + 2;
-            account.Plans.Add(new cpcPlanType { cpcPlanId = planId, cpcPlanName = "鲜花", budget = 50, pause = false, status = 21, regions = new List<int>() });
-            account.Groups.Add(new cpcGrpType { cpcGrpId = groupId, cpcPlanId = planId, cpcGrpName = "玫瑰", maxPrice = 1.2, pause = false, status = 31 });
+            account.Plans.Add(new cpcPlanType { cpcPlanId = planId, cpcPlanName = "鲜花", budget = 50, pause = false, status = 11, regions = new List<int>() });
+            account.Groups.Add(new cpcGrpType { cpcGrpId = groupId, cpcPlanId = planId, cpcGrpName = "玫瑰", maxPrice = 1.2, pause = false, status = 21 });
             account.Keywords.Add(new cpcType { cpcId = id * 10 + 3, cpcGrpId = groupId, cpc = "红玫瑰", price = 2.5, matchType = 1, pause = false, status = 35, visitUrl = "http://flower.example" });
             account.Keywords.Add(new cpcType { cpcId = id * 10 + 4, cpcGrpId = groupId, cpc = "白玫瑰", price = 1.1, matchType = 1, pause = false, status = 35, visitUrl = "http://flower.example" });
-            account.Ideas.Add(new cpcIdeaType { cpcIdeaId = id * 10 + 5, cpcGrpId = groupId, title = "送花上门", description1 = "当天送达", visitUrl = "http://flower.example", showUrl = "flower.example", pause = false, status = 51 });
+            account.Ideas.Add(new cpcIdeaType { cpcIdeaId = id * 10 + 5, cpcGrpId = groupId, title = "送花上门", description1 = "当天送达", visitUrl = "http://flower.example", showUrl = "flower.example", pause = false, status = 44 });
             if (AppGlobal.CurrentAccounts[id] == null)
                 AppGlobal.CurrentAccounts.Add(new MBidAccount { AccountId = id, AccountName = "flower" + id, LoginName = "flower" + id, Password = "pw" });
             return account;
         }
 
+        /// <summary>
+        /// 账户下载 of the keyword-bidding page: what it sends to the shell (RoutedManager.Send), with the account's setting.
+        /// </summary>
+        internal static ResultRouted AccountDownload(long id, string password)
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Pro.ProBiddingAd.Sogou.ProjectMain).TypeHandle);
+            ISettingItem item = new ISettingItem { AccountID = id.ToString(), AccountName = "flower" + id, AccountPassword = password, Platform = PlatformType.SogouWeb };
+            return RoutedManager.Send(new Routed { Navigation = NavigationType.VersionManager, Operation = OperationType.AccountAdd, Value = item });
+        }
+
         [Fact]
-        public void DownloadPutsTheAccountStructureIntoTheLocalDatabase()
+        public void AccountDownloadFillsWhatTheBiddingPageReads()
+        {
+            long id = SogouAccountTests.NewAccountId();
+            SogouPlatformAccount account = ManagedAccount(id);
+            account.Plans.Add(new cpcPlanType { cpcPlanId = id * 10 + 6, cpcPlanName = "绿植", budget = 20, pause = false, status = 11, regions = new List<int>() });
+
+            Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
+
+            // The page's tree and grid (account key of the tree, keyword ids of the grid).
+            DBKey page = new DBKey { Type = DBType.Account, Key = id.ToString() };
+            Assert.Equal(new[] { "绿植", "鲜花" }, BPlan.GetTreePlans(page).Select(p => p.PlanName).OrderBy(n => n).ToArray());
+            Assert.Equal("玫瑰", Assert.Single(BGroup.GetTreeGroups(page, (id * 10 + 1).ToString())).GroupName);
+            List<VKeyWord> keywords = BKeyword.GetBiddingList(page, new List<string> { (id * 10 + 3).ToString(), (id * 10 + 4).ToString() });
+            Assert.Equal(new[] { "白玫瑰", "红玫瑰" }, keywords.Select(k => k.KeyWord).OrderBy(k => k).ToArray());
+            VKeyWord red = keywords.Single(k => k.KeyWordID == id * 10 + 3);
+            Assert.Equal(2.5, red.Price);
+            Assert.Equal("鲜花", red.VPlanName);
+            Assert.Equal("玫瑰", red.VGroupName);
+            Assert.Equal(new[] { "http://flower.example" }, BIdea.GetUrlListByAdgroupId(page, id * 10 + 2));
+        }
+
+        [Fact]
+        public void AWrongPasswordStopsTheDownloadAndSaysSo()
         {
             long id = SogouAccountTests.NewAccountId();
             ManagedAccount(id);
-            BAllAccountDown down = new BAllAccountDown(new MBAcountAddOfJeson { AccountID = id, AccountName = "flower" + id, Password = "pw" });
 
-            down.BeginDownLoadAccount(null, true);
+            ResultRouted result = AccountDownload(id, "wrong");
 
-            Assert.True(down.IsAllSucessed);
-            DBKey key = new DBKey { Type = DBType.User, Key = id.ToString() };
-            MPlan plan = Assert.Single(BPlanBase.GetList(key, null));
-            Assert.Equal(id * 10 + 1, plan.PlanId);
-            Assert.Equal("鲜花", plan.PlanName);
-            Assert.Equal("玫瑰", Assert.Single(BGroupBase.GetList(key, null)).GroupName);
-            List<MBidKeyword> keywords = BBidKeywordBase.GetList(key, null);
-            Assert.Equal(new[] { "白玫瑰", "红玫瑰" }, keywords.Select(k => k.Keyword).OrderBy(k => k).ToArray());
-            Assert.Equal(2.5, keywords.Single(k => k.KeywordID == id * 10 + 3).PCPrice);
+            Assert.Equal(ResultRouted.EState.fail, result.State);
+            Assert.Contains("用户名或密码错误", (string)result.Value);
+            Assert.Empty(BPlan.GetTreePlans(new DBKey { Type = DBType.Account, Key = id.ToString() }));
         }
 
         [Fact]

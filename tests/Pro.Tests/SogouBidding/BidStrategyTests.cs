@@ -1,9 +1,16 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using Jwsem.sogouapi;
 using Jwsem.sogouapi.Model;
+using Pro.Bll.Bidding;
+using Pro.Bll.Sogou;
 using Pro.Model;
 using Pro.Model.Bidding;
+using Pro.Model.Sogou;
+using Pro.Tests.Sogou;
 using Pro.Bidding.Model;
 using Pro.ProBiddingAd.Common;
 using Pro.ProBiddingAd.Sogou;
@@ -28,6 +35,7 @@ namespace Pro.Tests.SogouBidding
         static BidStrategyTests()
         {
             System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+            WpfTypesOnLinux.Install();
         }
 
         private static long NewId()
@@ -43,9 +51,9 @@ namespace Pro.Tests.SogouBidding
             long id = NewId();
             SogouPlatformAccount account = SogouPlatform.AddAccount(id, "sg" + id, "pw");
             account.Info.balance = 100;
-            cpcPlanType plan = new cpcPlanType { cpcPlanId = NewId(), cpcPlanName = "plan", status = 0 };
-            cpcGrpType group = new cpcGrpType { cpcGrpId = NewId(), cpcPlanId = plan.cpcPlanId.Value, cpcGrpName = "group", maxPrice = 1, status = 0 };
-            cpcType keyword = new cpcType { cpcId = NewId(), cpcGrpId = group.cpcGrpId, cpc = Word, price = price, status = 31, visitUrl = "http://" + site + "/a" };
+            cpcPlanType plan = new cpcPlanType { cpcPlanId = NewId(), cpcPlanName = "plan", status = 11 };
+            cpcGrpType group = new cpcGrpType { cpcGrpId = NewId(), cpcPlanId = plan.cpcPlanId.Value, cpcGrpName = "group", maxPrice = 1, status = 21 };
+            cpcType keyword = new cpcType { cpcId = NewId(), cpcGrpId = group.cpcGrpId, cpc = Word, price = price, status = 35, visitUrl = "http://" + site + "/a" };
             account.Plans.Add(plan);
             account.Groups.Add(group);
             account.Keywords.Add(keyword);
@@ -104,6 +112,50 @@ namespace Pro.Tests.SogouBidding
             cpcType capped = Keyword("mine-" + NewId() + ".com", 2.0, true);
             Assert.Equal(ECompleteStatus.NormalEnd, Round(capped, 1, 1, 2.3));
             Assert.Equal(2.3, capped.price);
+        }
+
+        [Fact]
+        public void ARuleSetOnTwoDownloadedKeywordsRunsItsRoundsAndTheAnalysisShowsTheResult()
+        {
+            // A downloaded account with two live keywords; a rival outbids the first.
+            long id = SogouAccountTests.NewAccountId();
+            SogouPlatformAccount account = SogouBidDataTests.ManagedAccount(id);
+            cpcType low = account.Keywords.Single(k => k.cpcId == id * 10 + 3), alone = account.Keywords.Single(k => k.cpcId == id * 10 + 4);
+            low.cpc = Word;
+            low.price = 2.0;
+            alone.cpc = Word + "独";
+            Keyword("rival-" + NewId() + ".com", 2.3, false);
+            ProjectMain.Settings.Add(new ISettingItem { AccountID = id.ToString(), AccountName = "flower" + id, AccountPassword = "pw", Platform = PlatformType.SogouWeb });
+            Assert.Equal(ResultRouted.EState.Complete, SogouBidDataTests.AccountDownload(id, "pw").State);
+
+            // The rule editor's save (BiddingRule.AddRuleOption): the page's account key, its keywords, one rule each.
+            DBKey page = new DBKey { Type = DBType.Account, Key = id.ToString() };
+            List<string> ids = new List<string> { low.cpcId.ToString(), alone.cpcId.ToString() };
+            List<MBidding> rules = BKeyword.GetBiddingList(page, ids).Select(k => new MBidding
+            {
+                IsRunAtOnce = true, AccountId = id, CampaignId = k.PlanID, AdGroupId = k.GroupID, KeywordId = k.KeyWordID, Keyword = k.KeyWord,
+                CurrentPrice = k.PriceBackup, Ways = EBiddingWays.调整一次, Network = DBType.Account,
+                Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.1, MaxBid = 5, Region = "1000" }
+            }).ToList();
+            BBidding.Insert(new DBKey { Type = DBType.倍赢 }, rules);
+            Assert.Equal(2, BBidding.GetListSimple(new DBKey { Type = DBType.Bid }, ids).Count);
+
+            // The page's bidding manager runs the due rounds (one at a time, as a plan of one round allows).
+            ProjectMain.BiddingManager.MaxNumber = 1;
+            string running;
+            ProjectMain.BiddingManager.ShowContinueControl(out running);
+            ProjectMain.BiddingManager.InitPause();
+            Stopwatch wait = Stopwatch.StartNew();
+            while (BBidding.GetListSimple(new DBKey { Type = DBType.Bid }, ids).Any(b => b.FinishDate == default(DateTime)) && wait.Elapsed < TimeSpan.FromSeconds(90))
+                Thread.Sleep(500);
+
+            Assert.True(low.price > 2.3 && low.price < 3.0, "raised to " + low.price);
+            Assert.Equal(1.1, alone.price);
+            BidAnalyticView shown = Assert.Single(BTask.GetAnalyticList(new DBKey { Type = DBType.BiddingSogou }, new[] { low.cpcId }));
+            Assert.Equal(low.price, shown.CurrentPrice);
+            Assert.Equal(1, shown.CurrentRank);
+            Assert.Equal(EPostionType.Left, shown.CurrentPostion);
+            Assert.Equal(low.price, Assert.Single(BKeyword.GetListPrice(page, new List<string> { low.cpcId.ToString() })).Price);
         }
     }
 }

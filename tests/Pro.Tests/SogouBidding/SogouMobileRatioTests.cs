@@ -9,7 +9,7 @@ using SogouEnum = Pro.Model.Enum.SogouEnum;
 namespace Pro.Tests.SogouBidding
 {
     /// <summary>
-    /// A plan's mobile price ratio as the ratio editor (MobilePricePercent) saves it to the account's local Sogou database,
+    /// A plan's mobile price ratio as the ratio editor (MobilePricePercent) saves it to the account's Sogou bid database,
     /// and as the price and rule editors then read it with the keyword (its mobile price is the price times the ratio).
     /// </summary>
     [Collection("Sogou")]
@@ -20,9 +20,11 @@ namespace Pro.Tests.SogouBidding
         {
             long accountId = 700000000L + new Random().Next(1, 99999999);
             DBKey key = new DBKey { Type = DBType.Sogou, Key = accountId.ToString() };
-            BPlan.Table(key).Insert(new[] { new VPlan { Planuuid = Guid.NewGuid().ToString(), AccountID = accountId, PlanId = 11, PlanName = "plan", Regions = "[1000]", PriceRate = 1 } });
-            BGroup.Table(key).Insert(new[] { new MGroup { Groupuuid = Guid.NewGuid().ToString(), AccountID = accountId, PlanId = 11, GroupId = 21, GroupName = "group", MaxPrice = 0.8 } });
-            BKeyword.Table(key).Insert(new[] { new VKeyWord { KeyWorduuid = Guid.NewGuid().ToString(), AccountId = accountId, PlanID = 11, GroupID = 21, KeyWordID = 31, KeyWord = "鲜花", Price = 2.5 } });
+            // The account's Sogou bid database, as the account download leaves it.
+            Pro.Bidding.SQLite.DBKey store = new Pro.Bidding.SQLite.DBKey { Type = Pro.Bidding.SQLite.DBType.User, Key = accountId.ToString() };
+            Pro.BidSogou.Bll.BidData.BPlanBase.Insert(store, new Pro.BidSogou.Model.BidData.MPlan { AccountID = accountId, PlanId = 11, PlanName = "plan", Regions = "[1000]", PriceRatio = 1 });
+            Pro.BidSogou.Bll.BidData.BGroupBase.Insert(store, new Pro.BidSogou.Model.BidData.MGroup { PlanID = 11, GroupID = 21, GroupName = "group", Price = 0.8 });
+            Pro.BidSogou.Bll.BidData.BBidKeywordBase.Insert(store, new Pro.BidSogou.Model.BidData.MBidKeyword { AccountID = accountId, PlanID = 11, GroupID = 21, KeywordID = 31, Keyword = "鲜花", PCPrice = 2.5 });
 
             // What MobilePricePercent writes after the platform took the new ratio.
             MPlan saved = new MPlan { PriceRate = 1.5, PriceRatioBackup = 1.5, PriceRatioTag = SogouEnum.ColumnState.Normal, IsPriceRate = true, IsPriceRatioBackup = true, IsPriceRatioTag = true };

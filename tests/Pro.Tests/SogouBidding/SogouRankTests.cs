@@ -46,9 +46,9 @@ namespace Pro.Tests.SogouBidding
             account.Keywords.Add(keyword);
             account.Ideas.Add(new cpcIdeaType { cpcIdeaId = NewId(), cpcGrpId = group.cpcGrpId, title = site, showUrl = site, visitUrl = "http://" + site + "/a" });
             ProjectMain.Settings.Add(new ISettingItem { AccountID = id.ToString(), AccountName = "sg" + id, AccountPassword = "pw", Platform = PlatformType.Sogou });
-            // The group's idea as the account's local Sogou database holds it.
-            BIdea.Table(new DBKey { Type = DBType.Sogou, Key = id.ToString() })
-                .Insert(new[] { new MIdea { Ideauuid = Guid.NewGuid().ToString(), AccountId = id, AdgroupId = group.cpcGrpId, IdeaId = NewId(), VisitUrl = "http://" + site + "/a" } });
+            // The group's idea as the account's Sogou bid database holds it.
+            Pro.BidSogou.Bll.BidData.BIdeaBase.Insert(new Pro.Bidding.SQLite.DBKey { Type = Pro.Bidding.SQLite.DBType.User, Key = id.ToString() },
+                new Pro.BidSogou.Model.BidData.MIdea { GroupID = group.cpcGrpId, IdeaID = NewId(), VisitUrl = "http://" + site + "/a" });
 
             SetKeywordModule module = new SetKeywordModule
             {

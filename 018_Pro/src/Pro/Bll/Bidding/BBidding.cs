@@ -166,6 +166,8 @@ namespace Pro.Bll.Bidding
             foreach (MBidding b in list.Where(b => b.CreateTime == default(DateTime))) b.CreateTime = DateTime.Now;
             int n = BiddingStore.Bidding(key).Insert(list);
             SaveRules(key, list);
+            // A new rule the editors mark to run at once gets its first round now.
+            foreach (MBidding b in list.Where(b => b.IsRunAtOnce)) BTask.AddTask(key, b, DateTime.Now);
             return n;
         }
 
