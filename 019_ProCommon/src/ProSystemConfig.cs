@@ -23,6 +23,17 @@ namespace Pro.Common
         public static string MiredorWebUrl { get; set; } = "https://bidtool.example/";
 
         /// <summary>
+        /// The Sogou pages the bid client's web channel opens (016): the PC and mobile search-result pages (the keyword
+        /// follows) and the promotion back office's home page. They point at this machine until the installation sets
+        /// them.
+        /// </summary>
+        public static string SogouPcSearchUrl { get; set; } = "http://127.0.0.1/web?query=";
+
+        public static string SogouMobileSearchUrl { get; set; } = "http://127.0.0.1/web/searchList.jsp?keyword=";
+
+        public static string SogouHomeUrl { get; set; } = "http://127.0.0.1/";
+
+        /// <summary>
         /// The name of the product's folder under local application data (the edition's name).
         /// </summary>
         public static string GetTypeFolder()

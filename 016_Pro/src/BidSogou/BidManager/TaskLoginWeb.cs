@@ -74,16 +74,12 @@ namespace Pro.BidSogou.BidManager
     }
 
     /// <summary>
-    /// 登录队列的一次会话检查：账户手里的每个会话用它的 Cookie 打开推广后台首页，被转去登录页（或请求出错）的会话
+    /// 登录队列的一次会话检查：账户手里的每个会话用它的 Cookie 打开推广后台首页（设置 ProSystemConfig.SogouHomeUrl：会话有效时直接打开，
+    /// 失效时转去登录页），被转去登录页（或请求出错）的会话
     /// 已失效，从账户的可用会话里去掉，下一轮登录循环会重新登录。
     /// </summary>
     public class TaskLoginWebValid : IDataTask
     {
-        /// <summary>
-        /// 推广后台首页：会话有效时直接打开，失效时转去登录页。
-        /// </summary>
-        internal const string HomeUrl = "http://xuri.p4p.sogou.com";
-
         private readonly MTaskControl _taskControl;
 
         public TaskLoginWebValid(MTaskControl taskControl)
@@ -113,7 +109,7 @@ namespace Pro.BidSogou.BidManager
             if (token.AccessCookies == null || token.AccessCookies.Count == 0) return false;
             try
             {
-                using (HttpWebResponse resp = Pro.PromotePlatformSogou.MyHttpWebRequest.GetHttpWebResponse(token.AccessCookies, HomeUrl, "GET", null))
+                using (HttpWebResponse resp = Pro.PromotePlatformSogou.MyHttpWebRequest.GetHttpWebResponse(token.AccessCookies, Pro.Common.ProSystemConfig.SogouHomeUrl, "GET", null))
                 {
                     if (resp == null || resp.StatusCode != HttpStatusCode.OK && resp.StatusCode != HttpStatusCode.Found) return false;
                     string location = resp.Headers["Location"] ?? resp.ResponseUri?.ToString() ?? string.Empty;

@@ -17,9 +17,6 @@ namespace Pro.BidSogou.BidManager
     /// </summary>
     public class TaskPreviewWebService : IDataTask
     {
-        private const string PcSearchUrl = "http://www.sogou.com/web?query=";
-        private const string MobileSearchUrl = "http://wap.sogou.com/web/searchList.jsp?keyword=";
-
         private readonly MTaskControl _taskControl;
 
         public TaskPreviewWebService(MTaskControl taskControl)
@@ -46,7 +43,7 @@ namespace Pro.BidSogou.BidManager
             {
                 if (queue.MCancle != null && queue.MCancle.IsCancle) return;
                 bool mobile = queue.Device == Pro.Bidding.Enum.BidEnum.EDeviceType.Mobile || queue.Device == Pro.Bidding.Enum.BidEnum.EDeviceType.MB;
-                string html = Fetch((mobile ? MobileSearchUrl : PcSearchUrl) + WebUtility.UrlEncode(queue.Keyword ?? string.Empty), token);
+                string html = Fetch((mobile ? Pro.Common.ProSystemConfig.SogouMobileSearchUrl : Pro.Common.ProSystemConfig.SogouPcSearchUrl) + WebUtility.UrlEncode(queue.Keyword ?? string.Empty), token);
                 AccountState state = HtmlParsingPC.CheckLoginStatus(token == null ? string.Empty : token.AccountName, html);
                 if (state != AccountState.Normal)
                 {
