@@ -36,7 +36,7 @@ namespace Pro.Bll.Sogou
         {
             { typeof(SogouModel.MAccount), Names("Accountuuid=AccountID") },
             { typeof(SogouModel.MPlan), Names("Planuuid=PlanId PriceRate=PriceRatio PriceRatioBackup=PriceRatio RegionsBackup=Regions PauseBackup=Pause") },
-            { typeof(SogouModel.MGroup), Names("Groupuuid=GroupID PlanId=PlanID MaxPrice=Price PauseBackup=Pause") },
+            { typeof(SogouModel.MGroup), Names("Groupuuid=GroupID MaxPrice=Price PauseBackup=Pause") },
             { typeof(SogouModel.MBidKeyword), Names("KeyWorduuid=KeywordID Price=PCPrice PriceBackup=InitPCPrice InitPrice=InitPCPrice MatchTypeBackup=MatchType Quality=PCQuality MobilessQuality=MobileQuality PauseBackup=Pause") },
             { typeof(SogouModel.MIdea), Names("Ideauuid=IdeaID AdgroupId=GroupID") }
         };
