@@ -35,7 +35,6 @@ namespace Pro.Model
         [AttachBinderData("等于")] EqualTo = Equal,
         [AttachBinderData("等于")] Equally = Equal,
         [AttachBinderData("等于")] Equals = Equal,
-        [AttachBinderData("等于")] EqualNum = Equal,
         [AttachBinderData("等于")] EqualValue = Equal,
         [AttachBinderData("等于")] IsEqual = Equal,
         [AttachBinderData("等于")] IsEqualT = Equal,
@@ -44,6 +43,8 @@ namespace Pro.Model
         [AttachBinderData("等于")] a = Equal,
         [AttachBinderData("不等于")] NotEqual = UnEqual,
         [AttachBinderData("不等于")] t = UnEqual,
+        // The one use (033's keyword grid, "必须为真实关键词": keywordId against "0") keeps real keywords only.
+        [AttachBinderData("不等于")] EqualNum = UnEqual,
         [AttachBinderData("包含")] IN = Contain,
         [AttachBinderData("包含")] In = Contain,
         [AttachBinderData("包含")] IsIn = Contain,

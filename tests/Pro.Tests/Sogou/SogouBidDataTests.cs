@@ -70,7 +70,9 @@ namespace Pro.Tests.Sogou
             DBKey page = new DBKey { Type = DBType.Account, Key = id.ToString() };
             Assert.Equal(new[] { "绿植", "鲜花" }, BPlan.GetTreePlans(page).Select(p => p.PlanName).OrderBy(n => n).ToArray());
             Assert.Equal("玫瑰", Assert.Single(BGroup.GetTreeGroups(page, (id * 10 + 1).ToString())).GroupName);
-            List<VKeyWord> keywords = BKeyword.GetBiddingList(page, new List<string> { (id * 10 + 3).ToString(), (id * 10 + 4).ToString() });
+            // The grid's "real keywords only" condition (BiddingSettings.cs).
+            List<string> ids = BKeyword.GetKeywordIds(page, new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.None, ColumnName = EKeyWord.keywordId.ToString(), Search = SearchSign.EqualNum, Value = "0" } }, new List<SqlSort>());
+            List<VKeyWord> keywords = BKeyword.GetBiddingList(page, ids);
             Assert.Equal(new[] { "白玫瑰", "红玫瑰" }, keywords.Select(k => k.KeyWord).OrderBy(k => k).ToArray());
             VKeyWord red = keywords.Single(k => k.KeyWordID == id * 10 + 3);
             Assert.Equal(2.5, red.Price);
