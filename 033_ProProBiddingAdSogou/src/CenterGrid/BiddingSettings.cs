@@ -94,9 +94,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                             case TreeItemType.Plan:
                                 if (!string.IsNullOrEmpty(tree.ItemId))
                                 {
-                                    // A plan node filters on the accountid column, not on a plan
-                                    // column.
-                                    lWhere.Add(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EKeyWord.accountid.ToString(), Search = SearchSign.EqualTo, Value = tree.ItemId });
+                                    lWhere.Add(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EKeyWord.planid.ToString(), Search = SearchSign.EqualTo, Value = tree.ItemId });
                                 }
                                 break;
                             case TreeItemType.Group:
