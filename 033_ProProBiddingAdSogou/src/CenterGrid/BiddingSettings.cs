@@ -172,7 +172,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                                 // Group and plan columns sort by their ids, so the order follows
                                 // the ids and not the names shown in the grid.
                                 case "groupname": orderbySql = EKeyWord.groupid.ToString(); break;
-                                case "planname": orderbySql = EKeyWord.accountid.ToString(); break;
+                                case "planname": orderbySql = EKeyWord.planid.ToString(); break;
                                 case "exception": orderbySql = EKeyWord.exception.ToString(); break;
                                 case "initprice": orderbySql = EKeyWord.initprice.ToString(); break;
                                 case "mobilessquality": orderbySql = EKeyWord.mobilessquality.ToString(); break;//移动质量度
