@@ -1,11 +1,14 @@
 using Pro.API.Baidu;
+using Pro.ProjectInterfaces;
 using Pro.RoutedProtocol;
+using Account = Pro.DeskTopVip.WServices.Account;
+using Sogou = Pro.API.Sogou;
 
 namespace Pro.DeskTopVip {
     /// <summary>
-    /// The account manager's platform logons (its Baidu and 360 buttons and a row's refresh), beneath
-    /// its screen: the platform's logon (with its login window for what is missing) and the account
-    /// the platform reads, as the account service keeps it.
+    /// The account manager's platform logons (its Baidu, 360 and Sogou buttons and a row's refresh),
+    /// beneath its screen: the platform's logon (with its login window for what is missing) and the
+    /// account the platform reads, as the account service keeps it.
     /// </summary>
     internal static class AccountLogon {
         /// <summary>
@@ -94,6 +97,63 @@ namespace Pro.DeskTopVip {
             account.token = authHeader.accessToken;
 
             return string.Empty;
+        }
+
+        internal static string SogouLogon(string accountname, string password, bool ischange, ref Account account)
+        {
+            var loginModel = Pro.PromotePlatformSogou.MyServicePath.GetLogonModel(accountname, password, ischange, true);
+            // Sogou treats only NotCache as a bad password. Other states besides Error carry on to
+            // the API check.
+            if (loginModel.State == Pro.PromotePlatformSogou.EState.Error)
+            {
+                return string.Empty;
+            }
+            else if (loginModel.State == Pro.PromotePlatformSogou.EState.NotCache)
+            {
+                return @"账户名或账户密码错误.";
+            }
+
+            //查询账户登陆是否正确
+            var authHeader1 = new Sogou.SogouAuthHeader();
+            var encryption1 = new Sogou.Common.ApiGetPassword();
+            authHeader1.Username = loginModel.AccountName;
+            
+            authHeader1.Password = encryption1.GeneratePwd(loginModel.AccountName, loginModel.AccountPassword, false);
+            authHeader1.Token = "-1";
+
+            var serviceAccount1 = new Sogou.Services.ServiceAccount(authHeader1);
+            var accountInfo = new Sogou.AccountService.AccountInfoType();
+            var reHeaderp = serviceAccount1.GetAccountInfo(ref accountInfo);
+            if (reHeaderp.failures != null)
+            {
+                return reHeaderp.failures[0].message;
+            }
+
+            //登陆账户成功
+            account = new Account();
+            account.accountId = accountInfo.accountid.ToString();
+            account.accountName = authHeader1.Username;
+            account.password = loginModel.AccountPassword;
+            account.platform = 2;
+            account.token = "-1";
+
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// An account the screen is handed (added, or loaded at sign-in) is given to its platform's
+        /// logon, so its auth header is found by its user id (as the other edition's
+        /// MAccountManager.AccountManager_SettingChanged_Event does).
+        /// </summary>
+        internal static void SetAccount( ISettingItem item ) {
+            switch( item.Platform ) {
+                case PlatformType.QH360:
+                    PromotePlatformQH360.QH360Logon.SetAccount( item );
+                    break;
+                case PlatformType.BAIDU:
+                    PromotePlatformBaidu.BaiduLogon.SetAccount( item );
+                    break;
+            }
         }
     }
 }

@@ -112,6 +112,40 @@ namespace Pro.DeskTopVip {
             }
         }
         void But_Sogou_Click( object sender, RoutedEventArgs e ) {
+            WServices.Account account = null;
+
+            string error = AccountLogon.SogouLogon( string.Empty, string.Empty, true, ref account );
+
+            if( !( string.IsNullOrEmpty( error ) ) ) {
+                MyLog.DeskTop.Print.Error( "[搜狗数据来源错误]:" + error );
+                MyMessageDialog.Show( "账户登陆/添加失败，请重试。\n错误信息:" + error );
+                return;
+            }
+
+            if( account == null ) { return; }
+
+            ISettingItem settingitem = new ISettingItem() {
+                AccountID = account.accountId,
+                AccountName = account.accountName,
+                AccessToken = account.token,
+                Platform = (PlatformType)account.platform,
+                State = (StateType)account.state,
+                AccountPassword = account.password
+            };
+
+            MyResultHeader result = ServiceManage.AccountAdd( ref account );
+
+            switch( result.Code ) {
+                case MyResultHeader.ErrorCode.Success:
+                    settingitem.CustomerId = account.accountUuid;
+                    ISettings iSettings = new ISettings() { AddItem = new List<ISettingItem>() { settingitem } };
+                    base.SettingChanging( iSettings );
+                    break;
+                default:
+                    MyLog.DeskTop.Print.Error( "[请求数据来源错误]：" + result.Message + " [错误代码：]" + result.Code );
+                    MyMessageDialog.Show( "请确保搜狗账户信息正确并联网。", result );
+                    break;
+            }
         }
 
         /// <summary>
@@ -125,6 +159,7 @@ namespace Pro.DeskTopVip {
                 foreach( ISettingItem item in iSettings.AddItem ) {
                     user = getUserItem( item );
                     LV_AccountList.Items.Insert( 0, user );
+                    AccountLogon.SetAccount( item );
                 }
             }
             this.Dispatcher.Invoke( new Action( () => {

@@ -15,9 +15,12 @@ namespace Pro.PromotePlatformBaidu
     /// </summary>
     public class LogonModel
     {
+        /// <summary>
+        /// NotCache (the platform refused the name or password) is FinishTree, the root account manager's name, where it stops.
+        /// </summary>
         public enum EState
         {
-            None, FinishBoth, FinishTree, NotCache, No, Error, Succee, NotLogon
+            None, FinishBoth, FinishTree, NotCache = FinishTree, No, Error, Succee, NotLogon
         }
 
         public string AccountName { get; set; }

@@ -20,12 +20,12 @@ namespace Pro.PromotePlatformQH360
     {
         /// <summary>
         /// Succee: signed in and the account read; FinishBoth: the login window was cancelled (nothing
-        /// to do); NotCache / No: the platform refused the name or password; Error: the sign-in could
-        /// not be made (no answer).
+        /// to do); NotCache / No: the platform refused the name or password (NotCache is FinishTree, the
+        /// root account manager's name, where it stops); Error: the sign-in could not be made (no answer).
         /// </summary>
         public enum EState
         {
-            None, FinishBoth, FinishTree, Error, NotCache, No, Succee
+            None, FinishBoth, FinishTree, NotCache = FinishTree, Error, No, Succee
         }
 
         public string AccountName { get; set; }

@@ -307,6 +307,13 @@ namespace Pro.PromotePlatformSogou
         #endregion
 
         /// <summary>
+        /// GetLogonModel's web login (UserLogin.Login: the login page, the WindowLogon the user fills in,
+        /// the SMS check): its outcome is left in the helper's loginContext. Where no window can open (a
+        /// test on Linux) it is answered in the user's place.
+        /// </summary>
+        internal static Action<UserLogin, string, string, bool, bool> WebLogon = (loginHelper, username, password, isChange, isCancel) => loginHelper.Login(username, password, isChange, true, isCancel);
+
+        /// <summary>
         /// 获得登陆模型
         /// </summary>
         /// <param name="username"></param>
@@ -324,7 +331,7 @@ namespace Pro.PromotePlatformSogou
                 {
                     loginHelper.loginContext = new LoginContext();
                     //不管是否登录成功都继续后续的操作 
-                    loginHelper.Login(username, password, isChange, true, isCancel);
+                    WebLogon(loginHelper, username, password, isChange, isCancel);
                     if (loginHelper.loginContext.State == LogonState.Success)
                     {
                         // When no credentials are passed in, the ones entered during login are

@@ -12,6 +12,7 @@ using Pro.PromotePlatformBaidu;
 using Pro.PromotePlatformQH360;
 using Pro.RoutedProtocol;
 using Pro.Tests.QH360Tools;
+using Pro.Tests.Sogou;
 using StandIns.Baidu;
 using Xunit;
 using Account = Pro.DeskTopVip.WServices.Account;
@@ -19,17 +20,18 @@ using Account = Pro.DeskTopVip.WServices.Account;
 namespace Pro.Tests.Shell
 {
     /// <summary>
-    /// The account module (root AccountManager): its Baidu and 360 buttons, a row's refresh and removal
+    /// The account module (root AccountManager): its Baidu, 360 and Sogou buttons, a row's refresh and removal
     /// (AccountLogon, then the service and ProjectHost as the handlers call them), and the accounts the service
     /// lists at sign-in. The accounts are kept at the service (ServiceManage) and in the user's account database
     /// (ManagerISetting), and handed to every module (MyAccount.MySettings). The test answers the platforms'
-    /// login window (AskLogon) in the user's place. In the 360 collection: it shares the 360 platform and runs alone.
+    /// login window (AskLogon, the Sogou WebLogon) in the user's place. In the 360 collection: it shares the 360 platform and runs alone.
     /// </summary>
     [Collection("QH360")]
     public class AccountManagerTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "AccountManagerTests" + Guid.NewGuid().ToString("N"));
         private readonly Func<NetworkCredential, bool, bool> baiduWindow = MyServicePath.AskLogon, qh360Window = QH360Logon.AskLogon;
+        private readonly Action<PromotePlatformSogou.UserLogin, string, string, bool, bool> sogouWindow = PromotePlatformSogou.MyServicePath.WebLogon;
         private readonly ProjectHost host = new ProjectHost();
         private readonly string mail, userId;
 
@@ -48,6 +50,7 @@ namespace Pro.Tests.Shell
         {
             MyServicePath.AskLogon = baiduWindow;
             QH360Logon.AskLogon = qh360Window;
+            PromotePlatformSogou.MyServicePath.WebLogon = sogouWindow;
             SQLiteConnection.ClearAllPools();
             DBISettingItem.BaseFolder = null;
             if (Directory.Exists(folder))
@@ -67,6 +70,20 @@ namespace Pro.Tests.Shell
                     typed.UserName = name;
                 typed.Password = password;
                 return true;
+            };
+        }
+
+        /// <summary>
+        /// The Sogou login window as the user fills it in; null: cancelled. The platform's site is not stood in: the
+        /// window hands back what was typed, and the platform's account info checks it.
+        /// </summary>
+        private static Action<PromotePlatformSogou.UserLogin, string, string, bool, bool> SogouTyping(string name, string password)
+        {
+            return (login, username, typedPassword, isChange, isCancel) =>
+            {
+                login.loginContext.State = name == null ? PromotePlatformSogou.LogonState.Cancel : PromotePlatformSogou.LogonState.Success;
+                login.loginContext.UserName = name;
+                login.loginContext.Password = password;
             };
         }
 
@@ -131,6 +148,53 @@ namespace Pro.Tests.Shell
         }
 
         [Fact]
+        public void AWrongPasswordForASignedInAccountIsRefusedWhereTheButtonsStop()
+        {
+            string baidu = NewBaiduAccount(3724);
+            long qh360 = QH360LogonTests.AddAccount("pw");
+            Account account = null;
+            MyServicePath.AskLogon = Typing(baidu, "pw");
+            AccountLogon.BaiduLogon(string.Empty, string.Empty, true, ref account);
+            QH360Logon.AskLogon = Typing("tool" + qh360, "pw");
+            AccountLogon.QH360Logon(string.Empty, string.Empty, true, ref account);
+            account = null;
+
+            MyServicePath.AskLogon = Typing(baidu, "wrong");
+            Assert.Equal("账户信息错误", AccountLogon.BaiduLogon(string.Empty, string.Empty, true, ref account));
+            QH360Logon.AskLogon = Typing("tool" + qh360, "wrong");
+            Assert.Equal("账户信息错误", AccountLogon.QH360Logon(string.Empty, string.Empty, true, ref account));
+            Assert.Null(account);
+            Assert.Equal("pw", QH360Logon.GetSettingByUserID(qh360).AccountPassword);
+        }
+
+        [Fact]
+        public void SogouAccountsAreAddedWithTheNameAndPasswordTypedAndAWrongPasswordAddsNothing()
+        {
+            long first = SogouAccountTests.NewAccountId(), second = SogouAccountTests.NewAccountId();
+            SogouAccountTests.PlatformAccount(first, "pw");
+            SogouAccountTests.PlatformAccount(second, "pw2");
+            Account account = null;
+
+            PromotePlatformSogou.MyServicePath.WebLogon = SogouTyping("flower" + first, "pw");
+            Assert.Equal(string.Empty, AccountLogon.SogouLogon(string.Empty, string.Empty, true, ref account));
+            Add(account);
+            account = null;
+            PromotePlatformSogou.MyServicePath.WebLogon = SogouTyping("flower" + second, "guess");
+            Assert.NotEmpty(AccountLogon.SogouLogon(string.Empty, string.Empty, true, ref account));
+            PromotePlatformSogou.MyServicePath.WebLogon = SogouTyping(null, null);
+            Assert.Empty(AccountLogon.SogouLogon(string.Empty, string.Empty, true, ref account));
+            Assert.Null(account);
+            PromotePlatformSogou.MyServicePath.WebLogon = SogouTyping("flower" + second, "pw2");
+            AccountLogon.SogouLogon(string.Empty, string.Empty, true, ref account);
+            Add(account);
+
+            string[] added = { first + " flower" + first + " pw " + PlatformType.Sogou, second + " flower" + second + " pw2 " + PlatformType.Sogou };
+            Assert.Equal(added, ManagerISetting.GetList(userId).OrderBy(a => a.AccountID).Select(a => a.AccountID + " " + a.AccountName + " " + a.AccountPassword + " " + a.Platform));
+            ServiceManage.AccountList();
+            Assert.Equal(added, MyAccount.MySettings.AddItem.Select(a => a.AccountID + " " + a.AccountName + " " + a.AccountPassword + " " + a.Platform));
+        }
+
+        [Fact]
         public void ARefreshWithNoPasswordTypedKeepsTheStoredPassword()
         {
             long qh360 = QH360LogonTests.AddAccount("pw");
@@ -171,12 +235,14 @@ namespace Pro.Tests.Shell
         }
 
         [Fact]
-        public void SogouAndShenmaAccountsListedAtSignInReachEveryModule()
+        public void AccountsListedAtSignInReachEveryModuleAndThe360Logon()
         {
             Account sogou = new Account { accountId = "501", accountName = "flower", password = "pw", token = string.Empty, platform = (int)PlatformType.Sogou };
             Account shenma = new Account { accountId = "502", accountName = "cake", password = "pw", token = string.Empty, platform = (int)PlatformType.Shenma };
+            Account qh360 = new Account { accountId = "503", accountName = "tool503", password = "pw", token = "token503", platform = (int)PlatformType.QH360 };
             ServiceManage.AccountAdd(ref sogou);
             ServiceManage.AccountAdd(ref shenma);
+            ServiceManage.AccountAdd(ref qh360);
 
             // The next sign-in (SystemLogin.LoginAsync, MainWindow.LoadInterface).
             Assert.Equal(MyResultHeader.ErrorCode.Success, ServiceManage.Logon(mail, "secret1", string.Empty).Code);
@@ -184,9 +250,12 @@ namespace Pro.Tests.Shell
             DBUpdateManger.UpdateAtLogon(userId, "1.0.0.0");
             new ProjectHost().Load(userId, new InterfaceMain[0]);
 
-            string[] listed = { "501 flower " + PlatformType.Sogou, "502 cake " + PlatformType.Shenma };
+            string[] listed = { "501 flower " + PlatformType.Sogou, "502 cake " + PlatformType.Shenma, "503 tool503 " + PlatformType.QH360 };
             Assert.Equal(listed, ManagerISetting.GetList(userId).OrderBy(a => a.AccountID).Select(a => a.AccountID + " " + a.AccountName + " " + a.Platform));
             Assert.Equal(listed, MyAccount.MySettings.AddItem.Select(a => a.AccountID + " " + a.AccountName + " " + a.Platform));
+            // The account screen's settings handler, handed the loaded accounts (AccountManager_SettingChanged_Event).
+            MyAccount.MySettings.AddItem.ForEach(AccountLogon.SetAccount);
+            Assert.Equal("token503", QH360Logon.GetAuthHeaderByUserID("503").accessToken);
         }
     }
 }

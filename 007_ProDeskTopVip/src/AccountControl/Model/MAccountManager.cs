@@ -408,7 +408,7 @@ namespace Pro.DeskTopVip.AccountControl.Model
                 AccountManager ownerControl = Owner as AccountManager;
                 Account account = null;
 
-                string reMessage = SogouLogon(string.Empty, string.Empty, true, ref account);
+                string reMessage = AccountLogon.SogouLogon(string.Empty, string.Empty, true, ref account);
                 if (!string.IsNullOrEmpty(reMessage))
                 {
                     MyLog.DeskTop.Print.Error("账户管理命令操作异常:" + reMessage);
@@ -466,47 +466,6 @@ namespace Pro.DeskTopVip.AccountControl.Model
                         break;
                 }
             }
-        }
-
-        private string SogouLogon(string accountname, string password, bool ischange, ref Account account)
-        {
-            var loginModel = Pro.PromotePlatformSogou.MyServicePath.GetLogonModel(accountname, password, ischange, true);
-            // Sogou treats only NotCache as a bad password. Other states besides Error carry on to
-            // the API check.
-            if (loginModel.State == Pro.PromotePlatformSogou.EState.Error)
-            {
-                return string.Empty;
-            }
-            else if (loginModel.State == Pro.PromotePlatformSogou.EState.NotCache)
-            {
-                return @"账户名或账户密码错误.";
-            }
-
-            //查询账户登陆是否正确
-            var authHeader1 = new Sogou.SogouAuthHeader();
-            var encryption1 = new Sogou.Common.ApiGetPassword();
-            authHeader1.Username = loginModel.AccountName;
-            
-            authHeader1.Password = encryption1.GeneratePwd(loginModel.AccountName, loginModel.AccountPassword, false);
-            authHeader1.Token = "-1";
-
-            var serviceAccount1 = new Sogou.Services.ServiceAccount(authHeader1);
-            var accountInfo = new Sogou.AccountService.AccountInfoType();
-            var reHeaderp = serviceAccount1.GetAccountInfo(ref accountInfo);
-            if (reHeaderp.failures != null)
-            {
-                return reHeaderp.failures[0].message;
-            }
-
-            //登陆账户成功
-            account = new Account();
-            account.accountId = accountInfo.accountid.ToString();
-            account.accountName = authHeader1.Username;
-            account.password = loginModel.AccountPassword;
-            account.platform = 2;
-            account.token = "-1";
-
-            return string.Empty;
         }
 
         #endregion
@@ -766,7 +725,7 @@ namespace Pro.DeskTopVip.AccountControl.Model
                     case RoutedProtocol.PlatformType.Sogou:
                         #region
 
-                        string sougoMessage = SogouLogon(model.AccountName, string.Empty, false, ref account);
+                        string sougoMessage = AccountLogon.SogouLogon(model.AccountName, string.Empty, false, ref account);
                         if (!string.IsNullOrEmpty(sougoMessage))
                         {
                             MyLog.DeskTop.Print.Error("快照修复失败:" + sougoMessage);
