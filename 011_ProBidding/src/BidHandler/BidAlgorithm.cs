@@ -10,7 +10,8 @@ using static Pro.Bidding.Enum.BidEnum;
 namespace Pro.Bidding.BidHandler
 {
     /// <summary>
-    /// The bid run of one keyword: it reads the ad's position from the platform at the current
+    /// The bid run of one keyword: after the instance's checks of account, plan, group and keyword
+    /// it reads the ad's position from the platform at the current
     /// price, lets BidAdPriceHalf decide the next price, sets that price through the platform, waits
     /// for the page to follow and reads again, until the rule's rank range is met at the lowest
     /// price, a price limit decides the end, or the run is paused. The remembered result of an
@@ -74,6 +75,8 @@ namespace Pro.Bidding.BidHandler
                 UpdateDB(EBidUpdateDBType.BeginBid);
                 UpdateDB(EBidUpdateDBType.BidSetInit);
                 UpdateUI(EBidUpdateUIType.IniBidRule);
+                status = Verify();
+                if (status != ECompleteStatus.Succeed) return status;
 
                 while (true)
                 {
@@ -93,7 +96,8 @@ namespace Pro.Bidding.BidHandler
                             if (rule.BidAlarmType != 3 && result.Price > rule.AlarmPrice)
                             {
                                 SetPrice(MRunTask.KeywordOrgBidPrice);
-                                return status = ECompleteStatus.KeywordPriceAboveAlarmPrice;
+                                status = ECompleteStatus.KeywordPriceAboveAlarmPrice;
+                                break;
                             }
                             status = SetPrice(Limit(result.Price));
                             if (status != ECompleteStatus.Succeed) return status;
@@ -118,6 +122,12 @@ namespace Pro.Bidding.BidHandler
                 }
 
                 if (status == ECompleteStatus.Succeed && rule.VirtualHeightType != EVirtualType.None) SetVirtualHeight(rule);
+                // The rank recorded is the one at the price the round leaves.
+                if (MRunTask.CurrentADPostion.Price != MRunTask.KeywordCurrentBidPrice && !MCancle.IsCancle)
+                {
+                    Sleep();
+                    ReadPostion();
+                }
                 return status;
             }
             catch (Exception e)
@@ -135,6 +145,28 @@ namespace Pro.Bidding.BidHandler
                     UpdateUI(EBidUpdateUIType.UpdateKeywordStatus);
                 }
             }
+        }
+
+        /// <summary>
+        /// The instance's checks of the account, plan, group and keyword before the round reads a
+        /// position (as 029's BidTemplate.RunBidTask runs its instance's): the first that does not
+        /// pass ends the round with its status, no price set.
+        /// </summary>
+        private ECompleteStatus Verify()
+        {
+            MBidRunRule rule = MRunTask.Rule;
+            ECompleteStatus status = BidInterface.GetVerifyAccount(new ParaAccount { AccountId = rule.AccountId, MCancle = MCancle });
+            if (status != ECompleteStatus.Succeed) return status;
+            status = BidInterface.GetVerifyCampaign(new ParaPlan { AccountId = rule.AccountId, PlanId = rule.PlanId, MCancle = MCancle });
+            if (status != ECompleteStatus.Succeed) return status;
+            ParaGroup group = new ParaGroup { AccountId = rule.AccountId, GroupId = rule.GroupId, MCancle = MCancle };
+            status = BidInterface.GetVerifyAdGroup(group);
+            if (status != ECompleteStatus.Succeed) return status;
+            ParaKeyword keyword = BidPara.GetParaKeyword(MRunTask);
+            keyword.GroupPrice = group.GroupPrice;
+            status = BidInterface.GetVerifyKeyword(keyword);
+            if (status == ECompleteStatus.Succeed) MRunTask.KeywordStatus = keyword.Status;
+            return status;
         }
 
         /// <summary>

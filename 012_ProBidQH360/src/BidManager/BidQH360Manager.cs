@@ -107,9 +107,7 @@ namespace Pro.BidQH360.BidManager
                 MBidRunTask runTask = BTask.ParseBidRunTask(BTask.GetBidTask(accountIds));
                 if (runTask == null) return null;
                 BidAlgorithm bidHandler = new BidAlgorithm(runTask, CreateInstance(), BidSleep, 0.3M);
-                bidHandler.UpdateDB_Event += OperatorDB.UpdateDB;
-                bidHandler.UpdateUI_Event += OperatorUI.UpdateUI;
-                bidHandler.DisplayLog_Event += OperatorLog.BidPrintLog;
+                JoinEvents(bidHandler);
                 CurrTaskDictionary[runTask.Rule.KeywordId] = bidHandler;
                 return bidHandler;
             }
@@ -117,6 +115,14 @@ namespace Pro.BidQH360.BidManager
             {
                 BTaskThreadStartState = ETaskStartState.None;
             }
+        }
+
+        /// <summary>出价算法的事件：写回账户数据库、交给订阅的界面（OperatorUI）与运行日志（OperatorLog）。</summary>
+        public static void JoinEvents(BidAlgorithm bidHandler)
+        {
+            bidHandler.UpdateDB_Event += OperatorDB.UpdateDB;
+            bidHandler.UpdateUI_Event += OperatorUI.UpdateUI;
+            bidHandler.DisplayLog_Event += OperatorLog.BidPrintLog;
         }
 
         /// <summary>出一个关键词的价，结束后把它移出正在出价的列表并结束（或重新排队）它的任务。</summary>

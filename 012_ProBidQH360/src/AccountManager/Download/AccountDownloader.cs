@@ -14,6 +14,7 @@ using Pro.BidQH360.Common;
 using Pro.BidQH360.DBFactory;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidSqlite;
+using Pro.Common;
 using static Pro.BidQH360.Enum.QH360Enum;
 
 namespace Pro.BidQH360.AccountManager.Download
@@ -84,11 +85,14 @@ namespace Pro.BidQH360.AccountManager.Download
 
                         foreach (keywordInfoItem k in groupKeywords)
                         {
+                            // The mobile price is the PC price times the plan's mobile ratio, as a price change works it out.
+                            double mobilePrice = (k.price * campaign.mobilePriceRate).ToDoubleF2();
                             keywords.Add(new MBidKeyword
                             {
                                 KeywordID = k.id, AccountID = accountId, PlanID = campaign.id, GroupID = group.id, Keyword = k.word,
                                 Pause = ToPause(k.status), OnlineStatus = ToOnline(k.status), MobileOnlineStatus = ToOnline(k.mobileStatus),
                                 MatchType = ToMatchType(k.matchType), PCPrice = k.price, InitPCPrice = k.price,
+                                PriceRatio = campaign.mobilePriceRate, MobilePrice = mobilePrice, InitMobilePrice = mobilePrice,
                                 AccountName = info.body.userName, PlanName = campaign.name, GroupName = group.name,
                                 Visiturl = k.destinationUrl ?? string.Empty, MobileVisiturl = k.mobileDestinationUrl ?? string.Empty,
                                 KeywordLength = (k.word ?? string.Empty).Length, CreateTime = now, UpdateTime = now

@@ -358,6 +358,19 @@ namespace Pro.BidQH360.Model.BidData
                 view.Folderuuid = rules.Folderuuid;
                 view.Device = rules.Device;
                 view.RegionType = rules.RegionType;
+                view.Region = rules.Region;
+                view.DefaultRegion = rules.DefaultRegion;
+                view.Status = rules.CompleteStatus;
+                if (rules.CurrentPostion != EPostionType.None)
+                {
+                    view.PCMadpostionCur = new MAdPostion { Postion = rules.CurrentPostion, Ranking = rules.CurrentRank };
+                    view.ShowPCRankCur = rules.CurrentRank.ToString();
+                }
+                if (rules.CurrentMobilePostion != EPostionType.None)
+                {
+                    view.MBMadpostionCur = new MAdPostion { Postion = rules.CurrentMobilePostion, Ranking = rules.CurrentMobileRank };
+                    view.ShowMBRankCur = rules.CurrentMobileRank.ToString();
+                }
                 view.Ways = rules.Ways;
                 view.Type = rules.Type;
                 view.BiddingPause = rules.BiddingPause;

@@ -74,6 +74,8 @@ namespace Pro.BidQH360.Client.BidKeyword
             markeLeft.Content = new TreeView { ItemsSource = SetMainManager.treeViewHelper.Nodes, DisplayMemberPath = "Header" };
             BidDisplayTasks.mSingleTasks.Changed += (s, e) => OnStaticDisplayProgress(s, ProgressOf(s as BidStaticDisplay));
             BidDisplayTasks.mLoopTasks.Changed += (s, e) => OnProgressCompleted(s, ProgressOf(s as BidStaticDisplay));
+            OperatorUI.UpdateUI_Event += OnBidUpdateUI;
+            OperatorLog.BidPrintLog_Event += OnPrintLog;
             BBidKeyword.GridUpdateData = RefreshGridRows;
             bIsInit = true;
         }
