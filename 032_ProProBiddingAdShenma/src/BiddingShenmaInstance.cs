@@ -101,7 +101,7 @@ namespace Pro.ProBiddingAd.Shenma
 
                 DBKey dbkey = new DBKey() { Type = DBType.Memory, Key = accountid.ToString() };
                 List<SqlWhere> ws = new List<SqlWhere>();
-                ws.Add(new SqlWhere() { ColumnName = EIdea.adgroupId.ToString(), Value = groupid, Search = SearchSign.IsEqual });
+                ws.Add(new SqlWhere() { ColumnName = EIdea.GroupID.ToString(), Value = groupid, Search = SearchSign.IsEqual });
 
                 List<VIdea> ideas = BIdea.GetList(dbkey, ws, null, null, null);
                 if (ideas == null || ideas.Count < 1)

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using Pro.Bll;
+using Pro.Bll.Shenma;
 using Pro.ProBiddingAd.Shenma.CenterGrid;
 using Pro.ProjectInterfaces;
+using Pro.PromotePlatformShenma.MyClass;
 using Pro.RoutedProtocol;
 using System.Windows.Media.Imaging;
 using System.Threading;
@@ -22,6 +24,40 @@ namespace Pro.ProBiddingAd.Shenma
         BiddingAnalyzes biddingAnalyzes = new BiddingAnalyzes();
         BiddingSystemSet NewBiddingSetting = new BiddingSystemSet();
         BiddingControl biddingControl = new BiddingControl();
+
+        static ProjectMain()
+        {
+            RoutedManager.AddRoute(NavigationType.Account, AccountDownload);
+        }
+
+        /// <summary>
+        /// 账户下载 of the keyword-bidding page (Account / AccountRunDownload with the account's setting): the account
+        /// signs in to the platform and is downloaded whole into its Shenma database (018 BAccountDown, as 044's
+        /// download), which the page reads. Complete when the download finished; else fail, with the platform's reason.
+        /// </summary>
+        public static ResultRouted AccountDownload(Routed routed)
+        {
+            ISettingItem item = routed.Value as ISettingItem;
+            if (routed.Operation != OperationType.AccountRunDownload || item == null)
+                return new ResultRouted { State = ResultRouted.EState.fail };
+            LogonResult logon = new LogonHelper().Logon(string.IsNullOrEmpty(item.LoginName) ? item.AccountName : item.LoginName, item.AccountPassword);
+            if (logon.Status != LogonStatus.Success)
+                return new ResultRouted { State = ResultRouted.EState.fail, Value = "账户下载失败：" + logon.ErrorMessage };
+            BAccountDown down = new BAccountDown(item) { IsDownAll = true };
+            string reason = null;
+            bool finished = false;
+            down.AsyncDownCallback += (header, e) =>
+            {
+                if (e.State == EnumState.Failed && reason == null)
+                    reason = header != null && header.Res != null && header.Res.failures != null && header.Res.failures.Length > 0 ? header.Res.failures[0].message : string.Empty;
+                finished |= e.ProgressType == EnumProgressType.DataLoading && e.State == EnumState.Completed;
+            };
+            down.BeginDownLoadAccount(null, true, false);
+            if (finished)
+                return new ResultRouted { State = ResultRouted.EState.Complete };
+            return new ResultRouted { State = ResultRouted.EState.fail, Value = string.IsNullOrEmpty(reason) ? "账户下载失败" : "账户下载失败：" + reason };
+        }
+
         public ProjectMain()
         {
             // Raises the thread-pool minimum by 100 for both worker and I/O threads, so bursts of

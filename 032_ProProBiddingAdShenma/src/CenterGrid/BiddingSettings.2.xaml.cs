@@ -332,6 +332,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     node.ItemId = n.Id;
                                     node.Header = n.Name;
                                     node.DBKey = tree.DBKey;
+                                    node.ItemType = Pro.Model.TreeModels.TreeItemType.TreePlan;
                                     if (n.State == Pro.Model.Enum.ShenmaEnum.EPlanState.Pause)
                                         node.State = "(推广计划已暂停)";
                                     else if (n.State == Pro.Model.Enum.ShenmaEnum.EPlanState.Delete)
@@ -341,6 +342,8 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     tree.Items.Add(node);
                                     node.IsExpanded = false;
                                     node.IsChecked = false;
+                                    // Each plan then loads its groups, as the analysis page's tree does.
+                                    ThreadPool.QueueUserWorkItem(new WaitCallback(TreeLoading), node);
                                 }
                             }
                         }), null);
@@ -361,6 +364,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     node.ItemId = n.Id;
                                     node.Header = n.Name;
                                     node.DBKey = tree.DBKey;
+                                    node.ItemType = Pro.Model.TreeModels.TreeItemType.TreeGroup;
                                     switch (n.State)
                                     {
                                         case Pro.Model.Enum.ShenmaEnum.EGroupState.Delete:

@@ -121,7 +121,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     wheres.Add(new SqlWhere()
                                         {
                                             Connection = ConnectionSign.AND,
-                                            ColumnName = EKeyWord.SukDel.ToString(),
+                                            ColumnName = EKeyWord.PlanID.ToString(),
                                             Search = SearchSign.EqualTo,
                                             Value = tree.ItemId
                                         });
@@ -133,7 +133,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     wheres.Add(new SqlWhere()
                                         {
                                             Connection = ConnectionSign.AND,
-                                            ColumnName = EKeyWord.SugDel.ToString(),
+                                            ColumnName = EKeyWord.GroupID.ToString(),
                                             Search = SearchSign.EqualTo,
                                             Value = tree.ItemId
                                         });

@@ -195,7 +195,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             //先去关键词
             var lgm = BBidding.GetMBiddingAllByKeywordIds(new DBKey() { Type = DBType.JitongAccount }, ids);                //DBKey此出不用赋值
             List<VKeyWord> lvk = new List<VKeyWord>();
-            if (aDBKey.Type == DBType.ShenmaAccount)
+            if (aDBKey.Type == DBType.Bidding)
             {
                 // A single account's keywords are read directly; in the other branch the keywords
                 // are grouped by the account stored in the bidding records, and each account is

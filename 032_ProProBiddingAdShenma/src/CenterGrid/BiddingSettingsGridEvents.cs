@@ -223,10 +223,10 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 			//获取所有任务
 			List<MTask> tasks = BTask.GetLastTasks(new DBKey() { Type = DBType.Connection_Shenma_PC_Route }, null);
 
-			// On the per-account PC connection the keyword details come from aDBKey in one query.
+			// On an account's key (the account tree's, DBType.Bidding) the keyword details come from aDBKey in one query.
 			// Otherwise they are read per account: the accounts are taken from the bid settings,
 			// so a keyword with no bid setting on the route connection gets no details here.
-			if (aDBKey.Type == DBType.Connection_Shenma_PC)
+			if (aDBKey.Type == DBType.Bidding)
 			{
 				keyWordList = BKeyWord.GetBiddingList(aDBKey, newindexs);
 			}
@@ -691,7 +691,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 		private void copy_keyword_Click(object sender, RoutedEventArgs e)
 		{
 			// The selection is sent as keyword ids. The keywords are read from the keyword table
-			// on the PC connection, and from the bid settings on any other connection.
+			// on an account's key, and from the bid settings on any other key.
 			List<string> indexs = MyListView.SelectedIndexs;
 
 			if (indexs.Count <= 0)
@@ -700,7 +700,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 			}
 			List<string> keywords = new List<string>();
 
-			if (aDBKey.Type == DBType.Connection_Shenma_PC)
+			if (aDBKey.Type == DBType.Bidding)
 			{
 				keywords = BKeyWord.GetKeyword(aDBKey, indexs.ToArray());
 			}

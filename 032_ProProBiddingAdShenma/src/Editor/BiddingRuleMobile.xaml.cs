@@ -507,7 +507,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
             Dictionary<long, List<string>> regionDic = new Dictionary<long, List<string>>();
             switch (aDBKey.Type)
             {
-                case DBType.Shenma_Mobile:
+                case DBType.Bidding:
                     regionDic[MyConvert.ToLong(aDBKey.Key)] = Keywordids;
                     break;
                 case DBType.Shenma_Mobile_Bidding:
@@ -791,9 +791,9 @@ namespace Pro.ProBiddingAd.Shenma.Editor
         {
             try
             {
-                // Only an account key of type Shenma_Mobile creates tasks here. With any other key
+                // Only an account key (the keyword page's tree key, DBType.Bidding) creates tasks here. With any other key
                 // type nothing is saved and the dialog stays open.
-                if (aDBKey.Type == DBType.Shenma_Mobile)
+                if (aDBKey.Type == DBType.Bidding)
                 {
                     MBidding _bidding = getBiddingRule(true);//获取当前调价规则 
                     RegionType rtype = ComboBox_RegionType.SelectedItem as RegionType;//获取地域类型

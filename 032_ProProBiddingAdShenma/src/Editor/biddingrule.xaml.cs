@@ -507,11 +507,11 @@ namespace Pro.ProBiddingAd.Shenma.Editor
             Dictionary<long, List<string>> aDic = new Dictionary<long, List<string>>();
 
             // Builds a map from account id to the keyword ids whose common regions are looked up.
-            // Plan keys use the dialog's own key, bidding keys group the bids by account, and any
-            // other type leaves the map empty.
+            // Account keys (the keyword page's tree key) use the dialog's own key, bidding keys group the bids by account,
+            // and any other type leaves the map empty.
             switch (this.aDBKey.Type)
             {
-                case DBType.Plan_Shenma:
+                case DBType.Bidding:
                     aDic[this.aDBKey.Key.ToLong()] = Keywordids;
                     break;
                 case DBType.Bidding_Shenma:
@@ -826,7 +826,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
             try
             {
                 //拷贝计划下
-                if (this.aDBKey.Type == DBType.Plan_Shenma)
+                if (this.aDBKey.Type == DBType.Bidding)
                 {
                     MBidding modelRule = getBiddingRule(true);
                     RegionType regiontype = ComboBox_RegionType.SelectedItem as RegionType;

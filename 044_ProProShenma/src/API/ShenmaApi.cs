@@ -347,6 +347,7 @@ namespace Pro.API.Shenma
             Dictionary<string, object> held = p.Table("campaign")[id];
             Merge(held, c);
             held["campaignId"] = id;
+            held["status"] = ShenmaPlatform.StateOf("campaign", held);
             CampaignType shared;
             if (!p.Campaigns.TryGetValue(id, out shared)) p.Campaigns[id] = shared = new CampaignType { campaignId = id, regionTarget = new List<string>() };
             if (c.budget != null) shared.budget = c.budget;
@@ -468,6 +469,7 @@ namespace Pro.API.Shenma
                     Dictionary<string, object> held = new Dictionary<string, object>();
                     Merge(held, g);
                     held["adgroupId"] = (long?)id;
+                    held["status"] = ShenmaPlatform.StateOf("adgroup", held);
                     p.Table("adgroup")[id] = held;
                     list.Add(FromFields<MAdgroupInfo>(held));
                 }
@@ -485,6 +487,7 @@ namespace Pro.API.Shenma
                 {
                     Dictionary<string, object> held = Get(p, "adgroup", g.adgroupId, 90112);
                     Merge(held, g);
+                    held["status"] = ShenmaPlatform.StateOf("adgroup", held);
                     list.Add(FromFields<MAdgroupInfo>(held));
                 }
             });
@@ -523,6 +526,7 @@ namespace Pro.API.Shenma
         {
             Merge(p.Table("keyword")[id], k);
             p.Table("keyword")[id]["keywordId"] = (long?)id;
+            p.Table("keyword")[id]["status"] = ShenmaPlatform.StateOf("keyword", p.Table("keyword")[id]);
             KeywordType shared;
             if (!p.Keywords.TryGetValue(id, out shared)) p.Keywords[id] = shared = new KeywordType { keywordId = id };
             if (k.price != null) shared.price = k.price;

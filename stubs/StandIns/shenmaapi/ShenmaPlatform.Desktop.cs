@@ -1,6 +1,7 @@
 // Stand-in for the Shenma ad platform (with ShenmaApi.cs): the plans, groups, keywords and creatives of an account that the
 // desktop client (Pro.API.Shenma) sends, kept in memory. Budgets, regions and keyword prices live in the shared tables of
-// ShenmaApi.cs, so the bid client and the desktop client see one platform.
+// ShenmaApi.cs, so the bid client and the desktop client see one platform. A campaign's, group's and keyword's state is
+// the platform's own, from whether it is paused (StateOf).
 using System.Collections.Generic;
 using System.Threading;
 
@@ -34,6 +35,24 @@ namespace Jwsem.shenmaapi
             Dictionary<long, Dictionary<string, object>> table;
             if (!Records.TryGetValue(kind, out table)) Records[kind] = table = new Dictionary<long, Dictionary<string, object>>();
             return table;
+        }
+
+        /// <summary>
+        /// The state ("status") the platform gives a campaign, group or keyword record, from what it holds: running when it
+        /// is not paused (campaign 1, group 2, keyword 7), paused when it is (campaign 0, group 1, keyword 0); null for
+        /// other kinds.
+        /// </summary>
+        public static int? StateOf(string kind, Dictionary<string, object> record)
+        {
+            object pause;
+            bool paused = record.TryGetValue("pause", out pause) && Equals(pause, true);
+            switch (kind)
+            {
+                case "campaign": return paused ? 0 : 1;
+                case "adgroup": return paused ? 1 : 2;
+                case "keyword": return paused ? 0 : 7;
+                default: return null;
+            }
         }
     }
 }

@@ -22,12 +22,12 @@ namespace Pro.Tests.ShenmaModule
     /// </summary>
     public class BiddingShenmaTests
     {
-        private static long NewAccountId() => 600000000 + new Random().Next(1, 99999999);
+        internal static long NewAccountId() => 600000000 + new Random().Next(1, 99999999);
 
         /// <summary>
         /// An open plan with a group, an idea shown as host and the keyword at the price.
         /// </summary>
-        private static long AddKeyword(long accountId, string word, double price, string host)
+        internal static long AddKeyword(long accountId, string word, double price, string host)
         {
             ShenmaAuthHeader header = new ShenmaAuthHeader(accountId, "bid" + accountId, "pw", "token");
             List<MCampaignInfo> campaigns = new List<MCampaignInfo>();

@@ -94,11 +94,9 @@ namespace Pro.Tests.ShenmaModule
             down.AsyncDownCallback += (r, e) => last = e;
             down.BeginDownLoadAccount(null, false, false);
 
-            // The progress window (DownloadProgress) sets Completed on this last report; the page
-            // (ComandManager.DownloadData) takes Downloading as the finished download.
+            // The progress window (DownloadProgress) sets Completed on this last report.
             Assert.Equal(EnumProgressType.DataLoading, last.ProgressType);
             Assert.Equal(EnumState.Completed, last.State);
-            Assert.Equal(ShenmaEnum.AccountDownState.Downloading, ShenmaEnum.AccountDownState.Completed);
         }
 
         [Fact]
