@@ -236,10 +236,10 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     tempname = Pro.Model.Shenma.EKeyWord.MatchType.ToString();
                                     break;
                                 case "groupname":
-                                    tempname = Pro.Model.Shenma.EKeyWord.SugDel.ToString();
+                                    tempname = Pro.Model.Shenma.EKeyWord.GroupID.ToString();
                                     break;
                                 case "planname":
-                                    tempname = Pro.Model.Shenma.EKeyWord.SukDel.ToString();
+                                    tempname = Pro.Model.Shenma.EKeyWord.PlanID.ToString();
                                     break;
                                 case "exception":
                                     tempname = Pro.Model.Shenma.EKeyWord.Exception.ToString();
@@ -288,8 +288,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 
                         switch (iTemType)
                         {
-                            // On the bidding table, campaign and group use PlanId and GroupId
-                            // instead of the keyword table's SukDel and SugDel.
+                            // On the bidding table, campaign and group use its PlanId and GroupId.
                             case TreeItemType.Plan:
                                 if (!string.IsNullOrEmpty(tree.ItemId))
                                 {
