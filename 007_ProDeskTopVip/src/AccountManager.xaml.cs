@@ -88,28 +88,7 @@ namespace Pro.DeskTopVip {
 
             if( account == null ) { return; }
 
-            ISettingItem settingitem = new ISettingItem() {
-                AccountID = account.accountId,
-                AccountName = account.accountName,
-                AccessToken = account.token,
-                Platform = (PlatformType)account.platform,
-                State = (StateType)account.state,
-                AccountPassword = account.password
-            };
-
-            MyResultHeader result = ServiceManage.AccountAdd( ref account );
-
-            switch( result.Code ) {
-                case MyResultHeader.ErrorCode.Success:
-                    settingitem.CustomerId = account.accountUuid;
-                    ISettings iSettings = new ISettings() { AddItem = new List<ISettingItem>() { settingitem } };
-                    base.SettingChanging( iSettings );
-                    break;
-                default:
-                    MyLog.DeskTop.Print.Error( "[请求数据来源错误]：" + result.Message + " [错误代码：]" + result.Code );
-                    MyMessageDialog.Show( "请确保360账户信息正确并联网。", result );
-                    break;
-            }
+            AddAccount( account, "360" );
         }
         void But_Sogou_Click( object sender, RoutedEventArgs e ) {
             WServices.Account account = null;
@@ -124,6 +103,13 @@ namespace Pro.DeskTopVip {
 
             if( account == null ) { return; }
 
+            AddAccount( account, "搜狗" );
+        }
+
+        /// <summary>
+        /// Adds an account a platform logon signed in to the service, then to the screen's settings.
+        /// </summary>
+        void AddAccount( WServices.Account account, string platform ) {
             ISettingItem settingitem = new ISettingItem() {
                 AccountID = account.accountId,
                 AccountName = account.accountName,
@@ -143,7 +129,7 @@ namespace Pro.DeskTopVip {
                     break;
                 default:
                     MyLog.DeskTop.Print.Error( "[请求数据来源错误]：" + result.Message + " [错误代码：]" + result.Code );
-                    MyMessageDialog.Show( "请确保搜狗账户信息正确并联网。", result );
+                    MyMessageDialog.Show( "请确保" + platform + "账户信息正确并联网。", result );
                     break;
             }
         }
