@@ -9,7 +9,8 @@ namespace Jwsem.shenmaapi
 {
     public sealed partial class ShenmaPlatform
     {
-        private static long lastId = 100000;
+        // A platform never gives an id twice, while the program's databases outlive a start: ids go on from the clock.
+        private static long lastId = System.DateTime.UtcNow.Ticks / System.TimeSpan.TicksPerMillisecond;
 
         /// <summary>
         /// Records of the account by kind ("campaign", "adgroup", "keyword", "creative", "sublink" ...): id to the

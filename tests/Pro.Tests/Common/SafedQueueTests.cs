@@ -1,4 +1,4 @@
-using System.Threading.Tasks;
+using System.Threading;
 using Pro.Common;
 using Xunit;
 
@@ -10,14 +10,16 @@ namespace Pro.Tests.Common
         public void DequeueWaitsForAnItemFromAnotherThread()
         {
             var queue = new SafedQueue<string>();
-            var producer = Task.Run(async () =>
+            // A thread of its own: a busy thread pool must not keep the item from coming within the wait.
+            var producer = new Thread(() =>
             {
-                await Task.Delay(100);
+                Thread.Sleep(100);
                 queue.Enqueue("account");
             });
+            producer.Start();
 
             Assert.Equal("account", queue.Dequeue());
-            producer.Wait();
+            producer.Join();
         }
 
         [Fact]
