@@ -35,9 +35,8 @@ namespace Pro.BidQH360.BidManager
                         BBidKeywordRulesBase.Update(key, new MBidKeywordRules { BiddingStatus = EBiddingStatus.Bidding, CompleteStatus = ECompleteStatus.runing, UpdateTime = DateTime.Now }, byKeyword);
                         break;
                     case EBidUpdateDBType.Bidding:
-                        MBidKeyword price = new MBidKeyword();
-                        if (rule.Device == EDeviceType.Mobile) price.MobilePrice = (double)bid.MRunTask.KeywordCurrentBidPrice;
-                        else price.PCPrice = (double)bid.MRunTask.KeywordCurrentBidPrice;
+                        // 360 只有一个出价（电脑价，见 BidAlgorithm.SetPrice）：移动价 = 电脑价 × 移动比例，如下载与改价时。
+                        MBidKeyword price = new MBidKeyword { PCPrice = (double)bid.MRunTask.KeywordCurrentPCPrice, MobilePrice = (double)bid.MRunTask.KeywordCurrentMbPrice };
                         BBidKeywordBase.Update(key, price, new List<SqlWhere> { new SqlWhere { ColumnName = EBidKeyword.KeywordID.ToString(), Search = SearchSign.Equal, Value = rule.KeywordId } });
                         break;
                     case EBidUpdateDBType.BidLog:
