@@ -62,5 +62,8 @@ namespace Pro.Model.Bidding
         public bool IsMatchType { get; set; }
         public bool IsMobilePrice { get; set; }
         public bool IsKeywordStatus { get; set; }
+        // The plan and group (CampaignId, AdGroupId) under the column names the Sogou keyword page filters and sorts by.
+        public long netid { get { return CampaignId; } set { CampaignId = value; } }
+        public long groupId { get { return AdGroupId; } set { AdGroupId = value; } }
     }
 }

@@ -837,6 +837,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                                         IItemType = PJ.TreeItemType.Campaign,
                                     };
                                     tree.ChildsCollection.Add(node);
+                                    ThreadPool.QueueUserWorkItem(TreeLoading, node);
                                 }
                             }
                         }));

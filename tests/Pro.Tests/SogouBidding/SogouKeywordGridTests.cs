@@ -2,9 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Jwsem.sogouapi;
 using Jwsem.sogouapi.Model;
+using Pro.Bll.Bidding;
 using Pro.Bll.Sogou;
 using Pro.Model;
+using Pro.Model.Bidding;
 using Pro.Model.Sogou;
+using Pro.Model.TreeModels;
 using Pro.RoutedProtocol;
 using Pro.Tests.Sogou;
 using Xunit;
@@ -14,7 +17,8 @@ namespace Pro.Tests.SogouBidding
     /// <summary>
     /// The keyword grid of the Sogou bidding page (CenterGrid/BiddingSettings): the node picked in the account tree
     /// narrows its keywords. The page itself is WPF, so the test asks the page's Sogou BLL with the conditions the page's
-    /// load (_loadDataView, keyword data) adds for a node, for the nodes the page's tree (TreeLoading) makes.
+    /// load (_loadDataView: keyword data, or bidding data under a bidding-only quick search) adds for a node, for the
+    /// nodes the page's tree (TreeLoading) makes.
     /// </summary>
     [Collection("Sogou")]
     public class SogouKeywordGridTests
@@ -38,27 +42,53 @@ namespace Pro.Tests.SogouBidding
             return BKeyword.GetKeywordIds(node, wheres, new List<SqlSort>()).Select(long.Parse).OrderBy(k => k).ToArray();
         }
 
+        /// <summary>
+        /// The grid's keyword ids for a node under a bidding-only quick search (有竞价): the bidding rows, narrowed on the
+        /// node's ItemId in the plan column (netid) for a plan, in the group column (groupId) for a group.
+        /// </summary>
+        private static long[] BidGrid(EBidding column, string itemId)
+        {
+            List<SqlWhere> wheres = new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.None, ColumnName = column.ToString(), Search = SearchSign.EqualTo, Value = itemId } };
+            return BBidding.GetKeywordIds(new DBKey { Type = DBType.Bid }, wheres, new List<SqlSort>()).Select(long.Parse).OrderBy(k => k).ToArray();
+        }
+
         [Fact]
         public void PickingAPlanOrAGroupListsItsKeywordsOnly()
         {
-            // Two plans, a group each, two keywords each.
-            long id = SogouAccountTests.NewAccountId();
+            // Two plans of two groups each (the plan 鲜花 and its group 玫瑰 come with the account).
+            long id = SogouAccountTests.NewAccountId(), more = SogouAccountTests.NewAccountId() * 10;
             SogouPlatformAccount account = SogouBidDataTests.ManagedAccount(id);
-            long planId = id * 10 + 6, groupId = id * 10 + 7;
+            long planId = id * 10 + 6;
             account.Plans.Add(new cpcPlanType { cpcPlanId = planId, cpcPlanName = "绿植", budget = 20, pause = false, status = 11, regions = new List<int>() });
-            account.Groups.Add(new cpcGrpType { cpcGrpId = groupId, cpcPlanId = planId, cpcGrpName = "绿萝", maxPrice = 1, pause = false, status = 21 });
-            account.Keywords.Add(new cpcType { cpcId = id * 10 + 8, cpcGrpId = groupId, cpc = "绿萝", price = 1.5, matchType = 1, pause = false, status = 35, visitUrl = "http://plant.example" });
-            account.Keywords.Add(new cpcType { cpcId = id * 10 + 9, cpcGrpId = groupId, cpc = "吊兰", price = 1.3, matchType = 1, pause = false, status = 35, visitUrl = "http://plant.example" });
+            account.Groups.Add(new cpcGrpType { cpcGrpId = id * 10 + 7, cpcPlanId = planId, cpcGrpName = "绿萝", maxPrice = 1, pause = false, status = 21 });
+            account.Groups.Add(new cpcGrpType { cpcGrpId = more + 1, cpcPlanId = planId, cpcGrpName = "多肉", maxPrice = 1, pause = false, status = 21 });
+            account.Groups.Add(new cpcGrpType { cpcGrpId = more + 2, cpcPlanId = id * 10 + 1, cpcGrpName = "百合", maxPrice = 1, pause = false, status = 21 });
+            account.Keywords.Add(new cpcType { cpcId = id * 10 + 8, cpcGrpId = id * 10 + 7, cpc = "绿萝", price = 1.5, matchType = 1, pause = false, status = 35, visitUrl = "http://plant.example" });
+            account.Keywords.Add(new cpcType { cpcId = id * 10 + 9, cpcGrpId = more + 1, cpc = "多肉", price = 1.3, matchType = 1, pause = false, status = 35, visitUrl = "http://plant.example" });
+            account.Keywords.Add(new cpcType { cpcId = more + 3, cpcGrpId = more + 2, cpc = "百合", price = 1.8, matchType = 1, pause = false, status = 35, visitUrl = "http://flower.example" });
             Assert.Equal(ResultRouted.EState.Complete, SogouBidDataTests.AccountDownload(id, "pw").State);
 
-            // The tree's nodes: the account, its plans (ItemId the plan's id), a plan's groups (ItemId the group's id).
+            // The tree as the page's TreeLoading fills it: the account node (TreeItemType.Account) takes the branch that
+            // reads the account's plans (Project); each plan node is queued for its own load (Campaign), which reads its
+            // groups under the plan node's key (the plan's account) and ItemId (the plan's id).
+            Assert.Equal(TreeItemType.Project, TreeItemType.Account);
             DBKey page = new DBKey { Type = DBType.Account, Key = id.ToString() };
-            MPlan flowers = BPlan.GetTreePlans(page).Single(p => p.PlanName == "鲜花");
-            MGroup plants = Assert.Single(BGroup.GetTreeGroups(page, planId.ToString()));
+            List<MPlan> plans = BPlan.GetTreePlans(page);
+            Dictionary<string, List<MGroup>> groups = plans.ToDictionary(p => p.PlanName, p => BGroup.GetTreeGroups(new DBKey { Key = p.AccountID.ToString(), Type = DBType.Account }, p.PlanId.ToString()));
+            Assert.Equal(new[] { "绿植/多肉", "绿植/绿萝", "鲜花/玫瑰", "鲜花/百合" }, groups.SelectMany(g => g.Value.Select(v => g.Key + "/" + v.GroupName)).OrderBy(n => n).ToArray());
+            string flowers = plans.Single(p => p.PlanName == "鲜花").PlanId.ToString();
+            string roses = groups["鲜花"].Single(g => g.GroupName == "玫瑰").GroupId.ToString();
 
-            Assert.Equal(new[] { id * 10 + 3, id * 10 + 4 }, Grid(page, EKeyWord.planid, flowers.PlanId.ToString()));
-            Assert.Equal(new[] { id * 10 + 8, id * 10 + 9 }, Grid(page, EKeyWord.groupid, plants.GroupId.ToString()));
-            Assert.Equal(new[] { id * 10 + 3, id * 10 + 4, id * 10 + 8, id * 10 + 9 }, Grid(page, null, null));
+            // Picking the plan, then its group.
+            Assert.Equal(new[] { id * 10 + 3, id * 10 + 4, more + 3 }, Grid(page, EKeyWord.planid, flowers));
+            Assert.Equal(new[] { id * 10 + 3, id * 10 + 4 }, Grid(page, EKeyWord.groupid, roses));
+            Assert.Equal(5, Grid(page, null, null).Length);
+
+            // The rule editor (BiddingRule) bids 红玫瑰, 百合 and 绿萝, each row with its keyword's plan and group.
+            List<VKeyWord> bid = BKeyword.GetBiddingList(page, new List<string> { (id * 10 + 3).ToString(), (more + 3).ToString(), (id * 10 + 8).ToString() });
+            BBidding.Insert(new DBKey { Type = DBType.倍赢 }, bid.Select(k => new MBidding { KeywordId = k.KeyWordID, AccountId = id, CampaignId = k.PlanID, AdGroupId = k.GroupID, Keyword = k.KeyWord }).ToList());
+            Assert.Equal(new[] { id * 10 + 3, more + 3 }, BidGrid(EBidding.netid, flowers));
+            Assert.Equal(new[] { id * 10 + 3 }, BidGrid(EBidding.groupId, roses));
         }
     }
 }
