@@ -249,6 +249,35 @@ namespace Pro.Bidding.BidHandler
         public bool IsMaxBidMBPrice { get; set; }
 
         #endregion
+
+        /// <summary>
+        /// Fills the event from the bid run that raises it, for the 360 and Shenma clients' OperatorUI
+        /// to hand their pages, as 016's Sogou OperatorUI fills its events from the run's task
+        /// (CalculatePriceUpeateUI in the round, BidFinishUpdateUI at its end). Each value goes with its
+        /// Is... flag, since the pages copy only flagged values. The status is Start while the round runs
+        /// and the completion status, with its time, at its end (UpdateKeywordStatus, the run's last
+        /// event); PostionChange is 1 when the rank fell from the round's first reading, -1 when it rose.
+        /// </summary>
+        public void FillFrom(BidAlgorithm run)
+        {
+            MBidRunTask task = run.MRunTask;
+            bool end = UIOperType == EBidUpdateUIType.UpdateKeywordStatus;
+            Device = task.Rule.Device;
+            Ways = task.Rule.Ways;
+            InitPcPrice = task.KeywordOrgPCPrice;
+            InitMobilePrice = task.KeywordOrgMobilePrice;
+            PcPrice = task.KeywordCurrentPCPrice;
+            MobilePrice = task.KeywordCurrentMbPrice;
+            MobileRatio = task.MobileRatio;
+            PriceChange = Math.Sign(task.KeywordCurrentPCPrice - task.KeywordOrgPCPrice);
+            AdPostion = task.CurrentADPostion;
+            PostionChange = AdPostion == null ? 0 : -Math.Sign(AdPostion.ComparePostion(task.TheFirstADPostion));
+            Status = end ? task.CompleteStatus : BidEnum.ECompleteStatus.Start;
+            CompleteTime = DateTime.Now;
+            IsInitPcPrice = IsInitMobilePrice = IsPcPrice = IsMobilePrice = IsMobileRatio = IsPriceChange = IsPostionChange = IsStatus = true;
+            IsAdPostion = AdPostion != null;
+            IsCompleteTime = end;
+        }
     }
 
     public class BidPrintLogEvent : EventArgs
@@ -277,5 +306,24 @@ namespace Pro.Bidding.BidHandler
         public string Log { get; set; }
 
         public BidEnum.EPostionType PostionType { get; set; }
+
+        /// <summary>
+        /// Makes the line a bid run's step shows in the log panel, from the run's task, as 016's Sogou
+        /// OperatorLog.BidPrintLog builds its lines by log type: a position read (KeywordCurrentPrice)
+        /// gives the price and the rank it shows at; the run's other steps give none (false). The line
+        /// goes in log (the Shenma page reads it) and in Message, with the device's panel as
+        /// PostionType (the 360 page reads these).
+        /// </summary>
+        public bool FillFrom(BidAlgorithm run)
+        {
+            MBidRunTask task = run.MRunTask;
+            MAdPostion postion = task.CurrentADPostion;
+            if (BidOperType != EBidLogType.KeywordCurrentPrice || postion == null) return false;
+            bool mobile = task.Rule.Device == BidEnum.EDeviceType.Mobile;
+            log = Message = "推广计划:" + task.Rule.Keyword + (mobile ? " 当前移动出价:" + task.KeywordCurrentMbPrice.ToString("f2") : " 当前PC出价:" + task.KeywordCurrentPCPrice.ToString("f2"))
+                + "元 位置:" + (postion.IsHavePostion ? postion.Ranking.ToString() : "无法获取");
+            PostionType = mobile ? BidEnum.EPostionType.Mobile : BidEnum.EPostionType.PCLeft;
+            return true;
+        }
     }
 }

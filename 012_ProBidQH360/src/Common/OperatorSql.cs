@@ -1,5 +1,6 @@
 using System;
 using Pro.Bidding.BidHandler;
+using static Pro.Bidding.Enum.BidEnum;
 
 namespace Pro.BidQH360.Common
 {
@@ -16,19 +17,23 @@ namespace Pro.BidQH360.Common
         /// </summary>
         public static void SetDisplayLog(string log)
         {
-            BidPrintLog(null, new BidPrintLogEvent(EBidLogType.Display) { log = log, CreateTime = DateTime.Now });
+            BidPrintLog(null, new BidPrintLogEvent(EBidLogType.Display) { log = log, Message = log, PostionType = EPostionType.PCLeft, CreateTime = DateTime.Now });
         }
 
         public static void BidPrintLog(object sender, BidPrintLogEvent e)
         {
             if (e == null) return;
+            // A bid run's step gets its line from the run; a step with none is not shown.
+            BidAlgorithm run = sender as BidAlgorithm;
+            if (run != null && !e.FillFrom(run)) return;
             BidQH360Log.BidQH360.Print.Info(e.log);
             BidPrintLog_Event?.Invoke(sender, e);
         }
     }
 
     /// <summary>
-    /// Hands the bid core's screen updates to the screen that subscribed.
+    /// Hands the bid core's screen updates to the screen that subscribed, a bid run's filled with what
+    /// the page reads (BidUpdateUIEvent.FillFrom).
     /// </summary>
     public class OperatorUI
     {
@@ -39,6 +44,9 @@ namespace Pro.BidQH360.Common
             if (e == null) return;
             try
             {
+                // A bid run's event is filled from the run; other senders' pass as they are.
+                BidAlgorithm run = sender as BidAlgorithm;
+                if (run != null) e.FillFrom(run);
                 UpdateUI_Event?.Invoke(sender, e);
             }
             catch (Exception ex)

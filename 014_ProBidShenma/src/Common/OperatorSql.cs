@@ -22,13 +22,17 @@ namespace Pro.BidShenma.Common
         public static void BidPrintLog(object sender, BidPrintLogEvent e)
         {
             if (e == null) return;
+            // A bid run's step gets its line from the run; a step with none is not shown.
+            BidAlgorithm run = sender as BidAlgorithm;
+            if (run != null && !e.FillFrom(run)) return;
             if (!string.IsNullOrEmpty(e.log)) BidShenmaLog.BidShenmaTask.Print.Info(e.log);
             BidPrintLog_Event?.Invoke(sender, e);
         }
     }
 
     /// <summary>
-    /// Hands the bid core's screen updates to the screen that subscribed.
+    /// Hands the bid core's screen updates to the screen that subscribed, a bid run's filled with what
+    /// the page reads (BidUpdateUIEvent.FillFrom).
     /// </summary>
     public class OperatorUI
     {
@@ -39,6 +43,9 @@ namespace Pro.BidShenma.Common
             if (e == null) return;
             try
             {
+                // A bid run's event is filled from the run; other senders' pass as they are.
+                BidAlgorithm run = sender as BidAlgorithm;
+                if (run != null) e.FillFrom(run);
                 UpdateUI_Event?.Invoke(sender, e);
             }
             catch (Exception ex)

@@ -31,7 +31,7 @@ namespace Pro.Tests.QH360
         /// The PC instance reading the rank straight from the 360 rank task: the queue in front of
         /// that task only hands jobs to the channels the user's licence opens.
         /// </summary>
-        private class RankFromTheApiTask : BidPCInstance
+        internal class RankFromTheApiTask : BidPCInstance
         {
             public override ECompleteStatus GetAdPostionWebManager(ParaWebAdPostion para)
             {

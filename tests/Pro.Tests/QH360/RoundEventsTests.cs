@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using System.Linq;
+using Jwsem.qh360api.InMemory;
+using Pro.Bidding.BidHandler;
+using Pro.Bidding.Model;
+using Pro.Bidding.SQLite;
+using Pro.BidQH360.BidManager;
+using Pro.BidQH360.Bll.BidData;
+using Pro.BidQH360.Bll.BidTask;
+using Pro.BidQH360.Common;
+using Pro.BidQH360.DBFactory;
+using Pro.BidQH360.Model.BidData;
+using Xunit;
+using static Pro.Bidding.Enum.BidEnum;
+
+namespace Pro.Tests.QH360
+{
+    [Collection("QH360")]
+    public class RoundEventsTests
+    {
+        /// <summary>
+        /// What the runner hands the keyword page in a round, for a single-round and a looping keyword: the page
+        /// copies only flagged values into the row, counts every status but Start as the keyword's finish, and puts
+        /// a log line in the panel its position type names. So: Start with the price while the round runs, the
+        /// completion status once at its end with the price and rank the platform then holds, and a line for each
+        /// rank read.
+        /// </summary>
+        [Fact]
+        public void ARoundHandsThePageItsPriceRankAndStatusFlaggedAndItsLogLines()
+        {
+            long id = AccountDownloadTests.ManagedAccount();
+            var group = QH360Platform.AddGroup(new PlatformGroup { CampaignId = QH360Platform.AddCampaign(new PlatformCampaign { AccountId = id, Name = "鲜花" }).Id, Name = "玫瑰" });
+            DBKey key = BidDBFactory.GetBidDBKey(id);
+            Assert.True(BidDBFactory.InitDataBase(key));
+            foreach (EBiddingWays ways in new[] { EBiddingWays.Once, EBiddingWays.Loop })
+            {
+                string word = ways + "玫瑰" + id;
+                var keyword = QH360Platform.AddKeyword(new PlatformKeyword { GroupId = group.Id, Word = word, Price = 1.00 });
+                // At 1.00 the ad ranks fourth; second place needs more than the ceiling.
+                QH360Platform.SetRivalBids(word, 3.00, 2.00, 1.50);
+                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = keyword.Id, AccountID = id, PlanID = group.CampaignId, GroupID = group.Id, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
+                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules
+                {
+                    KeyWordID = keyword.Id, Device = EDeviceType.PC, Ways = ways, Region = 1, MinBid = 0.30, MaxBid = 1.80,
+                    AdRankBegin = 1, AdRankEnd = 2, Strategy = EBiddingRulesStrategy.OptimalRanking
+                }));
+                Assert.True(BTask.StartBidding(key, new List<long> { keyword.Id }, out _, out _));
+                List<BidUpdateUIEvent> screen = new List<BidUpdateUIEvent>();
+                List<BidPrintLogEvent> log = new List<BidPrintLogEvent>();
+                BidUpdateUIHandler onScreen = (s, e) => { if (e.KeywordId == keyword.Id) screen.Add(e); };
+                BidPrintLogHandler onLog = (s, e) => { if (e.KeywordId == keyword.Id) log.Add(e); };
+                OperatorUI.UpdateUI_Event += onScreen;
+                OperatorLog.BidPrintLog_Event += onLog;
+                ECompleteStatus status;
+                try
+                {
+                    BidAlgorithm bid = new BidAlgorithm(BTask.ParseBidRunTask(BTask.GetBidTask(new[] { id })), new KeywordBidTests.RankFromTheApiTask(), new MBidSleep(), 0.3M);
+                    BidQH360Manager.JoinEvents(bid);
+                    status = BidQH360Manager.RunBidTimer(bid);
+                }
+                finally
+                {
+                    OperatorUI.UpdateUI_Event -= onScreen;
+                    OperatorLog.BidPrintLog_Event -= onLog;
+                }
+
+                Assert.Equal(ECompleteStatus.MaxBidBestRank, status);
+                Assert.All(screen, e => Assert.True(e.IsStatus && e.IsPcPrice));
+                Assert.All(screen.Take(screen.Count - 1), e => Assert.Equal(ECompleteStatus.Start, e.Status));
+                Assert.Contains(screen, e => e.PcPrice > 1.00m && e.PcPrice < 1.80m);
+                BidUpdateUIEvent end = screen.Last();
+                Assert.Equal(status, end.Status);
+                Assert.Equal((decimal)QH360Platform.Keyword(keyword.Id).Price, end.PcPrice);
+                Assert.True(end.IsAdPostion);
+                Assert.Equal(QH360Platform.RankOf(id, word), end.AdPostion.Ranking);
+                Assert.NotEmpty(log);
+                Assert.All(log, e => { Assert.Equal(EPostionType.PCLeft, e.PostionType); Assert.Contains(word, e.Message); });
+            }
+        }
+    }
+}

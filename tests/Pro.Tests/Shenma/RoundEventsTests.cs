@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using System.Linq;
+using Jw.SDK.Feed.Huichuan;
+using Jw.SDK.Feed.Huichuan.Model;
+using Pro.Bidding.BidHandler;
+using Pro.Bidding.Model;
+using Pro.Bidding.SQLite;
+using Pro.BidShenma.BidManager;
+using Pro.BidShenma.Bll.BidData;
+using Pro.BidShenma.Bll.BidTask;
+using Pro.BidShenma.Common;
+using Pro.BidShenma.Model.BidData;
+using Xunit;
+using static Pro.Bidding.Enum.BidEnum;
+
+namespace Pro.Tests.Shenma
+{
+    public class RoundEventsTests
+    {
+        /// <summary>
+        /// What the runner hands the keyword page in a round, for a single-round and a looping keyword: the page
+        /// copies only flagged values into the row, counts a task-carrying update as the keyword's finish unless
+        /// its round still runs (Start), and shows the line in log. So: Start with the price while the round runs,
+        /// the completion status once at its end with the price and rank the platform then holds, and a line for
+        /// each rank read.
+        /// </summary>
+        [Fact]
+        public void ARoundHandsThePageItsPriceRankAndStatusFlaggedAndItsLogLines()
+        {
+            long accountId = AccountDownloadTests.NewAccountId();
+            DBKey key = BTask.AccountKey(accountId);
+            string[] words = { "玫瑰" + accountId, "百合" + accountId };
+            Platform.Put(accountId, new AccountInfo { UserName = "shop" }, new GroupInfo[0], new PlanInfo[0], new IdeaInfo[0], new[]
+            {
+                new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = 31, Keyword = words[0], Price = 1.00, Pause = false },
+                new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = 32, Keyword = words[1], Price = 1.00, Pause = false }
+            });
+            foreach (EBiddingWays ways in new[] { EBiddingWays.Once, EBiddingWays.Loop })
+            {
+                long id = ways == EBiddingWays.Once ? 31 : 32;
+                string word = words[id - 31];
+                // At 1.00 the ad ranks fourth; second place needs more than the ceiling.
+                SearchResult.PutRivals(word, 3.00, 2.00, 1.50);
+                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
+                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules
+                {
+                    KeyWordID = id, Device = EDeviceType.PC, Ways = ways, MinBid = 0.30, MaxBid = 1.80,
+                    AdRankBegin = 1, AdRankEnd = 2, Strategy = EBiddingRulesStrategy.OptimalRanking
+                }));
+                Assert.True(BTask.StartBidding(key, new List<long> { id }, out _, out _));
+                // Behind the licence gate: the task, instance and events the manager would join.
+                BidAlgorithm bid = new BidAlgorithm(BTask.ParseBidRunTask(BTask.GetBidTask(new[] { accountId })), BidShenmaManager.CreateInstance(), new MBidSleep(), 0.3M);
+                bid.UpdateDB_Event += OperatorDB.UpdateDB;
+                bid.UpdateUI_Event += OperatorUI.UpdateUI;
+                bid.DisplayLog_Event += OperatorLog.BidPrintLog;
+                List<BidUpdateUIEvent> screen = new List<BidUpdateUIEvent>();
+                List<BidPrintLogEvent> log = new List<BidPrintLogEvent>();
+                BidUpdateUIHandler onScreen = (s, e) => { if (s == bid) screen.Add(e); };
+                BidPrintLogHandler onLog = (s, e) => { if (s == bid) log.Add(e); };
+                OperatorUI.UpdateUI_Event += onScreen;
+                OperatorLog.BidPrintLog_Event += onLog;
+                ECompleteStatus status;
+                try
+                {
+                    status = BidShenmaManager.RunBidTimer(bid);
+                }
+                finally
+                {
+                    OperatorUI.UpdateUI_Event -= onScreen;
+                    OperatorLog.BidPrintLog_Event -= onLog;
+                }
+
+                Assert.Equal(ECompleteStatus.MaxBidBestRank, status);
+                Assert.All(screen, e => Assert.True(e.IsStatus && e.IsPcPrice));
+                Assert.All(screen.Take(screen.Count - 1), e => Assert.Equal(ECompleteStatus.Start, e.Status));
+                Assert.Contains(screen, e => e.PcPrice > 1.00m && e.PcPrice < 1.80m);
+                BidUpdateUIEvent end = screen.Last();
+                Assert.Equal(status, end.Status);
+                Assert.Equal((decimal)Keyword.List(accountId, new[] { id }, EIdType.keywordId).Datas[0].Price, end.PcPrice);
+                Assert.True(end.IsAdPostion);
+                Assert.Equal(SearchResult.Rank(accountId, id, word), end.AdPostion.Ranking);
+                Assert.NotEmpty(log);
+                Assert.All(log, e => Assert.Contains(word, e.log));
+            }
+        }
+    }
+}
