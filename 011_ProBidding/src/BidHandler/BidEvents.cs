@@ -254,11 +254,12 @@ namespace Pro.Bidding.BidHandler
         /// Fills the event from the bid run that raises it, for the 360 and Shenma clients' OperatorUI
         /// to hand their pages, as 016's Sogou OperatorUI fills its events from the run's task
         /// (CalculatePriceUpeateUI in the round, BidFinishUpdateUI at its end). Each value goes with its
-        /// Is... flag, since the pages copy only flagged values. The status is Start while the round runs
-        /// and the completion status, with its time, at its end (UpdateKeywordStatus, the run's last
-        /// event); PostionChange is 1 when the rank fell from the round's first reading, -1 when it rose.
+        /// Is... flag, since the pages copy only flagged values. The status is the page's running status
+        /// while the round runs and the completion status, with its time, at its end (UpdateKeywordStatus,
+        /// the run's last event); PostionChange is 1 when the rank fell from the round's first reading, -1
+        /// when it rose.
         /// </summary>
-        public void FillFrom(BidAlgorithm run)
+        public void FillFrom(BidAlgorithm run, BidEnum.ECompleteStatus running)
         {
             MBidRunTask task = run.MRunTask;
             bool end = UIOperType == EBidUpdateUIType.UpdateKeywordStatus;
@@ -272,7 +273,7 @@ namespace Pro.Bidding.BidHandler
             PriceChange = Math.Sign(task.KeywordCurrentPCPrice - task.KeywordOrgPCPrice);
             AdPostion = task.CurrentADPostion;
             PostionChange = AdPostion == null ? 0 : -Math.Sign(AdPostion.ComparePostion(task.TheFirstADPostion));
-            Status = end ? task.CompleteStatus : BidEnum.ECompleteStatus.Start;
+            Status = end ? task.CompleteStatus : running;
             CompleteTime = DateTime.Now;
             IsInitPcPrice = IsInitMobilePrice = IsPcPrice = IsMobilePrice = IsMobileRatio = IsPriceChange = IsPostionChange = IsStatus = true;
             IsAdPostion = AdPostion != null;

@@ -44,9 +44,10 @@ namespace Pro.BidQH360.Common
             if (e == null) return;
             try
             {
-                // A bid run's event is filled from the run; other senders' pass as they are.
+                // A bid run's event is filled from the run (the page reads a running round as Start);
+                // other senders' pass as they are.
                 BidAlgorithm run = sender as BidAlgorithm;
-                if (run != null) e.FillFrom(run);
+                if (run != null) e.FillFrom(run, ECompleteStatus.Start);
                 UpdateUI_Event?.Invoke(sender, e);
             }
             catch (Exception ex)

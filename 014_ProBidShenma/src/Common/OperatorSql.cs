@@ -43,9 +43,10 @@ namespace Pro.BidShenma.Common
             if (e == null) return;
             try
             {
-                // A bid run's event is filled from the run; other senders' pass as they are.
+                // A bid run's event is filled from the run (the page, BidKeywordSet.8, reads a running
+                // round as 已下线); other senders' pass as they are.
                 BidAlgorithm run = sender as BidAlgorithm;
-                if (run != null) e.FillFrom(run);
+                if (run != null) e.FillFrom(run, Pro.Bidding.Enum.BidEnum.ECompleteStatus.已下线);
                 UpdateUI_Event?.Invoke(sender, e);
             }
             catch (Exception ex)

@@ -20,7 +20,8 @@ namespace Pro.Tests.Shenma
         /// <summary>
         /// What the runner hands the keyword page in a round, for a single-round and a looping keyword: the page
         /// copies only flagged values into the row, counts a task-carrying update as the keyword's finish unless
-        /// its round still runs (Start), and shows the line in log. So: Start with the price while the round runs,
+        /// its status is the one it reads as a running round (已下线), and shows the line in log. So: 已下线 with the
+        /// price while the round runs,
         /// the completion status once at its end with the price and rank the platform then holds, and a line for
         /// each rank read.
         /// </summary>
@@ -72,7 +73,7 @@ namespace Pro.Tests.Shenma
 
                 Assert.Equal(ECompleteStatus.MaxBidBestRank, status);
                 Assert.All(screen, e => Assert.True(e.IsStatus && e.IsPcPrice));
-                Assert.All(screen.Take(screen.Count - 1), e => Assert.Equal(ECompleteStatus.Start, e.Status));
+                Assert.All(screen.Take(screen.Count - 1), e => Assert.Equal(ECompleteStatus.已下线, e.Status));
                 Assert.Contains(screen, e => e.PcPrice > 1.00m && e.PcPrice < 1.80m);
                 BidUpdateUIEvent end = screen.Last();
                 Assert.Equal(status, end.Status);

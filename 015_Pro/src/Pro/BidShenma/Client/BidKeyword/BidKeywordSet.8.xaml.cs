@@ -555,9 +555,8 @@ namespace Pro.BidShenma.Client.BidKeyword
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnBidUpdateUI(BidUpdateUIEvent e)
         {
-            // Updates of a round still running (Start) change no task; the status was read here
-            // under another name (已下线), which no sender writes.
-            if (e.Status == ECompleteStatus.Start)
+            // Updates for offline keywords are ignored.
+            if (e.Status == ECompleteStatus.已下线)
             {
                 return;
             }
