@@ -647,13 +647,6 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                     return;
                 }
 
-                // Stops the previous loader so its callbacks do not add ids from an older query to
-                // the new list.
-                if (_loadDataThread != null)
-                {
-                    _loadDataThread.Abort();
-                }
-
                 Pro.ProBiddingAd.Common.Querypara query = new Pro.ProBiddingAd.Common.Querypara();
 
                 // Type 1 reads from the tree item's own store. Types 2 and 3 read from the bidding
@@ -674,8 +667,10 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 query.SortColumnName = aSqlSort.ColumnName;
                 query.QueryType = queryType;
 
-                // Runs as a background thread so it does not keep the process alive on exit.
-                _loadDataThread = new Thread(_loadIdList);
+                // Runs as a background thread so it does not keep the process alive on exit. The
+                // previous loader is left to end: it carries its request's token, so its callbacks
+                // do not add ids from an older query to the new list.
+                _loadDataThread = new Thread(q => _loadIdList(q, model.LoadDataToken));
                 _loadDataThread.IsBackground = true;
 
                 _loadDataThread.Start(query);
@@ -718,12 +713,19 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 
         /// <summary>
         /// Runs on the loader thread. It clears the grid's bound data and then hands the query to
-        /// the loader for its type. Results arrive through SetDisplay.
+        /// the loader for its type. Results arrive through SetDisplay, only while token is still the
+        /// page's: once a newer request has replaced it, this loader clears nothing and its ids are
+        /// dropped.
         /// </summary>
-        private void _loadIdList(object value)
+        private void _loadIdList(object value, string token)
         {
             #region
 
+            if (token != _loadDataToken)
+            {
+                return;
+            }
+            Action<Pro.Common.CommonHandler.CallBackEventArgs, List<string>> display = (e, list) => { if (token == _loadDataToken) SetDisplay(e, list); };
             // Stored in the field so SortVirtualColumn can later see the query type and whether
             // SQL sorts were used.
             Qpar = value as Pro.ProBiddingAd.Common.Querypara;
@@ -749,14 +751,14 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 
                     Qpar.SqlWheres.Add(where1);
 
-                    Pro.Bll.Shenma.BKeyWord.GetKeywordIdsBiding(Qpar.DBKey, Qpar.SqlWheres, Qpar.SqlSorts, SetDisplay);
+                    Pro.Bll.Shenma.BKeyWord.GetKeywordIdsBiding(Qpar.DBKey, Qpar.SqlWheres, Qpar.SqlSorts, display);
 
                     break;
                 case 2:
-                    Pro.Bll.Bidding.BBidding.GetKeywordIds(Qpar.DBKey, Qpar.SqlWheres, Qpar.SqlSorts, SetDisplay);
+                    Pro.Bll.Bidding.BBidding.GetKeywordIds(Qpar.DBKey, Qpar.SqlWheres, Qpar.SqlSorts, display);
                     break;
                 case 3:
-                    Pro.Bll.Bidding.BFolderRelation.GetKeywordIds(Qpar.DBKey, Qpar.SqlWheres, Qpar.SqlSorts, SetDisplay);
+                    Pro.Bll.Bidding.BFolderRelation.GetKeywordIds(Qpar.DBKey, Qpar.SqlWheres, Qpar.SqlSorts, display);
                     break;
             }
 

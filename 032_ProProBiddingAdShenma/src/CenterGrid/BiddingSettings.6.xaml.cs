@@ -731,16 +731,6 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 {
                     return;
                 }
-                // Only one _loadIdList thread is meant to exist. The previous one is stopped
-                // before its replacement starts, so two result sets cannot race into the grid.
-                if (_loadDataThread != null)
-                {
-                    if (_loadDataThread.ThreadState == System.Threading.ThreadState.Running)
-                    {
-                        _loadDataThread.Suspend();
-                    }
-                    _loadDataThread.Abort();
-                }
                 var querypara = new Querypara();
 
                 #region 关键词详细
@@ -761,7 +751,9 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 // can still tell which grid column was clicked.
                 querypara.SortColumnName = aSqlSort.ColumnName;
                 querypara.QueryType = queryType;
-                _loadDataThread = new Thread(_loadIdList);
+                // The previous _loadIdList thread is left to end: it hands on results only while
+                // its request's token is the page's, so two result sets cannot race into the grid.
+                _loadDataThread = new Thread(q => _loadIdList(q, data.LoadDataToken));
                 // A background thread, so a load still running does not keep the process alive on
                 // exit.
                 _loadDataThread.IsBackground = true;

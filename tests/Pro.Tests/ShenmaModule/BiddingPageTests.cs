@@ -29,7 +29,7 @@ namespace Pro.Tests.ShenmaModule
     /// </summary>
     public class BiddingPageTests
     {
-        private static long Keyword(ShenmaAuthHeader header, long groupId, string word, double price, string url)
+        private static long Keyword(ShenmaAuthHeader header, long groupId, string word, double? price, string url)
         {
             List<MKeywordInfo> keywords = new List<MKeywordInfo>();
             new KeywordService(header).addKeyword(new List<MKeywordInfo> { new MKeywordInfo { adgroupId = groupId, keyword = word, price = price, destinationUrl = url } }, ref keywords);
@@ -50,6 +50,134 @@ namespace Pro.Tests.ShenmaModule
             RuntimeHelpers.RunClassConstructor(typeof(ProjectMain).TypeHandle);
             ISettingItem setting = new ISettingItem { AccountID = id.ToString(), AccountName = "page" + id, AccountPassword = password, Platform = PlatformType.Shenma };
             return RoutedManager.Send(new Routed { Navigation = NavigationType.Account, Operation = OperationType.AccountRunDownload, Value = setting });
+        }
+
+        /// <summary>
+        /// A new user's account of two plans: 鲜花 with the groups 玫瑰 (红玫瑰 at 2, 白玫瑰 at its group's 1) and 百合
+        /// (百合 at 1.5), 绿植 with 多肉 (仙人掌 at 1); the keyword ids by their word (without the account id).
+        /// </summary>
+        private static Dictionary<string, long> TwoPlans(long id)
+        {
+            ShenmaWeb.RegisterUser(id, "page" + id, "pw");
+            ShenmaAuthHeader header = new ShenmaAuthHeader(id, "page" + id, "pw", "token");
+            List<MCampaignInfo> plans = new List<MCampaignInfo>();
+            new CampaignService(header).addCampaign(new List<MCampaignInfo> { new MCampaignInfo { campaignName = "鲜花" }, new MCampaignInfo { campaignName = "绿植" } }, ref plans);
+            List<MAdgroupInfo> groups = new List<MAdgroupInfo>();
+            new AdgroupService(header).addAdgroup(new List<MAdgroupInfo>
+            {
+                new MAdgroupInfo { campaignId = plans[0].campaignId, adgroupName = "玫瑰", maxPrice = 1 },
+                new MAdgroupInfo { campaignId = plans[0].campaignId, adgroupName = "百合", maxPrice = 1 },
+                new MAdgroupInfo { campaignId = plans[1].campaignId, adgroupName = "多肉", maxPrice = 1 }
+            }, ref groups);
+            return new Dictionary<string, long>
+            {
+                { "红玫瑰", Keyword(header, groups[0].adgroupId.Value, "红玫瑰" + id, 2.0, null) },
+                { "白玫瑰", Keyword(header, groups[0].adgroupId.Value, "白玫瑰" + id, null, null) },
+                { "百合", Keyword(header, groups[1].adgroupId.Value, "百合" + id, 1.5, null) },
+                { "仙人掌", Keyword(header, groups[2].adgroupId.Value, "仙人掌" + id, 1.0, null) }
+            };
+        }
+
+        /// <summary>
+        /// The keyword ids a grid load of the page hands on at its end (_loadIdList: the node's conditions and KeywordId
+        /// &gt; 0), started as the page starts it.
+        /// </summary>
+        private static Func<List<string>> Load(DBKey node, SqlSort sort, params SqlWhere[] conditions)
+        {
+            List<string> ids = null;
+            ManualResetEventSlim loaded = new ManualResetEventSlim();
+            List<SqlWhere> wheres = conditions.Concat(new[] { new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EKeyWord.KeywordId.ToString(), Search = SearchSign.GreaterThan, Value = 0 } }).ToList();
+            BKeyWord.GetKeywordIdsBiding(node, wheres, sort == null ? new List<SqlSort>() : new List<SqlSort> { sort }, (e, list) =>
+            {
+                if (e.LoadState != CommonHandler.CallBackEnumState.End) return;
+                ids = e.AllListId;
+                loaded.Set();
+            });
+            return () => { Assert.True(loaded.Wait(TimeSpan.FromSeconds(20))); return ids; };
+        }
+
+        [Fact]
+        public void AFinishedDownloadReloadsThatAccountsTreeAndGrid()
+        {
+            long id = BiddingShenmaTests.NewAccountId(), other = BiddingShenmaTests.NewAccountId();
+            TwoPlans(id);
+            ShenmaWeb.RegisterUser(other, "page" + other, "pw");
+            List<string> reloaded = new List<string>();
+            Action<ISettingItem> reload = setting => reloaded.Add(setting.AccountID);
+            ProjectMain.AccountDownloaded += reload;
+            try
+            {
+                Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
+                Assert.Equal(ResultRouted.EState.fail, AccountDownload(other, "wrong").State);
+            }
+            finally
+            {
+                ProjectMain.AccountDownloaded -= reload;
+            }
+            Assert.Equal(new[] { id.ToString() }, reloaded.Where(a => a == id.ToString() || a == other.ToString()).ToArray());
+
+            // What ReLoadDataView's TreeLoading reads for the account node: its plans, then each plan's groups.
+            DBKey node = new DBKey { Type = DBType.Bidding, Key = id.ToString() };
+            List<MPlan> plans = BPlan.GetTreePlans(node);
+            Assert.Equal(new[] { "绿植", "鲜花" }, plans.Select(p => p.Name).ToArray());
+            Assert.Equal(new[] { "多肉" }, BGroup.GetTreeGroups(node, plans[0].Id, EGroup.Special).Select(g => g.Name).ToArray());
+            Assert.Equal(new[] { "玫瑰", "百合" }, BGroup.GetTreeGroups(node, plans[1].Id, EGroup.Special).Select(g => g.Name).ToArray());
+        }
+
+        [Fact]
+        public void TheGridLoadsAgainForEachClickSearchAndSort()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = TwoPlans(id);
+            Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
+            DBKey node = new DBKey { Type = DBType.Bidding, Key = id.ToString() };
+            MPlan flowers = BPlan.GetTreePlans(node).Single(p => p.Name == "鲜花");
+            string roses = BGroup.GetTreeGroups(node, flowers.Id, EGroup.Special).Single(g => g.Name == "玫瑰").Id;
+
+            // The account, the plan and the group clicked in turn, then a search in the group and a price sort of the
+            // plan, each load started before the one before it ended (_loadDataView's conditions for each).
+            SqlWhere inPlan = new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EKeyWord.PlanID.ToString(), Search = SearchSign.EqualTo, Value = flowers.Id };
+            SqlWhere inGroup = new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EKeyWord.GroupID.ToString(), Search = SearchSign.EqualTo, Value = roses };
+            SqlWhere search = new SqlWhere { Connection = ConnectionSign.AND, Wheres = new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.OR, ColumnName = EKeyWord.Keyword.ToString(), Search = SearchSign.Like, Value = "%红%" } } };
+            Func<List<string>> account = Load(node, null), plan = Load(node, null, inPlan), group = Load(node, null, inGroup), found = Load(node, null, inGroup, search);
+            Func<List<string>> sorted = Load(node, new SqlSort { ColumnName = EKeyWord.Price.ToString(), Order = Order.Asc }, inPlan);
+
+            Func<string[], long[]> ids = names => names.Select(n => words[n]).ToArray();
+            Assert.Equal(ids(new[] { "红玫瑰", "白玫瑰", "百合", "仙人掌" }).OrderBy(k => k), account().Select(long.Parse).OrderBy(k => k));
+            Assert.Equal(ids(new[] { "红玫瑰", "白玫瑰", "百合" }).OrderBy(k => k), plan().Select(long.Parse).OrderBy(k => k));
+            Assert.Equal(ids(new[] { "红玫瑰", "白玫瑰" }).OrderBy(k => k), group().Select(long.Parse).OrderBy(k => k));
+            Assert.Equal(ids(new[] { "红玫瑰" }), found().Select(long.Parse));
+            Assert.Equal(ids(new[] { "白玫瑰", "百合", "红玫瑰" }), sorted().Select(long.Parse));
+        }
+
+        [Fact]
+        public void RulesOfDownloadedKeywordsCarryTheirPricesAndAreRestoredToThem()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = TwoPlans(id);
+            Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
+            DBKey node = new DBKey { Type = DBType.Bidding, Key = id.ToString() };
+            List<string> ids = new[] { words["红玫瑰"], words["白玫瑰"] }.Select(k => k.ToString()).ToList();
+
+            // The rule window's save (AddRuleOption): the keyword's price as the page takes it (its PriceBackup, else
+            // its GroupPrice), which the rule starts from.
+            List<MBidding> rules = BKeyWord.GetBiddingList(node, ids).Select(k =>
+            {
+                MBidding rule = new MBidding { AccountId = id, Ways = EBiddingWays.Once, BiddingPause = EBiddingPause.Resume, Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.3, MaxBid = 5, Region = "1000" } };
+                SaveBiddingManger.getBiddingModel(k, ref rule);
+                rule.InitPrice = rule.CurrentPrice;
+                return rule;
+            }).ToList();
+            BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, rules);
+
+            // The keywords are bid up; 恢复初始出价 (SetRestorePrice) sends the rules' starting prices back.
+            ShenmaAuthHeader header = BiddingShenmaInstance.getAuthHeader(id);
+            List<MKeywordInfo> held = new List<MKeywordInfo>();
+            new KeywordService(header).updateKeyword(ids.Select(k => new MKeywordInfo { keywordId = long.Parse(k), price = 3.0 }).ToList(), ref held);
+            List<MBiddingAll> restore = BBidding.GetMBiddingAllByKeywordIds(new DBKey { Type = DBType.Bidding }, ids).FindAll(b => b.InitPrice != 0 && b.BiddingStatus != EBiddingStatus.ToPause && b.BiddingStatus != EBiddingStatus.Pause);
+            new KeywordService(header).updateKeyword(restore.Select(b => new MKeywordInfo { keywordId = b.KeywordId, price = b.InitPrice }).ToList(), ref held);
+            new KeywordService(header).getKeywordByKeywordId(ids.Select(long.Parse).ToArray(), ref held);
+            Assert.Equal(new double?[] { 2.0, 1.0 }, held.Select(k => k.price).ToArray());
         }
 
         [Fact]
