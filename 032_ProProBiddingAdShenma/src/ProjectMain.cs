@@ -31,12 +31,6 @@ namespace Pro.ProBiddingAd.Shenma
         }
 
         /// <summary>
-        /// Raised with the account's setting when its 账户下载 finished; the module then reloads that account's tree and
-        /// grid (ExecuteRouted, ReloadAllSetting).
-        /// </summary>
-        public static event Action<ISettingItem> AccountDownloaded;
-
-        /// <summary>
         /// 账户下载 of the keyword-bidding page (Account / AccountRunDownload with the account's setting): the account
         /// signs in to the platform and is downloaded whole into its Shenma database (018 BAccountDown, as 044's
         /// download), which the page reads. Complete when the download finished; else fail, with the platform's reason.
@@ -60,11 +54,7 @@ namespace Pro.ProBiddingAd.Shenma
             };
             down.BeginDownLoadAccount(null, true, false);
             if (finished)
-            {
-                if (AccountDownloaded != null)
-                    AccountDownloaded(item);
                 return new ResultRouted { State = ResultRouted.EState.Complete };
-            }
             return new ResultRouted { State = ResultRouted.EState.fail, Value = string.IsNullOrEmpty(reason) ? "账户下载失败" : "账户下载失败：" + reason };
         }
 
@@ -91,7 +81,6 @@ namespace Pro.ProBiddingAd.Shenma
                 new BitmapImage(new Uri("/Pro.Resources;component/BiddingResources/NewResources/png_bidding_analyze_focus.png", UriKind.RelativeOrAbsolute)));
             setButton("But_Setting", "调价设置", false, NewBiddingSetting, new BitmapImage(new Uri("/Pro.Resources;component/BiddingResources/NewResources/png_bidding_option.png", UriKind.RelativeOrAbsolute)),
                 new BitmapImage(new Uri("/Pro.Resources;component/BiddingResources/NewResources/png_bidding_option_focus.png", UriKind.RelativeOrAbsolute)));
-            AccountDownloaded += item => ExecuteRouted(new Routed { Navigation = NavigationType.Account, Operation = OperationType.ReloadAllSetting, Value = item });
             // Runs after the views are registered, as the last step of construction.
             BiddingManager.Initialize();
         }

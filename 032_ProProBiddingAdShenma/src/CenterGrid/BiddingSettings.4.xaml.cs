@@ -173,6 +173,8 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             });
             if (result.State == ResultRouted.EState.Successful)
             {
+                // The downloaded plans, groups and keywords: the account's tree and the grid read again.
+                ReLoadDataView(setting);
                 MAccount account = BAccount.GetMAccount(new DBKey() { Key = setting.AccountID, Type = DBType.ShenmaAccount });
                 // The displayed update time changes only for accounts already listed in
                 // dicAccountTime.

@@ -97,26 +97,14 @@ namespace Pro.Tests.ShenmaModule
         }
 
         [Fact]
-        public void AFinishedDownloadReloadsThatAccountsTreeAndGrid()
+        public void AFinishedDownloadFillsThatAccountsTree()
         {
-            long id = BiddingShenmaTests.NewAccountId(), other = BiddingShenmaTests.NewAccountId();
+            long id = BiddingShenmaTests.NewAccountId();
             TwoPlans(id);
-            ShenmaWeb.RegisterUser(other, "page" + other, "pw");
-            List<string> reloaded = new List<string>();
-            Action<ISettingItem> reload = setting => reloaded.Add(setting.AccountID);
-            ProjectMain.AccountDownloaded += reload;
-            try
-            {
-                Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
-                Assert.Equal(ResultRouted.EState.fail, AccountDownload(other, "wrong").State);
-            }
-            finally
-            {
-                ProjectMain.AccountDownloaded -= reload;
-            }
-            Assert.Equal(new[] { id.ToString() }, reloaded.Where(a => a == id.ToString() || a == other.ToString()).ToArray());
+            Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
 
-            // What ReLoadDataView's TreeLoading reads for the account node: its plans, then each plan's groups.
+            // What the page's reload after a finished download (ReLoadDataView, TreeLoading) reads for the account node:
+            // its plans, then each plan's groups.
             DBKey node = new DBKey { Type = DBType.Bidding, Key = id.ToString() };
             List<MPlan> plans = BPlan.GetTreePlans(node);
             Assert.Equal(new[] { "绿植", "鲜花" }, plans.Select(p => p.Name).ToArray());
