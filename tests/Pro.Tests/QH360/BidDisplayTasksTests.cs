@@ -41,18 +41,19 @@ namespace Pro.Tests.QH360
         }
 
         /// <summary>
-        /// A loop-bid keyword stays in the running list after each round, so a second finish of
-        /// the same keyword counts again.
+        /// A loop-bid keyword stays in the running list after each round and counts as finished
+        /// once, so the loop panel's remaining count (AllKeyword - FinishCount) stays at 0.
         /// </summary>
         [Fact]
-        public void LoopKeywordStaysRunningAfterARound()
+        public void LoopKeywordStaysRunningAfterARoundAndCountsOnce()
         {
             BidDisplayTasks.IniLoopTasks(new List<long> { 21 });
             BidDisplayTasks.SetTasksFinish(Finished(21, 1.0m, 1.0m));
             BidDisplayTasks.SetTasksFinish(Finished(21, 1.0m, 1.1m));
 
             Assert.Equal(1, BidDisplayTasks.CurrentLoopCount);
-            Assert.Equal(2, BidDisplayTasks.mLoopTasks.Display.FinishCount);
+            Assert.Equal(1, BidDisplayTasks.mLoopTasks.Display.FinishCount);
+            Assert.Equal(0, BidDisplayTasks.mLoopTasks.Display.AllKeyword - BidDisplayTasks.mLoopTasks.Display.FinishCount);
             Assert.Equal(1, BidDisplayTasks.mLoopTasks.Display.AddPriceCount);
             Assert.Null(BidDisplayTasks.mLoopTasks.Display.EndDate);
         }

@@ -82,5 +82,33 @@ namespace Pro.Tests.Shenma
             Assert.Equal((int)ShenmaEnum.MatchType.Shenma_MathType_GroupCore, Keyword.List(accountId, new long[] { 51 }, EIdType.keywordId).Datas.Single().MatchType);
             Assert.Equal(ShenmaEnum.MatchType.Shenma_MathType_GroupCore, BBidKeyword.GetMKeyword(key, 51).MatchType);
         }
+
+        /// <summary>
+        /// The loop panel's 完成率 (its event's RealFinishTask over the loop's keyword count): a looping keyword
+        /// counts once however many rounds it runs, and the single-round keywords finished are not counted.
+        /// </summary>
+        [Fact]
+        public void TheLoopPanelCountsItsOwnKeywordsOnce()
+        {
+            BidDisplayTasks.IniSingleTasks(new List<long> { 61, 62 });
+            BidDisplayTasks.IniLoopTasks(new List<long> { 63 });
+            List<Pro.Bidding.BidHandler.BidProgressEvent> loop = new List<Pro.Bidding.BidHandler.BidProgressEvent>();
+            Pro.Bidding.BidHandler.BidProgressHandler onLoop = (s, e) => loop.Add(e);
+            BidDisplayTasks.BidProgressFinished += onLoop;
+            try
+            {
+                // Each round's end as the page hands it on (a price 1.00 → 1.20).
+                foreach (long id in new long[] { 61, 62, 63, 63 })
+                    BidDisplayTasks.SetTasksFinish(new BidStaticItem(AdTaskState.竞价格局变化, id, Pro.Bidding.Enum.BidEnum.EBiddingWays.无) { IniPrice = 1.00m, FinilPrice = 1.20m });
+            }
+            finally
+            {
+                BidDisplayTasks.BidProgressFinished -= onLoop;
+            }
+
+            Assert.Equal(2, loop.Count);
+            Assert.All(loop, e => Assert.Equal(1, e.RealFinishTask));
+            Assert.Equal(1, BidDisplayTasks.LoopDisplay.KeywordCount);
+        }
     }
 }

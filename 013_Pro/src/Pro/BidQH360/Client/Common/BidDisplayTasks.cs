@@ -138,8 +138,9 @@ namespace Pro.BidQH360.Client.Common
             {
                 if (!DicBidingTasks.ContainsKey(item.keywordId)) return;
                 if (isSingle) DicBidingTasks.Remove(item.keywordId);
+                // A looping keyword counts once, however many rounds it runs.
+                if (!finished.ContainsKey(item.keywordId)) Display.FinishCount++;
                 finished[item.keywordId] = item;
-                Display.FinishCount++;
                 if (item.RankState != 0) Display.RankChangeCount++;
                 if (item.PriceState != 0 || item.FinilPrice != item.IniPrice) Display.PriceChangeCount++;
                 if (item.FinilPrice > item.IniPrice) Display.AddPriceCount++;

@@ -69,6 +69,8 @@ namespace Pro.BidShenma.Client.Common
         private static readonly HashSet<long> singleTasks = new HashSet<long>();
         private static readonly HashSet<long> loopTasks = new HashSet<long>();
         private static readonly HashSet<long> finished = new HashSet<long>();
+        /// <summary>循环出价中已出完一轮价的关键词。</summary>
+        private static readonly HashSet<long> loopFinished = new HashSet<long>();
         private static readonly HashSet<long> paused = new HashSet<long>();
 
         public static BidStaticDisplay SingleDisplay { get; private set; } = new BidStaticDisplay();
@@ -118,7 +120,7 @@ namespace Pro.BidShenma.Client.Common
             if (keywordIds == null || keywordIds.Count == 0) return;
             lock (sync)
             {
-                if (loopTasks.Count == 0) LoopDisplay = new BidStaticDisplay { StartDate = DateTime.Now };
+                if (loopTasks.Count == 0) { LoopDisplay = new BidStaticDisplay { StartDate = DateTime.Now }; loopFinished.Clear(); }
                 foreach (long id in keywordIds) loopTasks.Add(id);
                 LoopDisplay.KeywordCount = loopTasks.Count;
                 LoopDisplay.AllTask = loopTasks.Count;
@@ -141,9 +143,10 @@ namespace Pro.BidShenma.Client.Common
                     if (priceChanged) SingleDisplay.EditCount++;
                     if (singleTasks.Count == 0) SingleDisplay.EndDate = DateTime.Now;
                 }
-                else if (loopTasks.Contains(keywordId) && priceChanged)
+                else if (loopTasks.Contains(keywordId))
                 {
-                    LoopDisplay.EditCount++;
+                    loopFinished.Add(keywordId);
+                    if (priceChanged) LoopDisplay.EditCount++;
                 }
             }
             if (single) Raise(BidProgressChanged, SingleDisplay, 0);
@@ -160,6 +163,7 @@ namespace Pro.BidShenma.Client.Common
                 {
                     if (singleTasks.Remove(id)) paused.Add(id);
                     loopTasks.Remove(id);
+                    loopFinished.Remove(id);
                 }
                 LoopDisplay.KeywordCount = loopTasks.Count;
                 if (singleTasks.Count == 0 && SingleDisplay.KeywordCount > 0 && !SingleDisplay.EndDate.HasValue) SingleDisplay.EndDate = DateTime.Now;
@@ -176,8 +180,8 @@ namespace Pro.BidShenma.Client.Common
                 e = new BidProgressEvent
                 {
                     AllTask = display.AllTask,
-                    FinishTask = finished.Count,
-                    RealFinishTask = finished.Count,
+                    FinishTask = display == LoopDisplay ? loopFinished.Count : finished.Count,
+                    RealFinishTask = display == LoopDisplay ? loopFinished.Count : finished.Count,
                     IgnoreTask = paused.Count,
                     Status = status < 0 ? status : (singleTasks.Count == 0 && display == SingleDisplay ? (int)EKeywordBidResult.noExpense : (int)EKeywordBidResult.normal)
                 };
