@@ -84,5 +84,45 @@ namespace Pro.Tests.Shenma
                 Assert.All(log, e => Assert.Contains(word, e.log));
             }
         }
+
+        /// <summary>
+        /// A keyword paused on the platform: the round ends at the keyword check with 已暂停 (the page marks the
+        /// keyword paused on it) and sets no price.
+        /// </summary>
+        [Fact]
+        public void AKeywordPausedOnThePlatformEndsItsRoundPausedAndKeepsItsPrice()
+        {
+            long accountId = AccountDownloadTests.NewAccountId();
+            DBKey key = BTask.AccountKey(accountId);
+            string word = "郁金香" + accountId;
+            Platform.Put(accountId, new AccountInfo { UserName = "shop" }, new GroupInfo[0], new PlanInfo[0], new IdeaInfo[0],
+                new[] { new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = 33, Keyword = word, Price = 1.00, Pause = true } });
+            SearchResult.PutRivals(word, 3.00, 2.00, 1.50);
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = 33, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
+            Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules
+            {
+                KeyWordID = 33, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MaxBid = 1.80,
+                AdRankBegin = 1, AdRankEnd = 2, Strategy = EBiddingRulesStrategy.OptimalRanking
+            }));
+            Assert.True(BTask.StartBidding(key, new List<long> { 33 }, out _, out _));
+            BidAlgorithm bid = new BidAlgorithm(BTask.ParseBidRunTask(BTask.GetBidTask(new[] { accountId })), BidShenmaManager.CreateInstance(), new MBidSleep(), 0.3M);
+            bid.UpdateDB_Event += OperatorDB.UpdateDB;
+            bid.UpdateUI_Event += OperatorUI.UpdateUI;
+            List<BidUpdateUIEvent> screen = new List<BidUpdateUIEvent>();
+            BidUpdateUIHandler onScreen = (s, e) => { if (s == bid) screen.Add(e); };
+            OperatorUI.UpdateUI_Event += onScreen;
+            try
+            {
+                Assert.Equal(ECompleteStatus.已暂停, BidShenmaManager.RunBidTimer(bid));
+            }
+            finally
+            {
+                OperatorUI.UpdateUI_Event -= onScreen;
+            }
+
+            Assert.Equal(ECompleteStatus.已暂停, screen.Last().Status);
+            Assert.Equal(1.00, Keyword.List(accountId, new[] { 33L }, EIdType.keywordId).Datas[0].Price);
+            Assert.Equal(1.00, BBidKeyword.GetMKeyword(key, 33).PCPrice);
+        }
     }
 }

@@ -13,7 +13,7 @@ namespace Pro.BidShenma.BidInstance
 {
     /// <summary>
     /// 神马平台的出价实例：在搜索结果页上查关键词的排名、在平台上改关键词的出价（经神马推广平台的接口 Jw.SDK.Feed.Huichuan）。
-    /// 账户、推广组与关键词的核对已在下载与任务生成时做过，这里直接通过。
+    /// 账户与推广组的核对已在下载与任务生成时做过，这里直接通过；关键词在平台上已删除或暂停时，这一轮出价结束。
     /// </summary>
     public class BidShenmaInstance : IBidInterface
     {
@@ -25,7 +25,13 @@ namespace Pro.BidShenma.BidInstance
 
         public ECompleteStatus GetIdeaUrls(ParaIdea paraIdea) => ECompleteStatus.Succeed;
 
-        public ECompleteStatus GetVerifyKeyword(ParaKeyword paraKeywrod) => ECompleteStatus.Succeed;
+        public ECompleteStatus GetVerifyKeyword(ParaKeyword paraKeywrod)
+        {
+            ReturnArray<KeywordInfo> r = Keyword.List(paraKeywrod.AccountId, new[] { paraKeywrod.KeywordId }, EIdType.keywordId);
+            if (r == null || r.Status != Return.EReturnStatus.Success) return ECompleteStatus.KeywordStateError;
+            if (r.Datas == null || r.Datas.Length == 0) return ECompleteStatus.Deleted;
+            return r.Datas[0].Pause == true ? ECompleteStatus.已暂停 : ECompleteStatus.Succeed;
+        }
 
         public bool VerifyKeywordExist(long accountid, long keywordid)
         {
