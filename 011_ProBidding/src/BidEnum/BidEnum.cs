@@ -437,27 +437,20 @@ namespace Pro.Bidding.Enum
         public enum EDeviceType
         {
             None,
-            PC,
-            Mobile,
+            // One PC and one mobile device under the several names the parts set and test. The other
+            // names follow PC and Mobile, so those keep their ToString (the text grids, exports and
+            // logs show); the names below keep their numbers.
+            PC, Pc = PC, PCDevice = PC, DeviceType_PC = PC, EPC = PC, Computer = PC,
+            Mobile, MB = Mobile, MobileDevice = Mobile, MOBILE = Mobile, Wireless = Mobile, mobile = Mobile,
             All,
-            MB,
-            Pc,
-            MobileDevice,
-            Default,
-            PCDevice,
-            MOBILE,
-            PCAndPhone,
+            Default = 7,
+            PCAndPhone = 10,
             UnKnown,
             XM,
             Null,
             Pc_And_Mobile,
-            DeviceType_PC,
-            _PCMobile,
-            Wireless,
-            Unknown,
-            mobile,
-            EPC,
-            Computer
+            _PCMobile = 16,
+            Unknown = 18
         }
 
         /// <summary>
