@@ -294,26 +294,43 @@ namespace Pro.Model.Bidding
     /// </summary>
     public enum EBiddingWays
     {
-        Loop,
-        Once,
-        Time,
-        Mobile_Price,
-        Mobile_Rank,
-        Rank,
-        RankTop,
-        MobileRank,
-        MobileRankTop,
-        AutoBidTask,
-        OnceBidTask,
-        AutoBidPC,
-        [AttachBinderData("搜索-调整一次")]
-        Fixed,
+        // Four ways under the names each part gives them: PC loop 0, PC once 1, mobile once 2, mobile loop 3 (the
+        // numbers the Baidu page's way quick search reads). Shenma: the PC editor stores Loop/Once, the mobile editor
+        // Time/Once (its once is the PC once); the manager ends a rule after one run for AutoBidTask/OnceBidTask and keeps
+        // the PC snapshot for AutoBidPC/AutoBidTask; the row loaders read Rank/RankTop and MobileRank/MobileRankTop as
+        // PC and mobile. Each name carries its way's text, whichever name the value prints as.
         [AttachBinderData("搜索-循环出价")]
-        Normal,
+        Loop,
+        [AttachBinderData("搜索-调整一次")]
+        Once,
         [AttachBinderData("移动-循环出价")]
-        Move,
+        Time = 3,
+        [AttachBinderData("移动-循环出价")]
+        Mobile_Price = Time,
         [AttachBinderData("移动-单次出价")]
-        立即下线,
+        Mobile_Rank = 2,
+        [AttachBinderData("搜索-调整一次")]
+        Rank = Once,
+        [AttachBinderData("搜索-循环出价")]
+        RankTop = Loop,
+        [AttachBinderData("移动-单次出价")]
+        MobileRank = Mobile_Rank,
+        [AttachBinderData("移动-循环出价")]
+        MobileRankTop = Time,
+        [AttachBinderData("搜索-调整一次")]
+        AutoBidTask = Once,
+        [AttachBinderData("移动-单次出价")]
+        OnceBidTask = Mobile_Rank,
+        [AttachBinderData("搜索-循环出价")]
+        AutoBidPC = Loop,
+        [AttachBinderData("搜索-调整一次")]
+        Fixed = Once,
+        [AttachBinderData("搜索-循环出价")]
+        Normal = Loop,
+        [AttachBinderData("移动-循环出价")]
+        Move = Time,
+        [AttachBinderData("移动-单次出价")]
+        立即下线 = Mobile_Rank,
             // The Sogou parts name each of its four ways several times: the keyword page's PC rules (None, PC: its
             // restart passes them as the once and the loop way) and mobile rules (Move, PC_And_Move), the PC and mobile
             // pairs the bid instance checks a keyword for (prepare/seve, website/websiteprepare) and the other page
@@ -340,11 +357,17 @@ namespace Pro.Model.Bidding
             SearchScreen_mobile = Move,
             [AttachBinderData("移动-单次出价")]
             InboxPosition_mobile = 立即下线,
+            [AttachBinderData("搜索-调整一次")]
             逐词出价 = Once,
+            [AttachBinderData("搜索-循环出价")]
             分时出价 = Loop,
+            [AttachBinderData("移动-循环出价")]
             分时移动出价 = Time,
+            [AttachBinderData("移动-单次出价")]
             逐词移动出价 = Mobile_Rank,
+            [AttachBinderData("搜索-循环出价")]
             PC价格优先 = PC,
+            [AttachBinderData("搜索-调整一次")]
             PC排名优先 = Rank,
             // The Sogou rule editors' ways: the Sogou manager pauses Fixed and 立即下线 after a run and
             // keeps the PC snapshot for Normal and Fixed.
@@ -359,8 +382,11 @@ namespace Pro.Model.Bidding
             点击 = 27,
             花费 = 28,
             // The Sogou keyword-bidding page's PC and mobile ways (the Sogou manager's Normal, Move and 立即下线).
+            [AttachBinderData("搜索-循环出价")]
             PC优先 = Normal,
+            [AttachBinderData("移动-循环出价")]
             移动优先 = Move,
+            [AttachBinderData("移动-单次出价")]
             移动 = 立即下线
         }
 
@@ -530,27 +556,47 @@ namespace Pro.Model.Bidding
     public enum EBiddingPause
     {
         Default,
+        // Running and paused under the names each part gives them: the Shenma PC editor stores Resume/Pause, its mobile
+        // editor Start/Stop, 开启PC调价 Open; the Shenma manager goes on while Running, its page's live update reads 开启
+        // and its quick searches Open/Close. Each name carries its state's text, whichever name the value prints as.
+        [AttachBinderData("启动")]
         Resume,
+        [AttachBinderData("暂停")]
         Pause,
-        Start,
-        Stop,
-        Open,
-        Close,
-        Running,
-        Normal,
-        Bidding,
-        Null,
+        [AttachBinderData("启动")]
+        Start = Resume,
+        [AttachBinderData("暂停")]
+        Stop = Pause,
+        [AttachBinderData("启动")]
+        Open = Resume,
+        [AttachBinderData("暂停")]
+        Close = Pause,
+        [AttachBinderData("启动")]
+        Running = Resume,
+        [AttachBinderData("启动")]
+        Normal = Resume,
+        [AttachBinderData("启动")]
+        Bidding = Resume,
+        Null = 10,
         EffectiveTime,
         EffectiveRank,
-            开启 = Default,
+            [AttachBinderData("启动")]
+            开启 = Resume,
             删除 = 13,
-            // The Sogou rule editors' states: the Sogou manager queues the next round while a bidding is Normal.
+            // The Sogou rule editors' states: the Sogou manager queues the next round while a bidding is Normal, its
+            // page's live update reads Bidding and the row's description 正在启动/正在暂停.
+            [AttachBinderData("启动")]
             恢复任务 = Normal,
+            [AttachBinderData("启动")]
             启用 = Normal,
+            [AttachBinderData("暂停")]
             暂停任务 = Pause,
+            [AttachBinderData("暂停")]
             暂停 = Pause,
-            正在启动 = 14,
-            正在暂停 = 15
+            [AttachBinderData("启动")]
+            正在启动 = Normal,
+            [AttachBinderData("暂停")]
+            正在暂停 = Pause
         }
 
     /// <summary>
