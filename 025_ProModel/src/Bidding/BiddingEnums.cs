@@ -783,14 +783,14 @@ namespace Pro.Model.Bidding
     }
 
     /// <summary>
-    /// What searches a bid task runs.
+    /// What searches a bid task runs: the Shenma page's way quick searches filter a rule's way by these numbers.
     /// </summary>
     public enum TaskWay
     {
-        OnceSearchDesktop,
-        LoopSearchDesktop,
-        OnceSearchMobile,
-        LoopSearchMobile
+        OnceSearchDesktop = (int)EBiddingWays.Once,
+        LoopSearchDesktop = (int)EBiddingWays.Loop,
+        OnceSearchMobile = (int)EBiddingWays.OnceBidTask,
+        LoopSearchMobile = (int)EBiddingWays.Time
     }
 
     /// <summary>
