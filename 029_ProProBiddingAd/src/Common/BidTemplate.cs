@@ -151,10 +151,14 @@ namespace Pro.ProBiddingAd.Common
             return BTask.GetNextRunTask(new DBKey { Type = network });
         }
 
+        /// <summary>
+        /// Whether a rule of the way bids the mobile price: the mobile loop (Shenma's Time, Sogou's 循环点击) and the
+        /// mobile once (Sogou's 单次出价) the mobile editors store. Shenma's mobile editor stores its once rule as Once,
+        /// the PC editor's once, so that one is bid as PC.
+        /// </summary>
         public static bool IsMobileWay(EBiddingWays way)
         {
-            string name = way.ToString();
-            return name.IndexOf("移动", StringComparison.Ordinal) >= 0 || name.IndexOf("Mobile", StringComparison.OrdinalIgnoreCase) >= 0;
+            return way == EBiddingWays.Time || way == EBiddingWays.单次出价;
         }
 
         /// <summary>

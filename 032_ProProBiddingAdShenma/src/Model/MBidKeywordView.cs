@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using Pro.Common;
 using Pro.Model.Bidding;
 using Pro.Model.Enum;
 
@@ -108,8 +109,8 @@ namespace Pro.ProBiddingAd.Shenma.Model
         public string PreAdUrl { get { return _preAdUrl; } set { _preAdUrl = value; OnPropertyChanged("PreAdUrl"); } }
         private string _lastAdUrl;
         public string LastAdUrl { get { return _lastAdUrl; } set { _lastAdUrl = value; OnPropertyChanged("LastAdUrl"); } }
-        private string _biddingShowSetting;
-        public string BiddingShowSetting { get { return _biddingShowSetting; } set { _biddingShowSetting = value; OnPropertyChanged("BiddingShowSetting"); } }
+        // The way's text ("搜索-…" or "移动-…"), as the Sogou page's view gives it; empty for a row with no rule (-1).
+        public string BiddingShowSetting { get { return (int)BiddingPause == -1 ? string.Empty : Ways.GetAttachBinderData(); } }
         private string _displayBidRuleDetail;
         public string DisplayBidRuleDetail { get { return _displayBidRuleDetail; } set { _displayBidRuleDetail = value; OnPropertyChanged("DisplayBidRuleDetail"); } }
         private string _showMobileRank;

@@ -235,20 +235,18 @@ namespace Pro.Bll.Bidding
         }
 
         /// <summary>
-        /// Starts the rows: each gets the first way when its rule has no schedule, the second when
-        /// it bids on a schedule, and is set to wait for its next round.
+        /// Starts the rows (the page names its once and its loop way): each keeps the way it was
+        /// saved with and is set to wait for its next round.
         /// </summary>
         public static int BiddingStart(DBKey key, List<MBidding> list, EBiddingWays onceWay, EBiddingWays scheduleWay)
         {
             foreach (MBidding b in list)
             {
-                MBiddingRules rule = b.Rule ?? Rules(key).GetByKeys(new[] { b.Biddinguuid }).FirstOrDefault();
-                b.Ways = rule != null && rule.ScheduleInterval > 0 ? scheduleWay : onceWay;
                 b.BiddingPause = EBiddingPause.Open;
                 b.BiddingStatus = EBiddingStatus.Wait;
                 b.UpdateTime = DateTime.Now;
             }
-            int n = BiddingStore.Bidding(key).Update(list, EBidding.Ways.ToString(), EBidding.BiddingPause.ToString(), EBidding.BiddingStatus.ToString(), "UpdateTime");
+            int n = BiddingStore.Bidding(key).Update(list, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.BiddingStatus.ToString(), "UpdateTime");
             foreach (MBidding b in list) BTask.AddTask(key, b, DateTime.Now);
             return n;
         }
@@ -277,7 +275,7 @@ namespace Pro.Bll.Bidding
                 b.BiddingPause = EBiddingPause.Pause;
                 b.BiddingStatus = EBiddingStatus.Pause;
             }
-            BiddingStore.Bidding(key).Update(rows, EBidding.BiddingPause.ToString(), EBidding.BiddingStatus.ToString());
+            BiddingStore.Bidding(key).Update(rows, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.BiddingStatus.ToString());
             Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", biddinguuids) });
             return true;
         }

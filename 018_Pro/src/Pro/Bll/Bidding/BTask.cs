@@ -282,9 +282,13 @@ namespace Pro.Bll.Bidding
             return Task(new DBKey { Type = network }).Insert(new[] { task });
         }
 
+        /// <summary>
+        /// Writes the columns the caller set (those not at their default) to the task's row.
+        /// </summary>
         public static int ICommand_TaskUpdate(DBType network, MTask task)
         {
-            return Task(new DBKey { Type = network }).Update(new[] { task });
+            string[] set = typeof(MTask).GetProperties().Where(p => p.CanWrite && !Equals(p.GetValue(task, null), p.PropertyType.IsValueType ? Activator.CreateInstance(p.PropertyType) : null)).Select(p => p.Name).ToArray();
+            return Task(new DBKey { Type = network }).Update(new[] { task }, set);
         }
 
         public static int ICommand_TaskDelete(DBType network, MTask task)

@@ -462,16 +462,17 @@ namespace Pro.Bll.Shenma
             };
         }
 
-        /// <summary>The keywords of the given platform ids, with the names of their plans and groups (VPlanName, VGroupName).</summary>
+        /// <summary>The keywords of the given platform ids, with the names of their plans and groups (VPlanName, VGroupName) and their plan's price ratio (VPriceRatio).</summary>
         public static List<VKeyWord> GetBiddingList(DBKey key, List<string> keywordIds)
         {
             List<VKeyWord> keywords = GetIn(key, EKeyWord.KeyWordID, (keywordIds ?? new List<string>()).Select(s => MyConvert.ToLong(s)).Cast<object>());
-            Dictionary<string, string> plans = BPlan.GetViewModel(key, keywords.Select(k => k.Planuuid).Distinct().ToList()).ToDictionary(p => p.Planuuid, p => p.PlanName);
+            Dictionary<string, VPlan> plans = BPlan.GetViewModel(key, keywords.Select(k => k.Planuuid).Distinct().ToList()).ToDictionary(p => p.Planuuid);
             Dictionary<string, string> groups = BGroup.GetViewModel(key, keywords.Select(k => k.Groupuuid).Distinct().ToList()).ToDictionary(g => g.Groupuuid, g => g.GroupName);
             foreach (VKeyWord k in keywords)
             {
                 string name;
-                if (k.Planuuid != null && plans.TryGetValue(k.Planuuid, out name)) k.VPlanName = name;
+                VPlan plan;
+                if (k.Planuuid != null && plans.TryGetValue(k.Planuuid, out plan)) { k.VPlanName = plan.PlanName; k.VPriceRatio = plan.PriceRatio.ToString(); }
                 if (k.Groupuuid != null && groups.TryGetValue(k.Groupuuid, out name)) k.VGroupName = name;
             }
             return keywords;
