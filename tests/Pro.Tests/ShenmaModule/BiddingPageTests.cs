@@ -96,6 +96,55 @@ namespace Pro.Tests.ShenmaModule
             return () => { Assert.True(loaded.Wait(TimeSpan.FromSeconds(20))); return ids; };
         }
 
+        /// <summary>
+        /// A downloaded account whose keywords (by word, without the account id) stand alone on their search page with
+        /// their group's idea, so a round finds them first; the API account that reads the ranks is queued.
+        /// </summary>
+        internal static Dictionary<string, long> Alone(long id, params string[] words)
+        {
+            ShenmaWeb.RegisterUser(id, "page" + id, "pw");
+            ShenmaAuthHeader header = new ShenmaAuthHeader(id, "page" + id, "pw", "token");
+            string site = "www.page" + id + ".example";
+            long group = Group(header, "鲜花", "玫瑰", false);
+            List<MCreativeInfo> ideas = new List<MCreativeInfo>();
+            new CreativeService(header).addCreative(new List<MCreativeInfo> { new MCreativeInfo { adgroupId = group, title = "送花", displayUrl = site, destinationUrl = "http://" + site + "/" } }, ref ideas);
+            Dictionary<string, long> ids = words.ToDictionary(w => w, w => Keyword(header, group, w + id, 1.0, "http://" + site + "/"));
+            Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
+            BQueueAccount.AddAccount(new MAccountInf("page" + id, "pw", AccountChannelType.ApiAccount, AccountState.Normal));
+            return ids;
+        }
+
+        /// <summary>
+        /// A rule as the rule editors save it (AddRuleOption): run at once, with the editor's way, state and interval.
+        /// </summary>
+        internal static MBidding Rule(long id, long keywordId, EBiddingWays way, EBiddingPause pause, int interval)
+        {
+            VKeyWord k = BKeyWord.GetBiddingList(new DBKey { Type = DBType.Bidding, Key = id.ToString() }, new List<string> { keywordId.ToString() }).Single();
+            return new MBidding
+            {
+                IsRunAtOnce = true, AccountId = id, CampaignId = k.PlanID, AdGroupId = k.GroupID, KeywordId = k.KeyWordID, Keyword = k.KeyWord, CurrentPrice = k.Price,
+                Ways = way, BiddingPause = pause, Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.3, MaxBid = 5, Region = "1000", ScheduleInterval = interval }
+            };
+        }
+
+        /// <summary>
+        /// What the page's bidding manager (its own timer) reports at the end of the next round of each keyword (CompleteBidding_Event),
+        /// the rounds queued by start.
+        /// </summary>
+        private static Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo> Rounds(Action start, params long[] keywordIds)
+        {
+            Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo> ended = new Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo>();
+            BiddingShenmaManager.DelegateCompleteBidding done = info => { lock (ended) if (keywordIds.Contains(info.KeywordId)) ended[info.KeywordId] = info; };
+            ProjectMain.BiddingManager.CompleteBidding_Event += done;
+            start();
+            ProjectMain.BiddingManager.StartTimer();
+            Stopwatch wait = Stopwatch.StartNew();
+            while (wait.Elapsed < TimeSpan.FromSeconds(90)) { lock (ended) if (ended.Count == keywordIds.Length) break; Thread.Sleep(200); }
+            ProjectMain.BiddingManager.CompleteBidding_Event -= done;
+            lock (ended) Assert.Equal(keywordIds.OrderBy(k => k), ended.Keys.OrderBy(k => k));
+            return ended;
+        }
+
         [Fact]
         public void AFinishedDownloadFillsThatAccountsTree()
         {
@@ -245,6 +294,58 @@ namespace Pro.Tests.ShenmaModule
             Assert.Equal(new double?[] { 2.2, 1.2, 1.0 }, held.Select(k => k.price).ToArray());
             lock (shown) Assert.Equal(new[] { 1, 1 }, new[] { shown[redId].AdPostion.Ranking, shown[whiteId].AdPostion.Ranking });
             Assert.Equal(ECompleteStatus.AdGroupStateSuspend, BBidding.GetListSimple(bids, new[] { cactusId.ToString() }).Single().CompleteStatus);
+        }
+
+        [Fact]
+        public void LoopRulesGoOnWhileRunningAndStopWhenPausedAndOnceRulesRunOnce()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "绿萝", "白玫瑰");
+            long red = words["红玫瑰"], green = words["绿萝"], white = words["白玫瑰"];
+            DBKey bids = new DBKey { Type = DBType.Bidding };
+            Func<long, MBidding> stored = k => BBidding.GetListSimple(bids, new[] { k }).Single();
+            // The page's 启动/暂停 quick searches on the account node (BiddingId, PauseData).
+            Func<EBiddingPause, long[]> listed = state => BBidding.GetKeywordIds(bids, new List<SqlWhere>
+            {
+                new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EBidding.BiddingId.ToString(), Search = SearchSign.EqualTo, Value = id.ToString() },
+                new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EBidding.PauseData.ToString(), Search = SearchSign.EqualTo, Value = (int)state }
+            }).Select(long.Parse).OrderBy(k => k).ToArray();
+
+            // Saved by the editors: a PC loop rule, a mobile loop rule, a PC once rule (the PC editor stores 30 for it).
+            Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo> first = Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding>
+            {
+                Rule(id, red, EBiddingWays.Loop, EBiddingPause.Resume, 5), Rule(id, green, EBiddingWays.Time, EBiddingPause.Start, 5), Rule(id, white, EBiddingWays.Once, EBiddingPause.Resume, 30)
+            }), red, green, white);
+            Assert.Equal(new[] { true, true, false }, new[] { red, green, white }.Select(k => first[k].IsaddTask).ToArray());
+            Assert.Equal(new[] { red, green }.OrderBy(k => k), listed(EBiddingPause.Open));
+            Assert.Equal(new[] { white }, listed(EBiddingPause.Close));
+
+            // 开启PC调价 on the PC rules (the once one and the running loop one); 暂停调价 on the loop one while its round runs.
+            BidTemplate.DelegateUpdateBidInfo pause = info => { if (info.IsIniBid && info.KeywordId == red) BBidding.BiddingPause(bids, new List<MBidding> { stored(red) }); };
+            ProjectMain.BiddingManager.UpdateBidInfo_Event += pause;
+            Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo> again = Rounds(() => BBidding.BiddingStart(bids, BBidding.GetListSimple(bids, new[] { red, white }), EBiddingWays.逐词出价, EBiddingWays.分时出价), red, white);
+            ProjectMain.BiddingManager.UpdateBidInfo_Event -= pause;
+            Assert.Equal(new[] { false, false }, new[] { red, white }.Select(k => again[k].IsaddTask).ToArray());
+            Assert.Equal(EBiddingWays.Once, stored(white).Ways);
+            Assert.Empty(BTask.GetTaskuuidByBiddinguuid(bids, stored(red).Biddinguuid).Where(t => t.Status == ECompleteStatus.Waiting));
+            Assert.Equal(new[] { green }, listed(EBiddingPause.Open));
+            Assert.Equal(new[] { red, white }.OrderBy(k => k), listed(EBiddingPause.Close));
+        }
+
+        [Fact]
+        public void AFinishedRoundsTaskRowKeepsItsRule()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            long word = Alone(id, "百合")["百合"];
+            DBKey bids = new DBKey { Type = DBType.Bidding };
+            DateTime before = DateTime.Now.AddSeconds(-1);
+
+            Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding> { Rule(id, word, EBiddingWays.Once, EBiddingPause.Resume, 30) }), word);
+
+            MBidding rule = BBidding.GetListSimple(bids, new[] { word }).Single();
+            MTask round = Assert.Single(BTask.GetTaskuuidByBiddinguuid(bids, rule.Biddinguuid));
+            Assert.Equal(rule.CompleteStatus, round.Status);
+            Assert.InRange(round.BeginTime, before, round.EndTime);
         }
     }
 }

@@ -65,7 +65,7 @@ namespace Pro.Tests.SogouBidding
             return keyword;
         }
 
-        private ECompleteStatus Round(cpcType keyword, int rankBegin, int rankEnd, double maxBid)
+        private ECompleteStatus Round(cpcType keyword, int rankBegin, int rankEnd, double maxBid, EBiddingWays way = EBiddingWays.prepare, BidTemplate engine = null)
         {
             SogouPlatformAccount account = ProjectMain.Settings.Select(s => SogouPlatform.GetAccount(s.AccountName))
                 .First(a => a != null && a.Keywords.Contains(keyword));
@@ -75,11 +75,11 @@ namespace Pro.Tests.SogouBidding
                 Bidding = new MBidding
                 {
                     AccountId = account.Info.accountid.Value, CampaignId = group.cpcPlanId, AdGroupId = group.cpcGrpId,
-                    KeywordId = keyword.cpcId, Keyword = Word, Ways = EBiddingWays.prepare
+                    KeywordId = keyword.cpcId, Keyword = Word, Ways = way
                 },
                 Rule = new MBiddingRules { AdRankBegin = rankBegin, AdRankEnd = rankEnd, MinBid = 0.1, MaxBid = maxBid, Region = "1000" }
             };
-            return new BidTemplate(DBType.BiddingSogou, new BiddingSogouInstance(), new MBidSleep { LocalSleep = 0 }).RunBidTask(task);
+            return (engine ?? new BidTemplate(DBType.BiddingSogou, new BiddingSogouInstance(), new MBidSleep { LocalSleep = 0 })).RunBidTask(task);
         }
 
         [Fact]
@@ -156,6 +156,32 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(1, shown.CurrentRank);
             Assert.Equal(EPostionType.Left, shown.CurrentPostion);
             Assert.Equal(low.price, Assert.Single(BKeyword.GetListPrice(page, new List<string> { low.cpcId.ToString() })).Price);
+        }
+
+        [Fact]
+        public void RulesOfTheMobileEditorsAreBidAsMobile()
+        {
+            // Sogou: the mobile editor's 循环点击 and 单次出价, the PC editor's 循环出价; the round as the Sogou manager runs it.
+            cpcType mine = Keyword("mine-" + NewId() + ".com", 2.6, true);
+            Func<EBiddingWays, bool> sogou = way =>
+            {
+                BidTemplate engine = new BidTemplate(DBType.BiddingSogou, new BiddingSogouInstance(), new MBidSleep { LocalSleep = 0 });
+                Round(mine, 1, 1, 5, way, engine);
+                return engine.isMobileBid;
+            };
+            Assert.Equal(new[] { true, true, false }, new[] { EBiddingWays.循环点击, EBiddingWays.单次出价, EBiddingWays.循环出价 }.Select(sogou).ToArray());
+
+            // Shenma: the mobile editor's loop (Time), the PC editor's Loop and Once; the round as the Shenma manager runs it.
+            long id = Pro.Tests.ShenmaModule.BiddingShenmaTests.NewAccountId();
+            long keyword = Pro.Tests.ShenmaModule.BiddingPageTests.Alone(id, "绿萝")["绿萝"];
+            Func<EBiddingWays, bool> shenma = way =>
+            {
+                MBidding rule = Pro.Tests.ShenmaModule.BiddingPageTests.Rule(id, keyword, way, EBiddingPause.Start, 5);
+                BidTemplate engine = new BidTemplate(DBType.BiddingShenma, new Pro.ProBiddingAd.Shenma.BiddingShenmaInstance(), new MBidSleep { LocalSleep = 0 }) { MinInterval = 0.2 };
+                Assert.Equal(ECompleteStatus.BidSucced, engine.RunBidTask(new MRunTask { Bidding = rule, Rule = rule.Rule }));
+                return engine.isMobileBid;
+            };
+            Assert.Equal(new[] { true, false, false }, new[] { EBiddingWays.Time, EBiddingWays.Loop, EBiddingWays.Once }.Select(shenma).ToArray());
         }
     }
 }
