@@ -603,10 +603,12 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                 return;
             }
             ResultRouted result = this.Routed_Event(new Routed { Navigation = NavigationType.VersionManager, Operation = OperationType.AccountAdd, Value = accountItem });
-            // After a completed download, the shown update time is refreshed and the rank cache is
+            // After a completed download, the account's tree and grid are reloaded (the page's own
+            // account-update branch), the shown update time is refreshed and the rank cache is
             // reset, so ranks are read again.
             if (result.State == ResultRouted.EState.Complete)
             {
+                BiddingSettings_SettingChanged_Event(new ISettings { UpdateItems = new List<ISettingItem> { accountItem } });
                 var aaccount = BAccount.GetMAccount(new DBKey { Key = accountItem.AccountID, Type = DBType.Account });
                 if (aaccount != null)
                 {
