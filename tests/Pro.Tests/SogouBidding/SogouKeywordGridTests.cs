@@ -90,5 +90,24 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(new[] { id * 10 + 3, more + 3 }, BidGrid(EBidding.netid, flowers));
             Assert.Equal(new[] { id * 10 + 3 }, BidGrid(EBidding.groupId, roses));
         }
+
+        [Fact]
+        public void TheGridReadsEachBidKeywordsRuleThroughThePagesKey()
+        {
+            long first = 700000000L + new System.Random().Next(1, 99999999), second = first + 1;
+            // The rule editors' saves (BiddingRule under 倍赢, BiddingRuleMobile under 移动调价).
+            BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding> { new MBidding { KeywordId = first, Ways = EBiddingWays.循环出价,
+                Rule = new MBiddingRules { Type = EBiddingRulesType.搜索控制_固定位置, MinBid = 0.5, MaxBid = 3, AdRankBegin = 2, AdRankEnd = 2 } } });
+            BBidding.Insert(new DBKey { Type = DBType.移动调价 }, new List<MBidding> { new MBidding { KeywordId = second, Ways = EBiddingWays.单次出价,
+                Rule = new MBiddingRules { Type = EBiddingRulesType.指定排名, MinBid = 0.8, MaxBid = 4, AdRankBegin = 1, AdRankEnd = 3 } } });
+
+            // The grid's row loader (LoadDataByIndex), the page's view loader (LoadingDataBase) and its selection view
+            // (GetSelectKeywordView) read the rules under their own keys.
+            foreach (DBType page in new[] { DBType.ProjectAccountId, DBType.User, DBType.All })
+            {
+                List<MBiddingAll> rows = BBidding.GetMBiddingAllByKeywordIds(new DBKey { Type = page }, new List<string> { first.ToString(), second.ToString() });
+                Assert.Equal(new[] { "1:0.5-3:2-2", "3:0.8-4:1-3" }, rows.OrderBy(r => r.KeywordId).Select(r => (int)r.Type + ":" + r.MinBid + "-" + r.MaxBid + ":" + r.AdRankBegin + "-" + r.AdRankEnd).ToArray());
+            }
+        }
     }
 }

@@ -11,7 +11,8 @@ namespace Pro.Bll.Bidding
     /// The tables of a bidding database: one database per platform for the signed-in user. The
     /// screens name a platform's bidding database under several database types; a type that
     /// names Sogou, Baidu or 360 means that platform's, and so do the types only the Sogou parts
-    /// name (Bid, 倍赢, 移动调价: its keyword page and rule editors); every other one the Shenma one.
+    /// name (Bid, 倍赢, 移动调价: its keyword page and rule editors; Account, User, All, ProjectAccountId,
+    /// UseKeyword, AccountSet: its keyword page's tree, grid reads and cleaner); every other one the Shenma one.
     /// </summary>
     public static class BiddingStore
     {
@@ -20,7 +21,8 @@ namespace Pro.Bll.Bidding
             string name = key == null ? string.Empty : key.Type.ToString();
             DBType type = DBType.Shenma_Bidding;
             if (name.IndexOf("sogou", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("sougou", StringComparison.OrdinalIgnoreCase) >= 0 || name.Contains("搜狗")
-                || (key != null && (key.Type == DBType.Bid || key.Type == DBType.倍赢 || key.Type == DBType.移动调价)))
+                || (key != null && (key.Type == DBType.Bid || key.Type == DBType.倍赢 || key.Type == DBType.移动调价 || key.Type == DBType.Account || key.Type == DBType.User
+                    || key.Type == DBType.All || key.Type == DBType.ProjectAccountId || key.Type == DBType.UseKeyword || key.Type == DBType.AccountSet)))
                 type = DBType.SogouBidding;
             else if (name.IndexOf("baidu", StringComparison.OrdinalIgnoreCase) >= 0 || name.Contains("百度"))
                 type = DBType.BAIDU_BID;
