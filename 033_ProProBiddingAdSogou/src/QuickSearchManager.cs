@@ -26,9 +26,10 @@ namespace Pro.ProBiddingAd.Sogou
             pause.Items.Add(Leaf("暂停", EQuickSearch.BiddingPause, (int)EBiddingPause.Pause));
             bidding.Items.Add(pause);
             var way = Node("运行方式", EQuickSearch.HaveBid, null, TreeItemType.Template);
-            way.Items.Add(Leaf("单次运行", EQuickSearch.BiddingWay, (int)EBiddingWays.Once));
-            way.Items.Add(Leaf("循环运行", EQuickSearch.BiddingWay, (int)EBiddingWays.Loop));
-            way.Items.Add(Leaf("定时运行", EQuickSearch.BiddingWay, (int)EBiddingWays.Time));
+            // The ways the rule editors store, PC and mobile (BidingType); the page's filter takes them as a list (IN). The
+            // editors store no timed way (Time is the mobile loop 循环点击), so there is no 定时运行 leaf.
+            way.Items.Add(Leaf("单次运行", EQuickSearch.BiddingWay, new object[] { (int)EBiddingWays.调整一次, (int)EBiddingWays.单次出价 }));
+            way.Items.Add(Leaf("循环运行", EQuickSearch.BiddingWay, new object[] { (int)EBiddingWays.循环出价, (int)EBiddingWays.循环点击 }));
             bidding.Items.Add(way);
             bidding.Items.Add(Outcome());
             items.Items.Add(bidding);
@@ -79,13 +80,17 @@ namespace Pro.ProBiddingAd.Sogou
             return node;
         }
 
-        /// <summary>The bid outcome branch: reached the target rank or not (IN filters on the complete status).</summary>
+        /// <summary>
+        /// The bid outcome branch (IN filters on the complete status), as a Sogou round stores it (ECompleteStatus): the
+        /// rank reached (BidSucced), the highest price reached without the rank (NormalEnd), the keyword deleted on the
+        /// platform (Keyword_Deleted).
+        /// </summary>
         private static MyTreeViewItem Outcome()
         {
             var node = Node("调价详情", EQuickSearch.HaveBid, null, TreeItemType.Template);
-            node.Items.Add(Leaf("成功", EQuickSearch.BiddingCompleteStatus, new object[] { (int)EBiddingCompleteStatus.HttpSuccess, (int)EBiddingCompleteStatus.UpdatedAccountInDatabase }));
-            node.Items.Add(Leaf("超过最高出价", EQuickSearch.BiddingCompleteStatus, new object[] { (int)EBiddingCompleteStatus.PriceGTEMaxPrice }));
-            node.Items.Add(Leaf("已被删除", EQuickSearch.BiddingCompleteStatus, new object[] { (int)EBiddingCompleteStatus.BiddingDeleted }));
+            node.Items.Add(Leaf("成功", EQuickSearch.BiddingCompleteStatus, new object[] { (int)ECompleteStatus.BidSucced }));
+            node.Items.Add(Leaf("超过最高出价", EQuickSearch.BiddingCompleteStatus, new object[] { (int)ECompleteStatus.NormalEnd }));
+            node.Items.Add(Leaf("已被删除", EQuickSearch.BiddingCompleteStatus, new object[] { (int)ECompleteStatus.Keyword_Deleted }));
             return node;
         }
 

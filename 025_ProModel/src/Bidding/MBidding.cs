@@ -65,5 +65,10 @@ namespace Pro.Model.Bidding
         // The plan and group (CampaignId, AdGroupId) under the column names the Sogou keyword page filters and sorts by.
         public long netid { get { return CampaignId; } set { CampaignId = value; } }
         public long groupId { get { return AdGroupId; } set { AdGroupId = value; } }
+        // The pause state and the way (BiddingPause, Ways) under the column names the Sogou keyword page's quick searches
+        // filter by: written with the row; a row is read from BiddingPause and Ways (the pause column is read after
+        // BiddingPause, and a pause or start writes BiddingPause and Ways alone).
+        public EBiddingPause pause { get { return BiddingPause; } set { } }
+        public EBiddingWays biddingWay { get { return Ways; } set { } }
     }
 }

@@ -131,7 +131,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                         lWhere.Add(new SqlWhere { Connection = ConnectionSign.And, ColumnName = EBidding.rankExist.ToString(), Search = SearchSign.In, Value = search.Value });
                         break;
                     case EQuickSearch.BiddingWay:
-                        lWhere.Add(new SqlWhere { Connection = ConnectionSign.And, ColumnName = EBidding.biddingWay.ToString(), Search = SearchSign.EqualTo, Value = search.Value });
+                        lWhere.Add(new SqlWhere { Connection = ConnectionSign.And, ColumnName = EBidding.biddingWay.ToString(), Search = SearchSign.In, Value = search.Value });
                         break;
                     case EQuickSearch.BiddingCompleteStatus:
                         lWhere.Add(new SqlWhere { Connection = ConnectionSign.And, ColumnName = EBidding.completeStatus.ToString(), Search = SearchSign.In, Value = search.Value });

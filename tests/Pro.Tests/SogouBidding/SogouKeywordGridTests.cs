@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using Jwsem.sogouapi;
 using Jwsem.sogouapi.Model;
 using Pro.Bll.Bidding;
@@ -8,6 +11,8 @@ using Pro.Model;
 using Pro.Model.Bidding;
 using Pro.Model.Sogou;
 using Pro.Model.TreeModels;
+using Pro.ProBiddingAd.Sogou;
+using Pro.ProjectInterfaces;
 using Pro.RoutedProtocol;
 using Pro.Tests.Sogou;
 using Xunit;
@@ -49,6 +54,21 @@ namespace Pro.Tests.SogouBidding
         private static long[] BidGrid(EBidding column, string itemId)
         {
             List<SqlWhere> wheres = new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.None, ColumnName = column.ToString(), Search = SearchSign.EqualTo, Value = itemId } };
+            return BBidding.GetKeywordIds(new DBKey { Type = DBType.Bid }, wheres, new List<SqlSort>()).Select(long.Parse).OrderBy(k => k).ToArray();
+        }
+
+        /// <summary>
+        /// The grid's keyword ids under a plan node and a quick-search leaf of the bidding branch (启动/暂停 on the pause
+        /// column, 运行方式 on the way column, 调价详情 on the complete status), as the page's load adds them; the leaves'
+        /// values are those of QuickSearchManager (a WPF tree, so not built here).
+        /// </summary>
+        private static long[] Quick(long planId, EBidding column, SearchSign sign, object value)
+        {
+            List<SqlWhere> wheres = new List<SqlWhere>
+            {
+                new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.netid.ToString(), Search = SearchSign.EqualTo, Value = planId.ToString() },
+                new SqlWhere { Connection = ConnectionSign.None, ColumnName = column.ToString(), Search = sign, Value = value }
+            };
             return BBidding.GetKeywordIds(new DBKey { Type = DBType.Bid }, wheres, new List<SqlSort>()).Select(long.Parse).OrderBy(k => k).ToArray();
         }
 
@@ -108,6 +128,55 @@ namespace Pro.Tests.SogouBidding
                 List<MBiddingAll> rows = BBidding.GetMBiddingAllByKeywordIds(new DBKey { Type = page }, new List<string> { first.ToString(), second.ToString() });
                 Assert.Equal(new[] { "1:0.5-3:2-2", "3:0.8-4:1-3" }, rows.OrderBy(r => r.KeywordId).Select(r => (int)r.Type + ":" + r.MinBid + "-" + r.MaxBid + ":" + r.AdRankBegin + "-" + r.AdRankEnd).ToArray());
             }
+        }
+
+        [Fact]
+        public void TheQuickSearchesByStateWayAndOutcomeListTheirRules()
+        {
+            // Two plans: 鲜花 (红玫瑰, 白玫瑰) and 绿植 (绿萝, 多肉), each keyword alone on its search page.
+            long id = SogouAccountTests.NewAccountId(), flowers = id * 10 + 1, plants = id * 10 + 6;
+            SogouPlatformAccount account = SogouBidDataTests.ManagedAccount(id);
+            account.Plans.Add(new cpcPlanType { cpcPlanId = plants, cpcPlanName = "绿植", budget = 20, pause = false, status = 11, regions = new List<int>() });
+            account.Groups.Add(new cpcGrpType { cpcGrpId = id * 10 + 7, cpcPlanId = plants, cpcGrpName = "绿萝", maxPrice = 1, pause = false, status = 21 });
+            account.Keywords.Add(new cpcType { cpcId = id * 10 + 8, cpcGrpId = id * 10 + 7, cpc = "绿萝", price = 1.5, matchType = 1, pause = false, status = 35, visitUrl = "http://plant.example" });
+            account.Keywords.Add(new cpcType { cpcId = id * 10 + 9, cpcGrpId = id * 10 + 7, cpc = "多肉", price = 1.3, matchType = 1, pause = false, status = 35, visitUrl = "http://plant.example" });
+            foreach (cpcType k in account.Keywords) k.cpc += id;
+            ProjectMain.Settings.Add(new ISettingItem { AccountID = id.ToString(), AccountName = "flower" + id, AccountPassword = "pw", Platform = PlatformType.SogouWeb });
+            Assert.Equal(ResultRouted.EState.Complete, SogouBidDataTests.AccountDownload(id, "pw").State);
+            long red = id * 10 + 3, white = id * 10 + 4, pothos = id * 10 + 8, succulent = id * 10 + 9;
+            // 绿萝 is deleted on the platform after the download.
+            account.Keywords.Single(k => k.cpcId == pothos).status = 37;
+
+            // The rule editors' saves (BiddingRule under 倍赢, BiddingRuleMobile under 移动调价): 红玫瑰 PC loop, 白玫瑰 PC
+            // once, 绿萝 mobile loop, running and run at once; 多肉 mobile once, paused.
+            DBKey page = new DBKey { Type = DBType.Account, Key = id.ToString() };
+            Func<long, EBiddingWays, EBiddingPause, MBidding> rule = (keywordId, way, pause) =>
+            {
+                VKeyWord k = BKeyword.GetBiddingList(page, new List<string> { keywordId.ToString() }).Single();
+                return new MBidding { AccountId = id, CampaignId = k.PlanID, AdGroupId = k.GroupID, KeywordId = k.KeyWordID, Keyword = k.KeyWord, CurrentPrice = k.PriceBackup,
+                    Ways = way, BiddingPause = pause, IsRunAtOnce = pause != EBiddingPause.暂停,
+                    Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.1, MaxBid = 5, Region = "1000", ScheduleInterval = 30 } };
+            };
+            BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding> { rule(red, EBiddingWays.循环出价, EBiddingPause.恢复任务), rule(white, EBiddingWays.调整一次, EBiddingPause.恢复任务) });
+            BBidding.Insert(new DBKey { Type = DBType.移动调价 }, new List<MBidding> { rule(pothos, EBiddingWays.循环点击, EBiddingPause.启用), rule(succulent, EBiddingWays.单次出价, EBiddingPause.暂停) });
+
+            // The page's bidding manager runs the due rounds; a once rule is paused after its round.
+            string running;
+            ProjectMain.BiddingManager.ShowContinueControl(out running);
+            ProjectMain.BiddingManager.InitPause();
+            Stopwatch wait = Stopwatch.StartNew();
+            while (BBidding.GetListSimple(new DBKey { Type = DBType.Bid }, new[] { red, white, pothos }).Any(b => b.FinishDate == default(DateTime)) && wait.Elapsed < TimeSpan.FromSeconds(90))
+                Thread.Sleep(500);
+
+            // Each leaf (QuickSearchManager's values) under the plan nodes: 鲜花's rows, then 绿植's.
+            Action<EBidding, SearchSign, object, long[], long[]> leaf = (column, sign, value, inFlowers, inPlants) =>
+                Assert.Equal(new[] { inFlowers, inPlants }, new[] { Quick(flowers, column, sign, value), Quick(plants, column, sign, value) });
+            leaf(EBidding.pause, SearchSign.EqualTo, (int)EBiddingPause.Bidding, new[] { red }, new[] { pothos }); // 启动
+            leaf(EBidding.pause, SearchSign.EqualTo, (int)EBiddingPause.Pause, new[] { white }, new[] { succulent }); // 暂停
+            leaf(EBidding.biddingWay, SearchSign.In, new object[] { (int)EBiddingWays.调整一次, (int)EBiddingWays.单次出价 }, new[] { white }, new[] { succulent }); // 单次运行
+            leaf(EBidding.biddingWay, SearchSign.In, new object[] { (int)EBiddingWays.循环出价, (int)EBiddingWays.循环点击 }, new[] { red }, new[] { pothos }); // 循环运行
+            leaf(EBidding.completeStatus, SearchSign.In, new object[] { (int)ECompleteStatus.BidSucced }, new[] { red, white }, new long[0]); // 成功
+            leaf(EBidding.completeStatus, SearchSign.In, new object[] { (int)ECompleteStatus.Keyword_Deleted }, new long[0], new[] { pothos }); // 已被删除
         }
     }
 }
