@@ -246,7 +246,7 @@ namespace Pro.Bll.Bidding
                 b.BiddingStatus = EBiddingStatus.Wait;
                 b.UpdateTime = DateTime.Now;
             }
-            int n = BiddingStore.Bidding(key).Update(list, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.BiddingStatus.ToString(), "UpdateTime");
+            int n = BiddingStore.Bidding(key).Update(list, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.pause.ToString(), EBidding.BiddingStatus.ToString(), "UpdateTime");
             foreach (MBidding b in list) BTask.AddTask(key, b, DateTime.Now);
             return n;
         }
@@ -275,7 +275,7 @@ namespace Pro.Bll.Bidding
                 b.BiddingPause = EBiddingPause.Pause;
                 b.BiddingStatus = EBiddingStatus.Pause;
             }
-            BiddingStore.Bidding(key).Update(rows, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.BiddingStatus.ToString());
+            BiddingStore.Bidding(key).Update(rows, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.pause.ToString(), EBidding.BiddingStatus.ToString());
             Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", biddinguuids) });
             return true;
         }
