@@ -17,6 +17,8 @@ namespace Pro.Tests.Shenma
     /// The jobs beneath the Shenma bid client's keyword page (BidKeywordSet): export, rule import,
     /// match type.
     /// </summary>
+    // The display task is static: the classes whose tests drive it run one at a time.
+    [Collection("ShenmaDisplayTask")]
     public class BidKeywordPageTests
     {
         private static DBKey NewAccount(out long accountId)

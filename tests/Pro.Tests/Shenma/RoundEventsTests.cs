@@ -8,6 +8,7 @@ using Pro.Bidding.SQLite;
 using Pro.BidShenma.BidManager;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Bll.BidTask;
+using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;
 using Pro.BidShenma.Model.BidData;
 using Xunit;
@@ -15,6 +16,8 @@ using static Pro.Bidding.Enum.BidEnum;
 
 namespace Pro.Tests.Shenma
 {
+    // The display task is static: the classes whose tests drive it run one at a time.
+    [Collection("ShenmaDisplayTask")]
     public class RoundEventsTests
     {
         /// <summary>
@@ -86,6 +89,30 @@ namespace Pro.Tests.Shenma
         }
 
         /// <summary>
+        /// A keyword on the platform and, with a PC once rule, in the account's bid database (price 1.00, rivals 3.00,
+        /// 2.00, 1.50, ceiling 1.80), started; behind the licence gate, the round the manager would run, with its
+        /// database and screen events joined.
+        /// </summary>
+        private static BidAlgorithm StartedPcRound(long accountId, long id, string word, bool pausedOnPlatform)
+        {
+            DBKey key = BTask.AccountKey(accountId);
+            Platform.Put(accountId, new AccountInfo { UserName = "shop" }, new GroupInfo[0], new PlanInfo[0], new IdeaInfo[0],
+                new[] { new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = id, Keyword = word, Price = 1.00, Pause = pausedOnPlatform } });
+            SearchResult.PutRivals(word, 3.00, 2.00, 1.50);
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
+            Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules
+            {
+                KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MaxBid = 1.80,
+                AdRankBegin = 1, AdRankEnd = 2, Strategy = EBiddingRulesStrategy.OptimalRanking
+            }));
+            Assert.True(BTask.StartBidding(key, new List<long> { id }, out _, out _));
+            BidAlgorithm bid = new BidAlgorithm(BTask.ParseBidRunTask(BTask.GetBidTask(new[] { accountId })), BidShenmaManager.CreateInstance(), new MBidSleep(), 0.3M);
+            bid.UpdateDB_Event += OperatorDB.UpdateDB;
+            bid.UpdateUI_Event += OperatorUI.UpdateUI;
+            return bid;
+        }
+
+        /// <summary>
         /// A keyword paused on the platform: the round ends at the keyword check with 已暂停 (the page marks the
         /// keyword paused on it) and sets no price.
         /// </summary>
@@ -93,21 +120,7 @@ namespace Pro.Tests.Shenma
         public void AKeywordPausedOnThePlatformEndsItsRoundPausedAndKeepsItsPrice()
         {
             long accountId = AccountDownloadTests.NewAccountId();
-            DBKey key = BTask.AccountKey(accountId);
-            string word = "郁金香" + accountId;
-            Platform.Put(accountId, new AccountInfo { UserName = "shop" }, new GroupInfo[0], new PlanInfo[0], new IdeaInfo[0],
-                new[] { new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = 33, Keyword = word, Price = 1.00, Pause = true } });
-            SearchResult.PutRivals(word, 3.00, 2.00, 1.50);
-            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = 33, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
-            Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules
-            {
-                KeyWordID = 33, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MaxBid = 1.80,
-                AdRankBegin = 1, AdRankEnd = 2, Strategy = EBiddingRulesStrategy.OptimalRanking
-            }));
-            Assert.True(BTask.StartBidding(key, new List<long> { 33 }, out _, out _));
-            BidAlgorithm bid = new BidAlgorithm(BTask.ParseBidRunTask(BTask.GetBidTask(new[] { accountId })), BidShenmaManager.CreateInstance(), new MBidSleep(), 0.3M);
-            bid.UpdateDB_Event += OperatorDB.UpdateDB;
-            bid.UpdateUI_Event += OperatorUI.UpdateUI;
+            BidAlgorithm bid = StartedPcRound(accountId, 33, "郁金香" + accountId, true);
             List<BidUpdateUIEvent> screen = new List<BidUpdateUIEvent>();
             BidUpdateUIHandler onScreen = (s, e) => { if (s == bid) screen.Add(e); };
             OperatorUI.UpdateUI_Event += onScreen;
@@ -122,7 +135,44 @@ namespace Pro.Tests.Shenma
 
             Assert.Equal(ECompleteStatus.已暂停, screen.Last().Status);
             Assert.Equal(1.00, Keyword.List(accountId, new[] { 33L }, EIdType.keywordId).Datas[0].Price);
-            Assert.Equal(1.00, BBidKeyword.GetMKeyword(key, 33).PCPrice);
+            Assert.Equal(1.00, BBidKeyword.GetMKeyword(BTask.AccountKey(accountId), 33).PCPrice);
+        }
+
+        /// <summary>
+        /// A PC round that changes the price counts in the page's 改价数: the runner's round event names the rule's
+        /// device (PC), the page takes the round's prices for its Pc.
+        /// </summary>
+        [Fact]
+        public void APcRoundsPricesReachTheDisplayTask()
+        {
+            long accountId = AccountDownloadTests.NewAccountId();
+            BidAlgorithm bid = StartedPcRound(accountId, 731, "红玫瑰" + accountId, false);
+            BidDisplayTasks.IniSingleTasks(new List<long> { 731 });
+            // The lines of the page's handler (015 BidKeywordSet.8.xaml.cs OnBidUpdateUI, on a WPF page) that hand
+            // a finished round's PC prices to the display task.
+            BidUpdateUIHandler asThePage = (s, e) =>
+            {
+                if (s != bid || e.Status == ECompleteStatus.已下线) return;
+                BidStaticItem value = new BidStaticItem(AdTaskState.竞价格局变化, e.KeywordId, EBiddingWays.无);
+                if (e.Device == EDeviceType.Pc)
+                {
+                    if (e.IsInitPcPrice) value.IniPrice = e.InitPcPrice;
+                    if (e.IsPcPrice) value.FinilPrice = e.PcPrice;
+                }
+                BidDisplayTasks.SetTasksFinish(value);
+            };
+            OperatorUI.UpdateUI_Event += asThePage;
+            try
+            {
+                BidShenmaManager.RunBidTimer(bid);
+            }
+            finally
+            {
+                OperatorUI.UpdateUI_Event -= asThePage;
+            }
+
+            Assert.NotEqual(1.00, Keyword.List(accountId, new[] { 731L }, EIdType.keywordId).Datas[0].Price);
+            Assert.Equal(1, BidDisplayTasks.SingleDisplay.EditCount);
         }
     }
 }
