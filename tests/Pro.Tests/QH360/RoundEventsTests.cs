@@ -5,8 +5,10 @@ using Pro.Bidding.BidHandler;
 using Pro.Bidding.Model;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.BidManager;
+using Pro.BidQH360.BidManager.Model;
 using Pro.BidQH360.Bll.BidData;
 using Pro.BidQH360.Bll.BidTask;
+using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.DBFactory;
 using Pro.BidQH360.Model.BidData;
@@ -18,6 +20,24 @@ namespace Pro.Tests.QH360
     [Collection("QH360")]
     public class RoundEventsTests
     {
+        /// <summary>
+        /// A keyword on the platform and, with a PC rule of the way, in the account's bid database, started: at 1.00
+        /// the ad ranks fourth (rivals 3.00, 2.00, 1.50); second place needs more than the ceiling 1.80.
+        /// </summary>
+        private static PlatformKeyword StartedPcKeyword(long id, PlatformGroup group, DBKey key, string word, EBiddingWays ways)
+        {
+            PlatformKeyword keyword = QH360Platform.AddKeyword(new PlatformKeyword { GroupId = group.Id, Word = word, Price = 1.00 });
+            QH360Platform.SetRivalBids(word, 3.00, 2.00, 1.50);
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = keyword.Id, AccountID = id, PlanID = group.CampaignId, GroupID = group.Id, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
+            Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules
+            {
+                KeyWordID = keyword.Id, Device = EDeviceType.PC, Ways = ways, Region = 1, MinBid = 0.30, MaxBid = 1.80,
+                AdRankBegin = 1, AdRankEnd = 2, Strategy = EBiddingRulesStrategy.OptimalRanking
+            }));
+            Assert.True(BTask.StartBidding(key, new List<long> { keyword.Id }, out _, out _));
+            return keyword;
+        }
+
         /// <summary>
         /// What the runner hands the keyword page in a round, for a single-round and a looping keyword: the page
         /// copies only flagged values into the row, counts every status but Start as the keyword's finish, and puts
@@ -35,16 +55,7 @@ namespace Pro.Tests.QH360
             foreach (EBiddingWays ways in new[] { EBiddingWays.Once, EBiddingWays.Loop })
             {
                 string word = ways + "玫瑰" + id;
-                var keyword = QH360Platform.AddKeyword(new PlatformKeyword { GroupId = group.Id, Word = word, Price = 1.00 });
-                // At 1.00 the ad ranks fourth; second place needs more than the ceiling.
-                QH360Platform.SetRivalBids(word, 3.00, 2.00, 1.50);
-                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = keyword.Id, AccountID = id, PlanID = group.CampaignId, GroupID = group.Id, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
-                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules
-                {
-                    KeyWordID = keyword.Id, Device = EDeviceType.PC, Ways = ways, Region = 1, MinBid = 0.30, MaxBid = 1.80,
-                    AdRankBegin = 1, AdRankEnd = 2, Strategy = EBiddingRulesStrategy.OptimalRanking
-                }));
-                Assert.True(BTask.StartBidding(key, new List<long> { keyword.Id }, out _, out _));
+                PlatformKeyword keyword = StartedPcKeyword(id, group, key, word, ways);
                 List<BidUpdateUIEvent> screen = new List<BidUpdateUIEvent>();
                 List<BidPrintLogEvent> log = new List<BidPrintLogEvent>();
                 BidUpdateUIHandler onScreen = (s, e) => { if (e.KeywordId == keyword.Id) screen.Add(e); };
@@ -76,6 +87,48 @@ namespace Pro.Tests.QH360
                 Assert.NotEmpty(log);
                 Assert.All(log, e => { Assert.Equal(EPostionType.PCLeft, e.PostionType); Assert.Contains(word, e.Message); });
             }
+        }
+
+        /// <summary>
+        /// A PC round that raises the price counts as 加价 on the page's bid panel: the runner's round event names
+        /// the rule's device (PC), the page takes the round's prices for its Pc.
+        /// </summary>
+        [Fact]
+        public void APcRoundsPricesReachTheDisplayTask()
+        {
+            long id = AccountDownloadTests.ManagedAccount();
+            var group = QH360Platform.AddGroup(new PlatformGroup { CampaignId = QH360Platform.AddCampaign(new PlatformCampaign { AccountId = id, Name = "鲜花" }).Id, Name = "玫瑰" });
+            DBKey key = BidDBFactory.GetBidDBKey(id);
+            Assert.True(BidDBFactory.InitDataBase(key));
+            PlatformKeyword keyword = StartedPcKeyword(id, group, key, "红玫瑰" + id, EBiddingWays.Once);
+            BidDisplayTasks.IniSingleTasks(new List<long> { keyword.Id });
+            // The lines of the page's handler (013 BidKeywordSet.8.xaml.cs HandleBidUpdateUI, on a WPF page) that
+            // hand a finished round's PC prices to the display task.
+            BidUpdateUIHandler asThePage = (s, e) =>
+            {
+                if (e.KeywordId != keyword.Id || e.Status == ECompleteStatus.Start) return;
+                BidStaticItem item = new BidStaticItem(Pro.BidQH360.BidManager.Enum.AdTaskState.OnlinePromotion, e.KeywordId, EBiddingWays.Match);
+                if (e.Device == EDeviceType.Pc)
+                {
+                    if (e.IsInitPcPrice) item.IniPrice = e.InitPcPrice;
+                    if (e.IsPcPrice) item.FinilPrice = e.PcPrice;
+                }
+                BidDisplayTasks.SetTasksFinish(item);
+            };
+            OperatorUI.UpdateUI_Event += asThePage;
+            try
+            {
+                BidAlgorithm bid = new BidAlgorithm(BTask.ParseBidRunTask(BTask.GetBidTask(new[] { id })), new KeywordBidTests.RankFromTheApiTask(), new MBidSleep(), 0.3M);
+                BidQH360Manager.JoinEvents(bid);
+                BidQH360Manager.RunBidTimer(bid);
+            }
+            finally
+            {
+                OperatorUI.UpdateUI_Event -= asThePage;
+            }
+
+            Assert.True(QH360Platform.Keyword(keyword.Id).Price > 1.00);
+            Assert.Equal(1, BidDisplayTasks.mSingleTasks.Display.AddPriceCount);
         }
     }
 }
