@@ -136,8 +136,9 @@ namespace Jw.SDK.Feed.Huichuan
     }
 
     /// <summary>
-    /// The search result page of a keyword: the ads of every held account whose (not paused) keyword has that text, and the
-    /// bids of other advertisers the platform was told of, ranked by price, highest first (on a tie the other advertisers come first).
+    /// The search result page of a keyword: the ads of every held account whose keyword has that text (not paused, nor its
+    /// group or plan), and the bids of other advertisers the platform was told of, ranked by price, highest first (on a tie
+    /// the other advertisers come first).
     /// </summary>
     public static class SearchResult
     {
@@ -160,6 +161,7 @@ namespace Jw.SDK.Feed.Huichuan
                     foreach (var k in s.Keywords.Values)
                     {
                         if (!string.Equals(k.Keyword, keyword, StringComparison.Ordinal) || k.Pause == true) continue;
+                        if (s.Groups.TryGetValue(k.GroupId ?? 0, out var g) && g.Pause == true || s.Plans.TryGetValue(k.PlanId ?? 0, out var p) && p.Paused == true) continue;
                         bids.Add(Tuple.Create(k.Price ?? 0, s.Info.AccountId ?? 0, k.KeywordId ?? 0));
                     }
                 }

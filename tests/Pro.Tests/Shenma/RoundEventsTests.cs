@@ -99,7 +99,8 @@ namespace Pro.Tests.Shenma
             Platform.Put(accountId, new AccountInfo { UserName = "shop" }, new GroupInfo[0], new PlanInfo[0], new IdeaInfo[0],
                 new[] { new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = id, Keyword = word, Price = 1.00, Pause = pausedOnPlatform } });
             SearchResult.PutRivals(word, 3.00, 2.00, 1.50);
-            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
+            // As the download stores it (014 DataMethods.ListEvent): the platform's GroupId as PlanID, its PlanId as GroupID.
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, PlanID = 11, GroupID = 21, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
             Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules
             {
                 KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MaxBid = 1.80,
@@ -136,6 +137,27 @@ namespace Pro.Tests.Shenma
             Assert.Equal(ECompleteStatus.已暂停, screen.Last().Status);
             Assert.Equal(1.00, Keyword.List(accountId, new[] { 33L }, EIdType.keywordId).Datas[0].Price);
             Assert.Equal(1.00, BBidKeyword.GetMKeyword(BTask.AccountKey(accountId), 33).PCPrice);
+        }
+
+        /// <summary>
+        /// A keyword whose plan (the platform's group) or group (the platform's plan) is paused on the platform: the round
+        /// ends at the plan or group check with 已暂停 and sets no price.
+        /// </summary>
+        [Fact]
+        public void AKeywordUnderAPlanOrGroupPausedOnThePlatformEndsItsRoundPausedAndKeepsItsPrice()
+        {
+            foreach (bool planPaused in new[] { true, false })
+            {
+                long accountId = AccountDownloadTests.NewAccountId();
+                BidAlgorithm bid = StartedPcRound(accountId, 34, "水仙" + accountId, false);
+                HcPauseEdit pause = new HcPauseEdit { Ids = new[] { planPaused ? 11L : 21L }, Pause = true };
+                if (planPaused) Group.EditPaused(accountId, pause);
+                else Plan.EditPaused(accountId, pause);
+
+                Assert.Equal(ECompleteStatus.已暂停, BidShenmaManager.RunBidTimer(bid));
+                Assert.Equal(1.00, Keyword.List(accountId, new[] { 34L }, EIdType.keywordId).Datas[0].Price);
+                Assert.Equal(1.00, BBidKeyword.GetMKeyword(BTask.AccountKey(accountId), 34).PCPrice);
+            }
         }
 
         /// <summary>

@@ -13,15 +13,26 @@ namespace Pro.BidShenma.BidInstance
 {
     /// <summary>
     /// 神马平台的出价实例：在搜索结果页上查关键词的排名、在平台上改关键词的出价（经神马推广平台的接口 Jw.SDK.Feed.Huichuan）。
-    /// 账户与推广组的核对已在下载与任务生成时做过，这里直接通过；关键词在平台上已删除或暂停时，这一轮出价结束。
+    /// 账户的核对已在下载与任务生成时做过，这里直接通过；计划、推广组或关键词在平台上暂停时（关键词已删除时亦然），这一轮出价结束。
+    /// 程序的计划是平台的 Group，推广组是平台的 Plan（014 DataMethods.ListEvent 如此存放）。
     /// </summary>
     public class BidShenmaInstance : IBidInterface
     {
         public ECompleteStatus GetVerifyAccount(ParaAccount paraAccount) => ECompleteStatus.Succeed;
 
-        public ECompleteStatus GetVerifyCampaign(ParaPlan paraPlan) => ECompleteStatus.Succeed;
+        public ECompleteStatus GetVerifyCampaign(ParaPlan paraPlan)
+        {
+            ReturnArray<GroupInfo> r = Group.List(paraPlan.AccountId, new[] { paraPlan.PlanId });
+            if (r == null || r.Status != Return.EReturnStatus.Success) return ECompleteStatus.CampaignStateError;
+            return r.Datas != null && r.Datas.Length > 0 && r.Datas[0].Pause == true ? ECompleteStatus.已暂停 : ECompleteStatus.Succeed;
+        }
 
-        public ECompleteStatus GetVerifyAdGroup(ParaGroup paraGroup) => ECompleteStatus.Succeed;
+        public ECompleteStatus GetVerifyAdGroup(ParaGroup paraGroup)
+        {
+            ReturnArray<PlanInfo> r = Plan.List(paraGroup.AccountId, new[] { paraGroup.GroupId }, EIdType.planId);
+            if (r == null || r.Status != Return.EReturnStatus.Success) return ECompleteStatus.AdGroupStateError;
+            return r.Datas != null && r.Datas.Length > 0 && r.Datas[0].Paused == true ? ECompleteStatus.已暂停 : ECompleteStatus.Succeed;
+        }
 
         public ECompleteStatus GetIdeaUrls(ParaIdea paraIdea) => ECompleteStatus.Succeed;
 
