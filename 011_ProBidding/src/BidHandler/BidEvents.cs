@@ -257,9 +257,10 @@ namespace Pro.Bidding.BidHandler
         /// Is... flag, since the pages copy only flagged values. The status is the page's running status
         /// while the round runs and the completion status, with its time, at its end (UpdateKeywordStatus,
         /// the run's last event); PostionChange is 1 when the rank fell from the round's first reading, -1
-        /// when it rose.
+        /// when it rose. The prices handed on are the rule's device's, both devices' where the platform keeps one
+        /// price, the mobile one being the PC one × the ratio (onePrice: 360), as the client's OperatorDB stores them.
         /// </summary>
-        public void FillFrom(BidAlgorithm run, BidEnum.ECompleteStatus running)
+        public void FillFrom(BidAlgorithm run, BidEnum.ECompleteStatus running, bool onePrice)
         {
             MBidRunTask task = run.MRunTask;
             bool end = UIOperType == EBidUpdateUIType.UpdateKeywordStatus;
@@ -275,7 +276,10 @@ namespace Pro.Bidding.BidHandler
             PostionChange = AdPostion == null ? 0 : -Math.Sign(AdPostion.ComparePostion(task.TheFirstADPostion));
             Status = end ? task.CompleteStatus : running;
             CompleteTime = DateTime.Now;
-            IsInitPcPrice = IsInitMobilePrice = IsPcPrice = IsMobilePrice = IsMobileRatio = IsPriceChange = IsPostionChange = IsStatus = true;
+            bool mobile = Device == BidEnum.EDeviceType.Mobile;
+            IsInitPcPrice = IsPcPrice = onePrice || !mobile;
+            IsInitMobilePrice = IsMobilePrice = onePrice || mobile;
+            IsMobileRatio = IsPriceChange = IsPostionChange = IsStatus = true;
             IsAdPostion = AdPostion != null;
             IsCompleteTime = end;
         }

@@ -44,10 +44,10 @@ namespace Pro.BidQH360.Common
             if (e == null) return;
             try
             {
-                // A bid run's event is filled from the run (the page reads a running round as Start);
-                // other senders' pass as they are.
+                // A bid run's event is filled from the run (the page reads a running round as Start; 360
+                // keeps one price, so both devices' go with it); other senders' pass as they are.
                 BidAlgorithm run = sender as BidAlgorithm;
-                if (run != null) e.FillFrom(run, ECompleteStatus.Start);
+                if (run != null) e.FillFrom(run, ECompleteStatus.Start, true);
                 UpdateUI_Event?.Invoke(sender, e);
             }
             catch (Exception ex)

@@ -44,9 +44,9 @@ namespace Pro.BidShenma.Common
             try
             {
                 // A bid run's event is filled from the run (the page, BidKeywordSet.8, reads a running
-                // round as 已下线); other senders' pass as they are.
+                // round as 已下线; only the rule's device's prices go with it); other senders' pass as they are.
                 BidAlgorithm run = sender as BidAlgorithm;
-                if (run != null) e.FillFrom(run, Pro.Bidding.Enum.BidEnum.ECompleteStatus.已下线);
+                if (run != null) e.FillFrom(run, Pro.Bidding.Enum.BidEnum.ECompleteStatus.已下线, false);
                 UpdateUI_Event?.Invoke(sender, e);
             }
             catch (Exception ex)

@@ -12,6 +12,7 @@ using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.DBFactory;
 using Pro.BidQH360.Model.BidData;
+using Pro.BidQH360.Model.BidTask;
 using Xunit;
 using static Pro.Bidding.Enum.BidEnum;
 
@@ -102,33 +103,82 @@ namespace Pro.Tests.QH360
             Assert.True(BidDBFactory.InitDataBase(key));
             PlatformKeyword keyword = StartedPcKeyword(id, group, key, "红玫瑰" + id, EBiddingWays.Once);
             BidDisplayTasks.IniSingleTasks(new List<long> { keyword.Id });
-            // The lines of the page's handler (013 BidKeywordSet.8.xaml.cs HandleBidUpdateUI, on a WPF page) that
-            // hand a finished round's PC prices to the display task.
-            BidUpdateUIHandler asThePage = (s, e) =>
-            {
-                if (e.KeywordId != keyword.Id || e.Status == ECompleteStatus.Start) return;
-                BidStaticItem item = new BidStaticItem(Pro.BidQH360.BidManager.Enum.AdTaskState.OnlinePromotion, e.KeywordId, EBiddingWays.Match);
-                if (e.Device == EDeviceType.Pc)
-                {
-                    if (e.IsInitPcPrice) item.IniPrice = e.InitPcPrice;
-                    if (e.IsPcPrice) item.FinilPrice = e.PcPrice;
-                }
-                BidDisplayTasks.SetTasksFinish(item);
-            };
-            OperatorUI.UpdateUI_Event += asThePage;
+            OperatorUI.UpdateUI_Event += AsThePage;
             try
             {
-                BidAlgorithm bid = new BidAlgorithm(BTask.ParseBidRunTask(BTask.GetBidTask(new[] { id })), new KeywordBidTests.RankFromTheApiTask(), new MBidSleep(), 0.3M);
-                BidQH360Manager.JoinEvents(bid);
-                BidQH360Manager.RunBidTimer(bid);
+                RunRound(BTask.GetBidTask(new[] { id }));
             }
             finally
             {
-                OperatorUI.UpdateUI_Event -= asThePage;
+                OperatorUI.UpdateUI_Event -= AsThePage;
             }
 
             Assert.True(QH360Platform.Keyword(keyword.Id).Price > 1.00);
             Assert.Equal(1, BidDisplayTasks.mSingleTasks.Display.AddPriceCount);
+        }
+
+        /// <summary>
+        /// The lines of the page's handler (013 BidKeywordSet.8.xaml.cs HandleBidUpdateUI, on a WPF page) that hand a
+        /// finished round's PC prices and its price and rank changes to the display task.
+        /// </summary>
+        private static void AsThePage(object sender, BidUpdateUIEvent e)
+        {
+            if (e.Status == ECompleteStatus.Start) return;
+            BidStaticItem item = new BidStaticItem(Pro.BidQH360.BidManager.Enum.AdTaskState.OnlinePromotion, e.KeywordId, EBiddingWays.Match);
+            if (e.Device == EDeviceType.Pc)
+            {
+                if (e.IsInitPcPrice) item.IniPrice = e.InitPcPrice;
+                if (e.IsPcPrice) item.FinilPrice = e.PcPrice;
+            }
+            if (e.IsPriceChange) item.PriceState = System.Math.Sign(e.PriceChange);
+            if (e.IsPostionChange) item.RankState = e.PostionChange;
+            BidDisplayTasks.SetTasksFinish(item);
+        }
+
+        /// <summary>The round the manager runs for a task, behind the licence gate.</summary>
+        private static void RunRound(MTask task)
+        {
+            BidAlgorithm bid = new BidAlgorithm(BTask.ParseBidRunTask(task), new KeywordBidTests.RankFromTheApiTask(), new MBidSleep(), 0.3M);
+            BidQH360Manager.JoinEvents(bid);
+            BidQH360Manager.RunBidTimer(bid);
+        }
+
+        /// <summary>
+        /// Two looping keywords bid for three rounds each, their rivals moving between rounds so each round moves the
+        /// price: the loop panel's 改价/加价/降价 count each keyword once, by its latest round.
+        /// </summary>
+        [Fact]
+        public void TheLoopPanelCountsEachKeywordsPriceChangesOnce()
+        {
+            long id = AccountDownloadTests.ManagedAccount();
+            var group = QH360Platform.AddGroup(new PlatformGroup { CampaignId = QH360Platform.AddCampaign(new PlatformCampaign { AccountId = id, Name = "鲜花" }).Id, Name = "玫瑰" });
+            DBKey key = BidDBFactory.GetBidDBKey(id);
+            Assert.True(BidDBFactory.InitDataBase(key));
+            string[] words = { "白玫瑰" + id, "黄玫瑰" + id };
+            BidDisplayTasks.IniLoopTasks(words.Select(w => StartedPcKeyword(id, group, key, w, EBiddingWays.Loop).Id).ToList());
+            int interval = BidQH360Manager.LoopIntervalSeconds;
+            BidQH360Manager.LoopIntervalSeconds = 1;
+            OperatorUI.UpdateUI_Event += AsThePage;
+            try
+            {
+                for (int round = 0; round < 6; round++)
+                {
+                    if (round % 2 == 0) foreach (string word in words) QH360Platform.SetRivalBids(word, round % 4 == 0 ? new[] { 3.00, 2.00, 1.50 } : new[] { 1.20, 1.10, 1.00 });
+                    MTask task;
+                    while ((task = BTask.GetBidTask(new[] { id })) == null) System.Threading.Thread.Sleep(100);
+                    RunRound(task);
+                }
+            }
+            finally
+            {
+                OperatorUI.UpdateUI_Event -= AsThePage;
+                BidQH360Manager.LoopIntervalSeconds = interval;
+            }
+
+            BidStaticDisplay display = BidDisplayTasks.mLoopTasks.Display;
+            Assert.Equal(2, display.FinishCount);
+            Assert.Equal(2, display.PriceChangeCount);
+            Assert.Equal(2, display.AddPriceCount + display.PriceDownCount);
         }
     }
 }

@@ -89,20 +89,20 @@ namespace Pro.Tests.Shenma
         }
 
         /// <summary>
-        /// A keyword on the platform and, with a PC once rule, in the account's bid database (price 1.00, rivals 3.00,
-        /// 2.00, 1.50, ceiling 1.80), started; behind the licence gate, the round the manager would run, with its
-        /// database and screen events joined.
+        /// A keyword on the platform and, with a PC (or the given device's) once rule, in the account's bid database
+        /// (PC and mobile price 1.00, rivals 3.00, 2.00, 1.50, ceiling 1.80), started; behind the licence gate, the
+        /// round the manager would run, with its database and screen events joined.
         /// </summary>
-        private static BidAlgorithm StartedPcRound(long accountId, long id, string word, bool pausedOnPlatform)
+        private static BidAlgorithm StartedPcRound(long accountId, long id, string word, bool pausedOnPlatform, EDeviceType device = EDeviceType.PC)
         {
             DBKey key = BTask.AccountKey(accountId);
             Platform.Put(accountId, new AccountInfo { UserName = "shop" }, new GroupInfo[0], new PlanInfo[0], new IdeaInfo[0],
                 new[] { new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = id, Keyword = word, Price = 1.00, Pause = pausedOnPlatform } });
             SearchResult.PutRivals(word, 3.00, 2.00, 1.50);
-            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00 }));
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = word, PCPrice = 1.00, InitPCPrice = 1.00, MobilePrice = 1.00, InitMobilePrice = 1.00 }));
             Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules
             {
-                KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MaxBid = 1.80,
+                KeyWordID = id, Device = device, Ways = EBiddingWays.Once, MinBid = 0.30, MaxBid = 1.80,
                 AdRankBegin = 1, AdRankEnd = 2, Strategy = EBiddingRulesStrategy.OptimalRanking
             }));
             Assert.True(BTask.StartBidding(key, new List<long> { id }, out _, out _));
@@ -173,6 +173,35 @@ namespace Pro.Tests.Shenma
 
             Assert.NotEqual(1.00, Keyword.List(accountId, new[] { 731L }, EIdType.keywordId).Datas[0].Price);
             Assert.Equal(1, BidDisplayTasks.SingleDisplay.EditCount);
+        }
+
+        /// <summary>
+        /// A round hands the page's row only its own device's prices (015 BidKeywordSet.4 ApplyKeywordUpdate copies a
+        /// price only with its flag): a PC round no mobile price, a mobile round no PC price, so the row keeps them.
+        /// </summary>
+        [Fact]
+        public void ARoundHandsThePageOnlyItsOwnDevicesPrices()
+        {
+            foreach (EDeviceType device in new[] { EDeviceType.PC, EDeviceType.Mobile })
+            {
+                long accountId = AccountDownloadTests.NewAccountId();
+                BidAlgorithm bid = StartedPcRound(accountId, 741, "紫罗兰" + accountId, false, device);
+                List<BidUpdateUIEvent> screen = new List<BidUpdateUIEvent>();
+                BidUpdateUIHandler onScreen = (s, e) => { if (s == bid) screen.Add(e); };
+                OperatorUI.UpdateUI_Event += onScreen;
+                try
+                {
+                    BidShenmaManager.RunBidTimer(bid);
+                }
+                finally
+                {
+                    OperatorUI.UpdateUI_Event -= onScreen;
+                }
+
+                bool mobile = device == EDeviceType.Mobile;
+                Assert.NotEmpty(screen);
+                Assert.All(screen, e => Assert.Equal((!mobile, mobile), (e.IsPcPrice || e.IsInitPcPrice, e.IsMobilePrice || e.IsInitMobilePrice)));
+            }
         }
     }
 }

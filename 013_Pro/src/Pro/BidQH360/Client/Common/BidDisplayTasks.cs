@@ -138,13 +138,12 @@ namespace Pro.BidQH360.Client.Common
             {
                 if (!DicBidingTasks.ContainsKey(item.keywordId)) return;
                 if (isSingle) DicBidingTasks.Remove(item.keywordId);
-                // A looping keyword counts once, however many rounds it runs.
-                if (!finished.ContainsKey(item.keywordId)) Display.FinishCount++;
+                // A looping keyword counts once, however many rounds it runs, by its latest round.
+                BidStaticItem last;
+                if (finished.TryGetValue(item.keywordId, out last)) Tally(last, -1);
+                else Display.FinishCount++;
                 finished[item.keywordId] = item;
-                if (item.RankState != 0) Display.RankChangeCount++;
-                if (item.PriceState != 0 || item.FinilPrice != item.IniPrice) Display.PriceChangeCount++;
-                if (item.FinilPrice > item.IniPrice) Display.AddPriceCount++;
-                else if (item.FinilPrice < item.IniPrice) Display.PriceDownCount++;
+                Tally(item, 1);
                 double minutes = (DateTime.Now - Display.StartDate).TotalMinutes;
                 Display.Speed = minutes > 0 ? Display.FinishCount / minutes : 0;
                 int left = Math.Max(0, Display.AllKeyword - Display.FinishCount);
@@ -152,6 +151,15 @@ namespace Pro.BidQH360.Client.Common
                 EndIfDone();
             }
             Changed?.Invoke(Display, EventArgs.Empty);
+        }
+
+        /// <summary>按一个关键词一次出价前后的价格与排名计数（by 为 1 计入，-1 撤去）。</summary>
+        private void Tally(BidStaticItem item, int by)
+        {
+            if (item.RankState != 0) Display.RankChangeCount += by;
+            if (item.PriceState != 0 || item.FinilPrice != item.IniPrice) Display.PriceChangeCount += by;
+            if (item.FinilPrice > item.IniPrice) Display.AddPriceCount += by;
+            else if (item.FinilPrice < item.IniPrice) Display.PriceDownCount += by;
         }
     }
 

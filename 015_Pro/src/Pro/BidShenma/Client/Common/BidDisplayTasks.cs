@@ -69,8 +69,8 @@ namespace Pro.BidShenma.Client.Common
         private static readonly HashSet<long> singleTasks = new HashSet<long>();
         private static readonly HashSet<long> loopTasks = new HashSet<long>();
         private static readonly HashSet<long> finished = new HashSet<long>();
-        /// <summary>循环出价中已出完一轮价的关键词。</summary>
-        private static readonly HashSet<long> loopFinished = new HashSet<long>();
+        /// <summary>循环出价中已出完一轮价的关键词，与它最近一轮是否改了价。</summary>
+        private static readonly Dictionary<long, bool> loopFinished = new Dictionary<long, bool>();
         private static readonly HashSet<long> paused = new HashSet<long>();
 
         public static BidStaticDisplay SingleDisplay { get; private set; } = new BidStaticDisplay();
@@ -145,7 +145,9 @@ namespace Pro.BidShenma.Client.Common
                 }
                 else if (loopTasks.Contains(keywordId))
                 {
-                    loopFinished.Add(keywordId);
+                    // 循环出价的关键词只计一次改价，按它最近的一轮。
+                    if (loopFinished.TryGetValue(keywordId, out bool edited) && edited) LoopDisplay.EditCount--;
+                    loopFinished[keywordId] = priceChanged;
                     if (priceChanged) LoopDisplay.EditCount++;
                 }
             }
@@ -163,7 +165,7 @@ namespace Pro.BidShenma.Client.Common
                 {
                     if (singleTasks.Remove(id)) paused.Add(id);
                     loopTasks.Remove(id);
-                    loopFinished.Remove(id);
+                    if (loopFinished.Remove(id, out bool edited) && edited) LoopDisplay.EditCount--;
                 }
                 LoopDisplay.KeywordCount = loopTasks.Count;
                 if (singleTasks.Count == 0 && SingleDisplay.KeywordCount > 0 && !SingleDisplay.EndDate.HasValue) SingleDisplay.EndDate = DateTime.Now;
