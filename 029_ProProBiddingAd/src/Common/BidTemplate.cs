@@ -72,7 +72,7 @@ namespace Pro.ProBiddingAd.Common
     public class BidTemplate
     {
         /// <summary>
-        /// Most price changes in one round.
+        /// Most price changes in one round; a round that uses them up ends StopMaxNumber.
         /// </summary>
         public static int MaxSteps = 20;
 
@@ -225,7 +225,7 @@ namespace Pro.ProBiddingAd.Common
                 price = next;
                 if (BidSleep.LocalSleep > 0) Thread.Sleep((int)BidSleep.LocalSleep);
             }
-            return ECompleteStatus.NormalEnd;
+            return ECompleteStatus.StopMaxNumber;
         }
 
         /// <summary>

@@ -148,9 +148,11 @@ namespace Jwsem.sogouapi
 
         /// <summary>
         /// The preview page of a keyword (called under the platform lock): a header, then one block per
-        /// live ad on the keyword across all accounts, the highest price first (between the page's top-ad markers, each with its
-        /// ad_leftresult id, as the search-page readers of 016 and 039 find them); "mobile" uses the
-        /// mobile price where one is set. The page is padded past 1 KB like a real one.
+        /// live ad on the keyword across all accounts, the highest keyword price first (the price a PC or mobile round writes).
+        /// The PC page puts them between its top-ad markers, each with its ad_leftresult id, as the PC readers of 016 and 039
+        /// find them; the "mobile" page between the mobile top-ad markers, each an ad_result block whose script passes the
+        /// title, description and site (trunc_and_tag, trunc_showurl) before its 广告 label, as 039's mobile reader finds them.
+        /// The page is padded past 1 KB like a real one.
         /// </summary>
         internal static string PreviewPage(string keyword, bool mobile)
         {
@@ -164,21 +166,27 @@ namespace Jwsem.sogouapi
                     if (idea == null) continue;
                     cpcGrpType grp = acc.Groups.FirstOrDefault(g => g.cpcGrpId == k.cpcGrpId);
                     double price = k.price ?? grp?.maxPrice ?? 0;
-                    if (mobile && grp?.mobilePrice != null) price = grp.mobilePrice.Value;
                     ads.Add(Tuple.Create(price, k, idea));
                 }
             }
             StringBuilder page = new StringBuilder();
             page.Append("<html><head><title>").Append(WebUtility.HtmlEncode(keyword ?? string.Empty)).Append(" - 搜狗搜索</title></head><body>");
-            page.Append("<div class=\"results_side results_side_left\"><!--Top ADV Start-->");
+            page.Append(mobile ? "<!--顶部广告-->" : "<div class=\"results_side results_side_left\"><!--Top ADV Start-->");
             int n = 0;
             foreach (var ad in ads.OrderByDescending(a => a.Item1))
             {
+                if (mobile)
+                {
+                    page.Append("<div class=\"ad_result\" id=\"ad_result_").Append(++n).Append("\"><script>trunc_and_tag(\"").Append(WebUtility.HtmlEncode(ad.Item3.title ?? string.Empty))
+                        .Append("\",30);trunc_and_tag(\"").Append(WebUtility.HtmlEncode(ad.Item3.description1 ?? string.Empty)).Append("\",60);trunc_showurl(\"")
+                        .Append(WebUtility.HtmlEncode(ad.Item3.showUrl ?? string.Empty)).Append("\",20);</script><span>广告</span></div>");
+                    continue;
+                }
                 page.Append("<div class=\"biz_rb\" id=\"ad_leftresult_").Append(++n).Append("\"><i class=\"new-pd icon-tag\">广告</i><h3>").Append(WebUtility.HtmlEncode(ad.Item3.showUrl ?? string.Empty))
                     .Append("</h3><p>").Append(WebUtility.HtmlEncode(ad.Item3.title ?? string.Empty)).Append("</p><cite>")
                     .Append(WebUtility.HtmlEncode(ad.Item3.showUrl ?? string.Empty)).Append("</cite></div>");
             }
-            page.Append("<!--Top ADV End--></div>");
+            page.Append(mobile ? "<!--顶部广告 end-->" : "<!--Top ADV End--></div>");
             while (page.Length <= 1100) page.Append("<!-- search page -->");
             page.Append("</body></html>");
             return page.ToString();
