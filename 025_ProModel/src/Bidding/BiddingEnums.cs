@@ -133,10 +133,10 @@ namespace Pro.Model.Bidding
         StopPauseAfterSuccess,
         [ExceptionInfo(62)]
         MatchFail,
-        [ExceptionInfo(63)]
-        Wait,
+        [ExceptionInfo(0)]
+        Wait = Waiting,
         [ExceptionInfo(64)]
-        AccountGetInterface,
+        AccountGetInterface = 64,
         [ExceptionInfo(65)]
         Campaign_GetPrice,
         [ExceptionInfo(66)]

@@ -329,7 +329,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                             case TreeItemType.FolderList:
                                 if (!string.IsNullOrEmpty(tree.ItemId))
                                 {
-                                    lWhere.Add(new SqlWhere { ColumnName = EFolderRelation.folderid.ToString(), Search = SearchSign.EqualTo, Value = tree.ItemId });
+                                    lWhere.Add(new SqlWhere { ColumnName = EFolder.Folderuuid.ToString(), Search = SearchSign.EqualTo, Value = tree.ItemId });
                                 }
                                 break;
                         }

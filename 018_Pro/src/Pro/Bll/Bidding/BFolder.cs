@@ -124,9 +124,16 @@ namespace Pro.Bll.Bidding
             return folder == null ? string.Empty : folder.Name;
         }
 
+        /// <summary>
+        /// The ids of the folders' keywords: the conditions on the folder table's columns pick the keywords, whose
+        /// bidding rows the other conditions filter and the sorts order.
+        /// </summary>
         public static List<string> GetKeywordIds(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts = null)
         {
-            return FolderRelation(key).GetList(wheres, sorts).Select(r => r.keywordid.ToString()).ToList();
+            var relation = FolderRelation(key);
+            List<SqlWhere> own = (wheres ?? new List<SqlWhere>()).Where(w => relation.Columns.Contains(w.ColumnName ?? string.Empty, StringComparer.OrdinalIgnoreCase)).ToList();
+            List<long> ids = relation.GetList(own, null).Select(r => r.keywordid).ToList();
+            return BBidding.GetKeywordIds(key, new[] { In("KeywordId", ids) }.Concat((wheres ?? own).Except(own)).ToList(), sorts);
         }
 
         public static void GetKeywordIds(DBKey key, List<SqlWhere> wheres, List<SqlSort> sorts, Action<Pro.Common.CommonHandler.CallBackEventArgs, List<string>> display)

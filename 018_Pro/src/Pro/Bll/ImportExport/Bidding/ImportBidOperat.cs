@@ -52,16 +52,19 @@ namespace Pro.Bll.ImportExport.Bidding
                 else return "失败：账户不存在";
             }
             DBKey accountKey = new DBKey { Type = DBType.Shenma, Key = accountId.ToString() };
+            // The Sogou page's import looks its keywords up in the account's Sogou keyword store.
+            bool sogou = BiddingStore.BiddingKey(Key).Type == DBType.SogouBidding;
             VKeyWord keyword = null;
             long keywordId;
             if (long.TryParse(Cell(row, "关键词ID", "关键词id"), out keywordId))
-                keyword = BKeyWord.GetBiddingList(accountKey, new List<string> { keywordId.ToString() }).FirstOrDefault();
+                keyword = sogou ? SogouKeyword(accountId, k => true, keywordId.ToString()) : BKeyWord.GetBiddingList(accountKey, new List<string> { keywordId.ToString() }).FirstOrDefault();
             if (keyword == null)
             {
                 string plan = Cell(row, "推广计划名称", "推广计划"), group = Cell(row, "推广单元名称", "推广单元"), word = Cell(row, "关键词");
-                VPlan p = BPlan.GetList(accountKey, null).FirstOrDefault(x => x.PlanName == plan);
+                VPlan p = sogou ? null : BPlan.GetList(accountKey, null).FirstOrDefault(x => x.PlanName == plan);
                 VGroup g = p == null ? null : BGroup.GetList(accountKey, null).FirstOrDefault(x => x.Planuuid == p.Planuuid && x.GroupName == group);
-                keyword = g == null ? null : BKeyWord.GetList(accountKey, null).FirstOrDefault(x => x.Groupuuid == g.Groupuuid && x.KeyWord == word);
+                keyword = sogou ? SogouKeyword(accountId, k => k.VPlanName == plan && k.VGroupName == group && k.KeyWord == word)
+                    : g == null ? null : BKeyWord.GetList(accountKey, null).FirstOrDefault(x => x.Groupuuid == g.Groupuuid && x.KeyWord == word);
             }
             if (keyword == null || keyword.KeyWordID <= 0) return "失败：关键词不存在或未上传";
 
@@ -105,6 +108,16 @@ namespace Pro.Bll.ImportExport.Bidding
                 BFolderRelation.Insert(Key, new List<MFolderRelation> { new MFolderRelation { Folderuuid = folderuuid, keywordid = keyword.KeyWordID } });
             }
             return Success;
+        }
+
+        /// <summary>
+        /// The first of the account's Sogou keywords (those ids, or all) that match, as the row's keyword.
+        /// </summary>
+        private static VKeyWord SogouKeyword(long accountId, Func<Pro.Model.Sogou.VKeyWord, bool> match, params string[] keywordIds)
+        {
+            DBKey key = new DBKey { Type = DBType.Account, Key = accountId.ToString() };
+            Pro.Model.Sogou.VKeyWord k = Sogou.BKeyword.GetBiddingList(key, keywordIds.Length > 0 ? keywordIds.ToList() : Sogou.BKeyword.GetKeywordIds(key, null, null)).FirstOrDefault(match);
+            return k == null ? null : new VKeyWord { KeyWordID = k.KeyWordID, KeyWord = k.KeyWord, PlanID = k.PlanID, GroupID = k.GroupID, Price = k.Price };
         }
     }
 
