@@ -296,7 +296,7 @@ namespace Pro.Model.Bidding
     {
         // Four ways under the names each part gives them: PC loop 0, PC once 1, mobile once 2, mobile loop 3 (the
         // numbers the Baidu page's way quick search reads). Shenma: the PC editor stores Loop/Once, the mobile editor
-        // Time/Once (its once is the PC once); the manager ends a rule after one run for AutoBidTask/OnceBidTask and keeps
+        // Time/逐词移动出价 (the mobile once the page reads); the manager ends a rule after one run for AutoBidTask/OnceBidTask and keeps
         // the PC snapshot for AutoBidPC/AutoBidTask; the row loaders read Rank/RankTop and MobileRank/MobileRankTop as
         // PC and mobile. Each name carries its way's text, whichever name the value prints as.
         [AttachBinderData("搜索-循环出价")]
@@ -524,19 +524,31 @@ namespace Pro.Model.Bidding
     /// </summary>
     public enum EBiddingStatus
     {
+        // The Shenma page's 调价状态 leaves read Idle, Wait, Done (with Locked and Bidding) and Finish; its manager writes
+        // a round that runs again as BiddingError (waiting) and one that ended as BiddingSucceed or BiddingFailed
+        // (finished), and 开启 writes Wait. Each name carries its state's text, whichever name the value prints as.
         Success,
         ToPause,
+        [AttachBinderData("暂停")]
         Pause,
+        [AttachBinderData("空闲")]
         Idle,
+        [AttachBinderData("等待调价")]
         Wait,
+        [AttachBinderData("调价中")]
         Done,
         Locked,
+        [AttachBinderData("调价中")]
         Bidding,
+        [AttachBinderData("调价结束")]
         Finish,
-        BiddingError,
-        BiddingSucceed,
-        BiddingFailed,
-        Running,
+        [AttachBinderData("等待调价")]
+        BiddingError = Wait,
+        [AttachBinderData("调价结束")]
+        BiddingSucceed = Finish,
+        [AttachBinderData("调价结束")]
+        BiddingFailed = Finish,
+        Running = 12,
         Complete,
         CompleteMaxBidErr,
         Completed,
@@ -546,6 +558,7 @@ namespace Pro.Model.Bidding
         BaiduPause,
         ProgramPause,
         None,
+            [AttachBinderData("调价中")]
             开启调价 = Bidding,
             关闭通道 = 22
         }

@@ -68,6 +68,11 @@ namespace Pro.Model.Bidding
         // The account and the running/paused state under the column names the Shenma page's single-node quick search filters by.
         public long BiddingId { get { return AccountId; } set { AccountId = value; } }
         public EBiddingPause PauseData { get { return BiddingPause; } set { BiddingPause = value; } }
+        // The plan, the state and the way (CampaignId, BiddingStatus, Ways) under the column names the same quick search
+        // filters by: written with the row (and the state by a pause or start); a row is read from CampaignId, BiddingStatus and Ways.
+        public long PlanId { get { return CampaignId; } set { } }
+        public EBiddingStatus BaiduBidStatus { get { return BiddingStatus; } set { } }
+        public EBiddingWays ModuleKey { get { return Ways; } set { } }
         // The pause state and the way (BiddingPause, Ways) under the column names the Sogou keyword page's quick searches
         // filter by: written with the row (and pause by a pause or start, as PauseData); a row is read from BiddingPause and Ways.
         public EBiddingPause pause { get { return BiddingPause; } set { } }

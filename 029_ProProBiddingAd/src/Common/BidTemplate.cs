@@ -153,8 +153,7 @@ namespace Pro.ProBiddingAd.Common
 
         /// <summary>
         /// Whether a rule of the way bids the mobile price: the mobile loop (Shenma's Time, Sogou's 循环点击) and the
-        /// mobile once (Sogou's 单次出价) the mobile editors store. Shenma's mobile editor stores its once rule as Once,
-        /// the PC editor's once, so that one is bid as PC.
+        /// mobile once (Sogou's 单次出价, Shenma's 逐词移动出价: one value) the mobile editors store.
         /// </summary>
         public static bool IsMobileWay(EBiddingWays way)
         {

@@ -268,7 +268,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                             this.Radio_MobileLoop.IsChecked = true;
                             this.ComboBox_Loop.Text = rule.ScheduleInterval.ToString();
                             break;
-                        case EBiddingWays.Once:/*一次*/
+                        case EBiddingWays.逐词移动出价:/*一次*/
                             this.Radio_MobileOnce.IsChecked = true;
                             break;
                     }
@@ -944,7 +944,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                 MBidding _bidding = getBiddingRule(true);//获取当前调价规则 
 
                 // Tasks are loaded by Keywordids, not by the passed-in bids. Only tasks in Time or
-                // Once mode are rewritten; other tasks are left as they are and get no folder
+                // mobile once (逐词移动出价) mode are rewritten; other tasks are left as they are and get no folder
                 // change.
                 List<MBidding> bidding_list = BBidding.GetMBiddingByKeywordIds(aDBKeyBid, this.Keywordids);
 
@@ -957,7 +957,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
 
                 foreach (var biditem in bidding_list)
                 {
-                    if (biditem.Ways == EBiddingWays.Time || biditem.Ways == EBiddingWays.Once)
+                    if (biditem.Ways == EBiddingWays.Time || biditem.Ways == EBiddingWays.逐词移动出价)
                     {
                         // PlanId 0 forces the first lookup; later tasks reuse the plan while
                         // CampaignId stays the same. Each plan is looked up under its task's own
@@ -1278,7 +1278,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
             if (Radio_MobileLoop.IsChecked.Value)//设置连续调价的调价方式二
                 _bidding.Ways = EBiddingWays.Time;
             else//设置连续调价的调价方式为一次调价
-                _bidding.Ways = EBiddingWays.Once;
+                _bidding.Ways = EBiddingWays.逐词移动出价;
 
             if (Radio_RunOnWeek.IsChecked.Value)
             {

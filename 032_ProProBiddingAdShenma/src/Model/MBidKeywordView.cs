@@ -66,11 +66,11 @@ namespace Pro.ProBiddingAd.Shenma.Model
         private string _mobilePriceChange;
         public string MobilePriceChange { get { return _mobilePriceChange; } set { _mobilePriceChange = value; OnPropertyChanged("MobilePriceChange"); } }
         private EBiddingWays _ways;
-        public EBiddingWays Ways { get { return _ways; } set { _ways = value; OnPropertyChanged("Ways"); } }
+        public EBiddingWays Ways { get { return _ways; } set { _ways = value; OnPropertyChanged("Ways"); OnPropertyChanged("BiddingShowSetting"); } }
         private EBiddingPause _biddingPause;
-        public EBiddingPause BiddingPause { get { return _biddingPause; } set { _biddingPause = value; OnPropertyChanged("BiddingPause"); } }
+        public EBiddingPause BiddingPause { get { return _biddingPause; } set { _biddingPause = value; OnPropertyChanged("BiddingPause"); OnPropertyChanged("BiddingPauseShow"); OnPropertyChanged("BiddingStatusShow"); OnPropertyChanged("BiddingShowSetting"); } }
         private EBiddingStatus _biddingStatus;
-        public EBiddingStatus BiddingStatus { get { return _biddingStatus; } set { _biddingStatus = value; OnPropertyChanged("BiddingStatus"); } }
+        public EBiddingStatus BiddingStatus { get { return _biddingStatus; } set { _biddingStatus = value; OnPropertyChanged("BiddingStatus"); OnPropertyChanged("BiddingStatusShow"); } }
         private EBiddingRulesType _type;
         public EBiddingRulesType Type { get { return _type; } set { _type = value; OnPropertyChanged("Type"); } }
         private double _minBid;
@@ -109,8 +109,11 @@ namespace Pro.ProBiddingAd.Shenma.Model
         public string PreAdUrl { get { return _preAdUrl; } set { _preAdUrl = value; OnPropertyChanged("PreAdUrl"); } }
         private string _lastAdUrl;
         public string LastAdUrl { get { return _lastAdUrl; } set { _lastAdUrl = value; OnPropertyChanged("LastAdUrl"); } }
-        // The way's text ("搜索-…" or "移动-…"), as the Sogou page's view gives it; empty for a row with no rule (-1).
-        public string BiddingShowSetting { get { return (int)BiddingPause == -1 ? string.Empty : Ways.GetAttachBinderData(); } }
+        // The way's text ("搜索-…" or "移动-…"), as the Sogou page's view gives it; empty for a row with no rule (-1, Default).
+        public string BiddingShowSetting { get { return (int)BiddingPause <= 0 ? string.Empty : Ways.GetAttachBinderData(); } }
+        // The state's and the running/paused texts for the grid's 调价状态 and 启用/暂停 columns, as the way's above.
+        public string BiddingStatusShow { get { return (int)BiddingPause <= 0 ? string.Empty : BiddingStatus.GetAttachBinderData(); } }
+        public string BiddingPauseShow { get { return (int)BiddingPause <= 0 ? string.Empty : BiddingPause.GetAttachBinderData(); } }
         private string _displayBidRuleDetail;
         public string DisplayBidRuleDetail { get { return _displayBidRuleDetail; } set { _displayBidRuleDetail = value; OnPropertyChanged("DisplayBidRuleDetail"); } }
         private string _showMobileRank;

@@ -332,6 +332,78 @@ namespace Pro.Tests.ShenmaModule
             Assert.Equal(new[] { red, white }.OrderBy(k => k), listed(EBiddingPause.Close));
         }
 
+        /// <summary>
+        /// The page's single-node quick search on the bidding table (BiddingSettings.3, query type 2): the account
+        /// node's BiddingId, a plan node's PlanId or a group node's GroupId, and the leaf's column.
+        /// </summary>
+        private static long[] Listed(long id, SqlWhere node, EBidding leaf, SearchSign sign, object value)
+        {
+            List<SqlWhere> wheres = new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EBidding.BiddingId.ToString(), Search = SearchSign.EqualTo, Value = id.ToString() } };
+            if (node != null) wheres.Add(node);
+            wheres.Add(new SqlWhere { Connection = ConnectionSign.AND, ColumnName = leaf.ToString(), Search = sign, Value = value });
+            return BBidding.GetKeywordIds(new DBKey { Type = DBType.Bidding }, wheres).Select(long.Parse).OrderBy(k => k).ToArray();
+        }
+
+        [Fact]
+        public void AMobileEditorsOnceRuleIsBidOnceAsMobileAndListedAsOne()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            long word = Alone(id, "吊兰")["吊兰"];
+            bool mobile = false;
+            BidTemplate.DelegateUpdateBidInfo seen = info => { if (info.KeywordId == word && info.isMobileBidModel) mobile = true; };
+            ProjectMain.BiddingManager.UpdateBidInfo_Event += seen;
+
+            // The mobile editor's once (getBiddingRule with 单次, running as Start) saved by its AddRuleOption.
+            Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo> first = Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding> { Rule(id, word, EBiddingWays.逐词移动出价, EBiddingPause.Start, 30) }), word);
+            ProjectMain.BiddingManager.UpdateBidInfo_Event -= seen;
+            Assert.True(mobile);
+            Assert.False(first[word].IsaddTask);
+            MBidding rule = BBidding.GetListSimple(new DBKey { Type = DBType.Bidding }, new[] { word }).Single();
+            Assert.Equal("移动-单次出价", new Pro.ProBiddingAd.Shenma.Model.MBidKeywordView { BiddingPause = rule.BiddingPause, Ways = rule.Ways }.BiddingShowSetting);
+            Assert.Equal(new[] { word }, Listed(id, null, EBidding.ModuleKey, SearchSign.EqualTo, (int)TaskWay.OnceSearchMobile));
+            Assert.Empty(Listed(id, null, EBidding.ModuleKey, SearchSign.EqualTo, (int)TaskWay.OnceSearchDesktop));
+        }
+
+        [Fact]
+        public void AfterARoundTheQuickSearchesOfAPlanOrGroupFindItsRulesByStateWayAndRoundState()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
+            long red = words["红玫瑰"], white = words["白玫瑰"];
+            Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding>
+            {
+                Rule(id, red, EBiddingWays.Loop, EBiddingPause.Resume, 5), Rule(id, white, EBiddingWays.Once, EBiddingPause.Resume, 30)
+            }), red, white);
+            MBidding rule = BBidding.GetListSimple(new DBKey { Type = DBType.Bidding }, new[] { red }).Single();
+            SqlWhere plan = new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EBidding.PlanId.ToString(), Search = SearchSign.EqualTo, Value = rule.CampaignId.ToString() };
+            SqlWhere group = new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EBidding.GroupId.ToString(), Search = SearchSign.EqualTo, Value = rule.AdGroupId.ToString() };
+
+            // 启动/暂停 on the plan node, 搜索循环运行/搜索单次运行 on the group node.
+            Assert.Equal(new[] { red }, Listed(id, plan, EBidding.PauseData, SearchSign.EqualTo, (int)EBiddingPause.Open));
+            Assert.Equal(new[] { white }, Listed(id, plan, EBidding.PauseData, SearchSign.EqualTo, (int)EBiddingPause.Close));
+            Assert.Equal(new[] { red }, Listed(id, group, EBidding.ModuleKey, SearchSign.EqualTo, (int)TaskWay.LoopSearchDesktop));
+            Assert.Equal(new[] { white }, Listed(id, group, EBidding.ModuleKey, SearchSign.EqualTo, (int)TaskWay.OnceSearchDesktop));
+
+            // Both rounds reached the rank: the rules are under 调价状态's finished leaf, whose header the row's state shows.
+            Assert.Equal(new[] { red, white }.OrderBy(k => k), Listed(id, plan, EBidding.BaiduBidStatus, SearchSign.In, new object[] { (int)EBiddingStatus.Finish }));
+            string shown = new Pro.ProBiddingAd.Shenma.Model.MBidKeywordView { BiddingPause = rule.BiddingPause, BiddingStatus = rule.BiddingStatus }.BiddingStatusShow;
+            Assert.Equal(new[] { "调价结束", "调价结束" }, new[] { EnumExtensions.GetAttachBinderData(EBiddingStatus.Finish), shown });
+        }
+
+        [Fact]
+        public void ASecondStartOfARunningLoopRuleKeepsOneChainOfRounds()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            long word = Alone(id, "红玫瑰")["红玫瑰"];
+            DBKey bids = new DBKey { Type = DBType.Bidding };
+            Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding> { Rule(id, word, EBiddingWays.Loop, EBiddingPause.Resume, 5) }), word);
+
+            // 开启PC调价 on the running rule: its round runs now and queues the next one, the only one waiting.
+            Rounds(() => BBidding.BiddingStart(bids, BBidding.GetListSimple(bids, new[] { word }), EBiddingWays.逐词出价, EBiddingWays.分时出价), word);
+            string uuid = BBidding.GetListSimple(bids, new[] { word }).Single().Biddinguuid;
+            Assert.Single(BTask.GetTaskuuidByBiddinguuid(bids, uuid).Where(t => t.Status == ECompleteStatus.Waiting));
+        }
+
         [Fact]
         public void AFinishedRoundsTaskRowKeepsItsRule()
         {

@@ -236,7 +236,7 @@ namespace Pro.Bll.Bidding
 
         /// <summary>
         /// Starts the rows (the page names its once and its loop way): each keeps the way it was
-        /// saved with and is set to wait for its next round.
+        /// saved with and is set to wait for its next round, its waiting rounds dropped first.
         /// </summary>
         public static int BiddingStart(DBKey key, List<MBidding> list, EBiddingWays onceWay, EBiddingWays scheduleWay)
         {
@@ -246,7 +246,8 @@ namespace Pro.Bll.Bidding
                 b.BiddingStatus = EBiddingStatus.Wait;
                 b.UpdateTime = DateTime.Now;
             }
-            int n = BiddingStore.Bidding(key).Update(list, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.pause.ToString(), EBidding.BiddingStatus.ToString(), "UpdateTime");
+            int n = BiddingStore.Bidding(key).Update(list, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.pause.ToString(), EBidding.BiddingStatus.ToString(), EBidding.BaiduBidStatus.ToString(), "UpdateTime");
+            Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", list.Select(b => b.Biddinguuid).ToArray()), Is("Status", BTask.Waiting) });
             foreach (MBidding b in list) BTask.AddTask(key, b, DateTime.Now);
             return n;
         }
@@ -275,7 +276,7 @@ namespace Pro.Bll.Bidding
                 b.BiddingPause = EBiddingPause.Pause;
                 b.BiddingStatus = EBiddingStatus.Pause;
             }
-            BiddingStore.Bidding(key).Update(rows, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.pause.ToString(), EBidding.BiddingStatus.ToString());
+            BiddingStore.Bidding(key).Update(rows, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.pause.ToString(), EBidding.BiddingStatus.ToString(), EBidding.BaiduBidStatus.ToString());
             Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", biddinguuids) });
             return true;
         }
