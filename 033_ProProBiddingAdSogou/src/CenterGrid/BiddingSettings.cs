@@ -349,7 +349,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                                 lWhere.Add(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.rankExist.ToString(), Search = SearchSign.In, Value = search.Value });
                                 break;
                             case EQuickSearch.BiddingWay://出价方式
-                                lWhere.Add(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.biddingWay.ToString(), Search = SearchSign.EqualTo, Value = search.Value });
+                                lWhere.Add(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.biddingWay.ToString(), Search = SearchSign.In, Value = search.Value });
                                 break;
                             case EQuickSearch.BiddingCompleteStatus://是否达标
                                 lWhere.Add(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.completeStatus.ToString(), Search = SearchSign.In, Value = search.Value });
