@@ -73,6 +73,12 @@ namespace Pro.Model.Bidding
         public long PlanId { get { return CampaignId; } set { } }
         public EBiddingStatus BaiduBidStatus { get { return BiddingStatus; } set { } }
         public EBiddingWays ModuleKey { get { return Ways; } set { } }
+        // The round's status (CompleteStatus) under the columns the same page's 调价详情 leaves filter by (Exception on one
+        // node, BiddingCompleteStatus on checked items), and the price under the column its quick-search grid sorts by:
+        // written with the row (the price also by a price edit); a row is read from CompleteStatus and CurrentPrice.
+        public ECompleteStatus Exception { get { return CompleteStatus; } set { } }
+        public ECompleteStatus BiddingCompleteStatus { get { return CompleteStatus; } set { } }
+        public double CurrentBidingPrice { get { return CurrentPrice; } set { } }
         // The pause state and the way (BiddingPause, Ways) under the column names the Sogou keyword page's quick searches
         // filter by: written with the row (and pause by a pause or start, as PauseData); a row is read from BiddingPause and Ways.
         public EBiddingPause pause { get { return BiddingPause; } set { } }

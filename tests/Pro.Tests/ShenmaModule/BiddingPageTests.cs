@@ -404,6 +404,110 @@ namespace Pro.Tests.ShenmaModule
             Assert.Single(BTask.GetTaskuuidByBiddinguuid(bids, uuid).Where(t => t.Status == ECompleteStatus.Waiting));
         }
 
+        /// <summary>The rounds of the rule of the keyword that wait or run.</summary>
+        private static int Open(long keywordId)
+        {
+            DBKey bids = new DBKey { Type = DBType.Bidding };
+            return BTask.GetTaskuuidByBiddinguuid(bids, BBidding.GetListSimple(bids, new[] { keywordId }).Single().Biddinguuid).Count(t => (int)t.Status == BTask.Waiting || (int)t.Status == BTask.Running);
+        }
+
+        [Fact]
+        public void StartingOneRuleKeepsTheOtherRulesNextRounds()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "绿萝", "吊兰");
+            long red = words["红玫瑰"], green = words["绿萝"], orchid = words["吊兰"];
+            DBKey bids = new DBKey { Type = DBType.Bidding };
+            Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding>
+            {
+                Rule(id, red, EBiddingWays.Loop, EBiddingPause.Resume, 10), Rule(id, green, EBiddingWays.Time, EBiddingPause.Start, 10), Rule(id, orchid, EBiddingWays.Loop, EBiddingPause.Resume, 10)
+            }), red, green, orchid);
+
+            // 开启PC调价 on 红玫瑰: 绿萝 and 吊兰 keep their next round.
+            BBidding.BiddingStart(bids, BBidding.GetListSimple(bids, new[] { red }), EBiddingWays.逐词出价, EBiddingWays.分时出价);
+            Assert.Equal(new[] { 1, 1 }, new[] { green, orchid }.Select(Open).ToArray());
+        }
+
+        [Fact]
+        public void StartingRulesWhileOnesRoundRunsKeepsOneChainEach()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "绿萝");
+            long red = words["红玫瑰"], green = words["绿萝"];
+            DBKey bids = new DBKey { Type = DBType.Bidding };
+
+            // 开启 on both while 红玫瑰's first round runs: its round's end queues its next one, 绿萝 gets one.
+            BidTemplate.DelegateUpdateBidInfo start = info => { if (info.IsIniBid && info.KeywordId == red) BBidding.BiddingStart(bids, BBidding.GetListSimple(bids, new[] { red, green }), EBiddingWays.逐词出价, EBiddingWays.分时出价); };
+            ProjectMain.BiddingManager.UpdateBidInfo_Event += start;
+            Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding>
+            {
+                Rule(id, red, EBiddingWays.Loop, EBiddingPause.Resume, 10), Rule(id, green, EBiddingWays.Loop, EBiddingPause.Resume, 10)
+            }), red, green);
+            ProjectMain.BiddingManager.UpdateBidInfo_Event -= start;
+            Assert.Equal(new[] { 1, 1 }, new[] { red, green }.Select(Open).ToArray());
+        }
+
+        [Fact]
+        public void QueuedRulesListAsWaitingAndRoundsUnderTheirOutcomesLeaf()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
+            long red = words["红玫瑰"], white = words["白玫瑰"];
+            List<MKeywordInfo> held = new List<MKeywordInfo>();
+            new KeywordService(new ShenmaAuthHeader(id, "page" + id, "pw", "token")).updateKeyword(new List<MKeywordInfo> { new MKeywordInfo { keywordId = white, pause = true } }, ref held);
+            DBKey bids = new DBKey { Type = DBType.Bidding };
+
+            // Each rule as its round starts: under 调价状态's 等待调价 leaf, the grid's 调价状态 column reading so.
+            Dictionary<long, string> waiting = new Dictionary<long, string>();
+            BidTemplate.DelegateUpdateBidInfo seen = info =>
+            {
+                if (!info.IsIniBid || (info.KeywordId != red && info.KeywordId != white)) return;
+                MBidding rule = BBidding.GetListSimple(bids, new[] { info.KeywordId }).Single();
+                string shown = new Pro.ProBiddingAd.Shenma.Model.MBidKeywordView { BiddingPause = rule.BiddingPause, BiddingStatus = rule.BiddingStatus }.BiddingStatusShow;
+                bool listed = Listed(id, null, EBidding.BaiduBidStatus, SearchSign.In, new object[] { (int)EBiddingStatus.Wait }).Contains(info.KeywordId);
+                lock (waiting) waiting[info.KeywordId] = listed + " " + shown;
+            };
+            ProjectMain.BiddingManager.UpdateBidInfo_Event += seen;
+            Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding>
+            {
+                Rule(id, red, EBiddingWays.Once, EBiddingPause.Resume, 30), Rule(id, white, EBiddingWays.Once, EBiddingPause.Resume, 30)
+            }), red, white);
+            ProjectMain.BiddingManager.UpdateBidInfo_Event -= seen;
+            lock (waiting) Assert.Equal(new[] { "True 等待调价", "True 等待调价" }, new[] { waiting[red], waiting[white] });
+
+            // 调价详情's 成功 and 关键词状态失败 (a paused keyword) leaves, on one node (Exception) and on checked items.
+            object[] success = { (int)EBiddingCompleteStatus.UpdatedAccountInDatabase, (int)EBiddingCompleteStatus.HttpSuccess, (int)EBiddingCompleteStatus.SuccessCalculatedYesUpdateAccountYes, (int)EBiddingCompleteStatus.SuccessCalculatedNoUpdateAccountYes };
+            object[] keywordState = { (int)EBiddingCompleteStatus.HttpResultKeywordPausingPending, (int)EBiddingCompleteStatus.ResultBiddingDCtlLessStep, (int)EBiddingCompleteStatus.ItemIsPause,
+                (int)EBiddingCompleteStatus.ResultFromBiddingFailKeywordYesNoWords, (int)EBiddingCompleteStatus.ResultFromBiddingFailKeywordIsDeleted };
+            Assert.Equal(new[] { red }, Listed(id, null, EBidding.Exception, SearchSign.In, success));
+            Assert.Equal(new[] { white }, Listed(id, null, EBidding.Exception, SearchSign.In, keywordState));
+            Assert.Equal(new[] { red }, Listed(id, null, EBidding.BiddingCompleteStatus, SearchSign.Contain, success));
+            Assert.Equal(new[] { white }, Listed(id, null, EBidding.BiddingCompleteStatus, SearchSign.Contain, keywordState));
+        }
+
+        [Fact]
+        public void TheQuickSearchGridSortsRulesByTheirPrice()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "绿萝", "吊兰");
+            long red = words["红玫瑰"], green = words["绿萝"], orchid = words["吊兰"];
+            DBKey bids = new DBKey { Type = DBType.Bidding };
+            BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new[] { red, green, orchid }.Select(k =>
+            {
+                MBidding rule = Rule(id, k, EBiddingWays.Loop, EBiddingPause.Resume, 10);
+                rule.IsRunAtOnce = false;
+                return rule;
+            }).ToList());
+
+            // The page's price edit of 绿萝 and 吊兰 (UpdatePrice with the prices the platform took; 红玫瑰 keeps its 1.0), then the
+            // grid's price sort on the account node.
+            BBidding.UpdatePrice(bids, new List<MBidding> { new MBidding { KeywordId = green, CurrentPrice = 1.2, IsCurrentPrice = true }, new MBidding { KeywordId = orchid, CurrentPrice = 0.6, IsCurrentPrice = true } });
+            List<SqlWhere> account = new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EBidding.BiddingId.ToString(), Search = SearchSign.EqualTo, Value = id.ToString() } };
+            Func<Order, long[]> sorted = order => BBidding.GetKeywordIds(bids, account, new List<SqlSort> { new SqlSort { ColumnName = EBidding.CurrentBidingPrice.ToString(), Order = order } }).Select(long.Parse).ToArray();
+            Assert.Equal(new[] { orchid, red, green }, sorted(Order.Asc));
+            Assert.Equal(new[] { green, red, orchid }, sorted(Order.Desc));
+        }
+
         [Fact]
         public void AFinishedRoundsTaskRowKeepsItsRule()
         {

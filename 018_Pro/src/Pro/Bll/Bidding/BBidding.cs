@@ -164,9 +164,10 @@ namespace Pro.Bll.Bidding
         {
             foreach (MBidding b in list.Where(b => string.IsNullOrEmpty(b.Biddinguuid))) b.Biddinguuid = MyTools.NewGuid();
             foreach (MBidding b in list.Where(b => b.CreateTime == default(DateTime))) b.CreateTime = DateTime.Now;
+            // A new rule the editors mark to run at once is stored waiting and gets its first round now.
+            foreach (MBidding b in list.Where(b => b.IsRunAtOnce)) b.BiddingStatus = EBiddingStatus.Wait;
             int n = BiddingStore.Bidding(key).Insert(list);
             SaveRules(key, list);
-            // A new rule the editors mark to run at once gets its first round now.
             foreach (MBidding b in list.Where(b => b.IsRunAtOnce)) BTask.AddTask(key, b, DateTime.Now);
             return n;
         }
@@ -198,7 +199,7 @@ namespace Pro.Bll.Bidding
             {
                 List<SqlWhere> row = new List<SqlWhere> { Is(EBidding.KeywordId.ToString(), b.KeywordId) };
                 var values = new Dictionary<string, object>();
-                if (b.IsCurrentPrice) values["CurrentPrice"] = b.CurrentPrice;
+                if (b.IsCurrentPrice) values["CurrentPrice"] = values["CurrentBidingPrice"] = b.CurrentPrice;
                 if (b.IsCurrentPrice || b.IsMobilePrice) values["MobilePrice"] = b.MobilePrice;
                 if (b.IsKeywordStatus) values["KeywordStatus"] = b.KeywordStatus;
                 if (b.IsMatchType) values["MatchType"] = b.MatchType;
@@ -236,7 +237,8 @@ namespace Pro.Bll.Bidding
 
         /// <summary>
         /// Starts the rows (the page names its once and its loop way): each keeps the way it was
-        /// saved with and is set to wait for its next round, its waiting rounds dropped first.
+        /// saved with and is set to wait for its next round, its waiting rounds dropped first (a row whose
+        /// round is running gets its next one from that round's end).
         /// </summary>
         public static int BiddingStart(DBKey key, List<MBidding> list, EBiddingWays onceWay, EBiddingWays scheduleWay)
         {
@@ -247,8 +249,9 @@ namespace Pro.Bll.Bidding
                 b.UpdateTime = DateTime.Now;
             }
             int n = BiddingStore.Bidding(key).Update(list, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.pause.ToString(), EBidding.BiddingStatus.ToString(), EBidding.BaiduBidStatus.ToString(), "UpdateTime");
-            Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", list.Select(b => b.Biddinguuid).ToArray()), Is("Status", BTask.Waiting) });
-            foreach (MBidding b in list) BTask.AddTask(key, b, DateTime.Now);
+            Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", list.Select(b => b.Biddinguuid).ToArray()), new SqlWhere { ColumnName = "Status", Connection = ConnectionSign.And, Search = SearchSign.Equal, Value = BTask.Waiting } });
+            List<string> running = BTask.GetRunningTasks(key);
+            foreach (MBidding b in list.Where(b => !running.Contains(b.Biddinguuid))) BTask.AddTask(key, b, DateTime.Now);
             return n;
         }
 
