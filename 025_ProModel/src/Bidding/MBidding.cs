@@ -62,9 +62,11 @@ namespace Pro.Model.Bidding
         public bool IsMatchType { get; set; }
         public bool IsMobilePrice { get; set; }
         public bool IsKeywordStatus { get; set; }
-        // The plan and group (CampaignId, AdGroupId) under the column names the Sogou keyword page filters and sorts by.
+        // The plan and group (CampaignId, AdGroupId) under the column names the Sogou keyword page filters and sorts by,
+        // and the keyword (KeywordId) under the one its rule lookup reads when keywords are put in a bid folder.
         public long netid { get { return CampaignId; } set { CampaignId = value; } }
         public long groupId { get { return AdGroupId; } set { AdGroupId = value; } }
+        public long SOGOU_KEYWORDID { get { return KeywordId; } set { KeywordId = value; } }
         // The account and the running/paused state under the column names the Shenma page's single-node quick search filters by.
         public long BiddingId { get { return AccountId; } set { AccountId = value; } }
         public EBiddingPause PauseData { get { return BiddingPause; } set { BiddingPause = value; } }

@@ -801,7 +801,8 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
 
         /// <summary>
         /// Fills the children of one tree node on a pool thread: plans under a project, groups
-        /// under a campaign, folders under the bid root. Other node types are ignored. Database
+        /// under a campaign, folders under the bid root; the hidden folder node (Folder) refills
+        /// the 文件夹 tab and the folder combo on the UI thread. Other node types are ignored. Database
         /// reads happen here, and the child collection is changed only on the UI thread.
         /// </summary>
         void TreeLoading(object value)
@@ -868,6 +869,9 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                             }
                         }));
                     }
+                    break;
+                case PJ.TreeItemType.Folder:
+                    this.Dispatcher.BeginInvoke(new Action(() => GetLocalFolderList(tree.ItemType, tree)));
                     break;
                 case PJ.TreeItemType.BidRoot:
                     {

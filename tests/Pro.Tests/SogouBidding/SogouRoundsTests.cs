@@ -16,6 +16,7 @@ using Pro.Model.Bidding;
 using Pro.Model.Sogou;
 using Pro.Model.TreeModels;
 using Pro.ProBiddingAd.Sogou;
+using Pro.ProBiddingAd.Sogou.Common;
 using Pro.ProjectInterfaces;
 using Pro.RoutedProtocol;
 using Pro.Tests.Sogou;
@@ -26,7 +27,7 @@ namespace Pro.Tests.SogouBidding
 {
     /// <summary>
     /// The Sogou bidding page's rules: a running loop rule's rounds under the page's manager, the page's rule import,
-    /// and a bidding folder's rules in the grid.
+    /// and the bidding folders: a folder's rules in the grid, 添加至调价文件夹, a folder listed, renamed and deleted.
     /// </summary>
     [Collection("Sogou")]
     public class SogouRoundsTests
@@ -138,6 +139,69 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(new[] { first + 2 }, grid(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.pause.ToString(), Search = SearchSign.EqualTo, Value = (int)EBiddingPause.Pause })); // 暂停
             Assert.Equal(new[] { first + 1, first }, grid(new SqlWhere { Connection = ConnectionSign.None, Wheres = new List<SqlWhere>
                 { new SqlWhere { Connection = ConnectionSign.Or, ColumnName = EBidding.keyword.ToString(), Search = SearchSign.Like, Value = "%玫瑰%" } } }));
+        }
+
+        [Fact]
+        public void AddingToANewFolderTakesTheKeywordsWithRules()
+        {
+            long first = 600000000L + new Random().Next(1, 99999999);
+            // The PC editor's save (BiddingRule under 倍赢) gives 红玫瑰 and 白玫瑰 rules; 百合 has none.
+            BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding> { new MBidding { KeywordId = first, Keyword = "红玫瑰", Ways = EBiddingWays.循环出价 },
+                new MBidding { KeywordId = first + 1, Keyword = "白玫瑰", Ways = EBiddingWays.循环出价 } });
+
+            // The page's rule lookup (_loadBiddinguuidData) under its bidding key and columns.
+            DBKey bid = new DBKey { Type = DBType.Bid };
+            BiddinguuidManager.DicClear();
+            foreach (MBidding m in BBidding.GetList(bid, null, null, null, null, new EBidding[] { EBidding.SOGOU_KEYWORDID, EBidding.BIDDINGUUID }))
+                BiddinguuidManager.DicAdd(m.KeywordId.ToString(), m.Biddinguuid);
+
+            // 添加至调价文件夹 → 新建调价文件夹 (Cbox_Folder_SelectionChanged) with the three selected: the new folder is saved,
+            // then the keywords with a rule go in.
+            List<string> selected = new List<string> { first.ToString(), (first + 1).ToString(), (first + 2).ToString() };
+            List<string> ruled = selected.Where(BiddinguuidManager.DicFind).ToList();
+            MFolder folder = new MFolder { Folderuuid = Guid.NewGuid().ToString(), Name = "鲜花" + first, CreateTime = DateTime.Now };
+            bool saved;
+            new BFolder().SaveFolder(bid, folder, new List<string>(), out saved);
+            new BFolder().ResetFolder(bid, folder, ruled);
+            Assert.Equal(new[] { "鲜花" + first, "鲜花" + first, "" }, selected.Select(k => BFolderRelation.FolderName(bid, long.Parse(k))).ToArray());
+        }
+
+        [Fact]
+        public void AFolderIsListedRenamedAndDeletedWithItsKeywordsLeavingIt()
+        {
+            long first = 600000000L + new Random().Next(1, 99999999);
+            string tag = first.ToString();
+            BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding> { new MBidding { KeywordId = first, Keyword = "红玫瑰" + tag, Ways = EBiddingWays.循环出价 },
+                new MBidding { KeywordId = first + 1, Keyword = "白玫瑰" + tag, Ways = EBiddingWays.循环出价 } });
+            DBKey bid = new DBKey { Type = DBType.Bid };
+            MFolder flowers = new MFolder { Folderuuid = Guid.NewGuid().ToString(), Name = "鲜花" + tag, CreateTime = DateTime.Now.AddMinutes(-1) },
+                plants = new MFolder { Folderuuid = Guid.NewGuid().ToString(), Name = "绿植" + tag, CreateTime = DateTime.Now };
+            new BFolder().ResetFolder(bid, flowers, new List<string> { first.ToString(), (first + 1).ToString() });
+            new BFolder().ResetFolder(bid, plants, new List<string>());
+
+            // The 文件夹 tab and the folder combo (GetLocalFolderList on the hidden folder node, its key the page's bidding key):
+            // newest first.
+            Func<string[]> listed = () => BFolder.GetTreeFolders(bid).Where(f => f.Name.EndsWith(tag)).OrderByDescending(f => f.CreateTime).Select(f => f.Name).ToArray();
+            Assert.Equal(new[] { "绿植" + tag, "鲜花" + tag }, listed());
+
+            // F2 on the folder node (FolderEditCommand: EditFolderExcute takes the node's type, BiddingFolder) and the rename
+            // window's 确定 (EditBiddingFolder under its key): another folder's name is refused, a new one saved.
+            Assert.Equal(TreeItemType.BiddingFolder, TreeItemType.BiddingFolderItem);
+            MFolder edited = BFolder.GetMFolder(bid, flowers.Folderuuid);
+            DBKey window = new DBKey { Type = DBType.SogouBidding };
+            Assert.True(BFolder.IsExistFolderName(window, "绿植" + tag, edited.Folderuuid));
+            edited.Name = "花卉" + tag;
+            Assert.False(BFolder.IsExistFolderName(window, edited.Name, edited.Folderuuid));
+            new BFolder().Update(window, new List<MFolder> { edited }, null);
+            Assert.Equal(new[] { "绿植" + tag, "花卉" + tag }, listed());
+            Assert.Equal("花卉" + tag, BFolderRelation.FolderName(bid, first + 1));
+
+            // Delete on the folder node (FolderDeleteCommand: DeleteFolderExcute): the folder goes, its keywords leave it and
+            // keep their rules.
+            Assert.True(BFolder.Delete(bid, flowers.Folderuuid));
+            Assert.Equal(new[] { "绿植" + tag }, listed());
+            Assert.Equal(new[] { "", "" }, new[] { first, first + 1 }.Select(k => BFolderRelation.FolderName(bid, k)).ToArray());
+            Assert.Equal(2, BBidding.GetList(bid, new[] { first, first + 1 }).Count);
         }
     }
 }
