@@ -392,9 +392,12 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         try
                         {
                             List<MBiddingFolder> list = BFolder.GetTreeFolders(tree.DBKey);
+                            // The folders are the 文件夹 tab's nodes and the 添加至调价文件夹 choices
+                            // (after them the choice of a new folder).
                             if (list != null) this.Dispatcher.BeginInvoke(new Action(() =>
                              {
-                                 tree.Items.Clear();
+                                 BiddingFolderView.Items.Clear();
+                                 Cbox_Folder.Items.Clear();
                                  foreach (MBiddingFolder n in list)
                                  {
                                      MyTreeViewItem node = new MyTreeViewItem();
@@ -404,10 +407,13 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                      // parent's key.
                                      node.DBKey = aDBKeyBid;
                                      node.ParentItemId = n.ParentId;
-                                     tree.Items.Add(node);
+                                     node.ItemType = TreeItemType.TreeBiddingFolderSub;
+                                     BiddingFolderView.Items.Add(node);
+                                     Cbox_Folder.Items.Add(new MFolder { Folderuuid = n.Id, Name = n.Name });
                                      node.IsExpanded = false;
                                      node.IsChecked = false;
                                  }
+                                 Cbox_Folder.Items.Add(new ComboBoxItem { Content = "新建调价文件夹", Tag = "newfolder" });
                              }), null);
                         }
                         catch (Exception ex)

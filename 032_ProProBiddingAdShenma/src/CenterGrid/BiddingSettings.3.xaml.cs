@@ -81,9 +81,10 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 
                 switch (iTemType)
                 {
-                    // These two tree item types always use type 3, whatever the quick search is.
+                    // These tree item types always use type 3, whatever the quick search is.
                     case TreeItemType.AdversaryCrawlWord:
                     case TreeItemType.CountWordStatistics:
+                    case TreeItemType.TreeBiddingFolderSub:
                         queryType = 3;
                         break;
                 }
@@ -465,8 +466,8 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                     case 3:
                         switch (iTemType)
                         {
-                            // Only a crawl-word folder adds a folder filter. Count-word statistics
-                            // adds none.
+                            // A crawl-word folder and a bidding folder add a folder filter.
+                            // Count-word statistics adds none.
                             case TreeItemType.AdversaryCrawlWord:
 
                                 if (!string.IsNullOrEmpty(tree.ItemId))
@@ -478,6 +479,16 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                              Value = tree.ItemId
                                          });
                                 }
+                                break;
+                            // A bidding folder's keywords are those of its uuid in the relation table.
+                            case TreeItemType.TreeBiddingFolderSub:
+                                wheres.Add(new SqlWhere()
+                                     {
+                                         Connection = ConnectionSign.AND,
+                                         ColumnName = EFolder.Folderuuid.ToString(),
+                                         Search = SearchSign.EqualTo,
+                                         Value = tree.ItemId
+                                     });
                                 break;
                         }
 

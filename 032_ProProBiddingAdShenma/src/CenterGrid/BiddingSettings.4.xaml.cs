@@ -51,7 +51,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             BiddinguuidManager.DicClear();
 
             //获取当前计算机中间库的数据
-            List<MBidding> lgm = Bll.Bidding.BBidding.GetList(aDBKeyBid, null, null, null, null, EBidding.BiddingStatus, EBidding.Biddinguuid);
+            List<MBidding> lgm = Bll.Bidding.BBidding.GetList(aDBKeyBid, null, null, null, null, EBidding.BiddingStatus, EBidding.Biddinguuid, EBidding.KeywordId);
             if (lgm != null && lgm.Count > 0)
             {
                 foreach (var item in lgm)

@@ -112,7 +112,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             TrackingManager.Click2(TrackingModuleCode.调价管理插件, 8, "修改调价文件夹");
             MyTreeViewItem item = sender as MyTreeViewItem;
             // Only tree nodes of the bid-folder type can be edited. Any other sender is ignored.
-            if (item == null || item.ItemType != TreeItemType.调价文件夹)
+            if (item == null || item.ItemType != TreeItemType.TreeBiddingFolderSub)
             {
                 return;
             }

@@ -126,7 +126,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             GroupRecordCount.SelectedCountTextStr = "0";
             folderTree = new MyTreeViewItem();
             folderTree.DBKey = aDBKeyBid;
-            folderTree.ItemType = Pro.Model.TreeModels.TreeItemType.Root;
+            folderTree.ItemType = Pro.Model.TreeModels.TreeItemType.TreeBiddingFolder;
             folderTree.Visibility = Visibility.Collapsed;
 
             // The bidding root node is collapsed, yet it is added so the left tree has a root
@@ -277,6 +277,12 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
         //到文件夹的菜单操作
         private void m_RemoveFold_Click(object sender, RoutedEventArgs e)
         {
+            DeleteFolderExcute(BiddingFolderView.SelectedItem);
+        }
+
+        private void m_EditFold_Click(object sender, RoutedEventArgs e)
+        {
+            EditFolderExcute(BiddingFolderView.SelectedItem);
         }
 
         private void m_AddFold_Click(object sender, RoutedEventArgs e)

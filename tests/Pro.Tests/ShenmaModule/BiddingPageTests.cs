@@ -162,6 +162,45 @@ namespace Pro.Tests.ShenmaModule
         }
 
         [Fact]
+        public void KeywordsWithRulesGoIntoAFolderThatListsThemIsRenamedAndIsDeleted()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = TwoPlans(id);
+            Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
+            DBKey bids = new DBKey { Type = DBType.Bidding };
+            // Rules on two of them, saved without a first round.
+            List<MBidding> rules = new List<MBidding> { Rule(id, words["红玫瑰"], EBiddingWays.Loop, EBiddingPause.Resume, 5), Rule(id, words["百合"], EBiddingWays.Once, EBiddingPause.Resume, 30) };
+            rules.ForEach(r => r.IsRunAtOnce = false);
+            BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, rules);
+
+            // 添加至调价文件夹 on three keywords takes those the page's rule lookup (loadBiddinguuidData's columns) finds.
+            HashSet<long> ruled = new HashSet<long>(BBidding.GetList(bids, null, null, null, null, EBidding.BiddingStatus, EBidding.Biddinguuid, EBidding.KeywordId).Select(b => b.KeywordId));
+            List<string> taken = new[] { "红玫瑰", "百合", "仙人掌" }.Select(w => words[w]).Where(ruled.Contains).Select(k => k.ToString()).ToList();
+            Assert.Equal(new[] { words["红玫瑰"], words["百合"] }, taken.Select(long.Parse));
+
+            // Into a new folder (AddBiddingFolder, SaveFolder, ResetFolder): the 文件夹 tab's node (TreeLoading), whose
+            // grid query (type 3 with the node's uuid) lists them.
+            MFolder folder = new MFolder { Folderuuid = MyTools.NewGuid(), Name = "花束" + id };
+            bool saved;
+            new BFolder().SaveFolder(bids, folder, new List<string>(), out saved);
+            new BFolder().ResetFolder(bids, folder, taken);
+            List<MBiddingFolder> nodes = BFolder.GetTreeFolders(bids);
+            Assert.Contains(nodes, n => n.Id == folder.Folderuuid && n.Name == folder.Name);
+            SqlWhere inFolder = new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EFolder.Folderuuid.ToString(), Search = SearchSign.EqualTo, Value = folder.Folderuuid };
+            Assert.Equal(taken.OrderBy(k => k), BFolderRelation.GetKeywordIds(bids, new List<SqlWhere> { inFolder }).OrderBy(k => k));
+
+            // 修改文件夹 (EditBiddingFolder's store of the new name), then 删除文件夹: the folder goes with its keywords' links.
+            MFolder renamed = BFolder.GetMFolder(bids, folder.Folderuuid);
+            renamed.Name = "绿植" + id;
+            Assert.False(BFolder.IsExistFolderName(bids, renamed.Name, renamed.Folderuuid));
+            new BFolder().Update(bids, new List<MFolder> { renamed }, null);
+            Assert.Equal(renamed.Name, BFolder.GetMFolder(bids, folder.Folderuuid).Name);
+            Assert.True(BFolder.Delete(bids, folder.Folderuuid));
+            Assert.DoesNotContain(BFolder.GetTreeFolders(bids), f => f.Folderuuid == folder.Folderuuid);
+            Assert.Empty(BFolderRelation.GetKeywordIds(bids, new List<SqlWhere> { inFolder }));
+        }
+
+        [Fact]
         public void TheGridLoadsAgainForEachClickSearchAndSort()
         {
             long id = BiddingShenmaTests.NewAccountId();
