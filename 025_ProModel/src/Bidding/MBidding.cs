@@ -65,6 +65,8 @@ namespace Pro.Model.Bidding
         // The plan and group (CampaignId, AdGroupId) under the column names the Sogou keyword page filters and sorts by.
         public long netid { get { return CampaignId; } set { CampaignId = value; } }
         public long groupId { get { return AdGroupId; } set { AdGroupId = value; } }
+        // The account (AccountId) under the column its account node narrows by: written with the row, read from AccountId.
+        public long subrangeid { get { return AccountId; } set { } }
         // The account and the running/paused state under the column names the Shenma page's single-node quick search filters by.
         public long BiddingId { get { return AccountId; } set { AccountId = value; } }
         public EBiddingPause PauseData { get { return BiddingPause; } set { BiddingPause = value; } }

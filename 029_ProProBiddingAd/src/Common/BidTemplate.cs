@@ -217,6 +217,7 @@ namespace Pro.ProBiddingAd.Common
                     // it cannot be reached within the rule.
                     return rank < rule.AdRankBegin ? ECompleteStatus.BidSucced : ECompleteStatus.NormalEnd;
                 }
+                if (step == MaxSteps) break;
                 status = Instance.UpdateKeywodPrice(bidding.AccountId, bidding.KeywordId, ref next, ref keywordStatus, ref quality, isMobileBid);
                 if (!Passed(status)) return status;
                 DisplayBiddingLog(string.Format("[{0:yyyy-MM-dd HH:mm:ss}]关键词“{1}”排名{2}，出价由{3:0.00}调整为{4:0.00}", DateTime.Now, bidding.Keyword,

@@ -204,7 +204,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                     // Ways decides whether CurrentPostion and CurrentRank are the PC rank or the
                     // mobile rank. A mobile price of 0 is treated as unset, so the keyword's own
                     // mobile price is kept.
-                    if (itembid.Ways.Equals(EBiddingWays.PC\u4F18\u5148) || itembid.Ways.Equals(EBiddingWays.PC))
+                    if (itembid.Ways.Equals(EBiddingWays.PC\u4F18\u5148) || itembid.Ways.Equals(EBiddingWays.Fixed))
                     {
                         view.Price = itembid.CurrentPrice;
                         if (itembid.MobilePrice != 0)

@@ -113,12 +113,12 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                                 lWhere.Add(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EKeyWord.matchtype.ToString(), Search = SearchSign.EqualTo, Value = search.Value });
                                 break;
                             // Not-bid is found by looking up the keyword ids that have bidding
-                            // rows in the current subrange and excluding them with NOT IN.
+                            // rows in the node's account and excluding them with NOT IN.
                             case EQuickSearch.NotBid:
                                 // The subrange comes from aDBKey.Key, so this quick search can
-                                // only run when aDBKey is an Ids key. Otherwise the whole load
+                                // only run when aDBKey is an account key. Otherwise the whole load
                                 // stops, and neither the binding data nor the counts are updated.
-                                if (aDBKey.Type != DBType.Ids) return;
+                                if (aDBKey.Type != DBType.Account) return;
                                 var aSqlWhere =
                                     new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.subrangeid.ToString(), Search = SearchSign.EqualTo, Value = aDBKey.Key.ToString() };
                                 var aDBKeyUK = new DBKey { Type = DBType.UseKeyword };
@@ -208,9 +208,9 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                         break;
                     case 2://竞价信息数据
 
-                        // Bidding rows are limited to the current subrange only when aDBKey is an
-                        // Ids key. Otherwise this filter is left out.
-                        if (aDBKey.Type == DBType.Ids)
+                        // Bidding rows are limited to the current subrange (the node's account)
+                        // only when aDBKey is an account key. Otherwise this filter is left out.
+                        if (aDBKey.Type == DBType.Account)
                         {
                             lWhere.Add(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.subrangeid.ToString(), Search = SearchSign.EqualTo, Value = aDBKey.Key });
                         }
@@ -277,13 +277,13 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                         var aLSqlBiddingSort = new List<SqlSort>();
                         var orderbySqlBidding = string.Empty;
                         // The same grid sort names map to bidding columns here. Price sorts by the
-                        // online price, and exception sorts by the complete status.
+                        // rule's current price, and exception sorts by the complete status.
                         if (!string.IsNullOrEmpty(aSqlSort.ColumnName))
                         {
                             switch (aSqlSort.ColumnName)
                             {
                                 case "keyword": orderbySqlBidding = EBidding.keyword.ToString(); break;
-                                case "price": orderbySqlBidding = EBidding.onlinePrice.ToString(); break;
+                                case "price": orderbySqlBidding = EBidding.CurrentPrice.ToString(); break;
                                 case "onlinestatus": orderbySqlBidding = EBidding.onlineStatus.ToString(); break;
                                 case "quality": orderbySqlBidding = EBidding.quality.ToString(); break;
                                 case "matchtype": orderbySqlBidding = EBidding.matchType.ToString(); break;
@@ -387,7 +387,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                             switch (aSqlSort.ColumnName)
                             {
                                 case "keyword": orderbySqlFolder = EBidding.keyword.ToString(); break;
-                                case "price": orderbySqlFolder = EBidding.onlinePrice.ToString(); break;
+                                case "price": orderbySqlFolder = EBidding.CurrentPrice.ToString(); break;
                                 case "onlinestatus": orderbySqlFolder = EBidding.onlineStatus.ToString(); break;
                                 case "quality": orderbySqlFolder = EBidding.quality.ToString(); break;
                                 case "matchtype": orderbySqlFolder = EBidding.matchType.ToString(); break;

@@ -131,6 +131,35 @@ namespace Pro.Tests.SogouBidding
         }
 
         [Fact]
+        public void AnAccountNodesQuickSearchesListItsOwnRules()
+        {
+            // Two accounts: the first downloaded (红玫瑰, 白玫瑰), the second with a rule of its keyword 手机乙.
+            long id = SogouRoundsTests.Downloaded(), other = SogouAccountTests.NewAccountId(), red = id * 10 + 3, white = id * 10 + 4, phone = other * 10 + 3;
+            // The PC editor's saves (BiddingRule under 倍赢): running once rules of 红玫瑰 and of 手机乙.
+            Func<long, long, string, MBidding> rule = (account, keywordId, word) => new MBidding { AccountId = account, KeywordId = keywordId, Keyword = word,
+                Ways = EBiddingWays.调整一次, BiddingPause = EBiddingPause.恢复任务, Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.5, MaxBid = 3 } };
+            BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding> { rule(id, red, "红玫瑰" + id), rule(other, phone, "手机乙" + other) });
+
+            // An account node's load (_loadDataView under the node's account key): a bidding-only leaf (启动, 单次运行) narrows
+            // the bidding rows on the node's account (subrangeid).
+            Func<long, SqlWhere> subrange = account => new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.subrangeid.ToString(), Search = SearchSign.EqualTo, Value = account.ToString() };
+            Func<long, SqlWhere, long[]> node = (account, leaf) => BBidding.GetKeywordIds(new DBKey { Type = DBType.Bid }, new List<SqlWhere> { subrange(account), leaf }).Select(long.Parse).ToArray();
+            SqlWhere started = new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.pause.ToString(), Search = SearchSign.EqualTo, Value = (int)EBiddingPause.Bidding };
+            SqlWhere once = new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.biddingWay.ToString(), Search = SearchSign.In, Value = new object[] { (int)EBiddingWays.调整一次, (int)EBiddingWays.单次出价 } };
+            Assert.Equal(new[] { new[] { red }, new[] { phone } }, new[] { node(id, started), node(other, started) });
+            Assert.Equal(new[] { new[] { red }, new[] { phone } }, new[] { node(id, once), node(other, once) });
+
+            // 未设置调价规则 under the first account's node: its keywords without a rule of the account's (read under UseKeyword).
+            List<string> ruled = BBidding.GetKeywordIds(new DBKey { Type = DBType.UseKeyword }, new List<SqlWhere> { subrange(id) });
+            List<SqlWhere> notBid = new List<SqlWhere>
+            {
+                new SqlWhere { Connection = ConnectionSign.None, ColumnName = EKeyWord.keywordId.ToString(), Search = SearchSign.Not_In, Value = ruled.ToArray() },
+                new SqlWhere { Connection = ConnectionSign.None, ColumnName = EKeyWord.keywordId.ToString(), Search = SearchSign.EqualNum, Value = "0" }
+            };
+            Assert.Equal(new[] { white }, BKeyword.GetKeywordIds(new DBKey { Type = DBType.Account, Key = id.ToString() }, notBid, new List<SqlSort>()).Select(long.Parse).ToArray());
+        }
+
+        [Fact]
         public void TheQuickSearchesByStateWayAndOutcomeListTheirRules()
         {
             // Two plans: 鲜花 (红玫瑰, 白玫瑰) and 绿植 (绿萝, 多肉), each keyword alone on its search page.

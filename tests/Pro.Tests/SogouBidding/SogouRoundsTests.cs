@@ -41,7 +41,7 @@ namespace Pro.Tests.SogouBidding
         /// A downloaded account (红玫瑰 id*10+3 and 白玫瑰 id*10+4 in the plan 鲜花, group 玫瑰), each keyword alone on its
         /// search page, that the page's bidding works on.
         /// </summary>
-        private static long Downloaded()
+        internal static long Downloaded()
         {
             long id = SogouAccountTests.NewAccountId();
             foreach (cpcType k in SogouBidDataTests.ManagedAccount(id).Keywords) k.cpc += id;
@@ -105,6 +105,9 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(new[] { "成功", "成功", "失败：出价范围不正确" }, import.LiCsvData.Select(r => r.Last()).ToArray());
             List<MBidding> rules = BBidding.GetList(new DBKey { Type = DBType.Bid }, new List<string> { red.ToString(), white.ToString() }).OrderBy(b => b.KeywordId).ToList();
             Assert.Equal(new[] { "0.5-3:1-2", "0.4-2:2-2" }, rules.Select(b => b.Rule.MinBid + "-" + b.Rule.MaxBid + ":" + b.Rule.AdRankBegin + "-" + b.Rule.AdRankEnd).ToArray());
+            // Both are stored paused, as a rule saved without starting it: the 暂停 leaf (pause column) lists them.
+            List<SqlWhere> paused = new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.pause.ToString(), Search = SearchSign.EqualTo, Value = (int)EBiddingPause.Pause } };
+            Assert.Equal(new[] { red, white }, BBidding.GetKeywordIds(new DBKey { Type = DBType.Bid }, paused).Select(long.Parse).Where(k => k == red || k == white).OrderBy(k => k).ToArray());
         }
 
         [Fact]

@@ -79,7 +79,7 @@ namespace Pro.Bll.ImportExport.Bidding
             MBidding held = BBidding.GetList(Key, new[] { keyword.KeyWordID }).FirstOrDefault();
             if (held != null && importType == ImportType.OnlyAdd) return "失败：关键词已在调价中";
             if (held == null && importType == ImportType.OnlyEdit) return "失败：关键词未调价";
-            MBidding bidding = held ?? new MBidding { Biddinguuid = MyTools.NewGuid(), CreateTime = DateTime.Now };
+            MBidding bidding = held ?? new MBidding { Biddinguuid = MyTools.NewGuid(), CreateTime = DateTime.Now, BiddingPause = EBiddingPause.Pause };
             bidding.KeywordId = keyword.KeyWordID;
             bidding.AccountId = accountId;
             bidding.Keyword = keyword.KeyWord;
