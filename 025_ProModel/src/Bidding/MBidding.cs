@@ -67,6 +67,8 @@ namespace Pro.Model.Bidding
         public long netid { get { return CampaignId; } set { CampaignId = value; } }
         public long groupId { get { return AdGroupId; } set { AdGroupId = value; } }
         public long SOGOU_KEYWORDID { get { return KeywordId; } set { KeywordId = value; } }
+        // The account (AccountId) under the column its account node narrows by: written with the row, read from AccountId.
+        public long subrangeid { get { return AccountId; } set { } }
         // The account and the running/paused state under the column names the Shenma page's single-node quick search filters by.
         public long BiddingId { get { return AccountId; } set { AccountId = value; } }
         public EBiddingPause PauseData { get { return BiddingPause; } set { BiddingPause = value; } }
@@ -85,5 +87,14 @@ namespace Pro.Model.Bidding
         // filter by: written with the row (and pause by a pause or start, as PauseData); a row is read from BiddingPause and Ways.
         public EBiddingPause pause { get { return BiddingPause; } set { } }
         public EBiddingWays biddingWay { get { return Ways; } set { } }
+        // The prices and addresses the Sogou page's bidding and folder grids show from the row, under the columns their
+        // sorts name: written with the row (the prices also by a price edit); a row is read from the MBidding names.
+        public double onlinePrice { get { return CurrentPrice; } set { } }
+        public double mobileOnlinePrice { get { return MobilePrice; } set { } }
+        public double initialPrice { get { return InitPrice; } set { } }
+        public double mobileInitialPrice { get { return InitMobilePrice; } set { } }
+        public string preAcceptableUrl { get { return PreAdUrl; } set { } }
+        public string acceptUrl { get { return BidUrl; } set { } }
+        public string displayUrl { get { return LastAdUrl; } set { } }
     }
 }

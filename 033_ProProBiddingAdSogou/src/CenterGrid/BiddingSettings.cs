@@ -113,12 +113,12 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                                 lWhere.Add(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EKeyWord.matchtype.ToString(), Search = SearchSign.EqualTo, Value = search.Value });
                                 break;
                             // Not-bid is found by looking up the keyword ids that have bidding
-                            // rows in the current subrange and excluding them with NOT IN.
+                            // rows in the node's account and excluding them with NOT IN.
                             case EQuickSearch.NotBid:
                                 // The subrange comes from aDBKey.Key, so this quick search can
-                                // only run when aDBKey is an Ids key. Otherwise the whole load
+                                // only run when aDBKey is an account key. Otherwise the whole load
                                 // stops, and neither the binding data nor the counts are updated.
-                                if (aDBKey.Type != DBType.Ids) return;
+                                if (aDBKey.Type != DBType.Account) return;
                                 var aSqlWhere =
                                     new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.subrangeid.ToString(), Search = SearchSign.EqualTo, Value = aDBKey.Key.ToString() };
                                 var aDBKeyUK = new DBKey { Type = DBType.UseKeyword };
@@ -208,9 +208,9 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                         break;
                     case 2://竞价信息数据
 
-                        // Bidding rows are limited to the current subrange only when aDBKey is an
-                        // Ids key. Otherwise this filter is left out.
-                        if (aDBKey.Type == DBType.Ids)
+                        // Bidding rows are limited to the current subrange (the node's account)
+                        // only when aDBKey is an account key. Otherwise this filter is left out.
+                        if (aDBKey.Type == DBType.Account)
                         {
                             lWhere.Add(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.subrangeid.ToString(), Search = SearchSign.EqualTo, Value = aDBKey.Key });
                         }

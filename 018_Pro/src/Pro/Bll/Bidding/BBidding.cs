@@ -199,8 +199,8 @@ namespace Pro.Bll.Bidding
             {
                 List<SqlWhere> row = new List<SqlWhere> { Is(EBidding.KeywordId.ToString(), b.KeywordId) };
                 var values = new Dictionary<string, object>();
-                if (b.IsCurrentPrice) values["CurrentPrice"] = values["CurrentBidingPrice"] = b.CurrentPrice;
-                if (b.IsCurrentPrice || b.IsMobilePrice) values["MobilePrice"] = b.MobilePrice;
+                if (b.IsCurrentPrice) values["CurrentPrice"] = values["CurrentBidingPrice"] = values["onlinePrice"] = b.CurrentPrice;
+                if (b.IsCurrentPrice || b.IsMobilePrice) values["MobilePrice"] = values["mobileOnlinePrice"] = b.MobilePrice;
                 if (b.IsKeywordStatus) values["KeywordStatus"] = b.KeywordStatus;
                 if (b.IsMatchType) values["MatchType"] = b.MatchType;
                 if (b.IsCurrentPostion) values["CurrentPostion"] = (int)b.CurrentPostion;
