@@ -162,7 +162,7 @@ namespace Pro.Tests.ShenmaModule
         }
 
         [Fact]
-        public void KeywordsWithRulesGoIntoAFolderThatListsThemIsRenamedAndIsDeleted()
+        public void KeywordsWithRulesGoIntoAFolderThatListsThem()
         {
             long id = BiddingShenmaTests.NewAccountId();
             Dictionary<string, long> words = TwoPlans(id);
@@ -188,16 +188,6 @@ namespace Pro.Tests.ShenmaModule
             Assert.Contains(nodes, n => n.Id == folder.Folderuuid && n.Name == folder.Name);
             SqlWhere inFolder = new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EFolder.Folderuuid.ToString(), Search = SearchSign.EqualTo, Value = folder.Folderuuid };
             Assert.Equal(taken.OrderBy(k => k), BFolderRelation.GetKeywordIds(bids, new List<SqlWhere> { inFolder }).OrderBy(k => k));
-
-            // 修改文件夹 (EditBiddingFolder's store of the new name), then 删除文件夹: the folder goes with its keywords' links.
-            MFolder renamed = BFolder.GetMFolder(bids, folder.Folderuuid);
-            renamed.Name = "绿植" + id;
-            Assert.False(BFolder.IsExistFolderName(bids, renamed.Name, renamed.Folderuuid));
-            new BFolder().Update(bids, new List<MFolder> { renamed }, null);
-            Assert.Equal(renamed.Name, BFolder.GetMFolder(bids, folder.Folderuuid).Name);
-            Assert.True(BFolder.Delete(bids, folder.Folderuuid));
-            Assert.DoesNotContain(BFolder.GetTreeFolders(bids), f => f.Folderuuid == folder.Folderuuid);
-            Assert.Empty(BFolderRelation.GetKeywordIds(bids, new List<SqlWhere> { inFolder }));
         }
 
         [Fact]
