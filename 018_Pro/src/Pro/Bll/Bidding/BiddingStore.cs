@@ -69,14 +69,15 @@ namespace Pro.Bll.Bidding
             return new DShenmaTable<MTaskLogALL>(BiddingKey(key), "TaskLog", "TaskLoguuid", null);
         }
 
+        // The conditions these give narrow the others (AND; a SqlWhere's own default joins with OR).
         public static SqlWhere In(string column, System.Collections.IEnumerable values)
         {
-            return new SqlWhere { ColumnName = column, Search = SearchSign.Contain, Value = values };
+            return new SqlWhere { ColumnName = column, Connection = ConnectionSign.And, Search = SearchSign.Contain, Value = values };
         }
 
         public static SqlWhere Is(string column, object value)
         {
-            return new SqlWhere { ColumnName = column, Search = SearchSign.Equal, Value = value };
+            return new SqlWhere { ColumnName = column, Connection = ConnectionSign.And, Search = SearchSign.Equal, Value = value };
         }
 
         /// <summary>
