@@ -397,17 +397,17 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     break;
 
                                 case "mobileprice":
-                                    temp = Pro.Model.Bidding.EBidding.CurrentBidingPrice.ToString();
+                                    temp = Pro.Model.Bidding.EBidding.MobilePrice.ToString();
                                     break;
                                 case "mobileratio":
                                     temp = EBidding.CurrentMobileRatio.ToString();
                                     break;
                                 case "initmobileprice":
-                                    temp = EBidding.MobilePrice.ToString();
+                                    temp = EBidding.InitMobilePrice.ToString();
                                     break;
 
                                 case "initprice":
-                                    temp = Pro.Model.Bidding.EBidding.Price.ToString();
+                                    temp = Pro.Model.Bidding.EBidding.InitPrice.ToString();
                                     break;
                                 case "onlinestatus":
                                     temp = Pro.Model.Bidding.EBidding.WordStatus.ToString();
@@ -581,17 +581,17 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     break;
 
                                 case "mobileprice":
-                                    temp2 = Pro.Model.Bidding.EBidding.CurrentBidingPrice.ToString();
+                                    temp2 = Pro.Model.Bidding.EBidding.MobilePrice.ToString();
                                     break;
                                 case "mobileratio":
                                     temp2 = EBidding.CurrentMobileRatio.ToString();
                                     break;
                                 case "initmobileprice":
-                                    temp2 = EBidding.MobilePrice.ToString();
+                                    temp2 = EBidding.InitMobilePrice.ToString();
                                     break;
 
                                 case "initprice":
-                                    temp2 = Pro.Model.Bidding.EBidding.Price.ToString();
+                                    temp2 = Pro.Model.Bidding.EBidding.InitPrice.ToString();
                                     break;
                                 case "onlinestatus":
                                     temp2 = Pro.Model.Bidding.EBidding.WordStatus.ToString();

@@ -197,7 +197,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             //先去关键词
             var lgm = BBidding.GetMBiddingAllByKeywordIds(new DBKey() { Type = DBType.JitongAccount }, ids);                //DBKey此出不用赋值
             List<VKeyWord> lvk = new List<VKeyWord>();
-            if (aDBKey.Type == DBType.Bidding)
+            if (aDBKey.Type == DBType.Bidding && aDBKey.Key != null)
             {
                 // A single account's keywords are read directly; in the other branch the keywords
                 // are grouped by the account stored in the bidding records, and each account is

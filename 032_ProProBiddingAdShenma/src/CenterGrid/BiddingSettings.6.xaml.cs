@@ -478,7 +478,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                         sortColumnName = EBidding.KeyWord.ToString();
                                         break;
                                     case "price":
-                                        sortColumnName = EBidding.Price.ToString();
+                                        sortColumnName = EBidding.CurrentBidingPrice.ToString();
                                         break;
                                     case "initprice":
                                         sortColumnName = EBidding.InitPrice.ToString();
@@ -508,7 +508,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                         sortColumnName = EBidding.BiddingCompleteStatus.ToString();
                                         break;
                                     case "mobileprice":
-                                        sortColumnName = EBidding.Price.ToString();
+                                        sortColumnName = EBidding.MobilePrice.ToString();
                                         break;
                                     case "mobileratio":
                                         sortColumnName = EBidding.MobileRatio.ToString();
@@ -662,7 +662,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     sortColumnName = EBidding.KeyWord.ToString();
                                     break;
                                 case "price":
-                                    sortColumnName = EBidding.Price.ToString();
+                                    sortColumnName = EBidding.CurrentBidingPrice.ToString();
                                     break;
                                 case "onlinestatus":
                                     sortColumnName = EBidding.OnlineStatus.ToString();
@@ -686,7 +686,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     sortColumnName = EBidding.BiddingCompleteStatus.ToString();
                                     break;
                                 case "mobileprice":
-                                    sortColumnName = EBidding.Price.ToString();
+                                    sortColumnName = EBidding.MobilePrice.ToString();
                                     break;
                                 case "mobileratio":
                                     sortColumnName = EBidding.MobileRatio.ToString();

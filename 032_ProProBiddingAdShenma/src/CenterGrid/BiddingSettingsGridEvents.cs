@@ -223,10 +223,10 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 			//获取所有任务
 			List<MTask> tasks = BTask.GetLastTasks(new DBKey() { Type = DBType.Connection_Shenma_PC_Route }, null);
 
-			// On an account's key (the account tree's, DBType.Bidding) the keyword details come from aDBKey in one query.
+			// On an account's key (the account tree's: DBType.Bidding with the account; a folder node's names none) the keyword details come from aDBKey in one query.
 			// Otherwise they are read per account: the accounts are taken from the bid settings,
 			// so a keyword with no bid setting on the route connection gets no details here.
-			if (aDBKey.Type == DBType.Bidding)
+			if (aDBKey.Type == DBType.Bidding && aDBKey.Key != null)
 			{
 				keyWordList = BKeyWord.GetBiddingList(aDBKey, newindexs);
 			}
@@ -700,7 +700,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 			}
 			List<string> keywords = new List<string>();
 
-			if (aDBKey.Type == DBType.Bidding)
+			if (aDBKey.Type == DBType.Bidding && aDBKey.Key != null)
 			{
 				keywords = BKeyWord.GetKeyword(aDBKey, indexs.ToArray());
 			}

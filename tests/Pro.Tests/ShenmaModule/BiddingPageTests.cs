@@ -458,15 +458,20 @@ namespace Pro.Tests.ShenmaModule
         }
 
         [Fact]
-        public void StartingRulesWhileOnesRoundRunsKeepsOneChainEach()
+        public void PausingAndStartingRulesWhileOnesRoundRunsKeepsOneChainEach()
         {
             long id = BiddingShenmaTests.NewAccountId();
             Dictionary<string, long> words = Alone(id, "红玫瑰", "绿萝");
             long red = words["红玫瑰"], green = words["绿萝"];
             DBKey bids = new DBKey { Type = DBType.Bidding };
 
-            // 开启 on both while 红玫瑰's first round runs: its round's end queues its next one, 绿萝 gets one.
-            BidTemplate.DelegateUpdateBidInfo start = info => { if (info.IsIniBid && info.KeywordId == red) BBidding.BiddingStart(bids, BBidding.GetListSimple(bids, new[] { red, green }), EBiddingWays.逐词出价, EBiddingWays.分时出价); };
+            // 暂停 on 红玫瑰, then 开启 on both, while 红玫瑰's first round runs: its round's end queues its next one, 绿萝 gets one.
+            BidTemplate.DelegateUpdateBidInfo start = info =>
+            {
+                if (!info.IsIniBid || info.KeywordId != red) return;
+                BBidding.BiddingPause(bids, BBidding.GetListSimple(bids, new[] { red }));
+                BBidding.BiddingStart(bids, BBidding.GetListSimple(bids, new[] { red, green }), EBiddingWays.逐词出价, EBiddingWays.分时出价);
+            };
             ProjectMain.BiddingManager.UpdateBidInfo_Event += start;
             Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding>
             {

@@ -92,6 +92,9 @@ namespace Pro.Tests.SogouBidding
                 "flower" + id + "," + red + ",鲜花,玫瑰,红玫瑰" + id + ",0.5,3,1,2,\r\n" +
                 "flower" + id + ",,鲜花,玫瑰,白玫瑰" + id + ",0.4,2,2,2,\r\n" +
                 "flower" + id + "," + red + ",鲜花,玫瑰,红玫瑰" + id + ",3,1,1,1,\r\n", new UTF8Encoding(true));
+            // 红玫瑰 already has a running loop rule (the PC editor's save).
+            BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding> { new MBidding { AccountId = id, KeywordId = red, Keyword = "红玫瑰" + id, Ways = EBiddingWays.循环出价,
+                BiddingPause = EBiddingPause.恢复任务, Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.1, MaxBid = 5 } } });
 
             // 导入 of the page's import window (Import_Submit_Command_Click) with the page's accounts.
             DBKey key = new DBKey { Type = DBType.SogouBidding };
@@ -106,9 +109,10 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(new[] { "成功", "成功", "失败：出价范围不正确" }, import.LiCsvData.Select(r => r.Last()).ToArray());
             List<MBidding> rules = BBidding.GetList(new DBKey { Type = DBType.Bid }, new List<string> { red.ToString(), white.ToString() }).OrderBy(b => b.KeywordId).ToList();
             Assert.Equal(new[] { "0.5-3:1-2", "0.4-2:2-2" }, rules.Select(b => b.Rule.MinBid + "-" + b.Rule.MaxBid + ":" + b.Rule.AdRankBegin + "-" + b.Rule.AdRankEnd).ToArray());
-            // Both are stored paused, as a rule saved without starting it: the 暂停 leaf (pause column) lists them.
-            List<SqlWhere> paused = new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.pause.ToString(), Search = SearchSign.EqualTo, Value = (int)EBiddingPause.Pause } };
-            Assert.Equal(new[] { red, white }, BBidding.GetKeywordIds(new DBKey { Type = DBType.Bid }, paused).Select(long.Parse).Where(k => k == red || k == white).OrderBy(k => k).ToArray());
+            // 红玫瑰's rule keeps its way and runs on; the new one is stored paused, as 暂停 stores a rule (its pause and state).
+            Assert.Equal(new[] { EBiddingWays.循环出价, EBiddingWays.Once }, rules.Select(b => b.Ways).ToArray());
+            Assert.Equal(new[] { EBiddingPause.恢复任务, EBiddingPause.Pause }, rules.Select(b => b.BiddingPause).ToArray());
+            Assert.Equal(EBiddingStatus.Pause, rules[1].BiddingStatus);
         }
 
         [Fact]
@@ -170,22 +174,25 @@ namespace Pro.Tests.SogouBidding
         }
 
         [Fact]
-        public void AFolderIsListedRenamedAndDeletedWithItsKeywordsLeavingIt()
+        public void AFolderIsFilledListedRenamedAndDeletedWithItsKeywordsLeavingIt()
         {
             long first = 600000000L + new Random().Next(1, 99999999);
             string tag = first.ToString();
             BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding> { new MBidding { KeywordId = first, Keyword = "红玫瑰" + tag, Ways = EBiddingWays.循环出价 },
                 new MBidding { KeywordId = first + 1, Keyword = "白玫瑰" + tag, Ways = EBiddingWays.循环出价 } });
             DBKey bid = new DBKey { Type = DBType.Bid };
-            MFolder flowers = new MFolder { Folderuuid = Guid.NewGuid().ToString(), Name = "鲜花" + tag, CreateTime = DateTime.Now.AddMinutes(-1) },
-                plants = new MFolder { Folderuuid = Guid.NewGuid().ToString(), Name = "绿植" + tag, CreateTime = DateTime.Now };
-            new BFolder().ResetFolder(bid, flowers, new List<string> { first.ToString(), (first + 1).ToString() });
+            MFolder flowers = new MFolder { Folderuuid = Guid.NewGuid().ToString(), Name = "鲜花" + tag, CreateTime = DateTime.Now },
+                plants = new MFolder { Folderuuid = Guid.NewGuid().ToString(), Name = "绿植" + tag, CreateTime = DateTime.Now.AddMinutes(-1) };
+            new BFolder().ResetFolder(bid, flowers, new List<string> { first.ToString() });
             new BFolder().ResetFolder(bid, plants, new List<string>());
+            // 添加至调价文件夹 into 鲜花 through the combo's item (its id and name): it keeps 红玫瑰 and its row, and takes 白玫瑰.
+            new BFolder().ResetFolder(bid, new MFolder { Folderuuid = flowers.Folderuuid, Name = flowers.Name }, new List<string> { (first + 1).ToString() });
+            Assert.Equal(new[] { "鲜花" + tag, "鲜花" + tag }, new[] { first, first + 1 }.Select(k => BFolderRelation.FolderName(bid, k)).ToArray());
 
             // The 文件夹 tab and the folder combo (GetLocalFolderList on the hidden folder node, its key the page's bidding key):
             // newest first.
             Func<string[]> listed = () => BFolder.GetTreeFolders(bid).Where(f => f.Name.EndsWith(tag)).OrderByDescending(f => f.CreateTime).Select(f => f.Name).ToArray();
-            Assert.Equal(new[] { "绿植" + tag, "鲜花" + tag }, listed());
+            Assert.Equal(new[] { "鲜花" + tag, "绿植" + tag }, listed());
 
             // F2 on the folder node (FolderEditCommand: EditFolderExcute takes the node's type, BiddingFolder) and the rename
             // window's 确定 (EditBiddingFolder under its key): another folder's name is refused, a new one saved.
@@ -196,7 +203,7 @@ namespace Pro.Tests.SogouBidding
             edited.Name = "花卉" + tag;
             Assert.False(BFolder.IsExistFolderName(window, edited.Name, edited.Folderuuid));
             new BFolder().Update(window, new List<MFolder> { edited }, null);
-            Assert.Equal(new[] { "绿植" + tag, "花卉" + tag }, listed());
+            Assert.Equal(new[] { "花卉" + tag, "绿植" + tag }, listed());
             Assert.Equal("花卉" + tag, BFolderRelation.FolderName(bid, first + 1));
 
             // Delete on the folder node (FolderDeleteCommand: DeleteFolderExcute): the folder goes, its keywords leave it and

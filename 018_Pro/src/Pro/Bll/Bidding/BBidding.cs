@@ -269,7 +269,7 @@ namespace Pro.Bll.Bidding
         }
 
         /// <summary>
-        /// Pauses the rows and drops their waiting rounds.
+        /// Pauses the rows and drops their waiting rounds (a running round ends and queues no next one).
         /// </summary>
         public static bool BiddingPause(DBKey key, string[] biddinguuids)
         {
@@ -280,7 +280,7 @@ namespace Pro.Bll.Bidding
                 b.BiddingStatus = EBiddingStatus.Pause;
             }
             BiddingStore.Bidding(key).Update(rows, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.pause.ToString(), EBidding.BiddingStatus.ToString(), EBidding.BaiduBidStatus.ToString());
-            Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", biddinguuids) });
+            Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", biddinguuids), Is("Status", BTask.Waiting) });
             return true;
         }
 
@@ -292,6 +292,7 @@ namespace Pro.Bll.Bidding
         {
             List<MBidding> rows = BiddingStore.Bidding(key).GetByKeys(biddinguuids).Where(b => b.BiddingPause != EBiddingPause.Pause).ToList();
             BiddingPause(key, rows.Select(b => b.Biddinguuid).ToArray());
+            Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", biddinguuids) });
             return rows;
         }
 

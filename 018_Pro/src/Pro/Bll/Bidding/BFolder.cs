@@ -92,13 +92,13 @@ namespace Pro.Bll.Bidding
         }
 
         /// <summary>
-        /// Makes the folder hold exactly the keywords given.
+        /// Adds the keywords to the folder (a keyword in another folder moves); a folder not saved yet is saved
+        /// first, a saved one keeps its stored row (the page hands on only its id and name).
         /// </summary>
         public void ResetFolder(DBKey key, MFolder folder, List<string> keywordIds)
         {
-            FolderRelation(key).Delete(new List<SqlWhere> { Is("Folderuuid", folder.Folderuuid) });
             bool saved;
-            SaveFolder(key, folder, keywordIds, out saved);
+            SaveFolder(key, GetMFolder(key, folder.Folderuuid) ?? folder, keywordIds, out saved);
         }
     }
 

@@ -79,7 +79,7 @@ namespace Pro.Bll.ImportExport.Bidding
             MBidding held = BBidding.GetList(Key, new[] { keyword.KeyWordID }).FirstOrDefault();
             if (held != null && importType == ImportType.OnlyAdd) return "失败：关键词已在调价中";
             if (held == null && importType == ImportType.OnlyEdit) return "失败：关键词未调价";
-            MBidding bidding = held ?? new MBidding { Biddinguuid = MyTools.NewGuid(), CreateTime = DateTime.Now, BiddingPause = EBiddingPause.Pause };
+            MBidding bidding = held ?? new MBidding { Biddinguuid = MyTools.NewGuid(), CreateTime = DateTime.Now, BiddingPause = EBiddingPause.Pause, BiddingStatus = EBiddingStatus.Pause, Ways = EBiddingWays.Once };
             bidding.KeywordId = keyword.KeyWordID;
             bidding.AccountId = accountId;
             bidding.Keyword = keyword.KeyWord;
@@ -87,7 +87,6 @@ namespace Pro.Bll.ImportExport.Bidding
             bidding.AdGroupId = keyword.GroupID;
             bidding.InitPrice = keyword.Price;
             bidding.CurrentPrice = keyword.Price;
-            bidding.Ways = EBiddingWays.Once;
             bidding.UpdateTime = DateTime.Now;
             bidding.Rule = new MBiddingRules { Biddinguuid = bidding.Biddinguuid, Rulesuuid = MyTools.NewGuid(), MinBid = min, MaxBid = max, AdRankBegin = begin, AdRankEnd = end, CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
             if (held == null) BBidding.Insert(Key, new List<MBidding> { bidding });
