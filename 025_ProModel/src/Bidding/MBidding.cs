@@ -96,5 +96,13 @@ namespace Pro.Model.Bidding
         public string preAcceptableUrl { get { return PreAdUrl; } set { } }
         public string acceptUrl { get { return BidUrl; } set { } }
         public string displayUrl { get { return LastAdUrl; } set { } }
+        // The quality, the keyword's status and the mobile price ratio the rule keeps (QualityScope, KeywordStatus,
+        // PriceRatio) under the columns the Shenma page's bidding and folder grids sort and search by: written with the
+        // row; a row is read from the MBidding names.
+        public int Quality { get { return QualityScope; } set { } }
+        public int WordStatus { get { return KeywordStatus; } set { } }
+        public int OnlineStatus { get { return KeywordStatus; } set { } }
+        public double CurrentMobileRatio { get { return PriceRatio; } set { } }
+        public double MobileRatio { get { return PriceRatio; } set { } }
     }
 }

@@ -217,13 +217,18 @@ namespace Pro.Tests.ShenmaModule
         }
 
         [Fact]
-        public void RulesOfDownloadedKeywordsCarryTheirPricesAndAreRestoredToThem()
+        public void RulesOfDownloadedKeywordsCarryTheirPricesAndMatchTypesAndAreRestoredToThePrices()
         {
             long id = BiddingShenmaTests.NewAccountId();
             Dictionary<string, long> words = TwoPlans(id);
+            List<MKeywordInfo> held = new List<MKeywordInfo>();
+            new KeywordService(new ShenmaAuthHeader(id, "page" + id, "pw", "token")).updateKeyword(new List<MKeywordInfo>
+                { new MKeywordInfo { keywordId = words["红玫瑰"], matchType = 2 }, new MKeywordInfo { keywordId = words["白玫瑰"], matchType = 1 } }, ref held);
             Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
             DBKey node = new DBKey { Type = DBType.Bidding, Key = id.ToString() };
             List<string> ids = new[] { words["红玫瑰"], words["白玫瑰"] }.Select(k => k.ToString()).ToList();
+            // The rule editors' read: the match type a rule is stored with (MatchTypeBackup).
+            Assert.Equal(new[] { 2, 1 }, BKeyWord.GetBiddingList(node, ids).Select(k => (int)k.MatchTypeBackup).ToArray());
 
             // The rule window's save (AddRuleOption): the keyword's price as the page takes it (its PriceBackup, else
             // its GroupPrice), which the rule starts from.
@@ -238,7 +243,6 @@ namespace Pro.Tests.ShenmaModule
 
             // The keywords are bid up; 恢复初始出价 (SetRestorePrice) sends the rules' starting prices back.
             ShenmaAuthHeader header = BiddingShenmaInstance.getAuthHeader(id);
-            List<MKeywordInfo> held = new List<MKeywordInfo>();
             new KeywordService(header).updateKeyword(ids.Select(k => new MKeywordInfo { keywordId = long.Parse(k), price = 3.0 }).ToList(), ref held);
             List<MBiddingAll> restore = BBidding.GetMBiddingAllByKeywordIds(new DBKey { Type = DBType.Bidding }, ids).FindAll(b => b.InitPrice != 0 && b.BiddingStatus != EBiddingStatus.ToPause && b.BiddingStatus != EBiddingStatus.Pause);
             new KeywordService(header).updateKeyword(restore.Select(b => new MKeywordInfo { keywordId = b.KeywordId, price = b.InitPrice }).ToList(), ref held);
@@ -520,16 +524,21 @@ namespace Pro.Tests.ShenmaModule
         }
 
         [Fact]
-        public void TheQuickSearchGridSortsRulesByTheirPrice()
+        public void TheQuickSearchGridSortsRulesByTheirPriceQualityStatusAndMobileRatio()
         {
             long id = BiddingShenmaTests.NewAccountId();
             Dictionary<string, long> words = Alone(id, "红玫瑰", "绿萝", "吊兰");
             long red = words["红玫瑰"], green = words["绿萝"], orchid = words["吊兰"];
             DBKey bids = new DBKey { Type = DBType.Bidding };
+            // The editors' saves, with the keyword's quality, status and mobile ratio (红玫瑰 3, 2, 1.5; 绿萝 5, 0, 0.5; 吊兰 1, 1, 2).
+            Dictionary<long, double[]> kept = new Dictionary<long, double[]> { { red, new[] { 3, 2, 1.5 } }, { green, new[] { 5, 0, 0.5 } }, { orchid, new[] { 1, 1, 2.0 } } };
             BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new[] { red, green, orchid }.Select(k =>
             {
                 MBidding rule = Rule(id, k, EBiddingWays.Loop, EBiddingPause.Resume, 10);
                 rule.IsRunAtOnce = false;
+                rule.QualityScope = (int)kept[k][0];
+                rule.KeywordStatus = (int)kept[k][1];
+                rule.PriceRatio = kept[k][2];
                 return rule;
             }).ToList());
 
@@ -537,9 +546,77 @@ namespace Pro.Tests.ShenmaModule
             // grid's price sort on the account node.
             BBidding.UpdatePrice(bids, new List<MBidding> { new MBidding { KeywordId = green, CurrentPrice = 1.2, IsCurrentPrice = true }, new MBidding { KeywordId = orchid, CurrentPrice = 0.6, IsCurrentPrice = true } });
             List<SqlWhere> account = new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EBidding.BiddingId.ToString(), Search = SearchSign.EqualTo, Value = id.ToString() } };
-            Func<Order, long[]> sorted = order => BBidding.GetKeywordIds(bids, account, new List<SqlSort> { new SqlSort { ColumnName = EBidding.CurrentBidingPrice.ToString(), Order = order } }).Select(long.Parse).ToArray();
-            Assert.Equal(new[] { orchid, red, green }, sorted(Order.Asc));
-            Assert.Equal(new[] { green, red, orchid }, sorted(Order.Desc));
+            Func<EBidding, Order, long[]> sorted = (column, order) => BBidding.GetKeywordIds(bids, account, new List<SqlSort> { new SqlSort { ColumnName = column.ToString(), Order = order } }).Select(long.Parse).ToArray();
+            Assert.Equal(new[] { orchid, red, green }, sorted(EBidding.CurrentBidingPrice, Order.Asc));
+            Assert.Equal(new[] { green, red, orchid }, sorted(EBidding.CurrentBidingPrice, Order.Desc));
+            // The quality, status and mobile ratio sorts of the bidding (WordStatus, CurrentMobileRatio) and folder paths.
+            Assert.Equal(new[] { orchid, red, green }, sorted(EBidding.Quality, Order.Asc));
+            Assert.Equal(new[] { green, orchid, red }, sorted(EBidding.WordStatus, Order.Asc));
+            Assert.Equal(new[] { red, orchid, green }, sorted(EBidding.OnlineStatus, Order.Desc));
+            Assert.Equal(new[] { green, red, orchid }, sorted(EBidding.CurrentMobileRatio, Order.Asc));
+            Assert.Equal(new[] { orchid, red, green }, sorted(EBidding.MobileRatio, Order.Desc));
+        }
+
+        [Fact]
+        public void TheRuleImportKeepsAnEditedRuleAndGivesANewOneItsPlansRegion()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
+            // The plan targets 上海 (its city entry), downloaded again; 红玫瑰 has a loop rule (interval 10, right side, 1100).
+            DBKey node = new DBKey { Type = DBType.Plan_Shenma, Key = id.ToString() };
+            List<MCampaignInfo> plans = new List<MCampaignInfo>();
+            new CampaignService(new ShenmaAuthHeader(id, "page" + id, "pw", "token")).updateCampaign(new List<MCampaignInfo>
+                { new MCampaignInfo { campaignId = BPlan.GetList(node, null).Single().PlanId, regionTarget = new List<string> { "上海-上海" } } }, ref plans);
+            Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
+            MBidding loop = Rule(id, words["红玫瑰"], EBiddingWays.Loop, EBiddingPause.Resume, 10);
+            loop.IsRunAtOnce = false;
+            loop.Rule.Type = EBiddingRulesType.RIGHT;
+            loop.Rule.Region = "1100";
+            BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding> { loop });
+
+            // 导入调价规则 of the page's import window (its key and accounts).
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shenma-rules-" + id + ".csv");
+            System.IO.File.WriteAllText(file, "账户,关键词ID,最低出价,最高出价,目标排名(起),目标排名(止)\r\npage" + id + "," + words["红玫瑰"] + ",0.5,3,2,3\r\npage" + id + "," + words["白玫瑰"] + ",0.4,2,1,1\r\n",
+                new System.Text.UTF8Encoding(true));
+            DBKey key = new DBKey { Type = DBType.Bidding };
+            Pro.Bll.ImportExport.Bidding.ImportBidOperat import = new Pro.Bll.ImportExport.Bidding.ImportBidOperat(file, DBType.Bidding, key.Type.GetAttachBinderDataValue(), DBType.Bidding,
+                Pro.Model.Enum.BaseEnum.ImportType.AddEdit, default(Pro.Model.Enum.DataType), key, new Dictionary<string, long> { { "page" + id, id } });
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            import.ProgressCompleted += (s, e) => done.Set();
+            import.StartParsing();
+            Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+            System.IO.File.Delete(file);
+
+            List<MBidding> rules = BBidding.GetList(key, new List<string> { words["红玫瑰"].ToString(), words["白玫瑰"].ToString() }).OrderBy(b => b.KeywordId).ToList();
+            Assert.Equal(new[] { "0.5-3:2-3:10:" + EBiddingRulesType.RIGHT + ":1100", "0.4-2:1-1:0:NONE:1800" },
+                rules.Select(b => b.Rule.MinBid + "-" + b.Rule.MaxBid + ":" + b.Rule.AdRankBegin + "-" + b.Rule.AdRankEnd + ":" + b.Rule.ScheduleInterval + ":" + b.Rule.Type + ":" + b.Rule.Region).ToArray());
+        }
+
+        [Fact]
+        public void RoundsLeftRunningAreOfferedAtTheStartAndRunOn()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
+            List<MBidding> rules = words.Values.Select(k => Rule(id, k, EBiddingWays.Once, EBiddingPause.Resume, 0)).ToList();
+            rules.ForEach(r => r.IsRunAtOnce = false);
+            BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, rules);
+            // A stopped program left a round of each running; the page's timer (started by another test) takes none meanwhile.
+            ProjectMain.BiddingManager.MaxNumber = 0;
+            try
+            {
+                foreach (MBidding r in rules)
+                    BManager.ICommand_TaskInsert(DBType.BiddingShenma, new MTask { Biddinguuid = r.Biddinguuid, BeginTime = DateTime.Now, Status = (ECompleteStatus)BTask.Running, Priority = 9 });
+                // The module's start (BiddingManager.Initialize), then what the page's start counts for its 继续/取消 tip
+                // (ShowContinueControl: the running rounds).
+                ProjectMain.BiddingManager.Initialize();
+                Assert.Equal(rules.Select(r => r.Biddinguuid).OrderBy(u => u), BTask.GetRunningTasks(new DBKey { Type = DBType.BiddingShenma }).Intersect(rules.Select(r => r.Biddinguuid)).OrderBy(u => u));
+            }
+            finally
+            {
+                ProjectMain.BiddingManager.MaxNumber = 10;
+            }
+            // 继续 (ButtonContinue_Click): the page's timer runs them.
+            Rounds(() => { }, words.Values.ToArray());
         }
 
         [Fact]

@@ -94,7 +94,8 @@ namespace Pro.Tests.SogouBidding
                 "flower" + id + "," + red + ",鲜花,玫瑰,红玫瑰" + id + ",3,1,1,1,\r\n", new UTF8Encoding(true));
             // 红玫瑰 already has a running loop rule (the PC editor's save).
             BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding> { new MBidding { AccountId = id, KeywordId = red, Keyword = "红玫瑰" + id, Ways = EBiddingWays.循环出价,
-                BiddingPause = EBiddingPause.恢复任务, Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.1, MaxBid = 5 } } });
+                BiddingPause = EBiddingPause.恢复任务, Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.1, MaxBid = 5, ScheduleInterval = 30,
+                Type = EBiddingRulesType.指定范围_左侧, Region = "1100" } } });
 
             // 导入 of the page's import window (Import_Submit_Command_Click) with the page's accounts.
             DBKey key = new DBKey { Type = DBType.SogouBidding };
@@ -113,6 +114,8 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(new[] { EBiddingWays.循环出价, EBiddingWays.Once }, rules.Select(b => b.Ways).ToArray());
             Assert.Equal(new[] { EBiddingPause.恢复任务, EBiddingPause.Pause }, rules.Select(b => b.BiddingPause).ToArray());
             Assert.Equal(EBiddingStatus.Pause, rules[1].BiddingStatus);
+            // 红玫瑰's rule keeps its interval, type and region; the new one gets the editor's default region (all regions).
+            Assert.Equal(new[] { "30:指定范围_左侧:1100", "0:NONE:1000" }, rules.Select(b => b.Rule.ScheduleInterval + ":" + b.Rule.Type + ":" + b.Rule.Region).ToArray());
         }
 
         [Fact]

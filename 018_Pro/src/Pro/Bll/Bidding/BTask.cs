@@ -63,6 +63,7 @@ namespace Pro.Bll.Bidding
         {
             lock (NextLock)
             {
+                BManager.ResumeRunning(key);
                 List<MTask> due = Task(key).GetList(new List<SqlWhere> { Is("Status", Waiting), new SqlWhere { ColumnName = "BeginTime", Connection = ConnectionSign.And, Search = SearchSign.LesserEqual, Value = DateTime.Now } },
                     new List<SqlSort> { new SqlSort { ColumnName = "Priority", Order = Order.Desc }, new SqlSort { ColumnName = "BeginTime", Order = Order.Asc } });
                 foreach (MTask task in due)
@@ -237,13 +238,16 @@ namespace Pro.Bll.Bidding
     /// </summary>
     public class BManager
     {
+        /// <summary>The rounds a stopped program left running, per bidding database, until the page's timer takes them.</summary>
+        private static readonly Dictionary<DBType, List<MTask>> LeftRunning = new Dictionary<DBType, List<MTask>>();
+
         /// <summary>
-        /// Marks the Shenma rows that were left running by a stopped program as paused, and their
-        /// rounds as done.
+        /// Keeps the Shenma rounds that a stopped program left running, so the page asks whether to run them on (继续)
+        /// or to pause their rules (取消); the page's timer then takes those still there up again.
         /// </summary>
         public static void InitializeShenma()
         {
-            PauseRunning(new DBKey { Type = DBType.Shenma_Bidding });
+            KeepRunning(new DBKey { Type = DBType.Shenma_Bidding });
         }
 
         /// <summary>
@@ -251,14 +255,28 @@ namespace Pro.Bll.Bidding
         /// </summary>
         public static void InitializeSogou()
         {
-            PauseRunning(new DBKey { Type = DBType.SogouBidding });
+            KeepRunning(new DBKey { Type = DBType.SogouBidding });
         }
 
-        private static void PauseRunning(DBKey key)
+        private static void KeepRunning(DBKey key)
         {
-            List<MTask> running = Task(key).GetList(new List<SqlWhere> { Is("Status", BTask.Running) }, null);
-            foreach (MTask t in running) t.Status = BTask.Waiting;
-            Task(key).Update(running, "Status");
+            lock (LeftRunning) LeftRunning[BiddingKey(key).Type] = Task(key).GetList(new List<SqlWhere> { Is("Status", BTask.Running) }, null);
+        }
+
+        /// <summary>
+        /// Sets the rounds kept at the start back to waiting, once: the first fetch of the page's timer, which starts
+        /// after the page's question.
+        /// </summary>
+        internal static void ResumeRunning(DBKey key)
+        {
+            List<MTask> left;
+            lock (LeftRunning)
+            {
+                if (!LeftRunning.TryGetValue(BiddingKey(key).Type, out left)) return;
+                LeftRunning.Remove(BiddingKey(key).Type);
+            }
+            foreach (MTask t in left) t.Status = BTask.Waiting;
+            Task(key).Update(left, "Status");
         }
 
         public static int ICommand_BiddingUpdate(DBType network, MBidding bidding)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Pro.API.Shenma;
 using Pro.Bll.Bidding;
 using Pro.Bll.Shenma;
 using Pro.Common;
@@ -88,7 +89,15 @@ namespace Pro.Bll.ImportExport.Bidding
             bidding.InitPrice = keyword.Price;
             bidding.CurrentPrice = keyword.Price;
             bidding.UpdateTime = DateTime.Now;
-            bidding.Rule = new MBiddingRules { Biddinguuid = bidding.Biddinguuid, Rulesuuid = MyTools.NewGuid(), MinBid = min, MaxBid = max, AdRankBegin = begin, AdRankEnd = end, CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            // An edited rule keeps its rule (interval, type, region...) and takes the file's price limits and target ranks;
+            // a new one gets the region the page's rule editor gives a new rule.
+            bidding.Rule = held != null && held.Rule != null ? held.Rule
+                : new MBiddingRules { Biddinguuid = bidding.Biddinguuid, Rulesuuid = MyTools.NewGuid(), CreateTime = DateTime.Now, Region = DefaultRegion(sogou, accountId, keyword.PlanID) };
+            bidding.Rule.MinBid = min;
+            bidding.Rule.MaxBid = max;
+            bidding.Rule.AdRankBegin = begin;
+            bidding.Rule.AdRankEnd = end;
+            bidding.Rule.UpdateTime = DateTime.Now;
             if (held == null) BBidding.Insert(Key, new List<MBidding> { bidding });
             else BBidding.Update(Key, new List<MBidding> { bidding });
 
@@ -107,6 +116,38 @@ namespace Pro.Bll.ImportExport.Bidding
                 BFolderRelation.Insert(Key, new List<MFolderRelation> { new MFolderRelation { Folderuuid = folderuuid, keywordid = keyword.KeyWordID } });
             }
             return Success;
+        }
+
+        /// <summary>
+        /// The region the page's rule editor gives a new rule (the plan's default): the plan's first region, else the
+        /// account's, else 1000. Shenma's are names (the city after a province's dash, else the province's first city),
+        /// Sogou's codes (1: all regions).
+        /// </summary>
+        private static string DefaultRegion(bool sogou, long accountId, long planId)
+        {
+            string region;
+            if (sogou)
+            {
+                DBKey key = new DBKey { Type = DBType.Account, Key = accountId.ToString() };
+                var plan = Sogou.BPlan.GetListByPlanId(key, new[] { planId.ToString() }).FirstOrDefault();
+                var account = Sogou.BAccount.GetMAccount(key);
+                string regions = plan != null && !string.IsNullOrEmpty(plan.Regions) && plan.Regions != "[]" ? plan.Regions : account == null ? null : account.Regions;
+                region = (regions ?? string.Empty).Trim('[', ']').Split(',')[0];
+                if (region == "1") region = "1000";
+            }
+            else
+            {
+                DBKey key = new DBKey { Type = DBType.Plan_Shenma, Key = accountId.ToString() };
+                VPlan plan = BPlan.GetListByPlanId(key, planId.ToString()).FirstOrDefault();
+                MAccount account = BAccount.GetMAccount(key);
+                List<string> names = plan == null ? null : (plan.Regions ?? string.Empty).Deserialize<List<string>>();
+                if (names == null || names.Count == 0) names = (account == null ? null : (account.Regions ?? string.Empty).Deserialize<List<string>>()) ?? new List<string>();
+                string city = names.Count == 0 || names[0] == "所有地域" ? null
+                    : names.SelectMany(n => n.Contains("-") ? new[] { n.Substring(n.IndexOf('-') + 1) } : RegionManagerV3.GetCityRegionsByName(n).Select(c => c.areaname)).FirstOrDefault();
+                region = city == null ? string.Empty : RegionManagerV3.GetRegionCode(city);
+            }
+            int code;
+            return int.TryParse(region, out code) ? region : "1000";
         }
 
         /// <summary>

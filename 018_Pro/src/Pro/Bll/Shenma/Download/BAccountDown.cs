@@ -279,9 +279,10 @@ namespace Pro.Bll.Shenma
                 AccountID = account.AccountID,
                 KeyWord = k.keyword,
                 Price = k.price ?? 0,
-                // The online price, as the bidding runner keeps it; a keyword without a price of
-                // its own bids at its group's (GroupPrice). The rule editors take these.
+                // The online price and match type, as the bidding runner keeps them; a keyword without
+                // a price of its own bids at its group's (GroupPrice). The rule editors take these.
                 PriceBackup = k.price ?? 0,
+                MatchTypeBackup = (ShenmaEnum.MatchType)(k.matchType ?? 0),
                 GroupPrice = k.price.HasValue ? 0 : groupOf[k.adgroupId ?? 0].Price,
                 Url = k.destinationUrl ?? "",
                 MatchType = (ShenmaEnum.MatchType)(k.matchType ?? 0),
