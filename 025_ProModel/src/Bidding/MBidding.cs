@@ -104,5 +104,10 @@ namespace Pro.Model.Bidding
         public int OnlineStatus { get { return KeywordStatus; } set { } }
         public double CurrentMobileRatio { get { return PriceRatio; } set { } }
         public double MobileRatio { get { return PriceRatio; } set { } }
+        // The price changes (from a starting price, none without one) and the mobile quality the Sogou page's bidding and
+        // folder grids show, under the columns their sorts name: written with the row (the changes also by a price edit).
+        public double pricechangevalue { get { return InitPrice == 0 ? 0 : CurrentPrice - InitPrice; } set { } }
+        public double mobilepricechangevalue { get { return InitMobilePrice == 0 ? 0 : MobilePrice - InitMobilePrice; } set { } }
+        public long mobileSSQuality { get { return MobileQuality; } set { } }
     }
 }

@@ -825,8 +825,8 @@ namespace Pro.API.Shenma
     }
 
     /// <summary>
-    /// The platform's region table: the whole country ("0"), its provinces (1000, 1100 ...) and the cities that have been
-    /// added under a province (its code plus 1..99).
+    /// The platform's region table: the whole country ("0"), its provinces (1000, 2000 ..., each ending in 000) and the
+    /// cities under a province (its code plus 1..999): its capital, and any added.
     /// </summary>
     public static class RegionManagerV3
     {
@@ -839,6 +839,14 @@ namespace Pro.API.Shenma
             "新疆", "台湾", "香港", "澳门"
         };
 
+        // Each province's capital, its first city.
+        private static readonly string[] Capitals =
+        {
+            "北京", "天津", "石家庄", "太原", "呼和浩特", "沈阳", "长春", "哈尔滨", "上海", "南京", "杭州", "合肥", "福州", "南昌", "济南",
+            "郑州", "武汉", "长沙", "广州", "南宁", "海口", "重庆", "成都", "贵阳", "昆明", "拉萨", "西安", "兰州", "西宁", "银川",
+            "乌鲁木齐", "台湾", "香港", "澳门"
+        };
+
         private static readonly List<MRegionCodeItem> regions = new List<MRegionCodeItem>();
 
         static RegionManagerV3()
@@ -846,7 +854,9 @@ namespace Pro.API.Shenma
             regions.Add(AllRegionItem);
             for (int i = 0; i < Provinces.Length; i++)
             {
-                regions.Add(new MRegionCodeItem { areacode = (1000 + i * 100).ToString(), areaname = Provinces[i], parentareacode = AllRegionItem.areacode, arealevel = "1" });
+                string code = ((i + 1) * 1000).ToString();
+                regions.Add(new MRegionCodeItem { areacode = code, areaname = Provinces[i], parentareacode = AllRegionItem.areacode, arealevel = "1" });
+                regions.Add(new MRegionCodeItem { areacode = ((i + 1) * 1000 + 1).ToString(), areaname = Capitals[i], parentareacode = code, arealevel = "2" });
             }
         }
 

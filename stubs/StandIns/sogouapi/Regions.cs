@@ -1,5 +1,5 @@
 // Stand-in for the Sogou ad platform SDK client (Jwsem.sogouapi): the platform's region table (nationwide = 1, provinces
-// 1000, 1100, ...; cities under a province take its code plus 1..99) and the lookups the program makes on it.
+// 1000, 2000, ..., each ending in 000; cities under a province take its code plus 1..999) and the lookups the program makes on it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -101,7 +101,7 @@ namespace Jwsem.sogouapi.Common
                 foreach (string province in area.Skip(1))
                 {
                     regions.Add(new MRegionCodeItem { areacode = code.ToString(), areaname = province, parentareacode = AllRegionItem.areacode, arealevel = "1" });
-                    code += 100;
+                    code += 1000;
                 }
             }
         }

@@ -562,11 +562,11 @@ namespace Pro.Tests.ShenmaModule
         {
             long id = BiddingShenmaTests.NewAccountId();
             Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
-            // The plan targets 上海 (its city entry), downloaded again; 红玫瑰 has a loop rule (interval 10, right side, 1100).
+            // The plan targets 广东 (the province), downloaded again; 红玫瑰 has a loop rule (interval 10, right side, 1100).
             DBKey node = new DBKey { Type = DBType.Plan_Shenma, Key = id.ToString() };
             List<MCampaignInfo> plans = new List<MCampaignInfo>();
             new CampaignService(new ShenmaAuthHeader(id, "page" + id, "pw", "token")).updateCampaign(new List<MCampaignInfo>
-                { new MCampaignInfo { campaignId = BPlan.GetList(node, null).Single().PlanId, regionTarget = new List<string> { "上海-上海" } } }, ref plans);
+                { new MCampaignInfo { campaignId = BPlan.GetList(node, null).Single().PlanId, regionTarget = new List<string> { "广东" } } }, ref plans);
             Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
             MBidding loop = Rule(id, words["红玫瑰"], EBiddingWays.Loop, EBiddingPause.Resume, 10);
             loop.IsRunAtOnce = false;
@@ -588,7 +588,9 @@ namespace Pro.Tests.ShenmaModule
             System.IO.File.Delete(file);
 
             List<MBidding> rules = BBidding.GetList(key, new List<string> { words["红玫瑰"].ToString(), words["白玫瑰"].ToString() }).OrderBy(b => b.KeywordId).ToList();
-            Assert.Equal(new[] { "0.5-3:2-3:10:" + EBiddingRulesType.RIGHT + ":1100", "0.4-2:1-1:0:NONE:1800" },
+            // The new rule's region is the province's first city, which its 调价地域 column shows.
+            Assert.Equal("广州", RegionManagerV3.GetRegionText(rules[1].Rule.Region));
+            Assert.Equal(new[] { "0.5-3:2-3:10:" + EBiddingRulesType.RIGHT + ":1100", "0.4-2:1-1:0:NONE:" + RegionManagerV3.GetRegionCode("广州") },
                 rules.Select(b => b.Rule.MinBid + "-" + b.Rule.MaxBid + ":" + b.Rule.AdRankBegin + "-" + b.Rule.AdRankEnd + ":" + b.Rule.ScheduleInterval + ":" + b.Rule.Type + ":" + b.Rule.Region).ToArray());
         }
 

@@ -165,20 +165,27 @@ namespace Pro.Tests.SogouBidding
             // Three rules of one account as the editors save them (their prices, the starting prices, a round's address).
             long id = SogouAccountTests.NewAccountId(), a = id * 10 + 1, b = id * 10 + 2, c = id * 10 + 3;
             Func<long, double, double, string, MBidding> rule = (keywordId, price, initial, url) => new MBidding { AccountId = id, KeywordId = keywordId, Keyword = "词" + keywordId,
-                CurrentPrice = price, MobilePrice = price * 2, InitPrice = initial, InitMobilePrice = initial * 2, BidUrl = url, Ways = EBiddingWays.调整一次, BiddingPause = EBiddingPause.Pause };
+                CurrentPrice = price, MobilePrice = price * 2, InitPrice = initial, InitMobilePrice = initial * 2, BidUrl = url, Ways = EBiddingWays.调整一次, BiddingPause = EBiddingPause.Pause,
+                KeywordStatus = 12 - (int)(keywordId % 10), MobileQuality = 4 - keywordId % 10 };
             BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding> { rule(a, 1.5, 3.0, "b.com"), rule(b, 2.5, 1.0, "c.com"), rule(c, 1.0, 2.0, "a.com") });
-            // The price editor (KeywordPriceEdit) sets the first to 3.0 (mobile 6.0).
-            BBidding.UpdatePrice(new DBKey { Type = DBType.SogouBidding }, new List<MBidding> { new MBidding { KeywordId = a, CurrentPrice = 3.0, IsCurrentPrice = true, MobilePrice = 6.0, IsMobilePrice = true } });
+            // The price editor (KeywordPriceEdit) sets the first to 3.0 (mobile 6.0), its status 11 turned 4.
+            BBidding.UpdatePrice(new DBKey { Type = DBType.SogouBidding }, new List<MBidding> { new MBidding { KeywordId = a, CurrentPrice = 3.0, IsCurrentPrice = true, MobilePrice = 6.0, IsMobilePrice = true,
+                KeywordStatus = 4, IsKeywordStatus = true } });
 
             // The grid's sorts under the account node (_loadDataView's bidding branch: its sort names, ascending).
             SqlWhere account = new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.subrangeid.ToString(), Search = SearchSign.EqualTo, Value = id.ToString() };
-            Func<EBidding, long[]> sorted = column => BBidding.GetKeywordIds(new DBKey { Type = DBType.Bid }, new List<SqlWhere> { account },
+            Func<object, long[]> sorted = column => BBidding.GetKeywordIds(new DBKey { Type = DBType.Bid }, new List<SqlWhere> { account },
                 new List<SqlSort> { new SqlSort { ColumnName = column.ToString(), Order = Order.Asc } }).Select(long.Parse).ToArray();
             Assert.Equal(new[] { c, b, a }, sorted(EBidding.onlinePrice));
             Assert.Equal(new[] { c, b, a }, sorted(EBidding.mobileOnlinePrice));
             Assert.Equal(new[] { b, c, a }, sorted(EBidding.initialPrice));
             Assert.Equal(new[] { b, c, a }, sorted(EBidding.mobileInitialPrice));
             Assert.Equal(new[] { c, a, b }, sorted(EBidding.acceptUrl));
+            // The price changes (price less starting price), the mobile quality and the status, as the edit left them.
+            Assert.Equal(new[] { c, a, b }, sorted("pricechangevalue"));
+            Assert.Equal(new[] { c, a, b }, sorted("mobilepricechangevalue"));
+            Assert.Equal(new[] { c, b, a }, sorted(EBidding.mobileSSQuality));
+            Assert.Equal(new[] { a, c, b }, sorted(EBidding.onlineStatus));
         }
 
         [Fact]

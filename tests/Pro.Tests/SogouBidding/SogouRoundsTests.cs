@@ -84,6 +84,33 @@ namespace Pro.Tests.SogouBidding
         }
 
         [Fact]
+        public void RulesOnAnyProvinceReadTheirRankOnThePcAndMobilePages()
+        {
+            long id = Downloaded(), red = id * 10 + 3, white = id * 10 + 4;
+            DBKey page = new DBKey { Type = DBType.Account, Key = id.ToString() };
+            // The editors' once rules on a province of their plan (its code in the platform's region table): 红玫瑰 PC on 天津
+            // (BiddingRule under 倍赢), 白玫瑰 mobile on 广东 (BiddingRuleMobile under 移动调价).
+            Func<long, EBiddingWays, string, MBidding> rule = (keywordId, way, province) =>
+            {
+                VKeyWord k = BKeyword.GetBiddingList(page, new List<string> { keywordId.ToString() }).Single();
+                return new MBidding { AccountId = id, CampaignId = k.PlanID, AdGroupId = k.GroupID, KeywordId = keywordId, Keyword = k.KeyWord, CurrentPrice = k.PriceBackup,
+                    Ways = way, BiddingPause = EBiddingPause.启用, IsRunAtOnce = true, Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.1, MaxBid = 5,
+                    Region = Jwsem.sogouapi.Common.RegionBiddingManager.GetRegionItemByText(province).areacode } };
+            };
+            BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding> { rule(red, EBiddingWays.调整一次, "天津") });
+            BBidding.Insert(new DBKey { Type = DBType.移动调价 }, new List<MBidding> { rule(white, EBiddingWays.单次出价, "广东") });
+
+            // The page's bidding manager runs their rounds, each reading its rank on the province's page.
+            string running;
+            ProjectMain.BiddingManager.ShowContinueControl(out running);
+            ProjectMain.BiddingManager.InitPause();
+            Stopwatch wait = Stopwatch.StartNew();
+            Func<List<MBidding>> rows = () => BBidding.GetListSimple(new DBKey { Type = DBType.Bid }, new[] { red, white }).OrderBy(b => b.KeywordId).ToList();
+            while (rows().Any(b => b.FinishDate == default(DateTime)) && wait.Elapsed < TimeSpan.FromSeconds(90)) Thread.Sleep(500);
+            Assert.Equal(new[] { ECompleteStatus.BidSucced, ECompleteStatus.BidSucced }, rows().Select(b => b.CompleteStatus).ToArray());
+        }
+
+        [Fact]
         public void TheRuleImportFindsTheSogouKeywordsAndRefusesABadPriceRange()
         {
             long id = Downloaded(), red = id * 10 + 3, white = id * 10 + 4;

@@ -189,7 +189,7 @@ namespace Pro.Bll.Bidding
         /// <summary>
         /// Writes what the price and match-type editors changed to the bidding rows of each keyword: the editors name a
         /// row by its keyword id (SetKeywordId) and raise the Is* flag of each value they set; a new price carries its
-        /// mobile price.
+        /// mobile price. Each value is written with its copies under the grids' column names, a price with its change.
         /// </summary>
         public static int UpdatePrice(DBKey key, List<MBidding> list)
         {
@@ -201,12 +201,13 @@ namespace Pro.Bll.Bidding
                 var values = new Dictionary<string, object>();
                 if (b.IsCurrentPrice) values["CurrentPrice"] = values["CurrentBidingPrice"] = values["onlinePrice"] = b.CurrentPrice;
                 if (b.IsCurrentPrice || b.IsMobilePrice) values["MobilePrice"] = values["mobileOnlinePrice"] = b.MobilePrice;
-                if (b.IsKeywordStatus) values["KeywordStatus"] = b.KeywordStatus;
+                if (b.IsKeywordStatus) values["KeywordStatus"] = values["WordStatus"] = values["OnlineStatus"] = b.KeywordStatus;
                 if (b.IsMatchType) values["MatchType"] = b.MatchType;
                 if (b.IsCurrentPostion) values["CurrentPostion"] = (int)b.CurrentPostion;
                 if (b.IsCurrentRank) values["CurrentRank"] = b.CurrentRank;
                 int changed = 0;
                 foreach (KeyValuePair<string, object> v in values) changed = Math.Max(changed, table.UpdateColumn(v.Key, v.Value, row));
+                if (b.IsCurrentPrice || b.IsMobilePrice) table.Update(table.GetList(row, null), "pricechangevalue", "mobilepricechangevalue");
                 n += changed;
             }
             return n;
