@@ -854,9 +854,9 @@ namespace Pro.API.Shenma
             regions.Add(AllRegionItem);
             for (int i = 0; i < Provinces.Length; i++)
             {
-                string code = ((i + 1) * 1000).ToString();
-                regions.Add(new MRegionCodeItem { areacode = code, areaname = Provinces[i], parentareacode = AllRegionItem.areacode, arealevel = "1" });
-                regions.Add(new MRegionCodeItem { areacode = ((i + 1) * 1000 + 1).ToString(), areaname = Capitals[i], parentareacode = code, arealevel = "2" });
+                int code = (i + 1) * 1000;
+                regions.Add(new MRegionCodeItem { areacode = code.ToString(), areaname = Provinces[i], parentareacode = AllRegionItem.areacode, arealevel = "1" });
+                regions.Add(new MRegionCodeItem { areacode = (code + 1).ToString(), areaname = Capitals[i], parentareacode = code.ToString(), arealevel = "2" });
             }
         }
 
