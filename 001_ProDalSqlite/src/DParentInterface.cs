@@ -22,6 +22,11 @@ namespace Pro.DalSqlite
 
         protected readonly TableNames sql = new TableNames();
 
+        /// <summary>
+        /// One write lock per database, shared by all its tables' writers.
+        /// </summary>
+        protected static readonly System.Collections.Generic.Dictionary<string, object> WriteLocks = new System.Collections.Generic.Dictionary<string, object>();
+
         public string TableName { get; set; }
 
         /// <summary>

@@ -280,12 +280,12 @@ namespace Pro.DalSqlite.Common
                         for (int i = 0; i < tempconns.Count; i++)
                         {
                             var tempConnInfo = tempconns[i];
-                            // The first connection whose status is None is picked. Its status is
-                            // not changed inside this lock, so two threads can pick the same
-                            // connection before either marks it.
+                            // The first connection whose status is None is picked and marked in
+                            // use inside this lock, so no other thread picks it too.
                             if (tempConnInfo.Status == AcquireType.None) //未使用
                             {
                                 connInfo = tempConnInfo;
+                                connInfo.Status = AcquireType.Read;
                                 break;
                             }
                         }
@@ -335,6 +335,7 @@ namespace Pro.DalSqlite.Common
                         }
                         break;
                 }
+                AcquireNone(tempConn);
                 return null;
             }
             catch (Exception ex)

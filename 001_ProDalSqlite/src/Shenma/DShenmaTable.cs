@@ -23,7 +23,6 @@ namespace Pro.DalSqlite.Shenma
         private static readonly Dictionary<string, PropertyInfo> Props = StoredProperties();
 
         private static readonly HashSet<string> Ensured = new HashSet<string>();
-        private static readonly Dictionary<string, object> WriteLocks = new Dictionary<string, object>();
 
         private readonly List<string> columns;
 
@@ -97,7 +96,8 @@ namespace Pro.DalSqlite.Shenma
         {
             SQLiteConnection connection = ManagerConnection.GetSQLiteConnection(Key, write ? AcquireType.Write : AcquireType.Read);
             if (connection == null) throw new InvalidOperationException("数据库连接失败:" + Key);
-            EnsureTable(connection);
+            try { EnsureTable(connection); }
+            catch { ManagerConnection.ReleaseSQLiteConnection(connection); throw; }
             return connection;
         }
 
