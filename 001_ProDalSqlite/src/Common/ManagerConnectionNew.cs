@@ -119,7 +119,7 @@ namespace Pro.DalSqlite.Common
                     var tempHashCode = conn.GetHashCode();
                     tempConnInfo.Conn = conn;
                     tempConnInfo.ConnHashCode = tempHashCode;
-                    tempConnInfo.Status = AcquireType.None;
+                    tempConnInfo.Status = AcquireType.Read; // in use by its caller before it is listed
                     tempConnInfo.Key = new DBKey() { Key = key.Key, Type = key.Type, Tag = key.Tag };
                     DicConnplus[tempHashCode] = tempConnInfo;
                 }
