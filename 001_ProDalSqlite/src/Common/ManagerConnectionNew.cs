@@ -712,11 +712,6 @@ namespace Pro.DalSqlite.Common
                             var tempval = temps[i];
                             if (tempval.ConnHashCode == tempkey)
                             {
-                                if (sourcetypes.Contains(connInfo.Status))
-                                {
-                                    connInfo.Status = acqType;
-                                    break;
-                                }
                                 break;
                             }
                         }

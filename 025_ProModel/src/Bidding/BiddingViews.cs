@@ -75,6 +75,18 @@ namespace Pro.Model.Bidding
         public double CurrentPrice { get { return _currentPrice; } set { _currentPrice = value; OnPropertyChanged("CurrentPrice"); } }
         private DateTime _createTime;
         public DateTime CreateTime { get { return _createTime; } set { _createTime = value; OnPropertyChanged("CreateTime"); } }
+
+        // The rest of the keyword's rule row that the analysis grids and their exports show.
+        public string AdGroupName { get; set; }
+        public string CampaignName { get; set; }
+        public string Region { get; set; }
+        public EBiddingWays Ways { get; set; }
+        public int OrgPostion { get; set; }
+        public int OrgRank { get; set; }
+        public double InitPrice { get; set; }
+        public double MobilePrice { get; set; }
+        public double InitMobilePrice { get; set; }
+        public ECompleteStatus CompleteStatus { get; set; }
     }
 
     /// <summary>

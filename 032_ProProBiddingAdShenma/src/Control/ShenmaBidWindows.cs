@@ -427,7 +427,7 @@ namespace Pro.ProBiddingAd.Shenma.Model
         public double PriceRatio { get { return priceRatio; } set { priceRatio = value; Notify("PriceRatio"); } }
         public bool ProSelected { get { return proSelected; } set { proSelected = value; Notify("ProSelected"); } }
 
-        public string ShowStatus { get { return ((EBiddingStatus)taskStatus).GetAttachBinderData() ?? ((EBiddingStatus)taskStatus).ToString(); } }
+        public string ShowStatus { get { return ((ECompleteStatus)taskStatus).GetAttachBinderData(); } }
         public string ShowDevice { get { return device == 1 ? "移动设备" : "计算机"; } }
         public string ShowRegion { get { return string.IsNullOrEmpty(Region) ? "全部地域" : Pro.API.Shenma.RegionManagerV3.GetRegionText(Region); } }
         public string ShowOrgRank { get { return RankText(orgPostion, orgRank); } }
@@ -440,7 +440,7 @@ namespace Pro.ProBiddingAd.Shenma.Model
             return (type == EPostionType.尾部 ? "底:" : "头:") + rank;
         }
 
-        /// <summary>Takes the keyword and last round of a history row.</summary>
+        /// <summary>Takes the keyword, its rule and last round of a history row; a mobile way's device is 1.</summary>
         public void Copy(BidAnalyticView view)
         {
             if (view == null) return;
@@ -450,6 +450,9 @@ namespace Pro.ProBiddingAd.Shenma.Model
             CurrentRank = view.CurrentRank;
             CurrentPrice = view.CurrentPrice;
             EndTime = view.CreateTime;
+            AdGroupName = view.AdGroupName; CampaignName = view.CampaignName; Region = view.Region; TaskStatus = (int)view.CompleteStatus;
+            Device = view.Ways.GetAttachBinderData().Contains("移动") ? 1 : 0; OrgPostion = view.OrgPostion; OrgRank = view.OrgRank;
+            InitPrice = view.InitPrice; MobilePrice = view.MobilePrice; InitMobilePrice = view.InitMobilePrice;
         }
 
         /// <summary>Copies this row into another.</summary>

@@ -51,7 +51,7 @@ namespace Pro.ProBiddingAd.Sogou.Model
             return ((EPostionType)postion == EPostionType.右侧 ? "右:" : "左:") + rank;
         }
 
-        /// <summary>Takes the keyword and last round of a bidding row.</summary>
+        /// <summary>Takes the keyword, its rule and last round of a bidding row; a mobile way's device is 1.</summary>
         public void Copy(BidAnalyticView view)
         {
             if (view == null) return;
@@ -61,6 +61,10 @@ namespace Pro.ProBiddingAd.Sogou.Model
             CurrentRank = view.CurrentRank;
             CurrentPrice = view.CurrentPrice;
             EndTime = view.CreateTime;
+            AdGroupName = view.AdGroupName; CampaignName = view.CampaignName; Region = view.Region; TaskStatus = (int)view.CompleteStatus;
+            device = view.Ways.GetAttachBinderData().Contains("移动") ? 1 : 0; orgPostion = view.OrgPostion; orgRank = view.OrgRank;
+            InitPrice = view.InitPrice; MobilePrice = view.MobilePrice; InitMobilePrice = view.InitMobilePrice;
+            PcPriceChange = view.InitPrice == 0 ? 0 : view.CurrentPrice - view.InitPrice;
         }
 
         /// <summary>Copies this row into another.</summary>

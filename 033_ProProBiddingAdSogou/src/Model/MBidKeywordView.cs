@@ -386,11 +386,11 @@ namespace Pro.ProBiddingAd.Sogou.Model
             get { return _initPrice; }
             set
             {
-                // Changing the start price does not recompute PriceChangeValue. That happens only
-                // on the next Price assignment.
+                // A new start price recomputes PriceChangeValue as the Price setter does.
                 if (value != _initPrice)
                 {
                     _initPrice = value;
+                    PriceChangeValue = value == 0 ? 0 : Price - value;
                     NotifyPropertyChanged("InitPrice");
                     NotifyPropertyChanged("ShowInitPrice");
                 }
@@ -403,11 +403,11 @@ namespace Pro.ProBiddingAd.Sogou.Model
             get { return _initMobileprice; }
             set
             {
-                // Changing the mobile start price does not recompute MobilePriceChangeValue. That
-                // happens only on the next MobilePrice assignment.
+                // A new mobile start price recomputes MobilePriceChangeValue as the MobilePrice setter does.
                 if (value != _initMobileprice)
                 {
                     _initMobileprice = value;
+                    MobilePriceChangeValue = value == 0 ? 0 : MobilePrice - value;
                     NotifyPropertyChanged("InitMobilePrice");
                     NotifyPropertyChanged("ShowInitMobilePrice");
                 }
@@ -1150,10 +1150,8 @@ namespace Pro.ProBiddingAd.Sogou.Model
             this.PlanId = vmodel.PlanId;
             this.PlanName = vmodel.PlanName;
             this.PostionType = vmodel.PostionType;
-            // Price and MobilePrice compute their change values from the start price held at the
-            // moment they are assigned. InitMobilePrice and InitPrice are copied after them, so
-            // moving any of these assignments changes the resulting PriceChangeValue and
-            // MobilePriceChangeValue.
+            // Price and MobilePrice, and InitPrice and InitMobilePrice after them, each recompute
+            // PriceChangeValue and MobilePriceChangeValue, so the copied row shows its own changes.
             this.Price = vmodel.Price;
             this.Priority = vmodel.Priority;
             this.Quality = vmodel.Quality;

@@ -826,7 +826,8 @@ namespace Pro.API.Shenma
 
     /// <summary>
     /// The platform's region table: the whole country ("0"), its provinces (1000, 2000 ..., each ending in 000) and the
-    /// cities under a province (its code plus 1..999): its capital, and any added.
+    /// cities under a province (its code plus 1..999): its capital, then its other cities of the search page's city list
+    /// (032 ShenmaWebRegionManager), and any added.
     /// </summary>
     public static class RegionManagerV3
     {
@@ -857,6 +858,11 @@ namespace Pro.API.Shenma
                 int code = (i + 1) * 1000;
                 regions.Add(new MRegionCodeItem { areacode = code.ToString(), areaname = Provinces[i], parentareacode = AllRegionItem.areacode, arealevel = "1" });
                 regions.Add(new MRegionCodeItem { areacode = (code + 1).ToString(), areaname = Capitals[i], parentareacode = code.ToString(), arealevel = "2" });
+                // Its other cities, by the names of the search page's city list, after the capital.
+                int next = code + 2;
+                foreach (string city in Pro.ProBiddingAd.Shenma.Common.ShenmaWebRegionManager.ProvinceItems.Where(p => p.ProvinceItem.areaname == Provinces[i])
+                    .SelectMany(p => p.CityItems).Select(c => c.areaname).Where(n => n != Capitals[i]).Distinct())
+                    regions.Add(new MRegionCodeItem { areacode = (next++).ToString(), areaname = city, parentareacode = code.ToString(), arealevel = "2" });
             }
         }
 

@@ -128,6 +128,36 @@ namespace Pro.Tests.ShenmaModule
         }
 
         /// <summary>
+        /// The plan of an account of <see cref="Alone"/> targets the regions, and the account is downloaded again.
+        /// </summary>
+        private static void Target(long id, params string[] regions)
+        {
+            List<MCampaignInfo> plans = new List<MCampaignInfo>();
+            new CampaignService(new ShenmaAuthHeader(id, "page" + id, "pw", "token")).updateCampaign(new List<MCampaignInfo>
+                { new MCampaignInfo { campaignId = BPlan.GetList(new DBKey { Type = DBType.Plan_Shenma, Key = id.ToString() }, null).Single().PlanId, regionTarget = regions.ToList() } }, ref plans);
+            Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
+        }
+
+        /// <summary>
+        /// 导入调价规则 of the page's import window (its key and accounts) on the rows (账户,关键词ID,最低出价,最高出价,目标排名(起),目标排名(止));
+        /// the keywords' rules after it.
+        /// </summary>
+        private static List<MBidding> Import(long id, string rows, params long[] keywordIds)
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shenma-rules-" + id + ".csv");
+            System.IO.File.WriteAllText(file, "账户,关键词ID,最低出价,最高出价,目标排名(起),目标排名(止)\r\n" + rows, new System.Text.UTF8Encoding(true));
+            DBKey key = new DBKey { Type = DBType.Bidding };
+            Pro.Bll.ImportExport.Bidding.ImportBidOperat import = new Pro.Bll.ImportExport.Bidding.ImportBidOperat(file, DBType.Bidding, key.Type.GetAttachBinderDataValue(), DBType.Bidding,
+                Pro.Model.Enum.BaseEnum.ImportType.AddEdit, default(Pro.Model.Enum.DataType), key, new Dictionary<string, long> { { "page" + id, id } });
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            import.ProgressCompleted += (s, e) => done.Set();
+            import.StartParsing();
+            Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+            System.IO.File.Delete(file);
+            return BBidding.GetList(key, keywordIds.Select(k => k.ToString()).ToList()).OrderBy(b => b.KeywordId).ToList();
+        }
+
+        /// <summary>
         /// What the page's bidding manager (its own timer) reports at the end of the next round of each keyword (CompleteBidding_Event),
         /// the rounds queued by start.
         /// </summary>
@@ -562,36 +592,71 @@ namespace Pro.Tests.ShenmaModule
         {
             long id = BiddingShenmaTests.NewAccountId();
             Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
-            // The plan targets 广东 (the province), downloaded again; 红玫瑰 has a loop rule (interval 10, right side, 1100).
-            DBKey node = new DBKey { Type = DBType.Plan_Shenma, Key = id.ToString() };
-            List<MCampaignInfo> plans = new List<MCampaignInfo>();
-            new CampaignService(new ShenmaAuthHeader(id, "page" + id, "pw", "token")).updateCampaign(new List<MCampaignInfo>
-                { new MCampaignInfo { campaignId = BPlan.GetList(node, null).Single().PlanId, regionTarget = new List<string> { "广东" } } }, ref plans);
-            Assert.Equal(ResultRouted.EState.Complete, AccountDownload(id, "pw").State);
+            // The plan targets 广东 (the province); 红玫瑰 has a loop rule (interval 10, right side, 1100).
+            Target(id, "广东");
             MBidding loop = Rule(id, words["红玫瑰"], EBiddingWays.Loop, EBiddingPause.Resume, 10);
             loop.IsRunAtOnce = false;
             loop.Rule.Type = EBiddingRulesType.RIGHT;
             loop.Rule.Region = "1100";
             BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding> { loop });
 
-            // 导入调价规则 of the page's import window (its key and accounts).
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shenma-rules-" + id + ".csv");
-            System.IO.File.WriteAllText(file, "账户,关键词ID,最低出价,最高出价,目标排名(起),目标排名(止)\r\npage" + id + "," + words["红玫瑰"] + ",0.5,3,2,3\r\npage" + id + "," + words["白玫瑰"] + ",0.4,2,1,1\r\n",
-                new System.Text.UTF8Encoding(true));
-            DBKey key = new DBKey { Type = DBType.Bidding };
-            Pro.Bll.ImportExport.Bidding.ImportBidOperat import = new Pro.Bll.ImportExport.Bidding.ImportBidOperat(file, DBType.Bidding, key.Type.GetAttachBinderDataValue(), DBType.Bidding,
-                Pro.Model.Enum.BaseEnum.ImportType.AddEdit, default(Pro.Model.Enum.DataType), key, new Dictionary<string, long> { { "page" + id, id } });
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            import.ProgressCompleted += (s, e) => done.Set();
-            import.StartParsing();
-            Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
-            System.IO.File.Delete(file);
-
-            List<MBidding> rules = BBidding.GetList(key, new List<string> { words["红玫瑰"].ToString(), words["白玫瑰"].ToString() }).OrderBy(b => b.KeywordId).ToList();
+            List<MBidding> rules = Import(id, "page" + id + "," + words["红玫瑰"] + ",0.5,3,2,3\r\npage" + id + "," + words["白玫瑰"] + ",0.4,2,1,1\r\n", words["红玫瑰"], words["白玫瑰"]);
             // The new rule's region is the province's first city, which its 调价地域 column shows.
             Assert.Equal("广州", RegionManagerV3.GetRegionText(rules[1].Rule.Region));
             Assert.Equal(new[] { "0.5-3:2-3:10:" + EBiddingRulesType.RIGHT + ":1100", "0.4-2:1-1:0:NONE:" + RegionManagerV3.GetRegionCode("广州") },
                 rules.Select(b => b.Rule.MinBid + "-" + b.Rule.MaxBid + ":" + b.Rule.AdRankBegin + "-" + b.Rule.AdRankEnd + ":" + b.Rule.ScheduleInterval + ":" + b.Rule.Type + ":" + b.Rule.Region).ToArray());
+        }
+
+        [Fact]
+        public void ANewRuleForAPlanOnACityIsStoredOnThatCityAndBidThere()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
+            Target(id, "广东-深圳");
+            List<MBidding> rules = Import(id, "page" + id + "," + words["红玫瑰"] + ",0.5,3,1,1\r\npage" + id + "," + words["白玫瑰"] + ",0.4,2,1,1\r\n", words["红玫瑰"], words["白玫瑰"]);
+            Assert.Equal(new[] { "深圳", "深圳" }, rules.Select(b => RegionManagerV3.GetRegionText(b.Rule.Region)).ToArray());
+            // The round looks the rank up on the city (广东-深圳 on the search page).
+            BidTemplate engine = new BidTemplate(DBType.BiddingShenma, new BiddingShenmaInstance(), new Pro.Bidding.Model.MBidSleep { LocalSleep = 0 }) { MinInterval = 0.2 };
+            Assert.Equal(ECompleteStatus.BidSucced, engine.RunBidTask(new MRunTask { Bidding = rules[0], Rule = rules[0].Rule }));
+        }
+
+        [Fact]
+        public void TheRuleEditorsOfferTheRegionsOfTheKeywordsPlan()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
+            Target(id, "湖北");
+            // InitLoadingRegions: the keywords by account, the regions they share (指定地域 and its list).
+            Dictionary<string, MRegionProvinceItem> shared = BiddingGetPlanRegions.GetRegionsByKeywordid(new Dictionary<long, List<string>> { { id, words.Values.Select(k => k.ToString()).ToList() } });
+            MRegionProvinceItem province = Assert.Single(shared.Values);
+            Assert.Equal(new[] { "湖北", "武汉" }, new[] { province.ProvinceItem.areaname, province.CityItems[0].areaname });
+        }
+
+        [Fact]
+        public void TheAnalysisGridShowsEachRulesRegionDeviceGroupsFirstRankAndMobilePrices()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
+            long red = words["红玫瑰"], white = words["白玫瑰"];
+            // The editors' saves (getBiddingModel): a PC rule on 广州 and a mobile one with its starting mobile price.
+            Func<long, EBiddingWays, MBidding> rule = (k, way) =>
+            {
+                MBidding r = Rule(id, k, way, EBiddingPause.Resume, 0);
+                SaveBiddingManger.getBiddingModel(BKeyWord.GetBiddingList(new DBKey { Type = DBType.Bidding, Key = id.ToString() }, new List<string> { k.ToString() }).Single(), ref r);
+                r.InitPrice = r.InitMobilePrice = r.MobilePrice = r.CurrentPrice;
+                return r;
+            };
+            List<MBidding> rules = new List<MBidding> { rule(red, EBiddingWays.Once), rule(white, EBiddingWays.Mobile_Rank) };
+            rules[0].Rule.Region = RegionManagerV3.GetRegionCode("广州");
+            Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, rules), red, white);
+
+            // 调价分析's rows by the page's key (LoadDataByIndex, 导出).
+            List<Pro.ProBiddingAd.Shenma.Model.BidShenmaAnalyticView> rows = BTask.GetAnalyticList(new DBKey { Type = DBType.Shenma_Bidding }, new[] { red, white }).OrderBy(v => v.KeywordId != red).Select(v =>
+                { Pro.ProBiddingAd.Shenma.Model.BidShenmaAnalyticView row = new Pro.ProBiddingAd.Shenma.Model.BidShenmaAnalyticView(); row.Copy(v); return row; }).ToList();
+            Assert.Equal(new[] { "广州 计算机 鲜花 玫瑰 头:1 BidSucced", "北京 移动设备 鲜花 玫瑰 头:1 BidSucced" },
+                rows.Select(r => string.Join(" ", r.ShowRegion, r.ShowDevice, r.CampaignName, r.AdGroupName, r.ShowOrgRank, r.ShowStatus)).ToArray());
+            MBidding mobile = BBidding.GetListSimple(new DBKey { Type = DBType.Bidding }, new[] { white }).Single();
+            Assert.Equal(new[] { 1.0, mobile.MobilePrice }, new[] { rows[1].InitMobilePrice, rows[1].MobilePrice });
         }
 
         [Fact]

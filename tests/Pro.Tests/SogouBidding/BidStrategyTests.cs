@@ -134,7 +134,7 @@ namespace Pro.Tests.SogouBidding
             List<MBidding> rules = BKeyword.GetBiddingList(page, ids).Select(k => new MBidding
             {
                 IsRunAtOnce = true, AccountId = id, CampaignId = k.PlanID, AdGroupId = k.GroupID, KeywordId = k.KeyWordID, Keyword = k.KeyWord,
-                CurrentPrice = k.PriceBackup, Ways = EBiddingWays.调整一次, Network = DBType.Account,
+                CurrentPrice = k.PriceBackup, InitPrice = k.PriceBackup, Ways = EBiddingWays.调整一次, Network = DBType.Account,
                 Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.1, MaxBid = 5, Region = "1000" }
             }).ToList();
             BBidding.Insert(new DBKey { Type = DBType.倍赢 }, rules);
@@ -155,6 +155,10 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(low.price, shown.CurrentPrice);
             Assert.Equal(1, shown.CurrentRank);
             Assert.Equal(EPostionType.Left, shown.CurrentPostion);
+            // The grid's row and export line (BidSogouAnalyticView.Copy) show the rule's region, first rank and prices.
+            Pro.ProBiddingAd.Sogou.Model.BidSogouAnalyticView row = new Pro.ProBiddingAd.Sogou.Model.BidSogouAnalyticView();
+            row.Copy(shown);
+            Assert.Equal("北京 计算机 左:2 2.00 " + (low.price.Value - 2.0).ToString("f2"), string.Join(" ", row.ShowRegion, row.ShowDevice, row.ShowOrgRank, row.InitPrice.ToString("f2"), row.PcPriceChange.ToString("f2")));
             Assert.Equal(low.price, Assert.Single(BKeyword.GetListPrice(page, new List<string> { low.cpcId.ToString() })).Price);
         }
 

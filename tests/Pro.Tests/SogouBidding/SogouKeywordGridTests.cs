@@ -15,6 +15,7 @@ using Pro.ProBiddingAd.Sogou;
 using Pro.ProjectInterfaces;
 using Pro.RoutedProtocol;
 using Pro.Tests.Sogou;
+using MBidKeywordView = Pro.ProBiddingAd.Sogou.Model.MBidKeywordView;
 using Xunit;
 
 namespace Pro.Tests.SogouBidding
@@ -186,6 +187,25 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(new[] { c, a, b }, sorted("mobilepricechangevalue"));
             Assert.Equal(new[] { c, b, a }, sorted(EBidding.mobileSSQuality));
             Assert.Equal(new[] { a, c, b }, sorted(EBidding.onlineStatus));
+        }
+
+        [Fact]
+        public void TheGridsRowsShowEachRulesPriceChangesAlsoWhenAReloadReusesARow()
+        {
+            long id = SogouAccountTests.NewAccountId(), a = id * 10 + 1, b = id * 10 + 2;
+            BBidding.Insert(new DBKey { Type = DBType.倍赢 }, new List<MBidding>
+            {
+                new MBidding { AccountId = id, KeywordId = a, Keyword = "甲", CurrentPrice = 2.1, InitPrice = 3.0, MobilePrice = 1.5, InitMobilePrice = 1.5, Ways = EBiddingWays.PC优先 },
+                new MBidding { AccountId = id, KeywordId = b, Keyword = "乙", CurrentPrice = 1.9, InitPrice = 1.0, MobilePrice = 2.0, InitMobilePrice = 1.2, Ways = EBiddingWays.移动优先 }
+            });
+            // The page's rows (LoadDataByIndex): the rule's prices, then its starting prices.
+            List<MBidKeywordView> rows = BBidding.GetMBiddingAllByKeywordIds(new DBKey { Type = DBType.Bid }, new[] { a, b }).OrderBy(r => r.KeywordId)
+                .Select(r => new MBidKeywordView { Price = r.CurrentPrice, MobilePrice = r.MobilePrice, InitPrice = r.InitPrice, InitMobilePrice = r.InitMobilePrice }).ToList();
+            Func<MBidKeywordView, string> changes = v => v.ShowPriceChangeValue + "/" + v.ShowMobilePriceChangeValue;
+            Assert.Equal(new[] { "-0.90/", "+0.90/+0.80" }, rows.Select(changes).ToArray());
+            // A reload after a header click puts 乙 into the row that showed 甲 (ProCustomDataGrid's ProCopyItem).
+            rows[0].Copy(rows[1]);
+            Assert.Equal("+0.90/+0.80", changes(rows[0]));
         }
 
         [Fact]

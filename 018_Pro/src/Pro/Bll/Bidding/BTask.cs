@@ -175,18 +175,28 @@ namespace Pro.Bll.Bidding
         }
 
         /// <summary>
-        /// The last result of each keyword's bidding, as the analysis grid shows it.
+        /// The last result of each keyword's bidding with its rule, as the analysis grid shows it.
         /// </summary>
         public static List<BidAnalyticView> GetAnalyticList(DBKey key, System.Collections.IEnumerable keywordIds)
         {
-            return BBidding.GetListSimple(key, keywordIds).Select(b => new BidAnalyticView
+            return BBidding.GetMBiddingByKeywordIds(key, keywordIds).Select(b => new BidAnalyticView
             {
                 KeywordId = b.KeywordId,
                 Keyword = b.Keyword,
                 CurrentPostion = b.CurrentPostion,
                 CurrentRank = b.CurrentRank,
                 CurrentPrice = b.CurrentPrice,
-                CreateTime = b.UpdateTime
+                CreateTime = b.UpdateTime,
+                AdGroupName = b.AdGroupName,
+                CampaignName = b.Campaign,
+                Region = b.Rule == null ? null : b.Rule.Region,
+                Ways = b.Ways,
+                OrgPostion = b.OrgPostion,
+                OrgRank = b.OrgRank,
+                InitPrice = b.InitPrice,
+                MobilePrice = b.MobilePrice,
+                InitMobilePrice = b.InitMobilePrice,
+                CompleteStatus = b.CompleteStatus
             }).ToList();
         }
     }

@@ -189,6 +189,8 @@ namespace Pro.Bll.Shenma
             account.AccountName = string.IsNullOrEmpty(User.AccountName) ? info.userName : User.AccountName;
             account.Budget = info.budget ?? 0;
             account.Regions = Join(info.regionTarget);
+            // The regions as the rule editors read them (BiddingGetPlanRegions): an empty text is every region.
+            account.RegionsBackup = account.Regions;
             account.ExcludeIps = Join(info.excludeIp == null ? null : info.excludeIp.ToList());
             account.domains = info.openDomains == null ? "[]" : MyJson.SerializeObject(info.openDomains);
             account.RegDomain = info.regDomain ?? "";
@@ -237,6 +239,8 @@ namespace Pro.Bll.Shenma
                 PlanName = c.campaignName,
                 Budget = c.budget ?? 0,
                 Regions = Join(c.regionTarget),
+                // An empty list takes the account's regions.
+                RegionsBackup = MyJson.SerializeObject(c.regionTarget ?? new List<string>()),
                 ExcludeIps = Join(c.excludeIp == null ? null : c.excludeIp.ToList()),
                 NegativeWords = Join(c.negativeWords),
                 ExactNegativeWords = Join(c.exactNegativeWords),
