@@ -495,6 +495,12 @@ namespace Pro.ProBiddingAd.Shenma
                 mbiding.BidUrl = runbid.ReturnPostion.BidUrl;
                 mbiding.PreAdUrl = runbid.ReturnPostion.PreAdUrl;
                 mbiding.LastAdUrl = runbid.ReturnPostion.LastAdUrl;
+                // The rank and price the round ended on, where the analysis list reads them (as the Sogou manager stores them:
+                // a mobile round's position holds the mobile bid, the price times Groupratio).
+                mbiding.CurrentPostion = runbid.ReturnPostion.Postion;
+                mbiding.CurrentRank = runbid.ReturnPostion.Ranking;
+                if (runbid.isMobileBid) mbiding.MobilePrice = runbid.ReturnPostion.Price;
+                mbiding.CurrentPrice = runbid.isMobileBid ? Math.Round(runbid.ReturnPostion.Price / runbid.Groupratio, 2, MidpointRounding.AwayFromZero) : runbid.ReturnPostion.Price;
             }
 
             //排名地址将取消的反馈

@@ -413,10 +413,10 @@ namespace Pro.ProBiddingAd.Sogou
             {
                 bidding.CurrentPostion = template.ReturnPostion.Postion;
                 bidding.CurrentRank = template.ReturnPostion.Ranking;
+                // A mobile round's position holds the mobile bid (the keyword's price times Groupratio).
                 if (template.isMobileBid)
                     bidding.MobilePrice = template.ReturnPostion.Price;
-                else
-                    bidding.CurrentPrice = template.ReturnPostion.Price;
+                bidding.CurrentPrice = template.isMobileBid ? Math.Round(template.ReturnPostion.Price / template.Groupratio, 2, MidpointRounding.AwayFromZero) : template.ReturnPostion.Price;
             }
             bidding.FinishDate = upTask.EndTime;
             BManager.ICommand_BiddingUpdate(Network, bidding);

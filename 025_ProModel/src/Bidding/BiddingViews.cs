@@ -83,6 +83,7 @@ namespace Pro.Model.Bidding
         public EBiddingWays Ways { get; set; }
         public int OrgPostion { get; set; }
         public int OrgRank { get; set; }
+        public int PostionChange { get; set; }
         public double InitPrice { get; set; }
         public double MobilePrice { get; set; }
         public double InitMobilePrice { get; set; }

@@ -109,5 +109,16 @@ namespace Pro.Model.Bidding
         public double pricechangevalue { get { return InitPrice == 0 ? 0 : CurrentPrice - InitPrice; } set { } }
         public double mobilepricechangevalue { get { return InitMobilePrice == 0 ? 0 : MobilePrice - InitMobilePrice; } set { } }
         public long mobileSSQuality { get { return MobileQuality; } set { } }
+        // The PC price's change and the rank's change from the first rank to the current one (up 1, down -1, same 0; a
+        // later side of the page, 尾部 after 头部 or 右侧 after 左侧, or no rank is lower), and the keyword, under the columns the
+        // 调价分析 pages' filters, sorts and search read: written with the row (by a round's end, the changes also by a price edit).
+        public double PcPriceChange { get { return pricechangevalue; } set { } }
+        public int PostionChange { get { return Math.Sign(RankOrder(OrgPostion, OrgRank).CompareTo(RankOrder((int)CurrentPostion, CurrentRank))); } set { } }
+        public string KeywordBidding { get { return Keyword; } set { } }
+
+        private static long RankOrder(int postion, int rank)
+        {
+            return rank <= 0 || rank == 999 || postion == (int)EPostionType.OutPutNum ? long.MaxValue : postion * 1000L + rank;
+        }
     }
 }

@@ -178,7 +178,8 @@ namespace Pro.ProBiddingAd.Common
             status = Instance.GetVerifyCampaign(bidding.AccountId, bidding.CampaignId, ref ratio, ref platform);
             if (!Passed(status)) return status;
             double groupPrice;
-            double groupRatio = Groupratio;
+            // The plan's mobile rate, unless the group gives its own (Shenma's gives 1).
+            double groupRatio = ratio;
             status = Instance.GetVerifyAdGroup(bidding.AccountId, bidding.AdGroupId, out groupPrice, ref groupRatio, ref platform);
             Groupratio = groupRatio;
             if (!Passed(status)) return status;
@@ -189,7 +190,7 @@ namespace Pro.ProBiddingAd.Common
             task.KeywordStatus = keywordStatus;
             task.KeywordUrl = isMobileBid ? mobileUrl : pcUrl;
             if (!Passed(status)) return status;
-            OriginalPrice = price;
+            OriginalPrice = Bid(price);
 
             List<string> urls = Instance.GetIdeaUrls(bidding.AccountId, bidding.AdGroupId, isMobileBid, null) ?? new List<string>();
             string own = HostOf(isMobileBid ? mobileUrl : pcUrl);
@@ -202,7 +203,7 @@ namespace Pro.ProBiddingAd.Common
                     : Instance.GetADPostionWebManager(bidding.AccountId, bidding.AdGroupId, bidding.KeywordId, bidding.Keyword, urls, null, rule.Region)
                       ?? Instance.GetADPostionWebManagerMobile(bidding.AccountId, bidding.AdGroupId, bidding.KeywordId, bidding.Keyword, urls, null, rule.Region, platform);
                 if (position == null) return ECompleteStatus.ServiceApiUnavailable;
-                position.Price = price;
+                position.Price = Bid(price);
                 CurrentADPostion = TheLastADPostion = ReturnPostion = position;
                 if (TheFirstADPostion == null) TheFirstADPostion = position;
                 Report(task, position, keywordStatus, price, step == 0);
@@ -263,11 +264,21 @@ namespace Pro.ProBiddingAd.Common
                 IsIniBid = false,
                 Status = first ? ECompleteStatus.开启 : ECompleteStatus.Waiting,
                 isMobileBidModel = isMobileBid,
-                Price = isMobileBid ? task.Bidding.CurrentPrice : price,
-                InitPrice = OriginalPrice,
-                MobilePrice = isMobileBid ? price : task.Bidding.MobilePrice,
+                Price = price,
+                InitPrice = task.Bidding.InitPrice,
+                InitMobilePrice = task.Bidding.InitMobilePrice,
+                MobilePrice = isMobileBid ? position.Price : task.Bidding.MobilePrice,
                 MobileRatio = task.Bidding.PriceRatio
             });
+        }
+
+        /// <summary>
+        /// The bid a position and OriginalPrice hold: the keyword's price, or in a mobile round its mobile bid (the price
+        /// times Groupratio), which the managers divide by Groupratio back to the keyword's price.
+        /// </summary>
+        private double Bid(double price)
+        {
+            return isMobileBid ? Math.Round(price * Groupratio, 2, MidpointRounding.AwayFromZero) : price;
         }
 
         private static string HostOf(string url)

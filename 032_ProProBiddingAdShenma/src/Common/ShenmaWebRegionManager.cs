@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Pro.API;
 using Pro.API.Shenma;
 using Pro.Log;
@@ -166,10 +167,13 @@ namespace Pro.ProBiddingAd.Shenma.Common
                 return GetItemByCityCode("372");
             }
             MRegionCodeItem outItem;
+            // An exact name wins over a partial one (鞍山 is 鞍山, not 马鞍山).
+            outItem = ProvinceItems.SelectMany(p => p.CityItems).FirstOrDefault(it => it.areaname == cityName);
+            if (outItem != null) return outItem;
             foreach (var p in ProvinceItems)
             {
                 var citys = p.CityItems;
-                // An exact match or a substring match both count. Provinces are searched in
+                // Otherwise a substring match counts. Provinces are searched in
                 // ProvinceData order, and cities in map order within each province, so the first
                 // hit wins. For example, 海南 is only a province name, yet it matches the city
                 // 海南藏族自治州 (193) under province 24.

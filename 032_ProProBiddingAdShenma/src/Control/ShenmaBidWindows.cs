@@ -452,7 +452,7 @@ namespace Pro.ProBiddingAd.Shenma.Model
             EndTime = view.CreateTime;
             AdGroupName = view.AdGroupName; CampaignName = view.CampaignName; Region = view.Region; TaskStatus = (int)view.CompleteStatus;
             Device = view.Ways.GetAttachBinderData().Contains("移动") ? 1 : 0; OrgPostion = view.OrgPostion; OrgRank = view.OrgRank;
-            InitPrice = view.InitPrice; MobilePrice = view.MobilePrice; InitMobilePrice = view.InitMobilePrice;
+            InitPrice = view.InitPrice; MobilePrice = view.MobilePrice; InitMobilePrice = view.InitMobilePrice; PostionChange = view.PostionChange;
         }
 
         /// <summary>Copies this row into another.</summary>

@@ -600,6 +600,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                     else {
                         tt.CurrentPrice = item.GroupPrice;
                     }
+                    tt.InitPrice = tt.CurrentPrice;
                     tt.EndDate = temp.EndDate;
                     tt.Keyword = item.KeyWord;
                     tt.KeywordId = item.KeyWordID;

@@ -27,12 +27,12 @@ namespace Pro.ProBiddingAd.Sogou.Model
         public int CurrentRank { get { return currentRank; } set { currentRank = value; Notify("ShowCurrentRank"); } }
         public int TaskStatus { get { return taskStatus; } set { taskStatus = value; Notify("ShowStatus"); } }
         public int PostionChange { get { return postionChange; } set { postionChange = value; } }
-        public double CurrentPrice { get { return currentPrice; } set { currentPrice = value; Notify("CurrentPrice"); } }
-        public double InitPrice { get { return initPrice; } set { initPrice = value; Notify("InitPrice"); } }
+        public double CurrentPrice { get { return currentPrice; } set { currentPrice = value; Notify("CurrentPrice"); PriceChanged(); } }
+        public double InitPrice { get { return initPrice; } set { initPrice = value; Notify("InitPrice"); PriceChanged(); } }
         public double MobilePrice { get { return mobilePrice; } set { mobilePrice = value; Notify("MobilePrice"); } }
         public double InitMobilePrice { get { return initMobilePrice; } set { initMobilePrice = value; Notify("InitMobilePrice"); } }
         public double PriceRatio { get { return priceRatio; } set { priceRatio = value; } }
-        /// <summary>The PC price's change in the last round (current minus initial).</summary>
+        /// <summary>The PC price's change (current minus initial, none without an initial price), kept by the price setters.</summary>
         public double PcPriceChange { get { return pcPriceChange; } set { pcPriceChange = value; Notify("PcPriceChange"); } }
         public bool ProSelected { get { return proSelected; } set { proSelected = value; Notify("ProSelected"); } }
 
@@ -63,8 +63,7 @@ namespace Pro.ProBiddingAd.Sogou.Model
             EndTime = view.CreateTime;
             AdGroupName = view.AdGroupName; CampaignName = view.CampaignName; Region = view.Region; TaskStatus = (int)view.CompleteStatus;
             device = view.Ways.GetAttachBinderData().Contains("移动") ? 1 : 0; orgPostion = view.OrgPostion; orgRank = view.OrgRank;
-            InitPrice = view.InitPrice; MobilePrice = view.MobilePrice; InitMobilePrice = view.InitMobilePrice;
-            PcPriceChange = view.InitPrice == 0 ? 0 : view.CurrentPrice - view.InitPrice;
+            InitPrice = view.InitPrice; MobilePrice = view.MobilePrice; InitMobilePrice = view.InitMobilePrice; PostionChange = view.PostionChange;
         }
 
         /// <summary>Copies this row into another.</summary>
@@ -76,6 +75,11 @@ namespace Pro.ProBiddingAd.Sogou.Model
             target.orgPostion = orgPostion; target.orgRank = orgRank; target.TaskStatus = taskStatus; target.PostionChange = postionChange;
             target.device = device; target.CurrentPrice = currentPrice; target.InitPrice = initPrice; target.MobilePrice = mobilePrice;
             target.InitMobilePrice = initMobilePrice; target.PriceRatio = priceRatio; target.PcPriceChange = pcPriceChange;
+        }
+
+        private void PriceChanged()
+        {
+            PcPriceChange = initPrice == 0 ? 0 : currentPrice - initPrice;
         }
 
         private void Notify(string name)

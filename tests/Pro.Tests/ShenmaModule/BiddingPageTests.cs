@@ -218,6 +218,12 @@ namespace Pro.Tests.ShenmaModule
             Assert.Contains(nodes, n => n.Id == folder.Folderuuid && n.Name == folder.Name);
             SqlWhere inFolder = new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EFolder.Folderuuid.ToString(), Search = SearchSign.EqualTo, Value = folder.Folderuuid };
             Assert.Equal(taken.OrderBy(k => k), BFolderRelation.GetKeywordIds(bids, new List<SqlWhere> { inFolder }).OrderBy(k => k));
+
+            // The 调价分析 page's 已完成 counts of the account and the folder node (on aliases B and FFR) count 红玫瑰's queued round.
+            BTask.AddTask(new DBKey { Type = DBType.Bidding_Shenma }, rules[0], DateTime.Now.AddHours(1));
+            DBKey page = new DBKey { Type = DBType.Shenma_Bidding };
+            Assert.Equal(1, BTask.GetKeywordTaskCountByWhere(page, new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.AND, Search = SearchSign.EQUAL, TableName = "B", Value = id, ColumnName = EBidding.AccountId.ToString() } }));
+            Assert.Equal(1, BTask.GetKeywordTaskCountForFoldByWhere(page, new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.AND, Search = SearchSign.EQUAL, TableName = "FFR", ColumnName = EFolder.Folderuuid.ToString(), Value = folder.Folderuuid } }));
         }
 
         [Fact]
@@ -607,15 +613,19 @@ namespace Pro.Tests.ShenmaModule
                 rules.Select(b => b.Rule.MinBid + "-" + b.Rule.MaxBid + ":" + b.Rule.AdRankBegin + "-" + b.Rule.AdRankEnd + ":" + b.Rule.ScheduleInterval + ":" + b.Rule.Type + ":" + b.Rule.Region).ToArray());
         }
 
-        [Fact]
-        public void ANewRuleForAPlanOnACityIsStoredOnThatCityAndBidThere()
+        [Theory]
+        [InlineData("广东-深圳", "深圳")]
+        [InlineData("辽宁-鞍山", "鞍山")]
+        public void ANewRuleForAPlanOnACityIsStoredOnThatCityAndBidThere(string region, string city)
         {
             long id = BiddingShenmaTests.NewAccountId();
             Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
-            Target(id, "广东-深圳");
+            Target(id, region);
             List<MBidding> rules = Import(id, "page" + id + "," + words["红玫瑰"] + ",0.5,3,1,1\r\npage" + id + "," + words["白玫瑰"] + ",0.4,2,1,1\r\n", words["红玫瑰"], words["白玫瑰"]);
-            Assert.Equal(new[] { "深圳", "深圳" }, rules.Select(b => RegionManagerV3.GetRegionText(b.Rule.Region)).ToArray());
-            // The round looks the rank up on the city (广东-深圳 on the search page).
+            Assert.Equal(new[] { city, city }, rules.Select(b => RegionManagerV3.GetRegionText(b.Rule.Region)).ToArray());
+            // The round looks the rank up on the city's search page (BiddingShenmaInstance, BQueueGetPreview: 省-市; 鞍山, not 安徽-马鞍山).
+            MRegionCodeItem page = ShenmaWebRegionManager.GetItemByBiddingCode(rules[1].Rule.Region);
+            Assert.Equal(region, ShenmaWebRegionManager.GetProvinceItemByCode(page.parentareacode).ProvinceItem.areaname + "-" + page.areaname);
             BidTemplate engine = new BidTemplate(DBType.BiddingShenma, new BiddingShenmaInstance(), new Pro.Bidding.Model.MBidSleep { LocalSleep = 0 }) { MinInterval = 0.2 };
             Assert.Equal(ECompleteStatus.BidSucced, engine.RunBidTask(new MRunTask { Bidding = rules[0], Rule = rules[0].Rule }));
         }
@@ -633,11 +643,13 @@ namespace Pro.Tests.ShenmaModule
         }
 
         [Fact]
-        public void TheAnalysisGridShowsEachRulesRegionDeviceGroupsFirstRankAndMobilePrices()
+        public void TheAnalysisGridShowsEachRulesRegionDeviceGroupsRanksPricesAndEndAndFiltersByTheChanges()
         {
             long id = BiddingShenmaTests.NewAccountId();
             Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
             long red = words["红玫瑰"], white = words["白玫瑰"];
+            // Rivals bid a little more on both, so each round raises the price from the second place to the first.
+            foreach (string word in words.Keys) BiddingShenmaTests.AddKeyword(BiddingShenmaTests.NewAccountId(), word + id, 1.1, "www.r" + word.Length + id + ".example");
             // The editors' saves (getBiddingModel): a PC rule on 广州 and a mobile one with its starting mobile price.
             Func<long, EBiddingWays, MBidding> rule = (k, way) =>
             {
@@ -653,10 +665,34 @@ namespace Pro.Tests.ShenmaModule
             // 调价分析's rows by the page's key (LoadDataByIndex, 导出).
             List<Pro.ProBiddingAd.Shenma.Model.BidShenmaAnalyticView> rows = BTask.GetAnalyticList(new DBKey { Type = DBType.Shenma_Bidding }, new[] { red, white }).OrderBy(v => v.KeywordId != red).Select(v =>
                 { Pro.ProBiddingAd.Shenma.Model.BidShenmaAnalyticView row = new Pro.ProBiddingAd.Shenma.Model.BidShenmaAnalyticView(); row.Copy(v); return row; }).ToList();
-            Assert.Equal(new[] { "广州 计算机 鲜花 玫瑰 头:1 BidSucced", "北京 移动设备 鲜花 玫瑰 头:1 BidSucced" },
-                rows.Select(r => string.Join(" ", r.ShowRegion, r.ShowDevice, r.CampaignName, r.AdGroupName, r.ShowOrgRank, r.ShowStatus)).ToArray());
-            MBidding mobile = BBidding.GetListSimple(new DBKey { Type = DBType.Bidding }, new[] { white }).Single();
-            Assert.Equal(new[] { 1.0, mobile.MobilePrice }, new[] { rows[1].InitMobilePrice, rows[1].MobilePrice });
+            Assert.Equal(new[] { "广州 计算机 鲜花 玫瑰 头:2 头:1 1 BidSucced", "北京 移动设备 鲜花 玫瑰 头:2 头:1 1 BidSucced" },
+                rows.Select(r => string.Join(" ", r.ShowRegion, r.ShowDevice, r.CampaignName, r.AdGroupName, r.ShowOrgRank, r.ShowCurrentRank, r.PostionChange, r.ShowStatus)).ToArray());
+            List<MBidding> stored = BBidding.GetListSimple(new DBKey { Type = DBType.Bidding }, new[] { red.ToString(), white.ToString() }).OrderBy(b => b.KeywordId != red).ToList();
+            Assert.True(rows[1].InitMobilePrice == 1.0 && rows[1].MobilePrice > 1.1, "mobile " + rows[1].MobilePrice);
+            Assert.Equal(stored.Select(b => b.FinishDate).ToArray(), rows.Select(r => r.EndTime).ToArray());
+
+            // The page's 价格变化 and 排名变化 filters on the account node (_loadDataView): both rose.
+            Func<string, SearchSign, List<long>> filtered = (column, sign) => BTask.GetKeywordAnsylistIds(new DBKey { Type = DBType.Shenma_Bidding }, new List<SqlWhere>
+                { new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EBidding.AccountId.ToString(), Search = SearchSign.EQUAL, Value = id.ToString() },
+                  new SqlWhere { Connection = ConnectionSign.AND, ColumnName = column, Search = sign, Value = 0 } }, null).Select(long.Parse).OrderBy(k => k != red).ToList();
+            Assert.Equal(new[] { red, white }, filtered("PcPriceChange", SearchSign.Greater));
+            Assert.Empty(filtered("PcPriceChange", SearchSign.EQUAL));
+            Assert.Equal(new[] { red, white }, filtered("PostionChange", SearchSign.Greater));
+            Assert.Empty(filtered("PostionChange", SearchSign.Less));
+        }
+
+        [Theory]
+        [InlineData("032_ProProBiddingAdShenma/src/CenterGrid/BiddingAnalyzes.xaml")]
+        [InlineData("033_ProProBiddingAdSogou/src/CenterGrid/biddinganalyzes.xaml")]
+        public void EachSortableAnalysisHeaderSortsByAColumnOfTheRuleRow(string page)
+        {
+            // The 调价分析 grid sends a header's SortMemberPath (else its binding's path) to the page's sort (ProSortBindingDataIndex).
+            string root = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../.."));
+            List<string> sorts = System.Xml.Linq.XDocument.Load(System.IO.Path.Combine(root, page)).Descendants().Where(e => e.Name.LocalName.EndsWith("Column") && (string)e.Attribute("CanUserSort") != "False")
+                .Select(e => (string)e.Attribute("SortMemberPath") ?? System.Text.RegularExpressions.Regex.Match((string)e.Attribute("Binding") ?? "", @"\{Binding (\w+)").Groups[1].Value).Where(n => n != "").ToList();
+            Assert.True(sorts.Count >= 8, string.Join(",", sorts));
+            // Each names a value the bidding row stores (a column no row fills sorts nothing).
+            Assert.All(sorts.SelectMany(n => n.Split(',')), n => Assert.NotNull(typeof(MBidding).GetProperty(n, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.IgnoreCase)));
         }
 
         [Fact]

@@ -160,6 +160,18 @@ namespace Pro.Tests.SogouBidding
             row.Copy(shown);
             Assert.Equal("北京 计算机 左:2 2.00 " + (low.price.Value - 2.0).ToString("f2"), string.Join(" ", row.ShowRegion, row.ShowDevice, row.ShowOrgRank, row.InitPrice.ToString("f2"), row.PcPriceChange.ToString("f2")));
             Assert.Equal(low.price, Assert.Single(BKeyword.GetListPrice(page, new List<string> { low.cpcId.ToString() })).Price);
+            // Its rank rose (排名变化 上升); a live update's price moves its price change.
+            Assert.Equal(1, row.PostionChange);
+            row.CurrentPrice = 3.0;
+            Assert.Equal("1.00", row.PcPriceChange.ToString("f2"));
+
+            // The page's search and 排名变化 filters on the account node (_loadDataView).
+            Func<SqlWhere, long[]> listed = w => BTask.GetKeywordAnsylistIds(new DBKey { Type = DBType.BiddingSogou }, new List<SqlWhere>
+                { new SqlWhere { Connection = ConnectionSign.And, ColumnName = EBidding.AccountId.ToString(), Search = SearchSign.IsEqual, Value = id.ToString() }, w }, null).Select(long.Parse).ToArray();
+            Assert.Equal(new[] { alone.cpcId }, listed(new SqlWhere { Connection = ConnectionSign.And, Wheres = new List<SqlWhere>
+                { new SqlWhere { Connection = ConnectionSign.Or, ColumnName = EBidding.KeywordBidding.ToString(), Search = SearchSign.Likely, Value = "%独%" } } }));
+            Assert.Equal(new[] { low.cpcId }, listed(new SqlWhere { Connection = ConnectionSign.And, ColumnName = "PostionChange", Search = SearchSign.Bigger, Value = 0 }));
+            Assert.Equal(new[] { alone.cpcId }, listed(new SqlWhere { Connection = ConnectionSign.And, ColumnName = "PostionChange", Search = SearchSign.IsEqual, Value = 0 }));
         }
 
         [Fact]

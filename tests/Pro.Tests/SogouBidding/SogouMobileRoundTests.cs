@@ -44,12 +44,13 @@ namespace Pro.Tests.SogouBidding
 
         /// <summary>
         /// A downloaded account: 红玫瑰 (2.5) and 白玫瑰 (1.1), each on a word of its own, and a rival ad of another site on
-        /// both words (2.6 and 3).
+        /// both words (2.6 and 3); its plan's mobile rate is the one given (the platform's 1 when none).
         /// </summary>
-        private static long Rivalled(out SogouPlatformAccount account)
+        private static long Rivalled(out SogouPlatformAccount account, double? mobileRate = null)
         {
             long id = SogouAccountTests.NewAccountId();
             account = SogouBidDataTests.ManagedAccount(id);
+            account.Plans[0].mobilePriceRate = mobileRate;
             foreach (cpcType k in account.Keywords) k.cpc += id;
             ProjectMain.Settings.Add(new ISettingItem { AccountID = id.ToString(), AccountName = "flower" + id, AccountPassword = "pw", Platform = PlatformType.SogouWeb });
             Assert.Equal(ResultRouted.EState.Complete, SogouBidDataTests.AccountDownload(id, "pw").State);
@@ -72,6 +73,7 @@ namespace Pro.Tests.SogouBidding
             BBidding.Insert(new DBKey { Type = editor }, BKeyword.GetBiddingList(page, new List<string> { red.ToString(), white.ToString() }).Select(k => new MBidding
             {
                 AccountId = id, CampaignId = k.PlanID, AdGroupId = k.GroupID, KeywordId = k.KeyWordID, Keyword = k.KeyWord, CurrentPrice = k.PriceBackup,
+                InitPrice = k.PriceBackup, MobilePrice = k.VMobilePrice, InitMobilePrice = k.VMobilePrice, PriceRatio = k.VPriceRate,
                 Ways = k.KeyWordID == red ? redWay : whiteWay, BiddingPause = EBiddingPause.启用, IsRunAtOnce = true,
                 Rule = new MBiddingRules { AdRankBegin = 1, AdRankEnd = 1, MinBid = 0.1, MaxBid = 99, Region = "1000", ScheduleInterval = 30 }
             }).ToList());
@@ -126,6 +128,50 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(new[] { 2.75, 1.3 }, new[] { red, white }.Select(k => account.Keywords.Single(c => c.cpcId == k).price.Value).ToArray());
             Assert.Equal(new[] { 2.75, 1.3 }, new[] { rows[red].CurrentPrice, rows[white].CurrentPrice });
             Assert.Equal(new[] { ECompleteStatus.BidSucced, ECompleteStatus.StopMaxNumber }, new[] { rows[red].CompleteStatus, rows[white].CompleteStatus });
+        }
+
+        [Fact]
+        public void ARoundsLiveUpdateHandsTheRulesStartingPrices()
+        {
+            SogouPlatformAccount account;
+            long id = Rivalled(out account), red = id * 10 + 3, white = id * 10 + 4;
+            // Earlier rounds left 红玫瑰 at 2.0 and 白玫瑰 at 1.5 on the platform; the rules started from 2.5 and 1.1.
+            account.Keywords.Single(k => k.cpcId == red).price = 2.0;
+            account.Keywords.Single(k => k.cpcId == white).price = 1.5;
+            Dictionary<long, BidTemplate.MUpdateInfo> shown = new Dictionary<long, BidTemplate.MUpdateInfo>();
+            ProjectMain.BiddingManager.UpdateBidInfo_Event += info => { lock (shown) shown[info.KeywordId] = info; };
+            RunRounds(id, DBType.倍赢, EBiddingWays.循环出价, EBiddingWays.调整一次);
+
+            // Each round's last update hands the rule's starting prices; the bidding grid's row takes them as the page's
+            // live update does (BiddingSettings.4: price, starting prices, mobile price) and shows the change from them.
+            Assert.Equal(new[] { 2.5, 2.5, 1.1, 1.1 }, new[] { red, white }.SelectMany(k => new[] { shown[k].InitPrice, shown[k].InitMobilePrice }).ToArray());
+            Func<BidTemplate.MUpdateInfo, string> change = info =>
+                new Pro.ProBiddingAd.Sogou.Model.MBidKeywordView { Price = info.Price, InitPrice = info.InitPrice, InitMobilePrice = info.InitMobilePrice, MobilePrice = info.MobilePrice }.ShowPriceChangeValue;
+            Assert.Equal(new[] { "-0.30", "+0.60" }, new[] { change(shown[red]), change(shown[white]) });
+        }
+
+        [Fact]
+        public void AMobileRoundStoresThePriceAndItsMobileBidOfThePlansRate()
+        {
+            SogouPlatformAccount account;
+            long id = Rivalled(out account, 1.2), red = id * 10 + 3, white = id * 10 + 4;
+            Dictionary<long, BidTemplate.MUpdateInfo> shown = new Dictionary<long, BidTemplate.MUpdateInfo>();
+            Dictionary<long, BiddingSogouManager.CompleteBiddingInfo> ended = new Dictionary<long, BiddingSogouManager.CompleteBiddingInfo>();
+            ProjectMain.BiddingManager.UpdateBidInfo_Event += info => { lock (shown) shown[info.KeywordId] = info; };
+            ProjectMain.BiddingManager.CompleteBidding_Event += info => { lock (ended) ended[info.KeywordId] = info; };
+            // The mobile rule editor's save: 红玫瑰 (2.5, mobile 3.0) mobile loop, 白玫瑰 (1.1, mobile 1.32) mobile once.
+            RunRounds(id, DBType.移动调价, EBiddingWays.循环点击, EBiddingWays.单次出价);
+
+            // One raise each (2.75 and 1.3, mobile bids 3.3 and 1.56): the last live update, the rule row and the keyword
+            // table hold the price and the mobile bid; both rose from the rule's starting prices.
+            long[] both = { red, white };
+            Dictionary<long, MBidding> rows = BBidding.GetListSimple(new DBKey { Type = DBType.Bid }, both).ToDictionary(b => b.KeywordId);
+            Dictionary<long, VKeyWord> keywords = BKeyword.GetBiddingList(new DBKey { Type = DBType.Account, Key = id.ToString() }, both.Select(k => k.ToString()).ToList()).ToDictionary(k => k.KeyWordID);
+            Assert.Equal(new[] { 2.75, 1.3 }, both.Select(k => account.Keywords.Single(c => c.cpcId == k).price.Value).ToArray());
+            Assert.Equal(new[] { 2.75, 3.3, 1.3, 1.56 }, both.SelectMany(k => new[] { shown[k].Price, shown[k].MobilePrice }).ToArray());
+            Assert.Equal(new[] { 2.75, 3.3, 1.3, 1.56 }, both.SelectMany(k => new[] { rows[k].CurrentPrice, rows[k].MobilePrice }).ToArray());
+            Assert.Equal(new[] { 2.75, 1.3 }, both.Select(k => keywords[k].PriceBackup).ToArray());
+            Assert.Equal(new[] { "1", "1", "1", "1" }, both.SelectMany(k => new[] { ended[k].PCPriceChange, ended[k].MobilePriceChange }).ToArray());
         }
     }
 }

@@ -207,7 +207,7 @@ namespace Pro.Bll.Bidding
                 if (b.IsCurrentRank) values["CurrentRank"] = b.CurrentRank;
                 int changed = 0;
                 foreach (KeyValuePair<string, object> v in values) changed = Math.Max(changed, table.UpdateColumn(v.Key, v.Value, row));
-                if (b.IsCurrentPrice || b.IsMobilePrice) table.Update(table.GetList(row, null), "pricechangevalue", "mobilepricechangevalue");
+                if (b.IsCurrentPrice || b.IsMobilePrice || b.IsCurrentPostion || b.IsCurrentRank) table.Update(table.GetList(row, null), "pricechangevalue", "mobilepricechangevalue", "PcPriceChange", "PostionChange");
                 n += changed;
             }
             return n;

@@ -156,14 +156,20 @@ namespace Pro.Bll.Bidding
             return Task(key).Count(new List<SqlWhere> { Is("Status", Waiting) });
         }
 
+        /// <summary>
+        /// What GetKeywordTaskCount counts, of the bidding rows the conditions select.
+        /// </summary>
         public static int GetKeywordTaskCountByWhere(DBKey key, List<SqlWhere> wheres)
         {
-            return Task(key).Count(wheres);
+            return Task(key).Count(new List<SqlWhere> { Is("Status", Waiting), In("Biddinguuid", BiddingStore.Bidding(key).GetKeys(wheres, null)) });
         }
 
+        /// <summary>
+        /// What GetKeywordTaskCount counts, of the keywords in the folders the conditions select.
+        /// </summary>
         public static int GetKeywordTaskCountForFoldByWhere(DBKey key, List<SqlWhere> wheres)
         {
-            return Task(key).Count(wheres);
+            return GetKeywordTaskCountByWhere(key, new List<SqlWhere> { In("KeywordId", Ids(BFolderRelation.GetKeywordIds(key, wheres, null))) });
         }
 
         /// <summary>
@@ -186,13 +192,14 @@ namespace Pro.Bll.Bidding
                 CurrentPostion = b.CurrentPostion,
                 CurrentRank = b.CurrentRank,
                 CurrentPrice = b.CurrentPrice,
-                CreateTime = b.UpdateTime,
+                CreateTime = b.FinishDate,
                 AdGroupName = b.AdGroupName,
                 CampaignName = b.Campaign,
                 Region = b.Rule == null ? null : b.Rule.Region,
                 Ways = b.Ways,
                 OrgPostion = b.OrgPostion,
                 OrgRank = b.OrgRank,
+                PostionChange = b.PostionChange,
                 InitPrice = b.InitPrice,
                 MobilePrice = b.MobilePrice,
                 InitMobilePrice = b.InitMobilePrice,
