@@ -67,6 +67,8 @@ namespace Pro.Model.Bidding
         public long netid { get { return CampaignId; } set { CampaignId = value; } }
         public long groupId { get { return AdGroupId; } set { AdGroupId = value; } }
         public long SOGOU_KEYWORDID { get { return KeywordId; } set { KeywordId = value; } }
+        // The keyword (KeywordId) under the column the 调价分析 pages' folder nodes filter by: written with the row.
+        public long Id { get { return KeywordId; } set { } }
         // The account (AccountId) under the column its account node narrows by: written with the row, read from AccountId.
         public long subrangeid { get { return AccountId; } set { } }
         // The account and the running/paused state under the column names the Shenma page's single-node quick search filters by.

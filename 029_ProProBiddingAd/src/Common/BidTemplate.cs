@@ -178,10 +178,11 @@ namespace Pro.ProBiddingAd.Common
             status = Instance.GetVerifyCampaign(bidding.AccountId, bidding.CampaignId, ref ratio, ref platform);
             if (!Passed(status)) return status;
             double groupPrice;
-            // The plan's mobile rate, unless the group gives its own (Shenma's gives 1).
+            // The plan's mobile rate, unless the group gives its own; where the plan check gives none (Shenma's, whose group
+            // gives 1), the rule's PriceRatio, by which the editors compute the mobile bid.
             double groupRatio = ratio;
             status = Instance.GetVerifyAdGroup(bidding.AccountId, bidding.AdGroupId, out groupPrice, ref groupRatio, ref platform);
-            Groupratio = groupRatio;
+            Groupratio = ratio == 0 && bidding.PriceRatio > 0 ? bidding.PriceRatio : groupRatio;
             if (!Passed(status)) return status;
             double price;
             int keywordStatus, quality;

@@ -729,7 +729,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         }
 
                         StringBuilder strb = new StringBuilder();
-                        strb.Append(model.ShowStatus + "\t" + model.EndTime.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + model.Keyword + "\t" + model.ShowDevice + "\t" + model.ShowRegion + "\t");
+                        strb.Append(model.ShowStatus + "\t" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", model.EndTime) + "\t" + model.Keyword + "\t" + model.ShowDevice + "\t" + model.ShowRegion + "\t");
                         strb.Append(model.ShowOrgRank + "\t" + model.ShowCurrentRank + "\t");
                         strb.Append(potstr + "\t" + model.InitMobilePrice.ToString("f2") + "\t" + model.MobilePrice.ToString("f2") + "\t");
                         strb.Append(model.AdGroupName + "\t" + model.CampaignName);

@@ -411,7 +411,8 @@ namespace Pro.ProBiddingAd.Shenma.Model
         public string AdGroupName { get; set; }
         public string CampaignName { get; set; }
         public string Region { get; set; }
-        public DateTime EndTime { get; set; }
+        // The end of the rule's last round; none (a blank cell) until a round has ended.
+        public DateTime? EndTime { get; set; }
 
         public int CurrentPostion { get { return currentPostion; } set { currentPostion = value; Notify("CurrentPostion"); Notify("ShowCurrentRank"); } }
         public int CurrentRank { get { return currentRank; } set { currentRank = value; Notify("CurrentRank"); Notify("ShowCurrentRank"); } }
@@ -449,7 +450,7 @@ namespace Pro.ProBiddingAd.Shenma.Model
             CurrentPostion = (int)view.CurrentPostion;
             CurrentRank = view.CurrentRank;
             CurrentPrice = view.CurrentPrice;
-            EndTime = view.CreateTime;
+            EndTime = view.CreateTime == default(DateTime) ? (DateTime?)null : view.CreateTime;
             AdGroupName = view.AdGroupName; CampaignName = view.CampaignName; Region = view.Region; TaskStatus = (int)view.CompleteStatus;
             Device = view.Ways.GetAttachBinderData().Contains("移动") ? 1 : 0; OrgPostion = view.OrgPostion; OrgRank = view.OrgRank;
             InitPrice = view.InitPrice; MobilePrice = view.MobilePrice; InitMobilePrice = view.InitMobilePrice; PostionChange = view.PostionChange;

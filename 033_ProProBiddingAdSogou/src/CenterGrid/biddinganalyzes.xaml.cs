@@ -1255,7 +1255,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                             ss = "下降";
                         }
                         var sb = new StringBuilder();
-                        sb.Append(view.ShowStatus + "\t" + view.EndTime.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + view.Keyword + "\t" + view.ShowDevice + "\t" + view.ShowRegion + "\t");
+                        sb.Append(view.ShowStatus + "\t" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", view.EndTime) + "\t" + view.Keyword + "\t" + view.ShowDevice + "\t" + view.ShowRegion + "\t");
                         sb.Append(view.InitPrice.ToString("f2") + "\t" + view.CurrentPrice.ToString("f2") + "\t" + view.ShowOrgRank + "\t" + view.ShowCurrentRank + "\t");
                         sb.Append(ss + "\t" + view.InitMobilePrice.ToString("f2") + "\t" + view.MobilePrice.ToString("f2") + "\t" + view.PcPriceChange.ToString("f2") + "\t");
                         sb.Append(view.AdGroupName + "\t" + view.CampaignName);

@@ -617,6 +617,9 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                     tt.UpdateTime=DateTime.Now;
                     tt.Visiturl = item.Url;
                     tt.Ways = temp.Ways;
+                    tt.PriceRatio = item.VPriceRate;
+                    tt.MobilePrice = item.VMobilePrice;
+                    tt.InitMobilePrice = tt.MobilePrice;
                     tt.Rule = new MBiddingRules();
                    
                     tt.Rule.Biddinguuid = tt.Biddinguuid;

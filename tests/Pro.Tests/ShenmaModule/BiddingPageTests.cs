@@ -224,6 +224,13 @@ namespace Pro.Tests.ShenmaModule
             DBKey page = new DBKey { Type = DBType.Shenma_Bidding };
             Assert.Equal(1, BTask.GetKeywordTaskCountByWhere(page, new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.AND, Search = SearchSign.EQUAL, TableName = "B", Value = id, ColumnName = EBidding.AccountId.ToString() } }));
             Assert.Equal(1, BTask.GetKeywordTaskCountForFoldByWhere(page, new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.AND, Search = SearchSign.EQUAL, TableName = "FFR", ColumnName = EFolder.Folderuuid.ToString(), Value = folder.Folderuuid } }));
+
+            // Its folder node lists their rule rows (_loadDataView: Id IN the folder's keyword ids); as no round has ended, 完成时间 is blank.
+            List<string> listed = BTask.GetKeywordAnsylistIds(page, new List<SqlWhere> { new SqlWhere { Connection = ConnectionSign.AND, ColumnName = EBidding.Id.ToString(), Search = SearchSign.IN,
+                Value = BFolderRelation.GetKeywordIds(page, new List<SqlWhere> { inFolder }, null).ToArray() } }, null);
+            Assert.Equal(taken.OrderBy(k => k), listed.OrderBy(k => k));
+            Assert.All(BTask.GetAnalyticList(page, listed), v =>
+                { Pro.ProBiddingAd.Shenma.Model.BidShenmaAnalyticView row = new Pro.ProBiddingAd.Shenma.Model.BidShenmaAnalyticView(); row.Copy(v); Assert.Null(row.EndTime); });
         }
 
         [Fact]
@@ -431,6 +438,39 @@ namespace Pro.Tests.ShenmaModule
             Assert.Equal("移动-单次出价", new Pro.ProBiddingAd.Shenma.Model.MBidKeywordView { BiddingPause = rule.BiddingPause, Ways = rule.Ways }.BiddingShowSetting);
             Assert.Equal(new[] { word }, Listed(id, null, EBidding.ModuleKey, SearchSign.EqualTo, (int)TaskWay.OnceSearchMobile));
             Assert.Empty(Listed(id, null, EBidding.ModuleKey, SearchSign.EqualTo, (int)TaskWay.OnceSearchDesktop));
+        }
+
+        [Fact]
+        public void AMobileRoundHoldsTheMobileBidAtTheRulesPriceRatio()
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "兰花", "茉莉");
+            // Rivals bid a little more on both, so each round raises the price from the second place to the first.
+            foreach (string word in words.Keys) BiddingShenmaTests.AddKeyword(BiddingShenmaTests.NewAccountId(), word + id, 1.1, "www.r" + word.Length + id + ".example");
+            // The mobile editor's save on a plan at rate 1.5 (AddRuleOption): the ratio, and the mobile bid as the price times it.
+            List<MBidding> rules = words.Values.Select(k =>
+            {
+                MBidding r = Rule(id, k, EBiddingWays.Mobile_Rank, EBiddingPause.Resume, 0);
+                r.PriceRatio = 1.5;
+                r.InitPrice = r.CurrentPrice;
+                r.InitMobilePrice = r.MobilePrice = Math.Round(r.CurrentPrice * 1.5, 2, MidpointRounding.AwayFromZero);
+                return r;
+            }).ToList();
+            Dictionary<long, BidTemplate.MUpdateInfo> shown = new Dictionary<long, BidTemplate.MUpdateInfo>();
+            BidTemplate.DelegateUpdateBidInfo seen = info => { lock (shown) shown[info.KeywordId] = info; };
+            ProjectMain.BiddingManager.UpdateBidInfo_Event += seen;
+            Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo> ended = Rounds(() => BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, rules), words.Values.ToArray());
+            ProjectMain.BiddingManager.UpdateBidInfo_Event -= seen;
+
+            // The rule row and the last live update hold the price and its mobile bid; the price and the rank rose.
+            foreach (long k in words.Values)
+            {
+                MBidding row = BBidding.GetListSimple(new DBKey { Type = DBType.Bidding }, new[] { k.ToString() }).Single();
+                Assert.True(row.CurrentPrice > 1.1, "price " + row.CurrentPrice);
+                Assert.Equal(Math.Round(row.CurrentPrice * 1.5, 2, MidpointRounding.AwayFromZero), row.MobilePrice);
+                lock (shown) Assert.Equal(new[] { row.CurrentPrice, row.MobilePrice }, new[] { shown[k].Price, shown[k].MobilePrice });
+                Assert.Equal(new[] { "1", "1", "1" }, new[] { ended[k].PCPriceChange, ended[k].MobilePriceChange, ended[k].MobileRankChange });
+            }
         }
 
         [Fact]
@@ -669,7 +709,7 @@ namespace Pro.Tests.ShenmaModule
                 rows.Select(r => string.Join(" ", r.ShowRegion, r.ShowDevice, r.CampaignName, r.AdGroupName, r.ShowOrgRank, r.ShowCurrentRank, r.PostionChange, r.ShowStatus)).ToArray());
             List<MBidding> stored = BBidding.GetListSimple(new DBKey { Type = DBType.Bidding }, new[] { red.ToString(), white.ToString() }).OrderBy(b => b.KeywordId != red).ToList();
             Assert.True(rows[1].InitMobilePrice == 1.0 && rows[1].MobilePrice > 1.1, "mobile " + rows[1].MobilePrice);
-            Assert.Equal(stored.Select(b => b.FinishDate).ToArray(), rows.Select(r => r.EndTime).ToArray());
+            Assert.Equal(stored.Select(b => (DateTime?)b.FinishDate).ToArray(), rows.Select(r => r.EndTime).ToArray());
 
             // The page's 价格变化 and 排名变化 filters on the account node (_loadDataView): both rose.
             Func<string, SearchSign, List<long>> filtered = (column, sign) => BTask.GetKeywordAnsylistIds(new DBKey { Type = DBType.Shenma_Bidding }, new List<SqlWhere>

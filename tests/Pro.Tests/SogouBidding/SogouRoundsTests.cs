@@ -176,6 +176,10 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(new[] { first + 2 }, grid(new SqlWhere { Connection = ConnectionSign.None, ColumnName = EBidding.pause.ToString(), Search = SearchSign.EqualTo, Value = (int)EBiddingPause.Pause })); // 暂停
             Assert.Equal(new[] { first + 1, first }, grid(new SqlWhere { Connection = ConnectionSign.None, Wheres = new List<SqlWhere>
                 { new SqlWhere { Connection = ConnectionSign.Or, ColumnName = EBidding.keyword.ToString(), Search = SearchSign.Like, Value = "%玫瑰%" } } }));
+
+            // 调价分析's rows of the folder (its key): no round has ended, so 完成时间 is blank.
+            Assert.All(BTask.GetAnalyticList(new DBKey { Type = DBType.BiddingSogou }, grid(null)), v =>
+                { Pro.ProBiddingAd.Sogou.Model.BidSogouAnalyticView row = new Pro.ProBiddingAd.Sogou.Model.BidSogouAnalyticView(); row.Copy(v); Assert.Null(row.EndTime); });
         }
 
         [Fact]
