@@ -496,10 +496,10 @@ namespace Pro.ProBiddingAd.Shenma
                 mbiding.PreAdUrl = runbid.ReturnPostion.PreAdUrl;
                 mbiding.LastAdUrl = runbid.ReturnPostion.LastAdUrl;
                 // The rank and price the round ended on, where the analysis list reads them (as the Sogou manager stores them:
-                // a mobile round's position holds the mobile bid, the price times Groupratio).
+                // a mobile round's position holds the mobile bid, the price times Groupratio; a PC round's mobile bid is its price times it).
                 mbiding.CurrentPostion = runbid.ReturnPostion.Postion;
                 mbiding.CurrentRank = runbid.ReturnPostion.Ranking;
-                if (runbid.isMobileBid) mbiding.MobilePrice = runbid.ReturnPostion.Price;
+                mbiding.MobilePrice = runbid.isMobileBid ? runbid.ReturnPostion.Price : Math.Round(runbid.ReturnPostion.Price * runbid.RunTask.MobileRatio, 2, MidpointRounding.AwayFromZero);
                 mbiding.CurrentPrice = runbid.isMobileBid ? Math.Round(runbid.ReturnPostion.Price / runbid.Groupratio, 2, MidpointRounding.AwayFromZero) : runbid.ReturnPostion.Price;
             }
 

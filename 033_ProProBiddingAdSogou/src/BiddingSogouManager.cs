@@ -413,9 +413,8 @@ namespace Pro.ProBiddingAd.Sogou
             {
                 bidding.CurrentPostion = template.ReturnPostion.Postion;
                 bidding.CurrentRank = template.ReturnPostion.Ranking;
-                // A mobile round's position holds the mobile bid (the keyword's price times Groupratio).
-                if (template.isMobileBid)
-                    bidding.MobilePrice = template.ReturnPostion.Price;
+                // A mobile round's position holds the mobile bid (the keyword's price times Groupratio); a PC round's mobile bid is its price times it.
+                bidding.MobilePrice = template.isMobileBid ? template.ReturnPostion.Price : Math.Round(template.ReturnPostion.Price * template.RunTask.MobileRatio, 2, MidpointRounding.AwayFromZero);
                 bidding.CurrentPrice = template.isMobileBid ? Math.Round(template.ReturnPostion.Price / template.Groupratio, 2, MidpointRounding.AwayFromZero) : template.ReturnPostion.Price;
             }
             bidding.FinishDate = upTask.EndTime;

@@ -179,10 +179,11 @@ namespace Pro.ProBiddingAd.Common
             if (!Passed(status)) return status;
             double groupPrice;
             // The plan's mobile rate, unless the group gives its own; where the plan check gives none (Shenma's, whose group
-            // gives 1), the rule's PriceRatio, by which the editors compute the mobile bid.
+            // gives 1), the rule's PriceRatio, by which the editors compute the mobile bid; the task's MobileRatio, by which the
+            // managers give a PC round's mobile bid.
             double groupRatio = ratio;
             status = Instance.GetVerifyAdGroup(bidding.AccountId, bidding.AdGroupId, out groupPrice, ref groupRatio, ref platform);
-            Groupratio = ratio == 0 && bidding.PriceRatio > 0 ? bidding.PriceRatio : groupRatio;
+            task.MobileRatio = Groupratio = ratio == 0 && bidding.PriceRatio > 0 ? bidding.PriceRatio : groupRatio;
             if (!Passed(status)) return status;
             double price;
             int keywordStatus, quality;
@@ -268,7 +269,7 @@ namespace Pro.ProBiddingAd.Common
                 Price = price,
                 InitPrice = task.Bidding.InitPrice,
                 InitMobilePrice = task.Bidding.InitMobilePrice,
-                MobilePrice = isMobileBid ? position.Price : task.Bidding.MobilePrice,
+                MobilePrice = isMobileBid ? position.Price : Math.Round(price * Groupratio, 2, MidpointRounding.AwayFromZero),
                 MobileRatio = task.Bidding.PriceRatio
             });
         }

@@ -404,6 +404,7 @@ namespace Pro.ProBiddingAd.Shenma.Model
         private int currentPostion, currentRank, taskStatus, postionChange, orgRank, orgPostion, device;
         private double currentPrice, initPrice, mobilePrice, initMobilePrice, priceRatio;
         private bool proSelected;
+        private DateTime? endTime;
 
         public string Uuid { get { return KeywordId.ToString(); } }
         public long KeywordId { get; set; }
@@ -412,7 +413,7 @@ namespace Pro.ProBiddingAd.Shenma.Model
         public string CampaignName { get; set; }
         public string Region { get; set; }
         // The end of the rule's last round; none (a blank cell) until a round has ended.
-        public DateTime? EndTime { get; set; }
+        public DateTime? EndTime { get { return endTime; } set { endTime = value; Notify("EndTime"); } }
 
         public int CurrentPostion { get { return currentPostion; } set { currentPostion = value; Notify("CurrentPostion"); Notify("ShowCurrentRank"); } }
         public int CurrentRank { get { return currentRank; } set { currentRank = value; Notify("CurrentRank"); Notify("ShowCurrentRank"); } }

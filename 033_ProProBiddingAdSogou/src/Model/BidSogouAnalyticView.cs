@@ -15,6 +15,7 @@ namespace Pro.ProBiddingAd.Sogou.Model
         private int currentPostion, currentRank, taskStatus, postionChange, orgRank, orgPostion, device;
         private double currentPrice, initPrice, mobilePrice, initMobilePrice, priceRatio, pcPriceChange;
         private bool proSelected;
+        private DateTime? endTime;
 
         public long KeywordId { get; set; }
         public string Keyword { get; set; }
@@ -22,7 +23,7 @@ namespace Pro.ProBiddingAd.Sogou.Model
         public string CampaignName { get; set; }
         public string Region { get; set; }
         // The end of the rule's last round; none (a blank cell) until a round has ended.
-        public DateTime? EndTime { get; set; }
+        public DateTime? EndTime { get { return endTime; } set { endTime = value; Notify("EndTime"); } }
 
         public int CurrentPostion { get { return currentPostion; } set { currentPostion = value; Notify("ShowCurrentRank"); } }
         public int CurrentRank { get { return currentRank; } set { currentRank = value; Notify("ShowCurrentRank"); } }

@@ -440,17 +440,19 @@ namespace Pro.Tests.ShenmaModule
             Assert.Empty(Listed(id, null, EBidding.ModuleKey, SearchSign.EqualTo, (int)TaskWay.OnceSearchDesktop));
         }
 
-        [Fact]
-        public void AMobileRoundHoldsTheMobileBidAtTheRulesPriceRatio()
+        [Theory]
+        [InlineData(EBiddingWays.Mobile_Rank)]
+        [InlineData(EBiddingWays.Once)]
+        public void ARoundHoldsTheMobileBidAtTheRulesPriceRatio(EBiddingWays way)
         {
             long id = BiddingShenmaTests.NewAccountId();
             Dictionary<string, long> words = Alone(id, "兰花", "茉莉");
             // Rivals bid a little more on both, so each round raises the price from the second place to the first.
             foreach (string word in words.Keys) BiddingShenmaTests.AddKeyword(BiddingShenmaTests.NewAccountId(), word + id, 1.1, "www.r" + word.Length + id + ".example");
-            // The mobile editor's save on a plan at rate 1.5 (AddRuleOption): the ratio, and the mobile bid as the price times it.
+            // The mobile or PC editor's save on a plan at rate 1.5 (AddRuleOption): the ratio, and the mobile bid as the price times it.
             List<MBidding> rules = words.Values.Select(k =>
             {
-                MBidding r = Rule(id, k, EBiddingWays.Mobile_Rank, EBiddingPause.Resume, 0);
+                MBidding r = Rule(id, k, way, EBiddingPause.Resume, 0);
                 r.PriceRatio = 1.5;
                 r.InitPrice = r.CurrentPrice;
                 r.InitMobilePrice = r.MobilePrice = Math.Round(r.CurrentPrice * 1.5, 2, MidpointRounding.AwayFromZero);
@@ -469,8 +471,14 @@ namespace Pro.Tests.ShenmaModule
                 Assert.True(row.CurrentPrice > 1.1, "price " + row.CurrentPrice);
                 Assert.Equal(Math.Round(row.CurrentPrice * 1.5, 2, MidpointRounding.AwayFromZero), row.MobilePrice);
                 lock (shown) Assert.Equal(new[] { row.CurrentPrice, row.MobilePrice }, new[] { shown[k].Price, shown[k].MobilePrice });
-                Assert.Equal(new[] { "1", "1", "1" }, new[] { ended[k].PCPriceChange, ended[k].MobilePriceChange, ended[k].MobileRankChange });
+                Assert.Equal(new[] { "1", "1", "1" }, new[] { ended[k].PCPriceChange, ended[k].MobilePriceChange, way == EBiddingWays.Once ? ended[k].PCRankChange : ended[k].MobileRankChange });
             }
+            // The 调价分析 grid's row takes the round's end as its end handler does, and tells the grid.
+            List<string> told = new List<string>();
+            Pro.ProBiddingAd.Shenma.Model.BidShenmaAnalyticView view = new Pro.ProBiddingAd.Shenma.Model.BidShenmaAnalyticView();
+            view.PropertyChanged += (s, e) => told.Add(e.PropertyName);
+            foreach (long k in words.Values) view.EndTime = ended[k].Bidding.FinishDate;
+            Assert.Equal(new[] { "EndTime", "EndTime" }, told);
         }
 
         [Fact]

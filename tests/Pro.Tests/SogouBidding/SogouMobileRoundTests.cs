@@ -150,8 +150,10 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(new[] { "-0.30", "+0.60" }, new[] { change(shown[red]), change(shown[white]) });
         }
 
-        [Fact]
-        public void AMobileRoundStoresThePriceAndItsMobileBidOfThePlansRate()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ARoundStoresThePriceAndItsMobileBidOfThePlansRate(bool mobile)
         {
             SogouPlatformAccount account;
             long id = Rivalled(out account, 1.2), red = id * 10 + 3, white = id * 10 + 4;
@@ -159,8 +161,9 @@ namespace Pro.Tests.SogouBidding
             Dictionary<long, BiddingSogouManager.CompleteBiddingInfo> ended = new Dictionary<long, BiddingSogouManager.CompleteBiddingInfo>();
             ProjectMain.BiddingManager.UpdateBidInfo_Event += info => { lock (shown) shown[info.KeywordId] = info; };
             ProjectMain.BiddingManager.CompleteBidding_Event += info => { lock (ended) ended[info.KeywordId] = info; };
-            // The mobile rule editor's save: 红玫瑰 (2.5, mobile 3.0) mobile loop, 白玫瑰 (1.1, mobile 1.32) mobile once.
-            RunRounds(id, DBType.移动调价, EBiddingWays.循环点击, EBiddingWays.单次出价);
+            // The mobile rule editor's save: 红玫瑰 (2.5, mobile 3.0) mobile loop, 白玫瑰 (1.1, mobile 1.32) mobile once; or the PC one's.
+            if (mobile) RunRounds(id, DBType.移动调价, EBiddingWays.循环点击, EBiddingWays.单次出价);
+            else RunRounds(id, DBType.倍赢, EBiddingWays.循环出价, EBiddingWays.调整一次);
 
             // One raise each (2.75 and 1.3, mobile bids 3.3 and 1.56): the last live update, the rule row and the keyword
             // table hold the price and the mobile bid; both rose from the rule's starting prices.
@@ -172,6 +175,13 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(new[] { 2.75, 3.3, 1.3, 1.56 }, both.SelectMany(k => new[] { rows[k].CurrentPrice, rows[k].MobilePrice }).ToArray());
             Assert.Equal(new[] { 2.75, 1.3 }, both.Select(k => keywords[k].PriceBackup).ToArray());
             Assert.Equal(new[] { "1", "1", "1", "1" }, both.SelectMany(k => new[] { ended[k].PCPriceChange, ended[k].MobilePriceChange }).ToArray());
+
+            // The 调价分析 grid's rows take the round's end as its end handler does, and tell the grid.
+            List<string> told = new List<string>();
+            Pro.ProBiddingAd.Sogou.Model.BidSogouAnalyticView view = new Pro.ProBiddingAd.Sogou.Model.BidSogouAnalyticView();
+            view.PropertyChanged += (s, e) => told.Add(e.PropertyName);
+            foreach (long k in both) view.EndTime = ended[k].Bidding.FinishDate;
+            Assert.Equal(new[] { "EndTime", "EndTime" }, told);
         }
     }
 }
