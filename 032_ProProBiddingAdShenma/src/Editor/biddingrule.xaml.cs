@@ -909,8 +909,10 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                         _m.Ways = modelRule.Ways;
                         _m.MobileQuality = item.MobileQuality;
                         _m.PriceRatio = Convert.ToDouble(item.VPriceRatio);
+                        if (_m.PriceRatio == 0)
+                            _m.PriceRatio = 1;
                         // The mobile price is the PC price times the ratio, rounded half away from
-                        // zero to cents. For example, 1.00 × 1.5 gives 1.50.
+                        // zero to cents. For example, 1.00 × 1.5 gives 1.50. A ratio of 0 counts as 1.
                         _m.MobilePrice = Math.Round(_m.CurrentPrice * _m.PriceRatio, 2, MidpointRounding.AwayFromZero);
                         _m.InitPrice = _m.CurrentPrice;
                         _m.InitMobilePrice = _m.MobilePrice;

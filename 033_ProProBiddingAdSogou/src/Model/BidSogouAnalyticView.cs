@@ -68,15 +68,17 @@ namespace Pro.ProBiddingAd.Sogou.Model
             InitPrice = view.InitPrice; MobilePrice = view.MobilePrice; InitMobilePrice = view.InitMobilePrice; PostionChange = view.PostionChange;
         }
 
-        /// <summary>Copies this row into another.</summary>
-        public void Copy(BidSogouAnalyticView target)
+        /// <summary>Fills this row from another, as the grid puts a loaded row into a shown one (ProCopyItem).</summary>
+        public void Copy(BidSogouAnalyticView source)
         {
-            if (target == null) return;
-            target.KeywordId = KeywordId; target.Keyword = Keyword; target.AdGroupName = AdGroupName; target.CampaignName = CampaignName;
-            target.Region = Region; target.EndTime = EndTime; target.CurrentPostion = currentPostion; target.CurrentRank = currentRank;
-            target.orgPostion = orgPostion; target.orgRank = orgRank; target.TaskStatus = taskStatus; target.PostionChange = postionChange;
-            target.device = device; target.CurrentPrice = currentPrice; target.InitPrice = initPrice; target.MobilePrice = mobilePrice;
-            target.InitMobilePrice = initMobilePrice; target.PriceRatio = priceRatio; target.PcPriceChange = pcPriceChange;
+            if (source == null) return;
+            KeywordId = source.KeywordId; Keyword = source.Keyword; AdGroupName = source.AdGroupName; CampaignName = source.CampaignName;
+            Region = source.Region; EndTime = source.EndTime; CurrentPostion = source.currentPostion; CurrentRank = source.currentRank;
+            orgPostion = source.orgPostion; orgRank = source.orgRank; TaskStatus = source.taskStatus; PostionChange = source.postionChange;
+            device = source.device; CurrentPrice = source.currentPrice; InitPrice = source.initPrice; MobilePrice = source.mobilePrice;
+            InitMobilePrice = source.initMobilePrice; PriceRatio = source.priceRatio; PcPriceChange = source.pcPriceChange;
+            // The keyword, its names, region, device and first rank have no notice of their own: the grid rereads the whole row.
+            Notify(string.Empty);
         }
 
         private void PriceChanged()

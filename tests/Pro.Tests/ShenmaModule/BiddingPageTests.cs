@@ -718,6 +718,12 @@ namespace Pro.Tests.ShenmaModule
             List<MBidding> stored = BBidding.GetListSimple(new DBKey { Type = DBType.Bidding }, new[] { red.ToString(), white.ToString() }).OrderBy(b => b.KeywordId != red).ToList();
             Assert.True(rows[1].InitMobilePrice == 1.0 && rows[1].MobilePrice > 1.1, "mobile " + rows[1].MobilePrice);
             Assert.Equal(stored.Select(b => (DateTime?)b.FinishDate).ToArray(), rows.Select(r => r.EndTime).ToArray());
+            // Scrolled, the grid puts the next page's loaded row into the shown one (ProCopyItem): it shows 白玫瑰's rule, and tells the grid.
+            List<string> told = new List<string>();
+            rows[0].PropertyChanged += (s, e) => told.Add(e.PropertyName);
+            rows[0].Copy(rows[1]);
+            Assert.Equal(new object[] { white, "白玫瑰" + id, "北京 移动设备", rows[1].MobilePrice, rows[1].EndTime }, new object[] { rows[0].KeywordId, rows[0].Keyword, rows[0].ShowRegion + " " + rows[0].ShowDevice, rows[0].MobilePrice, rows[0].EndTime });
+            Assert.Contains("", told);
 
             // The page's 价格变化 and 排名变化 filters on the account node (_loadDataView): both rose.
             Func<string, SearchSign, List<long>> filtered = (column, sign) => BTask.GetKeywordAnsylistIds(new DBKey { Type = DBType.Shenma_Bidding }, new List<SqlWhere>

@@ -182,6 +182,14 @@ namespace Pro.Tests.SogouBidding
             view.PropertyChanged += (s, e) => told.Add(e.PropertyName);
             foreach (long k in both) view.EndTime = ended[k].Bidding.FinishDate;
             Assert.Equal(new[] { "EndTime", "EndTime" }, told);
+            // Scrolled, the grid puts the next page's loaded row (the page's loader) into the shown one (ProCopyItem): it shows 白玫瑰's.
+            List<Pro.ProBiddingAd.Sogou.Model.BidSogouAnalyticView> page = BTask.GetAnalyticList(new DBKey { Type = DBType.BiddingSogou }, both).OrderBy(v => v.KeywordId != red).Select(v =>
+                { Pro.ProBiddingAd.Sogou.Model.BidSogouAnalyticView row = new Pro.ProBiddingAd.Sogou.Model.BidSogouAnalyticView(); row.Copy(v); return row; }).ToList();
+            view.Copy(page[0]);
+            told.Clear();
+            view.Copy(page[1]);
+            Assert.Equal(new object[] { white, page[1].Keyword, 1.3, 1.56, page[1].EndTime }, new object[] { view.KeywordId, view.Keyword, view.CurrentPrice, view.MobilePrice, view.EndTime });
+            Assert.Contains("", told);
         }
     }
 }
