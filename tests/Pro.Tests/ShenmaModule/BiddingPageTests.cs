@@ -139,13 +139,14 @@ namespace Pro.Tests.ShenmaModule
         }
 
         /// <summary>
-        /// 导入调价规则 of the page's import window (its key and accounts) on the rows (账户,关键词ID,最低出价,最高出价,目标排名(起),目标排名(止));
+        /// 导入调价规则 of the page's import window (its key and accounts) on the rows (账户,关键词ID,最低出价,最高出价,目标排名(起),目标排名(止)
+        /// and, for a keyword found by name, 推广计划名称,推广单元名称,关键词);
         /// the keywords' rules after it.
         /// </summary>
         private static List<MBidding> Import(long id, string rows, params long[] keywordIds)
         {
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "shenma-rules-" + id + ".csv");
-            System.IO.File.WriteAllText(file, "账户,关键词ID,最低出价,最高出价,目标排名(起),目标排名(止)\r\n" + rows, new System.Text.UTF8Encoding(true));
+            System.IO.File.WriteAllText(file, "账户,关键词ID,最低出价,最高出价,目标排名(起),目标排名(止),推广计划名称,推广单元名称,关键词\r\n" + rows, new System.Text.UTF8Encoding(true));
             DBKey key = new DBKey { Type = DBType.Bidding };
             Pro.Bll.ImportExport.Bidding.ImportBidOperat import = new Pro.Bll.ImportExport.Bidding.ImportBidOperat(file, DBType.Bidding, key.Type.GetAttachBinderDataValue(), DBType.Bidding,
                 Pro.Model.Enum.BaseEnum.ImportType.AddEdit, default(Pro.Model.Enum.DataType), key, new Dictionary<string, long> { { "page" + id, id } });
@@ -659,6 +660,26 @@ namespace Pro.Tests.ShenmaModule
             Assert.Equal("广州", RegionManagerV3.GetRegionText(rules[1].Rule.Region));
             Assert.Equal(new[] { "0.5-3:2-3:10:" + EBiddingRulesType.RIGHT + ":1100", "0.4-2:1-1:0:NONE:" + RegionManagerV3.GetRegionCode("广州") },
                 rules.Select(b => b.Rule.MinBid + "-" + b.Rule.MaxBid + ":" + b.Rule.AdRankBegin + "-" + b.Rule.AdRankEnd + ":" + b.Rule.ScheduleInterval + ":" + b.Rule.Type + ":" + b.Rule.Region).ToArray());
+        }
+
+        [Theory]
+        [InlineData(1.5, 1.5)]
+        [InlineData(0, 1)]
+        public void ANewRuleFromTheImportTakesTheKeywordsNamesAndThePlansMobileRateAsThePcEditorDoes(double planRate, double ratio)
+        {
+            long id = BiddingShenmaTests.NewAccountId();
+            Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
+            DBKey account = new DBKey { Type = DBType.Plan_Shenma, Key = id.ToString() };
+            BPlan.UpdateSet(account, new VPlan { PriceRatio = planRate }, null);
+            // 红玫瑰 by its id, 白玫瑰 by its plan, group and word; both at 1.00.
+            List<MBidding> rules = Import(id, "page" + id + "," + words["红玫瑰"] + ",0.5,3,1,1\r\npage" + id + ",,0.4,2,1,1,鲜花,玫瑰,白玫瑰" + id + "\r\n", words["红玫瑰"], words["白玫瑰"]);
+            Assert.Equal(2, rules.Count);
+            foreach (MBidding b in rules)
+            {
+                VKeyWord k = BKeyWord.GetBiddingList(account, new List<string> { b.KeywordId.ToString() }).Single();
+                Assert.Equal("鲜花/玫瑰/" + (int)k.MatchTypeBackup + "/" + (int)Pro.Model.Enum.ShenmaEnum.OnlineStatus.Shenma_KeyWord_Effective + "/http://www.page" + id + ".example//" + ratio + "/" + ratio + "/" + ratio,
+                    b.Campaign + "/" + b.AdGroupName + "/" + b.MatchType + "/" + b.KeywordStatus + "/" + b.Visiturl + "/" + b.PriceRatio + "/" + b.MobilePrice + "/" + b.InitMobilePrice);
+            }
         }
 
         [Theory]

@@ -143,6 +143,9 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(EBiddingStatus.Pause, rules[1].BiddingStatus);
             // 红玫瑰's rule keeps its interval, type and region; the new one gets the editor's default region (all regions).
             Assert.Equal(new[] { "30:指定范围_左侧:1100", "0:NONE:1000" }, rules.Select(b => b.Rule.ScheduleInterval + ":" + b.Rule.Type + ":" + b.Rule.Region).ToArray());
+            // The new one takes from 白玫瑰 (1.10) what the PC editor takes: names, match type, state, url, the plan's rate (1) and its mobile bid.
+            Assert.Equal("鲜花/玫瑰/1/35/http://flower.example/1/1.1/1.1", rules[1].Campaign + "/" + rules[1].AdGroupName + "/" + rules[1].MatchType + "/" + rules[1].KeywordStatus
+                + "/" + rules[1].Visiturl + "/" + rules[1].PriceRatio + "/" + rules[1].MobilePrice + "/" + rules[1].InitMobilePrice);
         }
 
         [Fact]

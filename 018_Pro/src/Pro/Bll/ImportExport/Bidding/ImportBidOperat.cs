@@ -66,6 +66,8 @@ namespace Pro.Bll.ImportExport.Bidding
                 VGroup g = p == null ? null : BGroup.GetList(accountKey, null).FirstOrDefault(x => x.Planuuid == p.Planuuid && x.GroupName == group);
                 keyword = sogou ? SogouKeyword(accountId, k => k.VPlanName == plan && k.VGroupName == group && k.KeyWord == word)
                     : g == null ? null : BKeyWord.GetList(accountKey, null).FirstOrDefault(x => x.Groupuuid == g.Groupuuid && x.KeyWord == word);
+                // Found by name, the Shenma keyword is read again as the lookup by id gives it: with its plan's and group's names and its plan's rate.
+                if (!sogou && keyword != null && keyword.KeyWordID > 0) keyword = BKeyWord.GetBiddingList(accountKey, new List<string> { keyword.KeyWordID.ToString() }).First();
             }
             if (keyword == null || keyword.KeyWordID <= 0) return "失败：关键词不存在或未上传";
 
@@ -89,6 +91,22 @@ namespace Pro.Bll.ImportExport.Bidding
             bidding.InitPrice = keyword.Price;
             bidding.CurrentPrice = keyword.Price;
             bidding.UpdateTime = DateTime.Now;
+            if (held == null)
+            {
+                // A new rule takes from the keyword what the page's PC rule editor gives a new rule: the names, match type, state,
+                // quality and url, the plan's mobile rate (Shenma's editor counts a rate of 0 as 1) and the mobile bid it gives.
+                bidding.Campaign = keyword.VPlanName;
+                bidding.AdGroupName = keyword.VGroupName;
+                bidding.MatchType = (int)keyword.MatchTypeBackup;
+                bidding.KeywordStatus = (int)keyword.OnlineStatus;
+                bidding.KeywordPause = ((int)keyword.PauseBackup).ToBool();
+                bidding.QualityScope = keyword.Quality.ToInt();
+                bidding.MobileQuality = keyword.MobileQuality;
+                bidding.Visiturl = keyword.Url;
+                bidding.PriceRatio = MyConvert.ToDouble(keyword.VPriceRatio);
+                if (bidding.PriceRatio == 0 && !sogou) bidding.PriceRatio = 1;
+                bidding.MobilePrice = bidding.InitMobilePrice = Math.Round(keyword.Price * bidding.PriceRatio, 2, sogou ? MidpointRounding.ToEven : MidpointRounding.AwayFromZero);
+            }
             // An edited rule keeps its rule (interval, type, region...) and takes the file's price limits and target ranks;
             // a new one gets the region the page's rule editor gives a new rule.
             bidding.Rule = held != null && held.Rule != null ? held.Rule
@@ -151,13 +169,15 @@ namespace Pro.Bll.ImportExport.Bidding
         }
 
         /// <summary>
-        /// The first of the account's Sogou keywords (those ids, or all) that match, as the row's keyword.
+        /// The first of the account's Sogou keywords (those ids, or all) that match, as the row's keyword with what a new rule takes from it.
         /// </summary>
         private static VKeyWord SogouKeyword(long accountId, Func<Pro.Model.Sogou.VKeyWord, bool> match, params string[] keywordIds)
         {
             DBKey key = new DBKey { Type = DBType.Account, Key = accountId.ToString() };
             Pro.Model.Sogou.VKeyWord k = Sogou.BKeyword.GetBiddingList(key, keywordIds.Length > 0 ? keywordIds.ToList() : Sogou.BKeyword.GetKeywordIds(key, null, null)).FirstOrDefault(match);
-            return k == null ? null : new VKeyWord { KeyWordID = k.KeyWordID, KeyWord = k.KeyWord, PlanID = k.PlanID, GroupID = k.GroupID, Price = k.Price };
+            return k == null ? null : new VKeyWord { KeyWordID = k.KeyWordID, KeyWord = k.KeyWord, PlanID = k.PlanID, GroupID = k.GroupID, Price = k.Price,
+                VPlanName = k.VPlanName, VGroupName = k.VGroupName, MatchTypeBackup = (ShenmaEnum.MatchType)k.MatchTypeBackup, OnlineStatus = (ShenmaEnum.OnlineStatus)k.OnlineStatus,
+                PauseBackup = (ShenmaEnum.Status)k.PauseBackup, Quality = k.Quality, Url = k.Url, VPriceRatio = k.VPriceRate.ToString() };
         }
     }
 
