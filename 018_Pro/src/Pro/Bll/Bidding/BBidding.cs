@@ -250,9 +250,13 @@ namespace Pro.Bll.Bidding
                 b.UpdateTime = DateTime.Now;
             }
             int n = BiddingStore.Bidding(key).Update(list, EBidding.BiddingPause.ToString(), EBidding.PauseData.ToString(), EBidding.pause.ToString(), EBidding.BiddingStatus.ToString(), EBidding.BaiduBidStatus.ToString(), "UpdateTime");
-            Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", list.Select(b => b.Biddinguuid).ToArray()), Is("Status", BTask.Waiting) });
-            List<string> running = BTask.GetRunningTasks(key);
-            foreach (MBidding b in list.Where(b => !running.Contains(b.Biddinguuid))) BTask.AddTask(key, b, DateTime.Now);
+            // Under the lock that takes a waiting round to running, so a round taken meanwhile counts as running.
+            lock (BTask.NextLock)
+            {
+                Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", list.Select(b => b.Biddinguuid).ToArray()), Is("Status", BTask.Waiting) });
+                List<string> running = BTask.GetRunningTasks(key);
+                foreach (MBidding b in list.Where(b => !running.Contains(b.Biddinguuid))) BTask.AddTask(key, b, DateTime.Now);
+            }
             return n;
         }
 

@@ -43,7 +43,7 @@ namespace Pro.Bll.Bidding
         public const int Running = 1;
         public const int Done = 2;
 
-        private static readonly object NextLock = new object();
+        internal static readonly object NextLock = new object();
 
         /// <summary>
         /// Queues a round of the bidding row starting at the given time.
