@@ -314,7 +314,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
             foreach (MBidding b in list)
             {
                 b.PriceRatio = r;
-                b.MobilePrice = Math.Round(b.CurrentPrice * r, 2);
+                b.MobilePrice = Math.Round(b.CurrentPrice * r, 2, MidpointRounding.AwayFromZero);
             }
             if (list.Count > 0) BBidding.Update(bidKey, list);
             return null;

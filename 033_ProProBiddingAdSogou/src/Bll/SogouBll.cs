@@ -301,7 +301,7 @@ namespace Pro.Bll.Sogou
                 keyword.VPriceRate = hasPlan ? plan.PriceRate : 0;
                 keyword.Planuuid = hasPlan ? plan.Planuuid : string.Empty;
                 keyword.Regions = hasPlan ? plan.Regions : string.Empty;
-                keyword.VMobilePrice = Math.Round(keyword.Price * keyword.VPriceRate, 2);
+                keyword.VMobilePrice = Math.Round(keyword.Price * keyword.VPriceRate, 2, MidpointRounding.AwayFromZero);
             }
             return keywords;
         }

@@ -307,7 +307,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
 					{
 						// The mobile bid is the new price times the stored rate, rounded to cents.
 						// For example, 1.50 × 1.2 gives 1.80.
-						mBidding.MobilePrice = Math.Round(cpcType.price * biddingList[0].VPriceRate, 2);
+						mBidding.MobilePrice = Math.Round(cpcType.price * biddingList[0].VPriceRate, 2, MidpointRounding.AwayFromZero);
 						mBidding.IsMobilePrice = true;
 					}
 					mBidding.KeywordStatus = cpcType.status;

@@ -647,10 +647,13 @@ namespace Pro.Tests.ShenmaModule
         {
             long id = BiddingShenmaTests.NewAccountId();
             Dictionary<string, long> words = Alone(id, "红玫瑰", "白玫瑰");
-            // The plan targets 广东 (the province); 红玫瑰 has a loop rule (interval 10, right side, 1100).
+            // The plan targets 广东 (the province); 红玫瑰 has a loop rule (interval 10, right side, 1100) whose round raised it from 0.80 to 1.00 (mobile at 1.5).
             Target(id, "广东");
             MBidding loop = Rule(id, words["红玫瑰"], EBiddingWays.Loop, EBiddingPause.Resume, 10);
             loop.IsRunAtOnce = false;
+            loop.InitPrice = 0.8;
+            loop.InitMobilePrice = 1.2;
+            loop.MobilePrice = 1.5;
             loop.Rule.Type = EBiddingRulesType.RIGHT;
             loop.Rule.Region = "1100";
             BBidding.Insert(new DBKey { Type = DBType.Bidding_Shenma }, new List<MBidding> { loop });
@@ -660,6 +663,8 @@ namespace Pro.Tests.ShenmaModule
             Assert.Equal("广州", RegionManagerV3.GetRegionText(rules[1].Rule.Region));
             Assert.Equal(new[] { "0.5-3:2-3:10:" + EBiddingRulesType.RIGHT + ":1100", "0.4-2:1-1:0:NONE:" + RegionManagerV3.GetRegionCode("广州") },
                 rules.Select(b => b.Rule.MinBid + "-" + b.Rule.MaxBid + ":" + b.Rule.AdRankBegin + "-" + b.Rule.AdRankEnd + ":" + b.Rule.ScheduleInterval + ":" + b.Rule.Type + ":" + b.Rule.Region).ToArray());
+            // The edited rule keeps its prices, as the editors' 修改 keeps them.
+            Assert.Equal("0.8/1/1.2/1.5", rules[0].InitPrice + "/" + rules[0].CurrentPrice + "/" + rules[0].InitMobilePrice + "/" + rules[0].MobilePrice);
         }
 
         [Theory]

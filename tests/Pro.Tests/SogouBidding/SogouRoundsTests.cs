@@ -42,10 +42,12 @@ namespace Pro.Tests.SogouBidding
         /// A downloaded account (红玫瑰 id*10+3 and 白玫瑰 id*10+4 in the plan 鲜花, group 玫瑰), each keyword alone on its
         /// search page, that the page's bidding works on.
         /// </summary>
-        internal static long Downloaded()
+        internal static long Downloaded(Action<SogouPlatformAccount> change = null)
         {
             long id = SogouAccountTests.NewAccountId();
-            foreach (cpcType k in SogouBidDataTests.ManagedAccount(id).Keywords) k.cpc += id;
+            SogouPlatformAccount account = SogouBidDataTests.ManagedAccount(id);
+            foreach (cpcType k in account.Keywords) k.cpc += id;
+            if (change != null) change(account);
             ProjectMain.Settings.Add(new ISettingItem { AccountID = id.ToString(), AccountName = "flower" + id, AccountPassword = "pw", Platform = PlatformType.SogouWeb });
             Assert.Equal(ResultRouted.EState.Complete, SogouBidDataTests.AccountDownload(id, "pw").State);
             return id;
@@ -113,7 +115,8 @@ namespace Pro.Tests.SogouBidding
         [Fact]
         public void TheRuleImportFindsTheSogouKeywordsAndRefusesABadPriceRange()
         {
-            long id = Downloaded(), red = id * 10 + 3, white = id * 10 + 4;
+            // The plan's mobile rate is 0.5 and 白玫瑰 is at 1.25, so its mobile bid is a half cent.
+            long id = Downloaded(a => { a.Plans[0].mobilePriceRate = 0.5; a.Keywords[1].price = 1.25; }), red = id * 10 + 3, white = id * 10 + 4;
             string file = Path.Combine(Path.GetTempPath(), "sogou-rules-" + id + ".csv");
             File.WriteAllText(file, "账户,关键词ID,推广计划名称,推广单元名称,关键词,最低出价,最高出价,目标排名(起),目标排名(止),文件夹\r\n" +
                 "flower" + id + "," + red + ",鲜花,玫瑰,红玫瑰" + id + ",0.5,3,1,2,\r\n" +
@@ -143,8 +146,10 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(EBiddingStatus.Pause, rules[1].BiddingStatus);
             // 红玫瑰's rule keeps its interval, type and region; the new one gets the editor's default region (all regions).
             Assert.Equal(new[] { "30:指定范围_左侧:1100", "0:NONE:1000" }, rules.Select(b => b.Rule.ScheduleInterval + ":" + b.Rule.Type + ":" + b.Rule.Region).ToArray());
-            // The new one takes from 白玫瑰 (1.10) what the PC editor takes: names, match type, state, url, the plan's rate (1) and its mobile bid.
-            Assert.Equal("鲜花/玫瑰/1/35/http://flower.example/1/1.1/1.1", rules[1].Campaign + "/" + rules[1].AdGroupName + "/" + rules[1].MatchType + "/" + rules[1].KeywordStatus
+            // The new one takes from 白玫瑰 what the PC editor takes: names, match type, state, url, the plan's rate and its mobile bid,
+            // rounded as the page's rounds round it (half away from zero); the editor stores the keyword lookup's mobile bid.
+            Assert.Equal(0.63, BKeyword.GetBiddingList(new DBKey { Type = DBType.Account, Key = id.ToString() }, new List<string> { white.ToString() }).Single().VMobilePrice);
+            Assert.Equal("鲜花/玫瑰/1/35/http://flower.example/0.5/0.63/0.63", rules[1].Campaign + "/" + rules[1].AdGroupName + "/" + rules[1].MatchType + "/" + rules[1].KeywordStatus
                 + "/" + rules[1].Visiturl + "/" + rules[1].PriceRatio + "/" + rules[1].MobilePrice + "/" + rules[1].InitMobilePrice);
         }
 

@@ -88,12 +88,12 @@ namespace Pro.Bll.ImportExport.Bidding
             bidding.Keyword = keyword.KeyWord;
             bidding.CampaignId = keyword.PlanID;
             bidding.AdGroupId = keyword.GroupID;
-            bidding.InitPrice = keyword.Price;
-            bidding.CurrentPrice = keyword.Price;
             bidding.UpdateTime = DateTime.Now;
             if (held == null)
             {
-                // A new rule takes from the keyword what the page's PC rule editor gives a new rule: the names, match type, state,
+                bidding.InitPrice = keyword.Price;
+                bidding.CurrentPrice = keyword.Price;
+                // A new rule takes from the keyword what the page's PC rule editor gives a new rule: its price, the names, match type, state,
                 // quality and url, the plan's mobile rate (Shenma's editor counts a rate of 0 as 1) and the mobile bid it gives.
                 bidding.Campaign = keyword.VPlanName;
                 bidding.AdGroupName = keyword.VGroupName;
@@ -105,9 +105,9 @@ namespace Pro.Bll.ImportExport.Bidding
                 bidding.Visiturl = keyword.Url;
                 bidding.PriceRatio = MyConvert.ToDouble(keyword.VPriceRatio);
                 if (bidding.PriceRatio == 0 && !sogou) bidding.PriceRatio = 1;
-                bidding.MobilePrice = bidding.InitMobilePrice = Math.Round(keyword.Price * bidding.PriceRatio, 2, sogou ? MidpointRounding.ToEven : MidpointRounding.AwayFromZero);
+                bidding.MobilePrice = bidding.InitMobilePrice = Math.Round(keyword.Price * bidding.PriceRatio, 2, MidpointRounding.AwayFromZero);
             }
-            // An edited rule keeps its rule (interval, type, region...) and takes the file's price limits and target ranks;
+            // An edited rule keeps its prices and rule (interval, type, region...) and takes the file's price limits and target ranks;
             // a new one gets the region the page's rule editor gives a new rule.
             bidding.Rule = held != null && held.Rule != null ? held.Rule
                 : new MBiddingRules { Biddinguuid = bidding.Biddinguuid, Rulesuuid = MyTools.NewGuid(), CreateTime = DateTime.Now, Region = DefaultRegion(sogou, accountId, keyword.PlanID) };
