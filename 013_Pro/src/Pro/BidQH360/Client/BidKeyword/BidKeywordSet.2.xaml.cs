@@ -484,7 +484,7 @@ namespace Pro.BidQH360.Client.BidKeyword
 			}
 			foreach (DataGridColumn column2 in GridList.Columns)
 			{
-				if (column2.Header.GetType() != typeof(DataGridTemplateColumn))
+				if (column2.Header.GetType() != typeof(ControlPropertys.DropDownCheckBoxsItem))
 				{
 					continue;
 				}

@@ -315,10 +315,10 @@ namespace Pro.BidQH360.Client.BidKeyword
                 foreach (DataGridColumn gridColumn in GridList.Columns)
                 {
                     ++i;
-                    // Only columns whose header is a TextBlock are offered. Columns with any other
-                    // header type, or with an empty header text, are left out and keep their
-                    // current settings.
-                    if (gridColumn.Header.GetType() != typeof(TextBlock)) continue;
+                    // Only columns whose header is a DropDownCheckBoxsItem are offered. Columns with
+                    // any other header type, or with an empty header text, are left out and keep
+                    // their current settings.
+                    if (gridColumn.Header.GetType() != typeof(ControlPropertys.DropDownCheckBoxsItem)) continue;
                     string header = gridColumn.Header.ToString();
                     if (string.IsNullOrEmpty(header)) continue;
                     ColumnItem columnItem = new ColumnItem();
@@ -360,13 +360,17 @@ namespace Pro.BidQH360.Client.BidKeyword
                         else
                         {
                             columnItem.Column.Visibility = columnItem.IsShow ? Visibility.Visible : Visibility.Collapsed;
+                            // The saved layout keeps the choice, so a report range change or the
+                            // next start shows the column as chosen here.
+                            MColumnSetItem saved;
+                            if (AppSystemCofig.ColumnUserSelfDictionary.TryGetValue(columnItem.ColumnName, out saved)) saved.Visible = columnItem.IsShow;
                             // DisplayIndex is set from the edited Index. Each assignment can shift
                             // the indexes of other columns, so the final order follows the loop
                             // order of cis1.
                             columnItem.Column.DisplayIndex = columnItem.Index;
 
                             columnItem.Column.Width = columnItem.ColumnWidth;
-                            columnItem.Column.Header = columnItem.DisplayName;
+                            ((ControlPropertys.DropDownCheckBoxsItem)columnItem.Column.Header).Content = columnItem.DisplayName;
                         }
                     }
 

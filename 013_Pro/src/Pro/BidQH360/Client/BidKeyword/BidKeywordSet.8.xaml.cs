@@ -396,10 +396,10 @@ namespace Pro.BidQH360.Client.BidKeyword
                 BBidKeyword.IsShowReport = true;
                 foreach (DataGridColumn column in GridList.Columns)
                 {
-                    // Only columns whose header is a Grid, with non-empty header text, listed in
-                    // _remShowCol and present in the user dictionary get their saved visibility.
-                    // Other columns keep their current visibility.
-                    if (column.Header.GetType() == typeof(Grid))
+                    // Only columns whose header is a DropDownCheckBoxsItem, with non-empty header
+                    // text, listed in _remShowCol and present in the user dictionary get their saved
+                    // visibility. Other columns keep their current visibility.
+                    if (column.Header.GetType() == typeof(ControlPropertys.DropDownCheckBoxsItem))
                     {
                         string header = column.Header.ToString();
                         if (!string.IsNullOrEmpty(header)

@@ -12,6 +12,7 @@ using Pro.BidQH360.Client.Common;
 using Pro.BidQH360.Common;
 using Pro.BidQH360.Bll.BidData;
 using Pro.Bidding.Common;
+using Pro.Bidding.BidEnum;
 using static Pro.Bidding.Enum.BidEnum;
 
 namespace Pro.BidQH360.Client.BidKeyword
@@ -95,14 +96,32 @@ namespace Pro.BidQH360.Client.BidKeyword
             };
         }
 
-        /// <summary>列表的行：按关键词行的索引读出的关键词，在界面线程上换上。</summary>
+        /// <summary>列表的行：按关键词行的索引读出的关键词，在界面线程上换上；选中的关键词（SelectIndexDic）的行仍选中。</summary>
         private void RefreshGridRows()
         {
             DBKey key = BBidKeyword.BindingDataIndex.indexKey;
             List<long> ids = BBidKeyword.BindingDataIndex.GetAll();
             List<Model.BidData.MBidKeywordView> rows = BBidKeyword.GetKeywordViewList(key, ids);
             BBidKeyword.SetDisplayData(rows);
-            Dispatcher.BeginInvoke(new Action(() => GridList.ItemsSource = rows));
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                HashSet<long> selected = new HashSet<long>(BBidKeyword.SelectIndexDic.Keys);
+                GridList.ItemsSource = rows;
+                foreach (Model.BidData.MBidKeywordView row in rows) if (selected.Contains(row.KeywordID)) GridList.SelectedItems.Add(row);
+            }));
+        }
+
+        /// <summary>列表中选中的行即选中的关键词（SelectIndexDic，值为行的位置），各操作按它取关键词。</summary>
+        private void OnGridSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            foreach (Model.BidData.MBidKeywordView row in e.RemovedItems.OfType<Model.BidData.MBidKeywordView>()) BBidKeyword.SelectIndexDic.TryRemove(row.KeywordID, out _);
+            foreach (Model.BidData.MBidKeywordView row in e.AddedItems.OfType<Model.BidData.MBidKeywordView>()) BBidKeyword.SelectIndexDic[row.KeywordID] = GridList.Items.IndexOf(row);
+        }
+
+        /// <summary>搜索：按搜索框的文字筛选关键词列表（空为全部）。</summary>
+        private void OnKeywordSearchClick(object sender, RoutedEventArgs e)
+        {
+            SetMainManager.RefreshSearchByFilterControl(ESearchDataType.SearchType, DbKey, string.IsNullOrEmpty(TextBox_Search.Text) ? null : TextBox_Search.Text);
         }
 
         /// <summary>选中的关键词；没有选中时返回 false。</summary>
@@ -239,13 +258,12 @@ namespace Pro.BidQH360.Client.BidKeyword
             }
         }
 
-        /// <summary>读出账户的文件夹放到文件夹列表中，返回它们的名称。</summary>
+        /// <summary>读出账户的文件夹放到文件夹列表中（FolderSearchManager.LoadingFolderTree 的行：“全部”与各文件夹），返回它们的名称。</summary>
         private List<string> LoadFolderList()
         {
-            List<Model.BidData.MBidFolder> folders = DbKey == null || string.IsNullOrEmpty(DbKey.Key) ? new List<Model.BidData.MBidFolder>() : (BBidFolderBase.GetList(DbKey) ?? new List<Model.BidData.MBidFolder>());
-            List<BidFolderItemEx> items = folders.Select(f => new BidFolderItemEx { Header = f.Name, Folderuuid = f.Folderuuid, Tag = f }).ToList();
-            Dispatcher.Invoke(() => ListView_BiddingFolder.ItemsSource = items);
-            return folders.Select(f => f.Name).ToList();
+            if (DbKey == null || string.IsNullOrEmpty(DbKey.Key)) return new List<string>();
+            FolderSearchManager.LoadingFolderTree(DbKey, ListView_BiddingFolder);
+            return (BBidFolderBase.GetList(DbKey) ?? new List<Model.BidData.MBidFolder>()).Select(f => f.Name).ToList();
         }
 
         /// <summary>刷新文件夹列表。</summary>
