@@ -358,9 +358,9 @@ namespace BidKeywordPause
                 plan.IsPause = true;
                 plans.Add(plan);
             }
-            // The local write targets the account derived from the id used for the API call, not
-            // the caller's DBKey.
-            return Pro.BidShenma.Bll.BidData.BPlanBase.Update(new DBKey() { Type = DBType.AccountId, Key = accountId.ToString() }, plans);
+            // The local write targets the account's database (the page's 日志账号 key) derived from
+            // the id used for the API call, not the caller's DBKey.
+            return Pro.BidShenma.Bll.BidData.BPlanBase.Update(new DBKey() { Type = DBType.日志账号, Key = accountId.ToString() }, plans);
 
         }
 
@@ -384,8 +384,8 @@ namespace BidKeywordPause
                 }
                 else
                 {
-                    // Items are re-read by group id, matching the ids that were edited.
-                    resultGroupInfo = Jw.SDK.Feed.Huichuan.Plan.List(accountId, updateGroupPause.Ids.ToArray(), Jw.SDK.Feed.Huichuan.EIdType.groupId);
+                    // Items are re-read by their own (plan) id, the ids that were edited.
+                    resultGroupInfo = Jw.SDK.Feed.Huichuan.Plan.List(accountId, updateGroupPause.Ids.ToArray(), Jw.SDK.Feed.Huichuan.EIdType.planId);
                     if (resultGroupInfo.Status != Jw.SDK.EStatus.Success)
                     {
                         if (resultGroupInfo.Fails.FirstOrDefault() is Fail _fail)
@@ -411,7 +411,7 @@ namespace BidKeywordPause
                 group.IsOnlineStatus = true;
                 groups.Add(group);
             }
-            return Pro.BidShenma.Bll.BidData.BGroupBase.Update(new DBKey() { Type = DBType.AccountId, Key = accountId.ToString() }, groups);
+            return Pro.BidShenma.Bll.BidData.BGroupBase.Update(new DBKey() { Type = DBType.日志账号, Key = accountId.ToString() }, groups);
         }
         /// <summary>
         /// 切片：更新关键词暂停状态（机器人）
@@ -464,7 +464,7 @@ namespace BidKeywordPause
                 bidKeyword.OnlineStatus = onlineStatus;
                 bidKeywordS.Add(bidKeyword);
             }
-            return Pro.BidShenma.Bll.BidData.BBidKeywordBase.Update(new DBKey() { Type = DBType.AccountId, Key = accountId.ToString() }, bidKeywordS);
+            return Pro.BidShenma.Bll.BidData.BBidKeywordBase.Update(new DBKey() { Type = DBType.日志账号, Key = accountId.ToString() }, bidKeywordS);
 
         }
 

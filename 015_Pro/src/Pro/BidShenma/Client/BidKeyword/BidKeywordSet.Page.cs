@@ -247,6 +247,14 @@ namespace Pro.BidShenma.Client.BidKeyword
             Label_KeywordCount.Content = "关键词：" + rows.Count;
         }
 
+        /// <summary>列表选中的行变了：选中的关键词（id → 在列表中的位置）放进 SelectIndexDic，各关键词操作从那里读。</summary>
+        private void OnGridSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            int index;
+            foreach (MBidKeywordView row in e.RemovedItems.OfType<MBidKeywordView>()) BBidKeyword.SelectIndexDic.TryRemove(row.KeywordID, out index);
+            foreach (MBidKeywordView row in e.AddedItems.OfType<MBidKeywordView>()) BBidKeyword.SelectIndexDic[row.KeywordID] = GridList.Items.IndexOf(row);
+        }
+
         /// <summary>列表重新显示（数据不变）。</summary>
         private void RefreshList()
         {
@@ -284,7 +292,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                 else
                 {
                     List<long> groupIds, planIds;
-                    SetMainManager.treeViewHelper.GetSelectPlans(out groupIds, out planIds, true);
+                    SetMainManager.treeViewHelper.GetSelectPlans(out planIds, out groupIds, false);
                     if (groupIds != null && groupIds.Count > 0)
                         list.Add(new SqlWhere { ColumnName = EBidKeyword.GroupID.ToString(), Search = SearchSign.In, Connection = ConnectionSign.AND, Value = groupIds.ToArray() });
                     else if (planIds != null && planIds.Count > 0)

@@ -74,9 +74,10 @@ namespace Pro.BidShenma.Client.BidKeyword
         }
 
         /// <summary>
-        /// 勾选的推广组与计划。byGroup 为 true 时计划为勾选的推广组所在的计划；否则为勾选的计划，推广组为勾选计划下的全部推广组与另外勾选的推广组。
+        /// 勾选的计划与推广组（先计划，后推广组：页面的 GetSelectedTreeIds 按 byGroup 取第二个或第一个）。byGroup 为 true 时推广组为勾选的推广组，
+        /// 计划为它们所在的计划；否则计划为勾选的计划，推广组为勾选计划下的全部推广组与另外勾选的推广组。
         /// </summary>
-        public void GetSelectPlans(out List<long> groupIds, out List<long> planIds, bool byGroup)
+        public void GetSelectPlans(out List<long> planIds, out List<long> groupIds, bool byGroup)
         {
             List<AccountTreeNode> checkedNodes = All().Where(n => n.IsCheck == true).ToList();
             if (byGroup)
