@@ -55,6 +55,7 @@ namespace Pro.ProReportCenterQH360
             Button_ReDownload.Click += Button_ReDownload_Click;
             Button_Delete.Click += Button_Delete_Click;
             Button_Cancel.Click += Button_Cancel_Click;
+            Button_TemplateCancel.Click += Button_Cancel_Click;
             Button_CreatTemplateReport.Click += Button_CreatTemplateReport_Click;
         }
 
@@ -166,9 +167,9 @@ namespace Pro.ProReportCenterQH360
             var reportRecord = GetSelectItem();
             if (reportRecord == null) return;
             string filepath = System.IO.Path.Combine(SavePath, reportRecord.fileName);
-            // History rows store the name without the extension; this append keeps a name that
-            // already ends in .csv from getting it twice.
-            if (!filepath.ToLower().EndsWith(".csv")) filepath += ".csv";        // 校验一下后缀
+            // History rows store the name without the extension (.csv, an analysis report's
+            // .xlsx); this append keeps a name that already ends in it from getting it twice.
+            if (!filepath.ToLower().EndsWith(reportRecord.Extension)) filepath += reportRecord.Extension;        // 校验一下后缀
             //判定文件是否存在
             try
             {
@@ -197,6 +198,12 @@ namespace Pro.ProReportCenterQH360
 
             try
             {
+                if (reportRecord.TemplateType != null)
+                {
+                    // An analysis report is a workbook: the shell opens it as a document.
+                    Process.Start(new ProcessStartInfo(filepath) { UseShellExecute = true });
+                    return;
+                }
                 //打开文件
                 Process p = Process.Start("notepad.exe", filepath);
                 // Waits until notepad has a main window, so MainWindowHandle is valid for the
@@ -272,7 +279,7 @@ namespace Pro.ProReportCenterQH360
             if (MessageDialog.Show("确定要删除吗？", "提示信息", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
                 string filepath = System.IO.Path.Combine(SavePath, reportRecord.fileName);
-                if (!filepath.ToLower().EndsWith(".csv")) filepath += ".csv";        // 校验一下后缀
+                if (!filepath.ToLower().EndsWith(reportRecord.Extension)) filepath += reportRecord.Extension;        // 校验一下后缀
                 try
                 {
                     if (System.IO.File.Exists(filepath))
@@ -304,12 +311,13 @@ namespace Pro.ProReportCenterQH360
             var reportRecord = GetSelectItem();
             if (reportRecord == null) return;
             string filepath = System.IO.Path.Combine(SavePath, reportRecord.fileName);
-            if (!filepath.ToLower().EndsWith(".csv")) filepath += ".csv";        // 校验一下后缀
+            if (!filepath.ToLower().EndsWith(reportRecord.Extension)) filepath += reportRecord.Extension;        // 校验一下后缀
 
             if (System.IO.File.Exists(filepath))
             {
-                // The stored name has no extension, so .csv is added for explorer's /select.
-                OpenFolder(SavePath, reportRecord.fileName + ".csv");  //打开文件所在目录，并定位圈选文件
+                // The stored name has no extension, so the report's (.csv or .xlsx) is added for
+                // explorer's /select.
+                OpenFolder(SavePath, reportRecord.fileName + reportRecord.Extension);  //打开文件所在目录，并定位圈选文件
             }
             else
             {
@@ -887,7 +895,9 @@ namespace Pro.ProReportCenterQH360
             {
                 isContainsRegion = true;
             }
-            bool result = downLoadReport.DownLoadExportFile(filePath, item.SearchType, item.RegionLevel, item.startDate, item.endDate
+            // An analysis report is written again from its template, a data report as a CSV.
+            bool result = item.TemplateType != null ? downLoadReport.DownLoadTemplateMonthFile(filePath, item.startDate, item.endDate)
+                : downLoadReport.DownLoadExportFile(filePath, item.SearchType, item.RegionLevel, item.startDate, item.endDate
                 , isContainsRegion, item.isDaily);
             if (result)
             {
@@ -925,13 +935,15 @@ namespace Pro.ProReportCenterQH360
             report.IsDaily = item.isDaily;
             report.FileName = item.fileName;
             report.RegionOrNormal = (int)item.isRegion;
+            // An analysis report's template is kept in remark, so its .xlsx is found again.
+            report.remark = item.TemplateType?.ToString();
             BReport.Insert(_adbKey, report);
             //存储成功，创建下载成功页面
             ThreadContext.Invoke(() =>
             {
                 DownloadComplete dc = new DownloadComplete();
                 dc.Owner = Application.Current.MainWindow;
-                dc.FileName = item.fileName + ".csv";
+                dc.FileName = item.fileName + item.Extension;
                 dc.FilePath = SavePath;
                 dc.ShowDialog();
             }, null);
@@ -960,7 +972,7 @@ namespace Pro.ProReportCenterQH360
                         {
                             // Each row is checked against the saved folder. Rows whose file is
                             // gone stay listed, with a warning tooltip.
-                            string filePath = System.IO.Path.Combine(tempPath, item.fileName + ".csv");  //校验一下后缀
+                            string filePath = System.IO.Path.Combine(tempPath, item.fileName + item.Extension);  //校验一下后缀
                             if (System.IO.File.Exists(filePath))
                             {
                                 item.IsExist = true;

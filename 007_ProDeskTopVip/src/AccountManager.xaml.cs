@@ -61,7 +61,7 @@ namespace Pro.DeskTopVip {
                     iSettings.AddItem = new List<ISettingItem>();
                     // accountUuid is taken only after a successful AccountAdd, so the item's
                     // CustomerId is the id the service returned.
-                    settingitem.CustomerId = account.accountUuid;
+                    settingitem.CustomerId = settingitem.AccountUuid = account.accountUuid;
                     settingitem.State = (StateType)account.state;
                     iSettings.AddItem.Add( settingitem );
                     // The routed AccountAdded notice is raised before SettingChanging, so
@@ -123,7 +123,7 @@ namespace Pro.DeskTopVip {
 
             switch( result.Code ) {
                 case MyResultHeader.ErrorCode.Success:
-                    settingitem.CustomerId = account.accountUuid;
+                    settingitem.CustomerId = settingitem.AccountUuid = account.accountUuid;
                     ISettings iSettings = new ISettings() { AddItem = new List<ISettingItem>() { settingitem } };
                     base.SettingChanging( iSettings );
                     break;
@@ -261,7 +261,7 @@ namespace Pro.DeskTopVip {
                         State = (StateType)account.state,
                         AccountPassword = account.password
                     };
-                    settingitem.CustomerId = account.accountUuid;
+                    settingitem.CustomerId = settingitem.AccountUuid = account.accountUuid;
                     ISettings iSettings = new ISettings() { UpdateItems = new List<ISettingItem>() { settingitem } };
                     base.SettingChanging( iSettings );
                     break;

@@ -560,7 +560,7 @@ namespace Pro.DeskTopVip
                         }
                         item = new ISettingItem();
 
-                        item.CustomerId = a.accountUuid;
+                        item.CustomerId = item.AccountUuid = a.accountUuid;
                         item.AccountID = a.accountId;
                         item.AccountName = a.accountName;
                         // platform and state are cast directly, so unknown numbers become unnamed

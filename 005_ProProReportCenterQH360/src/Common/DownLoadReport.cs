@@ -113,8 +113,10 @@ namespace Pro.ProReportCenterQH360.Common
             {
                 while (reader.Read())
                 {
-                    reader[EReport.remark.ToString()].ToString();
+                    string remark = reader[EReport.remark.ToString()].ToString();
                     MReportItem m = new MReportItem();
+                    // An analysis report's record names its template in remark (see SaveRecord).
+                    if (remark != string.Empty) m.TemplateType = (ReportTemplateType)System.Enum.Parse(typeof(ReportTemplateType), remark);
                     m.reportUuid = reader[EReport.Reportuuid.ToString()].ToString();
                     m.accountName = _user.AccountName;
                     m.startDate = (DateTime)reader[EReport.StartDate.ToString()];

@@ -121,8 +121,9 @@ namespace Pro.ProReportCenterQH360.Control
         }
         private void Button_Save_Click(object sender, RoutedEventArgs e)
         {
-            // An empty name keeps the dialog open. ".csv" is always appended to the typed name,
-            // whatever extension it already has.
+            // An empty name keeps the dialog open. The report's extension (".csv", an analysis
+            // report's ".xlsx") is always appended to the typed name, whatever extension it
+            // already has.
             string fileName = TextBox_FileName.Text.Trim();
             if (string.IsNullOrEmpty(fileName))
             {
@@ -130,7 +131,7 @@ namespace Pro.ProReportCenterQH360.Control
                 return;
             }
             //判断保存的文件是否存在
-            string targetPath = Path.Combine(_reportMainControl.SavePath, fileName + ".csv");
+            string targetPath = Path.Combine(_reportMainControl.SavePath, fileName + _confirmItem.Extension);
             if (File.Exists(targetPath))
             {
                 // The in-use check runs before the prompt, so the user is never offered to replace

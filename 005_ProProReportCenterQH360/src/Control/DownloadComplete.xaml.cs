@@ -69,11 +69,12 @@ namespace Pro.ProReportCenterQH360.Control
         /// <param name="e"></param>
         private void Button_OpenFile_Click(object sender, RoutedEventArgs e)
         {
-            // The file is passed to Notepad whether or not it exists on disk; the window closes in
-            // every case.
+            // A CSV is passed to Notepad whether or not it exists on disk, an analysis report's
+            // workbook opened by the shell as a document; the window closes in every case.
             if (!string.IsNullOrEmpty(this.FilePath) && !string.IsNullOrEmpty(FileName))
             {
-                Process.Start("notepad.exe", Path.Combine(this.FilePath, FileName));
+                if (FileName.EndsWith(".xlsx")) Process.Start(new ProcessStartInfo(Path.Combine(this.FilePath, FileName)) { UseShellExecute = true });
+                else Process.Start("notepad.exe", Path.Combine(this.FilePath, FileName));
             }
             this.Close();
         }

@@ -113,14 +113,14 @@ namespace Pro.ProReportCenterQH360.Control
             {
                 Directory.CreateDirectory(FolderPath);
             }
-            // Only reports in the download history are copied, each named "<fileName>.csv"; other
-            // files in the old folder stay behind.
+            // Only reports in the download history are copied, each named "<fileName>.csv" (an
+            // analysis report "<fileName>.xlsx"); other files in the old folder stay behind.
             List<MReportItem> historyList = new DownLoadReport(mUser).GetHistoryRecord();
 
             foreach (MReportItem item in historyList)
             {
-                string copySource = Path.Combine(OldPath, item.fileName) + ".csv";
-                string copyTarget =  Path.Combine(FolderPath, item.fileName) + ".csv";
+                string copySource = Path.Combine(OldPath, item.fileName) + item.Extension;
+                string copyTarget =  Path.Combine(FolderPath, item.fileName) + item.Extension;
                 try
                 {
                     if (File.Exists(copySource))

@@ -39,9 +39,17 @@ namespace Pro.ProReportCenterQH360.Model
         public Level RegionLevel { get; set; }
 
         /// <summary>
-        /// 分析报告所用的模版
+        /// 分析报告所用的模版；数据报告、地域报告为 null
         /// </summary>
-        public ReportTemplateType TemplateType { get; set; }
+        public ReportTemplateType? TemplateType { get; set; }
+
+        /// <summary>
+        /// 报告写下的文件的扩展名：分析报告为 .xlsx，其余为 .csv
+        /// </summary>
+        public string Extension
+        {
+            get { return TemplateType == null ? ".csv" : ".xlsx"; }
+        }
 
         /// <summary>
         /// 重新下载时暂存的原文件名

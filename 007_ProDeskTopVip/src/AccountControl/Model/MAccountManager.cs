@@ -199,7 +199,7 @@ namespace Pro.DeskTopVip.AccountControl.Model
                             ISettings ISettings = new ISettings();
                             ISettings.AddItem = new List<ISettingItem>();
 
-                            settingitem.CustomerId = account.accountUuid;
+                            settingitem.CustomerId = settingitem.AccountUuid = account.accountUuid;
                             settingitem.State = (StateType)account.state;
 
                             ISettings.AddItem.Add(settingitem);
@@ -332,7 +332,7 @@ namespace Pro.DeskTopVip.AccountControl.Model
                 {
                     case MyResultHeader.ErrorCode.Success:
 
-                        settingitem.CustomerId = account.accountUuid;
+                        settingitem.CustomerId = settingitem.AccountUuid = account.accountUuid;
 
                         ISettings ISettings = new ISettings()
                         {
@@ -445,7 +445,7 @@ namespace Pro.DeskTopVip.AccountControl.Model
                             ISettings ISettings = new ISettings();
                             ISettings.AddItem = new List<ISettingItem>();
 
-                            settingitem.CustomerId = account.accountUuid;
+                            settingitem.CustomerId = settingitem.AccountUuid = account.accountUuid;
                             settingitem.State = (StateType)account.state;
 
                             ISettings.AddItem.Add(settingitem);
@@ -712,7 +712,7 @@ namespace Pro.DeskTopVip.AccountControl.Model
                             AccountPassword = account.password
                         };
 
-                        settingitem.CustomerId = account.accountUuid;
+                        settingitem.CustomerId = settingitem.AccountUuid = account.accountUuid;
 
                         ISettings ISettings = new ISettings()
                         {
@@ -750,7 +750,7 @@ namespace Pro.DeskTopVip.AccountControl.Model
                             AccountPassword = account.password
                         };
 
-                        settingitem.CustomerId = account.accountUuid;
+                        settingitem.CustomerId = settingitem.AccountUuid = account.accountUuid;
 
                         ISettings iSettings = new ISettings()
                         {
