@@ -619,6 +619,8 @@ namespace Pro.ProBiddingAd.Shenma
             mcurTask.Status = status;
             mcurTask.EndTime = finishTime;
             BManager.ICommand_TaskUpdate(this.Network, mcurTask);
+            // The round's log line, from the bidding row FinishUpdateMBiding stored.
+            BTaskLog.Add(new DBKey() { Type = this.Network }, runTask.Task.Taskuuid, runTask.Bidding.Biddinguuid);
 
             //添加新任务
             isaddtask = false;

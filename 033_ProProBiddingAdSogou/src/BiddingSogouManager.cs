@@ -419,6 +419,8 @@ namespace Pro.ProBiddingAd.Sogou
             }
             bidding.FinishDate = upTask.EndTime;
             BManager.ICommand_BiddingUpdate(Network, bidding);
+            // The round's log line, from the bidding row just stored.
+            BTaskLog.Add(new DBKey() { Type = Network }, task.Task.Taskuuid, bidding.Biddinguuid);
 
             //关键词表价格修改
             if (template.TheLastADPostion != null)

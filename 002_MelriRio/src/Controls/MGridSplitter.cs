@@ -8,7 +8,8 @@ namespace MelriRio.Controls
 {
     /// <summary>
     /// A grid splitter with a toggle on it that opens and closes the pane beside it: checked is
-    /// open. Each change raises OpenEvent or CloseEvent; ContentVisible shows or hides the toggle.
+    /// open. Each change raises OpenEvent or CloseEvent. ContentVisible, which the pages' close handlers
+    /// hide, leaves the toggle shown, so it reopens the closed pane.
     /// </summary>
     public class MGridSplitter : GridSplitter
     {
@@ -23,7 +24,6 @@ namespace MelriRio.Controls
         {
             FrameworkElementFactory toggle = new FrameworkElementFactory(typeof(ToggleButton));
             toggle.SetBinding(ToggleButton.IsCheckedProperty, new Binding("IsChecked") { RelativeSource = RelativeSource.TemplatedParent, Mode = BindingMode.TwoWay });
-            toggle.SetBinding(VisibilityProperty, new Binding("ContentVisible") { RelativeSource = RelativeSource.TemplatedParent });
             toggle.SetValue(HeightProperty, 40.0);
             toggle.SetValue(VerticalAlignmentProperty, VerticalAlignment.Center);
             toggle.SetValue(CursorProperty, System.Windows.Input.Cursors.Hand);

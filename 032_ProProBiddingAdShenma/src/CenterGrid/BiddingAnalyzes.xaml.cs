@@ -615,6 +615,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
         /// <param name="e"></param>
         void Filter_LabelControl_FilterTemplateCloseEvent(object sender, RoutedEventArgs e)
         {
+            new QuickSearchManager().LoadingAnalyzes(this.LeftSearchView);
             loadDataView();
         }
 
@@ -1326,6 +1327,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             {
                 case TreeItemType.BiddingPrice:
                 case TreeItemType.BiddingPostion:
+                case TreeItemType.ParamName:
                     switch (pTree.QuickSearch.Type)
                     {
                         case EQuickSearch.PriceOrder:

@@ -345,17 +345,17 @@ namespace Pro.ProBiddingAd.Shenma.Editor
 
 namespace Pro.ProBiddingAd.Shenma.Editor.View
 {
-    /// <summary>The rounds of one bid task (its log lines).</summary>
+    /// <summary>The bid rounds of one keyword (the analysis grid's 日志 column hands in its keyword id), newest first.</summary>
     public class OptimizationTaskInfo : Window
     {
-        public OptimizationTaskInfo(string taskuuid)
+        public OptimizationTaskInfo(string keywordId)
         {
             Title = "调价任务详情";
             Width = 600;
             Height = 400;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
             ListBox list = new ListBox();
-            foreach (MTaskLogALL log in BTaskLog.GetList(new DBKey { Type = DBType.Shenma_Bidding }).Where(l => l.TaskLoguuid == taskuuid || string.IsNullOrEmpty(taskuuid)).OrderByDescending(l => l.CreateTime))
+            foreach (MTaskLogALL log in BTaskLog.GetExportData(new DBKey { Type = DBType.Shenma_Bidding }, new[] { keywordId }).OrderByDescending(l => l.CreateTime))
                 list.Items.Add(string.Format("{0:yyyy-MM-dd HH:mm:ss}  {1}  出价{2:0.00}  排名{3}", log.CreateTime, log.Keyword, log.CurrentPrice, log.CurrentRank));
             Content = list;
         }

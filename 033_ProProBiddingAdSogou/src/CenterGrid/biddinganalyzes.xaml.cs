@@ -1064,6 +1064,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             switch (tree.ItemType) {
                 case Pro.Model.TreeModels.TreeItemType.QSearch:
                 case Pro.Model.TreeModels.TreeItemType.QSearch_Child:
+                case Pro.Model.TreeModels.TreeItemType.ParamName:
                     switch (tree.QuickSearch.Type) {
                         case Pro.ProBiddingAd.Sogou.Control.EQuickSearch.PriceOrder:
                             mername = "价格 " + tree.Header;

@@ -162,7 +162,7 @@ namespace Pro.Tests.ShenmaModule
         /// What the page's bidding manager (its own timer) reports at the end of the next round of each keyword (CompleteBidding_Event),
         /// the rounds queued by start.
         /// </summary>
-        private static Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo> Rounds(Action start, params long[] keywordIds)
+        internal static Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo> Rounds(Action start, params long[] keywordIds)
         {
             Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo> ended = new Dictionary<long, BiddingShenmaManager.CompleteBiddingInfo>();
             BiddingShenmaManager.DelegateCompleteBidding done = info => { lock (ended) if (keywordIds.Contains(info.KeywordId)) ended[info.KeywordId] = info; };

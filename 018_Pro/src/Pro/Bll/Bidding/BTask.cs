@@ -219,23 +219,36 @@ namespace Pro.Bll.Bidding
             return TaskLog(key).GetList(words.Count == 0 ? null : new List<SqlWhere> { In("Keyword", words) }, new List<SqlSort> { new SqlSort { ColumnName = "CreateTime", Order = Order.Desc } });
         }
 
-        /// <summary>Every log line of the bidding database.</summary>
+        /// <summary>The log lines of the ad account the key names (its bidding rows' rounds); with no account every one of the bidding database.</summary>
         public static List<MTaskLogALL> GetList(DBKey key)
         {
-            return TaskLog(key).GetList(null, null);
+            if (key == null || string.IsNullOrEmpty(key.Key)) return TaskLog(key).GetList(null, null);
+            HashSet<string> tasks = new HashSet<string>(Task(key).GetKeys(new List<SqlWhere> { In("Biddinguuid", BiddingStore.Bidding(key).GetKeys(new List<SqlWhere> { Is(EBidding.AccountId.ToString(), MyConvert.ToLong(key.Key)) }, null)) }, null));
+            return Lines(key).GetList(null, null).Where(l => tasks.Contains(l.Taskuuid ?? string.Empty)).ToList<MTaskLogALL>();
         }
 
         /// <summary>The log lines of one round (task), oldest first.</summary>
         public static List<MTaskLog> GetTaskLogListByTaskuuid(DBKey key, string taskuuid)
         {
-            return new Pro.DalSqlite.Shenma.DShenmaTable<MTaskLog>(BiddingKey(key), "TaskLog", "TaskLoguuid", null)
-                .GetList(new List<SqlWhere> { Is("Taskuuid", taskuuid) }, new List<SqlSort> { new SqlSort { ColumnName = "CreateTime", Order = Order.Asc } });
+            return Lines(key).GetList(new List<SqlWhere> { Is("Taskuuid", taskuuid) }, new List<SqlSort> { new SqlSort { ColumnName = "CreateTime", Order = Order.Asc } });
         }
 
-        public static void Add(DBKey key, MTaskLogALL log)
+        /// <summary>
+        /// Logs a round's end (the managers call it once the round has stored its outcome): the round's task with its
+        /// bidding row as the round left it, the keyword with its plan, group, the rule's region and match type, the
+        /// position, rank and price it ended on, and its finish time.
+        /// </summary>
+        public static void Add(DBKey key, string taskuuid, string biddinguuid)
         {
-            if (string.IsNullOrEmpty(log.TaskLoguuid)) log.TaskLoguuid = MyTools.NewGuid();
-            TaskLog(key).Insert(new[] { log });
+            MBidding b = BBidding.GetMBidding(key, biddinguuid);
+            if (b == null) return;
+            Lines(key).Insert(new[] { new MTaskLog { TaskLoguuid = MyTools.NewGuid(), Taskuuid = taskuuid, Keyword = b.Keyword, Campaign = b.Campaign, AdGroupName = b.AdGroupName,
+                BRRegion = b.Rule == null ? null : b.Rule.Region, MatchType = b.MatchType, CurrentPostion = b.CurrentPostion, CurrentRank = b.CurrentRank, CurrentPrice = b.CurrentPrice, CreateTime = b.FinishDate } });
+        }
+
+        private static Pro.DalSqlite.Shenma.DShenmaTable<MTaskLog> Lines(DBKey key)
+        {
+            return new Pro.DalSqlite.Shenma.DShenmaTable<MTaskLog>(BiddingKey(key), "TaskLog", "TaskLoguuid", null);
         }
     }
 
