@@ -400,8 +400,9 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 {
                     return;
                 }
-                // Ranks are applied only in the keyword-rule view. Other views ignore the update.
-                if (KeywordModule.DBkey.Type != Pro.Model.DBType.账户关键词调价规则)
+                // Ranks are applied only for the Shenma accounts' keywords (the key 查看排名 queues
+                // them under). Other platforms' updates are ignored.
+                if (KeywordModule.DBkey.Type != Pro.Model.DBType.Shenma)
                 {
                     return;
                 }
@@ -491,9 +492,9 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 
         private void ShowCheckRanking(List<string> TargetIndexsList, bool? ismobile)
         {
-            // Account-level rules can span accounts, so keyword ids are grouped by account.
+            // A folder node's keywords can span accounts, so keyword ids are grouped by account.
             // Otherwise aDBKey.Key is read as a single account id.
-            if (aDBKey.Type == DBType.账户调价规则)
+            if (aDBKey.Type == DBType.Bidding && aDBKey.Key == null)
             {
                 Dictionary<long, List<string>> indexKeywordIdsDic = BBidding.GetMAccountAndKeywordIds(aDBKey, TargetIndexsList);
                 CheckRanking ranking = new CheckRanking(indexKeywordIdsDic);

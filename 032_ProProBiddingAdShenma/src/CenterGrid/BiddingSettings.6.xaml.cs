@@ -279,7 +279,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                             case EQuickSearch.NotBid:
                                 // NotBid needs the bid records of this very account, so for any
                                 // other account type the whole load is abandoned.
-                                if (aDBKey.Type != DBType.Shenma)
+                                if (aDBKey.Type != DBType.Bidding)
                                 {
                                     return;
                                 }
@@ -288,7 +288,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                 var bidpara = new SqlWhere()
                                 {
                                     Connection = ConnectionSign.And,
-                                    ColumnName = EBidding.BidAccountID.ToString(),
+                                    ColumnName = EBidding.AccountId.ToString(),
                                     Search = SearchSign.Equal,
                                     Value = aDBKey.Key.ToString()
                                 };

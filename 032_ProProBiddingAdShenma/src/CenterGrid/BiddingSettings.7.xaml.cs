@@ -428,9 +428,9 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             // header.
             Dictionary<long, List<MKeywordInfo>> dicInfo = new Dictionary<long, List<MKeywordInfo>>();
 
-            // In account view, all selected ids belong to the current account. In plan view, each
+            // In account view, all selected ids belong to the current account. In folder view, each
             // keyword's account is looked up from the bidding records.
-            if (aDBKey.Type == DBType.Account)
+            if (aDBKey.Type == DBType.Bidding && aDBKey.Key != null)
             {
                 long accountid = Pro.Common.MyConvert.ToLong(aDBKey.Key);
                 dicInfo[accountid] = new List<MKeywordInfo>();
@@ -442,7 +442,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                     dicInfo[accountid].Add(temp);
                 }
             }
-            else if (aDBKey.Type == DBType.Plan)
+            else
             {
                 List<MBiddingAll> bidding = Pro.Bll.Bidding.BBidding.GetMBiddingAllByKeywordIds(aDBKeyBid, keywordlists);
                 if (bidding == null || bidding.Count <= 0)
@@ -463,7 +463,6 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 }
             }
 
-            // For any other key type the dictionary stays empty, and nothing is sent.
             UpdateKeyWordPause(dicInfo, isPause);
         }
 
@@ -570,7 +569,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             long planid = 0;
             long groupid = 0;
 
-            if (aDBKey.Type == DBType.Account)
+            if (aDBKey.Type == DBType.Bidding && aDBKey.Key != null)
             {
                 var tkeywordlist = Pro.Bll.Shenma.BKeyWord.GetListPrice(aDBKey, selects);
                 if (tkeywordlist == null || tkeywordlist.Count <= 0)
@@ -588,13 +587,13 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                     return;
                 }
 
-                // In account view the account id is the current key. In plan view it comes from
+                // In account view the account id is the current key. In folder view it comes from
                 // the first bidding record.
                 accoutid = Convert.ToInt64(aDBKey.Key);
                 planid = tkeywordlist[0].PlanID;
                 groupid = tkeywordlist[0].GroupID;
             }
-            else if (aDBKey.Type == DBType.Plan)
+            else
             {
                 List<MBidding> bidding = Pro.Bll.Bidding.BBidding.GetMBiddingByKeywordIds(aDBKeyBid, selects);
                 if (bidding == null || bidding.Count <= 0)
@@ -722,7 +721,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                     s.Inlines.Add(new Run("条，删除后需重新设置！"));
                     break;
                 case 1:
-                    if (aDBKey.Type != DBType.Account)
+                    if (aDBKey.Type != DBType.Bidding || aDBKey.Key == null)
                         return;
 
                     List<SqlWhere> wheresAccount = new List<SqlWhere>();

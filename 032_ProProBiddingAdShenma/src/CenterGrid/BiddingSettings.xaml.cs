@@ -18,6 +18,7 @@ using Pro.Model.Bidding;
 using Pro.Model.Shenma;
 using Pro.ProBiddingAd.Common;
 using Pro.ProBiddingAd.Shenma.Control;
+using Pro.ProBiddingAd.Shenma.Editor.View;
 using Pro.ProBiddingAd.Shenma.Model;
 using Pro.ProjectInterfaces;
 using MelriRio.Component;
@@ -287,7 +288,21 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 
         private void m_AddFold_Click(object sender, RoutedEventArgs e)
         {
-
+            // A new, empty folder, saved as 添加至调价文件夹's 新建调价文件夹 saves one.
+            MFolder folder = new MFolder();
+            AddBiddingFolder addBidFolder = new AddBiddingFolder(folder);
+            addBidFolder.Owner = System.Windows.Application.Current.MainWindow;
+            addBidFolder.ShowDialog();
+            if (addBidFolder.DialogResult.Value)
+            {
+                bool isEditor = false;
+                folder.Serverid = base.CurrentUserId;
+                new BFolder().SaveFolder(aDBKeyBid, folder, new List<string>(), out isEditor);
+                if (isEditor)
+                {
+                    reloadfolder();
+                }
+            }
         }
         #endregion
         private void But_Restore_Click(object sender, RoutedEventArgs e)

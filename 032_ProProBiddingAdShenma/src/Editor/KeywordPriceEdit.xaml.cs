@@ -266,7 +266,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                     // throwing.
                     _temppriceratio[accountid][aKeyWord.KeyWordID] = Convert.ToDouble(aKeyWord.VPriceRatio);
                 }
-            } else if (aDBKey.Type == DBType.BiddingAll) {
+            } else {
                 List<MBiddingAll> _list = BBidding.GetMBiddingAllByKeywordIds(aDBKeyBid, KeywordIds);
                 if (_list == null || _list.Count <= 0) {
                     MessageDialog.Show("没有找到需要更改的关键词", "提示信息", MessageBoxButton.OK);

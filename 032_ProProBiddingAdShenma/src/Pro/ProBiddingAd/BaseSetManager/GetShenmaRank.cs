@@ -67,9 +67,9 @@ namespace Pro.ProBiddingAd.BaseSetManager
                 var AdgroupStatus = BaiduTool.GetVerifyAdGroup(KeywordModule.AccountId, KeywordModule.GroupId, out MDiscountPrice, ref _MDiscountPrice,ref PcBonusPrice);
 
                 MADPostion AdPostion = null;
-                // The position lookup only runs for an approved ad group; otherwise the method
-                // returns with the defaults.
-                if (AdgroupStatus == ECompleteStatus.已通过)
+                // The position lookup only runs for an approved ad group (the group check's pass,
+                // NormalEnd); otherwise the method returns with the defaults.
+                if (AdgroupStatus == ECompleteStatus.NormalEnd)
                 {
                         AdPostion = BaiduTool.GetADPostionWebManagerMobile(KeywordModule.AccountId, KeywordModule.GroupId, KeywordModule.KeywordId, KeywordModule.Keyword, IdeaLinks, new List<string>(), KeywordModule.Region, PcBonusPrice);
                 }
