@@ -41,7 +41,7 @@ namespace Pro.PlatformShenma
                 string outCode = code;
                 // Every value goes into the query string as is, so configuration values and the
                 // code must already be valid query text.
-                Process.Start(string.Format("{0}?client_id={1}&response_type={2}&redirect_uri={3}&state={4}&code={5}", _apiAuthorizationUrl, _clientId, _codeFormat, _clientRedirectUrl, _state, outCode));
+                Process.Start(new ProcessStartInfo(string.Format("{0}?client_id={1}&response_type={2}&redirect_uri={3}&state={4}&code={5}", _apiAuthorizationUrl, _clientId, _codeFormat, _clientRedirectUrl, _state, outCode)) { UseShellExecute = true });
             }
             catch (Exception e)
             {

@@ -227,7 +227,7 @@ namespace Pro.DeskTopVip.UControl
                 }
                 if (string.IsNullOrEmpty(this.browser))
                 {
-                    Process.Start(uri.AbsoluteUri);
+                    Process.Start(new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true });
                 }
                 else
                 {

@@ -40,7 +40,7 @@ namespace Pro.BidShenma.Common
 
                 // Opens the link with the default shell handler; any failure is logged and not
                 // shown to the user.
-                Process.Start(sOpenPath);
+                Process.Start(new ProcessStartInfo(sOpenPath) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

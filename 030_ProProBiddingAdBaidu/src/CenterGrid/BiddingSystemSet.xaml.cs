@@ -264,7 +264,6 @@ namespace Pro.ProBiddingAd.Baidu.CenterGrid
 
         /// <summary>
         /// Stores the toggle state and, when turned on, re-validates the account in the background.
-        /// The XAML binds IsSpeedUp but does not attach this handler.
         /// </summary>
         private void Button_SpeedUp_OnClick(object sender, RoutedEventArgs e)
         {

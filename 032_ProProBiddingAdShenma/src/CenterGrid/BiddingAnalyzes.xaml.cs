@@ -747,7 +747,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             var result = MessageDialog.Show("数据导出成功！是否直接打开查看", "提示", MessageBoxButton.YesNo);
             if (result == MessageBoxResult.Yes)
             {
-                System.Diagnostics.Process.Start(fileName);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(fileName) { UseShellExecute = true });
             }
 
         }
@@ -825,7 +825,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             var result = MessageDialog.Show("数据导出成功！是否直接打开查看", "提示", MessageBoxButton.YesNo);
             if (result == MessageBoxResult.Yes)
             {
-                System.Diagnostics.Process.Start(fileName);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(fileName) { UseShellExecute = true });
             }
 
         }

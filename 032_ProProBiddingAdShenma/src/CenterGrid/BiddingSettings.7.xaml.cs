@@ -343,7 +343,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 {
                     // The file opens with whatever program the shell has associated with its
                     // extension.
-                    System.Diagnostics.Process.Start(filepath);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(filepath) { UseShellExecute = true });
                 }
             }
 

@@ -160,7 +160,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 {
                     // The CSV opens with whatever application the shell associates with the
                     // extension.
-                    Process.Start(path);
+                    Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
                 }
             }
         }

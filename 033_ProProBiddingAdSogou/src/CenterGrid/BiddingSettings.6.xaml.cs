@@ -115,7 +115,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             if (MelriRio.MessageDialog.Show("数据导出成功！是否直接打开查看", "提示", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes) {
                 // Opens the file with whatever program the shell has associated with the
                 // extension.
-                System.Diagnostics.Process.Start(filePath);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(filePath) { UseShellExecute = true });
             }
         }
 
@@ -618,7 +618,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             if (state == Pro.Bll.ImportExport.Bidding.EImoprtExportState.Save) {
                 if (MelriRio.MessageDialog.Show("数据导出成功！是否直接打开查看", "提示",
                     System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes) {
-                    System.Diagnostics.Process.Start(p_exportExcelPath);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(p_exportExcelPath) { UseShellExecute = true });
                 }
             }
         }

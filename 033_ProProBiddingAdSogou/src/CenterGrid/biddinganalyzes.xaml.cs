@@ -1263,7 +1263,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                     }
                 }
                 if (MelriRio.MessageDialog.Show("数据导出成功！是否直接打开查看", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes) {
-                    System.Diagnostics.Process.Start(filePath);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(filePath) { UseShellExecute = true });
                 }
             }
             catch (Exception ex) {

@@ -36,11 +36,12 @@ namespace Pro.RoutedProtocol
     /// </summary>
     public enum PlatformType
     {
-        Pro, Baidu, Sogou, QH360, Shenma, GoogleADWords, YiZhan, alimama, SigleClient, ProShenma, ALL,
+        Pro, Baidu, Sogou, QH360, Shenma, GoogleADWords, alimama, SigleClient, ProShenma, ALL,
         BAIDU = Baidu, BaiDu = Baidu, baidu = Baidu, BaiduPC = Baidu, BaiduPPC = Baidu, BaiduSem = Baidu,
         SOGOU = Sogou, SogouWeb = Sogou, SougouSem = Sogou,
         Qihu = QH360, qihu = QH360, Haosou = QH360,
         WinShenma = Shenma, SMP = Shenma,
+        YiZhan = Baidu,
         windows = Pro
     }
 

@@ -604,7 +604,7 @@ namespace Pro.ProShenma.CommonClass
         {
             try
             {
-                Process.Start(((Hyperlink)sender).NavigateUri.AbsoluteUri);
+                Process.Start(new ProcessStartInfo(((Hyperlink)sender).NavigateUri.AbsoluteUri) { UseShellExecute = true });
             }
             catch
             {

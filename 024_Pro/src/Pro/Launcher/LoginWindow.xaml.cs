@@ -913,7 +913,7 @@ namespace Pro.Launcher
                     findUrl += "?xlnum=113018000002102";
                 else if (_productType == ProductType.PPC)
                     findUrl += "?xlnum=111018000002102";
-                System.Diagnostics.Process.Start(findUrl);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(findUrl) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
@@ -939,7 +939,7 @@ namespace Pro.Launcher
                     regUrl += "?xlnum=113018000002101";
                 else if (_productType == ProductType.PPC)
                     regUrl += "?xlnum=111018000002101";
-                System.Diagnostics.Process.Start(regUrl);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(regUrl) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

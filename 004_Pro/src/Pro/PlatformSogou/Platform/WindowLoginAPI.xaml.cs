@@ -480,7 +480,7 @@ namespace Pro.PlatformSogou.Platform
             //打开链接
             try
             {
-                System.Diagnostics.Process.Start(@"http://addsellernick.helper.sellgood.taobao.com/");
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(@"http://addsellernick.helper.sellgood.taobao.com/") { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -528,7 +528,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                 if (mbr == MessageBoxResult.Yes)
                 {
                     // Opens the file with the program associated with .xlsx.
-                    Process.Start(filename);
+                    Process.Start(new ProcessStartInfo(filename) { UseShellExecute = true });
                 }
             }
             catch (Pro.Bidding.ImportExport.ImportException ex)

@@ -129,7 +129,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                 if (ExControls.Windows.MessageDialog.Show("导出成功，是否打开文件", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     // Opens the file with the program the shell associates with .csv.
-                    System.Diagnostics.Process.Start(pathName);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(pathName) { UseShellExecute = true });
                 }
 
             }

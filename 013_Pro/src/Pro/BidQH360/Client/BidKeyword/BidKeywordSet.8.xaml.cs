@@ -674,7 +674,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                             }
                             else
                             {
-                                Process.Start("http://www.vendor.example/web/UnityVisitWebPay.aspx");
+                                Process.Start(new ProcessStartInfo("http://www.vendor.example/web/UnityVisitWebPay.aspx") { UseShellExecute = true });
                             }
                         }
                         break;

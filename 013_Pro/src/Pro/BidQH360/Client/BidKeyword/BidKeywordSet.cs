@@ -679,7 +679,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                 TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.Help, 1000000L, "", "");
                 // Opens the help page with the system's default handler. Failures, such as having
                 // no browser, are only logged.
-                System.Diagnostics.Process.Start("http://help.example/help_md/?id=31");
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("http://help.example/help_md/?id=31") { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -179,7 +179,7 @@ namespace Pro.BidQH360.Client.BidSystem
         {
             Hyperlink link = sender as Hyperlink;
             // Opens the help page with the shell's default handler for the URL.
-            Process.Start(new ProcessStartInfo(link.NavigateUri.AbsoluteUri));
+            Process.Start(new ProcessStartInfo(link.NavigateUri.AbsoluteUri) { UseShellExecute = true });
         }
         /// <summary>
         /// 点击关闭按钮关闭界面

@@ -95,7 +95,7 @@ namespace Pro.BidShenma.Client.BidKeyword
             TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.Help, 1000000, BidShenmaLang.track_Help, "");
             try
             {
-                Process.Start(BidShenmaLang.url_Help);
+                Process.Start(new ProcessStartInfo(BidShenmaLang.url_Help) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -499,7 +499,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                     TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, (long)2002000L, "操作-实际导出报表", "");
                     if (MessageDialog.Show("文件导出完成，是否要查看？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                     {
-                        System.Diagnostics.Process.Start(movePath);
+                        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(movePath) { UseShellExecute = true });
                     }
                 }
             }

@@ -117,7 +117,7 @@ namespace Pro.BidShenma.Client.BidKeyword
 
                 // The file is opened with its associated program only if the user agrees.
                 if (MessageDialog.Show("已完成导出，是否现在打开查看", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
-                    System.Diagnostics.Process.Start(FileName);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(FileName) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -621,7 +621,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                     {
                         // Without web payment permission, an external page is opened instead, and
                         // the method still returns the error result because result stays false.
-                        Process.Start(StringTable.GetString(30174));
+                        Process.Start(new ProcessStartInfo(StringTable.GetString(30174)) { UseShellExecute = true });
                     }
                 }
                 if (worker.result)

@@ -215,7 +215,7 @@ namespace Pro.BidShenma.Client.BidSystem
             Hyperlink hyperlink = sender as Hyperlink;
             // Opens the help address through the shell, which normally launches the default
             // browser.
-            Process.Start(new ProcessStartInfo(hyperlink.NavigateUri.AbsoluteUri));
+            Process.Start(new ProcessStartInfo(hyperlink.NavigateUri.AbsoluteUri) { UseShellExecute = true });
         }
 
         /// <summary>
