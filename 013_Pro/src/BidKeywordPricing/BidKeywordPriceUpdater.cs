@@ -166,7 +166,7 @@ namespace BidKeywordPricing
 				list.Add(new campaignUpdateReq
 				{
 					id = campaignIds[i],
-					mobilePriceRate = settings.GetMobilePriceRate()
+					mobilePriceRate = settings.GetMobilePriceRate() * 0.01
 				});
 				// The batch size is 100 ids per request.
 				if (list.Count >= 100)
@@ -205,7 +205,7 @@ namespace BidKeywordPricing
 			}
 			campaignUpdateReq campaignUpdateReq = new campaignUpdateReq();
 			campaignUpdateReq.id = settings.GetCampaignId();
-			campaignUpdateReq.mobilePriceRate = settings.GetMobilePriceRate();
+			campaignUpdateReq.mobilePriceRate = settings.GetMobilePriceRate() * 0.01;
 			return SubmitCampaignUpdates(settings.GetAccountId(), new List<campaignUpdateReq> { campaignUpdateReq }, settings);
 		}
 
@@ -247,11 +247,11 @@ namespace BidKeywordPricing
 				}
 				throw new Exception("本次请求未成功，请重试！");
 			}
-			// The rate is stored scaled by 0.01, so 120 is saved as 1.2, and only for the records
+			// The rate is stored as the platform takes it (120 % as 1.2), and only for the records
 			// the platform reports as affected.
 			return BBidKeyword.UpdatePlanPriceRatio(new DBKey
 			{
-				Type = DBType.SoulType,
+				Type = DBType.BidQH360,
 				Key = accountId.ToString()
 			}, result.body.affectedRecords, settings.GetMobilePriceRate() * 0.01, settings.GetRatioType());
 		}

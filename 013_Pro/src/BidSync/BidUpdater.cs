@@ -365,7 +365,7 @@ namespace BidSync
 
             return BAccountBase.Update(new DBKey
             {
-                Type = DBType.SqliteDB,
+                Type = DBType.BidQH360,
                 Key = accoutid.ToString()
             }, account);
         }
@@ -441,7 +441,7 @@ namespace BidSync
 
             return BPlanBase.Update(new DBKey
             {
-                Type = DBType.SqliteDB,
+                Type = DBType.BidQH360,
                 Key = accountid.ToString()
             }, planlist);
 
@@ -691,7 +691,7 @@ namespace BidSync
 
             return BBidKeywordBase.Update(new DBKey
             {
-                Type = DBType.SqliteDB,
+                Type = DBType.BidQH360,
                 Key = accountid.ToString()
             }, l_updateData);
 

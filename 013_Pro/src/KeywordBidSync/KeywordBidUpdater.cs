@@ -241,7 +241,7 @@ namespace KeywordBidSync
             }
             // The new regions are written to the local database only after the platform has
             // accepted the batch. This keeps local data from moving ahead of the platform.
-            return Pro.BidQH360.Bll.BidData.BPlanBase.Update(new DBKey { Type = DBType.Account, Key = accountId.ToString() }, plans, null, null);
+            return Pro.BidQH360.Bll.BidData.BPlanBase.Update(new DBKey { Type = DBType.BidQH360, Key = accountId.ToString() }, plans, null, null);
         }
         #endregion
     }

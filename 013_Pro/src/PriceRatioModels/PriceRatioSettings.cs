@@ -43,7 +43,7 @@ namespace PriceRatioModels
 		internal void SetGroupId(long value) => _groupId = value;
 
 		/// <summary>
-		/// The value is sent to the platform as is and divided by 100 before it is saved locally.
+		/// A percent (120 for 1.2 times the PC price); the platform and the local store take it divided by 100.
 		/// </summary>
 		internal double GetMobilePriceRate() => _mobilePriceRate;
 

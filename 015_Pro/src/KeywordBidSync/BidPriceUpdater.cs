@@ -233,14 +233,14 @@ namespace KeywordBidSync
             }
 
             // The local account row is written from the values that were sent, not from the
-            // returned AccountInfo. It is stored under a Cloud key built from the account id.
+            // returned AccountInfo. It is stored under the account's bid database key, as the page reads it.
             MAccount mAccount = new MAccount();
             mAccount.SetAccountID(b.AccountId);
             mAccount.SetBudget(b.Budget);
             mAccount.IsBudget = true;
             return BAccountBase.Update(new DBKey
             {
-                Type = DBType.Cloud,
+                Type = DBType.日志账号,
                 Key = a.ToString()
             }, mAccount);
         }
@@ -331,7 +331,7 @@ namespace KeywordBidSync
 
             return BPlanBase.Update(new DBKey
             {
-                Type = DBType.Cloud,
+                Type = DBType.日志账号,
                 Key = a.ToString()
             }, plans);
         }
@@ -562,7 +562,7 @@ namespace KeywordBidSync
 
             return BBidKeywordBase.Update(new DBKey
             {
-                Type = DBType.Cloud,
+                Type = DBType.日志账号,
                 Key = a.ToString()
             }, list);
         }

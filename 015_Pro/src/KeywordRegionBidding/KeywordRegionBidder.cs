@@ -190,7 +190,7 @@ namespace KeywordRegionBidding
                     Value = plan.PlanId
                 };
                 var plans1 = new List<MPlan>();
-                plans1 = BPlanBase.GetList(new DBKey { Type = DBType.用户表, Key = accountid.ToString() }, new List<SqlWhere> { sw }, null);
+                plans1 = BPlanBase.GetList(new DBKey { Type = DBType.日志账号, Key = accountid.ToString() }, new List<SqlWhere> { sw }, null);
                 // A plan with no local row gets no default region change, only its regions.
                 if (plans1 != null && plans1.Count > 0)
                 {
@@ -232,7 +232,7 @@ namespace KeywordRegionBidding
                 plan.IsRegions = true;
                 plans.Add(plan);
             }
-            return BPlanBase.Update(new DBKey { Type = DBType.用户表, Key = accountid.ToString() }, plans);
+            return BPlanBase.Update(new DBKey { Type = DBType.日志账号, Key = accountid.ToString() }, plans);
         }
     }
 }

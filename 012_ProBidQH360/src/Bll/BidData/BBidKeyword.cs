@@ -7,6 +7,7 @@ using Pro.BidQH360.Common.DataGrid;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidQH360.Model.BidData.ColumnName;
 using Pro.BidSqlite;
+using Pro.Common;
 
 namespace Pro.BidQH360.Bll.BidData
 {
@@ -33,13 +34,22 @@ namespace Pro.BidQH360.Bll.BidData
         public static Action GridUpdateData = null;
 
         /// <summary>
-        /// Sets the mobile price ratio of the plans' keywords (the plans the platform changed).
+        /// Sets the mobile price ratio of the plans' keywords (the plans the platform changed), and their mobile price
+        /// to the PC price times that ratio, as a price change stores it.
         /// </summary>
         public static bool UpdatePlanPriceRatio(DBKey key, List<long> planIds, double priceRatio, Pro.BidQH360.Enum.QH360Enum.PriceRatioType ratioType)
         {
             if (planIds == null || planIds.Count == 0) return true;
-            return Update(key, new MBidKeyword { PriceRatio = priceRatio, PriceRatioType = ratioType },
-                new List<SqlWhere> { new SqlWhere { ColumnName = EBidKeyword.PlanID.ToString(), Search = SearchSign.In, Value = planIds.ToArray() } });
+            List<MBidKeyword> keywords = GetList(key, new List<SqlWhere> { new SqlWhere { ColumnName = EBidKeyword.PlanID.ToString(), Search = SearchSign.In, Value = planIds.ToArray() } },
+                null, null, null, EBidKeyword.KeywordID, EBidKeyword.PCPrice);
+            if (keywords == null) return false;
+            foreach (MBidKeyword keyword in keywords)
+            {
+                keyword.PriceRatio = priceRatio;
+                keyword.PriceRatioType = ratioType;
+                keyword.MobilePrice = (keyword.PCPrice * priceRatio).ToDoubleF2();
+            }
+            return Update(key, keywords);
         }
 
         /// <summary>

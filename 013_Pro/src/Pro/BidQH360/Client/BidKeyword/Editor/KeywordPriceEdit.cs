@@ -35,7 +35,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                         error.Text = "请输入大于 0 的数值";
                         return false;
                     }
-                    options.SetPrice(price, MyConvert.ToDouble(limit.Text, 0), direction.SelectedIndex); // BidUpdater: 0 raises, 1 lowers
+                    options.SetPrice(kind.SelectedIndex == 1 ? price / 100 : price, MyConvert.ToDouble(limit.Text, 0), direction.SelectedIndex); // BidUpdater: 0 raises, 1 lowers; a percent as a fraction
                 }
                 return new BidUpdater(key, keywordIds).StartKeywordUpdate(options, "修改出价");
             },

@@ -63,7 +63,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
     {
         public KeywordPriceRatioEdit(DBKey key, long accountId, long planId, long groupId, double priceRatio, QH360Enum.PriceRatioType ratioType, string groupName, string planName)
         {
-            Build(key, "出价比例", ratioType, priceRatio, settings =>
+            Build(key, "出价比例", ratioType, System.Math.Round(priceRatio * 100, 2), settings =>
             {
                 settings.SetAccountId(accountId);
                 settings.SetCampaignId(planId);

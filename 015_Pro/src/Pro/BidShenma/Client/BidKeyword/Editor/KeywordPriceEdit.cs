@@ -35,7 +35,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                         error.Text = "请输入大于 0 的数值";
                         return false;
                     }
-                    args.SetValue(price, MyConvert.ToDouble(limit.Text, 0), direction.SelectedIndex); // BidPriceUpdater: 0 raises, 1 lowers
+                    args.SetValue(kind.SelectedIndex == 1 ? price / 100 : price, MyConvert.ToDouble(limit.Text, 0), direction.SelectedIndex); // BidPriceUpdater: 0 raises, 1 lowers; a percent as a fraction
                 }
                 return new BidPriceUpdater(key, keywordIds).StartBidTask(args, "修改出价");
             },
