@@ -89,7 +89,7 @@ namespace Pro.BidQH360.BidInstance
                     return ECompleteStatus.ePlan_InforWrong;
                 }
                 paraPlan.PriceRatio = (decimal)plan.mobilePriceRate;
-                paraPlan.Regions = (plan.region ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+                paraPlan.Regions = string.IsNullOrEmpty(plan.region) ? new List<int>() : Pro.Common.MyJson.Deserialize<List<int>>(plan.region);
                 return plan.status == "pause" ? ECompleteStatus.ePlan_Pause : ECompleteStatus.QH360_Complete_Ok;
             }
             catch (Exception ex)

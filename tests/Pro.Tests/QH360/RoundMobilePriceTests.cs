@@ -19,13 +19,14 @@ namespace Pro.Tests.QH360
     {
         /// <summary>
         /// A PC round leaves the keyword's mobile price at the new PC price × the plan's ratio, as the download keeps it,
-        /// in the database and in the row the page and the export read.
+        /// in the database and in the row the page and the export read; the plan's region, as 推广地域 writes it (a JSON
+        /// list), passes the plan check.
         /// </summary>
         [Fact]
         public void APcRoundKeepsTheMobilePriceAtThePcPriceTimesTheRatio()
         {
             long id = AccountDownloadTests.ManagedAccount();
-            var plan = QH360Platform.AddCampaign(new PlatformCampaign { AccountId = id, Name = "鲜花", MobilePriceRate = 1.5 });
+            var plan = QH360Platform.AddCampaign(new PlatformCampaign { AccountId = id, Name = "鲜花", MobilePriceRate = 1.5, Region = "[110000]" });
             string word = "红玫瑰" + id;
             var keyword = QH360Platform.AddKeyword(new PlatformKeyword { GroupId = QH360Platform.AddGroup(new PlatformGroup { CampaignId = plan.Id, Name = "玫瑰" }).Id, Word = word, Price = 1.00 });
             Assert.True(AccountDownloader.Download(id));
