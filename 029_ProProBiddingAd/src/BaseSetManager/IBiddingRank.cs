@@ -104,11 +104,9 @@ namespace Pro.ProBiddingAd.BaseSetManager
             }
             else
             {
-                foreach (string id in keywordIds)
+                foreach (Pro.Model.Sogou.VKeyWord k in Pro.Bll.Sogou.BKeyword.GetBiddingList(accountKey, keywordIds))
                 {
-                    long keywordId;
-                    long.TryParse(id, out keywordId);
-                    modules.Add(new SetKeywordModule { DBkey = accountKey, AccountId = accountId, KeywordId = keywordId, IsMobile = isMobile, Region = region });
+                    modules.Add(new SetKeywordModule { DBkey = accountKey, AccountId = accountId, GroupId = k.GroupID, KeywordId = k.KeyWordID, Keyworduuid = k.KeyWorduuid, Keyword = k.KeyWord, VisitUrl = k.Url, IsMobile = isMobile, Region = region });
                 }
             }
             System.Threading.ThreadPool.QueueUserWorkItem(o =>

@@ -623,7 +623,8 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
         }
         /// <summary>
         /// Applies a rank-check result to the row, the rank caches and the stored snapshot path.
-        /// Only cache databases are handled; other types do nothing.
+        /// Only the reports of the page's rank check (CheckRanking keys them Sogou) are handled;
+        /// other types do nothing.
         /// </summary>
         private void RankFresh(SetKeywordModule KeywordModule)
         {
@@ -631,7 +632,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
             {
                 if (KeywordModule != null)
                 {
-                    if (KeywordModule.DBkey.Type == Pro.Model.DBType.Cache)
+                    if (KeywordModule.DBkey.Type == Pro.Model.DBType.Sogou)
                     {
                         int num = 0;
                         if (KeywordModule.State == RankSate.GetRanking)

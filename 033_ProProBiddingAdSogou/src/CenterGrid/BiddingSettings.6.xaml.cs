@@ -190,7 +190,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             Dictionary<long, List<Pro.API.Sogou.CpcService.CpcType>> _temp = new Dictionary<long, List<Pro.API.Sogou.CpcService.CpcType>>();
             // In account view every selected id is assumed to belong to the current account, so no
             // lookup is made. Ids that fail to parse are converted by MyConvert.ToLong.
-            if (this.aDBKey.Type == DBType.AdAccount) {
+            if (this.aDBKey.Type == DBType.Account) {
                 long Accountid = Pro.Common.MyConvert.ToLong(this.aDBKey.Key);
                 _temp[Accountid] = new List<Pro.API.Sogou.CpcService.CpcType>();
                 foreach (string keyindex in keywordlists) {
@@ -201,7 +201,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                     tempType.pauseSpecified = true;
                     _temp[Accountid].Add(tempType);
                 }
-            } else if (this.aDBKey.Type == DBType.Sogou) {
+            } else if (this.aDBKey.Type == DBType.Bid) {
                 // In platform view the bidding store supplies each keyword's account, so one
                 // request is built per account. Ids with no bidding row are left out without
                 // notice.
@@ -294,10 +294,10 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 MelriRio.MessageDialog.Show("请先选择需要修改移动出价比例的关键词！", "提示");
                 return;
             }
-            // If aDBKey is neither AdAccount nor Sogou, both ids stay 0 and the plan lookup below
+            // If aDBKey is neither Account nor Bid, both ids stay 0 and the plan lookup below
             // finds nothing, so the method stops with a message.
             long accountid = 0L, planid = 0L;
-            if (this.aDBKey.Type == DBType.AdAccount) {
+            if (this.aDBKey.Type == DBType.Account) {
                 List<Pro.Model.Sogou.MKeyWord> listkeyword = Bll.Sogou.BKeyword.GetListPrice(this.aDBKey, selectedkeyIndexs);
                 if (listkeyword == null || listkeyword.Count <= 0) {
                     MelriRio.MessageDialog.Show("没有找到需要更改的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
@@ -315,7 +315,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 // The plan is taken from the first keyword. This is sound because the check above
                 // ensures every keyword is in one group.
                 planid = listkeyword[0].PlanID;
-            } else if (this.aDBKey.Type == DBType.Sogou) {
+            } else if (this.aDBKey.Type == DBType.Bid) {
                 List<Pro.Model.Bidding.MBidding> listall = Bll.Bidding.BBidding.GetMBiddingByKeywordIds(this.aDBKeyBid, selectedkeyIndexs);
                 if (listall == null || listall.Count <= 0) {
                     MelriRio.MessageDialog.Show("没有找到需要更改的关键词", "提示信息", System.Windows.MessageBoxButton.OK);
@@ -411,7 +411,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 case 1://当前账户
                     // Account scope is only meaningful in account view. In platform view this
                     // choice does nothing, and no message is shown.
-                    if (this.aDBKey.Type != DBType.AdAccount)
+                    if (this.aDBKey.Type != DBType.Account)
                         return;
                     List<Pro.Model.SqlWhere> listWherea = new List<Pro.Model.SqlWhere>();
                     Pro.Model.SqlWhere newWherea = new Pro.Model.SqlWhere();
@@ -467,7 +467,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                     BidTemplate_DisplayBiddingLog_Event("[" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss:ffff") + "]关键词“" + newAll.Keyword + "” 请求手动取消调价", 3);
                 }
 
-                if (this.aDBKey.Type == DBType.AdAccount) {
+                if (this.aDBKey.Type == DBType.Account) {
                     MyListView.Rebinding();
                     // Account view rebinds the grid right away and runs Loading on a pool thread.
                     // Platform view instead reloads its data view.
@@ -551,7 +551,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
         private void ShowCheckRanking(List<string> targetlist, bool? ismobile) {
             // Platform view groups the selected keywords by account through the bidding store,
             // since the view spans several accounts.
-            if (this.aDBKey.Type == DBType.Sogou) {//平台视图
+            if (this.aDBKey.Type == DBType.Bid) {//平台视图
                 var dic = Bll.Bidding.BBidding.GetMAccountAndKeywordIds(aDBKey, targetlist);
                 new Pro.ProBiddingAd.Sogou.Editor.CheckRanking(dic, ismobile) {
                     Owner = System.Windows.Application.Current.MainWindow

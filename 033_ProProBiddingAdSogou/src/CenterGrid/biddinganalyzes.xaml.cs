@@ -426,7 +426,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             if (button == null) {
                 return;
             }
-            var obj = button.Tag as string;
+            var obj = Convert.ToString(button.Tag);
             if (string.IsNullOrEmpty(obj)) {
                 return;
             }

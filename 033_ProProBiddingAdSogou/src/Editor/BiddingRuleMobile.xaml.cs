@@ -172,7 +172,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
             ComboBox_Region.Visibility = System.Windows.Visibility.Collapsed;
             ComboBox_RegionCity.Visibility = System.Windows.Visibility.Collapsed;
 
-            if (aDBKey.Type == DBType.搜狗)
+            if (aDBKey.Type == DBType.Account)
             {
                 // Accounts for which isSmallAccount reports false for "region_city" get no city
                 // selector. The key is parsed as a long, so a non-numeric key throws here.
@@ -514,13 +514,13 @@ namespace Pro.ProBiddingAd.Sogou.Editor
             ComboBox_RegionCity.SelectedValuePath = "areacode";
             ComboBox_RegionCity.DisplayMemberPath = "areaname";
             ComboBox_Region.SelectionChanged += ComboBox_Region_SelectionChanged;
-            // The map goes from account id to keyword ids. A 搜狗 key puts all keywords under the
-            // dialog's account, while a 移动调价 key groups the existing biddings by their own
-            // account. Other key types leave it empty.
+            // The map goes from account id to keyword ids. An account key (the page's tree nodes)
+            // puts all keywords under the dialog's account, while a 移动调价 key groups the existing
+            // biddings by their own account. Other key types leave it empty.
             Dictionary<long, List<string>> dic = new Dictionary<long, List<string>>();
             switch (aDBKey.Type)
             {
-                case DBType.搜狗:
+                case DBType.Account:
                     dic[MyConvert.ToLong(aDBKey.Key)] = Keywrodids;
                     break;
                 case DBType.移动调价:
@@ -627,9 +627,9 @@ namespace Pro.ProBiddingAd.Sogou.Editor
         {
             try
             {
-                // Only a 搜狗 key can add rules. Any other key returns without saving and leaves the
-                // dialog open.
-                if (aDBKey.Type != DBType.搜狗)
+                // Only an account key (the page's tree nodes) can add rules. Any other key returns
+                // without saving and leaves the dialog open.
+                if (aDBKey.Type != DBType.Account)
                 {
                     return;
                 }

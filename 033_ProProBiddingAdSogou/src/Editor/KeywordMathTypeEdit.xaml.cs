@@ -87,7 +87,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
 
         /// <summary>
         /// Groups the keywords by account, since the service is called once per account with that
-        /// account's auth header. For any key type other than Sogou and SogouBidding, the
+        /// account's auth header. For any key type other than Account and Bid (the page's nodes), the
         /// dictionary stays empty and the dialog closes as successful without a service call.
         /// </summary>
         private void Btn_Sure_Click(object sender,RoutedEventArgs e)
@@ -102,7 +102,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
             }
             int targetMatchType = MyConvert.ToInt(mItem.Value);
 
-            if (aDBKey.Type == DBType.Sogou)
+            if (aDBKey.Type == DBType.Account)
             {
                 // Every id is taken to belong to the account parsed from the key.
                 var accountId = MyConvert.ToLong(aDBKey.Key);
@@ -122,7 +122,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                 }
 
             }
-            else if (aDBKey.Type == DBType.SogouBidding)
+            else if (aDBKey.Type == DBType.Bid)
             {
                 //首先需要将关键词accountid分组
                 var bid=BBidding.GetMBiddingAllByKeywordIds(aDBKeyBid,KeywordIds);

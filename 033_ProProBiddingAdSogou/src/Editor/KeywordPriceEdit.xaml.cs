@@ -141,7 +141,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
 					dictionary[num2].Add(cpcType);
 				}
 			}
-			else if (aDBKey.Type == DBType.Bidding)
+			else if (aDBKey.Type == DBType.Bid)
 			{
 				List<MBiddingAll> mBiddingAllByKeywordIds = BBidding.GetMBiddingAllByKeywordIds(aDBKeyBid, KeywordIds);
 				if (mBiddingAllByKeywordIds == null || mBiddingAllByKeywordIds.Count <= 0)
