@@ -85,6 +85,9 @@ namespace Pro.ProShenma
 
             Manage_TreeSearch.event_DoSearch += Manage_TreeSearch_event_DoSearch;
             Manage_TreeSearch.event_Selected += Manage_TreeSearch_event_Selected;
+
+            Btn_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.Account);
+            But_Down.Click += (s, e) => MiredorCommands.DownloadDataComand.Execute(DataType.Account);
         }
 
        
@@ -636,9 +639,9 @@ namespace Pro.ProShenma
             //判断当前是否为神马账户
             if (ShenmaGlobal.CurrentDBKey != null)
             {
-                // Download is enabled only for a ShenmaPlan key; with no key the button keeps its
+                // Download is enabled only for a Shenma key; with no key the button keeps its
                 // last state.
-                But_Down.IsEnabled = ShenmaGlobal.CurrentDBKey.Type == DBType.ShenmaPlan;
+                But_Down.IsEnabled = ShenmaGlobal.CurrentDBKey.Type == DBType.Shenma;
             }
         }
 
@@ -654,11 +657,12 @@ namespace Pro.ProShenma
             // The selection is stored even when it is null, so a cleared selection is recorded as
             // well.
             ShenmaGlobal.FilterArgs.SearchTreeSelectedItem = Pro.ProShenma.Manager.MainManager.SearchTree.SelectedItem;
+            ShenmaGlobal.FilterArgs.TemplateSearchs = Pro.ProShenma.CommonClass.BShenmaSearch.GetTemplateSearchs(ShenmaGlobal.FilterArgs.SearchTreeSelectedItem);
             if (Pro.ProShenma.Manager.MainManager.SearchTree.SelectedItem != null)
             {
-                // Only plan, sublink and URL items apply a filter and refresh; other item types
-                // are recorded without a refresh.
-                if (Pro.ProShenma.Manager.MainManager.SearchTree.SelectedItem.ItemType == TreeItemType.PlanItem || Pro.ProShenma.Manager.MainManager.SearchTree.SelectedItem.ItemType == TreeItemType.SublinkItem || Pro.ProShenma.Manager.MainManager.SearchTree.SelectedItem.ItemType == TreeItemType.URLItem)
+                // Every node of the search tree applies its search and refreshes; a root's search
+                // type (none, or a template without items) shows all rows.
+                if (Pro.ProShenma.Manager.MainManager.SearchTree.SelectedItem.DataType == TreeDataType.Search)
                 {
                     MainManager.SetFilterTemplate(ShenmaGlobal.CurrentDBKey);
                     MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, CurrentTabType, ShenmaGlobal.FilterArgs);

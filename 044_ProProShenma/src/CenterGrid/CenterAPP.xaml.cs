@@ -13,6 +13,7 @@ using Pro.Model.Enum;
 using Pro.Model.Shenma;
 using Pro.ProShenma.CommonClass;
 using Pro.ProShenma.Manager;
+using Pro.ProShenma.Command;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -45,6 +46,18 @@ namespace Pro.ProShenma.CenterGrid
             Edit_APP.Loaded += Edit_APP_Loaded;
 
             Button_Search.Click += Button_Search_Click;
+            Button_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.APP);
+            Button_Import.Click += (s, e) => MiredorCommands.ImportComand.Execute(DataType.APP);
+            Button_Export.Click += (s, e) => MiredorCommands.ExportComand.Execute(DataType.APP);
+            Button_Add.Click += (s, e) => MiredorCommands.AddComand.Execute(DataType.APP);
+            Button_AddAuto.Click += (s, e) => MiredorCommands.AddAutoComand.Execute(DataType.APP);
+            Button_Delete.Click += (s, e) => MiredorCommands.DeleteComand.Execute(DataType.APP);
+            Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.APP);
+            Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.APP);
+            Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.APP);
+            Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.APP);
+            Button_Editor_Url.Click += (s, e) => MiredorCommands.UrlEditComand.Execute(DataType.APP);
+            Button_Editor_Word.Click += (s, e) => MiredorCommands.WordEditComand.Execute(DataType.APP);
             //搜索框快捷键 回车 搜索
             this.TextBox_SearchValue.KeyDown += TextBox_SearchValue_KeyDown;
 

@@ -11,6 +11,7 @@ using Pro.Model.Enum;
 using Pro.Model.Shenma;
 using Pro.ProShenma.ChartView.View;
 using Pro.ProShenma.Manager;
+using Pro.ProShenma.Command;
 using Pro.RoutedProtocol;
 using System;
 using System.Collections.Generic;
@@ -168,6 +169,10 @@ namespace Pro.ProShenma.CenterGrid {
             this.CheckBox_RCtr.Checked += CheckBox_Checked;
             this.CheckBox_RCtr.Unchecked += CheckBox_Unchecked;
             this.Button_Refresh.Click += Button_Refresh_Click;
+            this.Button_UploadAll.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.Account);
+            this.Button_Import.Click += (s, e) => MiredorCommands.ImportComand.Execute(DataType.Account);
+            this.Button_Export.Click += (s, e) => MiredorCommands.ExportComand.Execute(DataType.Account);
+            this.Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.Account);
             #endregion
 
             #region 设置报告初始值

@@ -27,6 +27,7 @@ using Pro.Model.Enum;
 using Pro.ProShenma.Editor.Edit;
 using Pro.ProShenma.CommonClass;
 using Pro.ProShenma.Manager;
+using Pro.ProShenma.Command;
 using Pro.Model.Shenma;
 using Microsoft.Windows.Controls;
 using System.Linq;
@@ -44,6 +45,17 @@ namespace Pro.ProShenma.CenterGrid
 
             Edit_AdvancedAPP.Loaded += Edit_AdvancedAPP_Loaded;
             Button_Search.Click += Button_Search_Click;
+            Button_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.AdvancedAPP);
+            Button_Import.Click += (s, e) => MiredorCommands.ImportComand.Execute(DataType.AdvancedAPP);
+            Button_Export.Click += (s, e) => MiredorCommands.ExportComand.Execute(DataType.AdvancedAPP);
+            Button_Add.Click += (s, e) => MiredorCommands.AddComand.Execute(DataType.AdvancedAPP);
+            Button_Delete.Click += (s, e) => MiredorCommands.DeleteComand.Execute(DataType.AdvancedAPP);
+            Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.AdvancedAPP);
+            Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.AdvancedAPP);
+            Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.AdvancedAPP);
+            Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.AdvancedAPP);
+            Button_Editor_Url.Click += (s, e) => MiredorCommands.UrlEditComand.Execute(DataType.AdvancedAPP);
+            Button_Editor_Word.Click += (s, e) => MiredorCommands.WordEditComand.Execute(DataType.AdvancedAPP);
             TextBox_SearchValue.KeyDown += TextBox_SearchValue_KeyDown;
             Filter_LabelControl.FilterClearEvent += Filter_LabelControl_FilterClearEvent;
             Filter_LabelControl.FilterTemplateCloseEvent += Filter_LabelControl_FilterTemplateCloseEvent;

@@ -29,6 +29,7 @@ using Pro.Model.Enum;
 using Pro.Common;
 using Pro.Common.Extensions;
 using Pro.ProShenma.CommonClass;
+using Pro.ProShenma.Command;
 
 namespace Pro.ProShenma.CenterGrid
 {
@@ -49,6 +50,17 @@ namespace Pro.ProShenma.CenterGrid
 
             Edit_AdvancedCss.Loaded += new System.Windows.RoutedEventHandler(this.Edit_AdvancedCss_Loaded);
             Button_Search.Click += new System.Windows.RoutedEventHandler(this.Button_Search_Click);
+            Button_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.AdvancedCss);
+            Button_Import.Click += (s, e) => MiredorCommands.ImportComand.Execute(DataType.AdvancedCss);
+            Button_Export.Click += (s, e) => MiredorCommands.ExportComand.Execute(DataType.AdvancedCss);
+            Button_Add.Click += (s, e) => MiredorCommands.AddComand.Execute(DataType.AdvancedCss);
+            Button_Delete.Click += (s, e) => MiredorCommands.DeleteComand.Execute(DataType.AdvancedCss);
+            Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.AdvancedCss);
+            Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.AdvancedCss);
+            Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.AdvancedCss);
+            Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.AdvancedCss);
+            Button_Editor_Url.Click += (s, e) => MiredorCommands.UrlEditComand.Execute(DataType.AdvancedCss);
+            Button_Editor_Word.Click += (s, e) => MiredorCommands.WordEditComand.Execute(DataType.AdvancedCss);
             TextBox_SearchValue.KeyDown += new System.Windows.Input.KeyEventHandler(TextBox_SearchValue_KeyDown);
 
             this.Filter_LabelControl.FilterClearEvent += new RoutedEventHandler(Filter_LabelControl_FilterClearEvent);

@@ -26,6 +26,7 @@ using Pro.Bll.Shenma;
 using Pro.ProShenma.Editor.Edit;
 using Pro.ProShenma.Manager;
 using Pro.ProShenma.CommonClass;
+using Pro.ProShenma.Command;
 
 namespace Pro.ProShenma.CenterGrid
 {
@@ -38,6 +39,17 @@ namespace Pro.ProShenma.CenterGrid
             InitializeComponent();
             this.Edit_AdvancedGolden.Loaded += new RoutedEventHandler(Edit_AdvancedGolden_Loaded);
             this.Button_Search.Click += new RoutedEventHandler(Button_Search_Click);
+            this.Button_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.AdvancedGolden);
+            this.Button_Import.Click += (s, e) => MiredorCommands.ImportComand.Execute(DataType.AdvancedGolden);
+            this.Button_Export.Click += (s, e) => MiredorCommands.ExportComand.Execute(DataType.AdvancedGolden);
+            this.Button_Add.Click += (s, e) => MiredorCommands.AddComand.Execute(DataType.AdvancedGolden);
+            this.Button_Delete.Click += (s, e) => MiredorCommands.DeleteComand.Execute(DataType.AdvancedGolden);
+            this.Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.AdvancedGolden);
+            this.Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.AdvancedGolden);
+            this.Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.AdvancedGolden);
+            this.Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.AdvancedGolden);
+            this.Button_Editor_Url.Click += (s, e) => MiredorCommands.UrlEditComand.Execute(DataType.AdvancedGolden);
+            this.Button_Editor_Word.Click += (s, e) => MiredorCommands.WordEditComand.Execute(DataType.AdvancedGolden);
             this.TextBox_SearchValue.KeyDown += new KeyEventHandler(TextBox_SearchValue_KeyDown);
 
             //过滤条部分

@@ -25,6 +25,7 @@ using Pro.Bll.Shenma;
 using Pro.Bll;
 using Pro.ProShenma.CommonClass;
 using Pro.ProShenma.Editor.Edit;
+using Pro.ProShenma.Command;
 using Pro.Model.Shenma;
 using Pro.Common.Extensions;
 
@@ -53,6 +54,17 @@ namespace Pro.ProShenma.CenterGrid
 
             Edit_AdvancedImgLink.Loaded += new RoutedEventHandler(Edit_AdvancedImgLink_Loaded);
             Button_Search.Click += new RoutedEventHandler(Button_Search_Click);
+            Button_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.AdvancedImgLink);
+            Button_Import.Click += (s, e) => MiredorCommands.ImportComand.Execute(DataType.AdvancedImgLink);
+            Button_Export.Click += (s, e) => MiredorCommands.ExportComand.Execute(DataType.AdvancedImgLink);
+            Button_Add.Click += (s, e) => MiredorCommands.AddComand.Execute(DataType.AdvancedImgLink);
+            Button_Delete.Click += (s, e) => MiredorCommands.DeleteComand.Execute(DataType.AdvancedImgLink);
+            Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.AdvancedImgLink);
+            Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.AdvancedImgLink);
+            Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.AdvancedImgLink);
+            Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.AdvancedImgLink);
+            Button_Editor_Url.Click += (s, e) => MiredorCommands.UrlEditComand.Execute(DataType.AdvancedImgLink);
+            Button_Editor_Word.Click += (s, e) => MiredorCommands.WordEditComand.Execute(DataType.AdvancedImgLink);
             TextBox_SearchValue.KeyDown += new KeyEventHandler(TextBox_SearchValue_KeyDown);
 
             Filter_LabelControl.FilterClearEvent += new RoutedEventHandler(Filter_LabelControl_FilterClearEvent);

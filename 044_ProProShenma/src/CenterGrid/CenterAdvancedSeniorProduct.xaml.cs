@@ -19,6 +19,7 @@ using MelriRio.Filter;
 using Pro.ProShenma.Manager;
 using Pro.Common.Extensions;
 using Pro.ProShenma.CommonClass;
+using Pro.ProShenma.Command;
 using Microsoft.Windows.Controls;
 using Pro.Log;
 using System.Windows.Threading;
@@ -44,6 +45,13 @@ namespace Pro.ProShenma.CenterGrid
             this.Edit_Products.Loaded += Edit_Group_Loaded;
 
             this.Button_Search.Click += new RoutedEventHandler(this.Button_Search_Click);
+            this.Button_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.Products);
+            this.Button_Add.Click += (s, e) => MiredorCommands.AddComand.Execute(DataType.Products);
+            this.Button_Delete.Click += (s, e) => MiredorCommands.DeleteComand.Execute(DataType.Products);
+            this.Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.Products);
+            this.Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.Products);
+            this.Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.Products);
+            this.Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.Products);
             this.TextBox_SearchValue.KeyDown += new KeyEventHandler(this.TextBox_SearchValue_KeyDown);
 
             this.Filter_LabelControl.FilterClearEvent += new RoutedEventHandler(this.Filter_LabelControl_FilterClearEvent);

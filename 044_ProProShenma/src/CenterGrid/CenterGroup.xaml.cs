@@ -24,6 +24,7 @@ using Pro.Services;
 using MelriRio.Filter;
 using Pro.ProShenma.CommonClass;
 using Pro.ProShenma.Editor.Edit;
+using Pro.ProShenma.Command;
 using Pro.Log;
 
 namespace Pro.ProShenma.CenterGrid
@@ -39,6 +40,18 @@ namespace Pro.ProShenma.CenterGrid
             Edit_Group.Loaded += Edit_Group_Loaded;
             // 搜索框
             Button_Search.Click += Button_Search_Click;
+            Button_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.Group);
+            Button_Import.Click += (s, e) => MiredorCommands.ImportComand.Execute(DataType.Group);
+            Button_Export.Click += (s, e) => MiredorCommands.ExportComand.Execute(DataType.Group);
+            Button_Add.Click += (s, e) => MiredorCommands.AddComand.Execute(DataType.Group);
+            Button_Batch_Add.Click += (s, e) => MiredorCommands.BatchComand.Execute(DataType.Group);
+            Button_Delete.Click += (s, e) => MiredorCommands.DeleteComand.Execute(DataType.Group);
+            Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.Group);
+            Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.Group);
+            Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.Group);
+            Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.Group);
+            Button_Editor_Word.Click += (s, e) => MiredorCommands.WordEditComand.Execute(DataType.Group);
+            Button_Price.Click += (s, e) => MiredorCommands.ModifyPriceComand.Execute(DataType.Group);
             TextBox_SearchValue.KeyDown += TextBox_SearchValue_KeyDown;
             // 筛选
             Filter_LabelControl.FilterClearEvent += Filter_LabelControl_FilterClearEvent;

@@ -23,6 +23,7 @@ using MelriRio.Component;
 using MelriRio.Filter;
 using Pro.Bll.Shenma;
 using Pro.ProShenma.CommonClass;
+using Pro.ProShenma.Command;
 using Pro.ProjectInterfaces;
 using Pro.Common.Attributes;
 using Pro.Model.Common;
@@ -53,6 +54,18 @@ namespace Pro.ProShenma.CenterGrid
 
             //查询
             Button_Search.Click += new RoutedEventHandler(Button_Search_Click);
+            Button_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.Idea);
+            Button_Import.Click += (s, e) => MiredorCommands.ImportComand.Execute(DataType.Idea);
+            Button_Export.Click += (s, e) => MiredorCommands.ExportComand.Execute(DataType.Idea);
+            Button_Add.Click += (s, e) => MiredorCommands.AddComand.Execute(DataType.Idea);
+            Button_Batch_Add.Click += (s, e) => MiredorCommands.BatchComand.Execute(DataType.Idea);
+            Button_Delete.Click += (s, e) => MiredorCommands.DeleteComand.Execute(DataType.Idea);
+            Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.Idea);
+            Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.Idea);
+            Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.Idea);
+            Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.Idea);
+            Button_Editor_Url.Click += (s, e) => MiredorCommands.UrlEditComand.Execute(DataType.Idea);
+            Button_Editor_Word.Click += (s, e) => MiredorCommands.WordEditComand.Execute(DataType.Idea);
             TextBox_SearchValue.KeyDown += new KeyEventHandler(TextBox_SearchValue_KeyDown);
 
             //标签

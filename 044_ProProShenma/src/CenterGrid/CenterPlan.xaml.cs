@@ -15,6 +15,7 @@ using Pro.Model.Shenma;
 using Pro.ProShenma.CommonClass;
 using Pro.ProShenma.Editor.Edit.View;
 using Pro.ProShenma.Manager;
+using Pro.ProShenma.Command;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -319,6 +320,16 @@ namespace Pro.ProShenma.CenterGrid
             InitializeComponent();
             this.Edit_Plan.Loaded += Edit_Plan_Loaded;
             this.Button_Search.Click += Button_Search_Click;
+            this.Button_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.Plan);
+            this.Button_Import.Click += (s, e) => MiredorCommands.ImportComand.Execute(DataType.Plan);
+            this.Button_Export.Click += (s, e) => MiredorCommands.ExportComand.Execute(DataType.Plan);
+            this.Button_Add.Click += (s, e) => MiredorCommands.AddComand.Execute(DataType.Plan);
+            this.Button_Delete.Click += (s, e) => MiredorCommands.DeleteComand.Execute(DataType.Plan);
+            this.Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.Plan);
+            this.Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.Plan);
+            this.Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.Plan);
+            this.Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.Plan);
+            this.Button_Editor_Word.Click += (s, e) => MiredorCommands.WordEditComand.Execute(DataType.Plan);
             this.TextBox_SearchValue.KeyDown += TextBox_SearchValue_KeyDown;
 
             this.Filter_LabelControl.FilterClearEvent += Filter_LabelControl_FilterClearEvent;

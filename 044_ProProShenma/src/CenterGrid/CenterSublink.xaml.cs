@@ -23,6 +23,7 @@ using Pro.Common.Extensions;
 using Pro.ProShenma.CommonClass;
 using Pro.Common.Attributes;
 using Pro.ProShenma.Manager;
+using Pro.ProShenma.Command;
 
 namespace Pro.ProShenma.CenterGrid
 {
@@ -47,6 +48,17 @@ namespace Pro.ProShenma.CenterGrid
             Edit_Sublink.Loaded += new RoutedEventHandler(Edit_Sublink_Loaded);
 
             this.Button_Search.Click += new RoutedEventHandler(Button_Search_Click);
+            this.Button_Upload.Click += (s, e) => MiredorCommands.UploadDataComand.Execute(DataType.Sublink);
+            this.Button_Import.Click += (s, e) => MiredorCommands.ImportComand.Execute(DataType.Sublink);
+            this.Button_Export.Click += (s, e) => MiredorCommands.ExportComand.Execute(DataType.Sublink);
+            this.Button_Add.Click += (s, e) => MiredorCommands.AddComand.Execute(DataType.Sublink);
+            this.Button_Batch_Add.Click += (s, e) => MiredorCommands.BatchComand.Execute(DataType.Sublink);
+            this.Button_Delete.Click += (s, e) => MiredorCommands.DeleteComand.Execute(DataType.Sublink);
+            this.Button_Restore.Click += (s, e) => MiredorCommands.RestoreComand.Execute(DataType.Sublink);
+            this.Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.Sublink);
+            this.Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.Sublink);
+            this.Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.Sublink);
+            this.Button_Editor_Word.Click += (s, e) => MiredorCommands.WordEditComand.Execute(DataType.Sublink);
 
             this.TextBox_SearchValue.KeyDown += new System.Windows.Input.KeyEventHandler(TextBox_SearchValue_KeyDown);
 

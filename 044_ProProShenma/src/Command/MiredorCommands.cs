@@ -361,7 +361,7 @@ namespace Pro.ProShenma.Command
 
                 // The whole account goes through its own export window. All other types export
                 // only the selected rows to CSV.
-                if (type.Equals(DataType.User))
+                if (type.Equals(DataType.Account))
                 {
                     //数据导出的追踪包与账户下的不一样 改为account
                     TrackingManager.Click(TrackingModuleCode.Shenma, 400 + (int)type, type.GetAttachBinderData() + "导出");
@@ -571,7 +571,7 @@ namespace Pro.ProShenma.Command
 
                 // For account-level uploads an empty selection is allowed. For every other type,
                 // the user is asked whether to upload all current items instead.
-                if ((data == null || data.Count == 0) && type != DataType.User)
+                if ((data == null || data.Count == 0) && type != DataType.Account)
                 {
                     if (MessageBoxResult.Yes == MessageDialog.Show("未选择数据项,是否上传当前全部项？", "提示", MessageBoxButton.YesNo))
                     {
@@ -579,7 +579,7 @@ namespace Pro.ProShenma.Command
                     }
 
                     // If the user says No, or there is still nothing to upload, the command stops.
-                    if ((data == null || data.Count == 0) && type != DataType.User)
+                    if ((data == null || data.Count == 0) && type != DataType.Account)
                     {
                         return;
                     }
@@ -587,7 +587,7 @@ namespace Pro.ProShenma.Command
 
                 // && binds tighter than ||, so an account upload goes ahead even when data is null
                 // or empty.
-                if (data != null && data.Count > 0 || type == DataType.User)
+                if (data != null && data.Count > 0 || type == DataType.Account)
                 {
                     ComandManager mana = new ComandManager(ShenmaGlobal.CurrentDBKey, type);
                     mana.UploadDataComand(ShenmaGlobal.CurrentUser, data);
@@ -609,7 +609,7 @@ namespace Pro.ProShenma.Command
                 if (data != null && data.Count > 0)
                 {
                     ComandManager mana = new ComandManager(ShenmaGlobal.CurrentDBKey, type);
-                    mana.WordEditComand(data, WordEditType.UrlEditor);
+                    mana.WordEditComand(data, WordEditType.Url);
                 }
             }
         }
@@ -628,7 +628,7 @@ namespace Pro.ProShenma.Command
                 if (data != null && data.Count > 0)
                 {
                     ComandManager mana = new ComandManager(ShenmaGlobal.CurrentDBKey, type);
-                    mana.WordEditComand(data, WordEditType.WordEditor);
+                    mana.WordEditComand(data, WordEditType.Replace);
                 }
             }
 
@@ -761,7 +761,7 @@ namespace Pro.ProShenma.Command
 
             switch (itemType)
             {
-                case DataType.User:
+                case DataType.Account:
                     data = MainManager.Main.AccountCenter.GetSelectedData();
                     break;
                 case DataType.Plan:
@@ -798,7 +798,7 @@ namespace Pro.ProShenma.Command
                     data = MainManager.Main.PhoneCenter.GetSelectedData();
                     break;
 
-                case DataType.Items:
+                case DataType.Products:
                     data = MainManager.Main.ProductsCenter.GetSelectedData();
                     break;
             }
@@ -806,7 +806,7 @@ namespace Pro.ProShenma.Command
         }
 
         /// <summary>
-        /// This returns every row currently shown for the type. Types not listed, Items among them,
+        /// This returns every row currently shown for the type. Types not listed, Products among them,
         /// return null, so an upload of those types with nothing selected stops after the prompt.
         /// </summary>
         private static SelectedData InitCurrentAllData(DataType itemType)
@@ -815,7 +815,7 @@ namespace Pro.ProShenma.Command
 
             switch (itemType)
             {
-                case DataType.User:
+                case DataType.Account:
                     data = MainManager.Main.AccountCenter.GetCurrentAllData();
                     break;
                 case DataType.Plan:

@@ -183,6 +183,20 @@ namespace Pro.ProShenma.CommonClass
            }
            return templateOC;
        }
+
+       /// <summary>
+       /// The search a node of the search tree stands for, as GetTemplateWheres reads it: the
+       /// node's name, uuid, code (its SearchType) and, for a saved template, its items. No node
+       /// gives null.
+       /// </summary>
+       public static MSearchs GetTemplateSearchs(TreeBaseModel node)
+       {
+           if (node == null)
+           {
+               return null;
+           }
+           return new MSearchs() { Name = node.Name, Uuid = node.Uuid, SearchType = node.SearchType, SearchItems = node.ItemData };
+       }
        #endregion
 
        #region Where条件
@@ -1066,6 +1080,8 @@ namespace Pro.ProShenma.CommonClass
        private static List<SqlWhere> GetRepeatKeywordSqlWheres(Pro.Model.Enum.DataType currentDataType, Pro.Model.Enum.DataType targetDataType, string planuuid, string groupuuid)
        {
            List<SqlWhere> whereList = new List<SqlWhere>();
+           // The table of the account database (001 TableNames), as the grid reads it.
+           string keywordTable = "[" + new Pro.DalSqlite.TableNames().GetTableName<VKeyWord>() + "]";
            SqlWhere where = new SqlWhere();
            switch (currentDataType)
            {
@@ -1080,7 +1096,7 @@ namespace Pro.ProShenma.CommonClass
                     where = new SqlWhere();
                     where.Connection = ConnectionSign.And;
                     where.Search = SearchSign.Tag;
-                    where.Tag = "[KeyWord].[RepeatTag] in ( select  RepeatTag  from [KeyWord] group by RepeatTag having(count(*))>1)";
+                    where.Tag = keywordTable + ".[RepeatTag] in ( select  RepeatTag  from " + keywordTable + " group by RepeatTag having(count(*))>1)";
                     whereList.Add(where);
                    break;
                case DataType.Plan:
@@ -1092,9 +1108,9 @@ namespace Pro.ProShenma.CommonClass
                     // quotes are doubled because the uuid is concatenated into the SQL text.
                     if (!string.IsNullOrEmpty(planuuid))
                     {
-                        planRepeatTagsql1 = " where [KeyWord].planuuid ='" + planuuid.Replace("'", "''") + "' ";
+                        planRepeatTagsql1 = " where " + keywordTable + ".planuuid ='" + planuuid.Replace("'", "''") + "' ";
                     }
-                    where.Tag = "[KeyWord].[RepeatTag]||[KeyWord].[Planuuid] in ( select  tt.rr  from ( select RepeatTag||Planuuid as rr  from [KeyWord]" + planRepeatTagsql1 + " group by rr having(count(*))>1) as tt)";
+                    where.Tag = keywordTable + ".[RepeatTag]||" + keywordTable + ".[Planuuid] in ( select  tt.rr  from ( select RepeatTag||Planuuid as rr  from " + keywordTable + planRepeatTagsql1 + " group by rr having(count(*))>1) as tt)";
                     whereList.Add(where);
                    break;
                case DataType.Group:
@@ -1104,12 +1120,12 @@ namespace Pro.ProShenma.CommonClass
                    string planRepeatTagsql2 = "";
                    if (!string.IsNullOrEmpty(planuuid))
                    {
-                       planRepeatTagsql2 = " where [KeyWord].planuuid ='" + planuuid.Replace("'", "''") + "' ";
+                       planRepeatTagsql2 = " where " + keywordTable + ".planuuid ='" + planuuid.Replace("'", "''") + "' ";
                    }
                    string groupRepeatTagsql2 = "";
                    if (!string.IsNullOrEmpty(groupuuid))
                    {
-                       groupRepeatTagsql2 = " where [KeyWord].groupuuid ='" + groupuuid.Replace("'", "''") + "' ";
+                       groupRepeatTagsql2 = " where " + keywordTable + ".groupuuid ='" + groupuuid.Replace("'", "''") + "' ";
                    }
                    // If no group is selected, the group-scope check is still limited to the
                    // selected plan, if there is one. Without either, it runs over all keywords.
@@ -1119,7 +1135,7 @@ namespace Pro.ProShenma.CommonClass
                    {
                        groupRepeatTagsql2 = planRepeatTagsql2;
                    }
-                   where.Tag = "[KeyWord].[RepeatTag]||[KeyWord].[Groupuuid] in ( select  tt.rr  from ( select RepeatTag||Groupuuid as rr  from [KeyWord]" + groupRepeatTagsql2 + " group by rr having(count(*))>1) as tt)";
+                   where.Tag = keywordTable + ".[RepeatTag]||" + keywordTable + ".[Groupuuid] in ( select  tt.rr  from ( select RepeatTag||Groupuuid as rr  from " + keywordTable + groupRepeatTagsql2 + " group by rr having(count(*))>1) as tt)";
                    whereList.Add(where);
                    break;
                default:
@@ -1137,6 +1153,8 @@ namespace Pro.ProShenma.CommonClass
        private static List<SqlWhere> GetRepeatIdeaSqlWheres(Pro.Model.Enum.DataType currentDataType, Pro.Model.Enum.DataType targetDataType, string planuuid, string groupuuid)
        {
            List<SqlWhere> whereList = new List<SqlWhere>();
+           // The table of the account database (001 TableNames), as the grid reads it.
+           string ideaTable = "[" + new Pro.DalSqlite.TableNames().GetTableName<VIdea>() + "]";
            SqlWhere where = new SqlWhere();
            switch (currentDataType)
            {
@@ -1151,7 +1169,7 @@ namespace Pro.ProShenma.CommonClass
                     where = new SqlWhere();
                     where.Connection = ConnectionSign.And;
                     where.Search = SearchSign.Tag;
-                    where.Tag = "[Idea].[RepeatTag] in ( select  RepeatTag  from [Idea] group by RepeatTag having(count(*))>1)";
+                    where.Tag = ideaTable + ".[RepeatTag] in ( select  RepeatTag  from " + ideaTable + " group by RepeatTag having(count(*))>1)";
                     whereList.Add(where);
                    break;
                case DataType.Plan:
@@ -1161,9 +1179,9 @@ namespace Pro.ProShenma.CommonClass
                     string planRepeatTagsql1 = "";
                     if (!string.IsNullOrEmpty(planuuid))
                     {
-                        planRepeatTagsql1 = " where [Idea].planuuid ='" + planuuid.Replace("'", "''") + "' ";
+                        planRepeatTagsql1 = " where " + ideaTable + ".planuuid ='" + planuuid.Replace("'", "''") + "' ";
                     }
-                    where.Tag = "[Idea].[RepeatTag]||[Idea].[Planuuid] in ( select  tt.rr  from ( select RepeatTag||Planuuid as rr  from [Idea]" + planRepeatTagsql1 + " group by rr having(count(*))>1) as tt)";
+                    where.Tag = ideaTable + ".[RepeatTag]||" + ideaTable + ".[Planuuid] in ( select  tt.rr  from ( select RepeatTag||Planuuid as rr  from " + ideaTable + planRepeatTagsql1 + " group by rr having(count(*))>1) as tt)";
                     whereList.Add(where);
                    break;
                case DataType.Group:
@@ -1173,18 +1191,18 @@ namespace Pro.ProShenma.CommonClass
                     string planRepeatTagsql2 = "";
                     if (!string.IsNullOrEmpty(planuuid))
                     {
-                        planRepeatTagsql2 = " where [Idea].planuuid ='" + planuuid.Replace("'", "''") + "' ";
+                        planRepeatTagsql2 = " where " + ideaTable + ".planuuid ='" + planuuid.Replace("'", "''") + "' ";
                     }
                     string groupRepeatTagsql2 = "";
                     if (!string.IsNullOrEmpty(groupuuid))
                     {
-                        groupRepeatTagsql2 = " where [Idea].groupuuid ='" + groupuuid.Replace("'", "''") + "' ";
+                        groupRepeatTagsql2 = " where " + ideaTable + ".groupuuid ='" + groupuuid.Replace("'", "''") + "' ";
                     }
                     if (string.IsNullOrEmpty(groupRepeatTagsql2))
                     {
                         groupRepeatTagsql2 = planRepeatTagsql2;
                     }
-                    where.Tag = "[Idea].[RepeatTag]||[Idea].[Groupuuid] in ( select  tt.rr  from ( select RepeatTag||Groupuuid as rr  from [Idea]" + groupRepeatTagsql2 + " group by rr having(count(*))>1) as tt)";
+                    where.Tag = ideaTable + ".[RepeatTag]||" + ideaTable + ".[Groupuuid] in ( select  tt.rr  from ( select RepeatTag||Groupuuid as rr  from " + ideaTable + groupRepeatTagsql2 + " group by rr having(count(*))>1) as tt)";
                     whereList.Add(where);
                     break;
                default:

@@ -18,7 +18,7 @@ namespace Pro.ProShenma.Manager
             // window's ReturnResult.
             switch (this.ItemType)
             {
-                case Pro.Model.Enum.DataType.PlatformShenmaPlan:
+                case Pro.Model.Enum.DataType.Plan:
                 {
                     PlanAdd wnd = new PlanAdd((Pro.Model.DBKey) this.MKey);
                     wnd.Owner = Application.Current.MainWindow;
@@ -29,7 +29,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaGroup:
+                case Pro.Model.Enum.DataType.Group:
                 {
                     // Only the id is passed to the group window; the group id is used from the
                     // keyword case onward.
@@ -42,7 +42,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaKeyword:
+                case Pro.Model.Enum.DataType.Keyword:
                 {
                     Pro.ProShenma.Editor.Adder.KeywordAddDefault wnd = new Pro.ProShenma.Editor.Adder.KeywordAddDefault((Pro.Model.DBKey) this.MKey, id, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -53,7 +53,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaIdea:
+                case Pro.Model.Enum.DataType.Idea:
                 {
                     Pro.ProShenma.Editor.Adder.IdeaAddDefault wnd = new Pro.ProShenma.Editor.Adder.IdeaAddDefault((Pro.Model.DBKey) this.MKey, id, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -64,7 +64,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaSublink:
+                case Pro.Model.Enum.DataType.Sublink:
                 {
                     Pro.ProShenma.Editor.Adder.SublinkAddDefault wnd = new Pro.ProShenma.Editor.Adder.SublinkAddDefault((Pro.Model.DBKey) this.MKey, id, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -75,7 +75,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaPhone:
+                case Pro.Model.Enum.DataType.Phone:
                 {
                     Pro.ProShenma.Editor.Adder.PhoneAddDefault wnd = new Pro.ProShenma.Editor.Adder.PhoneAddDefault((Pro.Model.DBKey) this.MKey, id, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -86,7 +86,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaAdvancedAPP:
+                case Pro.Model.Enum.DataType.AdvancedAPP:
                 {
                     Pro.ProShenma.Editor.Adder.AdvancedAPPAdd wnd = new Pro.ProShenma.Editor.Adder.AdvancedAPPAdd((Pro.Model.DBKey) this.MKey, id, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -97,7 +97,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaAdvancedCss:
+                case Pro.Model.Enum.DataType.AdvancedCss:
                 {
                     Pro.ProShenma.Editor.Adder.AdvancedCssAdd wnd = new Pro.ProShenma.Editor.Adder.AdvancedCssAdd((Pro.Model.DBKey) this.MKey, id, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -108,7 +108,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaAPP:
+                case Pro.Model.Enum.DataType.APP:
                 {
                     Pro.ProShenma.Editor.Adder.AppAdd wnd = new Pro.ProShenma.Editor.Adder.AppAdd((Pro.Model.DBKey) this.MKey, id, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -119,7 +119,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaAdvancedGolden:
+                case Pro.Model.Enum.DataType.AdvancedGolden:
                 {
                     Pro.ProShenma.Editor.Adder.AdvancedGoldenAdd wnd = new Pro.ProShenma.Editor.Adder.AdvancedGoldenAdd((Pro.Model.DBKey) this.MKey, id, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -130,7 +130,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaAdvancedImgLink:
+                case Pro.Model.Enum.DataType.AdvancedImgLink:
                 {
                     Pro.ProShenma.Editor.Adder.AdvancedImgLinkAdd wnd = new Pro.ProShenma.Editor.Adder.AdvancedImgLinkAdd((Pro.Model.DBKey) this.MKey, id, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -141,7 +141,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaProducts:
+                case Pro.Model.Enum.DataType.Products:
                 {
                     Pro.ProShenma.Editor.Adder.AdvancedProductsAdd wnd = new Pro.ProShenma.Editor.Adder.AdvancedProductsAdd((Pro.Model.DBKey) this.MKey, id, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -165,7 +165,7 @@ namespace Pro.ProShenma.Manager
             // Only the two app types have the newer add windows; every other type returns false.
             switch (this.ItemType)
             {
-                case Pro.Model.Enum.DataType.PlatformShenmaAdvancedAPP:
+                case Pro.Model.Enum.DataType.AdvancedAPP:
                 {
                     Pro.ProShenma.Editor.Adder.AdvancedAPPAddNew wnd = new Pro.ProShenma.Editor.Adder.AdvancedAPPAddNew((Pro.Model.DBKey) this.MKey, planId, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -176,7 +176,7 @@ namespace Pro.ProShenma.Manager
                     }
                     return true;
                 }
-                case Pro.Model.Enum.DataType.PlatformShenmaAPP:
+                case Pro.Model.Enum.DataType.APP:
                 {
                     Pro.ProShenma.Editor.Adder.AppAddNew wnd = new Pro.ProShenma.Editor.Adder.AppAddNew((Pro.Model.DBKey) this.MKey, planId, groupId);
                     wnd.Owner = Application.Current.MainWindow;
@@ -226,7 +226,7 @@ namespace Pro.ProShenma.Manager
                 // Any ItemType that has no case here is ignored without an error.
                 switch (this.ItemType)
                 {
-                    case Pro.Model.Enum.DataType.PlatformShenmaPlan:
+                    case Pro.Model.Enum.DataType.Plan:
                     {
                         // DataType is set and the progress state cleared before the delete starts,
                         // so DeleteCallback reports against the right type.
@@ -237,77 +237,77 @@ namespace Pro.ProShenma.Manager
                         Pro.Bll.Shenma.BPlan.PlanDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaGroup:
+                    case Pro.Model.Enum.DataType.Group:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaGroup;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BGroup.GroupDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaKeyword:
+                    case Pro.Model.Enum.DataType.Keyword:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaKeyword;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BKeyWord.KeywordDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaIdea:
+                    case Pro.Model.Enum.DataType.Idea:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaIdea;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BIdea.IdeaDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaSublink:
+                    case Pro.Model.Enum.DataType.Sublink:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaSublink;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BSublink.SublinkDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaPhone:
+                    case Pro.Model.Enum.DataType.Phone:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaPhone;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BPhone.PhoneDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaAdvancedAPP:
+                    case Pro.Model.Enum.DataType.AdvancedAPP:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaAdvancedAPP;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BAdvancedAPP.AdvancedAPPDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaAdvancedCss:
+                    case Pro.Model.Enum.DataType.AdvancedCss:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaAdvancedCss;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BAdvancedCss.AdvancedCssDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaAdvancedGolden:
+                    case Pro.Model.Enum.DataType.AdvancedGolden:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaAdvancedGolden;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BAdvancedGolden.AdvancedGoldenDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaAdvancedImgLink:
+                    case Pro.Model.Enum.DataType.AdvancedImgLink:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaAdvancedImgLink;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BAdvancedImgLink.AdvancedImgLinkDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaAPP:
+                    case Pro.Model.Enum.DataType.APP:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaAPP;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BAPP.APPDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
-                    case Pro.Model.Enum.DataType.PlatformShenmaProducts:
+                    case Pro.Model.Enum.DataType.Products:
                     {
                         this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaProducts;
                         this.progressBar.ProgressArg.Clear();

@@ -93,7 +93,7 @@ namespace Pro.ProShenma.Manager
                 case DataType.Golden:
                     tagetColumns = ShenmaExportColumnsAdapter.ExportGoldenColumns;
                     break;
-                case DataType.Images:
+                case DataType.AdvancedImgLink:
                     tagetColumns = ShenmaExportColumnsAdapter.ExportImgLinkColumns;
                     break;
             }
@@ -325,7 +325,7 @@ namespace Pro.ProShenma.Manager
                     BAdvancedGolden.AdvancedGoldenPaste(this.MKey, copyEditor, new AsyncCallback(PasteCallback));
                     break;
 
-                case DataType.Images:
+                case DataType.AdvancedImgLink:
                     this.progressBar.ProgressArg.DataType = DataType.Images;
                     this.progressBar.ProgressArg.Clear();
                     BAdvancedImgLink.AdvancedImgLinkPaste(this.MKey, copyEditor, new AsyncCallback(PasteCallback));
@@ -507,7 +507,7 @@ namespace Pro.ProShenma.Manager
                     this.progressBar.ProgressArg.Clear();
                     BAdvancedGolden.AdvancedGoldenRestore(this.MKey, selectedData, new AsyncCallback(RestoreCallback));
                     break;
-                case DataType.Images:
+                case DataType.AdvancedImgLink:
                     this.progressBar.ProgressArg.DataType = DataType.Images;
                     this.progressBar.ProgressArg.Clear();
                     BAdvancedImgLink.AdvancedImgLinkRestore(this.MKey, selectedData, new AsyncCallback(RestoreCallback));
@@ -685,7 +685,7 @@ namespace Pro.ProShenma.Manager
                 case DataType.Golden:
                     AdvancedGoldenDeleteCallback(args);
                     break;
-                case DataType.Images:
+                case DataType.AdvancedImgLink:
                     AdvancedImgLinkDeleteCallback(args);
                     break;
 

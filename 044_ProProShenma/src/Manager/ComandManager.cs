@@ -487,8 +487,8 @@ namespace Pro.ProShenma.Manager
                     {
                         // Plans and groups are exported directly without a progress dialog and
                         // always report success.
-                        case DataType.P:
-                        case DataType.G:
+                        case DataType.Plan:
+                        case DataType.Group:
                         {
                             Export(SelectedData, filePath);
                             b = true;
@@ -812,7 +812,7 @@ namespace Pro.ProShenma.Manager
                     // Account and plan imports need no target, so any passed-in plan or group uuid
                     // is discarded.
                     case DataType.Account:
-                    case DataType.P:
+                    case DataType.Plan:
                     {
                             selectPlanUuid = "";
                             selectGroupUuid = "";
@@ -820,7 +820,7 @@ namespace Pro.ProShenma.Manager
                     }
                     // A group import needs a target plan. The current filter's plan is used; if
                     // none is set, a plan selector opens, and cancelling it aborts the import.
-                    case DataType.G:
+                    case DataType.Group:
                     {
                         if (ShenmaGlobal.FilterArgs.PlanUuid == "")
                         {

@@ -91,11 +91,11 @@ namespace Pro.ProShenma.Editor.Advanced.View
                         KeyWordCompleteFun, 100, 0);
                     progressBar.ShowDialog(keyWordSource);
                     break;
-                // The ad-group (Unit) and campaign cases follow the same steps as the keyword
+                // The ad-group (Group) and campaign cases follow the same steps as the keyword
                 // case, changing only the helper's element type and the callbacks. The copy flag
                 // always ends up false here because chkInsertCopy is never made visible for these
                 // two types.
-                case DataType.Unit:
+                case DataType.Group:
                     WordEditorHelper<EGroup> groupSource = new WordEditorHelper<EGroup>();
                     groupSource.Coloums = ComboBox_InsertRange.SelectedValue as EGroup[];
                     groupSource.EditType = WordEditType.Insert;
@@ -509,7 +509,7 @@ namespace Pro.ProShenma.Editor.Advanced.View
                     this.Panel_Title.NextText = "关键词";
                     this.Panel_Title.Digital = MSelectedData.Count;
                     break;
-                case DataType.Unit:
+                case DataType.Group:
                     this.Panel_Title.NextText = "推广单元";
                     this.Panel_Title.Digital = MSelectedData.Count;
                     break;
@@ -617,7 +617,7 @@ namespace Pro.ProShenma.Editor.Advanced.View
                     this.chkCopyForReplace.Visibility = Visibility.Visible;
                     this.chkInsertCopy.Visibility = Visibility.Visible;
                     break;
-                case DataType.Unit:
+                case DataType.Group:
                 case DataType.Campaign:
                 // Campaigns, ad groups and other types cannot be copied. The delete copy box is
                 // still shown but forced unchecked and disabled, and the replace and insert copy
