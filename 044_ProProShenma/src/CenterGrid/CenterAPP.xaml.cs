@@ -113,7 +113,7 @@ namespace Pro.ProShenma.CenterGrid
                 // With four or more header filters already stored for apps, only the TooMany popup
                 // is shown and Sure_Delegate is not set. This applies even when the clicked column
                 // already has a filter.
-                if (ShenmaGlobal.FilterArgs.HeaderSearchs.TryGetValue(DataType.SApp, out colSearch) && colSearch != null && colSearch.Count >= 4)
+                if (ShenmaGlobal.FilterArgs.HeaderSearchs.TryGetValue(DataType.APP, out colSearch) && colSearch != null && colSearch.Count >= 4)
                 {
                     popupFilter.Popup("", btn, FilterEnum.TooMany, 2);
                     return;
@@ -256,7 +256,7 @@ namespace Pro.ProShenma.CenterGrid
 
             // The filter is stored and the display refreshed only when MainManager accepts the
             // header.
-            if (MainManager.SetFilterHeader(ShenmaGlobal.CurrentDBKey, DataType.SApp, column, header))
+            if (MainManager.SetFilterHeader(ShenmaGlobal.CurrentDBKey, DataType.APP, column, header))
             {
                 MSearchs search = new MSearchs();
                 search = new MSearchs();
@@ -268,13 +268,13 @@ namespace Pro.ProShenma.CenterGrid
                 search.Uuid = column;
 
                 // The per-type dictionary is created on first use.
-                if (!ShenmaGlobal.FilterArgs.HeaderSearchs.ContainsKey(DataType.SApp))
+                if (!ShenmaGlobal.FilterArgs.HeaderSearchs.ContainsKey(DataType.APP))
                 {
-                    ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.SApp] = new Dictionary<string, MSearchs>();
+                    ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.APP] = new Dictionary<string, MSearchs>();
                 }
-                ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.SApp][column] = search;
+                ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.APP][column] = search;
 
-                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.SApp, ShenmaGlobal.FilterArgs, true);
+                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.APP, ShenmaGlobal.FilterArgs, true);
             }
 
 
@@ -505,7 +505,7 @@ namespace Pro.ProShenma.CenterGrid
             // sorts.
             if (string.IsNullOrEmpty(name) || !sortDirection.HasValue)
             {
-                LoadIndexHelper loadIndexHelper = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BAPP.SourceWheres, BAPP.SourceLoadSorts, new DataType[] { DataType.SApp });
+                LoadIndexHelper loadIndexHelper = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BAPP.SourceWheres, BAPP.SourceLoadSorts, new DataType[] { DataType.APP });
                 loadIndexHelper.LoadIndex();
                 return;
             }
@@ -521,7 +521,7 @@ namespace Pro.ProShenma.CenterGrid
             }
             // A column sort replaces the source sorts with this single column. The source filters
             // are kept.
-            LoadIndexHelper loadIndexHelper1 = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BAPP.SourceWheres, new List<SqlSort>() { sqlSort1 }, new DataType[] { DataType.SApp });
+            LoadIndexHelper loadIndexHelper1 = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BAPP.SourceWheres, new List<SqlSort>() { sqlSort1 }, new DataType[] { DataType.APP });
             loadIndexHelper1.LoadIndex();
         }
        
@@ -621,8 +621,8 @@ namespace Pro.ProShenma.CenterGrid
             // filter is removed through FilterTextCloseEvent.
             if (trueTexts.Count > 0)
             {
-                MainManager.SetFilterText(ShenmaGlobal.CurrentDBKey, DataType.SApp, trueTexts, AccurateSearch);
-                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.SApp, ShenmaGlobal.FilterArgs, false);
+                MainManager.SetFilterText(ShenmaGlobal.CurrentDBKey, DataType.APP, trueTexts, AccurateSearch);
+                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.APP, ShenmaGlobal.FilterArgs, false);
             }
 
         }
@@ -657,8 +657,8 @@ namespace Pro.ProShenma.CenterGrid
         /// <param name="e"></param>
         private void Filter_LabelControl_FilterClearEvent(object sender, RoutedEventArgs e)
         {
-            MainManager.CloseFilterAll(ShenmaGlobal.CurrentDBKey, DataType.SApp);
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.SApp, ShenmaGlobal.FilterArgs, true);
+            MainManager.CloseFilterAll(ShenmaGlobal.CurrentDBKey, DataType.APP);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.APP, ShenmaGlobal.FilterArgs, true);
         }
 
         /// <summary>
@@ -669,7 +669,7 @@ namespace Pro.ProShenma.CenterGrid
         private void Filter_LabelControl_FilterTemplateCloseEvent(object sender, RoutedEventArgs e)
         {
             MainManager.CloseFilterTemplate();
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.SApp, ShenmaGlobal.FilterArgs, true);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.APP, ShenmaGlobal.FilterArgs, true);
         }
 
         /// <summary>
@@ -680,8 +680,8 @@ namespace Pro.ProShenma.CenterGrid
         private void Filter_LabelControl_FilterHeaderCloseEvent(object sender, RoutedEventArgs e)
         {
             // The sender's string form is passed as the key of the header filter to close.
-            MainManager.CloseFilterHeader(DataType.SApp, sender.ToString());
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.SApp, ShenmaGlobal.FilterArgs, true);
+            MainManager.CloseFilterHeader(DataType.APP, sender.ToString());
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.APP, ShenmaGlobal.FilterArgs, true);
         }
 
         /// <summary>
@@ -692,8 +692,8 @@ namespace Pro.ProShenma.CenterGrid
         private void Filter_LabelControl_FilterTextCloseEvent(object sender, RoutedEventArgs e)
         {
 
-            MainManager.CloseFilterText(DataType.SApp);
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.SApp, ShenmaGlobal.FilterArgs, true);
+            MainManager.CloseFilterText(DataType.APP);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.APP, ShenmaGlobal.FilterArgs, true);
         }
 
         #endregion

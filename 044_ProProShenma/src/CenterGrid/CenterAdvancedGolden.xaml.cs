@@ -104,7 +104,7 @@ namespace Pro.ProShenma.CenterGrid
                     // With four or more header filters already set for this data type, the popup
                     // opens in the others mode with no column and returns. No further column
                     // filter can be added until one is closed.
-                    if (ShenmaGlobal.FilterArgs.HeaderSearchs.TryGetValue(DataType.CentAdvancedGolden, out dic) && dic != null && dic.Count >= 4)
+                    if (ShenmaGlobal.FilterArgs.HeaderSearchs.TryGetValue(DataType.AdvancedGolden, out dic) && dic != null && dic.Count >= 4)
                     {
                         this.popupFilter.Popup("", button, FilterEnum.others, 2);
                         return;
@@ -136,7 +136,7 @@ namespace Pro.ProShenma.CenterGrid
                             break;
                         case "状态":
                             {
-                                List<MyItem> tempList = MyItemSource.GeOnlineStatusComboBoxSource(DataType.CentAdvancedGolden);
+                                List<MyItem> tempList = MyItemSource.GeOnlineStatusComboBoxSource(DataType.AdvancedGolden);
 
                                 this.popupFilter.FilterItemSource = TranslateModel.MyItemsToFilterItems(tempList);
                                 this.popupFilter.Popup(EAdvancedGolden.status.ToString(), button, FilterEnum.bylist, 2);
@@ -241,7 +241,7 @@ namespace Pro.ProShenma.CenterGrid
 
             // The global filter state and the display change only if MainManager accepts the
             // header.
-            if (MainManager.SetFilterHeader(ShenmaGlobal.CurrentDBKey, DataType.CentAdvancedGolden, column, desc))
+            if (MainManager.SetFilterHeader(ShenmaGlobal.CurrentDBKey, DataType.AdvancedGolden, column, desc))
             {
                 MSearchs searchs = new MSearchs();
 
@@ -249,15 +249,15 @@ namespace Pro.ProShenma.CenterGrid
                 searchs.Name = desc;
                 searchs.SearchItems = new List<MSearchItem>() { item };
                 searchs.Uuid = column;
-                if (!ShenmaGlobal.FilterArgs.HeaderSearchs.ContainsKey(DataType.CentAdvancedGolden))
+                if (!ShenmaGlobal.FilterArgs.HeaderSearchs.ContainsKey(DataType.AdvancedGolden))
                 {
-                    ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.CentAdvancedGolden] = new Dictionary<string, MSearchs>();
+                    ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.AdvancedGolden] = new Dictionary<string, MSearchs>();
                 }
                 // Filters are keyed by column, so a new filter on the same column replaces the old
                 // one.
-                ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.CentAdvancedGolden][column] = searchs;
+                ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.AdvancedGolden][column] = searchs;
 
-                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.CentAdvancedGolden, ShenmaGlobal.FilterArgs, true);
+                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.AdvancedGolden, ShenmaGlobal.FilterArgs, true);
             }
         }
 
@@ -510,7 +510,7 @@ namespace Pro.ProShenma.CenterGrid
             // drops the active filters.
             if (string.IsNullOrEmpty(name) || !sortDirection.HasValue)
             {
-                LoadIndexHelper loadIndexHelper = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BAdvancedGolden.SourceWheres, BAdvancedGolden.SourceLoadSorts, DataType.CentAdvancedGolden);
+                LoadIndexHelper loadIndexHelper = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BAdvancedGolden.SourceWheres, BAdvancedGolden.SourceLoadSorts, DataType.AdvancedGolden);
                 loadIndexHelper.LoadIndex();
                 return;
             }
@@ -530,7 +530,7 @@ namespace Pro.ProShenma.CenterGrid
                     break;
             }
 
-            LoadIndexHelper loadIndexHelper1 = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BAdvancedGolden.SourceWheres, new List<SqlSort> { sort }, DataType.CentAdvancedGolden);
+            LoadIndexHelper loadIndexHelper1 = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BAdvancedGolden.SourceWheres, new List<SqlSort> { sort }, DataType.AdvancedGolden);
             loadIndexHelper1.LoadIndex();
         }
 
@@ -623,8 +623,8 @@ namespace Pro.ProShenma.CenterGrid
             // done through FilterTextCloseEvent.
             if (textValues.Count > 0)
             {
-                MainManager.SetFilterText(ShenmaGlobal.CurrentDBKey, DataType.CentAdvancedGolden, textValues, isExcat);
-                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.CentAdvancedGolden, ShenmaGlobal.FilterArgs, false);
+                MainManager.SetFilterText(ShenmaGlobal.CurrentDBKey, DataType.AdvancedGolden, textValues, isExcat);
+                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.AdvancedGolden, ShenmaGlobal.FilterArgs, false);
             }
         }
 
@@ -691,26 +691,26 @@ namespace Pro.ProShenma.CenterGrid
 
         void Filter_LabelControl_FilterClearEvent(object sender, RoutedEventArgs e)
         {
-            MainManager.CloseFilterAll(ShenmaGlobal.CurrentDBKey, DataType.CentAdvancedGolden);
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.CentAdvancedGolden, ShenmaGlobal.FilterArgs, true);
+            MainManager.CloseFilterAll(ShenmaGlobal.CurrentDBKey, DataType.AdvancedGolden);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.AdvancedGolden, ShenmaGlobal.FilterArgs, true);
         }
 
         void Filter_LabelControl_FilterTemplateCloseEvent(object sender, RoutedEventArgs e)
         {
             MainManager.CloseFilterTemplate();
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.CentAdvancedGolden, ShenmaGlobal.FilterArgs, true);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.AdvancedGolden, ShenmaGlobal.FilterArgs, true);
         }
 
         void Filter_LabelControl_FilterHeaderCloseEvent(object sender, RoutedEventArgs e)
         {
-            MainManager.CloseFilterHeader(DataType.CentAdvancedGolden, sender.ToString());
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.CentAdvancedGolden, ShenmaGlobal.FilterArgs, true);
+            MainManager.CloseFilterHeader(DataType.AdvancedGolden, sender.ToString());
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.AdvancedGolden, ShenmaGlobal.FilterArgs, true);
         }
 
         void Filter_LabelControl_FilterTextCloseEvent(object sender, RoutedEventArgs e)
         {
-            MainManager.CloseFilterText(DataType.CentAdvancedGolden);
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.CentAdvancedGolden, ShenmaGlobal.FilterArgs, true);
+            MainManager.CloseFilterText(DataType.AdvancedGolden);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.AdvancedGolden, ShenmaGlobal.FilterArgs, true);
         }
 
         #endregion

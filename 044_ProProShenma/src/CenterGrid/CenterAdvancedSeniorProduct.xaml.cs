@@ -102,9 +102,9 @@ namespace Pro.ProShenma.CenterGrid
             if (element != null && element.Name == "Button_Filter")
             {
                 var headerSearchs = new Dictionary<string, MSearchs>();
-                // Once four or more header filters exist for DataType.NEWs, a Search popup with no
+                // Once four or more header filters exist for DataType.Products, a Search popup with no
                 // column opens instead. Sure_Delegate is not reassigned on this path.
-                if (ShenmaGlobal.FilterArgs.HeaderSearchs.TryGetValue(DataType.NEWs, out headerSearchs)
+                if (ShenmaGlobal.FilterArgs.HeaderSearchs.TryGetValue(DataType.Products, out headerSearchs)
                     && headerSearchs != null
                     && headerSearchs.Count >= 4)
                 {
@@ -222,20 +222,20 @@ namespace Pro.ProShenma.CenterGrid
             #endregion
             // The filter is stored and the display refreshed only when SetFilterHeader accepts the
             // label.
-            if (MainManager.SetFilterHeader(ShenmaGlobal.CurrentDBKey, DataType.NEWs, column, headerText))
+            if (MainManager.SetFilterHeader(ShenmaGlobal.CurrentDBKey, DataType.Products, column, headerText))
             {
                 var msearch = new MSearchs();
                 msearch = new MSearchs();
                 msearch.Name = headerText;
                 msearch.SearchItems = new List<MSearchItem> { msearchitem };
                 msearch.Uuid = column;
-                if (!ShenmaGlobal.FilterArgs.HeaderSearchs.ContainsKey(DataType.NEWs))
+                if (!ShenmaGlobal.FilterArgs.HeaderSearchs.ContainsKey(DataType.Products))
                 {
-                    ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.NEWs] = new Dictionary<string, MSearchs>();
+                    ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.Products] = new Dictionary<string, MSearchs>();
                 }
                 // The indexer overwrites, so each column keeps at most one header filter.
-                ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.NEWs][column] = msearch;
-                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.NEWs, ShenmaGlobal.FilterArgs, true);
+                ShenmaGlobal.FilterArgs.HeaderSearchs[DataType.Products][column] = msearch;
+                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Products, ShenmaGlobal.FilterArgs, true);
             }
         }
         private void MGroupScrollBar_Scroll(object sender, ScrollEventArgs e)
@@ -446,7 +446,7 @@ namespace Pro.ProShenma.CenterGrid
             LoadIndexHelper loadIndexHelper;
             if (string.IsNullOrEmpty(name) || !sortDirection.HasValue)
             {
-                loadIndexHelper = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BProducts.SourceWheres, BProducts.SourceLoadSorts, new DataType[] { DataType.NEWs });
+                loadIndexHelper = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BProducts.SourceWheres, BProducts.SourceLoadSorts, new DataType[] { DataType.Products });
                 loadIndexHelper.LoadIndex();
                 return;
             }
@@ -464,7 +464,7 @@ namespace Pro.ProShenma.CenterGrid
                     sqlsort.Order = Order.Asc;
                     break;
             }
-            loadIndexHelper = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BProducts.SourceWheres, new List<SqlSort> { sqlsort }, new DataType[] { DataType.NEWs });
+            loadIndexHelper = new LoadIndexHelper(ShenmaGlobal.CurrentDBKey, BProducts.SourceWheres, new List<SqlSort> { sqlsort }, new DataType[] { DataType.Products });
             loadIndexHelper.LoadIndex();
         }
 
@@ -553,8 +553,8 @@ namespace Pro.ProShenma.CenterGrid
             // FilterTextCloseEvent.
             if (keywords.Count > 0)
             {
-                MainManager.SetFilterText(ShenmaGlobal.CurrentDBKey, DataType.NEWs, keywords, accurateSearch);
-                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.NEWs, ShenmaGlobal.FilterArgs, false);
+                MainManager.SetFilterText(ShenmaGlobal.CurrentDBKey, DataType.Products, keywords, accurateSearch);
+                MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Products, ShenmaGlobal.FilterArgs, false);
             }
 
         }
@@ -575,28 +575,28 @@ namespace Pro.ProShenma.CenterGrid
 
         private void Filter_LabelControl_FilterClearEvent(object sender, RoutedEventArgs e)
         {
-            MainManager.CloseFilterAll(ShenmaGlobal.CurrentDBKey, DataType.NEWs);
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.NEWs, ShenmaGlobal.FilterArgs, true);
+            MainManager.CloseFilterAll(ShenmaGlobal.CurrentDBKey, DataType.Products);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Products, ShenmaGlobal.FilterArgs, true);
         }
 
         private void Filter_LabelControl_FilterTemplateCloseEvent(object sender, RoutedEventArgs e)
         {
             MainManager.CloseFilterTemplate();
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.NEWs, ShenmaGlobal.FilterArgs, true);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Products, ShenmaGlobal.FilterArgs, true);
         }
 
         private void Filter_LabelControl_FilterHeaderCloseEvent(object sender, RoutedEventArgs e)
         {
             // The column key comes from sender.ToString(), so it has to match the key the header
             // filter was stored under.
-            MainManager.CloseFilterHeader(DataType.NEWs, sender.ToString());
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.NEWs, ShenmaGlobal.FilterArgs, true);
+            MainManager.CloseFilterHeader(DataType.Products, sender.ToString());
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Products, ShenmaGlobal.FilterArgs, true);
         }
 
         private void Filter_LabelControl_FilterTextCloseEvent(object sender, RoutedEventArgs e)
         {
-            MainManager.CloseFilterText(DataType.NEWs);
-            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.NEWs, ShenmaGlobal.FilterArgs, true);
+            MainManager.CloseFilterText(DataType.Products);
+            MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, DataType.Products, ShenmaGlobal.FilterArgs, true);
         }
 
         /// <summary>

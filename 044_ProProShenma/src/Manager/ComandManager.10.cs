@@ -412,7 +412,7 @@ namespace Pro.ProShenma.Manager
             //刷新
             MainManager.FreshDisplay(args);
             // The website view is reloaded last, after the duplicate and count checks.
-            RefreshData(DataType.Website);
+            RefreshData(DataType.Sublink);
         }
         #endregion
 
@@ -1109,7 +1109,7 @@ namespace Pro.ProShenma.Manager
             //刷新
             MainManager.FreshDisplay(args);
             // The promotion view is reloaded last, after the checks.
-            RefreshData(DataType.Promote);
+            RefreshData(DataType.Products);
         }
         #endregion
 

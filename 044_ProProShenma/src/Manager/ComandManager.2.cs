@@ -230,7 +230,7 @@ namespace Pro.ProShenma.Manager
                     {
                         // DataType is set and the progress state cleared before the delete starts,
                         // so DeleteCallback reports against the right type.
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaPlan;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.Plan;
                         this.progressBar.ProgressArg.Clear();
                         // The delete runs asynchronously; completion is handled in DeleteCallback,
                         // not in this method.
@@ -239,77 +239,77 @@ namespace Pro.ProShenma.Manager
                     }
                     case Pro.Model.Enum.DataType.Group:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaGroup;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.Group;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BGroup.GroupDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
                     case Pro.Model.Enum.DataType.Keyword:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaKeyword;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.Keyword;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BKeyWord.KeywordDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
                     case Pro.Model.Enum.DataType.Idea:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaIdea;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.Idea;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BIdea.IdeaDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
                     case Pro.Model.Enum.DataType.Sublink:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaSublink;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.Sublink;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BSublink.SublinkDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
                     case Pro.Model.Enum.DataType.Phone:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaPhone;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.Phone;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BPhone.PhoneDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
                     case Pro.Model.Enum.DataType.AdvancedAPP:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaAdvancedAPP;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.AdvancedAPP;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BAdvancedAPP.AdvancedAPPDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
                     case Pro.Model.Enum.DataType.AdvancedCss:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaAdvancedCss;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.AdvancedCss;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BAdvancedCss.AdvancedCssDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
                     case Pro.Model.Enum.DataType.AdvancedGolden:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaAdvancedGolden;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.AdvancedGolden;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BAdvancedGolden.AdvancedGoldenDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
                     case Pro.Model.Enum.DataType.AdvancedImgLink:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaAdvancedImgLink;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.AdvancedImgLink;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BAdvancedImgLink.AdvancedImgLinkDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
                     case Pro.Model.Enum.DataType.APP:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaAPP;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.APP;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BAPP.APPDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;
                     }
                     case Pro.Model.Enum.DataType.Products:
                     {
-                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.PlatformShenmaProducts;
+                        this.progressBar.ProgressArg.DataType = Pro.Model.Enum.DataType.Products;
                         this.progressBar.ProgressArg.Clear();
                         Pro.Bll.Shenma.BProducts.ProductsDelete((Pro.Model.DBKey) this.MKey, mdata, new AsyncCallback(this.DeleteCallback));
                         break;

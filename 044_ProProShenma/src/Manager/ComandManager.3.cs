@@ -326,7 +326,7 @@ namespace Pro.ProShenma.Manager
                     break;
 
                 case DataType.AdvancedImgLink:
-                    this.progressBar.ProgressArg.DataType = DataType.Images;
+                    this.progressBar.ProgressArg.DataType = DataType.AdvancedImgLink;
                     this.progressBar.ProgressArg.Clear();
                     BAdvancedImgLink.AdvancedImgLinkPaste(this.MKey, copyEditor, new AsyncCallback(PasteCallback));
                     break;
@@ -508,7 +508,7 @@ namespace Pro.ProShenma.Manager
                     BAdvancedGolden.AdvancedGoldenRestore(this.MKey, selectedData, new AsyncCallback(RestoreCallback));
                     break;
                 case DataType.AdvancedImgLink:
-                    this.progressBar.ProgressArg.DataType = DataType.Images;
+                    this.progressBar.ProgressArg.DataType = DataType.AdvancedImgLink;
                     this.progressBar.ProgressArg.Clear();
                     BAdvancedImgLink.AdvancedImgLinkRestore(this.MKey, selectedData, new AsyncCallback(RestoreCallback));
                     break;

@@ -615,7 +615,7 @@ namespace Pro.ProShenma.Manager
             //设置节点状态
             TreeViewManager.AsyncSetBatchItemFlag(MKey, tripleArg.FreshTreeList);
 
-            this.RefreshData(DataType.Unit);
+            this.RefreshData(DataType.Group);
         }
         #endregion
 

@@ -138,7 +138,7 @@ namespace Pro.ProShenma.Manager
                         case DataType.SublinkDate:
                             Pro.Bll.Shenma.BSublink.AsyncGetBindingDataIndex(key, wheres, sorts);
                             break;
-                        case DataType.Unit:
+                        case DataType.Phone:
                             Pro.Bll.Shenma.BPhone.AsyncGetBindingDataIndex(key, wheres, sorts);
                             break;
                         case DataType.APPCreative:

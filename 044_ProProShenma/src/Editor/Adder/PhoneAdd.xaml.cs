@@ -314,7 +314,7 @@ namespace Pro.ProShenma.Editor.Adder
             // A fresh argument object per run means the data type and added keys from an earlier
             // run do not carry over.
             progressBar.ProgressArg = new ProgressArgs();
-            progressBar.ProgressArg.DataType = (object)DataType.PhoneTele;
+            progressBar.ProgressArg.DataType = (object)DataType.Phone;
             progressBar.ProgressArg.Clear();
 
             // With nothing selected no add is started, and the bar is left to finish on its own.
