@@ -63,11 +63,11 @@ namespace Pro.Model.Shenma
         }
 
         /// <summary>
-        /// Tag of what makes the row unique in its parent, so repeats can be found by the tag alone.
+        /// Tag of the row's own text (its parent is compared apart), as the repeat searches and the batch add read it.
         /// </summary>
         public long GetRepeatTag()
         {
-            return MyTools.GetRepeatTag(Groupuuid, Description1, Description2, Description3, Description4, DescriptionUrl1, DescriptionUrl2, DescriptionUrl3, DescriptionUrl4);
+            return MyTools.GetRepeatTag(Description1, Description2, Description3, Description4, DescriptionUrl1, DescriptionUrl2, DescriptionUrl3, DescriptionUrl4);
         }
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace Pro.Tests.ShenmaModule
         }
 
         /// <summary>The search tree's nodes by name (a name under its parent's name for repeats).</summary>
-        private static Dictionary<string, TreeBaseModel> Nodes()
+        internal static Dictionary<string, TreeBaseModel> Nodes()
         {
             Dictionary<string, TreeBaseModel> nodes = new Dictionary<string, TreeBaseModel>();
             Stack<KeyValuePair<string, TreeBaseModel>> open = new Stack<KeyValuePair<string, TreeBaseModel>>();

@@ -100,7 +100,7 @@ namespace Pro.ProShenma.Editor.Adder
             Set(row, "Pause", ShenmaEnum.Status.enable);
             Set(row, "CreateTime", DateTime.Now);
             Set(row, "UpdateTime", DateTime.Now);
-            Set(row, "RepeatTag", MyTools.GetRepeatTag(Convert.ToString(group.Value), TextOf(row)));
+            Set(row, "RepeatTag", typeof(TView).GetMethod("GetRepeatTag", Type.EmptyTypes).Invoke(row, null));
             table.Insert(new[] { row });
             Manager.MainManager.FreshDisplay(key, KindOf(), ShenmaGlobal.FilterArgs, true);
             return null;

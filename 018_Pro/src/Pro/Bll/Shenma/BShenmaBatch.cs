@@ -112,7 +112,7 @@ namespace Pro.Bll.Shenma
                         VGroup group = target.Groupuuid != null ? groups.FirstOrDefault(g => g.Groupuuid == target.Groupuuid) : groups.FirstOrDefault(g => g.Planuuid == plan.Planuuid && g.GroupName == target.GroupName);
                         if (group == null)
                         {
-                            group = new VGroup { Groupuuid = MyTools.NewGuid(), Planuuid = plan.Planuuid, PlanID = plan.PlanId, GroupName = target.GroupName, Price = 1, Pause = ShenmaEnum.Status.enable, Tag = ShenmaEnum.OnlineType.Add, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, RepeatTag = MyTools.GetRepeatTag(plan.Planuuid, target.GroupName) };
+                            group = new VGroup { Groupuuid = MyTools.NewGuid(), Planuuid = plan.Planuuid, PlanID = plan.PlanId, GroupName = target.GroupName, Price = 1, Pause = ShenmaEnum.Status.enable, Tag = ShenmaEnum.OnlineType.Add, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, RepeatTag = MyTools.GetRepeatTag(target.GroupName) };
                             groups.Add(group);
                             result.GroupInsertLines.Add(new BatchHelper { Type = BatchType.GroupInsert, LineNum = i, Planuuid = plan.Planuuid, Groupuuid = group.Groupuuid, Model = group });
                         }
@@ -161,7 +161,7 @@ namespace Pro.Bll.Shenma
                         result.InsertLines.Add(line);
                     }
                     Set(row, "UpdateTime", DateTime.Now);
-                    Set(row, "RepeatTag", MyTools.GetRepeatTag(parent, text(row)));
+                    Set(row, "RepeatTag", typeof(TView).GetMethod("GetRepeatTag", Type.EmptyTypes).Invoke(row, null));
                     line.Itemuuid = Convert.ToString(Get(row, keyColumn));
                     line.Model = row;
                 }

@@ -330,7 +330,7 @@ namespace Pro.Bll.ImportExport
             if (group == null)
             {
                 if (!MayAdd) return "失败：推广单元不存在";
-                group = new VGroup { Groupuuid = MyTools.NewGuid(), Planuuid = plan.Planuuid, PlanID = plan.PlanId, GroupName = groupName, Price = price > 0 ? price : 1, Tag = ShenmaEnum.OnlineType.Add, Pause = ShenmaEnum.Status.enable, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, RepeatTag = MyTools.GetRepeatTag(plan.Planuuid, groupName) };
+                group = new VGroup { Groupuuid = MyTools.NewGuid(), Planuuid = plan.Planuuid, PlanID = plan.PlanId, GroupName = groupName, Price = price > 0 ? price : 1, Tag = ShenmaEnum.OnlineType.Add, Pause = ShenmaEnum.Status.enable, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, RepeatTag = MyTools.GetRepeatTag(groupName) };
                 BGroup.Table(account).Insert(new[] { group });
                 groups.Add(group);
                 AddGroup[group.Groupuuid] = group;
@@ -354,7 +354,7 @@ namespace Pro.Bll.ImportExport
                     Tag = ShenmaEnum.OnlineType.Add,
                     CreateTime = DateTime.Now,
                     UpdateTime = DateTime.Now,
-                    RepeatTag = MyTools.GetRepeatTag(group.Groupuuid, word)
+                    RepeatTag = MyTools.GetRepeatTag(word)
                 };
                 BKeyWord.Table(account).Insert(new[] { keyword });
                 keywords.Add(keyword);

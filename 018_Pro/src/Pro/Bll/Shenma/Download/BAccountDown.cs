@@ -268,7 +268,7 @@ namespace Pro.Bll.Shenma
                 AdPlatformOS = (ShenmaEnum.AdPlatform)(g.adPlatformOS ?? 0),
                 Tag = ShenmaEnum.OnlineType.Default
             }).ToList();
-            foreach (VGroup g in vgroups) g.RepeatTag = MyTools.GetRepeatTag(g.Planuuid, g.GroupName);
+            foreach (VGroup g in vgroups) g.RepeatTag = g.GetRepeatTag();
             Save<VGroup, EGroup>(Key, vgroups, "GroupID", EnumProgressType.SaveUnitData, report);
             foreach (VGroup g in vgroups) groupOf[g.GroupID] = g;
 
@@ -295,7 +295,7 @@ namespace Pro.Bll.Shenma
                 OnlineStatus = ShenmaEnumConvert.ConvertStatusToOnlineStatus(ShenmaEnumConvert.OnlineType.KeyWord, k.status ?? 0),
                 Tag = ShenmaEnum.OnlineType.Default
             }).ToList();
-            foreach (VKeyWord k in vkeywords) k.RepeatTag = MyTools.GetRepeatTag(k.Groupuuid, k.KeyWord);
+            foreach (VKeyWord k in vkeywords) k.RepeatTag = k.GetRepeatTag();
             Save<VKeyWord, EKeyWord>(Key, vkeywords, "KeyWordID", EnumProgressType.SaveWordData, report);
 
             // ideas
@@ -313,6 +313,7 @@ namespace Pro.Bll.Shenma
                 Pause = PauseOf(c.pause),
                 Tag = ShenmaEnum.OnlineType.Default
             }).ToList();
+            foreach (VIdea i in videas) i.RepeatTag = i.GetRepeatTag();
             Save<VIdea, EIdea>(Key, videas, "IdeaID", EnumProgressType.SaveIdeaData, report);
 
             Report(EnumProgressType.DataLoading, EnumState.Download);
