@@ -533,7 +533,7 @@ namespace Pro.BidQH360.Client.BidKeyword
 
 
         /// <summary>
-        /// 未选中计划-开启出价
+        /// 勾选的计划-开启出价
         /// </summary>
         /// <param name="sender">事件源</param>
         /// <param name="e">事件参数</param>
@@ -543,7 +543,7 @@ namespace Pro.BidQH360.Client.BidKeyword
             {
                 TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.Plan, 1001000, ResourceStrings.StringTable.Get(48122), "");
 
-                // This takes the unchecked plans and passes them as the first list, and leaves the
+                // This takes the ticked plans and passes them as the first list, and leaves the
                 // second list null. PauseStatus.Resume is used here.
                 List<Int64> tBidProjectId = GetSelectedPlanIds(false);
                 if (tBidProjectId == null || tBidProjectId.Count == 0) return;
@@ -568,7 +568,7 @@ namespace Pro.BidQH360.Client.BidKeyword
         }
 
         /// <summary>
-        /// 未选中计划-暂停出价
+        /// 勾选的计划-暂停出价
         /// </summary>
         /// <param name="sender">事件源</param>
         /// <param name="e">事件参数</param>
@@ -578,7 +578,7 @@ namespace Pro.BidQH360.Client.BidKeyword
             {
                 TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.Plan, 1002000, ResourceStrings.StringTable.Get(48184), "");
 
-                // This also acts on the unchecked plans, but with PauseStatus.Stop. The tree then
+                // This also acts on the ticked plans, but with PauseStatus.Stop. The tree then
                 // marks them as paused.
                 List<Int64> tBidProjectId = GetSelectedPlanIds(false);
                 if (tBidProjectId == null || tBidProjectId.Count == 0) return;
@@ -599,7 +599,7 @@ namespace Pro.BidQH360.Client.BidKeyword
 
 
         /// <summary>
-        /// 选中计划-开启出价
+        /// 勾选的推广组-开启出价
         /// </summary>
         /// <param name="sender">事件源</param>
         /// <param name="e">事件参数</param>
@@ -630,7 +630,7 @@ namespace Pro.BidQH360.Client.BidKeyword
         }
 
         /// <summary>
-        /// 选中计划-暂停出价
+        /// 勾选的推广组-暂停出价
         /// </summary>
         /// <param name="sender">事件源</param>
         /// <param name="e">事件参数</param>
@@ -645,7 +645,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                 if (tBidProjectId == null || tBidProjectId.Count == 0) return;
 
                 BidPauseController controller = new BidPauseController();
-                // Stop on the checked plans. The tree marks them as paused afterward.
+                // Stop on the ticked groups. The tree marks them as paused afterward.
                 controller.RunPauseUpdate(DbKey, null, tBidProjectId, PauseStatus.Stop);
 
                 foreach (var item in tBidProjectId)
@@ -681,7 +681,7 @@ namespace Pro.BidQH360.Client.BidKeyword
         /// <summary>
         /// 从右边树菜单中获取要操纵的 计划id
         /// </summary>
-        /// <param name="isSelectCheck">true则获取选中，false则获取非选中</param>
+        /// <param name="isSelectCheck">true则获取勾选的推广组，false则获取勾选的计划</param>
         /// <returns></returns>
         private List<Int64> GetSelectedPlanIds(bool isSelectCheck)
         {
@@ -691,11 +691,11 @@ namespace Pro.BidQH360.Client.BidKeyword
                 List<Int64> tKeysPlan;
                 List<Int64> tKeysPlanNotCheck;
 
-                // GetSelectPlans fills both lists. The unchecked list is the first out argument
-                // and the checked list is the second.
+                // GetSelectPlans fills both lists: the ticked plans are the first out argument and,
+                // with isSelectCheck, the ticked groups the second.
                 SetMainManager.treeViewHelper.GetSelectPlans(out tKeysPlanNotCheck, out tKeysPlan, isSelectCheck);
 
-                // true returns the checked plans, and false returns the unchecked ones.
+                // true returns the ticked groups, and false the ticked plans.
                 if (isSelectCheck) return tKeysPlan;
                 return tKeysPlanNotCheck;
             }
@@ -722,7 +722,7 @@ namespace Pro.BidQH360.Client.BidKeyword
         private void OnPlanBudgetEditClick(object sender, RoutedEventArgs e)
         {
             TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.Plan, 1007000, ResourceStrings.StringTable.Get(48400), "");
-            // Plan budgets are edited for the unchecked plans, the same set the first two pause
+            // Plan budgets are edited for the ticked plans, the same set the first two pause
             // handlers use.
             List<Int64> tBidProjectId = GetSelectedPlanIds(false);
             if (tBidProjectId == null || tBidProjectId.Count == 0) return;

@@ -59,8 +59,8 @@ namespace Pro.BidQH360.Client.BidKeyword
         /// <summary>查排名的方式。</summary>
         internal ShowRankTaskModelEnum currentChangeTaskModel = ShowRankTaskModelEnum.BidShowRankModeNormal;
 
-        /// <summary>“全部计划”项的标记。</summary>
-        private const string _ShowAllCampaign = "全部计划";
+        /// <summary>文件夹列表“全部”行的名称（勾选它即勾选全部文件夹）。</summary>
+        private const string _ShowAllCampaign = FolderSearchManager.AllFolderHeader;
 
         /// <summary>运行日志的段落（清除按钮清空它）。</summary>
         private BlockCollection logMessages => FlowDocument_Log.Document.Blocks;
@@ -72,7 +72,7 @@ namespace Pro.BidQH360.Client.BidKeyword
             InitializeComponent();
             SetMainManager.mCenter = this;
             Tree_QuickSearchTree.ItemsSource = null;
-            markeLeft.Content = new TreeView { ItemsSource = SetMainManager.treeViewHelper.Nodes, DisplayMemberPath = "Header" };
+            Tree_AccountPlans.ItemsSource = SetMainManager.treeViewHelper.Nodes;
             BidDisplayTasks.mSingleTasks.Changed += (s, e) => OnStaticDisplayProgress(s, ProgressOf(s as BidStaticDisplay));
             BidDisplayTasks.mLoopTasks.Changed += (s, e) => OnProgressCompleted(s, ProgressOf(s as BidStaticDisplay));
             OperatorUI.UpdateUI_Event += OnBidUpdateUI;

@@ -25,7 +25,7 @@ namespace Pro.BidQH360.Client.BidKeyword
     }
 
     /// <summary>
-    /// 账户的计划/推广组树：载入账户的计划与推广组，给出勾选与未勾选的计划，改计划的推广状态。
+    /// 账户的计划/推广组树：载入账户的计划与推广组，给出勾选的计划与推广组，改计划的推广状态。
     /// </summary>
     public class TreeViewHelper
     {
@@ -67,19 +67,31 @@ namespace Pro.BidQH360.Client.BidKeyword
             if (System.Windows.Application.Current != null) System.Windows.Application.Current.Dispatcher.Invoke(action); else action();
         }
 
-        private IEnumerable<AccountTreeNode> Plans()
+        private IEnumerable<AccountTreeNode> All()
         {
-            return Nodes.Where(n => n.NodeType == TreeViewItemType.Plan);
+            foreach (AccountTreeNode plan in Nodes)
+            {
+                yield return plan;
+                foreach (AccountTreeNode group in plan.Items.OfType<AccountTreeNode>()) yield return group;
+            }
         }
 
         /// <summary>
-        /// 树中的计划分为未勾选的（notChecked）与勾选的（checkedPlans）两组，两组都填。
-        /// isSelectCheck 为调用方要用哪一组（true 勾选的）；两组总是都给出。
+        /// 勾选的计划与推广组（先计划，后推广组：页面的 GetSelectedPlanIds 按 byGroup 取第二个或第一个）。byGroup 为 true 时推广组为勾选的推广组，
+        /// 计划为它们所在的计划；否则计划为勾选的计划，推广组为勾选计划下的全部推广组与另外勾选的推广组。
         /// </summary>
-        public void GetSelectPlans(out List<long> notChecked, out List<long> checkedPlans, bool isSelectCheck)
+        public void GetSelectPlans(out List<long> planIds, out List<long> groupIds, bool byGroup)
         {
-            notChecked = Plans().Where(n => n.IsCheck != true).Select(n => n.Id).Distinct().ToList();
-            checkedPlans = Plans().Where(n => n.IsCheck == true).Select(n => n.Id).Distinct().ToList();
+            List<AccountTreeNode> checkedNodes = All().Where(n => n.IsCheck == true).ToList();
+            if (byGroup)
+            {
+                groupIds = checkedNodes.Where(n => n.NodeType == TreeViewItemType.Group).Select(n => n.Id).Distinct().ToList();
+                planIds = checkedNodes.Where(n => n.NodeType == TreeViewItemType.Group).Select(n => n.PlanId).Distinct().ToList();
+                return;
+            }
+            planIds = checkedNodes.Where(n => n.NodeType == TreeViewItemType.Plan).Select(n => n.Id).Distinct().ToList();
+            HashSet<long> plans = new HashSet<long>(planIds);
+            groupIds = All().Where(n => n.NodeType == TreeViewItemType.Group && (n.IsCheck == true || plans.Contains(n.PlanId))).Select(n => n.Id).Distinct().ToList();
         }
 
         /// <summary>改计划（或推广组）节点的暂停状态（pause 为 true 即暂停）。</summary>
