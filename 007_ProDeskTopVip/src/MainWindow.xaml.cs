@@ -56,7 +56,8 @@ namespace Pro.DeskTopVip
 
         /// <summary>
         /// Shows a module: its child menu and main page. The pages of the module that is left hear
-        /// MenuLeaved; a page whose menu button is clicked hears ChildMenuClick.
+        /// MenuLeaved; a page whose menu button is clicked hears ChildMenuClick. A click the module
+        /// raises on its own ButtonMenu (a page going to another) does what the menu button does.
         /// </summary>
         private void ShowProject(InterfaceMain project)
         {
@@ -76,6 +77,9 @@ namespace Pro.DeskTopVip
                 Button button = new Button { Content = menu.Header, Margin = new Thickness(2), Tag = menu.Control };
                 button.Click += ChildMenu_Click;
                 spChildMenu.Children.Add(button);
+                menu.Tag = menu.Control;
+                menu.Click -= ChildMenu_Click;
+                menu.Click += ChildMenu_Click;
             }
             ContentProject.Content = project.MainControl();
             Title = project.GetProjectTitle();

@@ -15,6 +15,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -119,8 +120,8 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         /// </summary>
         private DelRecordData _delRecordData = null;
         /// <summary>
-        /// A second delegate over the same method, so the export has its own BeginInvoke/EndInvoke
-        /// pairing, separate from the paged fetch.
+        /// A second delegate over the same method, so the export has its own task and result,
+        /// separate from the paged fetch.
         /// </summary>
         private Func<string, int, int, int, List<MBlackList>> FuncGetExportData = null;
         /// <summary>
@@ -328,13 +329,13 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             // The export data is fetched in the background while the save dialog is open.
             // ExportMethod writes nothing if exportList is still null or empty when its thread
             // runs.
-            FuncGetExportData.BeginInvoke(CurrentAccount.AccountID, 1, days, unpageingSize, (ar) =>
+            Task.Run(() => FuncGetExportData(CurrentAccount.AccountID, 1, days, unpageingSize)).ContinueWith((ar) =>
             {
                 if (ar != null)
                 {
-                    exportList = FuncGetExportData.EndInvoke(ar);
+                    exportList = ar.Result;
                 }
-            }, null);
+            });
             Microsoft.Win32.SaveFileDialog saveFileDialog = new Microsoft.Win32.SaveFileDialog();
             // The timestamp suffix keeps names distinct per second, for example "_250310143005".
             saveFileDialog.FileName = CurrentAccount.AccountName + "_防恶意访客日志_" + DateTime.Now.ToString("yyMMddHHmmss");
@@ -477,9 +478,9 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                 {
                     // An added account already in the list is removed first, so that a re-sent
                     // item replaces the old entry instead of appearing twice.
-                    if (AccountList.Contains(accountItem))
+                    if (AccountList.Any(i => i.AccountID == accountItem.AccountID))
                     {
-                        AccountList.Remove(accountItem);
+                        AccountList.Remove(AccountList.FirstOrDefault(i => i.AccountID == accountItem.AccountID));
                     }
 
                     // Only BaiduPC accounts are kept, on add, remove and update alike.
@@ -497,7 +498,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
 
                     if (accountItem.Platform == PlatformType.BaiduPC)
                     {
-                        AccountList.Remove(accountItem);
+                        AccountList.Remove(AccountList.FirstOrDefault(i => i.AccountID == accountItem.AccountID));
                     }
                 }
             }
@@ -527,10 +528,10 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         /// <param name="startDays"></param>
         private void asyncGetPreventList(string accid, int currentpage, int startDays)
         {
-            // Delegate BeginInvoke runs GetInterceptList on a thread-pool thread, and callBack
+            // Task.Run runs GetInterceptList on a thread-pool thread, and callBack
             // also runs there. The grid is cleared right away so that stale rows are not shown
             // while loading.
-            _delRecordData.BeginInvoke(accid, currentpage, startDays, pagingSize, new AsyncCallback(callBack), null);
+            Task.Run(() => _delRecordData(accid, currentpage, startDays, pagingSize)).ContinueWith(callBack);
             ListView_Record.ItemsSource = null;
             strReason = "超过您设定的拦截条件";
         }
@@ -539,7 +540,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         {
             if (result != null)
             {
-                var lists = _delRecordData.EndInvoke(result);
+                var lists = ((Task<List<MBlackList>>)result).Result;
                 // The list is produced off the UI thread, so binding it and showing the pager must
                 // be queued through the Dispatcher.
                 this.Dispatcher.BeginInvoke(new Action(delegate

@@ -18,6 +18,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -86,11 +87,11 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             this.Loaded += PreventSet_Loaded;
             myAgainstServer = new MyAgainstServer();
 
-            // SetDomains is started through this delegate's BeginInvoke on a thread-pool thread,
-            // and EndInvoke is never called. SetDomains therefore catches its own exceptions.
+            // SetDomains is started through this delegate by Task.Run on a thread-pool thread,
+            // and its task is never read. SetDomains therefore catches its own exceptions.
             _delDomain = new DelDomain(SetDomains);
 
-            // These delegates exist so that the whitelist calls can use BeginInvoke.
+            // These delegates exist so that the whitelist calls can run on a pool thread.
             // FuncAddWhiteIp binds to the (long, string) overload of AddIpToWhiteList, not the
             // (string, string) one, because of its signature.
             FuncDeleteWhiteIp = DeleteIpFromWhiteList;
@@ -150,7 +151,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             {
                 // Domains load asynchronously, so they can arrive after the status check below has
                 // already chosen which panel to show.
-                _delDomain.BeginInvoke(CurrentAccount, null, null);
+                Task.Run(() => _delDomain(CurrentAccount));
                 IsAccountSetRuleToControl(CurrentAccount.AccountID);
             }
         }
@@ -173,9 +174,9 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                 {
                     // Removing before adding keeps a repeated add from duplicating an entry.
                     // Non-Baidu items are removed and not added back.
-                    if (this.AccountList.Contains(item))
+                    if (this.AccountList.Any(i => i.AccountID == item.AccountID))
                     {
-                        this.AccountList.Remove(item);
+                        this.AccountList.Remove(this.AccountList.FirstOrDefault(i => i.AccountID == item.AccountID));
                     }
                     if (item.Platform == PlatformType.BaiDu)
                     {
@@ -188,7 +189,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                 foreach (ISettingItem item in iSettings.RemoveItem)
                 {
                     if (item.Platform == PlatformType.BaiDu)
-                        this.AccountList.Remove(item);
+                        this.AccountList.Remove(this.AccountList.FirstOrDefault(i => i.AccountID == item.AccountID));
                 }
             }
             if (iSettings.UpdateItems != null)
@@ -631,11 +632,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             Func<string, string, bool> func = DeleteIPFromBList;
             // The server delete runs on a thread-pool thread and its result is ignored. The local
             // list has already dropped the rows whether the server call succeeds or not.
-            func.BeginInvoke(CurrentAccount.AccountID,
-                strIps,
-                (result) =>
-                {   
-                }, null);
+            Task.Run(() => func(CurrentAccount.AccountID, strIps));
         }
 
        
@@ -797,12 +794,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                 {
                     ip = ip + str + ",";
                 }
-                FuncDeleteWhiteIp.BeginInvoke(accountid.ToInt64(),
-                    ip,
-                        (result) =>
-                        {
-                            resultBool = FuncDeleteWhiteIp.EndInvoke(result);
-                        }, null);
+                Task.Run(() => FuncDeleteWhiteIp(accountid.ToInt64(), ip)).ContinueWith(result => resultBool = result.Result);
             }
 
             if (addlist.Count() > 0)
@@ -811,11 +803,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                 {
                     // Each added IP is sent in its own asynchronous call, unlike deletions, which
                     // are batched.
-                    FuncAddWhiteIp.BeginInvoke(long.Parse(accountid), s, (result) =>
-                    {
-                        FuncAddWhiteIp.EndInvoke(result);
-                        resultBool = false;
-                    }, null);
+                    Task.Run(() => FuncAddWhiteIp(long.Parse(accountid), s)).ContinueWith(result => resultBool = false);
                 }
             }
 
@@ -935,7 +923,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                 }
                 if (CurrentAccount != null)
                 {
-                    _delDomain.BeginInvoke(CurrentAccount, null, null);
+                    Task.Run(() => _delDomain(CurrentAccount));
                     this.CurrentControl = confirmSites_Control;
                     IsAccountSetRuleToControl(CurrentAccount.AccountID);
                 }
@@ -1163,7 +1151,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         {
             _commonControl = new CommonControl();
             _commonControl.Owner = Application.Current.MainWindow;
-            _commonControl.GridPanel.Children.Clear();
+            _commonControl.GridPanel.Children.Remove(_commonControl.ListPanel);
 
             ExcludeIp _exclude = new ExcludeIp();
             string strIps = "";
@@ -1201,7 +1189,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         {
             _commonControl = new CommonControl();
             _commonControl.Owner = Application.Current.MainWindow;
-            _commonControl.GridPanel.Children.Clear();
+            _commonControl.GridPanel.Children.Remove(_commonControl.ListPanel);
             MMaliceParams _params = new MMaliceParams();
             Thread th = new Thread(() =>
             {
@@ -1389,7 +1377,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         {
             _commonControl = new CommonControl();
             _commonControl.Owner = Application.Current.MainWindow;
-            _commonControl.GridPanel.Children.Clear();
+            _commonControl.GridPanel.Children.Remove(_commonControl.ListPanel);
 
             WhiteList whitelist = new WhiteList();
             string strIps = "";     

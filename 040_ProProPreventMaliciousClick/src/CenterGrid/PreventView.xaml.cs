@@ -18,6 +18,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
     using System.Linq;
     using System.Text;
     using System.Threading;
+using System.Threading.Tasks;
     using System.Windows.Controls;
     using System.Windows.Media;
 
@@ -104,7 +105,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             this.Button_Refresh.Click += new System.Windows.RoutedEventHandler(this.Button_Refresh_Click);
             this.ComboBox_Dates.SelectionChanged += new SelectionChangedEventHandler(this.ComboBox_Dates_SelectionChanged);
             this.myAgainstServer = new MyAgainstServer();
-            // Called with BeginInvoke so the count request runs on a thread-pool thread;
+            // Called through Task.Run so the count request runs on a thread-pool thread;
             // refresh_callback receives the result.
             this._asyncRefreshCount = this.RefreshDayInterceptCount;
             this.check_MalicIpCount.Checked += new System.Windows.RoutedEventHandler(this.CheckBox_Checked);
@@ -165,7 +166,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                     // view keeps the data already shown.
                     if (isAccountChanged || _isFirstLoad)
                     {
-                        _asyncRefreshCount.BeginInvoke(CurrentAccount.AccountID, DateTime.Now, refresh_callback, null);
+                        Task.Run(() => _asyncRefreshCount(CurrentAccount.AccountID, DateTime.Now)).ContinueWith(refresh_callback);
                         // SelectedValue is MyItem.Value because SelectedValuePath is "Value".
                         if (ComboBox_Dates.SelectedValue.ToString() == "最近三天")
                         {
@@ -203,7 +204,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             if (status == PreventStatus.Open)
             {
                 // Refreshes only today's counters; the chart keeps its data.
-                this._asyncRefreshCount.BeginInvoke(this.CurrentAccount.AccountID, DateTime.Now, this.refresh_callback, null);
+                Task.Run(() => this._asyncRefreshCount(this.CurrentAccount.AccountID, DateTime.Now)).ContinueWith(this.refresh_callback);
                 return;
             }
 
@@ -231,7 +232,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                     var status = CheckPreventStatus(CurrentAccount.AccountID);
                     if (status == PreventStatus.Open)
                     {
-                        _asyncRefreshCount.BeginInvoke(CurrentAccount.AccountID, DateTime.Now, refresh_callback, null);
+                        Task.Run(() => _asyncRefreshCount(CurrentAccount.AccountID, DateTime.Now)).ContinueWith(refresh_callback);
                         //刷新今天实时拦截数据
                         //根据下拉框查看实时拦截数据
                         if (ComboBox_Dates.SelectedValue.ToString() == "最近三天")
@@ -299,12 +300,12 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             {
                 foreach (ISettingItem item in iSettings.AddItem)
                 {
-                    // An added account already in the list is removed first (Contains uses
-                    // Equals), so adding it again does not duplicate it. It is put back only if it
+                    // An added account already in the list (by AccountID) is removed first,
+                    // so adding it again does not duplicate it. It is put back only if it
                     // is YiZhan.
-                    if (AccountList.Contains(item))
+                    if (AccountList.Any(i => i.AccountID == item.AccountID))
                     {
-                        AccountList.Remove(item);
+                        AccountList.Remove(AccountList.FirstOrDefault(i => i.AccountID == item.AccountID));
                     }
                     if (item.Platform == PlatformType.YiZhan)
                     {
@@ -318,7 +319,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                 {
                     if (item.Platform == PlatformType.YiZhan)
                     {
-                        AccountList.Remove(item);
+                        AccountList.Remove(AccountList.FirstOrDefault(i => i.AccountID == item.AccountID));
                     }
                 }
             }
@@ -427,7 +428,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                     var status = this.CheckPreventStatus(this.CurrentAccount.AccountID);
                     if (status == PreventStatus.Open)
                     {
-                        _asyncRefreshCount.BeginInvoke(CurrentAccount.AccountID, DateTime.Now, refresh_callback, null);
+                        Task.Run(() => _asyncRefreshCount(CurrentAccount.AccountID, DateTime.Now)).ContinueWith(refresh_callback);
                         if (this.ComboBox_Dates.SelectedValue == "最近三天")
                         {
                             this.asyncGetInterceptList(this.CurrentAccount.AccountID, 3);
@@ -511,8 +512,8 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         }
 
         /// <summary>
-        /// Runs on the pool thread when the count fetch ends. EndInvoke and the label updates go
-        /// through the Dispatcher because only the UI thread may touch the labels.
+        /// Runs on the pool thread when the count fetch ends. Reading the result and the label
+        /// updates go through the Dispatcher because only the UI thread may touch the labels.
         /// RefreshDayInterceptCount catches its own exceptions, so server errors reach here as an
         /// empty MCount rather than as a throw.
         /// </summary>
@@ -522,7 +523,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             {
                 base.Dispatcher.BeginInvoke(new Action(delegate
                 {
-                    var dayCount = _asyncRefreshCount.EndInvoke(result);
+                    var dayCount = ((Task<MCount>)result).Result;
                     this.Label_IpCount.Content = dayCount.ipCount;
                     this.Label_UserCount.Content = dayCount.uuidCount;
 
@@ -575,7 +576,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             _asyncDaysData = null;
             // A fresh delegate for each call; callback runs once this fetch ends.
             _asyncDaysData = this.GetInterceptList;
-            _asyncDaysData.BeginInvoke(accountid, startDay, callback, null);
+            Task.Run(() => _asyncDaysData(accountid, startDay)).ContinueWith(callback);
         }
 
         /// <summary>

@@ -20,6 +20,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -39,7 +40,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         private bool _isLoad = true; // 页面是否加载完成
 
         /// <summary>
-        /// Each Func field is run through BeginInvoke, so its target runs on a thread-pool thread
+        /// Each Func field is run through Task.Run, so its target runs on a thread-pool thread
         /// and must not touch UI elements without the Dispatcher.
         /// </summary>
         private Func<long, int, Dictionary<string, MGetVisitorResult>> FuncVisit;   //获取访客数据的函数
@@ -162,8 +163,8 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
 
         #endregion
         /// <summary>
-        /// Points at the same GetVisitor as FuncVisit, but a separate delegate lets the export's
-        /// EndInvoke pair with its own BeginInvoke.
+        /// Points at the same GetVisitor as FuncVisit, but a separate delegate gives the export
+        /// its own task.
         /// </summary>
         private Func<long, int, Dictionary<string, MGetVisitorResult>> FuncGetExportData;
         private ObservableCollection<VisitorViewModel> ExportData;
@@ -255,11 +256,11 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             this.ExportData = new ObservableCollection<VisitorViewModel>();
             // Always requests page 1, and GetVisitor forces page 1 anyway, so at most one page of
             // 100 rows is exported. Throws if no account is selected.
-            FuncGetExportData.BeginInvoke(CurrentAccount.AccountID.ToInt64(), 1, (ar) =>
+            Task.Run(() => FuncGetExportData(CurrentAccount.AccountID.ToInt64(), 1)).ContinueWith((ar) =>
             {
                 if (ar != null)
                 {
-                    var dic = this.FuncGetExportData.EndInvoke(ar);
+                    var dic = ar.Result;
                     foreach (var item in dic)
                     {
                         this.ExportData.Add(new VisitorViewModel(item.Value));
@@ -371,7 +372,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             Border_ChartView_Running.Visibility = Visibility.Visible;
             // The grid is cleared after the request is queued; the callback later sets ItemsSource
             // on the UI thread, so these two updates never overlap.
-            FuncVisit.BeginInvoke(accid.ToInt64(), currentpage, callBack, null);
+            Task.Run(() => FuncVisit(accid.ToInt64(), currentpage)).ContinueWith(callBack);
             ListView_Visitor.ItemsSource = null;
         }
 
@@ -383,7 +384,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         {
             if (result != null)
             {
-                Dictionary<string, MGetVisitorResult> listrsult = FuncVisit.EndInvoke(result);
+                Dictionary<string, MGetVisitorResult> listrsult = ((Task<Dictionary<string, MGetVisitorResult>>)result).Result;
                 if (listrsult == null)
                 {
                     MyLog.MyAgainstServer.Print.Error("访客管理，获取数据为空");
@@ -418,18 +419,18 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
 
             // Only one pending item is tracked; a second click before the first add finishes
             // redirects the callback to the newer row.
-            selecteditem = param as VisitorViewModel;
+            VisitorViewModel item = selecteditem = param as VisitorViewModel;
 
             // Removal clears the flag at once, before the server answers; addition sets the flag
             // only after the server confirms success.
             if (selecteditem.isMalice == true)
             {
                 selecteditem.isMalice = false;
-                FuncDeleteIPFromBList.BeginInvoke(CurrentAccount.AccountID, selecteditem.ip, DeleteIPFromBListCallBack, null);
+                Task.Run(() => FuncDeleteIPFromBList(CurrentAccount.AccountID, item.ip)).ContinueWith(DeleteIPFromBListCallBack);
                 return;
             }
 
-            FuncAddBlackList.BeginInvoke(CurrentAccount.AccountID, selecteditem.ip, selecteditem.uuid, AddBlackListCallBack, null);
+            Task.Run(() => FuncAddBlackList(CurrentAccount.AccountID, item.ip, item.uuid)).ContinueWith(AddBlackListCallBack);
         }
 
         #endregion
@@ -596,7 +597,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         {
             if (result != null)
             {
-                var flag = this.FuncAddBlackList.EndInvoke(result);
+                var flag = ((Task<bool>)result).Result;
                 if (flag == true)
                 {
                     this.Dispatcher.BeginInvoke(new Action(() =>
@@ -879,9 +880,9 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             {
                 foreach (ISettingItem item in iSettings.AddItem)
                 {
-                    if (AccountList.Contains(item))
+                    if (AccountList.Any(i => i.AccountID == item.AccountID))
                     {
-                        AccountList.Remove(item);
+                        AccountList.Remove(AccountList.FirstOrDefault(i => i.AccountID == item.AccountID));
                     }
                     if (item.Platform == PlatformType.BaiduPPC)
                     {
@@ -897,7 +898,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                 {
                     if (item.Platform == PlatformType.BaiduPPC)
                     {
-                        AccountList.Remove(item);
+                        AccountList.Remove(AccountList.FirstOrDefault(i => i.AccountID == item.AccountID));
                     }
                 }
             }
