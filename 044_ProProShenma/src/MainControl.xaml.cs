@@ -68,6 +68,7 @@ namespace Pro.ProShenma
             CenterTabControl.SelectionChanged += CenterTabControl_SelectionChanged;
             LeftRecordView.SelectionChanged += LeftRecordView_SelectionChanged;
             LeftSearchView.SelectionChanged += LeftSearchView_SelectionChanged;
+            LeftSearchView.MouseDoubleClick += LeftSearchView_MouseDoubleClick;
 
             // These are assigned, not added, so they replace any earlier handler on the navigate
             // control.
@@ -668,6 +669,18 @@ namespace Pro.ProShenma
                     MainManager.FreshDisplay(ShenmaGlobal.CurrentDBKey, CurrentTabType, ShenmaGlobal.FilterArgs);
                 }
             }
+        }
+
+        /// <summary>
+        /// 高级搜索模板: a double click on the node adds a template, on a template edits (renames) it.
+        /// </summary>
+        private void LeftSearchView_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            FrameworkElement clicked = e.OriginalSource as FrameworkElement;
+            TreeBaseModel node = clicked == null ? null : clicked.DataContext as TreeBaseModel;
+            if (node == null) return;
+            if (node.ItemType == TreeItemType.ADSearchTemplate) MiredorCommands.SearchModelAddCommand.Execute(null);
+            else if (node.ItemType == TreeItemType.ADSearchDetail) MiredorCommands.SearchModelEditCommand.Execute(node);
         }
 
         private void MainControl_Loaded(object sender, RoutedEventArgs e)

@@ -47,8 +47,8 @@ namespace Pro.Model
             Stop = 8,
             Close = 9,
 
-            Run = Start, begin = Start, BeginGetData = Start, BeginUpdate = Start,
-            Continue = ING, Doing = ING, completed = ING, Succeed = ING, SucceedSave = ING, CurrentChange = ING, Running = ING, Working = ING, Process = ING, Processing = ING, Updating = ING,
+            begin = Start, BeginGetData = Start, BeginUpdate = Start,
+            Run = ING, Continue = ING, Doing = ING, completed = ING, Succeed = ING, SucceedSave = ING, CurrentChange = ING, Running = ING, Working = ING, Process = ING, Processing = ING, Updating = ING,
             Success = Complete, Completed = Complete, COMPLETE = Complete, complete = Complete, Completion = Complete,
             Done = Complete, Finsh = Complete, Complate = Complete, UpdateOver = Complete, Suscess = Complete,
             Failure = Error, ERROR = Error, Fail = Error, Failed = Error, Exit = Error

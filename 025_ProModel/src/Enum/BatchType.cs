@@ -5,9 +5,12 @@ namespace Pro.Model.Enum
     /// </summary>
     public enum BatchType
     {
-        CheckError, EmptyLine, Plan, Group, PlanInsert, PlanSave, InsertPlan, GroupInsert, GroupSave, GroupUpdate, InsertGroup,
+        CheckError, EmptyLine, Plan, Group, PlanSave, GroupSave, GroupUpdate,
         KeywordInsert, KeywordUpdate, KeyWordCheckError, KeyWordEmptyRow, KeyWordFilterKeyWord, KeyWordFilterPlan,
         KeyWordSuccessAdd, KeyWordSuccessAddSuccess, InsertIdea, UpdateIdea, InsertSublink, UpdateSublink,
-        ItemInsert, ItemUpdate, PhoneInsert, PhoneUpdate
+        ItemInsert, ItemUpdate, PhoneInsert, PhoneUpdate,
+
+        // A new plan or group of a batch: the windows name it in several ways.
+        PlanInsert = Plan, InsertPlan = Plan, GroupInsert = Group, InsertGroup = Group
     }
 }

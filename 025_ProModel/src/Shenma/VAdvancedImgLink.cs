@@ -162,6 +162,14 @@ namespace Pro.Model.Shenma
             this.VRImpression = o.VRImpression;
             this.VRCtr = o.VRCtr;
         }
+
+        /// <summary>
+        /// The tag that marks creatives with the same texts: the hash of all of them.
+        /// </summary>
+        public long GetRepeatTag()
+        {
+            return MyTools.GetRepeatTag(Title, Img, ImgUrl, Description, DisplayUrl, DestinationUrl, SubDescription1, SubDescriptionUrl1, SubDescription2, SubDescriptionUrl2);
+        }
         #endregion
         #region 自动生成
         /// <summary>

@@ -50,7 +50,8 @@ namespace Pro.ProShenma.CenterGrid
             Button_Copy.Click += (s, e) => MiredorCommands.CopyComand.Execute(DataType.Group);
             Button_Cut.Click += (s, e) => MiredorCommands.CutComand.Execute(DataType.Group);
             Button_Paste.Click += (s, e) => MiredorCommands.PasteComand.Execute(DataType.Group);
-            Button_Editor_Word.Click += (s, e) => MiredorCommands.WordEditComand.Execute(DataType.Group);
+            // 否定关键词 edits the selected groups' negative words (through the editor below the grid).
+            Button_Editor_Word.Click += (s, e) => { LoadData(); Edit_Group.EditNegativeWords(); };
             Button_Price.Click += (s, e) => MiredorCommands.ModifyPriceComand.Execute(DataType.Group);
             TextBox_SearchValue.KeyDown += TextBox_SearchValue_KeyDown;
             // 筛选

@@ -577,9 +577,9 @@ namespace Pro.ProShenma.Manager
                 {
                     foreach (Pro.Model.TreeModels.TreeBaseModel searchParentModel in MainManager.SearchTree.RootNode.Children)
                     {
-                        // Only AccountSearch nodes hold saved searches; the first one found is
+                        // Only the 高级搜索模板 node holds saved searches; the first one found is
                         // used and the loop then stops.
-                        if (searchParentModel.ItemType != Pro.Model.TreeModels.TreeItemType.AccountSearch)
+                        if (searchParentModel.ItemType != Pro.Model.TreeModels.TreeItemType.ADSearchTemplate)
                         {
                             continue;
                         }

@@ -84,16 +84,32 @@ namespace Pro.ProShenma.Editor.Adder
                     input.Item1.SetValue(row, d, null);
                 }
             }
+            string problem = Check(row) ?? RowAdder.Store(key, row, plan, group, TextOf);
+            if (problem != null) return problem;
+            Manager.MainManager.FreshDisplay(key, KindOf(), ShenmaGlobal.FilterArgs, true);
+            return null;
+        }
+
+        protected abstract DataType KindOf();
+    }
+
+    /// <summary>
+    /// The store of an add window: a filled row goes into the plan and group chosen, unless its
+    /// text is in that group already, as a new row (to be uploaded).
+    /// </summary>
+    public static class RowAdder
+    {
+        /// <summary>Stores the row; the reason it is refused, or null.</summary>
+        public static string Store<TView>(DBKey key, TView row, MyItem plan, MyItem group, Func<TView, string> textOf) where TView : class, new()
+        {
             Set(row, "Planuuid", plan.Value);
             Set(row, "PlanID", plan.Id);
             Set(row, "Groupuuid", group.Value);
             Set(row, "GroupID", group.Id);
-            string problem = Check(row);
-            if (problem != null) return problem;
             string keyColumn = ShenmaTables.KeyOf(typeof(TView));
             var table = ShenmaTables.TableOf<TView>(key);
             if (table.GetList(new List<SqlWhere> { new SqlWhere { ColumnName = "Groupuuid", Search = SearchSign.Equal, Value = group.Value } }, null)
-                .Any(r => TextOf(r) == TextOf(row) && !Equals(Get(r, "Tag"), ShenmaEnum.OnlineType.Delete)))
+                .Any(r => textOf(r) == textOf(row) && !Equals(Get(r, "Tag"), ShenmaEnum.OnlineType.Delete)))
                 return "该推广单元中已存在相同的内容";
             Set(row, keyColumn, MyTools.NewGuid());
             Set(row, "Tag", ShenmaEnum.OnlineType.Add);
@@ -102,21 +118,19 @@ namespace Pro.ProShenma.Editor.Adder
             Set(row, "UpdateTime", DateTime.Now);
             Set(row, "RepeatTag", typeof(TView).GetMethod("GetRepeatTag", Type.EmptyTypes).Invoke(row, null));
             table.Insert(new[] { row });
-            Manager.MainManager.FreshDisplay(key, KindOf(), ShenmaGlobal.FilterArgs, true);
             return null;
         }
 
-        protected abstract DataType KindOf();
-
+        /// <summary>The column of the name, whatever its case (the product rows say PlanUUid, GroupUUid).</summary>
         private static object Get(object row, string name)
         {
-            PropertyInfo p = row.GetType().GetProperty(name);
+            PropertyInfo p = ShenmaTables.Prop(row.GetType(), name);
             return p == null ? null : p.GetValue(row, null);
         }
 
         private static void Set(object row, string name, object value)
         {
-            PropertyInfo p = row.GetType().GetProperty(name);
+            PropertyInfo p = ShenmaTables.Prop(row.GetType(), name);
             if (p == null || !p.CanWrite || value == null) return;
             p.SetValue(row, p.PropertyType.IsEnum ? Enum.ToObject(p.PropertyType, value) : Convert.ChangeType(value, p.PropertyType), null);
         }
@@ -278,11 +292,11 @@ namespace Pro.ProShenma.Editor.Adder
     public class AdvancedProductsAdd : RowAddWindow<VProducts>
     {
         public AdvancedProductsAdd(DBKey key, string planuuid, string groupuuid)
-            : base("添加高级样式", key, planuuid, groupuuid, "Title|标题：", "Description|描述：")
+            : base("添加高级样式", key, planuuid, groupuuid, "Content|内容：")
         {
         }
 
-        protected override string TextOf(VProducts row) { return Convert.ToString(typeof(VProducts).GetProperty("Title") == null ? null : typeof(VProducts).GetProperty("Title").GetValue(row, null)); }
+        protected override string TextOf(VProducts row) { return row.Content; }
         protected override DataType KindOf() { return DataType.Products; }
     }
 }

@@ -188,7 +188,8 @@ namespace Pro.ProShenma.Editor.Model
         private static int Count(string words)
         {
             if (string.IsNullOrWhiteSpace(words)) return 0;
-            return words.Split(new[] { ',', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries).Length;
+            // The words are a JSON list ("[]" when a box was emptied) or a comma list.
+            return words.Trim().Trim('[', ']').Split(new[] { ',', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries).Length;
         }
     }
 }

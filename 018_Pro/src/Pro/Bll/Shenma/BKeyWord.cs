@@ -491,6 +491,15 @@ namespace Pro.Bll.Shenma
                     KeyWordUpdateLines.Clear();
                 }
                 #endregion
+                // The save ends with Completed, or with Error and the SQLite error of a section
+                // that was rolled back.
+                if (UpdateAsyncCallbackEvnet != null)
+                {
+                    result.Tag = null;
+                    result.Exception = sqlException;
+                    result.State = sqlException == null ? UpdateAsyncCallbackEvnetResult.StateType.Completed : UpdateAsyncCallbackEvnetResult.StateType.Error;
+                    UpdateAsyncCallbackEvnet.Invoke(new Model.Common.MyAsyncResult(result));
+                }
             });
         }
 

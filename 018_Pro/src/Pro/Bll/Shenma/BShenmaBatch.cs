@@ -12,7 +12,8 @@ using Pro.Model.Shenma;
 namespace Pro.Bll.Shenma
 {
     /// <summary>
-    /// Where a checked batch line goes: the rows it makes or changes are in BatchHelper.Model.
+    /// Where a checked batch line goes: the rows it makes or changes are in BatchHelper.Model,
+    /// and in its Tag, where the batch windows read them when the line is saved.
     /// </summary>
     public class ShenmaBatchLines
     {
@@ -62,12 +63,11 @@ namespace Pro.Bll.Shenma
             bool select = targets != null && targets.Count > 0;
             int names = select ? 0 : (groupsAreItems ? 1 : 2);
             List<ShenmaBatchTarget> each = select ? targets : new List<ShenmaBatchTarget> { null };
-            int lineNum = 0;
             foreach (ShenmaBatchTarget chosen in each)
             {
-                for (int i = 0; i < lines.Count; i++, lineNum++)
+                for (int i = 0; i < lines.Count; i++)
                 {
-                    BatchHelper line = new BatchHelper { LineNum = i, Tag = lineNum };
+                    BatchHelper line = new BatchHelper { LineNum = i };
                     string[] cells = reader.GetBatchLine(lines[i]) ?? new string[0];
                     if (cells.All(c => string.IsNullOrWhiteSpace(c)))
                     {
@@ -99,7 +99,7 @@ namespace Pro.Bll.Shenma
                     {
                         plan = new VPlan { Planuuid = MyTools.NewGuid(), PlanName = target.PlanName, Pause = ShenmaEnum.Status.enable, Tag = ShenmaEnum.OnlineType.Add, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, RepeatTag = MyTools.GetRepeatTag(target.PlanName) };
                         plans.Add(plan);
-                        result.PlanInsertLines.Add(new BatchHelper { Type = BatchType.PlanInsert, LineNum = i, Planuuid = plan.Planuuid, Model = plan });
+                        result.PlanInsertLines.Add(new BatchHelper { Type = BatchType.PlanInsert, LineNum = i, Planuuid = plan.Planuuid, Model = plan, Tag = plan });
                     }
                     line.Planuuid = plan.Planuuid;
                     line.Planid = plan.PlanId;
@@ -114,7 +114,7 @@ namespace Pro.Bll.Shenma
                         {
                             group = new VGroup { Groupuuid = MyTools.NewGuid(), Planuuid = plan.Planuuid, PlanID = plan.PlanId, GroupName = target.GroupName, Price = 1, Pause = ShenmaEnum.Status.enable, Tag = ShenmaEnum.OnlineType.Add, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, RepeatTag = MyTools.GetRepeatTag(target.GroupName) };
                             groups.Add(group);
-                            result.GroupInsertLines.Add(new BatchHelper { Type = BatchType.GroupInsert, LineNum = i, Planuuid = plan.Planuuid, Groupuuid = group.Groupuuid, Model = group });
+                            result.GroupInsertLines.Add(new BatchHelper { Type = BatchType.GroupInsert, LineNum = i, Planuuid = plan.Planuuid, Groupuuid = group.Groupuuid, Model = group, Tag = group });
                         }
                         line.Groupuuid = group.Groupuuid;
                         line.Groupid = group.GroupID;
@@ -163,7 +163,7 @@ namespace Pro.Bll.Shenma
                     Set(row, "UpdateTime", DateTime.Now);
                     Set(row, "RepeatTag", typeof(TView).GetMethod("GetRepeatTag", Type.EmptyTypes).Invoke(row, null));
                     line.Itemuuid = Convert.ToString(Get(row, keyColumn));
-                    line.Model = row;
+                    line.Model = line.Tag = row;
                 }
             }
             return result;

@@ -279,7 +279,7 @@ namespace Pro.Bll.Shenma
             RunJob(Selected(key, data), callback, row =>
             {
                 bool changed = false;
-                List<string> columns = (helper.Coloums ?? new TColumn[0]).Select(c => c.ToString()).ToList();
+                List<string> columns = (helper.Coloums ?? new TColumn[0]).Select(WordColumn).ToList();
                 bool marked = false;
                 foreach (string name in columns)
                 {
@@ -302,6 +302,17 @@ namespace Pro.Bll.Shenma
                 Table(key).Update(new[] { row });
                 return row;
             });
+        }
+
+        /// <summary>
+        /// The column a member of the word editor's range lists stands for: the lists name most
+        /// columns by members of their own (EKeyWord.关键词, EIdea.AccessUrl, EGroup.推广单元名称 ...);
+        /// any other member is the column of its name.
+        /// </summary>
+        private static string WordColumn(TColumn member)
+        {
+            string column;
+            return WordEdit.Columns.TryGetValue(typeof(TColumn).Name + "." + member, out column) ? column : member.ToString();
         }
 
         /// <summary>
@@ -402,6 +413,27 @@ namespace Pro.Bll.Shenma
     /// </summary>
     public static class WordEdit
     {
+        /// <summary>The row columns of the word editor's range members (see BShenmaGrid.WordColumn).</summary>
+        public static readonly Dictionary<string, string> Columns = new Dictionary<string, string>
+        {
+            { "EKeyWord.关键词", "KeyWord" }, { "EKeyWord.访问URL", "Url" }, { "EKeyWord.TargetUrl", "Url" },
+            { "EIdea.标题", "Title" }, { "EIdea.描述一", "Description1" }, { "EIdea.访问URL", "VisitUrl" }, { "EIdea.AccessUrl", "VisitUrl" }, { "EIdea.显示URL", "ShowUrl" }, { "EIdea.DispUrl", "ShowUrl" },
+            { "EGroup.推广单元名称", "GroupName" }, { "EPlan.推广计划名称", "PlanName" }, { "EPhone.电话号码", "PhoneNum" },
+            { "EAPP.推荐APP名称", "APPName" }, { "EAdvancedAPP.推荐APP名称", "APPName" }, { "EAdvancedCss.标题", "Title" },
+            { "ESublink.子链一名称", "Description1" }, { "ESublink.子链二名称", "Description2" }, { "ESublink.子链三名称", "Description3" }, { "ESublink.子链四名称", "Description4" },
+            { "ESublink.子链一URL", "DescriptionUrl1" }, { "ESublink.子链二URL", "DescriptionUrl2" }, { "ESublink.子链三URL", "DescriptionUrl3" }, { "ESublink.子链四URL", "DescriptionUrl4" },
+            { "ESublink.SL1Url", "DescriptionUrl1" }, { "ESublink.SL2Url", "DescriptionUrl2" }, { "ESublink.SL3Url", "DescriptionUrl3" }, { "ESublink.SL4Url", "DescriptionUrl4" },
+            { "EAdvancedGolden.标题", "Title" }, { "EAdvancedGolden.描述", "Description" }, { "EAdvancedGolden.访问URL", "DestinationUrl" }, { "EAdvancedGolden.AccessUrl", "DestinationUrl" },
+            { "EAdvancedGolden.显示URL", "DisplayUrl" }, { "EAdvancedGolden.DispUrl", "DisplayUrl" }, { "EAdvancedGolden.IOS应用下载地址", "IosDownloadAddr" }, { "EAdvancedGolden.IOSDownloadUrl", "IosDownloadAddr" },
+            { "EAdvancedGolden.Android应用下载地址", "AndroidDownloadAddr" }, { "EAdvancedGolden.AndDownloadUrl", "AndroidDownloadAddr" },
+            { "EAdvancedGolden.Link_Sublink11Url", "SubdestinationUrl11" }, { "EAdvancedGolden.Link_Sublink12Url", "SubdestinationUrl12" }, { "EAdvancedGolden.Link_Sublink13Url", "SubdestinationUrl13" },
+            { "EAdvancedGolden.Link_Sublink21Url", "SubdestinationUrl21" }, { "EAdvancedGolden.Link_Sublink22Url", "SubdestinationUrl22" }, { "EAdvancedGolden.Link_Sublink23Url", "SubdestinationUrl23" },
+            { "EAdvancedGolden.Link_Sublink31Url", "SubdestinationUrl31" }, { "EAdvancedGolden.Link_Sublink32Url", "SubdestinationUrl32" }, { "EAdvancedGolden.Link_Sublink33Url", "SubdestinationUrl33" },
+            { "EAdvancedImgLink.标题", "Title" }, { "EAdvancedImgLink.描述", "Description" }, { "EAdvancedImgLink.访问URL", "DestinationUrl" }, { "EAdvancedImgLink.AccessUrl", "DestinationUrl" },
+            { "EAdvancedImgLink.显示URL", "DisplayUrl" }, { "EAdvancedImgLink.DispUrl", "DisplayUrl" }, { "EAdvancedImgLink.子链1", "SubDescription1" }, { "EAdvancedImgLink.子链2", "SubDescription2" },
+            { "EAdvancedImgLink.子链1URL", "SubDescriptionUrl1" }, { "EAdvancedImgLink.Target1Url", "SubDescriptionUrl1" }, { "EAdvancedImgLink.子链2URL", "SubDescriptionUrl2" }, { "EAdvancedImgLink.Target2Url", "SubDescriptionUrl2" }
+        };
+
         public static string Apply<T>(WordEditorHelper<T> helper, string text)
         {
             text = text ?? string.Empty;
@@ -431,9 +463,26 @@ namespace Pro.Bll.Shenma
                 case WordEditType.Delete:
                 case WordEditType.DelText:
                     return Replace(text, string.IsNullOrEmpty(source) ? target : source, string.Empty, helper.ROpt);
+                case WordEditType.URL:
+                case WordEditType.Url:
+                    // 删除URL empties the link; 移除URL参数 takes the named parameter (target) off its query.
+                    if (helper.UOpt == UrlOpt.Delete) return string.Empty;
+                    if (helper.UOpt == UrlOpt.Remove) return RemoveParameter(text, target);
+                    return string.IsNullOrEmpty(target) ? text : target;
                 default:
                     return string.IsNullOrEmpty(target) ? text : target;
             }
+        }
+
+        /// <summary>
+        /// The URL without the query parameters of the name (name=value).
+        /// </summary>
+        private static string RemoveParameter(string url, string name)
+        {
+            int query = url.IndexOf('?');
+            if (query < 0 || name.Length == 0) return url;
+            string[] kept = url.Substring(query + 1).Split('&').Where(p => p.Split('=')[0] != name).ToArray();
+            return kept.Length == 0 ? url.Substring(0, query) : url.Substring(0, query + 1) + string.Join("&", kept);
         }
 
         /// <summary>

@@ -213,24 +213,9 @@ namespace Pro.Bll.Shenma
             if (wordEditorHelper.Coloums == null || wordEditorHelper.Coloums.Length == 0)
                 wordEditorHelper.Coloums = new ESublink[] { ESublink.Description1, ESublink.Description2, ESublink.Description3, ESublink.Description4, ESublink.DescriptionUrl1, ESublink.DescriptionUrl2, ESublink.DescriptionUrl3, ESublink.DescriptionUrl4 };
 
-            var connection = DataAccessLayer.DalRegistry.ShenmaSublink.GetDbConnection(MKey);
-            // This one result instance goes to OnUpdateSublinkWord and is then reused for the
-            // final callback, so the object set to BeginUpdate here is the one later reported as
-            // UpdateOver. Totality is the number of selected items.
-            UpdateAsyncCallbackEvnetResult result = new UpdateAsyncCallbackEvnetResult();
-            result.State = MyAsyncCallbackModel.StateType.BeginUpdate;
-            result.Totality = items.Count;
-            // The update and the completion callback run in the same delegate handed to
-            // AcquireWrite, so UpdateOver is reported only after OnUpdateSublinkWord has returned.
-            // UpdateAsyncCallbackEvnet is invoked directly and must not be null.
-            ManagerConnection.AcquireWrite(ref connection, () =>
-            {
-                var iBool = OnUpdateSublinkWord(wordEditorHelper, result, connection, items);
-                result.MessageID = 5;
-                result.State = MyAsyncCallbackModel.StateType.UpdateOver;
-                result.Value = null;
-                UpdateAsyncCallbackEvnet(new MyAsyncResult(result));
-            });
+            // The edit runs as every grid's word edit does: one report per changed row, the row
+            // marked changed for the next upload, then the end of the job.
+            RunWordEdit(AccountKey(MKey), wordEditorHelper, items, UpdateAsyncCallbackEvnet);
         }
         /// <summary>
         /// Empties every listed column of ReMInfo and returns true when at least one of them was

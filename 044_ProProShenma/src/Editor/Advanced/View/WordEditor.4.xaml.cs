@@ -23,9 +23,9 @@ namespace Pro.ProShenma.Editor.Advanced.View
             // the enum that matches MDataType.
             switch (MDataType)
             {
-                // APP uses EAdvancedGolden, and APPEX uses EAdvancedAPP. The APP names are not
-                // tied to the enum of the same name, so keep the pairing as written.
-                case DataType.APP:
+                // Each grid's choices are of its own column enum, as the URL save handler reads
+                // them (黄金地带 EAdvancedGolden, APP强样式 EAdvancedAPP, 推广APP EAPP).
+                case DataType.AdvancedGolden:
                     result.Add(new MyItem()
                     {
                         Text = "IOS下载地址",
@@ -134,7 +134,7 @@ namespace Pro.ProShenma.Editor.Advanced.View
                         Value = new[] { EAdvancedImgLink.Target2Url }
                     });
                     break;
-                case DataType.APPEX:
+                case DataType.AdvancedAPP:
                     result.Add(new MyItem()
                     {
                         Text = "IOS下载地址",
@@ -213,7 +213,7 @@ namespace Pro.ProShenma.Editor.Advanced.View
                         Value = new[] { ESublink.SL1Url, ESublink.SL2Url, ESublink.SL3Url, ESublink.SL4Url }
                     });
                     break;
-                case DataType.ShenmaAPP:
+                case DataType.APP:
                     result.Add(new MyItem()
                     {
                         Text = "IOS下载地址",

@@ -11,7 +11,7 @@ namespace Pro.ProShenma.Editor.Edit.View
     /// </summary>
     public class AdvancedProductEdit : GridEditorBase<VProducts>
     {
-        public AdvancedProductEdit() : base("Title|标题", "Description|描述")
+        public AdvancedProductEdit() : base("Content|内容")
         {
         }
 

@@ -17,11 +17,12 @@ namespace Pro.ProShenma.Editor.Edit.View
     public abstract class GridEditorBase<TView> : UserControl where TView : class
     {
         private readonly List<Tuple<PropertyInfo, TextBox>> fields = new List<Tuple<PropertyInfo, TextBox>>();
+        private readonly List<Button> editButtons = new List<Button>();
+        private readonly WrapPanel panel = new WrapPanel { Margin = new Thickness(4) };
         private readonly Button saveButton;
 
         protected GridEditorBase(params string[] names)
         {
-            WrapPanel panel = new WrapPanel { Margin = new Thickness(4) };
             foreach (string spec in names)
             {
                 string[] parts = spec.Split('|');
@@ -124,8 +125,33 @@ namespace Pro.ProShenma.Editor.Edit.View
                 changed.Add(field.Item1.Name);
             }
             if (changed.Count == 0) return;
+            Store(changed.ToArray());
+        }
+
+        /// <summary>
+        /// Adds a button before 保存 for a field edited in a window of its own; it runs while a row
+        /// is shown.
+        /// </summary>
+        protected void AddButton(string text, Action click)
+        {
+            Button button = new Button { Content = text, Margin = new Thickness(0, 2, 12, 2), Padding = new Thickness(8, 0, 8, 0), IsEnabled = false };
+            button.Click += (s, e) => { if (Model != null) click(); };
+            panel.Children.Insert(panel.Children.IndexOf(saveButton), button);
+            editButtons.Add(button);
+        }
+
+        /// <summary>Gives the fields of the shown row the values and saves them to every selected row.</summary>
+        protected void SaveFields(string[] names, params object[] values)
+        {
+            if (Model == null || Uuids == null || Uuids.Length == 0) return;
+            for (int i = 0; i < names.Length; i++) typeof(TView).GetProperty(names[i]).SetValue(Model, values[i], null);
+            Store(names);
+        }
+
+        private void Store(string[] changed)
+        {
             SelectedData data = new SelectedData { Uuids = Uuids.ToList() };
-            Save(Model, data, changed.ToArray(), ar =>
+            Save(Model, data, changed, ar =>
             {
                 MyAsyncCallbackModel state = ar == null ? null : ar.AsyncState as MyAsyncCallbackModel;
                 if (state != null && state.State != MyAsyncCallbackModel.StateType.Complete) return;
@@ -145,6 +171,7 @@ namespace Pro.ProShenma.Editor.Edit.View
                 field.Item2.IsEnabled = Model != null;
             }
             saveButton.IsEnabled = Model != null && fields.Count > 0;
+            foreach (Button button in editButtons) button.IsEnabled = Model != null;
         }
 
         private static string UuidOf(TView model)

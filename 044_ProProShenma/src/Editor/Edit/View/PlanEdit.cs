@@ -1,8 +1,11 @@
 using System;
+using System.Windows;
 using Pro.Bll;
 using Pro.Bll.Shenma;
 using Pro.Model;
+using Pro.Model.Enum;
 using Pro.Model.Shenma;
+using Pro.ProShenma.Editor.Advanced.View;
 
 namespace Pro.ProShenma.Editor.Edit.View
 {
@@ -13,6 +16,23 @@ namespace Pro.ProShenma.Editor.Edit.View
     {
         public PlanEdit() : base("PlanName|计划名称", "Budget|预算")
         {
+            AddButton("推广地域", EditRegions);
+            AddButton("推广时段", EditSchedule);
+        }
+
+        /// <summary>推广地域 of the selected plans, from the shown plan's regions.</summary>
+        private void EditRegions()
+        {
+            RegionsEditor editor = new RegionsEditor(DataType.Plan) { Owner = Window.GetWindow(this) };
+            editor.LoadPlanRegions(Model.Regions);
+            if (editor.ShowDialog() == true) SaveFields(new[] { "Regions" }, editor.Tag as string);
+        }
+
+        /// <summary>推广时段 of the selected plans, from the shown plan's schedule.</summary>
+        private void EditSchedule()
+        {
+            ScheduleEditor editor = new ScheduleEditor { Owner = Window.GetWindow(this), ScheduleSource = Model.Schedule };
+            if (editor.ShowDialog() == true) SaveFields(new[] { "Schedule" }, editor.Tag as string);
         }
 
         protected override VPlan Reload(string uuid)

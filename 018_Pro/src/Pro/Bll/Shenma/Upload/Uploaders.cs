@@ -340,7 +340,8 @@ namespace Pro.Bll.Shenma.Upload
                 campaignId = row.PlanId > 0 ? row.PlanId : (long?)null,
                 campaignName = row.PlanName,
                 budget = row.Budget,
-                regionTarget = Words(row.Regions),
+                // 使用账户推广地域 (the plan editor's mark) is the empty list the platform takes as the account's regions.
+                regionTarget = row.Regions == Pro.ProShenma.DisplayConvert.strAccountRegions ? new List<string>() : Words(row.Regions),
                 negativeWords = Words(row.NegativeWords),
                 exactNegativeWords = Words(row.ExactNegativeWords),
                 schedule = row.Schedule,
@@ -530,8 +531,8 @@ namespace Pro.Bll.Shenma.Upload
         public ProductsUploader(ISettingItem user) : base(user) { }
         protected override ItemType Kind { get { return ItemType.PRODUCTS; } }
         protected override string MaterialKind { get { return "products"; } }
-        protected override string IdColumn { get { return "ProductsID"; } }
-        protected override string NameColumn { get { return "Title"; } }
+        protected override string IdColumn { get { return "ID"; } }
+        protected override string NameColumn { get { return "Content"; } }
     }
 
     public class AdvanceAppUpload : MaterialUploader<VAdvancedAPP, EAdvancedAPP>
