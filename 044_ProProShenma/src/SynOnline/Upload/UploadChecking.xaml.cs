@@ -529,12 +529,12 @@ namespace Pro.ProShenma.SynOnline.Upload
             planErrorCount = 0;
             DicAddedPlanErrorUuids.Clear();
             SqlWhere aSqlWhere = new SqlWhere();
-            aSqlWhere.ColumnName = EPlan.V3_Planuuid.ToString();
+            aSqlWhere.ColumnName = EPlan.Planuuid.ToString();
             aSqlWhere.Search = SearchSign.Equal;
             aSqlWhere.Value = planuuid;
             aSqlWhere.Connection = ConnectionSign.And;
             // Only uuid, local state and tag are read, which is all the decision below needs.
-            List<VPlan> planList = BPlan.GetList(aDBKey, new List<SqlWhere>() { aSqlWhere }, null, null, null, EPlan.V3_Planuuid, EPlan.V3_LocalState, EPlan.V3_Tag);
+            List<VPlan> planList = BPlan.GetList(aDBKey, new List<SqlWhere>() { aSqlWhere }, null, null, null, EPlan.Planuuid, EPlan.LocalState, EPlan.Tag);
             if (planList != null && planList.Count > 0)
             {
                 VPlan aVPlan = planList[0];
@@ -580,11 +580,11 @@ namespace Pro.ProShenma.SynOnline.Upload
             groupErrorCount = 0;
             DicAddedGroupErrorUuids.Clear();
             SqlWhere aSqlWhere = new SqlWhere();
-            aSqlWhere.ColumnName = EGroup.V3_Groupuuid.ToString();
+            aSqlWhere.ColumnName = EGroup.Groupuuid.ToString();
             aSqlWhere.Search = SearchSign.Equal;
             aSqlWhere.Value = groupuuid;
             aSqlWhere.Connection = ConnectionSign.And;
-            List<VGroup> groupList = BGroup.GetList(aDBKey, new List<SqlWhere>() { aSqlWhere }, null, null, null, EGroup.V3_Planuuid, EGroup.V3_Groupuuid, EGroup.V3_LocalState, EGroup.V3_Tag);
+            List<VGroup> groupList = BGroup.GetList(aDBKey, new List<SqlWhere>() { aSqlWhere }, null, null, null, EGroup.Planuuid, EGroup.Groupuuid, EGroup.LocalState, EGroup.Tag);
             if (groupList != null && groupList.Count > 0)
             {
                 VGroup aVGroup = groupList[0];
@@ -663,7 +663,7 @@ namespace Pro.ProShenma.SynOnline.Upload
             {
                 List<string> listUuids = MyTools.GetPerRangeItem(vPlanUuids, i, 100);
                 SqlWhere planWhere = new SqlWhere();
-                planWhere.ColumnName = EPlan.V3_Planuuid.ToString();
+                planWhere.ColumnName = EPlan.Planuuid.ToString();
                 planWhere.Search = SearchSign.In;
                 planWhere.Value = listUuids.ToArray();
                 planWhere.Connection = ConnectionSign.And;
@@ -675,13 +675,13 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (planReader.Read())
                                 {
-                                    string uuid = planReader[EPlan.V3_Planuuid.ToString()].ToString();
-                                    string planName = planReader[EPlan.V3_PlanName.ToString()].ToString();
-                                    // These casts require the column to be stored as a 64-bit
-                                    // integer and the tag as a 16-bit integer; any other stored
+                                    string uuid = planReader[EPlan.Planuuid.ToString()].ToString();
+                                    string planName = planReader[EPlan.PlanName.ToString()].ToString();
+                                    // These casts require both columns to be stored as 64-bit
+                                    // integers (the table's INTEGER columns are); any other stored
                                     // type throws InvalidCastException.
-                                    long local = (long)planReader[EPlan.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)planReader[EPlan.V3_Tag.ToString()];
+                                    long local = (long)planReader[EPlan.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)planReader[EPlan.Tag.ToString()];
                                     if (local != 0)
                                     //预算&&其他计划级别本地有错误
                                     {
@@ -778,7 +778,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
 
                         }
-                    ), EPlan.V3_Planuuid, EPlan.V3_PlanName, EPlan.V3_LocalState, EPlan.V3_Tag);
+                    ), EPlan.Planuuid, EPlan.PlanName, EPlan.LocalState, EPlan.Tag);
 
             }
         }
@@ -817,7 +817,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere groupWhere = new SqlWhere();
                 groupWhere.Connection = ConnectionSign.And;
                 groupWhere.Search = SearchSign.In;
-                groupWhere.ColumnName = EGroup.V3_Groupuuid.ToString();
+                groupWhere.ColumnName = EGroup.Groupuuid.ToString();
                 groupWhere.Value = listUuids.ToArray();
 
                 BGroup.GetDataReader(aDBKey, new List<SqlWhere>() { groupWhere }, null, null, null,
@@ -827,11 +827,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                         {
                             while (reader.Read())
                             {
-                                string planuuid = reader[EGroup.V3_Planuuid.ToString()].ToString();
-                                string uuid = reader[EGroup.V3_Groupuuid.ToString()].ToString();
-                                string groupname = reader[EGroup.V3_Groupname.ToString()].ToString();
-                                long local = (long)reader[EGroup.V3_LocalState.ToString()];
-                                OnlineType tag = (OnlineType)(short)reader[EGroup.V3_Tag.ToString()];
+                                string planuuid = reader[EGroup.Planuuid.ToString()].ToString();
+                                string uuid = reader[EGroup.Groupuuid.ToString()].ToString();
+                                string groupname = reader[EGroup.GroupName.ToString()].ToString();
+                                long local = (long)reader[EGroup.LocalState.ToString()];
+                                OnlineType tag = (OnlineType)(long)reader[EGroup.Tag.ToString()];
                                 if (local != 0)//本地有错误
                                 {
                                     groupErrorCount++;
@@ -941,7 +941,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                                 }
                             }
                         }
-                    }), EGroup.V3_Groupuuid, EGroup.V3_Planuuid, EGroup.V3_LocalState, EGroup.V3_Tag, EGroup.V3_Groupname);
+                    }), EGroup.Groupuuid, EGroup.Planuuid, EGroup.LocalState, EGroup.Tag, EGroup.GroupName);
             }
         }
 
@@ -977,7 +977,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere whereOuter = new SqlWhere();
                 whereOuter.Connection = ConnectionSign.And;
                 whereOuter.Search = SearchSign.In;
-                whereOuter.ColumnName = EKeyWord.V3_KeywordID.ToString();
+                whereOuter.ColumnName = EKeyWord.KeyWorduuid.ToString();
                 whereOuter.Value = listUuids.ToArray();
 
                 BKeyWord.GetDataReader(aDBKey, new List<SqlWhere>() { whereOuter }, null, null, null,
@@ -987,12 +987,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EKeyWord.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EKeyWord.V3_Groupuuid.ToString()].ToString();
-                                    string keyuuid = reader[EKeyWord.V3_KeywordID.ToString()].ToString();
-                                    string keyname = reader[EKeyWord.V3_Keyname.ToString()].ToString();
-                                    long local = (long)reader[EKeyWord.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EKeyWord.V3_Tag.ToString()];
+                                    string planuuid = reader[EKeyWord.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[EKeyWord.Groupuuid.ToString()].ToString();
+                                    string keyuuid = reader[EKeyWord.KeyWorduuid.ToString()].ToString();
+                                    string keyname = reader[EKeyWord.KeyWord.ToString()].ToString();
+                                    long local = (long)reader[EKeyWord.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EKeyWord.Tag.ToString()];
 
                                     // Parents are validated even for keywords that have their own
                                     // error. The parent validation also fills the plan and group
@@ -1059,12 +1059,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                     ),
-                    EKeyWord.V3_KeywordID,
-                    EKeyWord.V3_Planuuid,
-                    EKeyWord.V3_Groupuuid,
-                    EKeyWord.V3_LocalState,
-                    EKeyWord.V3_Tag,
-                    EKeyWord.V3_Keyname);
+                    EKeyWord.KeyWorduuid,
+                    EKeyWord.Planuuid,
+                    EKeyWord.Groupuuid,
+                    EKeyWord.LocalState,
+                    EKeyWord.Tag,
+                    EKeyWord.KeyWord);
                 // One report per batch, not per row, to match Maximum = batch count set above.
                 backWorker.ReportProgress(1);
             }
@@ -1099,7 +1099,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere whereOuter = new SqlWhere();
                 whereOuter.Connection = ConnectionSign.And;
                 whereOuter.Search = SearchSign.In;
-                whereOuter.ColumnName = EIdea.V3_CreativeID.ToString();
+                whereOuter.ColumnName = EIdea.Ideauuid.ToString();
                 whereOuter.Value = listUuids.ToArray();
 
                 BIdea.GetDataReader(aDBKey, new List<SqlWhere>() { whereOuter }, null, null, null,
@@ -1109,12 +1109,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EIdea.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EIdea.V3_Groupuuid.ToString()].ToString();
-                                    string creativeid = reader[EIdea.V3_CreativeID.ToString()].ToString();
-                                    string title = reader[EIdea.V3_Title.ToString()].ToString();
-                                    long local = (long)reader[EIdea.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EIdea.V3_Tag.ToString()];
+                                    string planuuid = reader[EIdea.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[EIdea.Groupuuid.ToString()].ToString();
+                                    string creativeid = reader[EIdea.Ideauuid.ToString()].ToString();
+                                    string title = reader[EIdea.Title.ToString()].ToString();
+                                    long local = (long)reader[EIdea.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EIdea.Tag.ToString()];
 
                                     if (tag == OnlineType.Add)
                                     {
@@ -1178,12 +1178,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                     ),
-                    EIdea.V3_CreativeID,
-                    EIdea.V3_Planuuid,
-                    EIdea.V3_Groupuuid,
-                    EIdea.V3_LocalState,
-                    EIdea.V3_Tag,
-                    EIdea.V3_Title
+                    EIdea.Ideauuid,
+                    EIdea.Planuuid,
+                    EIdea.Groupuuid,
+                    EIdea.LocalState,
+                    EIdea.Tag,
+                    EIdea.Title
                );
                 backWorker.ReportProgress(1);
             }
@@ -2226,13 +2226,13 @@ namespace Pro.ProShenma.SynOnline.Upload
             try
             {
                 SqlWhere wherePlanUuid = new SqlWhere();
-                wherePlanUuid.ColumnName = EGroup.V3_Planuuid.ToString();
+                wherePlanUuid.ColumnName = EGroup.Planuuid.ToString();
                 wherePlanUuid.Search = SearchSign.Equal;
                 wherePlanUuid.Value = planuuid;
                 wherePlanUuid.Connection = ConnectionSign.And;
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EGroup.V3_Tag.ToString();
+                whereTag.ColumnName = EGroup.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Static).ToString(), ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -2245,11 +2245,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[EGroup.V3_Planuuid.ToString()].ToString();
-                                string uuid = reader[EGroup.V3_Groupuuid.ToString()].ToString();
-                                string groupname = reader[EGroup.V3_Groupname.ToString()].ToString();
-                                long local = (long)reader[EGroup.V3_LocalState.ToString()];
-                                OnlineType tag = (OnlineType)(short)reader[EGroup.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[EGroup.Planuuid.ToString()].ToString();
+                                string uuid = reader[EGroup.Groupuuid.ToString()].ToString();
+                                string groupname = reader[EGroup.GroupName.ToString()].ToString();
+                                long local = (long)reader[EGroup.LocalState.ToString()];
+                                OnlineType tag = (OnlineType)(long)reader[EGroup.Tag.ToString()];
                                 // An added group with an error is marked as failed so that its
                                 // added children are held back by the checks that follow.
                                 if (local != 0)//本地有错误
@@ -2300,11 +2300,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                    EGroup.V3_Groupuuid,
-                    EGroup.V3_Planuuid,
-                    EGroup.V3_LocalState,
-                    EGroup.V3_Tag,
-                    EGroup.V3_Groupname
+                    EGroup.Groupuuid,
+                    EGroup.Planuuid,
+                    EGroup.LocalState,
+                    EGroup.Tag,
+                    EGroup.GroupName
                 );
             }
             catch (Exception exp)
@@ -2324,13 +2324,13 @@ namespace Pro.ProShenma.SynOnline.Upload
             try
             {
                 SqlWhere whereGroupUuid = new SqlWhere();
-                whereGroupUuid.ColumnName = EKeyWord.V3_Groupuuid.ToString();
+                whereGroupUuid.ColumnName = EKeyWord.Groupuuid.ToString();
                 whereGroupUuid.Search = SearchSign.Equal;
                 whereGroupUuid.Value = groupuuid;
                 whereGroupUuid.Connection = ConnectionSign.And;
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EKeyWord.V3_Tag.ToString();
+                whereTag.ColumnName = EKeyWord.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -2343,12 +2343,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EKeyWord.V3_Planuuid.ToString()].ToString();
-                                    string rowGroupuuid = reader[EKeyWord.V3_Groupuuid.ToString()].ToString();
-                                    string keyuuid = reader[EKeyWord.V3_KeywordID.ToString()].ToString();
-                                    string keyname = reader[EKeyWord.V3_Keyname.ToString()].ToString();
-                                    long local = (long)reader[EKeyWord.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EKeyWord.V3_Tag.ToString()];
+                                    string planuuid = reader[EKeyWord.Planuuid.ToString()].ToString();
+                                    string rowGroupuuid = reader[EKeyWord.Groupuuid.ToString()].ToString();
+                                    string keyuuid = reader[EKeyWord.KeyWorduuid.ToString()].ToString();
+                                    string keyname = reader[EKeyWord.KeyWord.ToString()].ToString();
+                                    long local = (long)reader[EKeyWord.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EKeyWord.Tag.ToString()];
                                     if (local == 0)//本地无错误
                                     {
                                         switch (tag)
@@ -2389,12 +2389,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                    EKeyWord.V3_KeywordID,
-                    EKeyWord.V3_Planuuid,
-                    EKeyWord.V3_Groupuuid,
-                    EKeyWord.V3_LocalState,
-                    EKeyWord.V3_Tag,
-                    EKeyWord.V3_Keyname
+                    EKeyWord.KeyWorduuid,
+                    EKeyWord.Planuuid,
+                    EKeyWord.Groupuuid,
+                    EKeyWord.LocalState,
+                    EKeyWord.Tag,
+                    EKeyWord.KeyWord
                 );
             }
             catch (Exception exp)
@@ -2412,13 +2412,13 @@ namespace Pro.ProShenma.SynOnline.Upload
             try
             {
                 SqlWhere wherePlanUuid = new SqlWhere();
-                wherePlanUuid.ColumnName = EKeyWord.V3_Planuuid.ToString();
+                wherePlanUuid.ColumnName = EKeyWord.Planuuid.ToString();
                 wherePlanUuid.Search = SearchSign.Equal;
                 wherePlanUuid.Value = planuuid;
                 wherePlanUuid.Connection = ConnectionSign.And;
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EKeyWord.V3_Tag.ToString();
+                whereTag.ColumnName = EKeyWord.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -2431,12 +2431,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[EKeyWord.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EKeyWord.V3_Groupuuid.ToString()].ToString();
-                                    string keyuuid = reader[EKeyWord.V3_KeywordID.ToString()].ToString();
-                                    string keyname = reader[EKeyWord.V3_Keyname.ToString()].ToString();
-                                    long local = (long)reader[EKeyWord.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EKeyWord.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[EKeyWord.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[EKeyWord.Groupuuid.ToString()].ToString();
+                                    string keyuuid = reader[EKeyWord.KeyWorduuid.ToString()].ToString();
+                                    string keyname = reader[EKeyWord.KeyWord.ToString()].ToString();
+                                    long local = (long)reader[EKeyWord.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EKeyWord.Tag.ToString()];
                                     if (!groupDeleteList.Contains(groupuuid))
                                     {
                                         if (local == 0)//本地无错误
@@ -2480,12 +2480,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                    EKeyWord.V3_KeywordID,
-                    EKeyWord.V3_Planuuid,
-                    EKeyWord.V3_Groupuuid,
-                    EKeyWord.V3_LocalState,
-                    EKeyWord.V3_Tag,
-                    EKeyWord.V3_Keyname);
+                    EKeyWord.KeyWorduuid,
+                    EKeyWord.Planuuid,
+                    EKeyWord.Groupuuid,
+                    EKeyWord.LocalState,
+                    EKeyWord.Tag,
+                    EKeyWord.KeyWord);
 
             }
             catch (Exception exp)
@@ -2503,13 +2503,13 @@ namespace Pro.ProShenma.SynOnline.Upload
             try
             {
                 SqlWhere whereGroupUuid = new SqlWhere();
-                whereGroupUuid.ColumnName = EIdea.V3_Groupuuid.ToString();
+                whereGroupUuid.ColumnName = EIdea.Groupuuid.ToString();
                 whereGroupUuid.Search = SearchSign.Equal;
                 whereGroupUuid.Value = groupuuid;
                 whereGroupUuid.Connection = ConnectionSign.And;
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EIdea.V3_Tag.ToString();
+                whereTag.ColumnName = EIdea.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -2523,12 +2523,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EIdea.V3_Planuuid.ToString()].ToString();
-                                    string rowGroupuuid = reader[EIdea.V3_Groupuuid.ToString()].ToString();
-                                    string keyuuid = reader[EIdea.V3_CreativeID.ToString()].ToString();
-                                    string keyname = reader[EIdea.V3_Title.ToString()].ToString();
-                                    long local = (long)reader[EIdea.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EIdea.V3_Tag.ToString()];
+                                    string planuuid = reader[EIdea.Planuuid.ToString()].ToString();
+                                    string rowGroupuuid = reader[EIdea.Groupuuid.ToString()].ToString();
+                                    string keyuuid = reader[EIdea.Ideauuid.ToString()].ToString();
+                                    string keyname = reader[EIdea.Title.ToString()].ToString();
+                                    long local = (long)reader[EIdea.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EIdea.Tag.ToString()];
                                     if (local == 0)//本地无错误
                                     {
                                         switch (tag)
@@ -2569,12 +2569,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                    EIdea.V3_CreativeID,
-                    EIdea.V3_Planuuid,
-                    EIdea.V3_Groupuuid,
-                    EIdea.V3_LocalState,
-                    EIdea.V3_Tag,
-                    EIdea.V3_Title
+                    EIdea.Ideauuid,
+                    EIdea.Planuuid,
+                    EIdea.Groupuuid,
+                    EIdea.LocalState,
+                    EIdea.Tag,
+                    EIdea.Title
                );
 
             }
@@ -2593,13 +2593,13 @@ namespace Pro.ProShenma.SynOnline.Upload
             try
             {
                 SqlWhere wherePlanUuid = new SqlWhere();
-                wherePlanUuid.ColumnName = EIdea.V3_Planuuid.ToString();
+                wherePlanUuid.ColumnName = EIdea.Planuuid.ToString();
                 wherePlanUuid.Search = SearchSign.Equal;
                 wherePlanUuid.Value = planuuid;
                 wherePlanUuid.Connection = ConnectionSign.And;
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EIdea.V3_Tag.ToString();
+                whereTag.ColumnName = EIdea.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -2612,12 +2612,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[EIdea.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EIdea.V3_Groupuuid.ToString()].ToString();
-                                    string keyuuid = reader[EIdea.V3_CreativeID.ToString()].ToString();
-                                    string keyname = reader[EIdea.V3_Title.ToString()].ToString();
-                                    long local = (long)reader[EIdea.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EIdea.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[EIdea.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[EIdea.Groupuuid.ToString()].ToString();
+                                    string keyuuid = reader[EIdea.Ideauuid.ToString()].ToString();
+                                    string keyname = reader[EIdea.Title.ToString()].ToString();
+                                    long local = (long)reader[EIdea.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EIdea.Tag.ToString()];
                                     if (!groupDeleteList.Contains(groupuuid))
                                     {
                                         if (local == 0)//本地无错误
@@ -2661,12 +2661,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                    EIdea.V3_CreativeID,
-                    EIdea.V3_Planuuid,
-                    EIdea.V3_Groupuuid,
-                    EIdea.V3_LocalState,
-                    EIdea.V3_Tag,
-                    EIdea.V3_Title
+                    EIdea.Ideauuid,
+                    EIdea.Planuuid,
+                    EIdea.Groupuuid,
+                    EIdea.LocalState,
+                    EIdea.Tag,
+                    EIdea.Title
                );
 
             }

@@ -278,13 +278,15 @@ namespace Pro.ProShenma.SynOnline.Upload
         /// </summary>
         public void SetUploadByTab()
         {
-            // The plan tab starts on the selector step and reaches the check step through Next.
-            // Every other tab goes straight to the check step with the data passed to the
+            // The account tab (the tree's 上传, 上传全部) starts on the plan selector and reaches the
+            // account check of the ticked plans through Next. Every other tab (the plan grid's
+            // among them) goes straight to the check step with the data passed to the
             // constructor, and the Pre and Next buttons are hidden.
             switch (SelectTab)
             {
-                case DataType.Plan:
+                case DataType.Account:
                     Carrier.Children.Add(selector);
+                    checking.Tab = this.SelectTab;
                     // The check page calls back through this delegate to re-enable the buttons;
                     // the account flow also turns Pre back on, while the sub-item flow only turns
                     // on Upload.
