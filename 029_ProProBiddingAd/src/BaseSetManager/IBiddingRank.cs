@@ -91,7 +91,8 @@ namespace Pro.ProBiddingAd.BaseSetManager
         public static void SetKeywordTask(Pro.Model.DBKey accountKey, string region, IBiddingRank ranker, bool? isMobileChoice, System.Collections.Generic.List<string> keywordIds)
         {
             if (ranker == null || keywordIds == null || keywordIds.Count == 0) return;
-            bool isMobile = isMobileChoice == true;
+            // false ranks PC, true mobile, null (查看全部排名) both: a PC and a mobile lookup per keyword.
+            bool[] devices = isMobileChoice == null ? new[] { false, true } : new[] { isMobileChoice.Value };
             long accountId;
             long.TryParse(accountKey == null ? null : accountKey.Key, out accountId);
             System.Collections.Generic.List<SetKeywordModule> modules = new System.Collections.Generic.List<SetKeywordModule>();
@@ -99,14 +100,14 @@ namespace Pro.ProBiddingAd.BaseSetManager
             {
                 foreach (Pro.Model.Shenma.VKeyWord k in Pro.Bll.Shenma.BKeyWord.GetBiddingList(accountKey, keywordIds))
                 {
-                    modules.Add(new SetKeywordModule { DBkey = accountKey, AccountId = accountId, GroupId = k.GroupID, KeywordId = k.KeyWordID, Keyworduuid = k.KeyWorduuid, Keyword = k.KeyWord, VisitUrl = k.Url, IsMobile = isMobile, Region = region });
+                    foreach (bool isMobile in devices) modules.Add(new SetKeywordModule { DBkey = accountKey, AccountId = accountId, GroupId = k.GroupID, KeywordId = k.KeyWordID, Keyworduuid = k.KeyWorduuid, Keyword = k.KeyWord, VisitUrl = k.Url, IsMobile = isMobile, Region = region });
                 }
             }
             else
             {
                 foreach (Pro.Model.Sogou.VKeyWord k in Pro.Bll.Sogou.BKeyword.GetBiddingList(accountKey, keywordIds))
                 {
-                    modules.Add(new SetKeywordModule { DBkey = accountKey, AccountId = accountId, GroupId = k.GroupID, KeywordId = k.KeyWordID, Keyworduuid = k.KeyWorduuid, Keyword = k.KeyWord, VisitUrl = k.Url, IsMobile = isMobile, Region = region });
+                    foreach (bool isMobile in devices) modules.Add(new SetKeywordModule { DBkey = accountKey, AccountId = accountId, GroupId = k.GroupID, KeywordId = k.KeyWordID, Keyworduuid = k.KeyWorduuid, Keyword = k.KeyWord, VisitUrl = k.Url, IsMobile = isMobile, Region = region });
                 }
             }
             System.Threading.ThreadPool.QueueUserWorkItem(o =>

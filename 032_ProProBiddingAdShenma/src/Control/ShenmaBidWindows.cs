@@ -298,7 +298,8 @@ namespace Pro.ProBiddingAd.Shenma.Editor
             this.key = key;
             this.keywordIds = keywordIds ?? new List<string>();
             AddNote(string.Format("计划比例：{0}，单元比例：{1}；共{2}个关键词。", info == null ? 0 : info.PlanRatio, info == null ? 0 : info.GroupRatio, this.keywordIds.Count));
-            ratio = AddText("移动出价比例：", info == null || info.GroupRatio <= 0 ? "1.0" : info.GroupRatio.ToString());
+            // The group's rate, else its plan's (the keywords' rate), else 1.0.
+            ratio = AddText("移动出价比例：", info == null || (info.GroupRatio <= 0 && info.PlanRatio <= 0) ? "1.0" : (info.GroupRatio > 0 ? info.GroupRatio : info.PlanRatio).ToString());
         }
 
         /// <summary>The ratio chosen.</summary>

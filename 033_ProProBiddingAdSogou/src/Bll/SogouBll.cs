@@ -342,8 +342,8 @@ namespace Pro.Bll.Sogou
         }
 
         /// <summary>
-        /// Writes the columns set on model to its row (by uuid). Columns the bid database keeps no place for (the
-        /// snapshot paths, the bidding state and exception, the change tags) are not written.
+        /// Writes the columns set on model to its row (by uuid), the snapshot paths too. Columns the bid database keeps no
+        /// place for (the bidding state and exception, the change tags) are not written.
         /// </summary>
         public static int Update(DBKey key, MKeyWord model)
         {

@@ -664,6 +664,18 @@ namespace Pro.BidSogou.Dal.BidData
                 sqlText.Append(" [TConv3Cost] =@TConv3Cost ,");
                 paramList.Add(new SQLiteParameter() { ParameterName = "TConv3Cost", Value = model.TConv3Cost });
             }
+            if (model.IsSnapShotPath)
+            {
+                hasData = true;
+                sqlText.Append(" [SnapShotPath] =@SnapShotPath ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "SnapShotPath", Value = model.SnapShotPath });
+            }
+            if (model.IsMobileSnapShotPath)
+            {
+                hasData = true;
+                sqlText.Append(" [MobileSnapShotPath] =@MobileSnapShotPath ,");
+                paramList.Add(new SQLiteParameter() { ParameterName = "MobileSnapShotPath", Value = model.MobileSnapShotPath });
+            }
             if (!hasData)
                 return new ICommand() { Connection = connection, SqlText = "select '0'" };
             sqlText.RemoveLast(" ,");
@@ -1164,6 +1176,16 @@ namespace Pro.BidSogou.Dal.BidData
                     {
                         obj = reader["TConv3Cost"];
                         if (obj != DBNull.Value) model.SetTConv3Cost(Convert.ToDouble(obj));
+                    }
+                    if (selected.Contains(EBidKeyword.SnapShotPath))
+                    {
+                        obj = reader["SnapShotPath"];
+                        if (obj != DBNull.Value) model.SetSnapShotPath((string)obj);
+                    }
+                    if (selected.Contains(EBidKeyword.MobileSnapShotPath))
+                    {
+                        obj = reader["MobileSnapShotPath"];
+                        if (obj != DBNull.Value) model.SetMobileSnapShotPath((string)obj);
                     }
                     list.Add(model);
                 }

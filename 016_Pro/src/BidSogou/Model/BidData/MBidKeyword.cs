@@ -25,6 +25,17 @@ namespace Pro.BidSogou.Model.BidData
         #endregion
 
         /// <summary>
+        /// The keyword page's last rank snapshots (查看排名, a round's end): the saved page's path, PC and mobile.
+        /// </summary>
+        private string _snapshotpath, _mobilesnapshotpath;
+        public bool IsSnapShotPath { get; set; }
+        public bool IsMobileSnapShotPath { get; set; }
+        public string SnapShotPath { get { return _snapshotpath; } set { IsSnapShotPath = true; _snapshotpath = value; } }
+        public string MobileSnapShotPath { get { return _mobilesnapshotpath; } set { IsMobileSnapShotPath = true; _mobilesnapshotpath = value; } }
+        public void SetSnapShotPath(string snapshotpath) { _snapshotpath = snapshotpath; }
+        public void SetMobileSnapShotPath(string mobilesnapshotpath) { _mobilesnapshotpath = mobilesnapshotpath; }
+
+        /// <summary>
         /// 转换成日志记录器使用的对象
         /// </summary>
         /// <param name="MCurrentRule"></param>

@@ -290,14 +290,14 @@ namespace Pro.Bll.Bidding
         }
 
         /// <summary>
-        /// The rows of the uuids that are not paused, paused now (at start-up nothing may still be
-        /// marked as running).
+        /// The rows of the uuids that are not paused, paused now, their waiting and running rounds dropped (at start-up
+        /// nothing may still be marked as running; the finished rounds stay, with their log lines).
         /// </summary>
         public static List<MBidding> BiddingIniPause(DBKey key, string[] biddinguuids)
         {
             List<MBidding> rows = BiddingStore.Bidding(key).GetByKeys(biddinguuids).Where(b => b.BiddingPause != EBiddingPause.Pause).ToList();
             BiddingPause(key, rows.Select(b => b.Biddinguuid).ToArray());
-            Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", biddinguuids) });
+            Task(key).Delete(new List<SqlWhere> { In("Biddinguuid", biddinguuids), In("Status", new[] { BTask.Waiting, BTask.Running }) });
             return rows;
         }
 

@@ -213,10 +213,11 @@ namespace Pro.Bll.Bidding
     /// </summary>
     public class BTaskLog
     {
+        /// <summary>The log lines of the keyword ids' rounds (their bidding rows' tasks), newest first.</summary>
         public static List<MTaskLogALL> GetExportData(DBKey key, System.Collections.IEnumerable keywordIds)
         {
-            List<string> words = BBidding.GetKeywords(key, keywordIds);
-            return TaskLog(key).GetList(words.Count == 0 ? null : new List<SqlWhere> { In("Keyword", words) }, new List<SqlSort> { new SqlSort { ColumnName = "CreateTime", Order = Order.Desc } });
+            HashSet<string> tasks = new HashSet<string>(Task(key).GetKeys(new List<SqlWhere> { In("Biddinguuid", BBidding.GetListSimple(key, keywordIds).Select(b => b.Biddinguuid).ToList()) }, null));
+            return Lines(key).GetList(null, new List<SqlSort> { new SqlSort { ColumnName = "CreateTime", Order = Order.Desc } }).Where(l => tasks.Contains(l.Taskuuid ?? string.Empty)).ToList<MTaskLogALL>();
         }
 
         /// <summary>The log lines of the ad account the key names (its bidding rows' rounds); with no account every one of the bidding database.</summary>

@@ -111,6 +111,9 @@ namespace Pro.BidSogou.Model.BidData.ColumnName
         TConv1Cost,
         TConv2Cost,
         TConv3Cost,     
+        // The keyword page's last rank snapshots (SnapShotPath PC, MobileSnapShotPath mobile).
+        SnapShotPath,
+        MobileSnapShotPath,
         #endregion
 
         // Names of the keyword list's report columns (the report query's result, not columns of the BidKeyword table):

@@ -247,6 +247,8 @@ namespace Pro.Bll.Shenma
                 Schedule = c.schedule ?? "",
                 Pause = PauseOf(c.pause),
                 PriceRatio = c.priceRatio ?? 0,
+                // The mobile rate as downloaded, which 移动出价比例 shows.
+                PriceRatioBackup = c.priceRatio ?? 0,
                 Tag = ShenmaEnum.OnlineType.Default
             }).ToList();
             foreach (VPlan p in plans) p.RepeatTag = MyTools.GetRepeatTag(p.PlanName);
