@@ -8,6 +8,11 @@ using Pro.BidShenma.BidManager.Enum;
 using Pro.Common;
 using PriceRatios;
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using KeywordBidSync;
+using Pro.BidSqlite;
+using Pro.BidShenma.Model.BidData.ColumnName;
 using Pro.BidShenma.Client.Controls.ProgressBar;
 
 namespace SyncTasks
@@ -111,9 +116,16 @@ namespace SyncTasks
                 }
             }
         }
+        /// <summary>
+        /// 出价系数是计划的：计划下的关键词经 BidPriceUpdater 按类型与系数出价（发往平台、存入本地），
+        /// 成功后系数与类型存到这些关键词上（对话框再打开时读它）。发送失败时抛出，任务以失败结束。
+        /// </summary>
         private bool UpdatePrice(DBKey key, PriceRatioSettings setPrice)
         {
-            return false;
+            List<long> ids = BBidKeyword.GetList(key, new List<SqlWhere> { new SqlWhere { ColumnName = EBidKeyword.PlanID.ToString(), Search = SearchSign.Equal, Value = setPrice.PlanID } },
+                null, null, null, EBidKeyword.KeywordID).Select(k => k.KeywordID).ToList();
+            return new BidPriceUpdater(key, ids).SetPriceRatio(m_Command, setPrice.GetPriceRatioType(), setPrice.GetRatioFactor())
+                && BBidKeyword.UpdatePlanPriceRatio(key, setPrice.PlanID, setPrice.GetRatioFactor(), setPrice.GetPriceRatioType());
         }
     }
 }
