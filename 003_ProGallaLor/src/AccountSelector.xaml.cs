@@ -66,7 +66,7 @@ namespace Pro.GallaLor
         }
         #region source
         /// <summary>
-        /// Lists only Windows-platform settings, and checks the one whose uuid matches the account
+        /// Lists only Baidu accounts, and checks the one whose uuid matches the account
         /// passed in. Returns an empty list when Settings is null.
         /// </summary>
         private ObservableCollection<accountSource> GetSource()
@@ -76,7 +76,7 @@ namespace Pro.GallaLor
             {
                 foreach (var item in MyClass.Settings)
                 {
-                    if (item.Platform == RoutedProtocol.PlatformType.windows)
+                    if (item.Platform == RoutedProtocol.PlatformType.Baidu)
                     {
                         if (SelectedAccount != null && item.AccountUuid == SelectedAccount.AccountUuid)
                         {

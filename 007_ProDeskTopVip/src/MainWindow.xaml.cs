@@ -30,7 +30,6 @@ namespace Pro.DeskTopVip
             this.Loaded += MainWindow_Loaded;
             this.Closing += MainWindow_Closing;
             this.btnAbout.Click += delegate { new About { Owner = this }.ShowDialog(); };
-            this.btnOption.Click += delegate { new Operation.Operation { Owner = this }.ShowDialog(); };
             host.Show = project => Dispatcher.Invoke(() => ShowProject(project));
         }
 

@@ -309,6 +309,7 @@ namespace Pro.DeskTopVip
                       MainWindow userWindows = new MainWindow();
                       userWindows.LoadInterface(currentUserId);
                       userWindows.CustomLoadedDelegate += new RoutedEventHandler(main_CustomLoadedDelegate);
+                      userWindows.btnOption.Click += Button_Option_Click;
                       userWindows.Width = 1200;
                       userWindows.Height = 700;
                       userWindows.Show();

@@ -7,7 +7,7 @@ namespace Pro.GallaLor.Common
 {
     /// <summary>
     /// The accounts the shell hands to the check (through the settings events of MainWindow) and
-    /// the one being checked. The first account handed over is checked until another is chosen.
+    /// the one being checked. The first Baidu account handed over is checked until another is chosen.
     /// </summary>
     public static class MyClass
     {
@@ -40,7 +40,7 @@ namespace Pro.GallaLor.Common
         {
             lock (lockobject)
             {
-                return _Settings.FirstOrDefault(s => s.AccountUuid == _CurrentUuid) ?? _Settings.FirstOrDefault();
+                return _Settings.FirstOrDefault(s => s.AccountUuid == _CurrentUuid) ?? _Settings.FirstOrDefault(s => s.Platform == Pro.RoutedProtocol.PlatformType.Baidu);
             }
         }
 

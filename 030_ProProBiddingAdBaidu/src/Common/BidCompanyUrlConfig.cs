@@ -17,11 +17,11 @@ namespace Pro.ProBiddingAd.Baidu.Common
     public class BidCompanyUrlConfig
     {
         /// <summary>
-        /// An empty Key is passed as is; the ProConfig SQLite store is chosen by Type alone.
+        /// An empty Key is passed as is; the store 调价设置 reads (BiddingConfig) is chosen by Type alone.
         /// </summary>
         private static DBKey myConfigKey = new DBKey()
         {
-            Type = DBType.ProConfigSQLite,
+            Type = DBType.BiddingConfig,
             Key = string.Empty
         };
 

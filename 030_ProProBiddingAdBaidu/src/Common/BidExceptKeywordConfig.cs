@@ -16,7 +16,7 @@ namespace Pro.ProBiddingAd.Baidu.Common
         /// This uses the same config type and empty key as BidExcludeUrlConfig. Rows are told apart
         /// only by Configuuid.
         /// </summary>
-        private static DBKey myConfigKey = new DBKey { Type = DBType.bidci1605_config, Key = string.Empty };
+        private static DBKey myConfigKey = new DBKey { Type = DBType.BiddingConfig, Key = string.Empty };
         /// <summary>
         /// 获取异常词模型
         /// </summary>

@@ -25,7 +25,7 @@ namespace Pro.ProBiddingAd.Baidu.Common
         /// Both config classes use this key with an empty Key, so a row is picked out only by the
         /// Configuuid that each model derives from the account id.
         /// </summary>
-        private static DBKey myConfigKey = new DBKey { Type = DBType.bidci1605_config, Key = string.Empty };
+        private static DBKey myConfigKey = new DBKey { Type = DBType.BiddingConfig, Key = string.Empty };
         /// <summary>
         /// 获取模型
         /// </summary>

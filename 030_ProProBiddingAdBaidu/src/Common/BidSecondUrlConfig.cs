@@ -19,7 +19,7 @@ namespace Pro.ProBiddingAd.Baidu.Common
         /// <summary>
         /// 检查域名配置的所有者
         /// </summary>
-        private static DBKey myConfigKey = new DBKey() { Type = DBType.BiddingBaidu, Key = string.Empty };
+        private static DBKey myConfigKey = new DBKey() { Type = DBType.BiddingConfig, Key = string.Empty };
 
         /// <summary>
         /// 获取账户对应的检查域名配置，没有则返回null，
@@ -32,7 +32,7 @@ namespace Pro.ProBiddingAd.Baidu.Common
             {
                 MSecondUrl retSecondUrl = new MSecondUrl(accountId);
                 // The config row is keyed by the account's Configuuid under the shared
-                // BiddingBaidu owner, so each account has at most one row.
+                // BiddingConfig owner, so each account has at most one row.
                 MConfig myConfig = BConfig.GetConfig(myConfigKey, retSecondUrl.Configuuid);
                 // A missing row returns null, which InsertOrUpdateSecondUrl treats as the cue to
                 // insert instead of update.

@@ -51,7 +51,8 @@ namespace Pro.ProBiddingAd.Baidu.Control
                 CompanyUrls = TextBox_Word.Text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(u => u.Trim()).Distinct().ToList(),
                 BidType = ComboBox_BidType.SelectedItem == null ? ECmpGroupBidType.OnlyBidGroup : (ECmpGroupBidType)ComboBox_BidType.SelectedItem
             };
-            if (BidCompanyUrlConfig.InsertOrUpdateUrl(url))
+            if (url.CompanyUrls.Count == 0) BidCompanyUrlConfig.DeleteSecondUrl(AccountId);
+            if (url.CompanyUrls.Count == 0 || BidCompanyUrlConfig.InsertOrUpdateUrl(url))
             {
                 Tag = "update";
                 Close();

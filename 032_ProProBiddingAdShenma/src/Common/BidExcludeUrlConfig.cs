@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Pro.Model;
 using Pro.Model.Shenma;
 using Pro.Bll.Shenma;
@@ -22,7 +24,7 @@ namespace Pro.ProBiddingAd.Shenma.Common
     /// </summary>
     public class BidExcludeUrlConfig
     {
-        private static DBKey myConfigKey = new DBKey { Type = DBType.ProConfig, Key = String.Empty };
+        private static DBKey myConfigKey = new DBKey { Type = DBType.biding_shenma, Key = String.Empty };
         
         public static Model.ProConfig.MExcludeUrl GetExcludeUrl(long accountId)
         {
@@ -105,6 +107,29 @@ namespace Pro.ProBiddingAd.Shenma.Common
         {
             Model.ProConfig.MExcludeUrl delItem = new Model.ProConfig.MExcludeUrl(accountId);
             BConfig.Delete(myConfigKey, delItem.Configuuid);
+        }
+
+        /// <summary>
+        /// 保存账户的排除网址：网址的IP先排除到平台账户上（清空时移除已存网址的IP），成功后再存网址；返回失败的提示，成功为 null
+        /// </summary>
+        public static string SaveExcludeUrl(Model.ProConfig.MExcludeUrl url)
+        {
+            bool isDelete = url.ExcludeUrls.Count == 0;
+            Model.ProConfig.MExcludeUrl held = GetExcludeUrl(url.AccountId);
+            List<string> ipList = new List<string>();
+            foreach (string host in isDelete ? (held == null ? new List<string>() : held.ExcludeUrls) : url.ExcludeUrls)
+            {
+                IPAddress ip = null;
+                try { ip = Dns.GetHostAddresses(host).FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork); }
+                catch (Exception ex) { MyLog.BiddingShenma.Print.Error("网址[" + host + "]获取IP失败", ex); }
+                if (ip == null && !isDelete) return "【" + host + "】无法访问或为无效的网址，请移除!";
+                if (ip != null && !ipList.Contains(ip.ToString())) ipList.Add(ip.ToString());
+            }
+            UpdateIPState state = UpdateAccountIP(ipList, url.AccountId, isDelete);
+            if (state == UpdateIPState.TooMuchIP) return "保存排除网址失败,账户中添加的排除IP超过最大条数(200条)!";
+            if (state != UpdateIPState.Sucess) return "保存排除网址失败,神马服务端返回错误!";
+            if (isDelete) { DeleteUrl(url.AccountId); return null; }
+            return InsertOrUpdateUrl(url) ? null : "保存失败";
         }
 
         public enum UpdateIPState

@@ -18,7 +18,7 @@ namespace Pro.ProBiddingAd.Shenma.Common
     /// </summary>
     public class BidReplaceKeywodConfig
     {
-        private static DBKey myConfigKey = new DBKey { Type = DBType.ProConfig, Key = String.Empty };
+        private static DBKey myConfigKey = new DBKey { Type = DBType.biding_shenma, Key = String.Empty };
 
         public static Model.ProConfig.MReplaceKeyword GetKeyowrds(long accountId)
         {

@@ -13,7 +13,7 @@ namespace Pro.ProBiddingAd.Shenma.Common
         /// All settings share one config table key with an empty Key; records are told apart only
         /// by the Configuuid built from the account id.
         /// </summary>
-        private static DBKey myConfigKey = new DBKey { Type = DBType.BiddingShenmaReplace, Key = string.Empty };
+        private static DBKey myConfigKey = new DBKey { Type = DBType.biding_shenma, Key = string.Empty };
 
         /// <summary>
         /// 根据账户Id获取该账户的二级域名设置

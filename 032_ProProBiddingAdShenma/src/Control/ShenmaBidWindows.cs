@@ -153,7 +153,7 @@ namespace Pro.ProBiddingAd.Shenma.Control
         }
     }
 
-    /// <summary>The sites an account's bidding leaves out when it reads its rank.</summary>
+    /// <summary>The sites an account's bidding leaves out when it reads its rank; their IPs are excluded on the platform account.</summary>
     public class UrlExclude : AccountSettingWindow
     {
         private readonly TextBox urls;
@@ -172,9 +172,7 @@ namespace Pro.ProBiddingAd.Shenma.Control
 
         protected override string Save(long accountId)
         {
-            MExcludeUrl url = new MExcludeUrl(accountId) { ExcludeUrls = Lines(urls.Text) };
-            if (url.ExcludeUrls.Count == 0) { BidExcludeUrlConfig.DeleteUrl(accountId); return null; }
-            return BidExcludeUrlConfig.InsertOrUpdateUrl(url) ? null : "保存失败";
+            return BidExcludeUrlConfig.SaveExcludeUrl(new MExcludeUrl(accountId) { ExcludeUrls = Lines(urls.Text) });
         }
     }
 

@@ -9,7 +9,7 @@ namespace Pro.ProBiddingAd.Sogou.Common
 {
     public class BidSecondUrlConfig
     {
-        static DBKey myConfigKey = new DBKey() { Type = DBType.BiddingSecondUrl, Key = string.Empty };
+        static DBKey myConfigKey = new DBKey() { Type = DBType.XmlConMccAccount, Key = string.Empty };
 
         /// <summary>
         /// 查询账户的二级域名

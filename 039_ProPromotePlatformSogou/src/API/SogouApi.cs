@@ -177,6 +177,7 @@ namespace Pro.API.Sogou.Services
                 info.budget = result.body.budget ?? 0;
                 info.regions = result.body.regions == null ? null : result.body.regions.ToArray();
                 info.domains = result.body.domains == null ? null : result.body.domains.ToArray();
+                info.excludeIps = result.body.excludeIp == null ? null : result.body.excludeIp.ToArray();
             }
             return answer;
         }

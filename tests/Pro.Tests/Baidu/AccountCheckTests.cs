@@ -15,6 +15,7 @@ namespace Pro.Tests.Baidu
     /// The account health check (003): the account is downloaded from the Baidu platform stand-in into its
     /// local check database, then the plan, unit and account checks report their counts and figures.
     /// </summary>
+    [Collection("AccountCheck")]
     public class AccountCheckTests : IDisposable
     {
         private readonly List<ISettingItem> accounts = new List<ISettingItem>();
