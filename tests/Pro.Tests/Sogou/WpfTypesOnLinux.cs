@@ -8,8 +8,9 @@ namespace Pro.Tests.Sogou
 {
     /// <summary>
     /// The Sogou AppGlobal keeps the main window's state in a static field (System.Windows.WindowState), so loading
-    /// the class needs PresentationFramework, which Linux does not have. Where that is missing, this hands the loader
-    /// a small assembly of that name holding just that enum, so the non-UI members can run.
+    /// the class needs PresentationFramework, which Linux does not have; the Shenma tag model (MTabs) holds
+    /// System.Windows.Visibility fields, from PresentationCore. Where these are missing, this hands the loader a small
+    /// assembly of each name holding just that enum, so the non-UI members can run.
     /// </summary>
     internal static class WpfTypesOnLinux
     {
@@ -27,28 +28,29 @@ namespace Pro.Tests.Sogou
             catch (Exception)
             {
             }
-            Assembly stand = null;
+            Assembly stand = null, core = null;
             AssemblyLoadContext.Default.Resolving += (context, name) =>
             {
+                if (name.Name == "PresentationCore") return core ??= Stand(context, name, "System.Windows.Visibility", "Visible", "Hidden", "Collapsed");
                 if (name.Name != "PresentationFramework") return null;
-                if (stand == null)
-                {
-                    PersistedAssemblyBuilder builder = new PersistedAssemblyBuilder(new AssemblyName("PresentationFramework") { Version = name.Version }, typeof(object).Assembly);
-                    ModuleBuilder module = builder.DefineDynamicModule("PresentationFramework");
-                    EnumBuilder state = module.DefineEnum("System.Windows.WindowState", TypeAttributes.Public, typeof(int));
-                    state.DefineLiteral("Normal", 0);
-                    state.DefineLiteral("Minimized", 1);
-                    state.DefineLiteral("Maximized", 2);
-                    state.CreateTypeInfo();
-                    using (MemoryStream image = new MemoryStream())
-                    {
-                        builder.Save(image);
-                        image.Position = 0;
-                        stand = context.LoadFromStream(image);
-                    }
-                }
-                return stand;
+                return stand ??= Stand(context, name, "System.Windows.WindowState", "Normal", "Minimized", "Maximized");
             };
+        }
+
+        private static Assembly Stand(AssemblyLoadContext context, AssemblyName name, string enumName, params string[] members)
+        {
+            PersistedAssemblyBuilder builder = new PersistedAssemblyBuilder(new AssemblyName(name.Name) { Version = name.Version }, typeof(object).Assembly);
+            ModuleBuilder module = builder.DefineDynamicModule(name.Name);
+            EnumBuilder type = module.DefineEnum(enumName, TypeAttributes.Public, typeof(int));
+            for (int i = 0; i < members.Length; i++)
+                type.DefineLiteral(members[i], i);
+            type.CreateTypeInfo();
+            using (MemoryStream image = new MemoryStream())
+            {
+                builder.Save(image);
+                image.Position = 0;
+                return context.LoadFromStream(image);
+            }
         }
     }
 }

@@ -51,17 +51,16 @@ namespace Pro.BidShenma.Bll.BidData
                 // three detail tables.
                 ICommand cmdTabBackup = mDKTabBackup.GetInsertCommand(conn, mTabsBackup);
 
-                TabsBackupItem tabsBackup = mDKTabBackup.GetTempDetail(dbKey, mTabsBackup, wheres);
-
-                // Detail inserts go through their own calls, not through conn; if one throws, the
-                // header is never written and the method returns false.
-                BKTabBackupDetail.Insert(dbKey, tabsBackup.Tabs);
-                BKTabRelationBackupDetail.Insert(dbKey, tabsBackup.TabRelations);
-                BKTabRuleBackupDetail.Insert(dbKey, tabsBackup.RulesBackupDetails);
-
-                // The result reflects only the header command; detail insert results are not
-                // checked.
-                return mDKTabBackup.SynchroExec(conn, new List<ICommand>() { cmdTabBackup });
+                // The keywords' tag groups, the groups' rows and their tags are copied from the live
+                // tables under the backup's uuid (INSERT ... SELECT), together with the header.
+                List<long> relationIds = BBidKeywordRules.GetHaveTabsRulesTabs(dbKey, keywordids);
+                return mDKTabBackup.SynchroExec(conn, new List<ICommand>()
+                {
+                    mDKTabBackup.GetInsertBackupTabsCommands(conn, mTabsBackup, new List<SqlWhere>() { new SqlWhere() { ColumnName = ColumnName.ETabs.TabID.ToString(), Search = SearchSign.IN, Value = BTabRelation.GetTabIdsByTabRelations(dbKey, relationIds).ToArray() } }),
+                    mDKTabBackup.GetInsertTabRelsCommands(conn, mTabsBackup, new List<SqlWhere>() { new SqlWhere() { ColumnName = ColumnName.ETabRelation.TabRelationID.ToString(), Search = SearchSign.IN, Value = relationIds.ToArray() } }),
+                    mDKTabBackup.GetInsertTabRuleCommandDetails(conn, mTabsBackup, wheres),
+                    cmdTabBackup
+                });
 
             }
             catch (Exception ex)

@@ -351,7 +351,7 @@ namespace Pro.BidShenma.Bll.BidData
                 {
                     if (reader.Read())
                     {
-                        var rowid = reader[MTabs.GetColumnString(ColumnName.ETabs.TabID)];
+                        var rowid = reader[0];
                         if (rowid != DBNull.Value) tabnewid = Convert.ToInt32(rowid);
                     }
                 });

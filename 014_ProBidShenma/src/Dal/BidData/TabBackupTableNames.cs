@@ -61,9 +61,12 @@ namespace Pro.BidShenma.Dal.BidData
         public const string Table = "tbTabRelation";
     }
 
+    /// <summary>
+    /// The keywords' rules with their keyword text (the KeywordRuleTabs view of BidKeywordRules and BidKeyword).
+    /// </summary>
     public static class TbBidKeywordRule
     {
-        public const string Table = "BidKeywordRules";
+        public const string Table = "KeywordRuleTabs";
     }
 
     /// <summary>

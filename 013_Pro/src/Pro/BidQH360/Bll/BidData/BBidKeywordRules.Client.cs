@@ -187,21 +187,16 @@ namespace Pro.BidQH360.Bll.BidData
         /// <summary>关键词列表要重读（文件夹或规则在别处改过）。</summary>
         public static bool NeedReload = false;
 
-        /// <summary>一组关键词当前的标签组合（各一次）。</summary>
+        /// <summary>一组关键词的规则当前的标签组合（各一次）。</summary>
         public static List<long> GetTabsList(DBKey key, List<long> keywordIds)
         {
-            if (keywordIds == null || keywordIds.Count == 0) return new List<long>();
-            return (GetList(key, keywordIds, EBidKeyword.KeywordID, EBidKeyword.Tabs) ?? new List<MBidKeyword>()).Select(k => k.Tabs).Distinct().ToList();
+            return BBidKeywordRules.GetKeywordRulesWithFolder(key, keywordIds).Select(r => r.Tabs).Distinct().ToList();
         }
 
-        /// <summary>给关键词设上标签组合 tabRelation（标签个数 tabNum）。</summary>
+        /// <summary>给关键词的规则设上标签组合 tabRelation（标签个数 tabNum），标签的读者都读规则的。</summary>
         public static bool UpdateKeywordsTabs(DBKey key, List<long> keywordIds, long tabRelation, int tabNum)
         {
-            if (keywordIds == null || keywordIds.Count == 0) return false;
-            return Update(key, new MBidKeyword { Tabs = tabRelation, TabNum = tabNum }, new List<SqlWhere>
-            {
-                new SqlWhere { ColumnName = EBidKeyword.KeywordID.ToString(), Search = SearchSign.In, Value = keywordIds.ToArray() }
-            });
+            return BBidKeywordRules.UpdateKeywordsTabs(null, key, keywordIds, tabRelation, tabNum);
         }
     }
 }

@@ -10,6 +10,7 @@ using Pro.Bidding.SQLite;
 using Pro.BidQH360.Bll.BidData;
 using Pro.BidQH360.Client.BidKeyword;
 using Pro.BidQH360.Common;
+using Pro.BidQH360.Common.DataGrid;
 using Pro.BidQH360.DBFactory.Model.BidData;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidQH360.Model.BidData.ColumnName;
@@ -142,8 +143,14 @@ namespace Pro.BidQH360.Client.Common
         {
             BBidKeyword.BindingDataIndex.Clear();
             BBidKeyword.BindingDataIndex.indexKey = key;
+            // 行带着关键词规则的标签组合（标签窗口据此勾选已有的标签）。
+            Dictionary<long, long> tabs = (BBidKeywordRulesBase.GetList(key, null, null, null, null, EBidKeywordRules.KeyWordID, EBidKeywordRules.Tabs) ?? new List<MBidKeywordRules>()).ToDictionary(r => r.KeyWordID, r => r.Tabs);
             foreach (MBidKeyword keyword in keywords)
-                BBidKeyword.BindingDataIndex.AddLast(BBidKeyword.ConvertToIndexData(key, keyword.KeywordID, keyword.PlanID, keyword.GroupID));
+            {
+                BidKeywordDataGridIndexData<long> index = BBidKeyword.ConvertToIndexData(key, keyword.KeywordID, keyword.PlanID, keyword.GroupID);
+                tabs.TryGetValue(keyword.KeywordID, out index.TabsIndex);
+                BBidKeyword.BindingDataIndex.AddLast(index);
+            }
             BBidKeyword.SelectIndexDic.Clear();
             BBidKeyword.BindingDataUpdate(key);
         }

@@ -148,8 +148,14 @@ namespace Pro.BidShenma.Bll.BidData
                 {
                     List<MBidKeyword> keywords = GetList(key, wheres, new List<SqlSort> { new SqlSort { ColumnName = EBidKeyword.KeywordID.ToString(), Order = Order.Asc } }, null, null,
                         EBidKeyword.KeywordID, EBidKeyword.PlanID, EBidKeyword.GroupID) ?? new List<MBidKeyword>();
+                    // 行带着关键词规则的标签组合（标签窗口据此勾选已有的标签）。
+                    Dictionary<long, long> tabs = (BBidKeywordRulesBase.GetList(key, null, null, null, null, EBidKeywordRules.KeyWordID, EBidKeywordRules.Tabs) ?? new List<MBidKeywordRules>()).ToDictionary(r => r.KeyWordID, r => r.Tabs);
                     foreach (MBidKeyword keyword in keywords)
-                        BindingDataIndex.AddLast(ConvertToIndexData(key, keyword.KeywordID, keyword.PlanID, keyword.GroupID));
+                    {
+                        BidKeywordDataGridIndexData<long> index = ConvertToIndexData(key, keyword.KeywordID, keyword.PlanID, keyword.GroupID);
+                        tabs.TryGetValue(keyword.KeywordID, out index.TabsIndex);
+                        BindingDataIndex.AddLast(index);
+                    }
                 }
                 NeedReload = false;
             }

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Pro.Bidding.SQLite;
+using Xunit;
+
+namespace Pro.Tests.Shenma
+{
+    using Pro.BidShenma.AccountManager.Backup;
+    using Pro.BidShenma.Bll.BidData;
+    using Pro.BidShenma.Bll.BidTask;
+    using Pro.BidShenma.Model.BidData;
+
+    /// <summary>
+    /// Keyword tags (标签) of the Shenma bid client: what 保存 in the tag window writes is what the keyword grid hands the
+    /// window when it opens again, and a tag backup (标签备份) gives it back after the tags were changed. The window and
+    /// its task frame are WPF-bound, so their steps are called as they call them.
+    /// </summary>
+    [Collection("ShenmaDisplayTask")]
+    public class KeywordTagsTests
+    {
+        // The tag model holds WPF visibility fields.
+        public KeywordTagsTests() => Pro.Tests.Sogou.WpfTypesOnLinux.Install();
+
+        private static readonly List<long> Keywords = new List<long> { 31, 32 };
+
+        /// <summary>
+        /// Keywords 31, 32 and 33 as a download stores them (with default rules), and a new tag 促销 given to them as the
+        /// window's 保存 makes and gives it.
+        /// </summary>
+        private static DBKey TaggedAccount(out long tabId)
+        {
+            long accountId = AccountDownloadTests.NewAccountId();
+            DBKey key = BTask.AccountKey(accountId);
+            foreach (long id in new long[] { 31, 32, 33 })
+            {
+                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = "玫瑰" + id }));
+                MBidKeywordRules rule = new MBidKeywordRules();
+                rule.SetDefault();
+                rule.KeyWordID = id;
+                Assert.True(BBidKeywordRulesBase.Insert(key, rule));
+            }
+            Assert.True(BTabs.InsertNewTabs(key, new MTabs { TabName = "促销", TabColor = "#FF0000" }, out tabId));
+            Assert.True(BTabRelation.CreateNewTabRelation(key, new List<long> { tabId }, out MTabRelation relation));
+            Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, new List<long> { 31, 32, 33 }, relation.TabRelationID, 1));
+            return key;
+        }
+
+        [Fact]
+        public void ReopenedTheTagWindowFindsTheKeywordsTagInTheirGridRows()
+        {
+            DBKey key = TaggedAccount(out long tabId);
+
+            BBidKeyword.LoadBindingDataIndex(key, null);
+
+            foreach (long id in Keywords)
+                Assert.Equal(new List<long> { tabId }, BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(id).TabsIndex));
+        }
+
+        /// <summary>The backup keeps the chosen keywords' tags (not 33's); its 明细's 恢复 gives them back after they were taken off.</summary>
+        [Fact]
+        public void ATagBackupKeepsTheChosenKeywordsTagsAndItsRestoreGivesThemBack()
+        {
+            DBKey key = TaggedAccount(out long tabId);
+            MKTabBackup backup = new MKTabBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "促销前", Pinyin = "cxq", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+
+            Assert.True(BKTabBackup.InsertRulesBackupDetails(key, backup, Keywords));
+            Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, Keywords, 0, 0));
+            TabsBackupItem restore = new TabsBackupItem
+            {
+                RulesBackupDetails = BKTabRuleBackupDetail.GetTabRuleDetailByBackupuuidAndKeywords(key, backup.Backupuuid, new List<long> { 31, 32, 33 }),
+                Tabs = BKTabBackupDetail.GetTabDetailByBackupuuid(key, backup.Backupuuid),
+                TabRelations = BKTabRelationBackupDetail.GetTabRelDetailByBackupuuid(key, backup.Backupuuid)
+            };
+            Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, restore.Tabs, restore.TabRelations, restore.RulesBackupDetails));
+
+            Assert.Equal(Keywords, restore.RulesBackupDetails.Select(r => r.KeywordID).OrderBy(i => i));
+            Assert.Equal("促销", Assert.Single(restore.Tabs).TabName);
+            foreach (long id in Keywords)
+                Assert.Equal(new List<long> { tabId }, BTabRelation.GetTabIdsByTabRelation(key, BBidKeywordRules.GetMRule(key, id).Tabs));
+        }
+    }
+}
+
+namespace Pro.Tests.QH360
+{
+    using BidKeywordTabs;
+    using Pro.BidQH360.Bll.BidData;
+    using Pro.BidQH360.Client.Common;
+    using Pro.BidQH360.DBFactory;
+    using Pro.BidQH360.Model.BidData;
+
+    /// <summary>
+    /// Keyword tags of the 360 bid client: 标签's 保存 (TabTaskRunner) stores them where the tag readers and the keyword
+    /// grid read them, the keywords' rules.
+    /// </summary>
+    [Collection("QH360")]
+    public class QH360KeywordTagsTests
+    {
+        private const long Tag = 7001;
+
+        private static readonly List<long> Keywords = new List<long> { 11, 12 };
+
+        private static DBKey Account(out long relation)
+        {
+            DBKey key = BidDBFactory.GetBidDBKey(AccountTests.NewAccountId());
+            Assert.True(BidDBFactory.InitDataBase(key));
+            foreach (long id in Keywords)
+            {
+                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, PlanID = 1, GroupID = 2, Keyword = "鲜花" + id }));
+                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = id, Folderuuid = string.Empty }));
+            }
+            relation = TabTaskRunner.GetOrCreateTabRelation(key, new List<long> { Tag });
+            return key;
+        }
+
+        [Fact]
+        public void SavedTagsAreWhatTheTagReadersFind()
+        {
+            DBKey key = Account(out long relation);
+
+            Assert.True(BBidKeyword.UpdateKeywordsTabs(key, Keywords, relation, 1));
+
+            Assert.Equal(2, BBidKeywordRules.HaveTabs(key, Keywords));
+            Assert.Equal(new List<long> { relation }, BBidKeywordRules.GetHaveTabsRulesTabs(key, Keywords));
+        }
+
+        [Fact]
+        public void TheReloadedGridRowsCarryTheKeywordsTags()
+        {
+            DBKey key = Account(out long relation);
+            Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, Keywords, relation, 1));
+
+            typeof(BidKeywordHelper).GetMethod("LoadDisplayData", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { key, null, null });
+
+            foreach (long id in Keywords)
+                Assert.Equal(new List<long> { Tag }, BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(id).TabsIndex));
+        }
+    }
+}
