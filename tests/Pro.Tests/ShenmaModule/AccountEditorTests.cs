@@ -24,25 +24,10 @@ namespace Pro.Tests.ShenmaModule
     /// products, the 包含 mode of 批量添加 关键词, and the plan editor's 推广地域/推广时段, each as far
     /// as the upload that sends it.
     /// </summary>
-    public class AccountEditorTests : IDisposable
+    public class AccountEditorTests : ShenmaAccountTest
     {
-        private readonly long accountId = 720000000 + new Random().Next(1, 99999999);
-        private readonly DBKey key;
-        private readonly ISettingItem user;
-        private readonly ShenmaAuthHeader header;
-
-        public AccountEditorTests()
+        public AccountEditorTests() : base(720000000)
         {
-            key = new DBKey { Type = DBType.Shenma, Key = accountId.ToString() };
-            Assert.True(ManagerFile.InitDataBase(key));
-            user = new ISettingItem { AccountID = accountId.ToString(), AccountName = "shenma-test", LoginName = "shenma-test", AccountPassword = "pw", AccessToken = "token" };
-            header = new ShenmaAuthHeader(accountId, "shenma-test", "pw", "token");
-        }
-
-        public void Dispose()
-        {
-            ManagerConnection.DeleteDataBase(key);
-            SQLiteConnection.ClearAllPools();
         }
 
         /// <summary>Runs a job of the editor to its end; the rows (Tag) of its ING reports.</summary>

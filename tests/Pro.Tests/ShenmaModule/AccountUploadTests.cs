@@ -23,25 +23,10 @@ namespace Pro.Tests.ShenmaModule
     /// ShenmaMatch key), the check page reads the rows under a ticked plan by their plan and tag
     /// (the table's INTEGER tag read as a long) and the uploaders send what it queued.
     /// </summary>
-    public class AccountUploadTests : IDisposable
+    public class AccountUploadTests : ShenmaAccountTest
     {
-        private readonly long accountId = 700000000 + new Random().Next(1, 99999999);
-        private readonly DBKey key;
-        private readonly ISettingItem user;
-        private readonly ShenmaAuthHeader header;
-
-        public AccountUploadTests()
+        public AccountUploadTests() : base(730000000)
         {
-            key = new DBKey { Type = DBType.Shenma, Key = accountId.ToString() };
-            Assert.True(ManagerFile.InitDataBase(key));
-            user = new ISettingItem { AccountID = accountId.ToString(), AccountName = "shenma-test", LoginName = "shenma-test", AccountPassword = "pw", AccessToken = "token" };
-            header = new ShenmaAuthHeader(accountId, "shenma-test", "pw", "token");
-        }
-
-        public void Dispose()
-        {
-            ManagerConnection.DeleteDataBase(key);
-            SQLiteConnection.ClearAllPools();
         }
 
         private static void Wait(Action<AsyncCallback> edit)

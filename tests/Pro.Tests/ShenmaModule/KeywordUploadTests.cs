@@ -22,25 +22,10 @@ namespace Pro.Tests.ShenmaModule
     /// edited there (the row becomes changed) and uploaded: the platform then holds the new
     /// price and the local row is unchanged again.
     /// </summary>
-    public class KeywordUploadTests : IDisposable
+    public class KeywordUploadTests : ShenmaAccountTest
     {
-        private readonly long accountId = 700000000 + new Random().Next(1, 99999999);
-        private readonly DBKey key;
-        private readonly ISettingItem user;
-        private readonly ShenmaAuthHeader header;
-
-        public KeywordUploadTests()
+        public KeywordUploadTests() : base(700000000)
         {
-            key = new DBKey { Type = DBType.Shenma, Key = accountId.ToString() };
-            Assert.True(ManagerFile.InitDataBase(key));
-            user = new ISettingItem { AccountID = accountId.ToString(), AccountName = "shenma-test", LoginName = "shenma-test", AccountPassword = "pw", AccessToken = "token" };
-            header = new ShenmaAuthHeader(accountId, "shenma-test", "pw", "token");
-        }
-
-        public void Dispose()
-        {
-            ManagerConnection.DeleteDataBase(key);
-            SQLiteConnection.ClearAllPools();
         }
 
         private long AddOnlineKeyword(string word, double price)

@@ -24,25 +24,10 @@ namespace Pro.Tests.ShenmaModule
     /// apart), as the repeat searches (重复关键词/重复创意) and the batch check read it, whoever
     /// wrote the row: the download, the 批量添加 window's check and save.
     /// </summary>
-    public class RepeatTagTests : IDisposable
+    public class RepeatTagTests : ShenmaAccountTest
     {
-        private readonly long accountId = 710000000 + new Random().Next(1, 99999999);
-        private readonly DBKey key;
-        private readonly ISettingItem user;
-        private readonly ShenmaAuthHeader header;
-
-        public RepeatTagTests()
+        public RepeatTagTests() : base(710000000)
         {
-            key = new DBKey { Type = DBType.Shenma, Key = accountId.ToString() };
-            Assert.True(ManagerFile.InitDataBase(key));
-            user = new ISettingItem { AccountID = accountId.ToString(), AccountName = "shenma-test", LoginName = "shenma-test", AccountPassword = "pw", AccessToken = "token" };
-            header = new ShenmaAuthHeader(accountId, "shenma-test", "pw", "token");
-        }
-
-        public void Dispose()
-        {
-            ManagerConnection.DeleteDataBase(key);
-            SQLiteConnection.ClearAllPools();
         }
 
         /// <summary>
