@@ -13,12 +13,11 @@ using Pro.Log;
 namespace Pro.ProBiddingAd.Shenma.Common
 {
     /// <summary>
-    /// Helper account store. It is read and written under the biding_baidu key, not the
-    /// biding_shenma key that the settings panel uses.
+    /// Helper account store, under the biding_shenma key the settings panel adds its accounts under.
     /// </summary>
     public class BidAddacountConfig
     {
-        private static readonly DBKey MyConfigKey = new DBKey { Type = DBType.biding_baidu, Key = string.Empty };
+        private static readonly DBKey MyConfigKey = new DBKey { Type = DBType.biding_shenma, Key = string.Empty };
         public Action SetCountAction;
 
         /// <summary>

@@ -71,6 +71,17 @@ namespace Pro.Tests.Bidding
         }
 
         [Fact]
+        public void ShenmaSpeedUpAccountsAddedOnThePageAreListedUntilDeleted()
+        {
+            long id = NewId();
+            // 加速账户's 添加 saves under the page's key (BiddingSystemSet.Button_AddAccount_Click); the list reads them back.
+            MConfigDetails added = BConfigDetails.AddBidingAcount(new DBKey { Type = DBType.biding_shenma, Key = string.Empty }, new MBAcountAddOfJeson { AccountID = id, AccountName = "speed" + id, Password = "pw" });
+            Assert.Contains(ShenmaSet.BidAddacountConfig.GetAddAccountList(null, new Dictionary<long, string>()), a => a.AccountId == id);
+            Assert.True(ShenmaSet.BidAddacountConfig.DeleteAccount(added.Itemuuid));
+            Assert.DoesNotContain(ShenmaSet.BidAddacountConfig.GetAddAccountList(null, new Dictionary<long, string>()), a => a.AccountId == id);
+        }
+
+        [Fact]
         public void ShenmaExcludedUrlsAreExcludedByTheirIPsOnThePlatformAccount()
         {
             long id = NewId();
