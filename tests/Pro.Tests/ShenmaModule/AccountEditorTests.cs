@@ -30,21 +30,6 @@ namespace Pro.Tests.ShenmaModule
         {
         }
 
-        /// <summary>Runs a job of the editor to its end; the rows (Tag) of its ING reports.</summary>
-        private static List<object> Run(Action<AsyncCallback> job)
-        {
-            List<object> rows = new List<object>();
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            job(ar =>
-            {
-                MyAsyncCallbackModel state = (MyAsyncCallbackModel)ar.AsyncState;
-                if (state.State == MyAsyncCallbackModel.StateType.ING) rows.Add(state.Tag);
-                if (state.State == MyAsyncCallbackModel.StateType.Complete || state.State == MyAsyncCallbackModel.StateType.Error) done.Set();
-            });
-            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
-            return rows;
-        }
-
         private static SelectedData Selected(params string[] uuids)
         {
             return new SelectedData { Uuids = uuids.ToList() };

@@ -29,17 +29,6 @@ namespace Pro.Tests.ShenmaModule
         {
         }
 
-        private static void Wait(Action<AsyncCallback> edit)
-        {
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            edit(ar =>
-            {
-                MyAsyncCallbackModel state = (MyAsyncCallbackModel)ar.AsyncState;
-                if (state.State == MyAsyncCallbackModel.StateType.Complete || state.State == MyAsyncCallbackModel.StateType.Error) done.Set();
-            });
-            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
-        }
-
         /// <summary>The changed rows under a plan, as the check page's queries find them.</summary>
         private static List<SqlWhere> ChangedUnder(string planuuid)
         {
@@ -80,9 +69,9 @@ namespace Pro.Tests.ShenmaModule
             // Nothing changed: the selector lists no plan, so nothing is checked or queued.
             Assert.Empty(BPlan.GetModifyPlans(selectorKey));
 
-            Wait(done => BKeyWord.KeywordDelete(key, new SelectedData { Uuids = BKeyWord.GetList(key, null).Select(k => k.KeyWorduuid).ToList() }, done));
+            Run(done => BKeyWord.KeywordDelete(key, new SelectedData { Uuids = BKeyWord.GetList(key, null).Select(k => k.KeyWorduuid).ToList() }, done));
             VGroup group = Assert.Single(BGroup.GetList(key, null));
-            Wait(done => BGroup.GroupEditor(key, new VGroup { Price = 3.5 }, new SelectedData { Uuids = new List<string> { group.Groupuuid } }, done, EGroup.Price));
+            Run(done => BGroup.GroupEditor(key, new VGroup { Price = 3.5 }, new SelectedData { Uuids = new List<string> { group.Groupuuid } }, done, EGroup.Price));
             string planuuid = Assert.Single(BPlan.GetModifyPlans(selectorKey)).Planuuid;
 
             List<string> deleted = new List<string>();

@@ -49,13 +49,7 @@ namespace Pro.Tests.ShenmaModule
             Assert.Equal(keywordId, local.KeyWordID);
             Assert.Equal(ShenmaEnum.OnlineType.Default, local.Tag);
 
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            BKeyWord.KeywordEditor(key, new VKeyWord { Price = 2.5 }, new SelectedData { Uuids = new List<string> { local.KeyWorduuid } }, ar =>
-            {
-                MyAsyncCallbackModel state = (MyAsyncCallbackModel)ar.AsyncState;
-                if (state.State == MyAsyncCallbackModel.StateType.Complete || state.State == MyAsyncCallbackModel.StateType.Error) done.Set();
-            }, EKeyWord.Price);
-            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            Run(done => BKeyWord.KeywordEditor(key, new VKeyWord { Price = 2.5 }, new SelectedData { Uuids = new List<string> { local.KeyWorduuid } }, done, EKeyWord.Price));
             VKeyWord edited = BKeyWord.GetViewModel(key, local.KeyWorduuid);
             Assert.Equal(2.5, edited.Price);
             Assert.Equal(ShenmaEnum.OnlineType.Update, edited.Tag);

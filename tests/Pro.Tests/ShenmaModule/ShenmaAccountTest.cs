@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
+using System.Threading;
 using Pro.API.Shenma;
 using Pro.DalSqlite.Common;
 using Pro.Model;
@@ -26,6 +28,21 @@ namespace Pro.Tests.ShenmaModule
             Assert.True(ManagerFile.InitDataBase(key));
             user = new ISettingItem { AccountID = accountId.ToString(), AccountName = "shenma-test", LoginName = "shenma-test", AccountPassword = "pw", AccessToken = "token" };
             header = new ShenmaAuthHeader(accountId, "shenma-test", "pw", "token");
+        }
+
+        /// <summary>Runs a job of the editor to its end (Complete or Error); the rows (Tag) of its ING reports.</summary>
+        protected static List<object> Run(Action<AsyncCallback> job)
+        {
+            List<object> rows = new List<object>();
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            job(ar =>
+            {
+                MyAsyncCallbackModel state = (MyAsyncCallbackModel)ar.AsyncState;
+                if (state.State == MyAsyncCallbackModel.StateType.ING) rows.Add(state.Tag);
+                if (state.State == MyAsyncCallbackModel.StateType.Complete || state.State == MyAsyncCallbackModel.StateType.Error) done.Set();
+            });
+            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            return rows;
         }
 
         public void Dispose()
