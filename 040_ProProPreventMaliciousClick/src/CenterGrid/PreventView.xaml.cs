@@ -84,11 +84,11 @@ using System.Threading.Tasks;
                     // This runs before the label is overwritten below, so the label still shows
                     // the previous account's name. When the label is empty, isAccountChanged keeps
                     // its old value.
-                    if (this.Label_AccountName.Content == (object)this.CurrentAccount.AccountName)
+                    if (this.Label_AccountName.Content == (object)this.CurrentAccount?.AccountName)
                     {
                         this.isAccountChanged = false;
                     }
-                    else if (this.Label_AccountName.Content != (object)this.CurrentAccount.AccountName)
+                    else if (this.Label_AccountName.Content != (object)this.CurrentAccount?.AccountName)
                     {
                         this.isAccountChanged = true;
                     }
@@ -320,6 +320,9 @@ using System.Threading.Tasks;
                     if (item.Platform == PlatformType.YiZhan)
                     {
                         AccountList.Remove(AccountList.FirstOrDefault(i => i.AccountID == item.AccountID));
+                        // Every page reads the chosen account on Loaded; a removed one is no longer chosen.
+                        if (ProjectMain.currentSelectedAccount != null && ProjectMain.currentSelectedAccount.AccountID == item.AccountID)
+                            ProjectMain.currentSelectedAccount = null;
                     }
                 }
             }

@@ -57,8 +57,8 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         private ISettingItem _currentAccount;   // 当前选择账户
         /// <summary>
         /// The setter compares against the label before overwriting it, so the label must still
-        /// hold the previous account name when this runs. Assigning null skips the comparison only
-        /// if the label is empty; otherwise reading AccountName on null throws.
+        /// hold the previous account name when this runs. Assigning null (the chosen account was
+        /// removed) counts as a change when the label holds a name.
         /// </summary>
         private ISettingItem CurrentAccount     // 当前选择账户
         {
@@ -71,11 +71,11 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                     // Label.Content is object, so == here compares references, not string
                     // contents; two equal names held in different string instances count as a
                     // change.
-                    if (Label_AccountName.Content == CurrentAccount.AccountName)
+                    if (Label_AccountName.Content == CurrentAccount?.AccountName)
                     {
                         isAccountChanged = false;
                     }
-                    else if (Label_AccountName.Content != CurrentAccount.AccountName)
+                    else if (Label_AccountName.Content != CurrentAccount?.AccountName)
                     {
                         isAccountChanged = true;
                     }
@@ -266,7 +266,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                         this.ExportData.Add(new VisitorViewModel(item.Value));
                     }
                 }
-            }, null);
+            });
             SaveFileDialog sfd = new SaveFileDialog();
             // Timestamp suffix, e.g. a name ending in _防恶意访客_240315093000, keeps repeated exports
             // from proposing the same file name.
