@@ -2,6 +2,8 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
+using Jwsem.qh360api.Common;
+using Pro.Bidding.BidHandler;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.BidManager.Model;
 using Pro.BidQH360.Bll.BidData;
@@ -54,7 +56,7 @@ namespace Pro.BidQH360.BidManager
 
     /// <summary>
     /// 查看 360 关键词的实时排名（不改价）：要查的关键词排队，由一个后台线程逐个交给预览队列（TQueueGetPreview：
-    /// 接口或浏览器预览，各按权限的并发数）查排名，查到的位置记到关键词的规则中（当前位置）。
+    /// 接口或浏览器预览，各按权限的并发数）查排名，查到的位置与排名记到关键词的规则中（当前位置、当前排名），并交给关键词页的行。
     /// </summary>
     public static class BidShowRankManager
     {
@@ -149,16 +151,23 @@ namespace Pro.BidQH360.BidManager
             if (keywords == null || keywords.Count == 0) return;
             MBidKeyword keyword = keywords[0];
             if (current.IsCancle) current = new Bidding.Model.Algorithm.MCancelToken();
-            MQueue queue = new MQueue(task.Device, task.Region, keyword.KeywordID, keyword.Keyword, keyword.AccountID) { MCancle = current };
+            // 地域 0（没有给出）查全部地域。
+            MQueue queue = new MQueue(task.Device, task.Region, keyword.KeywordID, keyword.Keyword, keyword.AccountID)
+            {
+                MCancle = current,
+                RegionItem = task.Region == 0 ? RegionBiddingManager.AllRegionItem : RegionBiddingManager.GetRegionItemByCode(task.Region.ToString())
+            };
             queue = TQueueGetPreview.RunQueueTask(queue);
             if (queue == null || !queue.HavePostion() || queue.ResultPostion == null) return;
             MBidKeywordRules postion = new MBidKeywordRules();
-            if (task.Device == EDeviceType.Mobile) postion.CurrentMobilePostion = queue.ResultPostion.Postion;
-            else postion.CurrentPostion = queue.ResultPostion.Postion;
+            if (task.Device == EDeviceType.Mobile) { postion.CurrentMobilePostion = queue.ResultPostion.Postion; postion.CurrentMobileRank = queue.ResultPostion.Ranking; }
+            else { postion.CurrentPostion = queue.ResultPostion.Postion; postion.CurrentRank = queue.ResultPostion.Ranking; }
             BBidKeywordRulesBase.Update(task.Key, postion, new List<Pro.BidSqlite.SqlWhere>
             {
                 new Pro.BidSqlite.SqlWhere { ColumnName = Pro.BidQH360.Model.BidData.ColumnName.EBidKeywordRules.KeyWordID.ToString(), Search = Pro.BidSqlite.SearchSign.Equal, Value = task.KeywordId }
             });
+            // 关键词页按设备把查到的位置与排名放进电脑排名/移动排名（OnBidUpdateUI）。
+            OperatorUI.UpdateUI(null, new BidUpdateUIEvent(EBidUpdateUIType.LookingTypeCustomerForKeyword) { KeywordId = task.KeywordId, Device = task.Device, AdPostion = queue.ResultPostion, IsAdPostion = true });
         }
     }
 }

@@ -152,7 +152,7 @@ namespace Pro.BidQH360.Client.BidKeyword
 					List<long> all = BBidKeyword.BindingDataIndex.GetAll();
 					DBKey dBKey = new DBKey
 					{
-						Type = DBType.Account,
+						Type = DBType.BidQH360,
 						Key = result.ToString()
 					};
 					Dictionary<long, string> dictionary = new Dictionary<long, string>();

@@ -506,7 +506,8 @@ namespace Pro.BidQH360.Client.BidKeyword
 
             InvokeHelper.Invoke(SetMainManager.MainForm, () =>
             {
-                ApplyUpdateToView(BBidKeyword.GetDisplayData(e.KeywordId), e);
+                if (e.Device == EDeviceType.Mobile) ApplyKeywordUpdate(BBidKeyword.GetDisplayData(e.KeywordId), e);
+                else ApplyUpdateToView(BBidKeyword.GetDisplayData(e.KeywordId), e);
             });
         }
 
