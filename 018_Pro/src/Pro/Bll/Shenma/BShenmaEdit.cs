@@ -212,12 +212,7 @@ namespace Pro.Bll.Shenma
             bool cut = editor != null && (editor.EditType == EditType.Cut || editor.EditType == EditType.Move);
             RunJob(rows, callback, row =>
             {
-                TView copy = new TView();
-                foreach (PropertyInfo p in typeof(TView).GetProperties(Public).Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0))
-                {
-                    p.SetValue(copy, p.GetValue(row, null), null);
-                }
-                Set(copy, KeyColumn, MyTools.NewGuid());
+                TView copy = CopyOf(row);
                 if (!string.IsNullOrEmpty(editor.TargetPlanUuid))
                 {
                     Set(copy, "Planuuid", editor.TargetPlanUuid);
@@ -228,11 +223,6 @@ namespace Pro.Bll.Shenma
                     Set(copy, "Groupuuid", editor.TargetGroupUuid);
                     Set(copy, "GroupID", editor.TargetGroupId);
                 }
-                ClearOnlineId(copy);
-                Set(copy, "Tag", ShenmaEnum.OnlineType.Add);
-                Set(copy, "LocalState", 0L);
-                Set(copy, "CreateTime", DateTime.Now);
-                Set(copy, "UpdateTime", DateTime.Now);
                 SetRepeatTag(copy);
                 Table(key).Insert(new[] { copy });
                 if (cut)
@@ -241,6 +231,25 @@ namespace Pro.Bll.Shenma
                 }
                 return copy;
             }, null, (row, copy) => new PasteHelper<TView> { CopyEditorInfo = editor, Source = row, Target = copy });
+        }
+
+        /// <summary>
+        /// A new local row (Tag Add, a key of its own, no platform id) with the values of the row.
+        /// </summary>
+        protected static TView CopyOf(TView row)
+        {
+            TView copy = new TView();
+            foreach (PropertyInfo p in typeof(TView).GetProperties(Public).Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0))
+            {
+                p.SetValue(copy, p.GetValue(row, null), null);
+            }
+            Set(copy, KeyColumn, MyTools.NewGuid());
+            ClearOnlineId(copy);
+            Set(copy, "Tag", ShenmaEnum.OnlineType.Add);
+            Set(copy, "LocalState", 0L);
+            Set(copy, "CreateTime", DateTime.Now);
+            Set(copy, "UpdateTime", DateTime.Now);
+            return copy;
         }
 
         /// <summary>
@@ -272,12 +281,15 @@ namespace Pro.Bll.Shenma
 
         /// <summary>
         /// Applies a word edit (replace, insert, delete text, change URLs) to the chosen columns of
-        /// the selected rows; rows where nothing changes are skipped.
+        /// the selected rows; rows where nothing changes are skipped. With NeedCopy (复制原内容后再…)
+        /// the originals stay as they are and the edit goes to a new local copy of each (reported
+        /// instead of the original).
         /// </summary>
         protected static void RunWordEdit(DBKey key, WordEditorHelper<TColumn> helper, SelectedData data, AsyncCallback callback)
         {
-            RunJob(Selected(key, data), callback, row =>
+            RunJob(Selected(key, data), callback, original =>
             {
+                TView row = helper.NeedCopy ? CopyOf(original) : original;
                 bool changed = false;
                 List<string> columns = (helper.Coloums ?? new TColumn[0]).Select(WordColumn).ToList();
                 bool marked = false;
@@ -299,7 +311,8 @@ namespace Pro.Bll.Shenma
                 if (!changed) return null;
                 Set(row, "UpdateTime", DateTime.Now);
                 SetRepeatTag(row);
-                Table(key).Update(new[] { row });
+                if (helper.NeedCopy) Table(key).Insert(new[] { row });
+                else Table(key).Update(new[] { row });
                 return row;
             });
         }
@@ -460,8 +473,10 @@ namespace Pro.Bll.Shenma
                     }
                 case WordEditType.Replace:
                     return Replace(text, source, target, helper.ROpt);
-                case WordEditType.Delete:
                 case WordEditType.DelText:
+                    // 删除文字 names no text: it empties the chosen columns.
+                    return string.Empty;
+                case WordEditType.Delete:
                     return Replace(text, string.IsNullOrEmpty(source) ? target : source, string.Empty, helper.ROpt);
                 case WordEditType.URL:
                 case WordEditType.Url:
