@@ -33,14 +33,14 @@ namespace KeywordBidSync
 
         /// <summary>
         /// 出价系数（SyncTaskRunner）：所选关键词按系数类型 b 出价，进度报到 a：默认为下载时的出价（InitMobilePrice），
-        /// 固定为 c，按比例为下载时的出价 × c（两位小数）；照常发往平台并存入本地。
+        /// 固定为 c，按比例为下载时的出价 × c（两位小数，四舍五入）；照常发往平台并存入本地。
         /// </summary>
         internal bool SetPriceRatio(TaskCommand a, ShenmaEnum.PriceRatioType b, double c)
         {
             taskCommand = a;
             LoadKeywordCache();
             return UpdateKeywordPrices(dbKey, keywordCache.Values.Select(k => new KeywordEdit { KeywordId = k.KeywordID,
-                Price = b == ShenmaEnum.PriceRatioType.FixedPrice ? c : b == ShenmaEnum.PriceRatioType.Radio ? (k.InitMobilePrice * c).ToDoubleF2() : k.InitMobilePrice }).ToList(), keywordCache);
+                Price = b == ShenmaEnum.PriceRatioType.FixedPrice ? c : b == ShenmaEnum.PriceRatioType.Radio ? (double)Math.Round((decimal)k.InitMobilePrice * (decimal)c, 2, MidpointRounding.AwayFromZero) : k.InitMobilePrice }).ToList(), keywordCache);
         }
 
         /// <summary>

@@ -227,7 +227,7 @@ namespace Pro.BidShenma.Bll.BidData
         }
 
         /// <summary>
-        /// 关键词的出价规则：关键词（价格、降价比）与它的竞价规则（排名目标、出价上下限、方式、地域、时段）合成；
+        /// 关键词的出价规则：关键词（价格；它的出价系数已在价格里，不作移动比例）与它的竞价规则（排名目标、出价上下限、方式、地域、时段）合成；
         /// 关键词或规则不存在时为 null。
         /// </summary>
         public static MBidRunRule GetMBidRunRule(DBKey key, long keywordId)
@@ -265,7 +265,6 @@ namespace Pro.BidShenma.Bll.BidData
                     VirtualHeightType = rule.VirtualHeightType,
                     VirtualHeight = (decimal)rule.VirtualHeight,
                     PriceRatioType = (BidEnum.EPriceRatioType)(int)keyword.PriceRatioType,
-                    MobileRatio = (decimal)keyword.PriceRatio,
                     InitPcPrice = (decimal)keyword.InitPCPrice,
                     InitMobilePrice = (decimal)keyword.InitMobilePrice,
                     PcPrice = (decimal)keyword.PCPrice,
