@@ -20,7 +20,7 @@ namespace Pro.Tests.Shenma
 
         internal static long NewAccountId() => 900000000L + new Random().Next(1, 99999999);
 
-        private static void RegisterHandlers()
+        internal static void RegisterHandlers()
         {
             lock (initLock)
             {

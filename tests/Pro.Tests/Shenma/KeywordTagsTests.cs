@@ -7,6 +7,9 @@ using Xunit;
 
 namespace Pro.Tests.Shenma
 {
+    using Jw.SDK;
+    using Jw.SDK.Feed.Huichuan;
+    using Jw.SDK.Feed.Huichuan.Model;
     using Pro.BidShenma.AccountManager.Backup;
     using Pro.BidShenma.Bll.BidData;
     using Pro.BidShenma.Bll.BidTask;
@@ -79,6 +82,43 @@ namespace Pro.Tests.Shenma
             Assert.Equal("促销", Assert.Single(restore.Tabs).TabName);
             foreach (long id in Keywords)
                 Assert.Equal(new List<long> { tabId }, BTabRelation.GetTabIdsByTabRelation(key, BBidKeywordRules.GetMRule(key, id).Tabs));
+        }
+
+        /// <summary>
+        /// 红玫瑰 (31) and 绿萝 (32) downloaded, both given 春促 and 品牌; unticking 品牌 on 红玫瑰 alone leaves it 春促 after a
+        /// reload and 绿萝 as it was. 保存's steps as the window (SaveTabNamesOrDel, GetRelationID) and its task take them.
+        /// </summary>
+        [Fact]
+        public void UntickingATagLeavesTheOtherTickedAndTheOtherKeywordAsItWas()
+        {
+            AccountDownloadTests.RegisterHandlers();
+            long accountId = AccountDownloadTests.NewAccountId();
+            DBKey key = BTask.AccountKey(accountId);
+            // An earlier download left plan 11 with its default region (the region list it would be worked out from is garbled).
+            Assert.True(BPlanBase.Insert(key, new MPlan { PlanId = 11, AccountID = accountId, PlanName = "鲜花", DefaultRegion = "100" }));
+            Platform.Put(accountId, new AccountInfo { UserName = "shop" }, new[] { new GroupInfo { GroupId = 11, GroupName = "鲜花" } },
+                new[] { new PlanInfo { GroupId = 11, PlanId = 21, PlanName = "盆栽" } }, new IdeaInfo[0],
+                new[] { new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = 31, Keyword = "红玫瑰", Price = 1.5 }, new KeywordInfo { GroupId = 11, PlanId = 21, KeywordId = 32, Keyword = "绿萝", Price = 0.7 } });
+            ProgressGroup progress = new ProgressGroup("download");
+            DownloadManager.DownloadAccount(Auth.GetAuth(Jw.Common.EPlatform.SM, accountId), new AccountDown { DelLocalData = true }, progress);
+            Assert.Equal(ProgressState.Success, progress.State);
+            Assert.True(BTabs.InsertNewTabs(key, new MTabs { TabName = "春促", TabColor = "#FF0000" }, out long spring));
+            Assert.True(BTabs.InsertNewTabs(key, new MTabs { TabName = "品牌", TabColor = "#00FF00" }, out long brand));
+            void Save(List<long> keywords, params long[] ticked)
+            {
+                List<long> tabs = ticked.OrderBy(t => t).ToList();
+                MTabRelation relation = BTabRelation.GetTabRelationByTabs(key, tabs);
+                if (relation.TabRelationID == -1)
+                    Assert.True(BTabRelation.CreateNewTabRelation(key, tabs, out relation));
+                Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, keywords, relation.TabRelationID, tabs.Count));
+            }
+            Save(Keywords, spring, brand);
+
+            Save(new List<long> { 31 }, spring);
+
+            BBidKeyword.LoadBindingDataIndex(key, null);
+            Assert.Equal(new List<long> { spring }, BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(31).TabsIndex));
+            Assert.Equal(new[] { spring, brand }.OrderBy(t => t), BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(32).TabsIndex).OrderBy(t => t));
         }
     }
 }

@@ -10,9 +10,10 @@ namespace Pro.BidQH360.Dal.BidData
 	public class DTabRelation : DTabRelationBase
     {
         /// <summary>
-        /// Finds the relation whose rows cover exactly the given tab IDs: it groups rows by
+        /// Finds the relations holding all the given tab IDs: it groups the rows of these tabs by
         /// TabRelationID and keeps groups whose row count equals e.Count. For tabs {3, 7}, a
-        /// relation with rows for 3 and 7 matches.
+        /// relation with rows for 3 and 7 matches, and so does one with 3, 7 and 9
+        /// (BTabRelation.GetTabRelationByTabs keeps only a relation of exactly these tabs).
         /// </summary>
         internal ICommand GetTabRelationByTabsCommand(DbConnection c, List<long> e)
         {
@@ -95,8 +96,8 @@ namespace Pro.BidQH360.Dal.BidData
         }
 
         /// <summary>
-        /// Returns the current maximum TabRelationID, 1 for an empty table, and -1 if no row is
-        /// read or parsing fails.
+        /// Returns the next TabRelationID (the current maximum plus one), 1 for an empty table, and
+        /// -1 if no row is read or parsing fails.
         /// </summary>
         public long GetNewID(DbConnection connection)
         {
@@ -109,7 +110,7 @@ namespace Pro.BidQH360.Dal.BidData
                     object obj = null;
 		            obj = reader["TabRelationID"];
 		            if (obj != DBNull.Value)
-		                long.TryParse(obj.ToString(), out newid);
+		                newid = long.TryParse(obj.ToString(), out long max) ? max + 1 : -1;
 		            else
 		                newid = 1;
                 }

@@ -121,15 +121,19 @@ namespace Pro.BidQH360.Bll.BidData
             }
         }
 
-        /// <summary>给关键词的规则设上标签组合 tabRelation（标签个数 tabNum），每 5000 个一批。</summary>
+        /// <summary>
+        /// 给关键词的规则设上标签组合 tabRelation（标签个数 tabNum），每 5000 个一批；下载的关键词没有规则，先各得一条默认规则（已有的不动）。
+        /// </summary>
         public static bool UpdateKeywordsTabs(TaskCommand command, DBKey key, List<long> keywordIds, long tabRelation, int tabNum)
         {
             if (keywordIds == null || keywordIds.Count == 0) return false;
+            System.Data.Common.DbConnection connection = ManagerConnection.GetSQLiteConnection(key);
             int done = 0;
             for (int i = 0; i < keywordIds.Count; i += 5000)
             {
                 if (command != null && command.IsCancel) return false;
                 List<long> part = keywordIds.Skip(i).Take(5000).ToList();
+                if (!mDBidKeywordRules.SynchroExec(connection, part.Select(id => mDBidKeywordRules.GenerateSql(connection, id, 0)).ToList())) return false;
                 if (!Update(key, new MBidKeywordRules { Tabs = tabRelation, TabNum = tabNum }, new List<SqlWhere> { KeywordIn(part) })) return false;
                 done += part.Count;
                 command?.Report(done, keywordIds.Count);

@@ -1,0 +1,107 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using BidKeywordTabs;
+using Jwsem.qh360api.Api;
+using Jwsem.qh360api.InMemory;
+using Pro.Bidding.SQLite;
+using Pro.BidQH360.AccountManager.Download;
+using Pro.BidQH360.Bll.BidData;
+using Pro.BidQH360.Client.Common;
+using Pro.BidQH360.Common;
+using Pro.BidQH360.DBFactory;
+using Pro.BidQH360.Model.BidData;
+using Xunit;
+
+namespace Pro.Tests.QH360
+{
+    /// <summary>
+    /// 标签 on the 360 bid client's downloaded keywords 红玫瑰 and 绿萝: what 保存 (TabTaskRunner) gives them is what the
+    /// reloaded grid and the tag readers find. The task and its window are WPF-bound, so their steps are called as
+    /// they call them.
+    /// </summary>
+    [Collection("QH360")]
+    public class KeywordTagGroupTests
+    {
+        // The tag model holds WPF visibility fields.
+        public KeywordTagGroupTests() => Pro.Tests.Sogou.WpfTypesOnLinux.Install();
+
+        private long id;
+        private DBKey key;
+        private long red, green;
+
+        /// <summary>A downloaded account (its keywords have no rule rows) and the tags 春促 and 品牌 made in 标签.</summary>
+        private void Download(out long spring, out long brand)
+        {
+            id = AccountDownloadTests.ManagedAccount();
+            var plan = QH360Platform.AddCampaign(new PlatformCampaign { AccountId = id, Name = "鲜花" });
+            var group = QH360Platform.AddGroup(new PlatformGroup { CampaignId = plan.Id, Name = "盆栽" });
+            red = QH360Platform.AddKeyword(new PlatformKeyword { GroupId = group.Id, Word = "红玫瑰" + id, Price = 1.5 }).Id;
+            green = QH360Platform.AddKeyword(new PlatformKeyword { GroupId = group.Id, Word = "绿萝" + id, Price = 0.7 }).Id;
+            Assert.True(AccountDownloader.Download(id));
+            key = BidDBFactory.GetBidDBKey(id);
+            spring = NewTag("春促");
+            brand = NewTag("品牌");
+        }
+
+        /// <summary>A tag added as 保存 adds it: on the platform, then locally under the platform's id.</summary>
+        private long NewTag(string name)
+        {
+            long tabId = new TagService(AppGlobal.GetAuthHeader(id)).add(name).body.id;
+            Assert.True(BTabsBase.Insert(key, new MTabs { TabID = tabId, TabName = name, TabColor = "" }));
+            return tabId;
+        }
+
+        /// <summary>保存 with the given tags ticked for the given keywords.</summary>
+        private void Save(List<long> keywords, params long[] ticked)
+        {
+            List<long> tabs = ticked.OrderBy(t => t).ToList();
+            long relation = TabTaskRunner.GetOrCreateTabRelation(key, tabs);
+            Assert.True(BBidKeyword.UpdateKeywordsTabs(key, keywords, relation, tabs.Count));
+        }
+
+        /// <summary>The keyword's tags in the reloaded grid.</summary>
+        private List<long> Reloaded(long keyword)
+        {
+            typeof(BidKeywordHelper).GetMethod("LoadDisplayData", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { key, null, null });
+            return BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(keyword).TabsIndex).OrderBy(t => t).ToList();
+        }
+
+        [Fact]
+        public void FreshlyDownloadedKeywordsKeepTheirTagsAcrossAReload()
+        {
+            Download(out long spring, out long brand);
+
+            Save(new List<long> { red, green }, spring, brand);
+
+            Assert.Equal(new[] { spring, brand }.OrderBy(t => t), Reloaded(red));
+            Assert.Equal(new[] { spring, brand }.OrderBy(t => t), Reloaded(green));
+            Assert.Equal(2, BBidKeywordRules.HaveTabs(key, new List<long> { red, green }));
+        }
+
+        [Fact]
+        public void UntickingATagLeavesTheOtherTicked()
+        {
+            Download(out long spring, out long brand);
+            Save(new List<long> { red, green }, spring, brand);
+
+            Save(new List<long> { red }, spring);
+
+            Assert.Equal(new List<long> { spring }, Reloaded(red));
+            Assert.Equal(new[] { spring, brand }.OrderBy(t => t), Reloaded(green));
+        }
+
+        [Fact]
+        public void ANewTagOnOneKeywordLeavesTheOtherAsItWas()
+        {
+            Download(out long spring, out long brand);
+            Save(new List<long> { red, green }, spring, brand);
+            long fresh = NewTag("新品");
+
+            Save(new List<long> { green }, spring, brand, fresh);
+
+            Assert.Equal(new[] { spring, brand }.OrderBy(t => t), Reloaded(red));
+            Assert.Equal(new[] { spring, brand, fresh }.OrderBy(t => t), Reloaded(green));
+        }
+    }
+}
