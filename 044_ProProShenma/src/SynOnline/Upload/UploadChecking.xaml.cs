@@ -668,117 +668,108 @@ namespace Pro.ProShenma.SynOnline.Upload
                 planWhere.Value = listUuids.ToArray();
                 planWhere.Connection = ConnectionSign.And;
 
-                BPlan.GetDataReader(aDBKey, new List<SqlWhere>() { planWhere }, null, null, null,
-                    new IDbDataReaderCallBack(planReader =>
+                // The rows are read first and checked once the plan read is closed: a child check that
+                // makes its table on first use (e.g. an advanced-idea table) cannot write it while a read is open.
+                foreach (VPlan planRow in BPlan.GetList(aDBKey, new List<SqlWhere>() { planWhere }, null, null, null, EPlan.Planuuid, EPlan.PlanName, EPlan.LocalState, EPlan.Tag))
+                {
+                    string uuid = planRow.Planuuid;
+                    string planName = planRow.PlanName;
+                    // The tag is read as the stored value (Shenma_Plan.Tag is a SMALLINT).
+                    long local = planRow.LocalState;
+                    OnlineType tag = planRow.Tag;
+                    if (local != 0)
+                    //预算&&其他计划级别本地有错误
+                    {
+                        // Only an added plan that fails blocks its children. An
+                        // updated plan with an error still exists online, so its
+                        // children's own states decide for them.
+                        if (tag == OnlineType.Add)
                         {
-                            if (planReader != null)
+                            long aa = 0;
+                            if (!DicAddedPlanErrorUuids.TryGetValue(uuid, out aa))
                             {
-                                while (planReader.Read())
-                                {
-                                    string uuid = planReader[EPlan.Planuuid.ToString()].ToString();
-                                    string planName = planReader[EPlan.PlanName.ToString()].ToString();
-                                    // These casts require both columns to be stored as 64-bit
-                                    // integers (the table's INTEGER columns are); any other stored
-                                    // type throws InvalidCastException.
-                                    long local = (long)planReader[EPlan.LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(long)planReader[EPlan.Tag.ToString()];
-                                    if (local != 0)
-                                    //预算&&其他计划级别本地有错误
-                                    {
-                                        // Only an added plan that fails blocks its children. An
-                                        // updated plan with an error still exists online, so its
-                                        // children's own states decide for them.
-                                        if (tag == OnlineType.Add)
-                                        {
-                                            long aa = 0;
-                                            if (!DicAddedPlanErrorUuids.TryGetValue(uuid, out aa))
-                                            {
-                                                DicAddedPlanErrorUuids.Add(uuid, 0);
-                                            }
-                                        }
-                                        planErrorCount++;
-                                        errorMsg.Add(new ErrorMessageInfo() { ErrorCode = local, ItemName = planName, ItemType = DataType.Plan, ErrorMsg = Error.ShenmaError.ShenmaHeaderError.GetErrorMessage(local.ToString()) });
-                                        backWorker.ReportProgress(1);
-                                    }
-                                    else//检查
-                                    {
-                                        // A deleted plan takes its children with it, so they are
-                                        // not checked or queued.
-                                        if (tag != OnlineType.Delete)
-                                        {
-                                            #region 单元检查
-                                            // Groups must be checked first. GroupCheckByPlanUid
-                                            // fills groupDeleteList and DicAddedGroupErrorUuids,
-                                            // and the child checks below read both to skip
-                                            // children of deleted groups and hold back adds under
-                                            // failed groups.
-                                            GroupCheckByPlanUid(uuid);
-                                            #endregion
-
-                                            #region 关键词检查
-                                            KeywordCheckByPlanUid(uuid);
-                                            #endregion
-
-                                            #region 创意检查
-                                            IdeaCheckByPlanUid(uuid);
-                                            #endregion
-
-                                            #region 子链检查
-                                            SublinkCheckByPlanUid(uuid);
-                                            #endregion
-
-                                            #region 电话检查
-                                            phoneCheckByParentUid(uuid);
-                                            #endregion
-
-                                            #region app检查
-                                            AppCheckByParentUid(uuid);
-                                            #endregion
-
-                                            #region 高级创意-图文强
-                                            CssCheckByParentUid(uuid);
-                                            #endregion
-                                            #region 高级创意-APP推广
-                                            AdvAppCheckByParentUid(uuid);
-                                            #endregion
-                                            #region 高级创意-黄金地带
-                                            GoldenCheckByParentUid(uuid);
-                                            #endregion
-
-                                            #region 高级创意-图文双子链
-                                            ImgLinkCheckByParentUid(uuid);
-                                            #endregion
-
-                                            #region 高级创意-其他
-                                            ProductsCheckByParentUid(uuid);
-                                            #endregion
-
-                                        }
-                                        // The plan is sorted only after its children, but the
-                                        // children do not depend on this plan's own queue. They
-                                        // depend only on DicAddedPlanErrorUuids, which is filled
-                                        // in the error branch above.
-                                        switch (tag)
-                                        {
-                                            case OnlineType.Add:
-                                                planAddList.Add(uuid);
-                                                break;
-                                            case OnlineType.Update:
-                                                planUpdateList.Add(uuid);
-                                                break;
-                                            case OnlineType.Delete:
-                                                planDeleteList.Add(uuid);
-                                                break;
-                                            default:
-                                                break;
-                                        }
-                                        backWorker.ReportProgress(1);
-                                    }
-                                }
+                                DicAddedPlanErrorUuids.Add(uuid, 0);
                             }
+                        }
+                        planErrorCount++;
+                        errorMsg.Add(new ErrorMessageInfo() { ErrorCode = local, ItemName = planName, ItemType = DataType.Plan, ErrorMsg = Error.ShenmaError.ShenmaHeaderError.GetErrorMessage(local.ToString()) });
+                        backWorker.ReportProgress(1);
+                    }
+                    else//检查
+                    {
+                        // A deleted plan takes its children with it, so they are
+                        // not checked or queued.
+                        if (tag != OnlineType.Delete)
+                        {
+                            #region 单元检查
+                            // Groups must be checked first. GroupCheckByPlanUid
+                            // fills groupDeleteList and DicAddedGroupErrorUuids,
+                            // and the child checks below read both to skip
+                            // children of deleted groups and hold back adds under
+                            // failed groups.
+                            GroupCheckByPlanUid(uuid);
+                            #endregion
+
+                            #region 关键词检查
+                            KeywordCheckByPlanUid(uuid);
+                            #endregion
+
+                            #region 创意检查
+                            IdeaCheckByPlanUid(uuid);
+                            #endregion
+
+                            #region 子链检查
+                            SublinkCheckByPlanUid(uuid);
+                            #endregion
+
+                            #region 电话检查
+                            phoneCheckByParentUid(uuid);
+                            #endregion
+
+                            #region app检查
+                            AppCheckByParentUid(uuid);
+                            #endregion
+
+                            #region 高级创意-图文强
+                            CssCheckByParentUid(uuid);
+                            #endregion
+                            #region 高级创意-APP推广
+                            AdvAppCheckByParentUid(uuid);
+                            #endregion
+                            #region 高级创意-黄金地带
+                            GoldenCheckByParentUid(uuid);
+                            #endregion
+
+                            #region 高级创意-图文双子链
+                            ImgLinkCheckByParentUid(uuid);
+                            #endregion
+
+                            #region 高级创意-其他
+                            ProductsCheckByParentUid(uuid);
+                            #endregion
 
                         }
-                    ), EPlan.Planuuid, EPlan.PlanName, EPlan.LocalState, EPlan.Tag);
+                        // The plan is sorted only after its children, but the
+                        // children do not depend on this plan's own queue. They
+                        // depend only on DicAddedPlanErrorUuids, which is filled
+                        // in the error branch above.
+                        switch (tag)
+                        {
+                            case OnlineType.Add:
+                                planAddList.Add(uuid);
+                                break;
+                            case OnlineType.Update:
+                                planUpdateList.Add(uuid);
+                                break;
+                            case OnlineType.Delete:
+                                planDeleteList.Add(uuid);
+                                break;
+                            default:
+                                break;
+                        }
+                        backWorker.ReportProgress(1);
+                    }
+                }
 
             }
         }
@@ -820,128 +811,123 @@ namespace Pro.ProShenma.SynOnline.Upload
                 groupWhere.ColumnName = EGroup.Groupuuid.ToString();
                 groupWhere.Value = listUuids.ToArray();
 
-                BGroup.GetDataReader(aDBKey, new List<SqlWhere>() { groupWhere }, null, null, null,
-                    new IDbDataReaderCallBack(reader =>
+                // The rows are read first and checked once the group read is closed: a child check that
+                // makes its table on first use (e.g. an advanced-idea table) cannot write it while a read is open.
+                foreach (VGroup groupRow in BGroup.GetList(aDBKey, new List<SqlWhere>() { groupWhere }, null, null, null, EGroup.Groupuuid, EGroup.Planuuid, EGroup.LocalState, EGroup.Tag, EGroup.GroupName))
+                {
+                    string planuuid = groupRow.Planuuid;
+                    string uuid = groupRow.Groupuuid;
+                    string groupname = groupRow.GroupName;
+                    long local = groupRow.LocalState;
+                    OnlineType tag = groupRow.Tag;
+                    if (local != 0)//本地有错误
                     {
-                        if (reader != null)
+                        groupErrorCount++;
+                        if (tag == OnlineType.Add)
                         {
-                            while (reader.Read())
+                            long aa = 0;
+                            if (!DicAddedGroupErrorUuids.TryGetValue(uuid, out aa))
                             {
-                                string planuuid = reader[EGroup.Planuuid.ToString()].ToString();
-                                string uuid = reader[EGroup.Groupuuid.ToString()].ToString();
-                                string groupname = reader[EGroup.GroupName.ToString()].ToString();
-                                long local = (long)reader[EGroup.LocalState.ToString()];
-                                OnlineType tag = (OnlineType)(long)reader[EGroup.Tag.ToString()];
-                                if (local != 0)//本地有错误
+                                DicAddedGroupErrorUuids.Add(uuid, 0);
+                            }
+                        }
+                        errorMsg.Add(new ErrorMessageInfo() { ErrorCode = local, ItemName = groupname, ItemType = DataType.Group, ErrorMsg = Error.ShenmaError.ShenmaHeaderError.GetErrorMessage(local.ToString()) });
+                        backWorker.ReportProgress(1);
+                    }
+                    else
+                    {
+                        //避免转换新增错误还是会被转换的问题
+                        if (tag == OnlineType.Add)
+                        {
+                            if (!string.IsNullOrEmpty(planuuid))
+                            {
+                                if (!planCheckList.Contains(planuuid))
                                 {
-                                    groupErrorCount++;
-                                    if (tag == OnlineType.Add)
-                                    {
-                                        long aa = 0;
-                                        if (!DicAddedGroupErrorUuids.TryGetValue(uuid, out aa))
-                                        {
-                                            DicAddedGroupErrorUuids.Add(uuid, 0);
-                                        }
-                                    }
-                                    errorMsg.Add(new ErrorMessageInfo() { ErrorCode = local, ItemName = groupname, ItemType = DataType.Group, ErrorMsg = Error.ShenmaError.ShenmaHeaderError.GetErrorMessage(local.ToString()) });
-                                    backWorker.ReportProgress(1);
-                                }
-                                else
-                                {
-                                    //避免转换新增错误还是会被转换的问题
-                                    if (tag == OnlineType.Add)
-                                    {
-                                        if (!string.IsNullOrEmpty(planuuid))
-                                        {
-                                            if (!planCheckList.Contains(planuuid))
-                                            {
-                                                // This must run before the switch below, because the
-                                                // switch looks up the result in
-                                                // DicAddedPlanErrorUuids.
-                                                PlanAddValidate(planuuid);
-                                                planCheckList.Add(planuuid);
-                                            }
-                                        }
-                                    }
-                                    // A deleted group takes its children with it. The by-group
-                                    // child checks do not filter on groupDeleteList themselves, so
-                                    // this guard is what keeps them from running.
-                                    if (tag != OnlineType.Delete)
-                                    {
-                                        #region 关键词检查
-                                        KeywordCheckByGroupUid(uuid);
-                                        #endregion
-
-                                        #region 创意检查
-                                        IdeaCheckByGroupUid(uuid);
-                                        #endregion
-
-                                        #region 子链检查
-                                        SublinkCheckByGroupUid(uuid);
-                                        #endregion
-
-                                        #region 电话检查
-                                        // The empty plan uuid leaves out the plan filter, so only
-                                        // the group filter and the tag filter apply.
-                                        phoneCheckByParentUid("", uuid);
-                                        #endregion
-
-                                        #region app检查
-                                        AppCheckByParentUid("", uuid);
-                                        #endregion
-
-                                        #region 高级创意-图文强
-                                        CssCheckByParentUid("", uuid);
-                                        #endregion
-                                        #region 高级创意-APP推广
-                                        AdvAppCheckByParentUid("", uuid);
-                                        #endregion
-
-                                        #region 高级创意-黄金地带
-                                        GoldenCheckByParentUid("", uuid);
-                                        #endregion
-
-                                        #region 高级创意-图文双子链
-                                        ImgLinkCheckByParentUid("", uuid);
-                                        #endregion
-
-                                        #region 高级创意-其他
-                                        ProductsCheckByParentUid("", uuid);
-                                        #endregion
-                                    }
-                                    switch (tag)
-                                    {
-                                        case OnlineType.Add:
-                                            long tempUuid = 0;
-                                            //如果所属计划新增却没有成功
-                                            if (DicAddedPlanErrorUuids.TryGetValue(planuuid, out tempUuid))
-                                            {
-                                                groupErrorCount++;
-                                                long tempGroupUuid = 0;
-                                                if (!DicAddedGroupErrorUuids.TryGetValue(uuid, out tempGroupUuid))
-                                                {
-                                                    DicAddedGroupErrorUuids.Add(uuid, 0);
-                                                }
-                                            }
-                                            else
-                                            {
-                                                groupAddList.Add(uuid);
-                                            }
-                                            break;
-                                        case OnlineType.Update:
-                                            groupUpdateList.Add(uuid);
-                                            break;
-                                        case OnlineType.Delete:
-                                            groupDeleteList.Add(uuid);
-                                            break;
-                                        default:
-                                            break;
-                                    }
-                                    backWorker.ReportProgress(1);
+                                    // This must run before the switch below, because the
+                                    // switch looks up the result in
+                                    // DicAddedPlanErrorUuids.
+                                    PlanAddValidate(planuuid);
+                                    planCheckList.Add(planuuid);
                                 }
                             }
                         }
-                    }), EGroup.Groupuuid, EGroup.Planuuid, EGroup.LocalState, EGroup.Tag, EGroup.GroupName);
+                        // A deleted group takes its children with it. The by-group
+                        // child checks do not filter on groupDeleteList themselves, so
+                        // this guard is what keeps them from running.
+                        if (tag != OnlineType.Delete)
+                        {
+                            #region 关键词检查
+                            KeywordCheckByGroupUid(uuid);
+                            #endregion
+
+                            #region 创意检查
+                            IdeaCheckByGroupUid(uuid);
+                            #endregion
+
+                            #region 子链检查
+                            SublinkCheckByGroupUid(uuid);
+                            #endregion
+
+                            #region 电话检查
+                            // The empty plan uuid leaves out the plan filter, so only
+                            // the group filter and the tag filter apply.
+                            phoneCheckByParentUid("", uuid);
+                            #endregion
+
+                            #region app检查
+                            AppCheckByParentUid("", uuid);
+                            #endregion
+
+                            #region 高级创意-图文强
+                            CssCheckByParentUid("", uuid);
+                            #endregion
+                            #region 高级创意-APP推广
+                            AdvAppCheckByParentUid("", uuid);
+                            #endregion
+
+                            #region 高级创意-黄金地带
+                            GoldenCheckByParentUid("", uuid);
+                            #endregion
+
+                            #region 高级创意-图文双子链
+                            ImgLinkCheckByParentUid("", uuid);
+                            #endregion
+
+                            #region 高级创意-其他
+                            ProductsCheckByParentUid("", uuid);
+                            #endregion
+                        }
+                        switch (tag)
+                        {
+                            case OnlineType.Add:
+                                long tempUuid = 0;
+                                //如果所属计划新增却没有成功
+                                if (DicAddedPlanErrorUuids.TryGetValue(planuuid, out tempUuid))
+                                {
+                                    groupErrorCount++;
+                                    long tempGroupUuid = 0;
+                                    if (!DicAddedGroupErrorUuids.TryGetValue(uuid, out tempGroupUuid))
+                                    {
+                                        DicAddedGroupErrorUuids.Add(uuid, 0);
+                                    }
+                                }
+                                else
+                                {
+                                    groupAddList.Add(uuid);
+                                }
+                                break;
+                            case OnlineType.Update:
+                                groupUpdateList.Add(uuid);
+                                break;
+                            case OnlineType.Delete:
+                                groupDeleteList.Add(uuid);
+                                break;
+                            default:
+                                break;
+                        }
+                        backWorker.ReportProgress(1);
+                    }
+                }
             }
         }
 
@@ -3656,7 +3642,8 @@ namespace Pro.ProShenma.SynOnline.Upload
         /// </summary>
         private void AccountCheck()
         {
-            VAccount account = ShenmaGlobal.CurrentAccount;
+            // The stored row, which the account editor and the upload write (CurrentAccount is read once per account switch).
+            VAccount account = BAccount.GetMAccount(aDBKey) as VAccount ?? ShenmaGlobal.CurrentAccount;
             if (account.LocalState != 0)
             {
                 accountUploadCount = 0;

@@ -153,6 +153,8 @@ namespace Pro.Bll.Shenma
                 foreach (string name in names)
                 {
                     Set(row, name, Get(model, name));
+                    // The column's own tag (Budget → BudgetTag), where the row keeps one: the upload's account check reads it.
+                    if (Prop(name + "Tag") != null && Prop(name + "Tag").PropertyType == typeof(ShenmaEnum.ColumnState)) Set(row, name + "Tag", ShenmaEnum.ColumnState.Changed);
                 }
                 Set(row, "UpdateTime", DateTime.Now);
                 SetRepeatTag(row);
@@ -189,6 +191,7 @@ namespace Pro.Bll.Shenma
                         PropertyInfo value = typeof(TView).GetProperty(backup.Name.Substring(0, backup.Name.Length - "Backup".Length), Public);
                         if (value != null && value.CanWrite && value.PropertyType == backup.PropertyType) value.SetValue(row, backup.GetValue(row, null), null);
                     }
+                    foreach (PropertyInfo columnTag in typeof(TView).GetProperties(Public).Where(p => p.CanWrite && p.PropertyType == typeof(ShenmaEnum.ColumnState))) columnTag.SetValue(row, ShenmaEnum.ColumnState.UnChanged, null);
                     Set(row, "Tag", ShenmaEnum.OnlineType.Default);
                 }
                 else

@@ -314,7 +314,8 @@ namespace Pro.Bll.Shenma.Upload
             if (Ok(result))
             {
                 account.Tag = ShenmaEnum.OnlineType.Default;
-                BAccount.Table(Key).Update(new[] { account }, "Tag");
+                account.BudgetTag = account.RegionsTag = account.ExcludeIpsTag = ShenmaEnum.ColumnState.UnChanged;
+                BAccount.Table(Key).Update(new[] { account }, "Tag", "BudgetTag", "RegionsTag", "ExcludeIpsTag");
             }
             else
             {
