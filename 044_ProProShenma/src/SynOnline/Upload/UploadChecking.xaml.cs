@@ -1217,7 +1217,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere whereOuter = new SqlWhere();
                 whereOuter.Connection = ConnectionSign.And;
                 whereOuter.Search = SearchSign.In;
-                whereOuter.ColumnName = ESublink.V3_SublinkID.ToString();
+                whereOuter.ColumnName = ESublink.Sublinkuuid.ToString();
                 whereOuter.Value = listUuids.ToArray();
 
                 BSublink.GetDataReader(aDBKey, new List<SqlWhere>() { whereOuter }, null, null, null,
@@ -1227,12 +1227,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[ESublink.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[ESublink.V3_Groupuuid.ToString()].ToString();
-                                    string sublinkid = reader[ESublink.V3_SublinkID.ToString()].ToString();
-                                    string content = reader[ESublink.V3_Content.ToString()].ToString();
-                                    long local = (long)reader[ESublink.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[ESublink.V3_Tag.ToString()];
+                                    string planuuid = reader[ESublink.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[ESublink.Groupuuid.ToString()].ToString();
+                                    string sublinkid = reader[ESublink.Sublinkuuid.ToString()].ToString();
+                                    string content = reader[ESublink.Description1.ToString()].ToString();
+                                    long local = (long)reader[ESublink.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[ESublink.Tag.ToString()];
 
                                     if (tag == OnlineType.Add)
                                     {
@@ -1296,12 +1296,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                     ),
-                    ESublink.V3_SublinkID,
-                    ESublink.V3_Planuuid,
-                    ESublink.V3_Groupuuid,
-                    ESublink.V3_LocalState,
-                    ESublink.V3_Tag,
-                    ESublink.V3_Content);
+                    ESublink.Sublinkuuid,
+                    ESublink.Planuuid,
+                    ESublink.Groupuuid,
+                    ESublink.LocalState,
+                    ESublink.Tag,
+                    ESublink.Description1);
                 backWorker.ReportProgress(1);
             }
 
@@ -1334,7 +1334,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere whereOuter = new SqlWhere();
                 whereOuter.Connection = ConnectionSign.And;
                 whereOuter.Search = SearchSign.In;
-                whereOuter.ColumnName = EPhone.V3_Phoneuuid.ToString();
+                whereOuter.ColumnName = EPhone.Phoneuuid.ToString();
                 whereOuter.Value = listUuids.ToArray();
 
                 BPhone.GetDataReader(aDBKey, new List<SqlWhere>() { whereOuter }, null, null, null,
@@ -1344,12 +1344,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EPhone.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EPhone.V3_Groupuuid.ToString()].ToString();
-                                    string sublinkid = reader[EPhone.V3_Phoneuuid.ToString()].ToString();
-                                    string content = reader[EPhone.V3_Mobile.ToString()].ToString();
-                                    long local = (long)reader[EPhone.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EPhone.V3_Tag.ToString()];
+                                    string planuuid = reader[EPhone.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[EPhone.Groupuuid.ToString()].ToString();
+                                    string sublinkid = reader[EPhone.Phoneuuid.ToString()].ToString();
+                                    string content = reader[EPhone.PhoneNum.ToString()].ToString();
+                                    long local = (long)reader[EPhone.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EPhone.Tag.ToString()];
 
                                     if (tag == OnlineType.Add)
                                     {
@@ -1413,12 +1413,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                     ),
-                    EPhone.V3_Phoneuuid,
-                    EPhone.V3_Planuuid,
-                    EPhone.V3_Groupuuid,
-                    EPhone.V3_LocalState,
-                    EPhone.V3_Tag,
-                    EPhone.V3_Mobile);
+                    EPhone.Phoneuuid,
+                    EPhone.Planuuid,
+                    EPhone.Groupuuid,
+                    EPhone.LocalState,
+                    EPhone.Tag,
+                    EPhone.PhoneNum);
                 backWorker.ReportProgress(1);
             }
 
@@ -1451,7 +1451,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere whereOuter = new SqlWhere();
                 whereOuter.Connection = ConnectionSign.And;
                 whereOuter.Search = SearchSign.In;
-                whereOuter.ColumnName = EAPP.V3_AppID.ToString();
+                whereOuter.ColumnName = EAPP.APPuuid.ToString();
                 whereOuter.Value = listUuids.ToArray();
 
                 BAPP.GetDataReader(aDBKey, new List<SqlWhere>() { whereOuter }, null, null, null,
@@ -1461,15 +1461,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EAPP.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EAPP.V3_Groupuuid.ToString()].ToString();
-                                    string appid = reader[EAPP.V3_AppID.ToString()].ToString();
-                                    string content = reader[EAPP.V3_AppName.ToString()].ToString();
-                                    long local = (long)reader[EAPP.V3_LocalState.ToString()];
-                                    // MobileType is read but does not affect the result. The cast
-                                    // still requires the column to be a 16-bit integer.
-                                    short localMobileType = (short)reader[EAPP.V3_MobileType.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EAPP.V3_Tag.ToString()];
+                                    string planuuid = reader[EAPP.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[EAPP.Groupuuid.ToString()].ToString();
+                                    string appid = reader[EAPP.APPuuid.ToString()].ToString();
+                                    string content = reader[EAPP.APPName.ToString()].ToString();
+                                    long local = (long)reader[EAPP.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EAPP.Tag.ToString()];
 
                                     if (tag == OnlineType.Add)
                                     {
@@ -1533,13 +1530,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                     ),
-                    EAPP.V3_AppID,
-                    EAPP.V3_Planuuid,
-                    EAPP.V3_Groupuuid,
-                    EAPP.V3_AppName,
-                    EAPP.V3_MobileType,
-                    EAPP.V3_LocalState,
-                    EAPP.V3_Tag
+                    EAPP.APPuuid,
+                    EAPP.Planuuid,
+                    EAPP.Groupuuid,
+                    EAPP.APPName,
+                    EAPP.LocalState,
+                    EAPP.Tag
                     );
                 backWorker.ReportProgress(1);
             }
@@ -1575,7 +1571,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere whereOuter = new SqlWhere();
                 whereOuter.Connection = ConnectionSign.And;
                 whereOuter.Search = SearchSign.In;
-                whereOuter.ColumnName = EAdvancedCss.V3_CssID.ToString();
+                whereOuter.ColumnName = EAdvancedCss.AdvancedCssUuid.ToString();
                 whereOuter.Value = listUuids.ToArray();
 
                 BAdvancedCss.GetDataReader(aDBKey, new List<SqlWhere>() { whereOuter }, null, null, null,
@@ -1585,12 +1581,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EAdvancedCss.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EAdvancedCss.V3_Groupuuid.ToString()].ToString();
-                                    string id = reader[EAdvancedCss.V3_CssID.ToString()].ToString();
-                                    string content = reader[EAdvancedCss.V3_Title.ToString()].ToString();
-                                    long local = (long)reader[EAdvancedCss.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EAdvancedCss.V3_Tag.ToString()];
+                                    string planuuid = reader[EAdvancedCss.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[EAdvancedCss.Groupuuid.ToString()].ToString();
+                                    string id = reader[EAdvancedCss.AdvancedCssUuid.ToString()].ToString();
+                                    string content = reader[EAdvancedCss.Title.ToString()].ToString();
+                                    long local = (long)reader[EAdvancedCss.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EAdvancedCss.Tag.ToString()];
 
                                     if (tag == OnlineType.Add)
                                     {
@@ -1654,12 +1650,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                     ),
-                    EAdvancedCss.V3_CssID,
-                    EAdvancedCss.V3_Planuuid,
-                    EAdvancedCss.V3_Groupuuid,
-                    EAdvancedCss.V3_LocalState,
-                    EAdvancedCss.V3_Tag,
-                    EAdvancedCss.V3_Title
+                    EAdvancedCss.AdvancedCssUuid,
+                    EAdvancedCss.Planuuid,
+                    EAdvancedCss.Groupuuid,
+                    EAdvancedCss.LocalState,
+                    EAdvancedCss.Tag,
+                    EAdvancedCss.Title
                     );
                 backWorker.ReportProgress(1);
             }
@@ -1693,7 +1689,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere whereOuter = new SqlWhere();
                 whereOuter.Connection = ConnectionSign.And;
                 whereOuter.Search = SearchSign.In;
-                whereOuter.ColumnName = EAdvancedAPP.V3_AppID.ToString();
+                whereOuter.ColumnName = EAdvancedAPP.AdvancedAPPUuid.ToString();
                 whereOuter.Value = listUuids.ToArray();
 
                 BAdvancedAPP.GetDataReader(aDBKey, new List<SqlWhere>() { whereOuter }, null, null, null,
@@ -1703,13 +1699,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EAdvancedAPP.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EAdvancedAPP.V3_Groupuuid.ToString()].ToString();
-                                    string id = reader[EAdvancedAPP.V3_AppID.ToString()].ToString();
-                                    string content = reader[EAdvancedAPP.V3_ProductName.ToString()].ToString();
-                                    long local = (long)reader[EAdvancedAPP.V3_LocalState.ToString()];
-                                    short localMobileType = (short)reader[EAdvancedAPP.V3_MobileType.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EAdvancedAPP.V3_Tag.ToString()];
+                                    string planuuid = reader[EAdvancedAPP.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[EAdvancedAPP.Groupuuid.ToString()].ToString();
+                                    string id = reader[EAdvancedAPP.AdvancedAPPUuid.ToString()].ToString();
+                                    string content = reader[EAdvancedAPP.APPName.ToString()].ToString();
+                                    long local = (long)reader[EAdvancedAPP.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EAdvancedAPP.Tag.ToString()];
 
                                     if (tag == OnlineType.Add)
                                     {
@@ -1773,13 +1768,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                     ),
-                    EAdvancedAPP.V3_AppID,
-                    EAdvancedAPP.V3_Planuuid,
-                    EAdvancedAPP.V3_Groupuuid,
-                    EAdvancedAPP.V3_LocalState,
-                    EAdvancedAPP.V3_Tag,
-                    EAdvancedAPP.V3_ProductName,
-                    EAdvancedAPP.V3_MobileType
+                    EAdvancedAPP.AdvancedAPPUuid,
+                    EAdvancedAPP.Planuuid,
+                    EAdvancedAPP.Groupuuid,
+                    EAdvancedAPP.LocalState,
+                    EAdvancedAPP.Tag,
+                    EAdvancedAPP.APPName
                     );
                 backWorker.ReportProgress(1);
             }
@@ -1812,7 +1806,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere whereOuter = new SqlWhere();
                 whereOuter.Connection = ConnectionSign.And;
                 whereOuter.Search = SearchSign.In;
-                whereOuter.ColumnName = EAdvancedImgLink.V3_ImageLinkID.ToString();
+                whereOuter.ColumnName = EAdvancedImgLink.AdvancedImgLinkUuid.ToString();
                 whereOuter.Value = listUuids.ToArray();
 
                 BAdvancedImgLink.GetDataReader(aDBKey, new List<SqlWhere>() { whereOuter }, null, null, null,
@@ -1822,12 +1816,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EAdvancedImgLink.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EAdvancedImgLink.V3_Groupuuid.ToString()].ToString();
-                                    string id = reader[EAdvancedImgLink.V3_ImageLinkID.ToString()].ToString();
-                                    string content = reader[EAdvancedImgLink.V3_ImageLink.ToString()].ToString();
-                                    long local = (long)reader[EAdvancedImgLink.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EAdvancedImgLink.V3_Tag.ToString()];
+                                    string planuuid = reader[EAdvancedImgLink.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[EAdvancedImgLink.Groupuuid.ToString()].ToString();
+                                    string id = reader[EAdvancedImgLink.AdvancedImgLinkUuid.ToString()].ToString();
+                                    string content = reader[EAdvancedImgLink.Title.ToString()].ToString();
+                                    long local = (long)reader[EAdvancedImgLink.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EAdvancedImgLink.Tag.ToString()];
 
                                     if (tag == OnlineType.Add)
                                     {
@@ -1891,12 +1885,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                     ),
-                    EAdvancedImgLink.V3_ImageLinkID,
-                    EAdvancedImgLink.V3_Planuuid,
-                    EAdvancedImgLink.V3_Groupuuid,
-                    EAdvancedImgLink.V3_LocalState,
-                    EAdvancedImgLink.V3_Tag,
-                    EAdvancedImgLink.V3_ImageLink
+                    EAdvancedImgLink.AdvancedImgLinkUuid,
+                    EAdvancedImgLink.Planuuid,
+                    EAdvancedImgLink.Groupuuid,
+                    EAdvancedImgLink.LocalState,
+                    EAdvancedImgLink.Tag,
+                    EAdvancedImgLink.Title
                     );
                 backWorker.ReportProgress(1);
             }
@@ -1929,7 +1923,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere whereOuter = new SqlWhere();
                 whereOuter.Connection = ConnectionSign.And;
                 whereOuter.Search = SearchSign.In;
-                whereOuter.ColumnName = EProducts.V3_ProductsID.ToString();
+                whereOuter.ColumnName = EProducts.Uuid.ToString();
                 whereOuter.Value = listUuids.ToArray();
 
                 BProducts.GetDataReader(aDBKey, new List<SqlWhere>() { whereOuter }, null, null, null,
@@ -1939,11 +1933,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EProducts.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EProducts.V3_Groupuuid.ToString()].ToString();
-                                    string id = reader[EProducts.V3_ProductsID.ToString()].ToString();
-                                    long local = (long)reader[EProducts.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EProducts.V3_Tag.ToString()];
+                                    string planuuid = reader[EProducts.PlanUUid.ToString()].ToString();
+                                    string groupuuid = reader[EProducts.GroupUUid.ToString()].ToString();
+                                    string id = reader[EProducts.Uuid.ToString()].ToString();
+                                    long local = (long)reader[EProducts.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EProducts.Tag.ToString()];
 
                                     if (tag == OnlineType.Add)
                                     {
@@ -2007,11 +2001,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                     ),
-                    EProducts.V3_ProductsID,
-                    EProducts.V3_Planuuid,
-                    EProducts.V3_Groupuuid,
-                    EProducts.V3_LocalState,
-                    EProducts.V3_Tag
+                    EProducts.Uuid,
+                    EProducts.PlanUUid,
+                    EProducts.GroupUUid,
+                    EProducts.LocalState,
+                    EProducts.Tag
                     );
                 backWorker.ReportProgress(1);
             }
@@ -2044,7 +2038,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 SqlWhere whereOuter = new SqlWhere();
                 whereOuter.Connection = ConnectionSign.And;
                 whereOuter.Search = SearchSign.In;
-                whereOuter.ColumnName = EAdvancedGolden.V3_GoldenID.ToString();
+                whereOuter.ColumnName = EAdvancedGolden.AdvancedGoldenUuid.ToString();
                 whereOuter.Value = listUuids.ToArray();
 
                 BAdvancedGolden.GetDataReader(aDBKey, new List<SqlWhere>() { whereOuter }, null, null, null,
@@ -2054,12 +2048,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[EAdvancedGolden.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[EAdvancedGolden.V3_Groupuuid.ToString()].ToString();
-                                    string id = reader[EAdvancedGolden.V3_GoldenID.ToString()].ToString();
-                                    string content = reader[EAdvancedGolden.V3_Title.ToString()].ToString();
-                                    long local = (long)reader[EAdvancedGolden.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EAdvancedGolden.V3_Tag.ToString()];
+                                    string planuuid = reader[EAdvancedGolden.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[EAdvancedGolden.Groupuuid.ToString()].ToString();
+                                    string id = reader[EAdvancedGolden.AdvancedGoldenUuid.ToString()].ToString();
+                                    string content = reader[EAdvancedGolden.Title.ToString()].ToString();
+                                    long local = (long)reader[EAdvancedGolden.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EAdvancedGolden.Tag.ToString()];
 
                                     if (tag == OnlineType.Add)
                                     {
@@ -2123,12 +2117,12 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                     ),
-                    EAdvancedGolden.V3_GoldenID,
-                    EAdvancedGolden.V3_Planuuid,
-                    EAdvancedGolden.V3_Groupuuid,
-                    EAdvancedGolden.V3_LocalState,
-                    EAdvancedGolden.V3_Tag,
-                    EAdvancedGolden.V3_Title
+                    EAdvancedGolden.AdvancedGoldenUuid,
+                    EAdvancedGolden.Planuuid,
+                    EAdvancedGolden.Groupuuid,
+                    EAdvancedGolden.LocalState,
+                    EAdvancedGolden.Tag,
+                    EAdvancedGolden.Title
                     );
                 backWorker.ReportProgress(1);
             }
@@ -2685,39 +2679,31 @@ namespace Pro.ProShenma.SynOnline.Upload
             try
             {
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = ESublink.V3_Groupuuid.ToString();
+                whereTag.ColumnName = ESublink.Groupuuid.ToString();
                 whereTag.Search = SearchSign.Equal;
                 whereTag.Value = groupuuid;
                 whereTag.Connection = ConnectionSign.And;
 
-                // This filters on the Delete column, separate from the tag filter below. Both
-                // conditions must hold for a row to be read.
-                SqlWhere whereDelete = new SqlWhere();
-                whereDelete.ColumnName = ESublink.V3_Delete.ToString();
-                whereDelete.Search = SearchSign.Equal;
-                whereDelete.Value = 0;
-                whereDelete.Connection = ConnectionSign.And;
-
                 SqlWhere whereDel = new SqlWhere();
-                whereDel.ColumnName = ESublink.V3_Tag.ToString();
+                whereDel.ColumnName = ESublink.Tag.ToString();
                 whereDel.Search = SearchSign.In;
                 whereDel.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
                 whereDel.Connection = ConnectionSign.And;
 
 
-                BSublink.GetDataReader(aDBKey, new List<SqlWhere>() { whereTag, whereDelete, whereDel }, null, null, null,
+                BSublink.GetDataReader(aDBKey, new List<SqlWhere>() { whereTag, whereDel }, null, null, null,
                     new IDbDataReaderCallBack(reader =>
                         {
                             if (reader != null)
                             {
                                 while (reader.Read())
                                 {
-                                    string planuuid = reader[ESublink.V3_Planuuid.ToString()].ToString();
-                                    string rowGroupuuid = reader[ESublink.V3_Groupuuid.ToString()].ToString();
-                                    string sublinkid = reader[ESublink.V3_SublinkID.ToString()].ToString();
-                                    long local = (long)reader[ESublink.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[ESublink.V3_Tag.ToString()];
+                                    string planuuid = reader[ESublink.Planuuid.ToString()].ToString();
+                                    string rowGroupuuid = reader[ESublink.Groupuuid.ToString()].ToString();
+                                    string sublinkid = reader[ESublink.Sublinkuuid.ToString()].ToString();
+                                    long local = (long)reader[ESublink.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[ESublink.Tag.ToString()];
                                     if (local == 0)//本地无错误
                                     {
                                         switch (tag)
@@ -2758,11 +2744,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                    ESublink.V3_Planuuid,
-                    ESublink.V3_Groupuuid,
-                    ESublink.V3_SublinkID,
-                    ESublink.V3_LocalState,
-                    ESublink.V3_Tag);
+                    ESublink.Planuuid,
+                    ESublink.Groupuuid,
+                    ESublink.Sublinkuuid,
+                    ESublink.LocalState,
+                    ESublink.Tag);
             }
             catch (Exception exp)
             {
@@ -2779,36 +2765,30 @@ namespace Pro.ProShenma.SynOnline.Upload
             try
             {
                 SqlWhere wherePlanUuid = new SqlWhere();
-                wherePlanUuid.ColumnName = ESublink.V3_Planuuid.ToString();
+                wherePlanUuid.ColumnName = ESublink.Planuuid.ToString();
                 wherePlanUuid.Search = SearchSign.Equal;
                 wherePlanUuid.Value = planuuid;
                 wherePlanUuid.Connection = ConnectionSign.And;
 
-                SqlWhere whereDelete = new SqlWhere();
-                whereDelete.ColumnName = ESublink.V3_Delete.ToString();
-                whereDelete.Search = SearchSign.Equal;
-                whereDelete.Value = 0;
-                whereDelete.Connection = ConnectionSign.And;
-
                 SqlWhere whereDel = new SqlWhere();
-                whereDel.ColumnName = ESublink.V3_Tag.ToString();
+                whereDel.ColumnName = ESublink.Tag.ToString();
                 whereDel.Search = SearchSign.In;
                 whereDel.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
                 whereDel.Connection = ConnectionSign.And;
 
-                BSublink.GetDataReader(aDBKey, new List<SqlWhere>() { wherePlanUuid, whereDelete, whereDel }, null, null, null,
+                BSublink.GetDataReader(aDBKey, new List<SqlWhere>() { wherePlanUuid, whereDel }, null, null, null,
                     new IDbDataReaderCallBack(reader =>
                         {
                             if (reader != null)
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[ESublink.V3_Planuuid.ToString()].ToString();
-                                    string groupuuid = reader[ESublink.V3_Groupuuid.ToString()].ToString();
-                                    string sublinkid = reader[ESublink.V3_SublinkID.ToString()].ToString();
-                                    long local = (long)reader[ESublink.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[ESublink.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[ESublink.Planuuid.ToString()].ToString();
+                                    string groupuuid = reader[ESublink.Groupuuid.ToString()].ToString();
+                                    string sublinkid = reader[ESublink.Sublinkuuid.ToString()].ToString();
+                                    long local = (long)reader[ESublink.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[ESublink.Tag.ToString()];
                                     if (!groupDeleteList.Contains(groupuuid))
                                     {
                                         if (local == 0)//本地无错误
@@ -2852,11 +2832,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                    ESublink.V3_Planuuid,
-                    ESublink.V3_Groupuuid,
-                    ESublink.V3_SublinkID,
-                    ESublink.V3_LocalState,
-                    ESublink.V3_Tag);
+                    ESublink.Planuuid,
+                    ESublink.Groupuuid,
+                    ESublink.Sublinkuuid,
+                    ESublink.LocalState,
+                    ESublink.Tag);
             }
             catch (Exception exp)
             {
@@ -2880,7 +2860,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(planuuid))
                 {
                     SqlWhere whereplanuuid = new SqlWhere();
-                    whereplanuuid.ColumnName = EPhone.V3_Planuuid.ToString();
+                    whereplanuuid.ColumnName = EPhone.Planuuid.ToString();
                     whereplanuuid.Search = SearchSign.Equal;
                     whereplanuuid.Value = planuuid;
                     whereplanuuid.Connection = ConnectionSign.And;
@@ -2890,7 +2870,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(groupuuid))
                 {
                     SqlWhere wheregroupuuid = new SqlWhere();
-                    wheregroupuuid.ColumnName = EPhone.V3_Groupuuid.ToString();
+                    wheregroupuuid.ColumnName = EPhone.Groupuuid.ToString();
                     wheregroupuuid.Search = SearchSign.Equal;
                     wheregroupuuid.Value = groupuuid;
                     wheregroupuuid.Connection = ConnectionSign.And;
@@ -2898,7 +2878,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 }
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EPhone.V3_Tag.ToString();
+                whereTag.ColumnName = EPhone.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -2912,11 +2892,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[EPhone.V3_Planuuid.ToString()].ToString();
-                                    string rowGroupuuid = reader[EPhone.V3_Groupuuid.ToString()].ToString();
-                                    string phoneuuid = reader[EPhone.V3_Phoneuuid.ToString()].ToString();
-                                    long local = (long)reader[EPhone.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EPhone.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[EPhone.Planuuid.ToString()].ToString();
+                                    string rowGroupuuid = reader[EPhone.Groupuuid.ToString()].ToString();
+                                    string phoneuuid = reader[EPhone.Phoneuuid.ToString()].ToString();
+                                    long local = (long)reader[EPhone.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EPhone.Tag.ToString()];
                                     if (!groupDeleteList.Contains(rowGroupuuid))
                                     {
                                         if (local == 0)//本地无错误
@@ -2960,11 +2940,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                    EPhone.V3_Planuuid,
-                    EPhone.V3_Groupuuid,
-                    EPhone.V3_Phoneuuid,
-                    EPhone.V3_LocalState,
-                    EPhone.V3_Tag);
+                    EPhone.Planuuid,
+                    EPhone.Groupuuid,
+                    EPhone.Phoneuuid,
+                    EPhone.LocalState,
+                    EPhone.Tag);
             }
             catch (Exception exp)
             {
@@ -2988,7 +2968,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(planuuid))
                 {
                     SqlWhere whereplanuuid = new SqlWhere();
-                    whereplanuuid.ColumnName = EAPP.V3_Planuuid.ToString();
+                    whereplanuuid.ColumnName = EAPP.Planuuid.ToString();
                     whereplanuuid.Search = SearchSign.Equal;
                     whereplanuuid.Value = planuuid;
                     whereplanuuid.Connection = ConnectionSign.And;
@@ -2998,7 +2978,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(groupuuid))
                 {
                     SqlWhere wheregroupuuid = new SqlWhere();
-                    wheregroupuuid.ColumnName = EAPP.V3_Groupuuid.ToString();
+                    wheregroupuuid.ColumnName = EAPP.Groupuuid.ToString();
                     wheregroupuuid.Search = SearchSign.Equal;
                     wheregroupuuid.Value = groupuuid;
                     wheregroupuuid.Connection = ConnectionSign.And;
@@ -3006,7 +2986,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 }
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EAPP.V3_Tag.ToString();
+                whereTag.ColumnName = EAPP.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -3020,12 +3000,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[EAPP.V3_Planuuid.ToString()].ToString();
-                                    string rowGroupuuid = reader[EAPP.V3_Groupuuid.ToString()].ToString();
-                                    string Appuuid = reader[EAPP.V3_AppID.ToString()].ToString();
-                                    long local = (long)reader[EAPP.V3_LocalState.ToString()];
-                                    short localMobileType = (short)reader[EAPP.V3_MobileType.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EAPP.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[EAPP.Planuuid.ToString()].ToString();
+                                    string rowGroupuuid = reader[EAPP.Groupuuid.ToString()].ToString();
+                                    string Appuuid = reader[EAPP.APPuuid.ToString()].ToString();
+                                    long local = (long)reader[EAPP.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EAPP.Tag.ToString()];
                                     if (!groupDeleteList.Contains(rowGroupuuid))
                                     {
                                         if (local == 0)//本地无错误
@@ -3070,12 +3049,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                EAPP.V3_Planuuid,
-                    EAPP.V3_Groupuuid,
-                    EAPP.V3_AppID,
-                    EAPP.V3_LocalState,
-                    EAPP.V3_Tag,
-                    EAPP.V3_MobileType
+                EAPP.Planuuid,
+                    EAPP.Groupuuid,
+                    EAPP.APPuuid,
+                    EAPP.LocalState,
+                    EAPP.Tag
                     );
             }
             catch (Exception exp)
@@ -3101,7 +3079,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(planuuid))
                 {
                     SqlWhere whereplanuuid = new SqlWhere();
-                    whereplanuuid.ColumnName = EAdvancedCss.V3_Planuuid.ToString();
+                    whereplanuuid.ColumnName = EAdvancedCss.Planuuid.ToString();
                     whereplanuuid.Search = SearchSign.Equal;
                     whereplanuuid.Value = planuuid;
                     whereplanuuid.Connection = ConnectionSign.And;
@@ -3111,7 +3089,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(groupuuid))
                 {
                     SqlWhere wheregroupuuid = new SqlWhere();
-                    wheregroupuuid.ColumnName = EAdvancedCss.V3_Groupuuid.ToString();
+                    wheregroupuuid.ColumnName = EAdvancedCss.Groupuuid.ToString();
                     wheregroupuuid.Search = SearchSign.Equal;
                     wheregroupuuid.Value = groupuuid;
                     wheregroupuuid.Connection = ConnectionSign.And;
@@ -3119,7 +3097,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 }
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EAdvancedCss.V3_Tag.ToString();
+                whereTag.ColumnName = EAdvancedCss.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -3133,11 +3111,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[EAdvancedCss.V3_Planuuid.ToString()].ToString();
-                                    string rowGroupuuid = reader[EAdvancedCss.V3_Groupuuid.ToString()].ToString();
-                                    string id = reader[EAdvancedCss.V3_CssID.ToString()].ToString();
-                                    long local = (long)reader[EAdvancedCss.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EAdvancedCss.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[EAdvancedCss.Planuuid.ToString()].ToString();
+                                    string rowGroupuuid = reader[EAdvancedCss.Groupuuid.ToString()].ToString();
+                                    string id = reader[EAdvancedCss.AdvancedCssUuid.ToString()].ToString();
+                                    long local = (long)reader[EAdvancedCss.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EAdvancedCss.Tag.ToString()];
                                     if (!groupDeleteList.Contains(rowGroupuuid))
                                     {
                                         if (local == 0)//本地无错误
@@ -3181,11 +3159,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                EAdvancedCss.V3_Planuuid,
-                    EAdvancedCss.V3_Groupuuid,
-                    EAdvancedCss.V3_CssID,
-                    EAdvancedCss.V3_LocalState,
-                    EAdvancedCss.V3_Tag
+                EAdvancedCss.Planuuid,
+                    EAdvancedCss.Groupuuid,
+                    EAdvancedCss.AdvancedCssUuid,
+                    EAdvancedCss.LocalState,
+                    EAdvancedCss.Tag
                     );
             }
             catch (Exception exp)
@@ -3209,7 +3187,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(planuuid))
                 {
                     SqlWhere whereplanuuid = new SqlWhere();
-                    whereplanuuid.ColumnName = EAdvancedAPP.V3_Planuuid.ToString();
+                    whereplanuuid.ColumnName = EAdvancedAPP.Planuuid.ToString();
                     whereplanuuid.Search = SearchSign.Equal;
                     whereplanuuid.Value = planuuid;
                     whereplanuuid.Connection = ConnectionSign.And;
@@ -3219,7 +3197,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(groupuuid))
                 {
                     SqlWhere wheregroupuuid = new SqlWhere();
-                    wheregroupuuid.ColumnName = EAdvancedAPP.V3_Groupuuid.ToString();
+                    wheregroupuuid.ColumnName = EAdvancedAPP.Groupuuid.ToString();
                     wheregroupuuid.Search = SearchSign.Equal;
                     wheregroupuuid.Value = groupuuid;
                     wheregroupuuid.Connection = ConnectionSign.And;
@@ -3227,7 +3205,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 }
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EAdvancedAPP.V3_Tag.ToString();
+                whereTag.ColumnName = EAdvancedAPP.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -3241,12 +3219,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[EAdvancedAPP.V3_Planuuid.ToString()].ToString();
-                                    string rowGroupuuid = reader[EAdvancedAPP.V3_Groupuuid.ToString()].ToString();
-                                    string id = reader[EAdvancedAPP.V3_AppID.ToString()].ToString();
-                                    long local = (long)reader[EAdvancedAPP.V3_LocalState.ToString()];
-                                    short localMobileType = (short)reader[EAdvancedAPP.V3_MobileType.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EAdvancedAPP.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[EAdvancedAPP.Planuuid.ToString()].ToString();
+                                    string rowGroupuuid = reader[EAdvancedAPP.Groupuuid.ToString()].ToString();
+                                    string id = reader[EAdvancedAPP.AdvancedAPPUuid.ToString()].ToString();
+                                    long local = (long)reader[EAdvancedAPP.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EAdvancedAPP.Tag.ToString()];
                                     if (!groupDeleteList.Contains(rowGroupuuid))
                                     {
                                         if (local == 0)//本地无错误
@@ -3290,12 +3267,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                EAdvancedAPP.V3_Planuuid,
-                    EAdvancedAPP.V3_Groupuuid,
-                    EAdvancedAPP.V3_AppID,
-                    EAdvancedAPP.V3_LocalState,
-                    EAdvancedAPP.V3_Tag,
-                    EAdvancedAPP.V3_MobileType
+                EAdvancedAPP.Planuuid,
+                    EAdvancedAPP.Groupuuid,
+                    EAdvancedAPP.AdvancedAPPUuid,
+                    EAdvancedAPP.LocalState,
+                    EAdvancedAPP.Tag
                     );
             }
             catch (Exception exp)
@@ -3319,7 +3295,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(planuuid))
                 {
                     SqlWhere whereplanuuid = new SqlWhere();
-                    whereplanuuid.ColumnName = EAdvancedGolden.V3_Planuuid.ToString();
+                    whereplanuuid.ColumnName = EAdvancedGolden.Planuuid.ToString();
                     whereplanuuid.Search = SearchSign.Equal;
                     whereplanuuid.Value = planuuid;
                     whereplanuuid.Connection = ConnectionSign.And;
@@ -3329,7 +3305,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(groupuuid))
                 {
                     SqlWhere wheregroupuuid = new SqlWhere();
-                    wheregroupuuid.ColumnName = EAdvancedGolden.V3_Groupuuid.ToString();
+                    wheregroupuuid.ColumnName = EAdvancedGolden.Groupuuid.ToString();
                     wheregroupuuid.Search = SearchSign.Equal;
                     wheregroupuuid.Value = groupuuid;
                     wheregroupuuid.Connection = ConnectionSign.And;
@@ -3337,7 +3313,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 }
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EAdvancedGolden.V3_Tag.ToString();
+                whereTag.ColumnName = EAdvancedGolden.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -3351,11 +3327,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[EAdvancedGolden.V3_Planuuid.ToString()].ToString();
-                                    string rowGroupuuid = reader[EAdvancedGolden.V3_Groupuuid.ToString()].ToString();
-                                    string id = reader[EAdvancedGolden.V3_GoldenID.ToString()].ToString();
-                                    long local = (long)reader[EAdvancedGolden.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EAdvancedGolden.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[EAdvancedGolden.Planuuid.ToString()].ToString();
+                                    string rowGroupuuid = reader[EAdvancedGolden.Groupuuid.ToString()].ToString();
+                                    string id = reader[EAdvancedGolden.AdvancedGoldenUuid.ToString()].ToString();
+                                    long local = (long)reader[EAdvancedGolden.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EAdvancedGolden.Tag.ToString()];
                                     if (!groupDeleteList.Contains(rowGroupuuid))
                                     {
                                         if (local == 0)//本地无错误
@@ -3399,11 +3375,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                EAdvancedGolden.V3_Planuuid,
-                    EAdvancedGolden.V3_Groupuuid,
-                    EAdvancedGolden.V3_GoldenID,
-                    EAdvancedGolden.V3_LocalState,
-                    EAdvancedGolden.V3_Tag
+                EAdvancedGolden.Planuuid,
+                    EAdvancedGolden.Groupuuid,
+                    EAdvancedGolden.AdvancedGoldenUuid,
+                    EAdvancedGolden.LocalState,
+                    EAdvancedGolden.Tag
                     );
             }
             catch (Exception exp)
@@ -3427,7 +3403,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(planuuid))
                 {
                     SqlWhere whereplanuuid = new SqlWhere();
-                    whereplanuuid.ColumnName = EAdvancedImgLink.V3_Planuuid.ToString();
+                    whereplanuuid.ColumnName = EAdvancedImgLink.Planuuid.ToString();
                     whereplanuuid.Search = SearchSign.Equal;
                     whereplanuuid.Value = planuuid;
                     whereplanuuid.Connection = ConnectionSign.And;
@@ -3437,7 +3413,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(groupuuid))
                 {
                     SqlWhere wheregroupuuid = new SqlWhere();
-                    wheregroupuuid.ColumnName = EAdvancedImgLink.V3_Groupuuid.ToString();
+                    wheregroupuuid.ColumnName = EAdvancedImgLink.Groupuuid.ToString();
                     wheregroupuuid.Search = SearchSign.Equal;
                     wheregroupuuid.Value = groupuuid;
                     wheregroupuuid.Connection = ConnectionSign.And;
@@ -3445,7 +3421,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 }
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EAdvancedImgLink.V3_Tag.ToString();
+                whereTag.ColumnName = EAdvancedImgLink.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -3459,11 +3435,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[EAdvancedImgLink.V3_Planuuid.ToString()].ToString();
-                                    string rowGroupuuid = reader[EAdvancedImgLink.V3_Groupuuid.ToString()].ToString();
-                                    string id = reader[EAdvancedImgLink.V3_ImageLinkID.ToString()].ToString();
-                                    long local = (long)reader[EAdvancedImgLink.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EAdvancedImgLink.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[EAdvancedImgLink.Planuuid.ToString()].ToString();
+                                    string rowGroupuuid = reader[EAdvancedImgLink.Groupuuid.ToString()].ToString();
+                                    string id = reader[EAdvancedImgLink.AdvancedImgLinkUuid.ToString()].ToString();
+                                    long local = (long)reader[EAdvancedImgLink.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EAdvancedImgLink.Tag.ToString()];
                                     if (!groupDeleteList.Contains(rowGroupuuid))
                                     {
                                         if (local == 0)//本地无错误
@@ -3507,11 +3483,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                EAdvancedImgLink.V3_Planuuid,
-                    EAdvancedImgLink.V3_Groupuuid,
-                    EAdvancedImgLink.V3_ImageLinkID,
-                    EAdvancedImgLink.V3_LocalState,
-                    EAdvancedImgLink.V3_Tag
+                EAdvancedImgLink.Planuuid,
+                    EAdvancedImgLink.Groupuuid,
+                    EAdvancedImgLink.AdvancedImgLinkUuid,
+                    EAdvancedImgLink.LocalState,
+                    EAdvancedImgLink.Tag
                     );
             }
             catch (Exception exp)
@@ -3534,7 +3510,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(planuuid))
                 {
                     SqlWhere whereplanuuid = new SqlWhere();
-                    whereplanuuid.ColumnName = EAdvancedImgLink.V3_Planuuid.ToString();
+                    whereplanuuid.ColumnName = EProducts.PlanUUid.ToString();
                     whereplanuuid.Search = SearchSign.Equal;
                     whereplanuuid.Value = planuuid;
                     whereplanuuid.Connection = ConnectionSign.And;
@@ -3544,7 +3520,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 if (!string.IsNullOrEmpty(groupuuid))
                 {
                     SqlWhere wheregroupuuid = new SqlWhere();
-                    wheregroupuuid.ColumnName = EAdvancedImgLink.V3_Groupuuid.ToString();
+                    wheregroupuuid.ColumnName = EProducts.GroupUUid.ToString();
                     wheregroupuuid.Search = SearchSign.Equal;
                     wheregroupuuid.Value = groupuuid;
                     wheregroupuuid.Connection = ConnectionSign.And;
@@ -3552,7 +3528,7 @@ namespace Pro.ProShenma.SynOnline.Upload
                 }
 
                 SqlWhere whereTag = new SqlWhere();
-                whereTag.ColumnName = EAdvancedImgLink.V3_Tag.ToString();
+                whereTag.ColumnName = EProducts.Tag.ToString();
                 whereTag.Search = SearchSign.In;
                 whereTag.Value = new string[] { ((int)OnlineType.Add).ToString(), 
                                                 ((int)OnlineType.Update).ToString(), ((int)OnlineType.Delete).ToString() };
@@ -3566,11 +3542,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             {
                                 while (reader.Read())
                                 {
-                                    string rowPlanuuid = reader[EProducts.V3_Planuuid.ToString()].ToString();
-                                    string rowGroupuuid = reader[EProducts.V3_Groupuuid.ToString()].ToString();
-                                    string id = reader[EProducts.V3_ProductsID.ToString()].ToString();
-                                    long local = (long)reader[EProducts.V3_LocalState.ToString()];
-                                    OnlineType tag = (OnlineType)(short)reader[EProducts.V3_Tag.ToString()];
+                                    string rowPlanuuid = reader[EProducts.PlanUUid.ToString()].ToString();
+                                    string rowGroupuuid = reader[EProducts.GroupUUid.ToString()].ToString();
+                                    string id = reader[EProducts.Uuid.ToString()].ToString();
+                                    long local = (long)reader[EProducts.LocalState.ToString()];
+                                    OnlineType tag = (OnlineType)(long)reader[EProducts.Tag.ToString()];
                                     if (!groupDeleteList.Contains(rowGroupuuid))
                                     {
                                         if (local == 0)//本地无错误
@@ -3614,11 +3590,11 @@ namespace Pro.ProShenma.SynOnline.Upload
                             }
                         }
                 ),
-                EProducts.V3_Planuuid,
-                    EProducts.V3_Groupuuid,
-                    EProducts.V3_ProductsID,
-                    EProducts.V3_LocalState,
-                    EProducts.V3_Tag
+                EProducts.PlanUUid,
+                    EProducts.GroupUUid,
+                    EProducts.Uuid,
+                    EProducts.LocalState,
+                    EProducts.Tag
                     );
             }
             catch (Exception exp)
