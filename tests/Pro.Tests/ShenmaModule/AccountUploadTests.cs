@@ -51,6 +51,15 @@ namespace Pro.Tests.ShenmaModule
             };
         }
 
+        /// <summary>UploadChecking.AccountCheck: the account queued (its uuid) or null.</summary>
+        private string AccountCheck()
+        {
+            VAccount account = (VAccount)BAccount.GetMAccount(key);
+            bool changed = account.BudgetTag != ShenmaEnum.ColumnState.Unchange || account.ExcludeIpsTag != ShenmaEnum.ColumnState.Unchange
+                || account.RegionsTag != ShenmaEnum.ColumnState.Unchange || account.IsDynamicCreativeTag != ShenmaEnum.ColumnState.Unchange;
+            return account.LocalState == 0 && changed ? account.Accountuuid : null;
+        }
+
         [Fact]
         public void TheDeletedKeywordsAndTheGroupPriceOfATickedPlanReachThePlatform()
         {
@@ -73,6 +82,10 @@ namespace Pro.Tests.ShenmaModule
             VGroup group = Assert.Single(BGroup.GetList(key, null));
             Run(done => BGroup.GroupEditor(key, new VGroup { Price = 3.5 }, new SelectedData { Uuids = new List<string> { group.Groupuuid } }, done, EGroup.Price));
             string planuuid = Assert.Single(BPlan.GetModifyPlans(selectorKey)).Planuuid;
+            // The plan check reads the ticked plans' rows (Shenma_Plan.Tag is a SMALLINT) as BPlan.GetList gives them.
+            SqlWhere ticked = new SqlWhere { ColumnName = EPlan.Planuuid.ToString(), Search = SearchSign.In, Value = new[] { planuuid }, Connection = ConnectionSign.And };
+            VPlan plan = Assert.Single(BPlan.GetList(key, new List<SqlWhere> { ticked }, null, null, null, EPlan.Planuuid, EPlan.PlanName, EPlan.LocalState, EPlan.Tag));
+            Assert.Equal(ShenmaEnum.OnlineType.Default, plan.Tag);
 
             List<string> deleted = new List<string>();
             List<string> updated = new List<string>();
@@ -92,6 +105,31 @@ namespace Pro.Tests.ShenmaModule
             new AdgroupService(header).getAdgroupByAdgroupId(new[] { groups[0].adgroupId.Value }, ref onlineGroups);
             Assert.Equal(3.5, Assert.Single(onlineGroups).maxPrice);
             Assert.Empty(BPlan.GetModifyPlans(selectorKey));
+        }
+
+        [Fact]
+        public void TheAccountEditorsBudgetGoesThroughTheAccountCheckToThePlatform()
+        {
+            new BAccountDown(user) { IsDownAll = true }.BeginDownLoadAccount(null, false, false);
+            SelectedData account = new SelectedData { Uuids = new List<string> { BAccount.GetMAccount(key).Accountuuid } };
+            Assert.Null(AccountCheck());
+            // 还原 after 预算 leaves nothing to send.
+            Run(done => BAccount.AccountEditor(key, new VAccount { Budget = 300 }, account, done, EAccount.Budget));
+            Run(done => BAccount.AccountRestore(key, account, done));
+            Assert.Null(AccountCheck());
+
+            Run(done => BAccount.AccountEditor(key, new VAccount { Budget = 300 }, account, done, EAccount.Budget));
+            // UploadClass.UpdateAccount sends the queued account when it is marked for upload.
+            VAccount uploading = BAccount.GetViewModel(key, AccountCheck());
+            Assert.Equal(ShenmaEnum.OnlineType.UploadOnline, uploading.Tag);
+            List<string> failed = new List<string>();
+            new AccountUploader(user).Update(uploading, ref failed);
+            Assert.Empty(failed);
+
+            Pro.API.Shenma.Model.MAccountInfo info;
+            new AccountService(header).getAccountInfo(null, out info);
+            Assert.Equal(300, info.budget);
+            Assert.Null(AccountCheck());
         }
     }
 }
