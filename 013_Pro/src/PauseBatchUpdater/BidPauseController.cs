@@ -241,7 +241,7 @@ namespace PauseBatchUpdater
 				list.Add(new campaignUpdateReq
 				{
 					id = campaignIds[i],
-					status = pauseStatus.ToString()
+					status = pauseStatus == QH360Enum.PauseStatus.Pause ? "pause" : "enable"
 				});
 				// Campaigns are sent in batches of 100. For example, 250 ids are sent as 100, 100
 				// and 50, and progress reaches 100, 200 and then 250 out of 250. An exception from
@@ -286,7 +286,7 @@ namespace PauseBatchUpdater
 				list.Add(new groupUpdateReq
 				{
 					id = groupIds[i],
-					status = pauseStatus.ToString()
+					status = pauseStatus == QH360Enum.PauseStatus.Pause ? "pause" : "enable"
 				});
 				// Groups use the same 100-per-batch split and remainder handling as campaigns.
 				if (list.Count >= 100)
@@ -402,13 +402,13 @@ namespace PauseBatchUpdater
 					list.Add(new MPlan
 					{
 						PlanId = item.id,
-						Pause = ((item.status == StringTable.cGtGgej2Uo(43522)) ? 1 : 0)
+						Pause = ((item.status == "pause") ? 1 : 0)
 					});
 				}
 			}
 			return BPlanBase.Update(new DBKey
 			{
-				Type = (DBType)2,
+				Type = DBType.BidQH360,
 				Key = accountId.ToString()
 			}, list, null);
 		}
@@ -460,13 +460,13 @@ namespace PauseBatchUpdater
 					list.Add(new MGroup
 					{
 						GroupID = item.id,
-						Pause = ((item.status == StringTable.cGtGgej2Uo(43522)) ? 1 : 0)
+						Pause = ((item.status == "pause") ? 1 : 0)
 					});
 				}
 			}
 			return BGroupBase.Update(new DBKey
 			{
-				Type = (DBType)2,
+				Type = DBType.BidQH360,
 				Key = accountId.ToString()
 			}, list, null);
 		}
@@ -539,7 +539,7 @@ namespace PauseBatchUpdater
 			}
 			return BBidKeywordBase.Update(new DBKey
 			{
-				Type = (DBType)2,
+				Type = DBType.BidQH360,
 				Key = accountId.ToString()
 			}, list2, null);
 		}

@@ -132,7 +132,7 @@ namespace Pro.Tests.QH360
             DBKey key = Account(out long relation);
             Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, Keywords, relation, 1));
 
-            typeof(BidKeywordHelper).GetMethod("LoadDisplayData", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { key, null, null });
+            typeof(BidKeywordHelper).GetMethod("LoadDisplayData", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { key, null, null, null });
 
             foreach (long id in Keywords)
                 Assert.Equal(new List<long> { Tag }, BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(id).TabsIndex));

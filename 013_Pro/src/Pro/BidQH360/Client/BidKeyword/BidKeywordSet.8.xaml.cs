@@ -572,16 +572,24 @@ namespace Pro.BidQH360.Client.BidKeyword
 
         /// <summary>
         /// The left panel data and the saved height are read on the calling thread. Only the
-        /// refresh runs on the main form.
+        /// refresh runs on the main form. The quick-search tree holds the saved templates
+        /// (SearchTemplateManager.LoadingSetting); the template that advid names becomes the list's
+        /// template filter (FilterType), shown on the filter bar.
         /// </summary>
         public void LoadQuickSearch(string advid = "")
         {
+            TreeViewItemEx searchItem = null;
+            Dispatcher.Invoke(() => Tree_QuickSearchTree.ItemsSource = new List<TreeViewItemEx> { new Search.SearchTemplateManager().LoadingSetting(advid, out searchItem) });
             Dictionary<string, Expander> expandItems = ListView_QuikSearchLeftData();
             int height = ReadQuickSearchHeight();
             InvokeHelper.Invoke(SetMainManager.MainForm, new Action(() =>
             {
-                QuickSearch_Dialog.RefushMainHuaTi(expandItems, advid, height);
+                QuickSearch_Dialog.RefushMainHuaTi(expandItems, advid, 0);
+                // The saved height is the whole quick-search area's (SaveQuickSearchHeight).
+                Grid_QuickSearch.Height = height;
+                if (searchItem != null) aFilterControl.FilterTemplateContext = searchItem.Header;
             }), "", 0);
+            if (searchItem != null) SetMainManager.RefreshSearchByFilterControl(Pro.Bidding.BidEnum.ESearchDataType.FilterType, DbKey, searchItem);
         }
         /// <summary>
         /// Failures are logged, never raised.

@@ -88,7 +88,7 @@ namespace Pro.BidQH360.Client.Common
 
         #region 关键词列表
         /// <summary>
-        /// 按页面当前的文件夹与文字筛选，在后台重新读出账户的关键词并刷新列表；key 为 null 时用当前账户。
+        /// 按页面当前的文件夹、文字与选中的筛选模板（FilterType，模板名称）筛选，在后台重新读出账户的关键词并刷新列表；key 为 null 时用当前账户。
         /// </summary>
         public static void ToDisplayCenter(DBKey key)
         {
@@ -96,7 +96,8 @@ namespace Pro.BidQH360.Client.Common
             if (target == null || string.IsNullOrEmpty(target.Key)) return;
             string folderuuid = SelectedFolderuuid();
             string text = SetMainManager.RefreshFilterAndGetString(ESearchDataType.SearchType, target);
-            ThreadPool.QueueUserWorkItem(o => LoadDisplayData(target, folderuuid, text));
+            string template = SetMainManager.RefreshFilterAndGetString(ESearchDataType.FilterType, target);
+            ThreadPool.QueueUserWorkItem(o => LoadDisplayData(target, folderuuid, text, template));
         }
 
         private static string SelectedFolderuuid()
@@ -113,8 +114,8 @@ namespace Pro.BidQH360.Client.Common
             return uuid;
         }
 
-        /// <summary>读出账户（文件夹）的关键词，按文字筛选，重建列表的行并通知列表。</summary>
-        private static void LoadDisplayData(DBKey key, string folderuuid, string text)
+        /// <summary>读出账户（文件夹）的关键词，按筛选模板与文字筛选，重建列表的行并通知列表。</summary>
+        private static void LoadDisplayData(DBKey key, string folderuuid, string text, string templateName)
         {
             try
             {
@@ -127,6 +128,18 @@ namespace Pro.BidQH360.Client.Common
                     }) ?? new List<MBidFolderKeyword>()).Select(f => f.KeywordID).ToList();
                     if (ids.Count == 0) { Rebuild(key, new List<MBidKeyword>()); return; }
                     wheres.Add(new SqlWhere { ColumnName = EBidKeyword.KeywordID.ToString(), Search = SearchSign.In, Value = ids.ToArray() });
+                }
+                MSearchTemplate template = string.IsNullOrEmpty(templateName) ? null : LoadTemplates().FirstOrDefault(t => t.TemplateName == templateName);
+                foreach (MSearchTemplateCondition condition in template?.Conditions ?? new List<MSearchTemplateCondition>())
+                {
+                    List<SqlWhere> saved = ((condition.DeserializeCondition() as List<SqlWhere>) ?? new List<SqlWhere>()).Where(w => w.Wheres != null && w.Wheres.Exists(v => v.Value != null)).ToList();
+                    // 保存的一组条件（MySearchControlItem.ConvertWheres：与前面的条件“且”，组内按各条的 Connection 相连）；只有没选值的占位条时不筛选。
+                    if (saved.Count == 0) continue;
+                    if (saved.SelectMany(w => w.Wheres).All(w => System.Enum.IsDefined(typeof(EBidKeyword), w.ColumnName ?? string.Empty))) { wheres.AddRange(saved); continue; }
+                    // 列在关键词规则表上：换成规则满足它的关键词。
+                    List<long> ids = (BBidKeywordRulesBase.GetList(key, saved, null, null, null, EBidKeywordRules.KeyWordID) ?? new List<MBidKeywordRules>()).Select(r => r.KeyWordID).ToList();
+                    if (ids.Count == 0) { Rebuild(key, new List<MBidKeyword>()); return; }
+                    wheres.Add(new SqlWhere { ColumnName = EBidKeyword.KeywordID.ToString(), Connection = ConnectionSign.And, Search = SearchSign.In, Value = ids.ToArray() });
                 }
                 if (!string.IsNullOrEmpty(text))
                     wheres.Add(new SqlWhere { ColumnName = EBidKeyword.Keyword.ToString(), Connection = ConnectionSign.And, Search = SearchSign.Like, Value = "%" + text + "%" });
