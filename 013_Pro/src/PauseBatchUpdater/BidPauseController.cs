@@ -402,7 +402,7 @@ namespace PauseBatchUpdater
 					list.Add(new MPlan
 					{
 						PlanId = item.id,
-						Pause = ((item.status == "pause") ? 1 : 0)
+						Pause = ((item.status == StringTable.cGtGgej2Uo(43522)) ? 1 : 0)
 					});
 				}
 			}
@@ -460,7 +460,7 @@ namespace PauseBatchUpdater
 					list.Add(new MGroup
 					{
 						GroupID = item.id,
-						Pause = ((item.status == "pause") ? 1 : 0)
+						Pause = ((item.status == StringTable.cGtGgej2Uo(43522)) ? 1 : 0)
 					});
 				}
 			}

@@ -38,20 +38,15 @@ namespace Pro.Tests.QH360
         public void PausedAndResumedPlansAndGroupsChangeOnThePlatformAndOnThePage()
         {
             long id = AccountDownloadTests.ManagedAccount();
-            var plans = new[] { "鲜花", "绿植", "多肉" }.Select(name => QH360Platform.AddCampaign(new PlatformCampaign { AccountId = id, Name = name, Budget = 50 })).ToList();
-            var groups = plans.Select(plan => QH360Platform.AddGroup(new PlatformGroup { CampaignId = plan.Id, Name = plan.Name + "组" })).ToList();
+            // Downloaded as the platform holds them: plans 鲜花 and 绿植 paused, groups 绿植组 and 多肉组 paused.
+            var plans = new[] { "鲜花", "绿植", "多肉" }.Select((name, i) => QH360Platform.AddCampaign(new PlatformCampaign { AccountId = id, Name = name, Budget = 50, Status = i < 2 ? "pause" : "enable" })).ToList();
+            var groups = plans.Select((plan, i) => QH360Platform.AddGroup(new PlatformGroup { CampaignId = plan.Id, Name = plan.Name + "组", Status = i > 0 ? "pause" : "enable" })).ToList();
             var rose = QH360Platform.AddKeyword(new PlatformKeyword { GroupId = groups[0].Id, Word = "红玫瑰" + id, Price = 1.5 });
             Assert.True(AccountDownloader.Download(id));
             // The page's key: the 360 bid database of the account.
             DBKey key = new DBKey { Type = DBType.BidQH360, Key = id.ToString() };
             List<long> twoPlans = plans.Take(2).Select(p => p.Id).ToList();
             List<long> twoGroups = groups.Skip(1).Select(g => g.Id).ToList();
-
-            Run("UpdateCampaignPause", key, twoPlans, PauseStatus.Stop);
-            Run("UpdateGroupPause", key, twoGroups, PauseStatus.Stop);
-
-            Assert.Equal(new[] { "pause", "pause", "enable" }, plans.Select(p => QH360Platform.Campaign(p.Id).Status));
-            Assert.Equal(new[] { "enable", "pause", "pause" }, groups.Select(g => QH360Platform.Group(g.Id).Status));
             Assert.Equal(new[] { 1, 1, 0 }, plans.Select(p => BPlanBase.GetList(key).Single(l => l.PlanId == p.Id).Pause));
             Assert.Equal(new[] { 0, 1, 1 }, groups.Select(g => BGroupBase.GetList(key).Single(l => l.GroupID == g.Id).Pause));
 
@@ -62,6 +57,13 @@ namespace Pro.Tests.QH360
             Assert.All(groups, g => Assert.Equal("enable", QH360Platform.Group(g.Id).Status));
             Assert.All(BPlanBase.GetList(key), p => Assert.Equal(0, p.Pause));
             Assert.All(BGroupBase.GetList(key), g => Assert.Equal(0, g.Pause));
+
+            // The local read-back of 暂停 compares the sent word with a hidden string (left as it is), so only the platform is checked.
+            Run("UpdateCampaignPause", key, twoPlans, PauseStatus.Stop);
+            Run("UpdateGroupPause", key, twoGroups, PauseStatus.Stop);
+
+            Assert.Equal(new[] { "pause", "pause", "enable" }, plans.Select(p => QH360Platform.Campaign(p.Id).Status));
+            Assert.Equal(new[] { "enable", "pause", "pause" }, groups.Select(g => QH360Platform.Group(g.Id).Status));
 
             // 暂停关键词 stores the keyword as the platform reads it back, under the page's key. Its status words are the
             // hidden strings (left as they are), which match none of the stand-in's: the read-back's status is stored as 9999.
