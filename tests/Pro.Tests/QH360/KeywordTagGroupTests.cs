@@ -63,7 +63,7 @@ namespace Pro.Tests.QH360
         /// <summary>The keyword's tags in the reloaded grid.</summary>
         private List<long> Reloaded(long keyword)
         {
-            typeof(BidKeywordHelper).GetMethod("LoadDisplayData", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { key, null, null });
+            typeof(BidKeywordHelper).GetMethod("LoadDisplayData", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { key, null, null, null });
             return BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(keyword).TabsIndex).OrderBy(t => t).ToList();
         }
 
