@@ -154,7 +154,7 @@ namespace Pro.Bll.Shenma
                 {
                     Set(row, name, Get(model, name));
                     // The column's own tag (Budget → BudgetTag), where the row keeps one: the upload's account check reads it.
-                    if (Prop(name + "Tag") != null && Prop(name + "Tag").PropertyType == typeof(ShenmaEnum.ColumnState)) Set(row, name + "Tag", ShenmaEnum.ColumnState.Changed);
+                    if (Prop(name + "Tag")?.PropertyType == typeof(ShenmaEnum.ColumnState)) Set(row, name + "Tag", ShenmaEnum.ColumnState.Changed);
                 }
                 Set(row, "UpdateTime", DateTime.Now);
                 SetRepeatTag(row);

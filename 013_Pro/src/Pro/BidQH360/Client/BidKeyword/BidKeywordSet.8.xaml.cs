@@ -578,8 +578,9 @@ namespace Pro.BidQH360.Client.BidKeyword
         /// </summary>
         public void LoadQuickSearch(string advid = "")
         {
-            TreeViewItemEx searchItem = null;
-            Dispatcher.Invoke(() => Tree_QuickSearchTree.ItemsSource = new List<TreeViewItemEx> { new Search.SearchTemplateManager().LoadingSetting(advid, out searchItem) });
+            TreeViewItemEx searchItem;
+            TreeViewItemEx templates = new Search.SearchTemplateManager().LoadingSetting(advid, out searchItem);
+            Dispatcher.Invoke(() => Tree_QuickSearchTree.ItemsSource = new List<TreeViewItemEx> { templates });
             Dictionary<string, Expander> expandItems = ListView_QuikSearchLeftData();
             int height = ReadQuickSearchHeight();
             InvokeHelper.Invoke(SetMainManager.MainForm, new Action(() =>
