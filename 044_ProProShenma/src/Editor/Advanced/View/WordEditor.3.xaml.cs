@@ -621,7 +621,7 @@ namespace Pro.ProShenma.Editor.Advanced.View
                 case DataType.Campaign:
                 // Campaigns, ad groups and other types cannot be copied. The delete copy box is
                 // still shown but forced unchecked and disabled, and the replace and insert copy
-                // boxes are left as the markup sets them.
+                // boxes stay collapsed as the markup sets them.
                 default://编辑 推广计划预算 推广计划日程  其他 不能复制
                     this.chkCopyForDelete.Visibility = Visibility.Visible;
                     this.chkCopyForDelete.IsChecked = false;
