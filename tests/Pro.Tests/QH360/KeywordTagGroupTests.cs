@@ -52,11 +52,11 @@ namespace Pro.Tests.QH360
             return tabId;
         }
 
-        /// <summary>保存 with the given tags ticked for the given keywords.</summary>
+        /// <summary>保存 with the given tags ticked for the given keywords (none ticked: the single tag id 0, as TabTaskRunner sends it).</summary>
         private void Save(List<long> keywords, params long[] ticked)
         {
             List<long> tabs = ticked.OrderBy(t => t).ToList();
-            long relation = TabTaskRunner.GetOrCreateTabRelation(key, tabs);
+            long relation = TabTaskRunner.GetOrCreateTabRelation(key, tabs.Count > 0 ? tabs : new List<long>() { 0 });
             Assert.True(BBidKeyword.UpdateKeywordsTabs(key, keywords, relation, tabs.Count));
         }
 
@@ -88,6 +88,22 @@ namespace Pro.Tests.QH360
             Save(new List<long> { red }, spring);
 
             Assert.Equal(new List<long> { spring }, Reloaded(red));
+            Assert.Equal(new[] { spring, brand }.OrderBy(t => t), Reloaded(green));
+        }
+
+        [Fact]
+        public void UntickingEveryTagLeavesTheKeywordUntagged()
+        {
+            Download(out long spring, out long brand);
+            Save(new List<long> { red, green }, spring, brand);
+
+            Save(new List<long> { red });
+            Assert.True(AccountDownloader.Download(id));
+
+            Assert.Equal(0, BBidKeywordRules.GetKeywordRulesWithFolder(key, new List<long> { red }).Single().Tabs);
+            Assert.Equal(1, BBidKeywordRules.HaveTabs(key, new List<long> { red, green }));
+            Assert.Equal(new List<long> { BBidKeywordRules.GetKeywordRulesWithFolder(key, new List<long> { green }).Single().Tabs },
+                BBidKeywordRules.GetHaveTabsRulesTabs(key, new List<long> { red, green }));
             Assert.Equal(new[] { spring, brand }.OrderBy(t => t), Reloaded(green));
         }
 

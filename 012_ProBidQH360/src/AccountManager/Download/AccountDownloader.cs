@@ -151,12 +151,14 @@ namespace Pro.BidQH360.AccountManager.Download
         }
 
         /// <summary>
-        /// Replaces the account's structure in its bid database; the keywords' bid rules stay.
+        /// Replaces the account's structure in its bid database; the keywords' bid rules and tag groups stay,
+        /// and the default tag group (relation 0 with tab 0, which 标签 saves "no tag" under) is put there when missing.
         /// </summary>
         private static bool Save(long accountId, MAccount account, List<MPlan> plans, List<MGroup> groups, List<MBidKeyword> keywords, List<MIdea> ideas)
         {
             DBKey key = BidDBFactory.GetBidDBKey(accountId);
             if (!BidDBFactory.InitDataBase(key)) return false;
+            if (BTabRelation.GetTabIdsByTabRelation(key, 0).Count == 0 && !BTabRelationBase.Insert(key, new MTabRelation() { TabRelationID = 0, TabID = 0 })) return false;
             List<SqlWhere> all = new List<SqlWhere>();
             if (!BAccountBase.Delete(key, all) || !BAccountBase.Insert(key, account)) return false;
             if (!BPlanBase.Delete(key, all) || (plans.Count > 0 && !BPlanBase.Insert(key, plans))) return false;
