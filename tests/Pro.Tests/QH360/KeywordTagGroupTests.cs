@@ -79,8 +79,12 @@ namespace Pro.Tests.QH360
             Assert.Equal(2, BBidKeywordRules.HaveTabs(key, new List<long> { red, green }));
         }
 
+        /// <summary>
+        /// 红玫瑰 alone, then 绿萝 alone, unticks 品牌: both end in one [春促] group (so 标签 opens with it ticked for both),
+        /// and a further 保存 of [春促] keeps it.
+        /// </summary>
         [Fact]
-        public void UntickingATagLeavesTheOtherTicked()
+        public void UntickingATagOnEachKeywordInTurnLeavesThemOneGroup()
         {
             Download(out long spring, out long brand);
             Save(new List<long> { red, green }, spring, brand);
@@ -89,6 +93,11 @@ namespace Pro.Tests.QH360
 
             Assert.Equal(new List<long> { spring }, Reloaded(red));
             Assert.Equal(new[] { spring, brand }.OrderBy(t => t), Reloaded(green));
+            long group = BBidKeyword.BindingDataIndex.GetDicData(red).TabsIndex;
+            Save(new List<long> { green }, spring);
+            Save(new List<long> { red, green }, spring);
+            Assert.Equal(new List<long> { spring }, Reloaded(green));
+            Assert.Equal(new[] { group, group }, new[] { red, green }.Select(k => BBidKeyword.BindingDataIndex.GetDicData(k).TabsIndex));
         }
 
         [Fact]

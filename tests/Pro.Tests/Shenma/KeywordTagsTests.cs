@@ -86,10 +86,12 @@ namespace Pro.Tests.Shenma
 
         /// <summary>
         /// 红玫瑰 (31) and 绿萝 (32) downloaded, both given 春促 and 品牌; unticking 品牌 on 红玫瑰 alone leaves it 春促 after a
-        /// reload and 绿萝 as it was. 保存's steps as the window (SaveTabNamesOrDel, GetRelationID) and its task take them.
+        /// reload and 绿萝 as it was; 绿萝 then unticking it too joins 红玫瑰's [春促] group (so 标签 opens with it ticked for
+        /// both), which a further 保存 of [春促] keeps. 保存's steps as the window (SaveTabNamesOrDel, GetRelationID) and
+        /// its task take them.
         /// </summary>
         [Fact]
-        public void UntickingATagLeavesTheOtherTickedAndTheOtherKeywordAsItWas()
+        public void UntickingATagOnEachKeywordInTurnLeavesThemOneGroup()
         {
             AccountDownloadTests.RegisterHandlers();
             long accountId = AccountDownloadTests.NewAccountId();
@@ -119,6 +121,11 @@ namespace Pro.Tests.Shenma
             BBidKeyword.LoadBindingDataIndex(key, null);
             Assert.Equal(new List<long> { spring }, BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(31).TabsIndex));
             Assert.Equal(new[] { spring, brand }.OrderBy(t => t), BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(32).TabsIndex).OrderBy(t => t));
+            long group = BBidKeyword.BindingDataIndex.GetDicData(31).TabsIndex;
+            Save(new List<long> { 32 }, spring);
+            Save(Keywords, spring);
+            BBidKeyword.LoadBindingDataIndex(key, null);
+            Assert.Equal(new[] { group, group }, Keywords.Select(k => BBidKeyword.BindingDataIndex.GetDicData(k).TabsIndex));
         }
     }
 }

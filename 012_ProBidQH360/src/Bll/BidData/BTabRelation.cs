@@ -83,12 +83,7 @@ namespace Pro.BidQH360.Bll.BidData
         public static MTabRelation GetTabRelationByTabs(DBKey key, List<long> tabs)
         {
             DbConnection dbConn = ManagerConnection.GetSQLiteConnection(key);
-            MTabRelation found = mDTabRelation.GetTabRelationByTabs(dbConn, tabs);
-            // The lookup also finds a relation holding more tabs ([春促] finds [春促, 品牌]); only one
-            // of exactly these tabs is theirs, otherwise none is found (-1) and the caller makes one.
-            if (found != null && found.TabRelationID != -1 && GetTabIdsByTabRelation(key, found.TabRelationID).Count != tabs.Count)
-                found.TabRelationID = -1;
-            return found;
+            return mDTabRelation.GetTabRelationByTabs(dbConn, tabs);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SQLite;
+using System.Linq;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidSqlite;
 using ColumnName = Pro.BidQH360.Model.BidData.ColumnName.ETabRelation;
@@ -13,7 +14,7 @@ namespace Pro.BidQH360.Dal.BidData
         /// Finds the relations holding all the given tab IDs: it groups the rows of these tabs by
         /// TabRelationID and keeps groups whose row count equals e.Count. For tabs {3, 7}, a
         /// relation with rows for 3 and 7 matches, and so does one with 3, 7 and 9
-        /// (BTabRelation.GetTabRelationByTabs keeps only a relation of exactly these tabs).
+        /// (GetTabRelationByTabs keeps only a relation of exactly these tabs).
         /// </summary>
         internal ICommand GetTabRelationByTabsCommand(DbConnection c, List<long> e)
         {
@@ -73,7 +74,7 @@ namespace Pro.BidQH360.Dal.BidData
 
         /// <summary>
         /// Always returns a model when the reader callback runs. TabRelationID stays -1 when no
-        /// relation covers the given tabs.
+        /// relation holds exactly the given tabs.
         /// </summary>
         public MTabRelation GetTabRelationByTabs(DbConnection connection, List<long> tabs)
         {
@@ -83,13 +84,19 @@ namespace Pro.BidQH360.Dal.BidData
             {
                 model = new MTabRelation();
                 model.TabRelationID = -1;
-                if (reader.Read())
+                // Every row of each relation holding the tabs comes back; the one with as many rows
+                // as tabs holds exactly these tabs ([春促] finds [春促] among [春促, 品牌] and [春促]).
+                List<long> ids = new List<long>();
+                while (reader.Read())
                 {
                     object obj = null;
                     obj = reader[MTabRelationBase.GetColumnString(ColumnName.TabRelationID)];
                     if (obj != DBNull.Value)
-                        model.SetTabRelationID((long)obj);
+                        ids.Add((long)obj);
                 }
+                IGrouping<long, long> exact = ids.GroupBy(i => i).FirstOrDefault(g => g.Count() == tabs.Count);
+                if (exact != null)
+                    model.SetTabRelationID(exact.Key);
 
             });
             return model;

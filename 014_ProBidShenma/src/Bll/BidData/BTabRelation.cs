@@ -49,12 +49,7 @@ namespace Pro.BidShenma.Bll.BidData
         public static MTabRelation GetTabRelationByTabs(DBKey key, List<long> tabs)
         {
             var db = ManagerConnection.GetSQLiteConnection(key);
-            var found = mDTabRelation.GetTabRelationByTabs(db, tabs);
-            // The lookup also finds a group holding more tabs ([春促] finds [春促, 品牌]); only one of
-            // exactly these tabs is theirs, otherwise none is found (-1) and the caller makes one.
-            if (found != null && found.TabRelationID != -1 && GetTabIdsByTabRelation(key, found.TabRelationID).Count != tabs.Count)
-                found.TabRelationID = -1;
-            return found;
+            return mDTabRelation.GetTabRelationByTabs(db, tabs);
         }
 
         /// <summary>

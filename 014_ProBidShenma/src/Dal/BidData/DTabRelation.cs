@@ -16,8 +16,8 @@ namespace Pro.BidShenma.Dal.BidData
     public class DTabRelation : DTabRelationBase
     {
         /// <summary>
-        /// Returns a relation whose TabRelationID stays -1 when no row matches, so callers test the
-        /// ID rather than null; null comes back only if the reader callback never runs.
+        /// Returns a relation whose TabRelationID stays -1 when no relation holds exactly these tabs,
+        /// so callers test the ID rather than null; null comes back only if the reader callback never runs.
         /// </summary>
         public MTabRelation GetTabRelationByTabs(DbConnection connection, List<long> tabs)
         {
@@ -27,17 +27,21 @@ namespace Pro.BidShenma.Dal.BidData
             {
                 tabRelation = new MTabRelation();
                 tabRelation.TabRelationID = -1;
-                // Only the first row is read, so if several relations match, which one is returned
-                // depends on SQLite row order.
-                if (reader.Read())
+                // Every row of each relation holding the tabs comes back; the one with as many rows
+                // as tabs holds exactly these tabs ([春促] finds [春促] among [春促, 品牌] and [春促]).
+                List<long> ids = new List<long>();
+                while (reader.Read())
                 {
                     object oTabRelationID = null;
                     oTabRelationID = reader[MTabRelation.GetColumnString(ColumnName.ETabRelation.TabRelationID)];
                     if (oTabRelationID != DBNull.Value)
                     {
-                        tabRelation.SetTabRelationID((long)oTabRelationID);
+                        ids.Add((long)oTabRelationID);
                     }
                 }
+                IGrouping<long, long> exact = ids.GroupBy(i => i).FirstOrDefault(g => g.Count() == tabs.Count);
+                if (exact != null)
+                    tabRelation.SetTabRelationID(exact.Key);
             });
             return tabRelation;
         }
@@ -81,7 +85,8 @@ namespace Pro.BidShenma.Dal.BidData
             sql.Append(" select * ");
             // HAVING count(1) equals the list length, so with tabs {3,7} a relation linked to both
             // gives count 2 and matches. A duplicate ID in the list raises the target count, and a
-            // relation that also has other tabs still matches.
+            // relation that also has other tabs still matches (GetTabRelationByTabs keeps only a
+            // relation of exactly these tabs).
             sql.Append(" from tbTabRelation where " + ColumnName.ETabRelation.TabRelationID.ToString()
                 + string.Format(" in (select TabRelationID from tbTabRelation where TabID in ({1}) group by TabRelationID having count(1)={0})", e.Count, tabIDs.ToString()));
             var command = new ICommand()
