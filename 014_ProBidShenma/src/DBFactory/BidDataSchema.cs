@@ -6,8 +6,8 @@ using Pro.BidSqlite;
 namespace Pro.BidShenma.DBFactory
 {
     /// <summary>
-    /// The tables of an ad account's bid database (a new database starts empty): created the first time a
-    /// connection to the database is handed out here.
+    /// The tables of an ad account's bid database (a new database starts empty but for the default tag group):
+    /// created the first time a connection to the database is handed out here.
     /// </summary>
     public static class BidDataSchema
     {
@@ -63,6 +63,9 @@ namespace Pro.BidShenma.DBFactory
                     DBSqliteManager db = new DBSqliteManager();
                     foreach (string sql in CreateStatements)
                         db.ExecuteScalar(conn, new ICommand() { Connection = conn, SqlText = sql, Parameters = new SQLiteParameter[0] });
+                    // The default tag group, relation 0 holding tab 0, as 012's ClearLocTabRelations keeps it: unticking every
+                    // tag (the one tag id 0) and deleting a group's last tag (BTabs.DelTab) fall back to it. Put in only when missing.
+                    db.ExecuteScalar(conn, new ICommand() { Connection = conn, SqlText = "INSERT OR IGNORE INTO [tbTabRelation] ([TabRelationID], [TabID]) VALUES (@TabRelationID, @TabID);", Parameters = new[] { new SQLiteParameter() { ParameterName = "@TabRelationID", Value = 0L }, new SQLiteParameter() { ParameterName = "@TabID", Value = 0L } } });
                     prepared.Add(conn);
                 }
             }

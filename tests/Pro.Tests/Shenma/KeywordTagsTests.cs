@@ -86,7 +86,9 @@ namespace Pro.Tests.Shenma
 
         /// <summary>
         /// 红玫瑰 (31) and 绿萝 (32) downloaded, both given 春促 and 品牌; unticking 品牌 on 红玫瑰 alone leaves it 春促 after a
-        /// reload and 绿萝 as it was. 保存's steps as the window (SaveTabNamesOrDel, GetRelationID) and its task take them.
+        /// reload and 绿萝 as it was. Unticking every tag of 红玫瑰 then takes the default group 0 of the downloaded account's
+        /// database: HaveTabs and 标签备份 find it untagged, and 绿萝 keeps its tags across a reload. 保存's steps as the
+        /// window (SaveTabNamesOrDel, GetRelationID; no tag ticked is the one tag id 0 with a count of 0) and its task take them.
         /// </summary>
         [Fact]
         public void UntickingATagLeavesTheOtherTickedAndTheOtherKeywordAsItWas()
@@ -107,10 +109,11 @@ namespace Pro.Tests.Shenma
             void Save(List<long> keywords, params long[] ticked)
             {
                 List<long> tabs = ticked.OrderBy(t => t).ToList();
+                if (tabs.Count <= 0) tabs.Add(0);
                 MTabRelation relation = BTabRelation.GetTabRelationByTabs(key, tabs);
                 if (relation.TabRelationID == -1)
                     Assert.True(BTabRelation.CreateNewTabRelation(key, tabs, out relation));
-                Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, keywords, relation.TabRelationID, tabs.Count));
+                Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, keywords, relation.TabRelationID, ticked.Length));
             }
             Save(Keywords, spring, brand);
 
@@ -118,6 +121,17 @@ namespace Pro.Tests.Shenma
 
             BBidKeyword.LoadBindingDataIndex(key, null);
             Assert.Equal(new List<long> { spring }, BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(31).TabsIndex));
+            Assert.Equal(new[] { spring, brand }.OrderBy(t => t), BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(32).TabsIndex).OrderBy(t => t));
+
+            Save(new List<long> { 31 });
+
+            Assert.Equal(0, BBidKeywordRules.GetMRule(key, 31).Tabs);
+            Assert.Equal(1, BBidKeywordRules.HaveTabs(key, Keywords, 10000));
+            MKTabBackup backup = new MKTabBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "清空后", Pinyin = "qkh", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            Assert.True(BKTabBackup.InsertRulesBackupDetails(key, backup, Keywords));
+            long greenTabs = BBidKeywordRules.GetMRule(key, 32).Tabs;
+            Assert.Equal(new[] { greenTabs, greenTabs }, BKTabRelationBackupDetail.GetTabRelDetailByBackupuuid(key, backup.Backupuuid).Select(r => r.TabRelationID));
+            BBidKeyword.LoadBindingDataIndex(key, null);
             Assert.Equal(new[] { spring, brand }.OrderBy(t => t), BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(32).TabsIndex).OrderBy(t => t));
         }
     }
