@@ -85,13 +85,10 @@ namespace Pro.Tests.Shenma
         }
 
         /// <summary>
-        /// 红玫瑰 (31) and 绿萝 (32) downloaded, both given 春促 and 品牌; unticking 品牌 on 红玫瑰 alone leaves it 春促 after a
-        /// reload and 绿萝 as it was; 绿萝 then unticking it too joins 红玫瑰's [春促] group (so 标签 opens with it ticked for
-        /// both), which a further 保存 of [春促] keeps. 保存's steps as the window (SaveTabNamesOrDel, GetRelationID) and
-        /// its task take them.
+        /// 红玫瑰 (31) and 绿萝 (32) downloaded, both given 春促 and 品牌. 保存's steps as the window (SaveTabNamesOrDel,
+        /// GetRelationID; no tag ticked is the one tag id 0 with a count of 0) and its task take them.
         /// </summary>
-        [Fact]
-        public void UntickingATagOnEachKeywordInTurnLeavesThemOneGroup()
+        private static DBKey DownloadedAndTagged(out long spring, out long brand)
         {
             AccountDownloadTests.RegisterHandlers();
             long accountId = AccountDownloadTests.NewAccountId();
@@ -104,28 +101,62 @@ namespace Pro.Tests.Shenma
             ProgressGroup progress = new ProgressGroup("download");
             DownloadManager.DownloadAccount(Auth.GetAuth(Jw.Common.EPlatform.SM, accountId), new AccountDown { DelLocalData = true }, progress);
             Assert.Equal(ProgressState.Success, progress.State);
-            Assert.True(BTabs.InsertNewTabs(key, new MTabs { TabName = "春促", TabColor = "#FF0000" }, out long spring));
-            Assert.True(BTabs.InsertNewTabs(key, new MTabs { TabName = "品牌", TabColor = "#00FF00" }, out long brand));
-            void Save(List<long> keywords, params long[] ticked)
-            {
-                List<long> tabs = ticked.OrderBy(t => t).ToList();
-                MTabRelation relation = BTabRelation.GetTabRelationByTabs(key, tabs);
-                if (relation.TabRelationID == -1)
-                    Assert.True(BTabRelation.CreateNewTabRelation(key, tabs, out relation));
-                Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, keywords, relation.TabRelationID, tabs.Count));
-            }
-            Save(Keywords, spring, brand);
+            Assert.True(BTabs.InsertNewTabs(key, new MTabs { TabName = "春促", TabColor = "#FF0000" }, out spring));
+            Assert.True(BTabs.InsertNewTabs(key, new MTabs { TabName = "品牌", TabColor = "#00FF00" }, out brand));
+            Save(key, Keywords, spring, brand);
+            return key;
+        }
 
-            Save(new List<long> { 31 }, spring);
+        private static void Save(DBKey key, List<long> keywords, params long[] ticked)
+        {
+            List<long> tabs = ticked.OrderBy(t => t).ToList();
+            if (tabs.Count <= 0) tabs.Add(0);
+            MTabRelation relation = BTabRelation.GetTabRelationByTabs(key, tabs);
+            if (relation.TabRelationID == -1)
+                Assert.True(BTabRelation.CreateNewTabRelation(key, tabs, out relation));
+            Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, keywords, relation.TabRelationID, ticked.Length));
+        }
+
+        /// <summary>
+        /// Unticking 品牌 on 红玫瑰 alone leaves it 春促 after a reload and 绿萝 as it was; 绿萝 then unticking it too joins
+        /// 红玫瑰's [春促] group (so 标签 opens with it ticked for both), which a further 保存 of [春促] keeps.
+        /// </summary>
+        [Fact]
+        public void UntickingATagOnEachKeywordInTurnLeavesThemOneGroup()
+        {
+            DBKey key = DownloadedAndTagged(out long spring, out long brand);
+
+            Save(key, new List<long> { 31 }, spring);
 
             BBidKeyword.LoadBindingDataIndex(key, null);
             Assert.Equal(new List<long> { spring }, BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(31).TabsIndex));
             Assert.Equal(new[] { spring, brand }.OrderBy(t => t), BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(32).TabsIndex).OrderBy(t => t));
             long group = BBidKeyword.BindingDataIndex.GetDicData(31).TabsIndex;
-            Save(new List<long> { 32 }, spring);
-            Save(Keywords, spring);
+            Save(key, new List<long> { 32 }, spring);
+            Save(key, Keywords, spring);
             BBidKeyword.LoadBindingDataIndex(key, null);
             Assert.Equal(new[] { group, group }, Keywords.Select(k => BBidKeyword.BindingDataIndex.GetDicData(k).TabsIndex));
+        }
+
+        /// <summary>
+        /// Unticking every tag of 红玫瑰 takes the default group 0 of the downloaded account's database: HaveTabs and
+        /// 标签备份 find it untagged, and 绿萝 keeps its tags across a reload.
+        /// </summary>
+        [Fact]
+        public void UntickingEveryTagLeavesTheKeywordUntagged()
+        {
+            DBKey key = DownloadedAndTagged(out long spring, out long brand);
+
+            Save(key, new List<long> { 31 });
+
+            Assert.Equal(0, BBidKeywordRules.GetMRule(key, 31).Tabs);
+            Assert.Equal(1, BBidKeywordRules.HaveTabs(key, Keywords, 10000));
+            MKTabBackup backup = new MKTabBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "清空后", Pinyin = "qkh", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            Assert.True(BKTabBackup.InsertRulesBackupDetails(key, backup, Keywords));
+            long greenTabs = BBidKeywordRules.GetMRule(key, 32).Tabs;
+            Assert.Equal(new[] { greenTabs, greenTabs }, BKTabRelationBackupDetail.GetTabRelDetailByBackupuuid(key, backup.Backupuuid).Select(r => r.TabRelationID));
+            BBidKeyword.LoadBindingDataIndex(key, null);
+            Assert.Equal(new[] { spring, brand }.OrderBy(t => t), BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(32).TabsIndex).OrderBy(t => t));
         }
     }
 }
