@@ -187,23 +187,28 @@ namespace Pro.BidShenma.Bll.BidData
         }
 
         /// <summary>
-        /// 恢复标签备份：建出备份中的标签（同 id 的不重建）与标签组合，再把关键词的标签组合设为备份时的。
+        /// 恢复标签备份：备份中的标签，同 id 同名的即现有的，否则建出（其 id 已被别的标签占用时取最大 id + 1）；标签组合取恰含这些标签的现有组合，没有才建；再把关键词的标签组合设为备份时的。
         /// </summary>
         public static bool UpdateKeywordsTabs(TaskCommand command, DBKey key, List<MKTabBackupDetail> tabs, List<MKTabRelationBackupDetail> relations, List<MKTabRuleBackupDetail> keywordTabs)
         {
             try
             {
                 List<MTabs> held = BTabs.GetAllTabs(key) ?? new List<MTabs>();
+                Dictionary<long, long> tabMap = new Dictionary<long, long>();
                 foreach (MKTabBackupDetail tab in tabs ?? new List<MKTabBackupDetail>())
                 {
-                    if (held.Any(t => t.TabID == tab.TabID)) continue;
-                    BTabsBase.Insert(key, new MTabs { TabID = tab.TabID, TabName = tab.TabName, TabColor = tab.TabColor, IDType = tab.IDType });
+                    if (held.Any(t => t.TabID == tab.TabID && t.TabName == tab.TabName)) continue;
+                    MTabs restored = new MTabs { TabID = held.Any(t => t.TabID == tab.TabID) ? held.Max(t => t.TabID) + 1 : tab.TabID, TabName = tab.TabName, TabColor = tab.TabColor, IDType = tab.IDType };
+                    BTabsBase.Insert(key, restored);
+                    held.Add(restored);
+                    tabMap[tab.TabID] = restored.TabID;
                 }
                 Dictionary<long, long> relationMap = new Dictionary<long, long>();
                 foreach (IGrouping<long, MKTabRelationBackupDetail> relation in (relations ?? new List<MKTabRelationBackupDetail>()).GroupBy(r => r.TabRelationID))
                 {
-                    MTabRelation created;
-                    if (BTabRelation.CreateNewTabRelation(key, relation.Select(r => r.TabID).ToList(), out created) && created != null)
+                    List<long> tabIds = relation.Select(r => tabMap.TryGetValue(r.TabID, out long mapped) ? mapped : r.TabID).ToList();
+                    MTabRelation created = BTabRelation.GetTabRelationByTabs(key, tabIds);
+                    if ((created != null && created.TabRelationID != -1) || (BTabRelation.CreateNewTabRelation(key, tabIds, out created) && created != null))
                         relationMap[relation.Key] = created.TabRelationID;
                 }
                 int done = 0;
