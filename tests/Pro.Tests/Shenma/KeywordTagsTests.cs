@@ -66,23 +66,36 @@ namespace Pro.Tests.Shenma
         public void ATagBackupKeepsTheChosenKeywordsTagsAndItsRestoreGivesThemBack()
         {
             DBKey key = TaggedAccount(out long tabId);
-            MKTabBackup backup = new MKTabBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "促销前", Pinyin = "cxq", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            TabsBackupItem restore = Backup(key);
 
-            Assert.True(BKTabBackup.InsertRulesBackupDetails(key, backup, Keywords));
             Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, Keywords, 0, 0));
-            TabsBackupItem restore = new TabsBackupItem
-            {
-                RulesBackupDetails = BKTabRuleBackupDetail.GetTabRuleDetailByBackupuuidAndKeywords(key, backup.Backupuuid, new List<long> { 31, 32, 33 }),
-                Tabs = BKTabBackupDetail.GetTabDetailByBackupuuid(key, backup.Backupuuid),
-                TabRelations = BKTabRelationBackupDetail.GetTabRelDetailByBackupuuid(key, backup.Backupuuid)
-            };
-            Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, restore.Tabs, restore.TabRelations, restore.RulesBackupDetails));
+            Restore(key, restore);
 
             Assert.Equal(Keywords, restore.RulesBackupDetails.Select(r => r.KeywordID).OrderBy(i => i));
             Assert.Equal("促销", Assert.Single(restore.Tabs).TabName);
             foreach (long id in Keywords)
                 Assert.Equal(new List<long> { tabId }, BTabRelation.GetTabIdsByTabRelation(key, BBidKeywordRules.GetMRule(key, id).Tabs));
         }
+
+        /// <summary>标签备份 of 31 and 32 as the program writes it, read back as its 明细's 恢复 reads it (every keyword ticked).</summary>
+        private static TabsBackupItem Backup(DBKey key)
+        {
+            MKTabBackup backup = new MKTabBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "促销前", Pinyin = "cxq", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            Assert.True(BKTabBackup.InsertRulesBackupDetails(key, backup, Keywords));
+            return new TabsBackupItem
+            {
+                RulesBackupDetails = BKTabRuleBackupDetail.GetTabRuleDetailByBackupuuidAndKeywords(key, backup.Backupuuid, new List<long> { 31, 32, 33 }),
+                Tabs = BKTabBackupDetail.GetTabDetailByBackupuuid(key, backup.Backupuuid),
+                TabRelations = BKTabRelationBackupDetail.GetTabRelDetailByBackupuuid(key, backup.Backupuuid)
+            };
+        }
+
+        private static void Restore(DBKey key, TabsBackupItem restore) =>
+            Assert.True(BBidKeywordRules.UpdateKeywordsTabs(null, key, restore.Tabs, restore.TabRelations, restore.RulesBackupDetails));
+
+        /// <summary>Each stored tag group as its sorted tag ids.</summary>
+        private static Dictionary<long, string> Groups(DBKey key) =>
+            BTabRelation.GetAllRels(key).GroupBy(r => r.TabRelationID).ToDictionary(g => g.Key, g => string.Join(",", g.Select(r => r.TabID).OrderBy(t => t)));
 
         /// <summary>
         /// 红玫瑰 (31) and 绿萝 (32) downloaded, both given 春促 and 品牌. 保存's steps as the window (SaveTabNamesOrDel,
@@ -157,6 +170,55 @@ namespace Pro.Tests.Shenma
             Assert.Equal(new[] { greenTabs, greenTabs }, BKTabRelationBackupDetail.GetTabRelDetailByBackupuuid(key, backup.Backupuuid).Select(r => r.TabRelationID));
             BBidKeyword.LoadBindingDataIndex(key, null);
             Assert.Equal(new[] { spring, brand }.OrderBy(t => t), BTabRelation.GetTabIdsByTabRelation(key, BBidKeyword.BindingDataIndex.GetDicData(32).TabsIndex).OrderBy(t => t));
+        }
+
+        /// <summary>
+        /// 恢复 of a backup of 红玫瑰 and 绿萝 [春促, 品牌] leaves the groups as they were; after 绿萝 unticked 品牌 it puts
+        /// 绿萝 back in their one [春促, 品牌] group (none made beside it), so 标签 opens with both ticked for both.
+        /// </summary>
+        [Fact]
+        public void RestoringATagBackupPutsTheKeywordsBackInTheirStoredGroup()
+        {
+            DBKey key = DownloadedAndTagged(out long spring, out long brand);
+            long group = BBidKeywordRules.GetMRule(key, 31).Tabs;
+            Dictionary<long, string> groups = Groups(key);
+            TabsBackupItem restore = Backup(key);
+
+            Restore(key, restore);
+            Assert.Equal(groups, Groups(key));
+            Save(key, new List<long> { 32 }, spring);
+            Restore(key, restore);
+
+            BBidKeyword.LoadBindingDataIndex(key, null);
+            Assert.Equal(new[] { group, group }, Keywords.Select(k => BBidKeyword.BindingDataIndex.GetDicData(k).TabsIndex));
+            Assert.Equal(new[] { spring, brand }.OrderBy(t => t), BTabRelation.GetTabIdsByTabRelation(key, group).OrderBy(t => t));
+            Assert.Single(Groups(key).Values, string.Join(",", new[] { spring, brand }.OrderBy(t => t)));
+        }
+
+        /// <summary>
+        /// 红玫瑰 [秋促], 绿萝 [春促, 品牌] backed up; 秋促 and 品牌 deleted (× in 标签) and 新品 made under 品牌's old id:
+        /// 恢复 makes 秋促 and 品牌 again, gives 红玫瑰 [秋促] and 绿萝 [春促, 品牌], and leaves 新品 a tag of its own.
+        /// </summary>
+        [Fact]
+        public void RestoringATagBackupMakesAgainTheTagsWhoseIdsAnotherTagNowHolds()
+        {
+            DBKey key = DownloadedAndTagged(out long spring, out long brand);
+            Assert.True(BTabs.InsertNewTabs(key, new MTabs { TabName = "秋促", TabColor = "#0000FF" }, out long autumn));
+            Save(key, new List<long> { 31 }, autumn);
+            TabsBackupItem restore = Backup(key);
+            Assert.True(BTabs.DelTab(key, autumn));
+            Assert.True(BTabs.DelTab(key, brand));
+            Assert.True(BTabs.InsertNewTabs(key, new MTabs { TabName = "新品", TabColor = "#FFFF00" }, out long fresh));
+            Assert.Equal(brand, fresh);
+
+            Restore(key, restore);
+
+            Func<long, IEnumerable<string>> names = k => BTabRelation.GetTabsByTabRelation(key, BBidKeywordRules.GetMRule(key, k).Tabs).Select(t => t.TabName).OrderBy(n => n);
+            Assert.Equal(new[] { "秋促" }, names(31));
+            Assert.Equal(new[] { "春促", "品牌" }.OrderBy(n => n), names(32));
+            Assert.Contains(BTabs.GetAllTabs(key), t => t.TabID == fresh && t.TabName == "新品");
+            Assert.DoesNotContain(BTabRelation.GetAllRels(key), r => r.TabID == fresh);
+            Assert.Equal(Groups(key).Count, Groups(key).Values.Distinct().Count());
         }
     }
 }
