@@ -163,9 +163,8 @@ namespace Pro.BidQH360.Bll.BidData
                 foreach (IGrouping<long, MKTabRelationBackupDetail> relation in allRelations.GroupBy(r => r.TabRelationID))
                 {
                     List<long> tabIds = relation.Select(r => tabMap.TryGetValue(r.TabID, out long mapped) ? mapped : r.TabID).ToList();
-                    MTabRelation created = BTabRelation.GetTabRelationByTabs(key, tabIds);
-                    if ((created != null && created.TabRelationID != -1) || (BTabRelation.CreateNewTabRelation(key, tabIds, out created) && created != null))
-                        relationMap[relation.Key] = created.TabRelationID;
+                    long found = BidKeywordTabs.TabTaskRunner.GetOrCreateTabRelation(key, tabIds);
+                    if (found != -1) relationMap[relation.Key] = found;
                 }
                 int done = 0;
                 List<MKTabRuleBackupDetail> rows = keywordTabs ?? new List<MKTabRuleBackupDetail>();
