@@ -27,7 +27,7 @@ namespace Pro.DalSqlite.Shenma
                 // entries read as a comma-separated list.
                 sql.Append(((object)keyWord).ToString() + @", ");
             }
-            sql.RemoveLast(@";");
+            sql.RemoveLast(@", ");
         }
     }
 }
