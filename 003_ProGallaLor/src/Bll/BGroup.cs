@@ -175,12 +175,10 @@ namespace Pro.GallaLor.Bll
         /// <returns></returns>
         public static int GetSumRepeat(DBKey key)
         {
-            // This count is read through the same data call as GetSumPauseGroup. It therefore
-            // returns whatever that call returns.
             try
             {
                 DbConnection conn = Setting.iBaiduGroup.GetDbConnection(key);
-                int count = Setting.iBaiduGroup.GetSumPauseGroup(conn);
+                int count = Setting.iBaiduGroup.GetSumRepeatGroup(conn);
                 return count;
             }
             catch (Exception ee)
