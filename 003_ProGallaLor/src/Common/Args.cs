@@ -68,7 +68,7 @@ namespace Pro.Bidding.SQLite
 
         public override bool Equals(object obj)
         {
-            return this.GetHashCode().Equals(obj.GetHashCode());
+            return obj is DBKey && this.ToString().Equals(obj.ToString());
         }
 
         /// <summary>
