@@ -66,7 +66,14 @@ namespace Pro.GallaLor.Common
                     {
                         // An entry built from a sub-code always carries exactly one child, so only
                         // Children[0] is moved across.
-                        re.Children.Add(r.Children[0]);
+                        if (r.Children != null)
+                        {
+                            if (re.Children == null)
+                            {
+                                re.Children = new ObservableCollection<Regions>();
+                            }
+                            re.Children.Add(r.Children[0]);
+                        }
                     }
                     else
                     {
