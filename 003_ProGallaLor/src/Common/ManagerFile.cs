@@ -196,13 +196,13 @@ namespace Pro.Bidding
             if (DBKey.UserNameIndex <= 0)
             {
                 // The "-journal" suffix follows SQLite's rollback journal naming. The folder here
-                // is always DB, unlike GetDataBasePath, which switches to Report or physical\DB
+                // is the same as in GetDataBasePath, which switches to Report or physical\DB
                 // depending on the key type.
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), systype + "\\DB\\" + key.GetName() + ".dll-journal");
+                return GetDataBasePath(key) + "-journal";
             }
             else
             {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), systype + "\\DB\\" + DBKey.UserNameIndex + "\\" + key.GetName() + ".dll-journal");
+                return GetDataBasePath(key) + "-journal";
             }
         }
 
