@@ -47,6 +47,7 @@ namespace Pro.GallaLor.Common
                     }
                     // If Complete ran after the flag was read but before the event existed, it
                     // found no event to set, so set it here or a waiter would block forever.
+                    Thread.MemoryBarrier();
                     if (!completed && m_isCompleted) m_event.Set();
                 }
                 return m_event;
@@ -95,6 +96,7 @@ namespace Pro.GallaLor.Common
         {
             // 标记为已经完成，有需要的话，set event
             m_isCompleted = true;
+            Thread.MemoryBarrier();
             if (m_event != null) m_event.Set();
         }
         
