@@ -103,9 +103,9 @@ namespace Pro.GallaLor.Control.Manager
         {
             bool vCanChange = true;
 
-            // Read before the dialog so a changed account can be detected afterwards; throws if
+            // Read before the dialog so a changed account can be detected afterwards; null when
             // there is no current item.
-            string accountID = MyClass.GetCurrentItem().AccountID;
+            string accountID = MyClass.GetCurrentItem() != null ? MyClass.GetCurrentItem().AccountID : null;
             if (vCanChange)
             {
                 AccountSelector vSelector = new AccountSelector(MyClass.GetCurrentItem());
@@ -240,9 +240,9 @@ namespace Pro.GallaLor.Control.Manager
                                 vr.Ctr = 0;
                                 VList.Add(vr);
                             }
+                            VList.Add(new DalModel.Baidu.VAccountReport(item));
                         }
-                        // The real row after a gap is itself not added, because only the
-                        // equal-date branch appends it.
+                        // The real row after a gap is added after its zero rows.
                         preDate = item.ReportDate;
                     }
 
@@ -261,6 +261,7 @@ namespace Pro.GallaLor.Control.Manager
         void _Editor_Event_ExcludeIPDetail(object sender, RoutedEventArgs e)
         {
             //打开排除IP地域详情
+            if (MyClass.MAccountInfo == null) return;
             Window.ExcludeIPDetail vDialog = new Window.ExcludeIPDetail();
             vDialog.Owner = System.Windows.Application.Current.MainWindow;
             // MAccountInfo is only set by a successful RefreshData; before that it may still be
@@ -272,6 +273,7 @@ namespace Pro.GallaLor.Control.Manager
         private void _Editor_Event_RegionsDetail(object sender, RoutedEventArgs e)
         {
             //打开地域详情
+            if (MyClass.MAccountInfo == null) return;
             Window.RegionsDetail vDialog = new Window.RegionsDetail();
             vDialog.Owner = System.Windows.Application.Current.MainWindow;
             vDialog.Label = "账户名称";
