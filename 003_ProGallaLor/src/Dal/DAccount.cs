@@ -491,6 +491,7 @@ namespace Pro.GallaLor.Dal
             parms.Add(new SQLiteParameter() { ParameterName = EAccount.IsDynamicHotRedirect.ToString(), Value = model.IsDynamicHotRedirect });
             sb.Append(EAccount.CreateDate.ToString() + "=@" + EAccount.CreateDate.ToString() + ",");
             parms.Add(new SQLiteParameter() { ParameterName = EAccount.CreateDate.ToString(), Value = model.CreateDate });
+            hadUpdateFieled = true;
             // Drops the comma left after the last assignment. The space that follows keeps a WHERE
             // clause from joining onto the last parameter name.
             sb.RemoveLast(",");
@@ -762,7 +763,12 @@ namespace Pro.GallaLor.Dal
                     while (reader.Read())
                     {
                         // Reads column 0, the only column selected above. A NULL value in this
-                        // column is not checked for here before the string is deserialized.
+                        // column gives an empty list for that row.
+                        if (reader.IsDBNull(0))
+                        {
+                            result = new List<MOfflineTime>();
+                            continue;
+                        }
                         string str = reader.GetString(0);
                         // The column holds a JSON array of offline time windows, which is turned
                         // into the list in one step.
