@@ -134,8 +134,8 @@ namespace Pro.GallaLor.Dal
         /// <returns></returns>
         public DateTime GetLastReportDate(DbConnection connection)
         {
-            // Same behaviour as the plan version: DateTime.MinValue on an empty table or
-            // unparsable text, and an arbitrary row because there is no ORDER BY.
+            // Returns DateTime.MinValue on an empty table or unparsable text, otherwise the
+            // most recent createDate.
             DateTime dt = new DateTime();
             MySqlString sql = new MySqlString();
             List<SQLiteParameter> parameters = new List<SQLiteParameter>();
@@ -143,7 +143,7 @@ namespace Pro.GallaLor.Dal
 
             sql.Append("SELECT ");
             sql.Append("  createDate ");
-            sql.Append(" FROM [AccountReport]   LIMIT 1 ");
+            sql.Append(" FROM [AccountReport]  ORDER BY createDate DESC  LIMIT 1 ");
             #endregion
 
             ICommand cmd = new ICommand();
