@@ -84,8 +84,8 @@ namespace Pro.GallaLor.Dal
             List<SQLiteParameter> lSQLiteParameter = new List<SQLiteParameter>();
             strSql.Append("SELECT ");
             strSql.Append("  createDate ");
-            // LIMIT 1 with no ORDER BY returns whichever row SQLite reads first.
-            strSql.Append(" FROM [GroupReport]   LIMIT 1 ");
+            // Newest createDate first, so LIMIT 1 returns the latest one.
+            strSql.Append(" FROM [GroupReport] ORDER BY createDate DESC  LIMIT 1 ");
          
             ICommand cmd = new ICommand();
             cmd.Connection = connection;
