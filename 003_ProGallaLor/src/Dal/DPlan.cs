@@ -486,8 +486,8 @@ namespace Pro.GallaLor.Dal
                     {
                         MPlan model = new MPlan();
                         // MyConvert.ToLong parses the text of the PlanID column. The result is
-                        // stored in AccountID, and PlanID is left unset on these models.
-                        model.AccountID = Pro.Common.MyConvert.ToLong(reader[ColumnName.EPlan.PlanID.ToString()].ToString());
+                        // stored in PlanID.
+                        model.PlanID = Pro.Common.MyConvert.ToLong(reader[ColumnName.EPlan.PlanID.ToString()].ToString());
                         model.PlanName = reader[ColumnName.EPlan.PlanName.ToString()].ToString();
                         model.Planuuid = reader[ColumnName.EPlan.Planuuid.ToString()].ToString();
                         planList.Add(model);
