@@ -73,9 +73,9 @@ namespace Pro.GallaLor.Dal
 
             sql.Append("SELECT ");
             sql.Append("  createDate ");
-            // Without ORDER BY, LIMIT 1 returns whichever row SQLite yields first; the result is
-            // one row's createDate, not a maximum.
-            sql.Append(" FROM [PlanReport]   LIMIT 1 ");
+            // Rows are ordered newest createDate first, so LIMIT 1 returns the latest
+            // createDate.
+            sql.Append(" FROM [PlanReport] ORDER BY createDate DESC  LIMIT 1 ");
             #endregion
 
             ICommand cmd = new ICommand();
@@ -166,9 +166,8 @@ namespace Pro.GallaLor.Dal
         /// <returns></returns>
         public int GetSumNoClickPlan(DbConnection connection, CreateReportType report)
         {
-            // Counts plans with at least one row in range that has impressions but Click<=0. A
-            // plan with clicks on another day in the range still counts, because the test is per
-            // row, not per plan total.
+            // Counts plans with at least one row in range that has impressions and no row in
+            // range with Click>0, so the test is per plan total, not per row.
             int sum = 0;
             try
             {
@@ -179,11 +178,11 @@ namespace Pro.GallaLor.Dal
 
                 sql.Append("SELECT ");
                 sql.Append("  count([Plan].PlanID) as count ");
-                sql.Append(" FROM [Plan] where  [Plan].PlanID IN (select DISTINCT [PlanReport].PlanID from [PlanReport] where Impression>0 and  Click <=0 ");
+                sql.Append(" FROM [Plan] where  [Plan].PlanID IN (select DISTINCT [PlanReport].PlanID from [PlanReport] where Impression>0 ");
 
                 sql.Append(" and ReportDate >= '" + report.start.Date.ToString("yyyy-MM-dd") + "'");
                 sql.Append(" and ReportDate <= '" + report.end.Date.ToString("yyyy-MM-dd") + "'");
-                sql.Append(" and Device = '" + (int)report.device + "' )");
+                sql.Append(" and Device = '" + (int)report.device + "' group by [PlanReport].PlanID having sum(Click)<=0 )");
 
 
                 #endregion
@@ -280,7 +279,7 @@ namespace Pro.GallaLor.Dal
         /// <returns></returns>
         public List<MReportData> GetListNoClickPlan(DbConnection connection, CreateReportType report)
         {
-            // Lists the plans counted by GetSumNoClickPlan, with the same per-row rule and the
+            // Lists the plans counted by GetSumNoClickPlan, with the same per-plan rule and the
             // same empty-on-error behaviour.
             var Plans = new List<MReportData>();
             try
@@ -293,11 +292,11 @@ namespace Pro.GallaLor.Dal
                 sql.Append("SELECT ");
                 sql.Append("[Plan]. PlanID,[Plan].PlanName");
 
-                sql.Append(" FROM [Plan] where  [Plan].PlanID  IN (select DISTINCT [PlanReport].PlanID from [PlanReport] where [PlanReport].Impression>0 and [PlanReport].Click<=0  ");
+                sql.Append(" FROM [Plan] where  [Plan].PlanID  IN (select DISTINCT [PlanReport].PlanID from [PlanReport] where [PlanReport].Impression>0  ");
 
                 sql.Append(" and [PlanReport].ReportDate >= '" + report.start.Date.ToString("yyyy-MM-dd") + "'");
                 sql.Append(" and [PlanReport].ReportDate <= '" + report.end.Date.ToString("yyyy-MM-dd") + "'");
-                sql.Append(" and [PlanReport].Device = '" + (int)report.device + "')");
+                sql.Append(" and [PlanReport].Device = '" + (int)report.device + "' group by [PlanReport].PlanID having sum([PlanReport].Click)<=0)");
 
 
                 #endregion
