@@ -166,7 +166,7 @@ namespace Pro.GallaLor.Log
                         {
                             // The first name that fails to parse ends the scan, so files after it
                             // are not checked in this call.
-                            MyLog.GallaLor.Print.Fatal("delete log error:", ex);
+                            LogManager.GetLogger(typeof(MyLogSetting)).Fatal("delete log error:", ex);
                             break;
                         }
                     }
