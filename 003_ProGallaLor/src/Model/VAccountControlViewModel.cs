@@ -215,7 +215,7 @@ namespace Pro.GallaLor.Model
             AccountList.Clear();
 
             bool flag = true;
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < 1; i++)
             {
                 VAccountItemModel item;
                 foreach (ISettingItem setting in Settings)
