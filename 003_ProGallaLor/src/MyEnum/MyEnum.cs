@@ -1091,9 +1091,9 @@ namespace Pro.GallaLor.MyEnum
             /// All is 0. The others copy IdType: PlanId 3, GroupId 5, KeywordId 11.
             /// </summary>
             All = 0x0,
-            PlanId = IdType.Plan,
-            GroupId = IdType.Group,
-            KeywordId = IdType.Keyword
+            PlanId = (int)IdType.Plan,
+            GroupId = (int)IdType.Group,
+            KeywordId = (int)IdType.Keyword
         };
         /// <summary>
         /// 关键词质量分数设备类型
