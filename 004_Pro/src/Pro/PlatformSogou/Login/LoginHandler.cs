@@ -63,7 +63,7 @@ namespace Pro.PlatformSogou.Login
                     Window Ownerwindow = null != Application.Current.MainWindow ? Application.Current.MainWindow : win;
 
                     // The main window becomes the owner unless it is a WindowQCool.
-                    if (Application.Current.MainWindow.GetType() != typeof(WindowQCool))
+                    if (null != Application.Current.MainWindow && Application.Current.MainWindow.GetType() != typeof(WindowQCool))
                         win.Owner = Application.Current.MainWindow;
 
                     win.ShowDialog(true);
@@ -104,7 +104,7 @@ namespace Pro.PlatformSogou.Login
                 int cycleCount = 5;
 
                 // 5次尝试登录.
-                while (null == res)
+                while (null == res && cycleCount >= 0)
                 {
                     try
                     {
