@@ -153,7 +153,7 @@ namespace Pro.ProReportCenterQH360.Common
         {
             BReportCenter iReport = new BReportCenter(user);
             bool downResult = iReport.DownReport(startDate, endDate, path, level, type, isDaily, isRegion);
-            downResult = iReport.WriteReport(path, type, isDaily, isRegion);
+            downResult = iReport.WriteReport(path, type, isDaily, isRegion) && downResult;
             return downResult;
         }
         /// <summary>
@@ -270,6 +270,9 @@ namespace Pro.ProReportCenterQH360.Common
                         {
                             MMonthPlan monPlanNew = new MMonthPlan();
                             monPlanNew.Planid = item.campaignId;
+                            monPlanNew.PreClick += item.clicks;
+                            monPlanNew.PreCost += item.totalCost;
+                            monPlanNew.PreImpression += item.views;
                             //标记需要获取名字的planid
                             MPlan plan = BPlan.GetViewModel(adbKey, item.campaignId);
                             if (plan == null || string.IsNullOrEmpty(plan.PlanName))
@@ -300,6 +303,9 @@ namespace Pro.ProReportCenterQH360.Common
                         {
                             MMonthPlan monPlanNew = new MMonthPlan();
                             monPlanNew.Planid = item.campaignId;
+                            monPlanNew.Click += item.clicks;
+                            monPlanNew.Cost += item.totalCost;
+                            monPlanNew.Impression += item.views;
                             //标记需要获取名字的planid
                             MPlan plan = BPlan.GetViewModel(adbKey, item.campaignId);
                             if (plan == null || string.IsNullOrEmpty(plan.PlanName))
@@ -422,7 +428,6 @@ namespace Pro.ProReportCenterQH360.Common
 
                 //3、当月分析
                 var workSheetDaYu = package.Workbook.Worksheets["当月分析"];
-                workSheetHuanBi.Cells["A88"].Value = 1111;
                 if (workSheetDaYu != null)
                 {
            
@@ -431,10 +436,10 @@ namespace Pro.ProReportCenterQH360.Common
                     // of the ascending order.
                     for (int i = 0; i < 10 && i < monPlansNew.Count; i++)
                     {
-                        workSheetHuanBi.Cells[startLine, 1].Value = monPlansNew[i].Planname;
-                        workSheetHuanBi.Cells[startLine, 2].Value = monPlansNew[i].Impression;
-                        workSheetHuanBi.Cells[startLine, 3].Value = monPlansNew[i].Click;
-                        workSheetHuanBi.Cells[startLine, 4].Value = monPlansNew[i].Cost;
+                        workSheetDaYu.Cells[startLine, 1].Value = monPlansNew[i].Planname;
+                        workSheetDaYu.Cells[startLine, 2].Value = monPlansNew[i].Impression;
+                        workSheetDaYu.Cells[startLine, 3].Value = monPlansNew[i].Click;
+                        workSheetDaYu.Cells[startLine, 4].Value = monPlansNew[i].Cost;
                         startLine++;
                     }
                 }
