@@ -556,9 +556,11 @@ namespace Pro.ProReportCenterQH360
         void CreateReport(object state)
         {
             var item = state as MReportItem;
+            ISettingItem account = SelectedAccount;
+            DBKey dbKey = _adbKey;
             string filePath = System.IO.Path.Combine(SavePath, item.fileName);
             //启动下载
-            DownLoadReport downLoadReport = new DownLoadReport(SelectedAccount);
+            DownLoadReport downLoadReport = new DownLoadReport(account);
             downLoadReport.ReportItem = item;
             downLoadReport.reportControl = this;
             bool isContainsRegion = false;
@@ -572,7 +574,7 @@ namespace Pro.ProReportCenterQH360
                 , isContainsRegion, item.isDaily);
             if (result)
             {
-                SaveRecord(false, item);
+                SaveRecord(false, item, account, dbKey);
             }
             // The history is refreshed and the buttons restored whether the download succeeded or
             // not.
@@ -583,9 +585,11 @@ namespace Pro.ProReportCenterQH360
         void CreateTemplateReport(object state)
         {
             var item = state as MReportItem;
+            ISettingItem account = SelectedAccount;
+            DBKey dbKey = _adbKey;
             string filePath = System.IO.Path.Combine(SavePath, item.fileName);
             //启动下载
-            DownLoadReport downLoadReport = new DownLoadReport(SelectedAccount);
+            DownLoadReport downLoadReport = new DownLoadReport(account);
             downLoadReport.ReportItem = item;
             downLoadReport.reportControl = this;
 
@@ -600,7 +604,7 @@ namespace Pro.ProReportCenterQH360
             }
             if (result)
             {
-                SaveRecord(false, item);
+                SaveRecord(false, item, account, dbKey);
             }
             RefreshLoadData();
             IsOnTemplateCreat(false);
@@ -885,9 +889,11 @@ namespace Pro.ProReportCenterQH360
         void ReDownload(object state)
         {
             var item = state as MReportItem;
+            ISettingItem account = SelectedAccount;
+            DBKey dbKey = _adbKey;
             string filePath = System.IO.Path.Combine(SavePath, item.fileName);
             //启动下载
-            DownLoadReport downLoadReport = new DownLoadReport(SelectedAccount);
+            DownLoadReport downLoadReport = new DownLoadReport(account);
             downLoadReport.ReportItem = item;
             downLoadReport.reportControl = this;
             bool isContainsRegion = false;
@@ -901,7 +907,7 @@ namespace Pro.ProReportCenterQH360
                 , isContainsRegion, item.isDaily);
             if (result)
             {
-                SaveRecord(true, item);
+                SaveRecord(true, item, account, dbKey);
             }
             RefreshLoadData();
             IsOnCreat(false);
@@ -912,16 +918,21 @@ namespace Pro.ProReportCenterQH360
         /// </summary>
         void SaveRecord(bool isRedown, MReportItem item)
         {
+            SaveRecord(isRedown, item, SelectedAccount, _adbKey);
+        }
+
+        private void SaveRecord(bool isRedown, MReportItem item, ISettingItem account, DBKey dbKey)
+        {
             // On a download that is run again, the old record is removed by its uuid before a new
             // one is inserted. The history then holds one row per report instead of two.
             if (isRedown)
             {
                 //为很简单的重新下载，删除原报表
-                BReport.DeleteByReportUuid(_adbKey, item.reportUuid);
+                BReport.DeleteByReportUuid(dbKey, item.reportUuid);
             }
             //存储报表记录
             MReport report = new MReport();
-            report.Accountuuid = SelectedAccount.AccountUuid;
+            report.Accountuuid = account.AccountUuid;
             report.StartDate = item.startDate.Date;
             report.EndData = item.endDate.Date;
             report.UpdateTime = DateTime.Now;
@@ -937,7 +948,7 @@ namespace Pro.ProReportCenterQH360
             report.RegionOrNormal = (int)item.isRegion;
             // An analysis report's template is kept in remark, so its .xlsx is found again.
             report.remark = item.TemplateType?.ToString();
-            BReport.Insert(_adbKey, report);
+            BReport.Insert(dbKey, report);
             //存储成功，创建下载成功页面
             ThreadContext.Invoke(() =>
             {
