@@ -682,6 +682,23 @@ namespace Pro.DeskTopVip.AccountControl.Model
                         // local record.
                         account.accountUuid = model.CustomerId;
 
+                        settingitem = new ISettingItem()
+                        {
+                            AccountID = account.accountId,
+                            AccountName = account.accountName,
+                            AccessToken = account.token,
+                            Platform = (RoutedProtocol.PlatformType)account.platform,
+                            State = (StateType)account.state,
+                            AccountPassword = account.password
+                        };
+
+                        settingitem.CustomerId = settingitem.AccountUuid = account.accountUuid;
+
+                        ownerControl.SettingChanging(new ISettings()
+                        {
+                            UpdateItems = new List<ISettingItem>() { settingitem }
+                        });
+
                         #endregion
                         break;
                     case RoutedProtocol.PlatformType.QH360:
@@ -1151,25 +1168,25 @@ namespace Pro.DeskTopVip.AccountControl.Model
                         if (yestoday7 >= Convert.ToDateTime(one.date))
                         {
                             total2 += 1;
-                            cost2 += Convert.ToDouble(one.KPIs[0]);
+                            cost2 += Convert.ToDouble(one.KPIs[2]);
                             click2 += Convert.ToDouble(one.KPIs[1]);
-                            accountWords2 += Convert.ToInt32(one.KPIs[2]);
-                            adgroupWords2 += Convert.ToInt32(one.KPIs[3]);
+                            accountWords2 += Convert.ToInt32(Convert.ToDouble(one.KPIs[2]));
+                            adgroupWords2 += Convert.ToInt32(Convert.ToDouble(one.KPIs[3]));
                             keywords2 += Convert.ToDouble(one.KPIs[6]);
                         }
                         else
                         {
                             total1 += 1;
-                            cost1 += Convert.ToDouble(one.KPIs[0]);
+                            cost1 += Convert.ToDouble(one.KPIs[2]);
                             click1 += Convert.ToDouble(one.KPIs[1]);
-                            accountWords1 += Convert.ToInt32(one.KPIs[2]);
-                            adgroupWords1 += Convert.ToInt32(one.KPIs[3]);
+                            accountWords1 += Convert.ToInt32(Convert.ToDouble(one.KPIs[2]));
+                            adgroupWords1 += Convert.ToInt32(Convert.ToDouble(one.KPIs[3]));
                             keywords1 += Convert.ToDouble(one.KPIs[6]);
                         }
                     }
 
                     //预计可支持天数
-                    model.OverplusDays = Convert.ToInt32(Convert.ToDouble(model.Balance) / (cost1 / 7)).ToString();
+                    model.OverplusDays = cost1 > 0 ? Convert.ToInt32(Convert.ToDouble(model.Balance) / (cost1 / 7)).ToString() : "***";
                     // The average divides by a fixed 7, not by total1, so days with no report row
                     // still count as zero spend. Example: cost1 = 700 gives an average of 100.00.
                     model.AverageCost = string.Format("{0:N2}", (cost1 / 7));
@@ -1188,8 +1205,7 @@ namespace Pro.DeskTopVip.AccountControl.Model
             }
             catch (Exception error)
             {
-                // Any exception, including conversion overflow in the days-left step, leaves the
-                // item in ReBinding state.
+                // Any exception leaves the item in ReBinding state.
                 model.ItemState = MAccountItemState.ReBinding;
                 MyLog.BaiduAPI.Print.Error("API网络错误", error);
                 return;
@@ -1225,10 +1241,9 @@ namespace Pro.DeskTopVip.AccountControl.Model
                     }
                 }
 
-                // Balance and quota are set only when there are no failures. On the else branches
-                // res.Failures is indexed directly, so an empty non-null Failures array reaches
-                // the catch and yields ReBinding.
-                if (res.Failures == null && accountinfo != null)
+                // Balance and quota are set only when there are no failures (none, or an empty
+                // list).
+                if ((res.Failures == null || res.Failures.Length == 0) && accountinfo != null)
                 {
                     //当前剩余现金余额
                     model.Balance = accountinfo.balance.ToString();
