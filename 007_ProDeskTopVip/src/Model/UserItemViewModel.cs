@@ -39,8 +39,8 @@ namespace Pro.DeskTopVip.Model
         /// </summary>
         public PlatformType PlatType
         {
-            // Only the enum is stored here. VPlatTypeImage keeps whatever image was last assigned
-            // and is not recomputed from this value.
+            // Setting the enum also recomputes VPlatTypeImage for the known platforms; other
+            // values keep whatever image was last assigned.
             get { return _PlatType; }
             set 
             {
@@ -48,9 +48,9 @@ namespace Pro.DeskTopVip.Model
                 // Raising PropertyChanged with this exact string is what bound views listen for;
                 // renaming the property without changing the string silently breaks the binding.
                 NotifyPropertyChanged("PlatType");
-                // Views bound to the icon are told to re-read it when the platform changes. The
-                // getter still returns the stored image, so the icon only changes if something
-                // assigns VPlatTypeImage.
+                // The icon is recomputed from the platform, and views bound to it are told to
+                // re-read it when the platform changes.
+                SetCustom();
                 NotifyPropertyChanged("VPlatTypeImage");
             }
         }
