@@ -151,8 +151,8 @@ namespace Pro.DeskTopVip.MyClass
                         // akey and updateCmdDict from them rather than from its tags argument.
                         ShowUpdateProgress();
                         // ReturnResult only records whether GetDBUpdate threw. The bool from
-                        // UpdateDataBase goes to IsSucess and is not checked on this path.
-                        if (!ReturnResult) return false;
+                        // UpdateDataBase goes to IsSucess and is checked here as well.
+                        if (!ReturnResult || !IsSucess) return false;
                         return true;
                     }
                     else
@@ -229,6 +229,7 @@ namespace Pro.DeskTopVip.MyClass
                 // This local hides the field, so scripts found in the batch pass do not overwrite
                 // the single-key state.
                 Dictionary<string, List<string>> updateCmdDict;
+                bool allUpdated = true;
                 // Keys are updated one after another. An exception stops the loop, so later keys
                 // are left unchanged while earlier ones stay updated.
                 foreach (var item in akeys)
@@ -236,12 +237,12 @@ namespace Pro.DeskTopVip.MyClass
                     updateCmdDict = DataBaseUpdater.UpdateDatabaseValid(item, programVersion);
                     if (updateCmdDict != null && updateCmdDict.Count > 0)
                     {
-                        // The updater's result is ignored here. Only an exception makes the batch
+                        // A false result from the updater, or an exception, makes the batch
                         // return false.
-                        DataBaseUpdater.UpdateDataBase(item, updateCmdDict);
+                        if (!DataBaseUpdater.UpdateDataBase(item, updateCmdDict)) allUpdated = false;
                     }
                 }
-                ReturnResult = true;
+                ReturnResult = allUpdated;
 
             }
             catch (Exception ex)
