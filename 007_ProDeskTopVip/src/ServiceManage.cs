@@ -528,6 +528,7 @@ namespace Pro.DeskTopVip
                 wservices.AuthHeaderValue = GetAuthHeader.Header();
 
                 var accounts = wservices.accountList();
+                var timestamp = wservices.ResultHeaderValue.timestamp;
 
                 // 返回服务结果    
                 if (wservices.ResultHeaderValue.status != 0 && wservices.ResultHeaderValue.failures != null)
@@ -553,8 +554,7 @@ namespace Pro.DeskTopVip
                         {
                             // This removes the account on the server while the list is being read,
                             // and the account is never added to settings. The call reuses the
-                            // shared client, so later reads of ResultHeaderValue in this loop see
-                            // the delete reply and its timestamp.
+                            // shared client, so the list reply's timestamp is kept before the loop.
                             AccountDelete(a.accountUuid);
                             continue;
                         }
@@ -569,10 +569,10 @@ namespace Pro.DeskTopVip
 
                         if (!string.IsNullOrEmpty(a.token))
                         {
-                            // Decryption uses the timestamp from the latest reply header. Server
+                            // Decryption uses the timestamp from the list reply header. Server
                             // values are encrypted against that reply, not against the request
                             // header.
-                            item.AccessToken = MyEncryptor.AdvKeyDecryption(a.token, wservices.ResultHeaderValue.timestamp);
+                            item.AccessToken = MyEncryptor.AdvKeyDecryption(a.token, timestamp);
                         }
                         else
                         {
@@ -589,12 +589,12 @@ namespace Pro.DeskTopVip
                         item.State = (StateType)a.state;
                         // The password uses the same reply timestamp as the token. A null or empty
                         // password is passed to the decryptor as it stands.
-                        item.AccountPassword = MyEncryptor.AdvKeyDecryption(a.password, wservices.ResultHeaderValue.timestamp);
+                        item.AccountPassword = MyEncryptor.AdvKeyDecryption(a.password, timestamp);
 
                         MyAccount.MySettings.AddItem.Add(item);
                     }
                 }
-                return new MyResultHeader { Timestamp = wservices.ResultHeaderValue.timestamp };
+                return new MyResultHeader { Timestamp = timestamp };
             }
             catch (System.Exception e)
             {
