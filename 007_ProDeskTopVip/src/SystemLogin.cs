@@ -271,6 +271,15 @@ namespace Pro.DeskTopVip
             string currentUserId = string.Empty;
             UserInfo ui = new UserInfo();
             res = ServiceManage.GetUserInfo(out ui);
+            if (ui == null)
+            {
+                this.Dispatcher.BeginInvoke(new Action(delegate
+                {
+                    MyULogin.CodeError = res.Message;
+                    MyULogin.LogoningWait(false);
+                }));
+                return;
+            }
             // DBKey.UserNameIndex is set before any database path is resolved, so the per-account
             // and shared paths below depend on the user who just logged in.
             if (ui != null)
@@ -291,7 +300,7 @@ namespace Pro.DeskTopVip
                 return;
             }
             res = ServiceManage.GetPermissions();
-            // ui is dereferenced here without the null check used above.
+            // ui is known to be non-null here.
             AnalyticsManager.RecordLogonSoft(currentUserId, ui.mail);
             // The running assembly version is the target every existing database is upgraded to.
             var currentVersionClient = Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -422,14 +431,22 @@ namespace Pro.DeskTopVip
             MyVisibility(MyULogin);
         }
         /// <summary>
-        /// Unlike the other picture fetches, this one has no catch, so an error from GetImage is
-        /// not logged here.
+        /// Same as getImageVcode, but for the reset step 1 panel.
         /// </summary>
         private void getImageVcodeResetStep1(object value)
         {
-            byte[] image = ServiceManage.GetImage();
-            if (image == null)
+            byte[] image = null;
+            try
             {
+                image = ServiceManage.GetImage();
+                if (image == null)
+                {
+                    return;
+                }
+            }
+            catch (Exception ex)
+            {
+                MyLog.DeskTop.Print.Error("读取图片验证码时产生异常:", ex);
                 return;
             }
 
