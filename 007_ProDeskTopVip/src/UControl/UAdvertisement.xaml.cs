@@ -138,7 +138,7 @@ namespace Pro.DeskTopVip.UControl
             // With one item the timer is never started, so the title stays fixed. Note that
             // SetMessages does not stop the timer, so a timer left running from an earlier list
             // keeps ticking.
-            if (items.Count > 1)//数量>=2:
+            if (items.Count > 1 && iRotationTimer.Interval > TimeSpan.Zero)//数量>=2:
             {
                 iRotationTimer.Start();
             }
@@ -252,15 +252,17 @@ namespace Pro.DeskTopVip.UControl
             {
                 case AdRotationAnimation.AdAnimationFadeInOut:
                     Storyboard sb = (Storyboard)this.Resources["sbFadeInOut"];
-                    // The storyboards are shared resources, and a new Completed handler is added
-                    // on every rotation without being removed. After n rotations, one completion
-                    // runs n handlers, each setting its own item's content.
-                    sb.Completed += delegate(object fob, EventArgs args)
+                    // The storyboards are shared resources, so each Completed handler removes
+                    // itself when it runs and one completion runs only its own handler.
+                    EventHandler fadeDone = null;
+                    fadeDone = delegate(object fob, EventArgs args)
                     {
+                        sb.Completed -= fadeDone;
                         Storyboard sbShow = this.Resources["sb"] as Storyboard;
                         sbShow.Begin();
                         if (callevent != null) callevent();
                     };
+                    sb.Completed += fadeDone;
                     sb.Begin();
                     break;
                 case AdRotationAnimation.AdAnimationCurlDown:
@@ -277,12 +279,15 @@ namespace Pro.DeskTopVip.UControl
                         string nextstoryid = "sbNext";
 
                         Storyboard story = (Storyboard)this.Resources[storyid];
-                        story.Completed += delegate(object fob, EventArgs args)
+                        EventHandler storyDone = null;
+                        storyDone = delegate(object fob, EventArgs args)
                         {
+                            story.Completed -= storyDone;
                             Storyboard storyNext = (Storyboard)this.Resources[nextstoryid];
                             storyNext.Begin();
                             if (callevent != null) callevent();
                         };
+                        story.Completed += storyDone;
                         story.Begin();
                     }
                     break;
@@ -297,12 +302,15 @@ namespace Pro.DeskTopVip.UControl
                         string nextstoryid = "sbNext";
 
                         Storyboard story = (Storyboard)this.Resources[storyid];
-                        story.Completed += delegate(object fob, EventArgs args)
+                        EventHandler storyDone = null;
+                        storyDone = delegate(object fob, EventArgs args)
                         {
+                            story.Completed -= storyDone;
                             Storyboard storyNext = (Storyboard)this.Resources[nextstoryid];
                             storyNext.Begin();
                             if (callevent != null) callevent();
                         };
+                        story.Completed += storyDone;
                         story.Begin();
                     }
                     break;
@@ -320,12 +328,15 @@ namespace Pro.DeskTopVip.UControl
                         string nextstoryid = (RotationAnimation == AdRotationAnimation.AdAnimationSlideFromLeft) ? "sbNextLeft" : "sbNextRight";
 
                         Storyboard story = (Storyboard)this.Resources[storyid];
-                        story.Completed += delegate(object fob, EventArgs args)
+                        EventHandler storyDone = null;
+                        storyDone = delegate(object fob, EventArgs args)
                         {
+                            story.Completed -= storyDone;
                             Storyboard storyNext = (Storyboard)this.Resources[nextstoryid];
                             storyNext.Begin();
                             if (callevent != null) callevent();
                         };
+                        story.Completed += storyDone;
                         story.Begin();
                     }
                     break;
