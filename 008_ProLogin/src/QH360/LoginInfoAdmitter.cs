@@ -29,6 +29,7 @@ namespace Pro.Login.QH360
                 + "&pwdmethod=1&isKeepAlive=1"
                 + "&token=" + context.Token
                 + "&captFlag=1&captId=i360&captCode="
+                + System.Web.HttpUtility.UrlEncode(context.ValidateCode)
                 + "&lm=0&validatelm=1&password="
                 + MyEncryptor.MD5Encrypt(context.Password)
                 + "&r=" + this.GetTime().ToString();
