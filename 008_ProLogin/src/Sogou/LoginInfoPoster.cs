@@ -33,11 +33,11 @@ namespace Pro.Login.Sogou
             // hidden fields.
             param += "&execution=" + context.HiddenDictionary["execution"];
             param += "&_eventId=" + context.HiddenDictionary["_eventId"];
-            // The values are joined without URL-encoding, so characters such as '&' or '=' would
+            // The entered values are URL-encoded, so characters such as '&' or '=' do not
             // split the fields.
-            param += "&username=" + context.UserName;
-            param += "&password=" + context.Password;
-            param += "&validateCode=" + context.ValidateCode;
+            param += "&username=" + Uri.EscapeDataString(context.UserName ?? String.Empty);
+            param += "&password=" + Uri.EscapeDataString(context.Password ?? String.Empty);
+            param += "&validateCode=" + Uri.EscapeDataString(context.ValidateCode ?? String.Empty);
 
             // The form body is sent as UTF-8 bytes.
             Byte[] bytes = System.Text.Encoding.UTF8.GetBytes(param);
