@@ -40,7 +40,8 @@ namespace Pro.Bidding.Log
             ILoggerRepository repository = LogManager.CreateRepository(Guid.NewGuid().ToString().Replace("-", string.Empty));
             RollingFileAppender appender = new RollingFileAppender();
             appender.Name = aAppenderName;
-            appender.File = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Log\" + aAppenderName + @"\");
+            appender.File = string.IsNullOrEmpty(aPath) ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Log\" + aAppenderName + @"\")
+                                                        : fileName;
             appender.AppendToFile = true;//true to append to existing file
 
             //no limit on backup files
@@ -51,7 +52,7 @@ namespace Pro.Bidding.Log
             // With StaticLogFileName off, the day's name is added to File, giving one file per day
             // named by eight date digits plus ".log". DeleteLogs reads those first eight
             // characters back, so both sides depend on this pattern.
-            appender.DatePattern = DatePattern + @"/'.log'";  //the pattern
+            appender.DatePattern = DatePattern + @"'.log'";  //the pattern
             appender.StaticLogFileName = false;
 
             //this's very important
@@ -97,10 +98,10 @@ namespace Pro.Bidding.Log
                     int i = fi.Name.IndexOf(".log");
                     if (i == -1)
                         continue;
-                    string text1 = fi.Name.Substring(0, DatePattern.Length);
-                    string text2 = DatePattern;
                     try
                     {
+                        string text1 = fi.Name.Substring(0, DatePattern.Length);
+                        string text2 = DatePattern;
                         // A name that starts with ".log" or is not a valid date lands in the
                         // catch. That logs the error and stops the loop, so the remaining files
                         // are not checked.
