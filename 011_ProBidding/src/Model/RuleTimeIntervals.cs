@@ -90,9 +90,10 @@ namespace Pro.Bidding.Model
 
                     }
                     // No window is open at or after StartDate's minute. The method falls back to
-                    // the first window on the day after nextTime, as long as that is not past
+                    // the first window on the day after StartDate, as long as that is not past
                     // EndDate. This relies on Intervals being ordered by start.
-                    return this.FindNearestTime(Intervals[0], nextDay.Year, nextDay.Month, nextDay.Day, EndDate);
+                    var startNextDay = StartDate.AddDays(1);
+                    return this.FindNearestTime(Intervals[0], startNextDay.Year, startNextDay.Month, startNextDay.Day, EndDate);
                 }
                 else if(MyTools.GetDateTimeDaysDiff(EndDate, MyTools.EndDateTime) <= 0 && MyTools.GetDateTimeMinutesDiff(nextTime, EndDate) < 0)
                 {
