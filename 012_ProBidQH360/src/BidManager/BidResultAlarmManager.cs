@@ -37,9 +37,8 @@ namespace Pro.BidQH360.BidManager
         {
             try
             {
-                // Only accounts present at start-up get flag entries. A result for any other
-                // account throws a KeyNotFoundException in the consumer loop, which ends that
-                // loop.
+                // Only accounts present at start-up get flag entries here. Any other account gets
+                // its entries when the consumer loop handles its first result.
                 foreach (long a in AppGlobal.CurrentAccounts.AccountIDs)
                 {
                     Dictionary<ECompleteStatus, bool> dic = new Dictionary<ECompleteStatus, bool>();
@@ -79,11 +78,14 @@ namespace Pro.BidQH360.BidManager
             try
             {//v3.16 添加报警板块配置区域↓↓↓
                 Dictionary<long, DateTime> lastArlarmTimeDic = new Dictionary<long, DateTime>();// 加入键  key是帐户ID 能获取上次报警的时间
+                Dictionary<long, DateTime> lastPriceArmTimeDic = new Dictionary<long, DateTime>();
                 // GetConsumingEnumerable blocks until items arrive, so this loop lives as long as
                 // the process and is the only reader of the queue.
                 foreach (BidTaskResult data in bidTaskResultCcollection.GetConsumingEnumerable()) // 获取排队中的结果
                 {
                     var accountId = data.AccountId; //这个要对应账户的设置开关
+                    if (!bidAlarmDictionary.ContainsKey(accountId))
+                        bidAlarmDictionary[accountId] = NewAccountAlarmFlags();
 
                     alarmSetting = Pro.Bll.ProConfig.BidQH360.BidSystemSetConfig.MBidSystemConfig.AlarmSetting;
                     // The seed is one minute before the first result, so that result always passes
@@ -128,10 +130,11 @@ namespace Pro.BidQH360.BidManager
                             // Keeps the first price result after the alarm is re-armed for the
                             // hourly timer. Only one result is kept across all accounts, and the
                             // last writer wins.
-                            if (bidAlarmDictionary[accountId][data.ResStatus] == false)//v2.7.6
+                            if (bidAlarmDictionary[accountId][data.ResStatus] == false && (!lastPriceArmTimeDic.ContainsKey(accountId) || data.FinishTime >= lastPriceArmTimeDic[accountId].AddHours(1)))//v2.7.6
                             {
                                 maxPriceBidResult = data;//存储不高于设定价格的最新BidTaskResult
                                 bidAlarmDictionary[accountId][data.ResStatus] = true;
+                                lastPriceArmTimeDic[accountId] = data.FinishTime;
                             }
                             if (alarmSetting.AboveAlarmPrice)
                                 AlarmAndPromp(data);
@@ -156,6 +159,19 @@ namespace Pro.BidQH360.BidManager
             {
                 BidQH360Log.BidQH360.Print.Error("信息推送线程BidTaskThreadTask产生异常: ", ex);
             }
+        }
+
+        private static Dictionary<ECompleteStatus, bool> NewAccountAlarmFlags()
+        {
+            Dictionary<ECompleteStatus, bool> dic = new Dictionary<ECompleteStatus, bool>();
+            dic[ECompleteStatus.密码错误] = true;
+            dic[ECompleteStatus.TOKEN有误] = true;
+            dic[ECompleteStatus.账户预算不足] = true;
+            dic[ECompleteStatus.账户余额不足] = true;
+            dic[ECompleteStatus.计划分配预算不足] = true;
+            dic[ECompleteStatus.子账户配额不足] = true;
+            dic[ECompleteStatus.不高于设定价格] = false;
+            return dic;
         }
 
         private static void AlarmAndPromp(BidTaskResult data)
