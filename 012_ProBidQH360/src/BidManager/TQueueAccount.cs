@@ -383,6 +383,9 @@ namespace Pro.BidQH360.BidManager
                 outAccount.IsDeleted = true;
             }
 
+            foreach (var suffix in new[] { "_API", "_QHSP", "_QHSD", "_Send" })
+                ActiveAccounts.TryRemove(item + suffix, out outAccount);
+
             var item2 = new MLoginAccount(accountName, AccountChannelType.ProSeverAccount, accountid).ItemId;
             if (ActiveAccounts.ContainsKey(item2))
                 ActiveAccounts.TryRemove(item2, out outAccount);
