@@ -29,10 +29,10 @@ namespace Pro.BidQH360.BidManager
                 else if (ts_temp < _qh360biddingapi_sleep)
                 {//设置休眠时间
                     // Example: last call 50 ms ago gives a 75 ms sleep, and the stored time moves
-                    // 75 ms forward.
+                    // 125 ms forward.
                     ts = _qh360biddingapi_sleep - ts_temp;
                     //设置下一次请求的时间
-                    _qh360biddingapi_datetimer = _qh360biddingapi_datetimer.AddMilliseconds(ts);
+                    _qh360biddingapi_datetimer = _qh360biddingapi_datetimer.AddMilliseconds(_qh360biddingapi_sleep);
                 }
                 else
                     //设置下一次请求的时间
