@@ -206,7 +206,8 @@ namespace Pro.BidQH360.BidManager
             // the same thread.
             lock (locks)
             {
-                if (backup.TimeRecovery == null) return;
+                // A backup without a schedule is only taken out of the queue.
+                var skipAdd = backup.TimeRecovery == null;
 
                 //空
                 if (taskModel == null || taskModel.Count <= 0)
@@ -219,10 +220,10 @@ namespace Pro.BidQH360.BidManager
                 // weekday check.
                 var now = currDay;
 
-                if (!backup.TimeRecovery.IsEnableRestore ||
+                if (skipAdd || !backup.TimeRecovery.IsEnableRestore ||
                     (backup.TimeRecovery.RestoreType == ERestoreType.Appoint
                     && !backup.TimeRecovery.ContainWeek(now.DayOfWeek)))
-                    return;
+                    skipAdd = true;
 
                 foreach (var tmpTask in taskModel)
                 {
@@ -234,17 +235,17 @@ namespace Pro.BidQH360.BidManager
                         {
                             if (mku[tm].Backupuuid == backup.Backupuuid)
                             {
-                                // Removes the old copy and re-adds the backup, so a changed
-                                // TotalMinute moves it to the right slot.
+                                // Removes the old copy and re-adds the backup when it is still
+                                // scheduled, so a changed TotalMinute moves it to the right slot.
                                 mku.Remove(mku[tm]);
-                                AddTask(backup);
+                                if (!skipAdd) AddTask(backup);
                                 return;
                             }
                         }
                     }
                 }
 
-                AddTask(backup);
+                if (!skipAdd) AddTask(backup);
             }
         }
         /// <summary>
@@ -291,8 +292,7 @@ namespace Pro.BidQH360.BidManager
 
             var now = DateTime.Now;
             currDay = now;
-            // Without first, now becomes midnight, so currMinute is 0 and the minute filter below
-            // matches nothing.
+            // Without first, now becomes midnight, so currMinute is 0.
             if (!first) now = now.Date;
             var currMinute = now.Hour * 60 + now.Minute;
             try
@@ -322,10 +322,10 @@ namespace Pro.BidQH360.BidManager
                         if (c.TimeRecovery.RestoreTime.HasValue && c.TimeRecovery.RestoreTime.Value.Date == now.Date)
                             return false;
 
-                        //当天对应的周 并且 时间早于当前时间
+                        //当天对应的周
                         if (c.TimeRecovery.RestoreType == ERestoreType.Appoint)
-                            return c.TimeRecovery.ContainWeek(now.DayOfWeek) && c.TimeRecovery.TotalMinute < currMinute;
-                        else return c.TimeRecovery.TotalMinute < currMinute;
+                            return c.TimeRecovery.ContainWeek(now.DayOfWeek);
+                        else return true;
                     }
                     else return false;
                 });
