@@ -29,9 +29,9 @@ namespace Pro.BidQH360.Bll.BidData
                     Value = planIds.ToArray(),
                 });
 
-                // The single-element array passes one default EGroup value as the column
+                // The empty array passes no EGroup value as the column
                 // selection.
-                return mDGroup.GetList(conn, sqlWheres, null, null, null, new EGroup[1]);
+                return mDGroup.GetList(conn, sqlWheres, null, null, null, new EGroup[0]);
             }
             catch
             {
