@@ -604,9 +604,9 @@ ConvertToDicData, ConvertToIndexData);
             try
             {
                 List<long> list = new List<long>();
-                if (BBidKeyword.BindingDataIndex != null && BBidKeyword.BindingDataIndex.GetCount() > end)
+                if (BindingDataIndex != null && BindingDataIndex.GetCount() > end)
                 {
-                    list = BBidKeyword.BindingDataIndex[begin, end];
+                    list = BindingDataIndex[begin, end];
                     return list;
                 }
                 return list;
