@@ -123,9 +123,9 @@ namespace Pro.BidQH360.Bll.BidData
                 //备份
                 var command1 = mDKRulesBackup.GetDeleteCommand(connection, wheres);
 
-                // The detail rows are deleted through the DKPriceBackupDetail data object with the
-                // filter built from EKPriceBackupDetail column names.
-                var command = new Pro.BidQH360.Dal.BidData.DKPriceBackupDetail() ;
+                // The detail rows are deleted through the DKRulesBackupDetail data object with the
+                // same Backupuuid filter.
+                var command = new Pro.BidQH360.Dal.BidData.DKRulesBackupDetail() ;
                 var command2 = command.GetDeleteCommand(connection, wheres);
                 return mDKRulesBackup.SynchroExec(connection, new List<Pro.BidSqlite.ICommand>() { command1, command2 });
             }
