@@ -975,9 +975,9 @@ namespace Pro.BidQH360.Bll.BidData
 				List<long> ids = new List<long>();
 				// end is inclusive, so the index must hold more than end entries. Otherwise an
 				// empty list is returned.
-				if (BBidKeyword.BindingDataIndex != null && BBidKeyword.BindingDataIndex.GetCount() > end)
+				if (BindingDataIndex != null && BindingDataIndex.GetCount() > end)
 				{
-					ids = BBidKeyword.BindingDataIndex[begin, end];
+					ids = BindingDataIndex[begin, end];
 				}
 				return ids;
 			}
