@@ -416,14 +416,13 @@ namespace Pro.BidQH360.Bll.BidData
 			}
 			catch (Exception ex)
 			{
-				// Unlike the other background methods, a failure here is logged first and then
-				// reported as Finish, not Error, so the callback cannot tell it from success.
+				// A failure here is logged first and then reported to the callback as Error.
 				DBSqliteLog.BLL.Print.Error("BKRulesBackupDetailBase.AsynDelete error", ex);
 				if (callback != null)
 				{
 					callback(new DBNonQueryEvent
 					{
-						State = EQueryState.Finish,
+						State = EQueryState.Error,
 						AllCount = 0
 					});
 				}
