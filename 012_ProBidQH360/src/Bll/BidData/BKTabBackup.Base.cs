@@ -210,9 +210,9 @@ namespace Pro.BidQH360.Bll.BidData
                     var command = mDKTabBackup.GetUpdateCommand(connection, mKTabBackup);
                     list.Add(command);
                 }
-                // The callback and cancel token are not passed on here, so after the build loop
-                // the caller gets no progress or final OK event from this call.
-                return mDKTabBackup.SynchroExec(connection, list);
+                // The callback and cancel token are passed on here, so after the build loop
+                // the caller gets progress and the final event from this call.
+                return mDKTabBackup.SynchroExec(connection, list, callback, cancle);
             }
             catch (Exception err)
             {
