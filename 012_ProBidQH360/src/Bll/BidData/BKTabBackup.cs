@@ -22,6 +22,8 @@ namespace Pro.BidQH360.Bll.BidData
         /// </summary>
         public static bool InsertRulesBackupDetails(DBKey dbKey, MKTabBackup mTabsBackup, List<long> keywordids)
         {
+            DbConnection dbConnection = ManagerConnection.GetSQLiteConnection(dbKey);
+            DBSqliteConnection.BeginTransaction(dbConnection);
             try
             {
                 // A missing uuid would leave detail rows with no owning backup, so it fails early
@@ -48,23 +50,28 @@ namespace Pro.BidQH360.Bll.BidData
                         }
                     };
 
-                DbConnection dbConnection = ManagerConnection.GetSQLiteConnection(dbKey);
                 // The main backup row is only built as a command here, and it runs last, after the
                 // detail rows are written.
                 ICommand mainBackup_InsertCommand = mDKTabBackup.GetInsertCommand(dbConnection, mTabsBackup);   // 备份   
                 TabsBackupItem rbackupData = mDKTabBackup.GetTempDetail(dbKey, mTabsBackup, sqlWheres);     // 备份数据
-                // The three detail inserts run outside the final SynchroExec call and their
-                // results are ignored. A failure in the main insert still leaves these rows in
-                // place.
-                BKTabBackupDetail.Insert(dbKey, rbackupData.Tabs);
-                BKTabRelationBackupDetail.Insert(dbKey, rbackupData.TabRelations);
-                BKTabRuleBackupDetail.Insert(dbKey, rbackupData.RulesBackupDetails);
-                // The method returns true only when the main backup insert succeeds. Any exception
-                // before this point is logged and gives false.
-                return mDKTabBackup.SynchroExec(dbConnection, new List<ICommand> { mainBackup_InsertCommand });
+                // The three detail inserts and the main insert share one transaction. The first
+                // failure rolls back everything and returns false.
+                if (!BKTabBackupDetail.Insert(dbKey, rbackupData.Tabs)
+                    || !BKTabRelationBackupDetail.Insert(dbKey, rbackupData.TabRelations)
+                    || !BKTabRuleBackupDetail.Insert(dbKey, rbackupData.RulesBackupDetails)
+                    || !mDKTabBackup.SynchroExec(dbConnection, new List<ICommand> { mainBackup_InsertCommand }))
+                {
+                    DBSqliteConnection.RollBackTransaction(dbConnection);
+                    return false;
+                }
+                // The method returns true only when all inserts succeed. Any exception is rolled
+                // back, logged and gives false.
+                DBSqliteConnection.CommitTransaction(dbConnection);
+                return true;
             }
             catch (Exception ex)
             {
+                DBSqliteConnection.RollBackTransaction(dbConnection);
                 DBSqliteLog.BLL.Print.Error("BKTabBackup-InsertRulesBackupDetails", ex);
                 return false;
             }
