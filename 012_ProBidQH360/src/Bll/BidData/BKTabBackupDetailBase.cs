@@ -287,9 +287,9 @@ namespace Pro.BidQH360.Bll.BidData
 					ICommand cmd = mDKTabBackupDetail.GetUpdateCommand(conn, mKTabBackupDetail, null);
 					cmds.Add(cmd);
 				}
-				// Cancellation is checked only while commands are built. This call passes no
-				// callback or token on.
-				return mDKTabBackupDetail.SynchroExec(conn, cmds, null, null);
+				// Callback and cancel token go to the executor, so progress and later cancellation
+				// are reported from there while the batch runs.
+				return mDKTabBackupDetail.SynchroExec(conn, cmds, callback, cancle);
 			}
 			catch (Exception ex)
 			{
@@ -439,12 +439,12 @@ namespace Pro.BidQH360.Bll.BidData
 			catch (Exception ex)
 			{
 				// Here the error is logged before the callback fires, and the callback reports
-				// NonExec rather than Exported.
+				// Exported.
 				Pro.BidSqlite.DBLog.DBSqliteLog.BLL.Print.Error(ljevBJBQFFk5uKjcdAl.RnEGn8BfVNIT6mEVinQ.yXUQcPplBN(133794), ex);
 				if (callback != null)
 					callback(new DBNonQueryEvent()
 					{
-						State = EQueryState.NonExec,
+						State = EQueryState.Exported,
 						AllCount = 0,
 					});
 			}
