@@ -228,9 +228,9 @@ namespace Pro.BidQH360.Bll.BidData
                     ICommand cmd = mDKTabRelationBackupDetail.GetUpdateCommand(conn, item, null);
                     cmds.Add(cmd);
                 }
-                // Only the connection and commands are passed on to execution, without the
-                // callback or cancel token.
-                return mDKTabRelationBackupDetail.SynchroExec(conn, cmds);
+                // The connection and commands are passed on to execution together with the
+                // callback and cancel token.
+                return mDKTabRelationBackupDetail.SynchroExec(conn, cmds, callback ,cancle);
 
             }
             catch (Exception exp)
