@@ -179,12 +179,12 @@ namespace Pro.BidQH360.Bll.BidData
                 }
                 #endregion
                 #region  然后将用户选中的时间在数据库中的最近的时间进行
-                // Indexes are differences of yyyyMMdd integers, not day counts. For example,
+                // Indexes are day counts from containMin. For example,
                 // 20180802 to 20180805 gives a length of 4.
-                bool[] timeEnable = new bool[containMaxInt32 - containMinInt32 + 1]; ;//这个说多已经存在的数据库中的数据
-                foreach (int eachTime in alredayTimesInt32)
+                bool[] timeEnable = new bool[(containMax - containMin).Days + 1]; ;//这个说多已经存在的数据库中的数据
+                foreach (MKeywordDayReportDownloadedDate eachTime in alredayTimes)
                 {
-                    timeEnable[eachTime - containMinInt32] = true;
+                    timeEnable[(eachTime.ReportDate.Date - containMin).Days] = true;
                 }
 
                 // start marks the last stored index seen. It begins at -1 so that index 0 opens no
@@ -197,7 +197,7 @@ namespace Pro.BidQH360.Bll.BidData
                         // A jump between stored indexes is a hole. For example, true at 0 and 3
                         // adds the slot 20180803–20180804.
                         if (!(i - start == 1))
-                            timeSlots.Add(new TimeSlot(start + containMinInt32 + 1, i + containMinInt32 - 1));
+                            timeSlots.Add(new TimeSlot(containMin.AddDays(start + 1), containMin.AddDays(i - 1)));
                         start = i;
                     }
                 }
