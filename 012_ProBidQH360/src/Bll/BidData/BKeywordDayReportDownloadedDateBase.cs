@@ -432,10 +432,9 @@ namespace Pro.BidQH360.Bll.BidData
                     commands.Add(command);
                 }
 
-                // The callback and token are not passed to this execution call, so no progress or
-                // completion event comes from it. Only the early-return and error paths raise
-                // events here.
-                return mDKeywordDayReportDownloadedDate.SynchroExec(connection, commands);
+                // The callback and token are handed on, so progress and a cancel raised after
+                // every command is built are reported by the executor, not by this method.
+                return mDKeywordDayReportDownloadedDate.SynchroExec(connection, commands, callback, cancle);
             }
             catch (Exception e)
             {
