@@ -246,10 +246,9 @@ namespace Pro.BidQH360.Bll.BidData
 
                     nextSqlList.Add(cmd);
                 }
-                // Unlike the batch Insert, neither callback nor cancel is passed on here, so after
-                // the loop the caller gets no progress events and cannot stop the run; the
-                // callback only ever sees Successed on an empty list, Cancled, or Error.
-                return mDNotBidKeywordPrice.SynchroExec(conn, nextSqlList);
+                // As in the batch Insert, the callback and cancel token go on to execution, so a
+                // cancel raised after the loop can still stop the batch.
+                return mDNotBidKeywordPrice.SynchroExec(conn, nextSqlList, callback, cancle);
             }
             catch (Exception exp)
             {
