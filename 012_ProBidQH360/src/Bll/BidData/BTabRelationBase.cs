@@ -263,10 +263,9 @@ namespace Pro.BidQH360.Bll.BidData
                     var mCommand = mDTabRelation.GetUpdateCommand(mConnection, item, null);
                     mCommands.Add(mCommand);
                 }
-                // Unlike the batch Insert, the callback and cancel token are not passed on here,
-                // so the callback only hears about an empty list, a cancel while commands are
-                // being built, or an exception.
-                return mDTabRelation.SynchroExec(mConnection, mCommands, null, null);
+                // As with the batch Insert, the callback and cancel token are passed on, so progress
+                // and late cancellation during execution are reported from inside SynchroExec.
+                return mDTabRelation.SynchroExec(mConnection, mCommands, callback, cancle);
             }
             catch (Exception ex)
             {
