@@ -559,9 +559,10 @@ namespace Pro.BidQH360.Bll.BidData
         {
             try
             {
-                // Every local relation and tag is cleared before anything is fetched online, so a
-                // failed fetch leaves only the default relation and no tags at all, and the method
-                // still returns true.
+                List<MTabs> tabs;
+                if (!GetOnlineTabs(key, out tabs))
+                    return false;
+                // Every local relation and tag is cleared only after the online tags are fetched.
                 BTabRelationBase.Delete(key, new List<SqlWhere>());
                 // Relation 0 with tab 0 is re-created as the default group that tag deletion falls
                 // back to.
@@ -571,9 +572,7 @@ namespace Pro.BidQH360.Bll.BidData
                     TabID = 0
                 });
                 BTabsBase.Delete(key, new List<SqlWhere>());
-                List<MTabs> tabs;
-                if (GetOnlineTabs(key, out tabs))
-                    BTabsBase.Insert(key, tabs);
+                BTabsBase.Insert(key, tabs);
 
                 return true;
             }
