@@ -73,7 +73,7 @@ namespace Pro.BidQH360.Bll.BidReport
 				var service = new Jwsem.TrackingReportSDK.Service.ReportService();
 
 				Jwsem.TrackingReportSDK.Model.ApiResult<Jwsem.TrackingReportSDK.Model.Response.Res_GenerateReport> response = null;
-				while (true)
+				for (int attempt = 0; attempt < 600; attempt++)
 				{
 					response = service.GenerateReport(req_GenerateReport);
 					if (response.status != 200) {
@@ -88,8 +88,8 @@ namespace Pro.BidQH360.Bll.BidReport
 				}
 			
 
-                // Reached either when the report is ready or when polling stopped on an error
-                // status; only the first gives a path.
+                // Reached when the report is ready, when polling stopped on an error status,
+                // or when the attempts ran out; only the first gives a path.
                 if (response.status == 200 && response.body.status == 0)
                 {
                     return response.body.reportFilePath;
