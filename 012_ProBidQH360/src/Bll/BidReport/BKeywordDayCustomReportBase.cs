@@ -353,10 +353,9 @@ namespace Pro.BidQH360.Bll.BidReport
                     var icmd = mDKeywordDayCustomReport.GetUpdateCommand(conn, mKeywordDayCustomReport);
                     lstICMD.Add(icmd);
                 }
-                // Only the connection and commands are passed here. Unlike the batch insert, the
-                // callback and cancel token do not reach the executor, so after the loop no
-                // further progress or cancel events come from this method.
-                var bRet = mDKeywordDayCustomReport.SynchroExec(conn, lstICMD);
+                // As in the batch insert, the callback and cancel token go to the executor with
+                // the commands. From here on, the executor reports progress and the final state.
+                var bRet = mDKeywordDayCustomReport.SynchroExec(conn, lstICMD, callback, cancle);
                 return bRet;
             }
             catch (Exception ex)
