@@ -143,6 +143,7 @@ namespace Pro.BidQH360.Common.BidOperation
                 if (legions.Count == 1 && legions[0] == RegionBiddingManager.AllRegionItem.areacode.ToString())
                 {
                     TlegionsList.Add(legions[0].ToInt());
+                    res.Add(item.PlanId, TlegionsList);
                 }
                 else
                 {
@@ -150,11 +151,11 @@ namespace Pro.BidQH360.Common.BidOperation
                     foreach (var legion in legions)
                     {
                         TlegionsList.Add(legion.ToInt());
-                        //先假设获取到的codeitem存在
+                        //获取codeitem，可能为空
                         var codeitem = RegionBiddingManager.GetRegionItemByCode(legion);
                         // Level "1" marks a province. Its city codes are added after its own code,
                         // so one plan can list both a province and its cities.
-                        if (codeitem.arealevel == "1")
+                        if (codeitem != null && codeitem.arealevel == "1")
                         {
                             var citems = RegionBiddingManager.GetCityRegions(legion);
                             if (citems != null && citems.Count > 0)
@@ -348,9 +349,9 @@ namespace Pro.BidQH360.Common.BidOperation
                         continue;
                     var tItem = RegionBiddingManager.GetRegionItemByCode(acode);
                     var pid = tItem.parentareacode.ToInt();
-                    // A parent of 0 or less means acode is itself a province. Every city of it is
+                    // A parent of "1", or of 0 or less, means acode is itself a province. Every city of it is
                     // included, since each plan naming the province implies all its cities.
-                    if (pid <= 0)
+                    if (pid <= 0 || tItem.parentareacode == "1")
                     {
                         pid = acode.ToInt();
                         if (!res.ContainsKey(pid))
