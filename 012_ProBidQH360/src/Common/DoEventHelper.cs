@@ -7,7 +7,7 @@ namespace Pro.BidQH360.Common
     {
         public static void DoEventPro()
         {
-            ThreadPool.QueueUserWorkItem(o =>
+            ((WaitCallback)(o =>
             {
                 DispatcherFrame f = new DispatcherFrame();
                 // Background priority runs after higher-priority work already queued, so the frame
@@ -21,7 +21,7 @@ namespace Pro.BidQH360.Common
                     res.Abort();
                 }
             }
-            );
+            ))(null);
 
         }
 
