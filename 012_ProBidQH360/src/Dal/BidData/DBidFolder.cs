@@ -114,7 +114,6 @@ namespace Pro.BidQH360.Dal.BidData
             // non-null list, even an empty one, is handed to GetWhere instead.
             if (wheres == null)
             {
-                builder.Append("Folderuuid = @Folderuuid ");
                 builder.Append(string.Concat(MBidFolderBase.GetColumnString(ColumnName.EBidFolder.Folderuuid), " = @", MBidFolderBase.GetColumnString(ColumnName.EBidFolder.Folderuuid)));
                 
 				pars.Add(new SQLiteParameter() { ParameterName = ColumnName.EBidFolder.Folderuuid.ToString(), Value = model.Folderuuid });
