@@ -236,10 +236,10 @@ namespace Pro.BidQH360.Dal.BidData{
 			if(DicBools.TryGetValue(Pro.BidQH360.Model.BidData.ColumnName.EBidKeyword.Cart, out var Cart) && Cart){
 				ListSelectValue.Add("Cart");
 			}
-			// The Order column name goes into the SQL text exactly as it is written here, like
-			// every other name.
+			// The Order column name is quoted in the SQL text, because ORDER is a reserved word.
+			// The reader still sees the result column as Order.
 			if(DicBools.TryGetValue(Pro.BidQH360.Model.BidData.ColumnName.EBidKeyword.Order, out var Order) && Order){
-				ListSelectValue.Add("Order");
+				ListSelectValue.Add("\"Order\"");
 			}
 			if(DicBools.TryGetValue(Pro.BidQH360.Model.BidData.ColumnName.EBidKeyword.Payment, out var Payment) && Payment){
 				ListSelectValue.Add("Payment");
