@@ -459,10 +459,10 @@ namespace Pro.BidQH360.Dal.BidData
       // " Where " is always written, so GetWhere is expected to append a condition after it.
       strSQL.Append("Select " + column + " from " + MBidTimeIntervalRulesBase.TableName + " Where ");
       MySQLTools.GetWhere(wheres, ref strSQL, ref lstParams);
-      // The clauses are appended in this order: conditions, then sort, then group, then limit.
+      // The clauses are appended in this order: conditions, then group, then sort, then limit.
       // Each helper contributes its own text.
-      strSQL.Append(MySQLTools.SortToString(sorts));
       strSQL.Append(MySQLTools.GroupToString(group));
+      strSQL.Append(MySQLTools.SortToString(sorts));
       strSQL.Append(MySQLTools.LimitToString(limit));
       var cmd = new ICommand { Connection = connection, SqlText = strSQL.ToString() };
       cmd.Parameters = lstParams.ToArray();
@@ -500,8 +500,8 @@ namespace Pro.BidQH360.Dal.BidData
       }
       strSQL.Append(" from " + MBidTimeIntervalRulesBase.TableName + " Where ");
       MySQLTools.GetWhere(wheres, ref strSQL, ref lstParams);
-      strSQL.Append(MySQLTools.SortToString(sorts));
       strSQL.Append(MySQLTools.GroupToString(group));
+      strSQL.Append(MySQLTools.SortToString(sorts));
       strSQL.Append(MySQLTools.LimitToString(limit));
       var cmd = new ICommand { Connection = connection, SqlText = strSQL.ToString() };
       cmd.Parameters = lstParams.ToArray();
@@ -533,8 +533,8 @@ namespace Pro.BidQH360.Dal.BidData
       getColumnsStr(columns, strSQL);
       strSQL.Append(" from " + MBidTimeIntervalRulesBase.TableName + " Where ");
       MySQLTools.GetWhere(wheres, ref strSQL, ref lstParams);
-      strSQL.Append(MySQLTools.SortToString(sorts));
       strSQL.Append(MySQLTools.GroupToString(group));
+      strSQL.Append(MySQLTools.SortToString(sorts));
       strSQL.Append(MySQLTools.LimitToString(limit));
 
       // Marks which columns the reader may access. Indexing a column that is not in the result set
@@ -743,8 +743,8 @@ namespace Pro.BidQH360.Dal.BidData
       strSQL.Append(sarchvalue);
       strSQL.Append(" from " + MBidTimeIntervalRulesBase.TableName + " Where ");
       MySQLTools.GetWhere(wheres, ref strSQL, ref lstParams);
-      strSQL.Append(MySQLTools.SortToString(sorts));
       strSQL.Append(MySQLTools.GroupToString(group));
+      strSQL.Append(MySQLTools.SortToString(sorts));
       strSQL.Append(MySQLTools.LimitToString(limit));
       // The base class ExecuteScalar runs the command, and its result is returned unchanged.
       return base.ExecuteScalar(connection, new ICommand
