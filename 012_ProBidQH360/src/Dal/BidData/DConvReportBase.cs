@@ -144,7 +144,8 @@ namespace Pro.BidQH360.Dal.BidData
             }
             // Drops the comma after the last SET assignment.
             commandText.RemoveLast(",");
-            commandText.Append(" WHERE ");
+            if (wheres == null)
+                commandText.Append(" WHERE ");
             // The check runs only after the SET list is built, because hasColumn is set while
             // appending. When no Is… flag is set, a fixed placeholder command is returned instead
             // of an UPDATE with an empty SET list, and the WHERE part is never added.
