@@ -466,7 +466,7 @@ namespace Pro.BidQH360.Dal.BidData
             // this method.
             if (wheres == null)
             {
-                strSql.Append(" AND 1=2");
+                strSql.Append(" AND ");
                 strSql.Append($"`{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Backupuuid)}`" + $"=@{MKRulesBackupDetailBase.GetColumnString(ColumnName.EKRulesBackupDetail.Backupuuid)}");
                 // This parameter is named from the enum member's name, while the SQL placeholder
                 // uses GetColumnString. The two must produce the same text for the value to bind.
