@@ -166,10 +166,10 @@ values(
 			List<System.Data.SQLite.SQLiteParameter> lparams = new List<System.Data.SQLite.SQLiteParameter>();
 			sql.Append(@"select " + column + @" from TabRelationBackupDetail");
 			MySQLTools.GetWhere(wheres, ref sql, ref lparams);
-			// Sort, group and limit are appended in that order after the where clause, so the text
+			// Group, sort and limit are appended in that order after the where clause, so the text
 			// follows that sequence.
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 			return new ICommand
 			{
@@ -197,8 +197,8 @@ values(
             }
             sql.Append(" from TabRelationBackupDetail");
 			MySQLTools.GetWhere(wheres, ref sql, ref lparams);
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 			return new ICommand
 			{
@@ -218,8 +218,8 @@ values(
                         getColumnsStr(columns, sql);
 			sql.Append(" from TabRelationBackupDetail");
 			MySQLTools.GetWhere(wheres,ref sql, ref lparams);
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 
             Dictionary<ColumnName.EKTabRelationBackupDetail, bool> DicBools = new Dictionary<ColumnName.EKTabRelationBackupDetail, bool>();
