@@ -24,9 +24,8 @@ namespace Pro.BidQH360.Dal.BidData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected void getColumnsStr(ENotBidKeywordPrice[] columns, MySqlString sb)
         {
-            // With no columns given, every column is selected together with the campName, grpName
-            // and kwdName aliases.
-            if (columns == null || columns.Length == 0) sb.Append("SELECT *,c.name as campName,g.name as grpName,k.name as kwdName ");
+            // With no columns given, every column of the table alias ki is selected.
+            if (columns == null || columns.Length == 0) sb.Append("ki.*");
             else
             {
                 // Each column name is followed by a comma, and the trailing one is removed next.
@@ -53,7 +52,7 @@ namespace Pro.BidQH360.Dal.BidData
             string sql = string.Empty;
             List<SQLiteParameter> paramList = new List<SQLiteParameter>();
 
-			sql = "INSERT INTO "
+			sql = "INSERT INTO KeyWordPrice ("
 				 + MNotBidKeywordPriceBase.GetColumnString(ENotBidKeywordPrice.KeyWordID) + ","
 				 + MNotBidKeywordPriceBase.GetColumnString(ENotBidKeywordPrice.Device) + ","
 				 + MNotBidKeywordPriceBase.GetColumnString(ENotBidKeywordPrice.PType) + ","
