@@ -138,7 +138,6 @@ namespace Pro.BidQH360.Dal.BidTask
             // new Taskuuid while still finding the row by its old id.
             if (wheres == null)
             {
-                sb.Append(" where ");
                 sb.Append(MTaskBase.GetColumnString(ColumnName.ETask.Taskuuid) + "=@ext_taskuuid");
                 paras.Add(new SQLiteParameter()
                 {
