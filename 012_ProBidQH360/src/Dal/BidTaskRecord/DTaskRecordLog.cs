@@ -25,12 +25,12 @@ namespace Pro.BidQH360.Dal.BidTaskRecord
                 {
                 new SQLiteParameter("@KeywordId", keywordid),
                 new SQLiteParameter("@StartDate", startDate.ToString("yyyy-MM-dd")),
-                new SQLiteParameter("@EndDate", endDate.ToString("yyyy-MM-dd"))
+                new SQLiteParameter("@EndDate", endDate.Date.AddDays(1).ToString("yyyy-MM-dd"))
                 };
-            // BETWEEN is inclusive at both ends and ORDER BY DESC puts the newest rows first. The
-            // bounds are date-only text, so a CreateTime with a time part later than midnight on
-            // the end day compares greater than the end bound.
-            var sqltext = "SELECT * FROM TaskRecordLog WHERE KeywordId=@KeywordId AND CreateTime BETWEEN @StartDate AND @EndDate ORDER BY CreateTime DESC;";
+            // The start bound is inclusive and the end bound is the day after the end date,
+            // exclusive, so every time of day on the end day is included. ORDER BY DESC puts the
+            // newest rows first.
+            var sqltext = "SELECT * FROM TaskRecordLog WHERE KeywordId=@KeywordId AND CreateTime >= @StartDate AND CreateTime < @EndDate ORDER BY CreateTime DESC;";
             // The caller's connection is only referenced here; this method neither opens nor
             // closes it.
             ICommand command = new ICommand()
