@@ -25,9 +25,9 @@ internal class DoublyLinkedList<DataType>
     int count;
     ListNode<DataType> headNode;
     /// <summary>
-    /// The lock target is a fresh object per list, so only AddFirst, AddLast and Clear exclude each
-    /// other; lookups, ranges and removals take no lock and can observe a half-linked list while an
-    /// add runs.
+    /// The lock target is a fresh object per list, so only AddFirst, AddLast, Clear and RemoveNode
+    /// exclude each other; lookups and ranges take no lock and can observe a half-linked list while
+    /// an add or removal runs.
     /// </summary>
     object objSyncRoot = MyTools.NewGuid();
     ListNode<DataType> tailNode;
@@ -264,6 +264,7 @@ internal class DoublyLinkedList<DataType>
     public void RemoveNode(ListNode<DataType> node)
     {
         // 如果节点不为null，则进行删除。
+        lock (objSyncRoot)
         if (node != null)
         {
             // BEGIN 操作节点。
