@@ -793,12 +793,12 @@ namespace Pro.BidQH360.Model.BidData
 
         public override bool Equals(object obj)
         {
-            // Only an object whose runtime type is exactly this class can be equal; a subclass
-            // instance is never equal, even with the same IntervalID. Past that check, equality
+            // Only an object of exactly the same runtime type as this one can be equal; instances
+            // of different types are never equal, even with the same IntervalID. Past that check, equality
             // compares GetHashCode results, which come from IntervalID alone. For example, two
             // rules with IntervalID 42 are equal even if their bids, keywords or time spans
             // differ.
-            if (obj == null || typeof(MBidTimeIntervalRulesBase) != obj.GetType())
+            if (obj == null || this.GetType() != obj.GetType())
                 return false;
             else
                 return this.GetHashCode() == obj.GetHashCode();
