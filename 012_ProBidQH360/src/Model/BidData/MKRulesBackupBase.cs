@@ -419,13 +419,13 @@ PropertyChanged(this, new PropertyChangedEventArgs(info));
 #endregion
 
 /// <summary>
-/// A null Backupuuid throws here, and so do GetHashCode and Equals.
+/// A null Backupuuid yields an empty string here, and GetHashCode and Equals use that value.
 /// </summary>
 public override string ToString()
 
 {
 
- return Backupuuid.ToString();
+ return Backupuuid == null ? string.Empty : Backupuuid.ToString();
 
 }
 
@@ -446,7 +446,7 @@ public override int GetHashCode()
 
 
 /// <summary>
-/// Only an exact MKRulesBackupBase can be equal, so a subclass instance never equals anything.
+/// Only instances of the same runtime type can be equal.
 /// Equality compares string hash codes of Backupuuid, so two different IDs whose hashes collide
 /// count as equal.
 /// </summary>
@@ -456,7 +456,7 @@ public override bool Equals(object obj)
 
  // 如果传入的is为空，或者传入的is的类型不相同，则返回false
 
- if (obj == null || typeof(MKRulesBackupBase) != obj.GetType())
+ if (obj == null || this.GetType() != obj.GetType())
 
  return false;
 
