@@ -1011,8 +1011,8 @@ namespace Pro.BidQH360.Model.BidData
 		{
 				// Concatenates the backup id and the keyword id with no separator, so different
 				// pairs can give the same text. For example, "ab" with 12 and "ab1" with 2 both
-				// produce "ab12". This throws NullReferenceException while Backupuuid is null.
-				return Backupuuid.ToString() + KeywordID.ToString();
+				// produce "ab12". A null Backupuuid is treated as empty text.
+				return Backupuuid + KeywordID.ToString();
 		}
 
 		 /// <summary>
@@ -1023,8 +1023,8 @@ namespace Pro.BidQH360.Model.BidData
 		{
 			// The hash comes from the ToString text, so it changes whenever Backupuuid or
 			// KeywordID changes. Don't change either field while the object sits in a hash-based
-			// collection, or the object can no longer be found there. Hashing also throws while
-			// Backupuuid is null, because ToString does.
+			// collection, or the object can no longer be found there. A null Backupuuid hashes
+			// the same as an empty one, because ToString treats it as empty text.
 			return ToString().GetHashCode();
 		}
 
