@@ -270,6 +270,7 @@ namespace Pro.BidQH360.Model.BidData
             this.Region = item.Region;
             this.DefaultRegion = item.DefaultRegion;
             this.MinBid = item.MinBid;
+            this.MinBidType = item.MinBidType;
             this.Ways = item.Ways;
             this.StartDate = item.StartDate;
             this.EndDate = item.EndDate;
