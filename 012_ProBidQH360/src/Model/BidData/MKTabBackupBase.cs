@@ -176,9 +176,9 @@ namespace Pro.BidQH360.Model.BidData
         /// <returns></returns>
         public override string ToString()
         {
-            // This throws when Backupuuid is null. A fresh MKTabBackupBase leaves it null, so
-            // ToString, GetHashCode and Equals all fail until it is assigned.
-            return Backupuuid.ToString();
+            // A null Backupuuid is treated as an empty string, so a fresh MKTabBackupBase can be
+            // printed, hashed and compared before it is assigned.
+            return Backupuuid ?? string.Empty;
         }
         /// <summary>
         /// 获取对象哈希值
@@ -197,10 +197,10 @@ namespace Pro.BidQH360.Model.BidData
         /// <returns></returns>
         public override bool Equals(object obj)
         {
-            // Equality needs the exact runtime type MKTabBackup, so two plain MKTabBackupBase
-            // objects are never equal. Matching hashes count as equal, so string-hash collisions
+            // Equality needs obj to be exactly MKTabBackup or of this object's own runtime type.
+            // Matching hashes count as equal, so string-hash collisions
             // compare as equal too.
-            if (obj == null || typeof(MKTabBackup) != obj.GetType()) return false;
+            if (obj == null || (typeof(MKTabBackup) != obj.GetType() && GetType() != obj.GetType())) return false;
             else return GetHashCode() == obj.GetHashCode();
         }
 
