@@ -102,11 +102,14 @@ namespace Pro.BidQH360.Model.BidData
         }
 
         /// <summary>
-        /// Compares only against MTabs, so two MKTabBackupDetail instances are never equal. Ordinal
+        /// Compares only against MTabs, so two distinct MKTabBackupDetail instances are never equal. Ordinal
         /// comparison on id, name, id type and color. GetHashCode is not overridden here.
         /// </summary>
         public override bool Equals(object obj)
         {
+            if (ReferenceEquals(this, obj))
+                return true;
+
             MTabs tab = obj as MTabs;
             if (tab == null)
                 return false;
