@@ -71,7 +71,7 @@ public class MKeywordDayReportDownloadedDateBase : INotifyPropertyChanged
 	public override bool Equals(object obj)
 	{
 		// Exact type match only, so a subclass instance never equals a base instance.
-		if (obj == null || typeof(MKeywordDayReportDownloadedDateBase) != obj.GetType())
+		if (obj == null || GetType() != obj.GetType())
 		{
 			return false;
 		}
