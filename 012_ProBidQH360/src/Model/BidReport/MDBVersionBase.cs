@@ -188,7 +188,7 @@ namespace Pro.BidQH360.Model.BidReport
 		/// </summary>
 		public override string ToString()
 		{
-			return DatabaseID.ToString();
+			return DatabaseID ?? string.Empty;
 		}
 
 		public override int GetHashCode()
@@ -200,7 +200,7 @@ namespace Pro.BidQH360.Model.BidReport
 		{
 			// The type must match exactly, so an instance of a derived class is never equal to
 			// this one.
-			if (obj == null || typeof(MDBVersionBase) != obj.GetType()) return false;
+			if (obj == null || this.GetType() != obj.GetType()) return false;
 
 			return this.GetHashCode() == obj.GetHashCode();
 		}
