@@ -354,11 +354,13 @@ namespace Pro.BidQH360.Model.BidReport
 
 		public override bool Equals(object obj)
 		{
-			// The type must match exactly, and records are then compared by the hash of their key
-			// string. Conv and the other non-key fields do not affect the result.
-			if (obj == null || typeof(MKeywordDayConvReportBase) != obj.GetType()) return false;
+			// The type must match exactly, and records are then compared by their key fields.
+			// Conv and the other non-key fields do not affect the result.
+			if (obj == null || this.GetType() != obj.GetType()) return false;
 
-			return this.GetHashCode() == obj.GetHashCode();
+			MKeywordDayConvReportBase other = (MKeywordDayConvReportBase)obj;
+			return KeywordID == other.KeywordID && IdeaID == other.IdeaID
+				&& ReportDate == other.ReportDate && DeviceType == other.DeviceType;
 		}
 		
 		/// <summary>
