@@ -653,13 +653,13 @@ namespace Pro.BidQH360.Model.BidReport
 		}
 		public override bool Equals(object obj)
 		{
-			// Only an object whose runtime type is exactly MKeywordDayCustomReportBase can compare
-			// equal. An instance of any derived type returns false here.
-			if (obj == null || obj.GetType() != typeof(MKeywordDayCustomReportBase))
+			// Only an object whose runtime type is exactly the same as this row's can compare
+			// equal.
+			if (obj == null || obj.GetType() != this.GetType())
 				return false;
-			// Two rows are equal when their key-text hashes match. Rows with the same keyword,
+			// Two rows are equal when their key texts match. Rows with the same keyword,
 			// date and device but different counts are therefore equal.
-			return this.GetHashCode() == obj.GetHashCode();
+			return this.ToString() == obj.ToString();
 		}
 		/// <summary>
 		/// Maps a column to its enum member name. Each listed case returns the same text as
