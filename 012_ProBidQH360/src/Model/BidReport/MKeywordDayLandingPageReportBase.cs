@@ -881,10 +881,9 @@ namespace Pro.BidQH360.Model.BidReport
 		[MethodImpl( MethodImplOptions.NoInlining )]
 		public override bool Equals( object obj )
 		{
-			// Equals only accepts objects whose runtime type is exactly this base class, so a
-			// derived instance is never equal to anything, not even itself or another instance of
-			// the same derived type.
-			if ( null == obj || obj.GetType() != typeof( MKeywordDayLandingPageReportBase ) ) return false;
+			// Equals only accepts objects whose runtime type is exactly the runtime type of this
+			// instance.
+			if ( null == obj || obj.GetType() != GetType() ) return false;
 			// Equality compares only hash codes, which come from KeywordId text, so two rows with
 			// the same keyword but different plan, date, device or counts are treated as equal.
 			// Distinct keywords whose strings happen to share a hash code also compare equal.
