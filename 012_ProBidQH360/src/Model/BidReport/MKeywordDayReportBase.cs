@@ -592,12 +592,12 @@ namespace Pro.BidQH360.Model.BidReport
         /// <summary>
         /// Equality accepts only an object whose runtime type is exactly MKeywordDayReportBase, so
         /// an instance of a derived class is never equal to anything here. The comparison is by
-        /// string hash, so two distinct keys whose strings collide also count as equal.
+        /// the ToString() text of both records.
         /// </summary>
         public override bool Equals(object obj)
         {
             if (obj == null || typeof(MKeywordDayReportBase) != obj.GetType()) return false;
-            else return this.GetHashCode() == obj.GetHashCode();
+            else return this.ToString() == obj.ToString();
         }
 
 
