@@ -43,12 +43,12 @@ namespace Pro.BidQH360.Script
             c.Connection = connection;
 
             //1  搜索搜索  
-            c.SqlText = "select * from  Tabs";
+            c.SqlText = "select * from  ExpertQueueInfo";
             DataTable dt1 = manager.ExecuteDataTable(connection, c);
             if (dt1 == null)
                 throw new Exception("相应数据库的表不存在");
 
-            // Columns are checked on Tabs, but the ALTER statements target ExpertQueueInfo.
+            // Columns are checked on ExpertQueueInfo, the table the ALTER statements target.
             if (!dt1.Columns.Contains("LockIptNum"))
                 sqlList.Add(@"ALTER TABLE ExpertQueueInfo ADD LockIptNum  INT DEFAULT 0;");
 
