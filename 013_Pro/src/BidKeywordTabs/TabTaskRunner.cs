@@ -328,7 +328,7 @@ namespace BidKeywordTabs
 						}
 						// A selection of only id 0 counts as zero tags, which keeps the "no tags"
 						// case's count consistent with line 313.
-						if (!BBidKeywordRules.UpdateKeywordsTabs(command, DBKey, arg.KeywordIds, TabsIndex, tabs_ids.Count == 1 && tabs_ids[0] == 0 ? 0 : tabs_ids.Count))
+						if (!BBidKeywordRules.UpdateKeywordsTabs(command, DBKey, kws, TabsIndex, tabs_ids.Count == 1 && tabs_ids[0] == 0 ? 0 : tabs_ids.Count))
 						{
 							command.Complate(false, null, "执行错误");
 							return;
@@ -351,7 +351,7 @@ namespace BidKeywordTabs
 						command.Complate(false, null, $"绑定关键词标签失败{(result.failures != null && result.failures.Count > 0 ? $"[{result.failures[0].code}]{result.failures[0].desc}" : $"[{result.resultCode}]")}");
 						return;
 					}
-					if (!BBidKeyword.UpdateKeywordsTabs(DBKey, arg.KeywordIds, TabsIndex, tabs_ids.Count == 1 && tabs_ids[0] == 0 ? 0 : tabs_ids.Count))
+					if (!BBidKeyword.UpdateKeywordsTabs(DBKey, kws, TabsIndex, tabs_ids.Count == 1 && tabs_ids[0] == 0 ? 0 : tabs_ids.Count))
 					{
 						command.Complate(false, null, "执行错误");
 						return;
