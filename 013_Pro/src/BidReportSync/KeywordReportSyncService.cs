@@ -595,10 +595,12 @@ namespace BidReportSync
             bool isSuccess = true;
             Parallel.ForEach<SlotRecord>(tasks, task =>
             {
-                // Cancellation stops only tasks that have not started. The result still reflects
-                // whatever isSuccess holds at the end.
+                // Cancellation stops only tasks that have not started, and makes the result false.
                 if (taskCommand.IsCancel)
+                {
+                    isSuccess = false;
                     return;
+                }
                 if (!isSuccess)
                     return;
                 // A session value outside these four cases leaves isSuccess unchanged, so such a
@@ -606,20 +608,24 @@ namespace BidReportSync
                 switch (task.GetSession())
                 {
                     case TrackedEntity.Keyword:
-                        isSuccess = DownloadKeywordReports(task.GetStartTicks(), task.GetSlot(), task.device,
-                            task.GetChannelIndex());
+                        if (!DownloadKeywordReports(task.GetStartTicks(), task.GetSlot(), task.device,
+                            task.GetChannelIndex()))
+                            isSuccess = false;
                         break;
                     case TrackedEntity.Conv:
-                        isSuccess = DownloadConvReports(task.GetStartTicks(), task.GetSlot(), task.device,
-                            task.GetChannelIndex());
+                        if (!DownloadConvReports(task.GetStartTicks(), task.GetSlot(), task.device,
+                            task.GetChannelIndex()))
+                            isSuccess = false;
                         break;
                     case TrackedEntity.Customer:
-                        isSuccess = DownloadCustomReports(task.GetStartTicks(), task.GetSlot(), task.device,
-                            task.GetChannelIndex());
+                        if (!DownloadCustomReports(task.GetStartTicks(), task.GetSlot(), task.device,
+                            task.GetChannelIndex()))
+                            isSuccess = false;
                         break;
                     case TrackedEntity.LandingPage:
-                        isSuccess = DownloadLandingPageReports(task.GetStartTicks(), task.GetSlot(), task.device,
-                            task.GetChannelIndex());
+                        if (!DownloadLandingPageReports(task.GetStartTicks(), task.GetSlot(), task.device,
+                            task.GetChannelIndex()))
+                            isSuccess = false;
                         break;
                 }
             });
@@ -968,7 +974,8 @@ namespace BidReportSync
                 // stale content.
                 ManagerFile.DeleteIfFileExists(filePath);
                 bool downloadFlag = false;
-                DownloadFileHelper.DownLoadOnlineFile(reportUrl, filePath, false, ref downloadFlag, true);
+                if (string.IsNullOrEmpty(DownloadFileHelper.DownLoadOnlineFile(reportUrl, filePath, false, ref downloadFlag, true)))
+                    return false;
                 List<MKeywordDayConvReport> keywordDayConvReportList = ParseConvReportFile(filePath);
                 Dictionary<string, TimeSlot> reportDbIndexs = timeSlot.GetReportDbIndexs();
                 foreach (KeyValuePair<string, TimeSlot> dbIndex in reportDbIndexs)
@@ -1135,7 +1142,8 @@ namespace BidReportSync
                 filePath = System.IO.Path.Combine(path, fileName) + StringTable.cGtGgej2Uo(62782);
                 ManagerFile.DeleteIfFileExists(filePath);
                 bool downloadFlag = false;
-                DownloadFileHelper.DownLoadOnlineFile(reportUrl, filePath, false, ref downloadFlag, true);
+                if (string.IsNullOrEmpty(DownloadFileHelper.DownLoadOnlineFile(reportUrl, filePath, false, ref downloadFlag, true)))
+                    return false;
                 List<MKeywordDayCustomReport> keywordDayCustomReportList = ParseCustomReportFile(filePath);
                 Dictionary<string, TimeSlot> reportDbIndexs = timeSlot.GetReportDbIndexs();
                 foreach (KeyValuePair<string, TimeSlot> dbIndex in reportDbIndexs)
@@ -1340,7 +1348,8 @@ namespace BidReportSync
                 filePath = System.IO.Path.Combine(path, fileName) + StringTable.cGtGgej2Uo(62782);
                 ManagerFile.DeleteIfFileExists(filePath);
                 bool downloadFlag = false;
-                DownloadFileHelper.DownLoadOnlineFile(reportUrl, filePath, false, ref downloadFlag, true);
+                if (string.IsNullOrEmpty(DownloadFileHelper.DownLoadOnlineFile(reportUrl, filePath, false, ref downloadFlag, true)))
+                    return false;
                 List<MKeywordDayLandingPageReport> pageReportList = ParseLandingPageReportFile(filePath);
                 Dictionary<string, TimeSlot> reportDbIndexs = timeSlot.GetReportDbIndexs();
                 foreach (KeyValuePair<string, TimeSlot> dbIndex in reportDbIndexs)
