@@ -137,6 +137,7 @@ namespace KeywordBidSync
 
             int done = 0;
             int num = planIds.Count;
+            bool ok = true;
 
             // Every selected campaign gets the same region list, serialized to JSON once.
             string text = MyJson.SerializeObject(regions.ToArray());
@@ -158,6 +159,10 @@ namespace KeywordBidSync
                         // platform.
                         Thread.Sleep(200);
                     }
+                    else
+                    {
+                        ok = false;
+                    }
                     done += list.Count;
                     taskCommand.Report(done, num, ResourceStrings.StringTable.GetString(74758));
                     list.Clear();
@@ -170,13 +175,17 @@ namespace KeywordBidSync
                 {
                     Thread.Sleep(200);
                 }
+                else
+                {
+                    ok = false;
+                }
                 done += list.Count;
                 taskCommand.Report(done, num, ResourceStrings.StringTable.GetString(74758));
                 list.Clear();
             }
-            // Failures come back only as exceptions, so reaching this point means every batch went
-            // through.
-            return true;
+            // Platform failures come back as exceptions. A batch whose local save failed makes
+            // this return false.
+            return ok;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
