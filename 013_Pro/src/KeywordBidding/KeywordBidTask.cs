@@ -150,12 +150,13 @@ namespace KeywordBidding { internal class KeywordBidTask {
             int current = 0;
             int total = 1;
             current++;
-            // The 200 ms pause follows only a call that returned true. This method returns true
-            // either way, because failures arrive as exceptions.
-            if (CallUpdateAccountBudget(dbKey.Key.ToLong(), budget))
+            // The 200 ms pause follows only a call that returned true. This method returns the
+            // result of that call; other failures arrive as exceptions.
+            bool updated = CallUpdateAccountBudget(dbKey.Key.ToLong(), budget);
+            if (updated)
                 System.Threading.Thread.Sleep(200);
             _taskCommand.Report(current, total, Common.Global.HandleMsgInfo.Msg_Task_Report0_2);
-            return true;
+            return updated;
         }
         /// <summary>
         /// 更新计划预算
@@ -216,8 +217,8 @@ namespace KeywordBidding { internal class KeywordBidTask {
             {
                 if (resultStatus.Failures != null && resultStatus.Failures.Count > 0)
                 {
-                    // For code 20206 only a dialog is shown and nothing is thrown, so execution
-                    // continues to the local budget update below.
+                    // For code 20206 only a dialog is shown and nothing is thrown; false is
+                    // returned without the local budget update below.
                     if (resultStatus.Failures[0].code == 20206)
                     {
                         System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
@@ -225,6 +226,7 @@ namespace KeywordBidding { internal class KeywordBidTask {
                             MessageDialog.Show(Common.Global.ErrInfo.Err_Modify_TodyBudget, Common.Global.HandlePromptInfo.
                             Info_Prompt_MsgTitle_Prompt, MessageBoxButton.OK);
                         }));
+                        return false;
                     }
                     else
                         throw new Exception(resultStatus.Failures[0].code + resultStatus.Failures[0].message);
@@ -267,8 +269,8 @@ namespace KeywordBidding { internal class KeywordBidTask {
                 {
                     if (resultStatus.Failures != null && resultStatus.Failures.Count > 0)
                     {
-                        // Codes 30911 and 30505 only show a dialog; the loop then goes on to
-                        // record this plan using updateResult.
+                        // Codes 30911 and 30505 only show a dialog; the loop then skips this
+                        // plan without recording it.
                         if (resultStatus.Failures[0].code == 30911)
                         {
                             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
@@ -276,6 +278,7 @@ namespace KeywordBidding { internal class KeywordBidTask {
                                 MessageDialog.Show(Common.Global.ErrInfo.Err_Modify_TodyBudget, Common.Global.HandlePromptInfo.
                                 Info_Prompt_MsgTitle_Prompt, MessageBoxButton.OK);
                             }));
+                            continue;
                         }
                         else if (resultStatus.Failures[0].code == 30505)
                         {
@@ -284,6 +287,7 @@ namespace KeywordBidding { internal class KeywordBidTask {
                                 MessageDialog.Show(Common.Global.ErrInfo.Err_Modify_TodyPlanBudget, Common.Global.HandlePromptInfo.
                                 Info_Prompt_MsgTitle_Prompt, MessageBoxButton.OK);
                             }));
+                            continue;
                         }
                         else
                             throw new Exception(resultStatus.Failures[0].code + resultStatus.Failures[0].message);                        
