@@ -293,9 +293,9 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 if (result.Value)
                 {
                     select = window.SelectedItem.mselectedItem;
-                    ExLabelboBox.SetLabelText(this.ComboBox_OverMaxPrice, select.Value.ToString());
                     if (select != null)
                     {
+                        ExLabelboBox.SetLabelText(this.ComboBox_OverMaxPrice, select.Value.ToString());
                         MIntervalRules.Strategy = (EBiddingRulesStrategy)select.Id;
                         MIntervalRules.RestorePrice = select.Value.ToDouble();
                     }
@@ -419,9 +419,8 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             if (IsLoadData) return;
             bool ispoptupisopen;
             bool.TryParse(ComboBox_MinPrice.ToggleButtonPrice.IsChecked.ToString(), out ispoptupisopen);
-            // This checks the maximum box's IsFocus, not the minimum's, before committing the
-            // minimum.
-            if (ispoptupisopen || ComboBox_MaxPrice.IsFocus) return;
+            // This checks the minimum box's IsFocus before committing the minimum.
+            if (ispoptupisopen || ComboBox_MinPrice.IsFocus) return;
             if (!this.ComboBox_MinPrice.PopupPrice.IsFocused
                 && !this.ComboBox_MinPrice.IsFocused
                 && !this.ComboBox_MinPrice.TextBoxPrice.IsFocused
@@ -463,6 +462,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 window.Owner = SetMainManager.MainForm;
                 if (window.ShowDialog() == true)
                 {
+                    string stableText = panel.TextBoxPrice.Text;
                     panel.SetPriceText(window.Multiple.ToString(MathExtensions.OperateNumberType));
                     if (item.ItemType == ComboBoxItemType.Max) ComboBoxMaxPriceTextChanged(item); else ComboBoxMinPriceTextChanged(item);
                     // The stable text is saved before switching to the multiple type so that a
@@ -470,7 +470,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     if (panel.OldBidType != EFixedBidType.Fixed)
                     {
                         panel.OldBidType = EFixedBidType.Fixed;
-                        panel.OldBidSpecific = panel.TextBoxPrice.Text;
+                        panel.OldBidSpecific = stableText;
                         panel.SetDefaultTextBlock(Bidding.MessageTipsManager.TipsTimeFieldSpecificMultipleText);
                         panel.SetBidTypeText(EFixedBidType.Fixed.GetAttachBinderData());
                     }
