@@ -386,6 +386,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                         if (saveRule.RuleMode == ERuleMode.Both && mBidFolderRules != null)
                         {
                             mBidFolderRules.Folderuuid = saveRule.Folderuuid;
+                            mBidFolderRules.KeyWordID = saveRule.KeyWordID;
                             mBidFolderRules.RuleMode = saveRule.RuleMode;
                             mBidFolderRules.MaxBidPCPrice = mBidFolderRules.MaxBidMBPrice = 0;
                             // An empty time interval list is supplied only for non-step bidding. A
@@ -717,7 +718,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     isMatchNew = true;
                     folderuuidlist.Add(newUuid);
                 }
-                if (newUuid != null && rule.Folderuuid != null && rule.Folderuuid != "" && newUuid != rule.Folderuuid)
+                if (rule.Folderuuid != null && rule.Folderuuid != "" && newUuid != rule.Folderuuid)
                     folderuuidlist.Add(rule.Folderuuid);
 
             }
@@ -1246,7 +1247,8 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                             if (folders.Count == index)
                                 FolderBackupHelper.NeedReload = true;
                             folder.IsSyncRule = syncrule;
-                            AddBackupTask(folder.Folderuuid, EBackupStatus.正在备份);
+                            if (!AddBackupTask(folder.Folderuuid, EBackupStatus.正在备份))
+                                continue;
                             folder.BackupStatus = EBackupStatus.正在备份;
                             InvokeHelper.Invoke((DispatcherObject)SetMainManager.MainForm, () =>
                             {
