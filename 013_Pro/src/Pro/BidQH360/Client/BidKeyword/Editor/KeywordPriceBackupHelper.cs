@@ -357,7 +357,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             {
                 // Items is expected to be the PriceBackupItem set by GenerateItemsFromCsv. Any
                 // other type makes kBackupItem null, the next line throws, and the catch returns
-                // true.
+                // false.
                 PriceBackupItem kBackupItem = cbParameter.Items as PriceBackupItem;
                 string backup_descript = null;
 
@@ -471,7 +471,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             catch (Exception e)
             {
                 BidQH360ClientLog.Client.Print.Error($"上传出价备份更新数据库信息===>>{e.Message}");
-                return true;
+                return false;
             }
         }
 
@@ -571,7 +571,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 case ("固定出价"):
                     return PriceRatioType.PriceRatioTypeFix;
                 default:
-                    return PriceRatioType.PriceRatioTypeNone;
+                    return System.Enum.TryParse(name, out PriceRatioType parsed) ? parsed : PriceRatioType.PriceRatioTypeNone;
             }
         }
 
@@ -731,13 +731,17 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                             if (!add)
                                 continue;
 
-                            SetMainManager.UpdateData(item);//更新备份
-                            backupObj.BackupStatus = EBackupStatus.StatusLocal;
-                            InvokeHelper.Invoke(SetMainManager.MainForm, () => { ioruordleft(backupObj, null); loadLeftComplete?.Invoke(); });
-                            // The busy mark is cleared only on this path. If UpdateData throws,
-                            // the outer catch skips this line and the uuid stays marked until the
-                            // process restarts.
-                            RemoveBackupTask(backupObj.Backupuuid);
+                            try
+                            {
+                                SetMainManager.UpdateData(item);//更新备份
+                                backupObj.BackupStatus = EBackupStatus.StatusLocal;
+                                InvokeHelper.Invoke(SetMainManager.MainForm, () => { ioruordleft(backupObj, null); loadLeftComplete?.Invoke(); });
+                            }
+                            finally
+                            {
+                                // The busy mark is cleared even if UpdateData throws.
+                                RemoveBackupTask(backupObj.Backupuuid);
+                            }
                         }
                     }
                 }
@@ -975,7 +979,10 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
 
                     geneCsvPath = GenerateCsv(dbkey, mKPriceBackup);
                     if (!(geneCsvPath.Count > 0))
+                    {
+                        SetMainManager.RemoveCreateFileTask(mKPriceBackup.Backupuuid, out var removed);
                         return generateResult;
+                    }
 
                     //生成压缩包
                     MyCompression.MakeZipFile(geneCsvPath.ToArray(), compressionFile, 6, mKPriceBackup.Backupuuid, mKPriceBackup.Backupuuid);
@@ -986,7 +993,10 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                         filesLength.Add(fileInfo.Length);
                     }
                     else
+                    {
+                        SetMainManager.RemoveCreateFileTask(mKPriceBackup.Backupuuid, out var removed);
                         return generateResult;
+                    }
 
                     if (!SetMainManager.SetCreateFileResultInfo(mKPriceBackup.Backupuuid, compressionFile, CreateFileStatus.CreateSuccess))
                         return generateResult;
