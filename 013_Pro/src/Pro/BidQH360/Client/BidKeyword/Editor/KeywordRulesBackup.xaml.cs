@@ -245,10 +245,20 @@ public partial class KeywordRulesBackup : PopupWindow
         // If a backup task for this uuid is already registered, nothing is uploaded and the left
         // list is not reloaded.
         if (!KeywordPriceBackupHelper.AddBackupTask(_model.Backupuuid, EBackupStatus.Create)) return;
-        KeywordRulesBackupHelper.PutSoftData(_key, _model);
-        // The task is removed only after PutSoftData returns; if PutSoftData throws, the entry
-        // stays registered and the exception escapes this pool-thread callback.
-        KeywordRulesBackupHelper.RemoveBackupTask(_model.Backupuuid);
+        try
+        {
+            KeywordRulesBackupHelper.PutSoftData(_key, _model);
+        }
+        catch (Exception ex)
+        {
+            BidQH360ClientLog.BidKeyword.Print.Error("上传快照文件线程异常", ex);
+        }
+        finally
+        {
+            // The task is removed once PutSoftData finishes, whether it returns or throws; an
+            // exception is logged and does not escape this pool-thread callback.
+            KeywordRulesBackupHelper.RemoveBackupTask(_model.Backupuuid);
+        }
         InvokeHelper.Invoke(SetMainManager.MainForm, () =>
         {
             KeywordPriceBackupHelper.LoadLeftData?.Invoke(null);
