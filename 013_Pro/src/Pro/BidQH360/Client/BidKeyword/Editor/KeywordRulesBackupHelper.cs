@@ -376,7 +376,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
         /// <summary>
         /// Merges downloaded CSV rows into the local database for one cloud file (fid). It first
         /// creates or refreshes the backup header, then reconciles the details by KeywordID.
-        /// Returns false only when Items is not a List&lt;MKRulesBackupDetail&gt;.
+        /// Returns false when Items is not a List&lt;MKRulesBackupDetail&gt; or when applying the rows fails.
         /// </summary>
         public static bool UpdateDataBase(DBKey dbKey, CheckBackupParameter<MKRulesBackupDetail> cbParameter)
         {
@@ -470,9 +470,9 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             }
             catch (Exception ex)
             {
-                // The error is logged and the method still reports true to its caller.
+                // The error is logged and the method reports false to its caller.
                 BidQH360ClientLog.Client.Print.Error($"出现异常,错误信息:{ex.Message}");
-                return true;
+                return false;
             }
         }
         /// <summary>
@@ -938,13 +938,13 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     return false;             
                 string fileName = mKRulesBackup.BackupName;
                 Result<YunFileDownUrlRsp> fDownUrlRsp = SetMainManager.PutSoftData(dbkey, YunType, mKRulesBackup.Backupuuid, fileName, ZipFileName, out failDesc);
-                // A missing response body counts as failure even before the status is checked,
-                // because the cloud time is read from it.
-                if (fDownUrlRsp.body == null)
+                // A missing response body or a non-success status counts as failure, because the
+                // cloud time is read from the body.
+                if (fDownUrlRsp.body == null || fDownUrlRsp.status != ResutStatus.Successfully)
                     return false;
                 DateTime lDateTime = SetMainManager.GetShortDateTime(fDownUrlRsp.body.cd);
-                // The local record is stamped with the cloud's time before the success flag is
-                // taken from the response status.
+                // The local record is stamped with the cloud's time only after a successful
+                // response status.
                 UpdateLocTime(dbkey, mKRulesBackup.Backupuuid, mKRulesBackup.BackupName, lDateTime);
 
                 flag = fDownUrlRsp.status == ResutStatus.Successfully;
@@ -1031,6 +1031,17 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     SetMainManager.RemoveCreateFileTask(mKRulesBackup.Backupuuid, out failFileResult);
                 }
                 return genResult;
+            }
+            finally
+            {
+                if (!genResult.IsSuccess)
+                {
+                    foreach (var mKRulesBackup in mKRulesBackupList)
+                    {
+                        GenAndCheckFileResult failFileResult;
+                        SetMainManager.RemoveCreateFileTask(mKRulesBackup.Backupuuid, out failFileResult);
+                    }
+                }
             }
         }
         //ToDisplay及配套方法
