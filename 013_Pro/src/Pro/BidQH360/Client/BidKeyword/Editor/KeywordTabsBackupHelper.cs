@@ -478,7 +478,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             {
                 ManagerConnection.RollBackTransaction(dbKey);
                 BidQH360ClientLog.Client.Print.Error("更新备份信息到本地失败 " + ex.Message);
-                return true;
+                return false;
             }
         }
 
@@ -501,13 +501,14 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
         {
 
             // Two single-file names are accepted, and "_rules_.csv" is preferred when both exist.
-            // If neither exists, the three-file layout below is read.
+            // A "_rules_.csv" with a "_tabs_.csv" beside it belongs to the three-file layout
+            // below, which is also read when neither exists.
             string mrule_m = Path.Combine(tmpDir, backupuuid + "_rules_.csv");
             string mrule_mm = Path.Combine(tmpDir, $"{backupuuid}_KeywordTabRules_Temp.csv");
             bool ishaveM;
             // The assignment inside the condition records which of the two names was found. It
             // runs first, so ishaveM is always set before it is read.
-            bool FlieIsCsv = (ishaveM = System.IO.File.Exists(mrule_m)) || System.IO.File.Exists(mrule_mm);
+            bool FlieIsCsv = (ishaveM = System.IO.File.Exists(mrule_m) && !System.IO.File.Exists(Path.Combine(tmpDir, $"{backupuuid}_tabs_.csv"))) || System.IO.File.Exists(mrule_mm);
             if (FlieIsCsv)
             {
                 // Single-file rows are rebuilt into the three-table shape through
@@ -1013,7 +1014,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     if (!SetMainManager.SetCreateFileResultInfo(item.Backupuuid, path, CreateFileStatus.CreateStart)) return result;
                     List<string> datacsv = new List<string>();
                     datacsv = KeywordTabsBackupHelper.GenerateCsv(dbkey, item);
-                    if (!(datacsv.Count > 0)) return result;
+                    if (!(datacsv.Count > 0)) { SetMainManager.RemoveCreateFileTask(item.Backupuuid, out _); return result; }
                     // 6 is the compression level. The uuid is passed as the last argument.
                     Pro.Common.MyCompression.MakeZipFile(datacsv.ToArray(), path, 6, string.Empty, item.Backupuuid);
                     if (File.Exists(path))
@@ -1022,7 +1023,10 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                         BackupSize.Add(fileInfo.Length);
                     }
                     else
+                    {
+                        SetMainManager.RemoveCreateFileTask(item.Backupuuid, out _);
                         return result;
+                    }
                     // Marking the task CreateFile lets a waiting PutSoftData pick up this zip.
                     // Only the CSVs are deleted here; the zip is kept for that upload.
                     if (!SetMainManager.SetCreateFileResultInfo(item.Backupuuid, path, CreateFileStatus.CreateFile)) return result;
@@ -1456,7 +1460,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 // A cancelled task does nothing, which leaves the current display as it is.
                 if (item1.TaskCancel) return;
                 DBKey dbKey = ((object[])item1.TaskParam)[0] as DBKey;
-                string backupuuid = ((object[])item1.TaskParam)[1] as string;
+                string backupuuid = ((object[])item1.TaskParam).Length > 1 ? ((object[])item1.TaskParam)[1] as string : null;
 
                 if (dbKey == null || string.IsNullOrEmpty(dbKey.Key))
                 {
