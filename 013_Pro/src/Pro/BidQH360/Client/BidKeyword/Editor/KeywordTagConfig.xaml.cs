@@ -162,9 +162,10 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                         // The limit is counted in bytes of the system default encoding, not
                         // characters. A name over 20 bytes is recorded in sdcc and not applied. A
                         // later acceptable edit of the same tab removes it from sdcc.
-                        if (Encoding.Default.GetByteCount(text.Trim()) > 20 && !sdcc.Contains(tabId))
+                        if (Encoding.Default.GetByteCount(text.Trim()) > 20)
                         {
-                            sdcc.Add(tabId);
+                            if (!sdcc.Contains(tabId))
+                                sdcc.Add(tabId);
                         }
                         else
                         {
