@@ -487,7 +487,8 @@ namespace Pro.BidQH360.Client.Controls.RegionSelectComboBox
                 if (provinceItem.IsSelected == false)
                     continue;
 
-                list.Add((int)provinceItem.Id);
+                if (provinceItem.Items != null && provinceItem.Items.Count > 0 && (!isSearching || groupIdList.Contains(provinceItem.Id)))
+                    list.Add((int)provinceItem.Id);
                 //子项为null时
                 if (provinceItem.Items == null || provinceItem.Items.Count <= 0)
                 {
