@@ -212,6 +212,7 @@ namespace Pro.BidQH360.Client.Controls.SearchTextBox
 
      
         SearchTextBoxListView ListView_Search;
+        OperParam operParam;
         ToggleButton ToggleButton_Search;
         Button Button_Delete;
         Button Button_DeleteText;
@@ -251,7 +252,7 @@ namespace Pro.BidQH360.Client.Controls.SearchTextBox
 
                 // The list view reaches back through these callbacks to set history items, fill
                 // the text box and close the popup toggle.
-                ListView_Search.Init(new OperParam
+                ListView_Search.Init(operParam = new OperParam
                 {
                     AUnique = this.AUnique,
                     SetItems = (items) =>
@@ -309,6 +310,8 @@ namespace Pro.BidQH360.Client.Controls.SearchTextBox
             InvokeHelper.InvokeOnCheck(SetMainManager.MainForm, () =>
             {
                 aunique = this.AUnique;
+                if (operParam != null)
+                    operParam.AUnique = aunique;
             },string.Empty,0);
             var hisList = AppSystemCofig.GetHistorySearch(aunique);
             InvokeHelper.InvokeOnCheck(SetMainManager.MainForm, () =>
