@@ -42,9 +42,9 @@ namespace Pro.BidQH360.Client.Controls.UTimeRangeView
             UTimeSelector selector = sender as UTimeSelector;
             if (selector == null)
                 return;
-            // A zero on either picker skips validation and write-back, so a start at minute 0 is
-            // never checked or saved here.
-            if (IntervalStart == 0 || IntervalEnd == 0)
+            // A zero on the end picker (not yet set) skips validation and write-back; a start at
+            // minute 0 is still checked and saved.
+            if (IntervalEnd == 0)
                 return;
             // Valid only when the gap is strictly exceeded: with MinInterval 30 and start 480, end
             // must be at least 511, so an end of 510 is flagged.
