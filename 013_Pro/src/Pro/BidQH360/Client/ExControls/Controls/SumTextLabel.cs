@@ -83,7 +83,7 @@ namespace Pro.BidQH360.Client.ExControls.Controls
         public static void TextChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var c = d as SumTextLabel;
-            if (c.Text.Length > 0)
+            if (!string.IsNullOrEmpty(c.Text))
             {
                 if (c.WildCard && c.BreakCard)
                 {
