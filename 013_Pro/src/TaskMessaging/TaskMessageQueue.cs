@@ -31,7 +31,7 @@ namespace TaskMessaging
             try
             {
                 _isStopped = false;
-                if (_workerThread == null)
+                if (_workerThread == null || !_workerThread.IsAlive)
                 {
                     _workerThread = new Thread(new ThreadStart(ProcessQueue));
                     _workerThread.IsBackground = true;
