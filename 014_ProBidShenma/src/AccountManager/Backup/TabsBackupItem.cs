@@ -29,9 +29,8 @@ namespace Pro.BidShenma.AccountManager.Backup
         {
             get
             {
-                // The copy counts as empty when any one of the three lists is null or has no
-                // items, so a backup with rules and labels but no relations still reports empty.
-                return !(this.RulesBackupDetails != null && this.RulesBackupDetails.Count > 0 && this.Tabs != null && this.Tabs.Count > 0 && this.TabRelations != null&&this.TabRelations.Count>0);
+                // The copy counts as empty only when all three lists are null or have no items.
+                return !((this.RulesBackupDetails != null && this.RulesBackupDetails.Count > 0) || (this.Tabs != null && this.Tabs.Count > 0) || (this.TabRelations != null&&this.TabRelations.Count>0));
             }
         }
     }
