@@ -51,8 +51,8 @@ namespace Pro.BidShenma.BidManager
             {
                 #region 账户预警设置
 
-                // Flags are built only for accounts present at initialisation; results for
-                // accounts added later cannot be looked up.
+                // Flags are built here for accounts present at initialisation; accounts added
+                // later get the same flags when their first result is consumed.
                 foreach (var accountId in AppGlobal.CurrentAccounts.AccountIDs)
                 {
                     var dict = new Dictionary<BidEnum.ECompleteStatus, bool>();
@@ -120,6 +120,8 @@ namespace Pro.BidShenma.BidManager
                     if (item.FinishTime < accountAlarmDate[accountId].AddMinutes(1)) //上一次预警发送时间1分钟内不预警
                         continue;
                     accountAlarmDate[accountId] = item.FinishTime;
+                    if (!accountStatusConfig.ContainsKey(accountId))
+                        accountStatusConfig[accountId] = NewAccountStatusConfig();
 
                     #endregion
 
@@ -185,6 +187,19 @@ namespace Pro.BidShenma.BidManager
             {
                 Pro.BidShenma.Common.BidShenmaLog.BidShenma.Print.Error("异常:" , ex);
             }
+        }
+
+        private static Dictionary<BidEnum.ECompleteStatus, bool> NewAccountStatusConfig()
+        {
+            var dict = new Dictionary<BidEnum.ECompleteStatus, bool>();
+            dict[BidEnum.ECompleteStatus.ERROR_PasswordError] = true;
+            dict[BidEnum.ECompleteStatus.ERROR_TokenError] = true;
+            dict[BidEnum.ECompleteStatus.ErrBudget] = true;
+            dict[BidEnum.ECompleteStatus.ErrBalance] = true;
+            dict[BidEnum.ECompleteStatus.ERROR_PlanQuotaInsufficient] = true;
+            dict[BidEnum.ECompleteStatus.ERROR_UserQuotaInsufficient] = true;
+            dict[BidEnum.ECompleteStatus.ERROR_OverOneRankPrice] = false;
+            return dict;
         }
 
         /// <summary>
