@@ -217,6 +217,7 @@ namespace Pro.BidShenma.BidManager
                 var date = _start;
                 if (!backup.TimeRecovery.IsEnableRestore || (backup.TimeRecovery.RestoreType == ERestoreType.Appoint && !backup.TimeRecovery.ContainWeek(date.DayOfWeek)))
                 {
+                    DeleteTask(backup.AccountId, backup.Backupuuid);
                     return;
                 }
                 foreach (var item in timerTaskList)
@@ -309,11 +310,11 @@ namespace Pro.BidShenma.BidManager
                     streams.AddRange(backups);
                 }
                 // A backup is kept only if it is enabled, has not yet been restored today
-                // (RestoreTime on today's date), and its minute is earlier than currMinute. For
-                // Appoint restores, today must also be one of its weekdays. On first start this
-                // gathers the restores that were missed earlier today.
+                // (RestoreTime on today's date). For Appoint restores, today must also be one of
+                // its weekdays. On first start this gathers the restores missed earlier today and
+                // those still due later today.
                 var backupList = streams.FindAll(c => c.TimeRecovery != null && c.TimeRecovery.IsEnableRestore
-                    && (c.TimeRecovery.RestoreTime.HasValue && c.TimeRecovery.RestoreTime.Value.Date == now.Date ? false : (c.TimeRecovery.RestoreType == ERestoreType.Appoint ? c.TimeRecovery.ContainWeek(now.DayOfWeek) && c.TimeRecovery.TotalMinute < currMinute : c.TimeRecovery.TotalMinute < currMinute)));
+                    && (c.TimeRecovery.RestoreTime.HasValue && c.TimeRecovery.RestoreTime.Value.Date == now.Date ? false : (c.TimeRecovery.RestoreType == ERestoreType.Appoint ? c.TimeRecovery.ContainWeek(now.DayOfWeek) : true)));
                 if (backupList == null || backupList.Count <= 0)
                 {
                     return;
