@@ -274,7 +274,7 @@ namespace Pro.BidShenma.Bll.BidData
 
                 // The result is the single boolean from running all commands together on one
                 // connection.
-                return mDBidTimeIntervalRules.SynchroExec(dbConnection, commands, null, null);
+                return mDBidTimeIntervalRules.SynchroExec(dbConnection, commands, callback, cancle);
             }
             catch (Exception ex)
             {
