@@ -38,8 +38,8 @@ namespace Pro.BidShenma.Bll.BidData
                 req.rtype = rtype;  
                 ReportService serv = new ReportService();
                 var rbuild = serv.BuildReport(req);
-                // On success this blocks in GenerateReport until the report is ready, so the
-                // caller waits through the whole poll.
+                // On success this blocks in GenerateReport until the report is ready or the poll
+                // gives up, so the caller waits through the whole poll.
                 if (rbuild.status == StatusCode.OK)
                     return GenerateReport(rbuild.body.reportId);
                 else
@@ -64,8 +64,9 @@ namespace Pro.BidShenma.Bll.BidData
 
                 ApiResult<Res_GenerateReport> result = null;
 
-                // The loop has no retry cap or timeout: it ends only when a call fails or
-                // body.status reaches 0, sleeping 500 ms between polls.
+                // The loop ends when a call fails, body.status reaches 0, or the poll limit is
+                // reached, sleeping 500 ms between polls.
+                int polls = 0;
                 while (true)
                 {
                     result = serv.GenerateReport(req);
@@ -80,6 +81,10 @@ namespace Pro.BidShenma.Bll.BidData
                     }
                     else
                     {
+                        if (++polls >= 600)
+                        {
+                            break;
+                        }
                         System.Threading.Thread.Sleep(500);
                     }
                 }
