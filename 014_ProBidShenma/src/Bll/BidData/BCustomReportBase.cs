@@ -296,10 +296,9 @@ namespace Pro.BidShenma.Bll.BidData
                     ICommand command = mDCustomReport.GetUpdateCommand(dbConnection, temp, null);
                     Lcommand.Add(command);
                 }
-                // The callback and cancel token are not passed here, so a caller gets no progress
-                // or completion event from this call and cannot stop execution once building has
-                // finished; only the empty, cancelled and exception paths invoke the callback.
-                return mDCustomReport.SynchroExec(dbConnection, Lcommand, null, null);
+                // The callback and cancel token are handed on, so progress and cancellation during
+                // execution are reported by the data layer.
+                return mDCustomReport.SynchroExec(dbConnection, Lcommand, callback, cancle);
             }
             catch (Exception ex)
             {
