@@ -329,9 +329,9 @@ public class BKRulesBackupBase
                 cmds.Add(cmd);
             }
 
-            // Neither the listener nor the cancel token is passed on. Once execution starts, only
-            // the return value reports success.
-            return mDKRulesBackup.SynchroExec(conn, cmds, null, null);
+            // The listener and the cancel token are passed on, as in the batch insert, so the
+            // executor reports the outcome and a cancel can stop the batch while it runs.
+            return mDKRulesBackup.SynchroExec(conn, cmds, callback, cancle);
         }
         catch (Exception e)
         {
