@@ -903,10 +903,10 @@ namespace Pro.BidShenma.Bll.BidData
             {
                 List<long> listids = new List<long>();
                 // 冲洪获取缓存队列元素
-                if (BBidKeyword.BindingDataIndex != null && BBidKeyword.BindingDataIndex.GetCount() > end)
+                if (BindingDataIndex != null && BindingDataIndex.GetCount() > end)
                 {
 
-                    listids = BBidKeyword.BindingDataIndex[begin, end];
+                    listids = BindingDataIndex[begin, end];
                     return listids;
                 }
 
