@@ -400,9 +400,9 @@ namespace Pro.BidShenma.Bll.BidData
             catch (Exception ex)
             {
                 DBSqliteLog.BLL.Print.Error("BKRulesBackupDetailBase 异步删除表数据出错：", ex);
-                // The error is logged first, and the callback is then given FINISH with AllCount
-                // 0, so listeners are released even though nothing was deleted.
-                callback?.Invoke(new DBNonQueryEvent { State = EQueryState.FINISH, AllCount = 0, });
+                // The error is logged first, and the callback is then given Exception with
+                // AllCount 0, so listeners are released and told that nothing was deleted.
+                callback?.Invoke(new DBNonQueryEvent { State = EQueryState.Exception, AllCount = 0, });
             }
         }
 
