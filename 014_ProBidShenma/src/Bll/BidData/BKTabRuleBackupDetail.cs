@@ -46,6 +46,10 @@ namespace Pro.BidShenma.Bll.BidData
             try
             {
                 PageSize = DefaultPageSize;
+                if (UpdateBusyState && GridUpdateBusy != null)
+                {
+                    GridUpdateBusy(false);
+                }
                 UpdateBusyState = false;
                 BindingComplate = false;
                 BindingDataIndex.Clear();
