@@ -278,9 +278,9 @@ namespace Pro.BidShenma.Bll.BidData
                     mDBCommands.Add(mDBCommand);
                 }
 
-                // Only the connection and the command list are passed on here. The callback and
-                // the cancel token are not given to SynchroExec, unlike the batch insert.
-                return mDKTabRuleBackupDetail.SynchroExec(conn, mDBCommands);
+                // The callback and the cancel token are passed on to SynchroExec, as in the batch
+                // insert.
+                return mDKTabRuleBackupDetail.SynchroExec(conn, mDBCommands, callback, cancle);
 
             }
             catch (Exception ex)
