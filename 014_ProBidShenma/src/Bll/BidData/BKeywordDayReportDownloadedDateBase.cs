@@ -333,7 +333,7 @@ namespace Pro.BidShenma.Bll.BidData
                     commands.Add(command);
 
                 }
-                return mDKeywordDayReportDownloadedDate.SynchroExec(connection, commands);
+                return mDKeywordDayReportDownloadedDate.SynchroExec(connection, commands, callback, cancle);
 
             }
             catch (Exception ex)
