@@ -265,10 +265,9 @@ public class BNotBidKeywordPriceBase
                 commands.Add(command);
             }
 
-            // The callback and cancel token are not handed to the executor here, so once the
-            // command list is built, no progress, completion or cancellation is reported for this
-            // batch; only the empty, cancelled and error paths use the callback.
-            var result = mDNotBidKeywordPrice!.SynchroExec(sqConnection, commands, null, null);
+            // The callback and cancel token are handed to the executor, which reports progress,
+            // completion or cancellation for this batch.
+            var result = mDNotBidKeywordPrice!.SynchroExec(sqConnection, commands, callback, cancle);
             return result;
         }
         catch (Exception ex)
