@@ -158,8 +158,11 @@ namespace Pro.BidShenma.Bll.BidData
                     // Updates run in parallel on one connection inside one transaction. The shared
                     // taskResult flag lets the remaining iterations skip their work once any
                     // update has failed.
+                    var editLock = new object();
                     Parallel.ForEach(updatemodels, updatemodel =>
                     {
+                        lock (editLock)
+                        {
                         try
                         {
                             // Once an earlier iteration has failed, the remaining models are
@@ -195,6 +198,7 @@ namespace Pro.BidShenma.Bll.BidData
                         {
                             BidShenmaLog.Bll.Print.Error("批量修改Tab异常：", ex);
                             taskResult = false;
+                        }
                         }
                     });
                 }
@@ -304,12 +308,7 @@ namespace Pro.BidShenma.Bll.BidData
                         break;
                     }
                 }
-                mtab = new MTabs
-                {
-                    TabName = string.Empty,
-                    TabColor = builder.ToString(),
-                    IDType = TabType.Keyword
-                };
+                mtab.TabColor = builder.ToString();
 
             }
             long tabid = -1;
@@ -508,7 +507,7 @@ namespace Pro.BidShenma.Bll.BidData
                 }
                 else
                 {
-                    break;
+                    continue;
                 }
             }
             // TabID -1 marks the model as not stored. This method only picks a colour and inserts
