@@ -265,10 +265,9 @@ namespace Pro.BidShenma.Bll.BidData
                     cmds.Add(cmd);
                 }
 
-                // Unlike the batch Insert, the callback and cancel token are not passed to
-                // execution here. Once commands are built, the caller gets no progress, no
-                // completion event and no cancellation from this call, only the returned bool.
-                bool resualt = mDTabs.SynchroExec(conn, cmds, null, null);
+                // As with the batch Insert, the callback and cancel token are passed to
+                // execution here, so progress, completion and cancellation are reported by it.
+                bool resualt = mDTabs.SynchroExec(conn, cmds, callback, cancle);
                 return resualt;
             }
             catch (Exception error)
