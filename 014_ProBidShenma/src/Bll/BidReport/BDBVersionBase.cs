@@ -349,9 +349,9 @@ namespace Pro.BidShenma.Bll.BidReport
                     ICommand command = mDDBVersion.GetUpdateCommand(conn, mDBVersion, null);
 			        commands.Add(command);
                 }
-                // Neither callback nor cancle is passed to the execution. After this point the
-                // callback is invoked by this method only from the catch.
-                return mDDBVersion.SynchroExec(conn, commands, null, null);
+                // The callback and cancle are handed on here, so progress and any later
+                // cancellation come from the execution step.
+                return mDDBVersion.SynchroExec(conn, commands, callback, cancle);
             }
             catch (Exception e)
             {
