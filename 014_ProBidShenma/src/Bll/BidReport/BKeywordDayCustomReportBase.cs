@@ -443,10 +443,9 @@ namespace Pro.BidShenma.Bll.BidReport
                     cmds.Add(cmd);
 
                 }
-                // Only the command list is passed on here. The callback and the cancel token go no
-                // further than the loop above. Once the commands are built, this method raises no
-                // callback of its own on success.
-                return mDKeywordDayCustomReport.SynchroExec(cnn, cmds);
+                // The callback and the cancel token are passed on to execution. Cancelling after
+                // this point is handled by SynchroExec, not by the loop above.
+                return mDKeywordDayCustomReport.SynchroExec(cnn, cmds, callback, cancle);
 
             }
             catch (Exception ex)
