@@ -55,6 +55,7 @@ namespace Pro.BidShenma.Bll.Config
                         if (Math.Abs(timeSpan.Days) >= 7)
                         {
                             DeleteCookies(accountCookieConfig.Configuuid);
+                            accountCookieConfig.Cookies.Clear();
                             return accountCookieConfig;
                         }
                     }
