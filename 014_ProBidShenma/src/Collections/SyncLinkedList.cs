@@ -4,7 +4,7 @@ namespace Pro.BidShenma.Collections
 {
     /// <summary>
     /// Doubly linked list whose ends are tracked by head and tail, with count kept in step. Only
-    /// AddFirst, AddLast and Clear take the lock; reads, Remove and RemoveAt run without it.
+    /// AddFirst, AddLast, Clear and Remove take the lock; reads run without it, and RemoveAt finds its node without it.
     /// </summary>
     internal class SyncLinkedList<T>
     {
@@ -192,6 +192,7 @@ namespace Pro.BidShenma.Collections
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Remove(LinkedNode<T> node)
         {
+            lock (syncRoot)
             if (node != null)
             {
                 // A node with no previous link is taken as head, so its successor becomes the new
