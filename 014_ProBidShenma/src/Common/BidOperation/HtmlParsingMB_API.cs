@@ -26,7 +26,7 @@ namespace Pro.BidShenma.Common.BidOperation
 
                 // Takes the main area from the tgL div up to the div whose id matches p. The dots
                 // stand for either quote style.
-                Regex rex_tgL = new Regex(@"<div[^>]+id=.tgL.*?>(.*?)<div[^>]+id=.p.[^>]>", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace);
+                Regex rex_tgL = new Regex(@"<div[^>]+id=.tgL.*?>(.*?)<div[^>]+id=.p.[^>]*>", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace);
                 Match match_tgL = rex_tgL.Match(html);
 
                 // If there is no main area, the left list stays empty and the side area is still
@@ -34,7 +34,7 @@ namespace Pro.BidShenma.Common.BidOperation
                 if (match_tgL.Success)
                 {
                     html_tgL = match_tgL.Value;
-                    rex_tgL = new Regex(@"<div[^>]+data-node-data=.(\S+).[^>]+class=.cU.[^>]*>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    rex_tgL = new Regex(@"<div[^>]+data-node-data=.(?<node>\S+).[^>]+class=.cU.[^>]*>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     // Only one attribute layout is used per area. If any data-node-data tag
                     // matches, the dict layout is not tried.
                     if (rex_tgL.IsMatch(html_tgL))
@@ -57,7 +57,7 @@ namespace Pro.BidShenma.Common.BidOperation
                     else
                     {
                         #region
-                        rex_tgL = new Regex(@"<div[^>]+dict=.(\S+?).\s+class=.cU.\s[^>]*?>", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace);
+                        rex_tgL = new Regex(@"<div[^>]+dict=.(?<node>\S+?).\s+class=.cU.\s[^>]*?>", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace);
                         if (rex_tgL.IsMatch(html_tgL))
                         {
                             foreach (Match match_Node in rex_tgL.Matches(html_tgL))
@@ -82,7 +82,7 @@ namespace Pro.BidShenma.Common.BidOperation
                 #region
                 // The side area runs from the tgR div up to the con-ato div. It is searched in the
                 // whole page, not in the main area.
-                Regex rex_tgR = new Regex(@"<div[^>]+id=.tgR.*?>(.*?)<div[^>]+id=.con-ato.[^>]>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                Regex rex_tgR = new Regex(@"<div[^>]+id=.tgR.*?>(.*?)<div[^>]+id=.con-ato.[^>]*>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 match_tgL = rex_tgR.Match(html);
 
                 if (match_tgL.Success)
@@ -91,7 +91,7 @@ namespace Pro.BidShenma.Common.BidOperation
                     // many main ads were found.
                     p = 0;
                     html_tgL = match_tgL.Value;
-                    rex_tgR = new Regex(@"<div[^>]+data-node-data=.(\S+).[^>]+class=.cU.[^>]*>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    rex_tgR = new Regex(@"<div[^>]+data-node-data=.(?<node>\S+).[^>]+class=.cU.[^>]*>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     if (rex_tgR.IsMatch(html_tgL))
                     {
                         foreach (Match match_Node in rex_tgR.Matches(html_tgL))
@@ -110,7 +110,7 @@ namespace Pro.BidShenma.Common.BidOperation
                     else
                     {
                         #region
-                        rex_tgR = new Regex(@"<div[^>]+dict=.(\S+?).\s+class=.cU.\s[^>]*?>", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace);
+                        rex_tgR = new Regex(@"<div[^>]+dict=.(?<node>\S+?).\s+class=.cU.\s[^>]*?>", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace);
                         if (rex_tgR.IsMatch(html_tgL))
                         {
                             foreach (Match match_Node in rex_tgR.Matches(html_tgL))
