@@ -269,7 +269,7 @@ namespace Pro.BidShenma.Dal.BidData
             // only UpdateTime is set. Every other stored value in that row stays as it was, so
             // existing rule settings are never reset to defaults by this command.
             mysqlString.Append(@" ON CONFLICT(" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID) + @") DO UPDATE SET
- " + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.UpdateTime) + @"=" + keyWordId.ToString() + @"");
+ " + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.UpdateTime) + @"=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.UpdateTime) + @"");
             // Parameters are looked up by name, so their order here does not need to follow the
             // column order. Each name must still match a placeholder above.
             sQLiteParameters.Add(new SQLiteParameter { ParameterName = MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.KeyWordID), Value = name.KeyWordID });
