@@ -30,10 +30,17 @@ namespace Pro.BidShenma.Dal.BidData
             // Each @name placeholder here must match a ParameterName added below, or SQLite leaves
             // that value unbound.
             MySqlString strSql = new MySqlString();
-            strSql.Append("insert into MKPriceBackup");
-            strSql.Append("(Backupuuid,UpdateTime,CreateTime)");
-            strSql.Append(" values ");
-            strSql.Append("(@Backupuuid,@UpdateTime,@CreateTime)");
+            if (wheres != null && wheres.Count > 0)
+            {
+                strSql.Append("update MKPriceBackup set Backupuuid=@Backupuuid,UpdateTime=@UpdateTime,CreateTime=@CreateTime");
+            }
+            else
+            {
+                strSql.Append("insert into MKPriceBackup");
+                strSql.Append("(Backupuuid,UpdateTime,CreateTime)");
+                strSql.Append(" values ");
+                strSql.Append("(@Backupuuid,@UpdateTime,@CreateTime)");
+            }
 
             List<SQLiteParameter> parameterList = new List<SQLiteParameter>();
             // Parameter names come from GetColumnString, so renaming a column in
@@ -41,7 +48,7 @@ namespace Pro.BidShenma.Dal.BidData
             parameterList.Add(new SQLiteParameter { ParameterName = MKPriceBackupBase.GetColumnString(ColumnName.EKPriceBackup.Backupuuid), Value = model.Backupuuid });
             parameterList.Add(new SQLiteParameter { ParameterName = MKPriceBackupBase.GetColumnString(ColumnName.EKPriceBackup.UpdateTime), Value = model.UpdateTime });
             parameterList.Add(new SQLiteParameter { ParameterName = MKPriceBackupBase.GetColumnString(ColumnName.EKPriceBackup.CreateTime), Value = model.CreateTime });
-            // The where clauses are appended after the insert text and their parameters are added
+            // The where clauses are appended after the statement text and their parameters are added
             // to the same list, so this must run after the three base parameters are added and
             // before the list is copied into the command.
             MySQLTools.GetWhere(wheres, ref strSql, ref parameterList);
@@ -50,7 +57,7 @@ namespace Pro.BidShenma.Dal.BidData
                 Connection = connection,
                 SqlText = strSql.ToString()
             };
-            // The array is taken after GetWhere, so it holds both the insert values and any where
+            // The array is taken after GetWhere, so it holds both the column values and any where
             // values.
             command.Parameters = parameterList.ToArray();
             return command;
@@ -65,7 +72,7 @@ namespace Pro.BidShenma.Dal.BidData
         /// <param name="wheres"></param>
         public virtual ICommand GetBackupPriceCommon(DbConnection connection, MKPriceBackup model, List<SqlWhere> wheres)
         {
-            // This builds the same SQL text and parameters as GetInsertCommandDetails;
+            // With no where conditions this builds the same SQL text and parameters as GetInsertCommandDetails;
             // GetTempDetail uses this command for its reader.
             MySqlString strSql = new MySqlString();
             strSql.Append("insert into MKPriceBackup ");
