@@ -18,7 +18,7 @@ namespace Pro.BidShenma.Dal.BidData
             // Log columns join only when b.time equals the group's max time, so a missing detail
             // row leaves c columns null.
             sqlstring.Append(@"SELECT a.*, b.pos,b.act_created_at,c.local_bid ,c.dev,c.ad_mark FROM k_price_backup a left join k_price_backup_detail b on a.targetId = b.id and a.campaignId=b.campaignId  left join (
-SELECT id,campaignId,max(dev) dev,max(ad_mark) ad_mark,keywordPackageType,keywordPackageId,max(pos) pos,max(local_bid) local_bid,max(time) time FROM k_price_log  where  dev ='mobile' and ad_mark='feed' and resultStatus='调整成功' group by id,campaignId,keywordPackageType,keywordPackageId
+SELECT id,campaignId,dev,ad_mark,keywordPackageType,keywordPackageId,pos,local_bid,max(time) time FROM k_price_log  where  dev ='mobile' and ad_mark='feed' and resultStatus='调整成功' group by id,campaignId,keywordPackageType,keywordPackageId
 )  c on a.targetId = c.id and a.campaignId=c.campaignId and c.keywordPackageType=a.keywordPackageType  and c.keywordPackageId=a.keywordPackageId AND b.time = c.time");
 
             // Filters are appended after the joins and their values go into parameters, not into
