@@ -248,6 +248,13 @@ namespace Pro.BidShenma.Dal.BidData
                     ColumnName=ColumnName.ETabRelation.TabRelationID.ToString(),
                     Search=SearchSign.In,
                     Value=tabRelationIds.ToArray()
+                },
+                new SqlWhere()
+                {
+                    ColumnName=MKTabBackup.GetColumnString(ColumnName.EKTabBackup.Backupuuid),
+                    Connection=ConnectionSign.And,
+                    Search=SearchSign.In,
+                    Value=new string[] { model.Backupuuid }
                 }
             };
             var cmd1 = GetBackupTabRelsCommon(connection, model, relWheres);
@@ -286,6 +293,13 @@ namespace Pro.BidShenma.Dal.BidData
                     ColumnName=ColumnName.ETabs.TabID.ToString(),
                     Search=SearchSign.In,
                     Value=tabIds.ToArray()
+                },
+                new SqlWhere()
+                {
+                    ColumnName=MKTabBackup.GetColumnString(ColumnName.EKTabBackup.Backupuuid),
+                    Connection=ConnectionSign.And,
+                    Search=SearchSign.In,
+                    Value=new string[] { model.Backupuuid }
                 }
             };
             var cmd2 = GetBackupTabsCommon(connection, model, tabWhere);
