@@ -82,7 +82,7 @@ namespace Pro.BidShenma.Dal.BidData
 			// the other insert modes of EInsertPattern.
 			sqlText.Append((MySQLTools.GetInsertPatternStr(pattern) + "into KeywordDayReportDownloadedDate("));
 			sqlText.Append(("" 
-							+ (MKeywordDayReportDownloadedDate.GetColumnString(ColumnName.EKeywordDayReportDownloadedDate.ReportDate) + ",")));
+							+ MKeywordDayReportDownloadedDate.GetColumnString(ColumnName.EKeywordDayReportDownloadedDate.ReportDate)));
 			sqlText.Append(")values");
 			foreach (MKeywordDayReportDownloadedDate model in models)
 			{
@@ -195,10 +195,10 @@ namespace Pro.BidShenma.Dal.BidData
             // Every statement ends its fixed text with "where", so GetWhere must always add a
             // condition, even when wheres is empty.
             MySQLTools.GetWhere(wheres, ref sqlText, ref parameters);
-			// Clauses are appended in the order sort, group, limit. Callers combining them get the
+			// Clauses are appended in the order group, sort, limit. Callers combining them get the
 			// SQL in exactly that order.
-			sqlText.Append(MySQLTools.SortToString(sorts));
 			sqlText.Append(MySQLTools.GroupToString(group));
+			sqlText.Append(MySQLTools.SortToString(sorts));
 			sqlText.Append(MySQLTools.LimitToString(limit));
 			ICommand result = new ICommand
 			{
@@ -250,8 +250,8 @@ namespace Pro.BidShenma.Dal.BidData
 			}
 			sqlText.Append(" from KeywordDayReportDownloadedDate t where");
 			MySQLTools.GetWhere(wheres, ref sqlText, ref parameters);
-			sqlText.Append(MySQLTools.SortToString(sorts));
 			sqlText.Append(MySQLTools.GroupToString(group));
+			sqlText.Append(MySQLTools.SortToString(sorts));
 			sqlText.Append(MySQLTools.LimitToString(limit));
 			ICommand result = new ICommand
 									{
@@ -288,8 +288,8 @@ namespace Pro.BidShenma.Dal.BidData
 			getColumnsStr(columns, sqlText);
 			sqlText.Append(" from KeywordDayReportDownloadedDate t where");
 			MySQLTools.GetWhere(wheres, ref sqlText, ref parameters);
-			sqlText.Append(MySQLTools.SortToString(sorts));
 			sqlText.Append(MySQLTools.GroupToString(group));
+			sqlText.Append(MySQLTools.SortToString(sorts));
 			sqlText.Append(MySQLTools.LimitToString(limit));
 			// Marks which columns the select actually returns. The reader below only asks for
 			// marked columns, because asking a reader for a column that is not in the result set
@@ -389,8 +389,8 @@ namespace Pro.BidShenma.Dal.BidData
 			sqlText.Append(sarchvalue);
 			sqlText.Append(" from KeywordDayReportDownloadedDate t where");
 			MySQLTools.GetWhere(wheres, ref sqlText, ref parameters);
-			sqlText.Append(MySQLTools.SortToString(sorts));
 			sqlText.Append(MySQLTools.GroupToString(group));
+			sqlText.Append(MySQLTools.SortToString(sorts));
 			sqlText.Append(MySQLTools.LimitToString(limit));
 			// Returns whatever the base executor yields for the first cell of the first row.
 			return base.ExecuteScalar(connection,
