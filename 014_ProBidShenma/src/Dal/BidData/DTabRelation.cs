@@ -102,8 +102,8 @@ namespace Pro.BidShenma.Dal.BidData
             var tabIDs = string.Empty;
             foreach (int tabid in m)
             {
-                tabIDs = " and " + MTabRelationBase.GetColumnString(ColumnName.ETabRelation.TabRelationID) + ", " + MTabRelationBase.GetColumnString(ColumnName.ETabRelation.TabID)
-                    + " = " + e + "," + tabid + " )";
+                tabIDs += " and (" + MTabRelationBase.GetColumnString(ColumnName.ETabRelation.TabRelationID) + ", " + MTabRelationBase.GetColumnString(ColumnName.ETabRelation.TabID)
+                    + ") = (" + e + "," + tabid + " )";
             }
             return new ICommand()
             {
