@@ -232,7 +232,7 @@ namespace Pro.BidShenma.Dal.BidData
             // Reading a column by name that is not in the result set throws, so this map must
             // match the SELECT list built above.
             Dictionary<ColumnName.ETabRelation, bool> DicBools = new Dictionary<ColumnName.ETabRelation, bool>();
-            foreach (ColumnName.ETabRelation value in Enum.GetValues(typeof(ColumnName.ETabRelation)))
+            foreach (ColumnName.ETabRelation value in System.Enum.GetValues(typeof(ColumnName.ETabRelation)))
                 DicBools[value] = columns == null || columns.Length == 0;
             // Duplicate entries in columns just set the same key twice.
             if (columns != null)
