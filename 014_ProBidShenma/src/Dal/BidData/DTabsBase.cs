@@ -84,12 +84,12 @@ namespace Pro.BidShenma.Dal.BidData
             // becomes "set [a]=@a,[b]=@b".
             commandText.RemoveLast(","); 
             commandText.Append(" where ");
-            // With nothing to update, the returned text is just a where clause that matches no
-            // rows. It carries no connection parameters and no table name, so the caller gets an
+            // With nothing to update, the returned text is an update whose where clause matches no
+            // rows. It carries no parameters, so the caller gets an
             // inert command instead of malformed SQL.
             if (!Isok)
             {
-                return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+                return new ICommand() { Connection = connection, SqlText = "Update [" + MTabs.TableName + "] set [" + MTabs.GetColumnString(ETabs.TabID) + "]=[" + MTabs.GetColumnString(ETabs.TabID) + "] where 1>2;" };
             }
             // A null where-list means the row is matched by the model's own TabID. That parameter
             // is named from the enum name rather than from the column string, so the two must stay
@@ -132,9 +132,9 @@ namespace Pro.BidShenma.Dal.BidData
 
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
 
-            // Clauses are appended in the order sort, group, then limit, exactly as the helpers
+            // Clauses are appended in the order group, sort, then limit, exactly as the helpers
             // return them.
-            commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.GroupToString(group)); commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
@@ -154,7 +154,7 @@ namespace Pro.BidShenma.Dal.BidData
 
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
 
-            commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.GroupToString(group)); commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
@@ -171,7 +171,7 @@ namespace Pro.BidShenma.Dal.BidData
 
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
 
-            commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.GroupToString(group)); commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.LimitToString(limit));
 
             // Marks which columns were selected, so the reader only asks for columns that exist in
@@ -248,7 +248,7 @@ namespace Pro.BidShenma.Dal.BidData
 
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
 
-            commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.GroupToString(group)); commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.LimitToString(limit));
 
             return base.ExecuteScalar(connection, new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() });
