@@ -117,8 +117,8 @@ namespace Pro.BidShenma.Dal.BidReport
                 // Each tuple ends in "), " so the next tuple can follow it directly.
                 sb.Append(model.LastUpdateTime.GetSplicingStr() + "), ");
             }
-            // Drops only the final character of the text.
-            sb.Remove(sb.Length - 1, 1);
+            // Drops the trailing ", " left by the last tuple.
+            sb.Remove(sb.Length - 2, 2);
             ICommand sqlCommand = new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = sqlParameters.ToArray() };
 
             return sqlCommand;
