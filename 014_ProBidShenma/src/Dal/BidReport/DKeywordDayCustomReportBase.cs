@@ -164,9 +164,9 @@ namespace Pro.BidShenma.Dal.BidReport
 				sb.Append(MySQLTools.GetSplicingStr(model.Reserved6)+",");
 				sb.Append(MySQLTools.GetSplicingStr(model.LastUpdateTime)+"),\r\n");
 			}
-			// Drops exactly one character from the end of the built text. With an empty model list
+			// Drops the trailing comma and CRLF from the end of the built text. With an empty model list
 			// there are no value rows, so this cuts into the column-list text instead.
-			sb.Remove(sb.Length - 1, 1);
+			sb.Remove(sb.Length - 3, 3);
 			return new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = pps.ToArray() };
 		}
 
