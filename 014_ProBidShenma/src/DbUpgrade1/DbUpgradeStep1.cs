@@ -52,7 +52,7 @@ namespace DbUpgrade1
             if (DataTable == null)
                 throw new Exception(string.Format("执行表达式{0}出现错误！返回的结果为null, 检查一下此表达式是否能够正常执行", ICommand.SqlText));
 
-            if (!DataTable.Columns.Contains("sourceKey"))
+            if (DataTable.Select("name = 'sourceKey'").Length == 0)
                 list.Add("ALTER TABLE \"ad_infomation\"  add sourceKey   nvarchar(256);");
 
             // The same command object is reused, so only SqlText changes between queries.
@@ -61,13 +61,10 @@ namespace DbUpgrade1
             if (DataTable == null)
                 throw new Exception(string.Format("执行表达式{0}出现错误！返回的结果为null, 检查一下此表达式是否能够正常执行", ICommand.SqlText));
 
-            if (!DataTable.Columns.Contains("furl"))
-                list.Add("ALTER TABLE \"ad_infomation\"  add furl   nvarchar(256);");
-
-            if (DataTable.Columns.Contains("BidPriceMin"))
+            if (DataTable.Select("name = 'BidPriceMin'").Length > 0)
                 list.Add("ALTER TABLE \"ad_infomation\"  add mime   double;");
 
-            if (DataTable.Columns.Contains("FileSize"))
+            if (DataTable.Select("name = 'FileSize'").Length > 0)
                 list.Add("ALTER TABLE \"ad_infomation\"  add maxduration  double;");
 
             ICommand.SqlText = string.Format("PRAGMA table_info ('{0}')", "ad_infomation");
@@ -75,7 +72,7 @@ namespace DbUpgrade1
             if (DataTable == null)
                 throw new Exception(string.Format("执行表达式{0}出现错误！返回的结果为null, 检查一下此表达式是否能够正常执行", ICommand.SqlText));
 
-            if (!DataTable.Columns.Contains("furl"))
+            if (DataTable.Select("name = 'furl'").Length == 0 && !list.Contains("ALTER TABLE \"ad_infomation\"  add furl   nvarchar(256);"))
                 list.Add("ALTER TABLE \"ad_infomation\"  add furl   nvarchar(256);");
 
             ICommand.SqlText = string.Format("PRAGMA table_info ('{0}')", "ad_infomation");
@@ -83,7 +80,7 @@ namespace DbUpgrade1
             if (DataTable == null)
                 throw new Exception(string.Format("执行表达式{0}出现错误！返回的结果为null, 检查一下此表达式是否能够正常执行", ICommand.SqlText));
 
-            if (!DataTable.Columns.Contains("furl"))
+            if (DataTable.Select("name = 'furl'").Length == 0 && !list.Contains("ALTER TABLE \"ad_infomation\"  add furl   nvarchar(256);"))
                 list.Add("ALTER TABLE \"ad_infomation\"  add furl   nvarchar(256);");
 
             // An empty list means the schema already matches and only the log row will be written.
