@@ -43,10 +43,10 @@ namespace DbUpgrade3
             if (DataTable == null)
                 throw new Exception(string.Format("执行表达式{0}出现错误！返回的结果为null, 检查一下此表达式是否能够正常执行", ICommand.SqlText));
 
-            if (!DataTable.Columns.Contains("BidPriceMin"))
+            if (!HasColumn(DataTable, "BidPriceMin"))
                 list.Add("ALTER TABLE \"_old_ad_infomation\"  add BidPriceMin   double;");
 
-            if (!DataTable.Columns.Contains("FileSize"))
+            if (!HasColumn(DataTable, "FileSize"))
                 list.Add("ALTER TABLE \"_old_ad_infomation\"  add FileSize  double;");
 
             // The schema is read again here because the checks above looked at a different table.
@@ -55,7 +55,7 @@ namespace DbUpgrade3
             if (DataTable == null)
                 throw new Exception(string.Format("执行表达式{0}出现错误！返回的结果为null, 检查一下此表达式是否能够正常执行", ICommand.SqlText));
 
-            if (!DataTable.Columns.Contains("furl"))
+            if (!HasColumn(DataTable, "furl"))
                 list.Add("ALTER TABLE \"ad_infomation\"  add furl   nvarchar(256);");
 
             ICommand.SqlText = string.Format("PRAGMA table_info ('{0}')", "ad_infomation");
@@ -63,7 +63,7 @@ namespace DbUpgrade3
             if (DataTable == null)
                 throw new Exception(string.Format("执行表达式{0}出现错误！返回的结果为null, 检查一下此表达式是否能够正常执行", ICommand.SqlText));
 
-            if (!DataTable.Columns.Contains("furl"))
+            if (!HasColumn(DataTable, "furl") && !list.Contains("ALTER TABLE \"ad_infomation\"  add furl   nvarchar(256);"))
                 list.Add("ALTER TABLE \"ad_infomation\"  add furl   nvarchar(256);");
 
             ICommand.SqlText = string.Format("PRAGMA table_info ('{0}')", "ad_infomation");
@@ -71,12 +71,20 @@ namespace DbUpgrade3
             if (DataTable == null)
                 throw new Exception(string.Format("执行表达式{0}出现错误！返回的结果为null, 检查一下此表达式是否能够正常执行", ICommand.SqlText));
 
-            if (!DataTable.Columns.Contains("furl"))
+            if (!HasColumn(DataTable, "furl") && !list.Contains("ALTER TABLE \"ad_infomation\"  add furl   nvarchar(256);"))
                 list.Add("ALTER TABLE \"ad_infomation\"  add furl   nvarchar(256);");
 
             // Each ALTER is added only for a column that is missing, so repeated runs return only
             // the log statement.
             return list;
+        }
+
+        private static bool HasColumn(DataTable table, string column)
+        {
+            foreach (DataRow row in table.Rows)
+                if (string.Equals(Convert.ToString(row["name"]), column, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            return false;
         }
     }
 }
