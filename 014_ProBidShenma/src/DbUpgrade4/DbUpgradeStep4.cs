@@ -73,13 +73,13 @@ namespace DbUpgrade4
             if (DataTable == null)
                 throw new Exception(string.Format("执行表达式{0}出现错误！返回的结果为null, 检查一下此表达式是否能够正常执行", ICommand.SqlText));
 
-            if (!DataTable.Columns.Contains("sourceKey"))
+            if (DataTable.Select("name = 'sourceKey'").Length == 0)
                 list.Add("ALTER TABLE \"_old_ad_infomation\"  add sourceKey   nvarchar(256);");
 
-            if (!DataTable.Columns.Contains("maxduration"))
+            if (DataTable.Select("name = 'maxduration'").Length == 0)
                 list.Add("ALTER TABLE \"_old_ad_infomation\"  add maxduration   nvarchar(256);");
 
-            if (!DataTable.Columns.Contains("mime"))
+            if (DataTable.Select("name = 'mime'").Length == 0)
                 list.Add("ALTER TABLE \"_old_ad_infomation\"  add mime   int;");
 
             // The seed row is matched by its full statement text, so any change to that text would
@@ -112,7 +112,7 @@ namespace DbUpgrade4
                 num = Convert.ToInt64(obj.ToString());
 
             if (num <= 0)
-                list.Add("INSERT INTO __migration(name,sql,time) values('41e16f01-2478-4772-b6d5-74f85c0c0bcf','init','EllaNix_TOOL',strftime('%Y-%m-%d %H:%M:%S',datetime(CURRENT_TIMESTAMP, 'localtime')));");
+                list.Add("INSERT INTO __migration(name,sql,time) values('41e16f01-2478-4772-b6d5-74f85c0c0bcf','init',strftime('%Y-%m-%d %H:%M:%S',datetime(CURRENT_TIMESTAMP, 'localtime')));");
 
             // This lookup matches the exact ALTER text, including its spacing.
             ICommand.SqlText = "select count(*) from __migration where sql = 'ALTER TABLE \"MIGRATE_ad_infomation_extra\"  add moveAdType   int;'";
@@ -133,7 +133,7 @@ namespace DbUpgrade4
                 num = Convert.ToInt64(obj.ToString());
 
             if (num <= 0)
-                list.Add("INSERT INTO __migration(name,sql,time) VALUES('80ed01ab-c55a-41e5-ab82-a5a59a9f4a99','INSERT INTO ad_infomation_extra_info(ad_id, extra_key, extra_value) VALUES(\"1\", \"videoLock\", \"true\")','EllaNix_TOOL',strftime('%Y-%m-%d %H:%M:%S',datetime(CURRENT_TIMESTAMP, 'localtime')));");
+                list.Add("INSERT INTO __migration(name,sql,time) VALUES('80ed01ab-c55a-41e5-ab82-a5a59a9f4a99','INSERT INTO ad_infomation_extra_info(ad_id, extra_key, extra_value) VALUES(\"1\", \"videoLock\", \"true\")',strftime('%Y-%m-%d %H:%M:%S',datetime(CURRENT_TIMESTAMP, 'localtime')));");
 
             // The count is read again before any queued statement has run, so it matches the check
             // above.
