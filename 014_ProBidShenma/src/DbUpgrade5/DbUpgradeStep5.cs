@@ -44,24 +44,32 @@ namespace DbUpgrade5
             // The list is created only after the schema read succeeds, because a failed read
             // throws.
             List<string> list = new List<string>();
-            if (!DataTable.Columns.Contains("furl"))
+            if (!HasColumn(DataTable, "furl"))
                 list.Add("ALTER TABLE \"_old_ad_infomation\"  add furl   nvarchar(256);");
 
-            if (!DataTable.Columns.Contains("apktotaldownloaded"))
+            if (!HasColumn(DataTable, "apktotaldownloaded"))
                 list.Add("ALTER TABLE \"_old_ad_infomation\"  add apktotaldownloaded   double;");
 
-            if (!DataTable.Columns.Contains("apkdownloaded"))
+            if (!HasColumn(DataTable, "apkdownloaded"))
                 list.Add("ALTER TABLE \"_old_ad_infomation\"  add apkdownloaded   double;");
 
-            if (!DataTable.Columns.Contains("wordHasReadPercent"))
+            if (!HasColumn(DataTable, "wordHasReadPercent"))
                 list.Add("ALTER TABLE \"_old_ad_infomation\"  add wordHasReadPercent   double;");
 
             // This flag column is INT while the other new columns are double.
-            if (!DataTable.Columns.Contains("isCloudSentDownloadConfirm"))
+            if (!HasColumn(DataTable, "isCloudSentDownloadConfirm"))
                 list.Add("ALTER TABLE \"_old_ad_infomation\"  add isCloudSentDownloadConfirm   INT;");
 
             // The result holds one ALTER for each column that is missing, in a fixed order.
             return list;
+        }
+
+        private static bool HasColumn(DataTable table, string column)
+        {
+            foreach (DataRow row in table.Rows)
+                if (string.Equals(Convert.ToString(row["name"]), column, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            return false;
         }
     }
 }
