@@ -43,7 +43,7 @@ namespace DbUpgrade6
 
             List<string> list = new List<string>();
             // containerId is added as nvarchar(256) only when the column is absent.
-            if (!DataTable.Columns.Contains("containerId"))
+            if (DataTable.Select("name = 'containerId'").Length == 0)
                 list.Add("ALTER TABLE \"ad_infomation\"  add containerId   nvarchar(256);");
 
             return list;
