@@ -35,20 +35,20 @@ namespace DbUpgrade7
             DBSqliteManager DBSqliteManager = new DBSqliteManager();
             ICommand ICommand = new ICommand();
             ICommand.Connection = SQLiteConnection;
-            // The columns are looked up in _old_ad_infomation, while the ALTER statements below
-            // target ad_infomation.
-            ICommand.SqlText = "PRAGMA table_info ('_old_ad_infomation')";
+            // The columns are looked up in ad_infomation, which the ALTER statements below
+            // target.
+            ICommand.SqlText = "PRAGMA table_info ('ad_infomation')";
             DataTable DataTable = DBSqliteManager.ExecuteDataTable(SQLiteConnection, ICommand);
             if (DataTable == null)
                 throw new Exception(string.Format("执行表达式{0}出现错误！返回的结果为null, 检查一下此表达式是否能够正常执行", ICommand.SqlText));
 
             List<string> list = new List<string>();
             // mime is added as int.
-            if (!DataTable.Columns.Contains("mime"))
+            if (DataTable.Select("name = 'mime'").Length == 0)
                 list.Add("ALTER TABLE \"ad_infomation\"  add mime   int;");
 
             // maxduration is added as nvarchar(256).
-            if (!DataTable.Columns.Contains("maxduration"))
+            if (DataTable.Select("name = 'maxduration'").Length == 0)
                 list.Add("ALTER TABLE \"ad_infomation\"  add maxduration   nvarchar(256);");
 
             return list;
