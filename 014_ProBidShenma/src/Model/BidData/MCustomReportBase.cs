@@ -714,8 +714,8 @@ namespace Pro.BidShenma.Model.BidData
 
     /// <summary>
     /// Joins KeywordID, ReportDate and DeviceType with no separator, and the date is formatted with
-    /// the current culture. Equality and hashing are built on this text, so changing its format
-    /// changes which rows compare equal. Other fields play no part.
+    /// the current culture. Hashing is built on this text; Equals compares the same three fields.
+    /// Other fields play no part.
     /// </summary>
     public override string ToString()
     {
@@ -735,14 +735,15 @@ namespace Pro.BidShenma.Model.BidData
     /// <summary>
     /// Two records are equal only when the other object's runtime type is exactly
     /// MCustomReportBase, so a derived instance never equals anything through this check. Beyond
-    /// that, equality is decided by comparing the hash codes of the ToString text. Changes to any
+    /// that, equality is decided by comparing KeywordID, ReportDate and DeviceType. Changes to any
     /// field other than KeywordID, ReportDate or DeviceType leave equality and the hash unchanged.
     /// </summary>
     public override bool Equals(object obj)
     {
       if (obj == null || typeof (MCustomReportBase) != obj.GetType())
         return false;
-      return this.GetHashCode() == obj.GetHashCode();
+      MCustomReportBase other = (MCustomReportBase) obj;
+      return this.KeywordID == other.KeywordID && this.ReportDate == other.ReportDate && this.DeviceType == other.DeviceType;
     }
 
     /// <summary>
