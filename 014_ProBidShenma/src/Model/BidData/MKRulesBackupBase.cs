@@ -316,19 +316,20 @@ namespace Pro.BidShenma.Model.BidData
         }
         #region IObject 成员
         /// <summary>
-        /// Throws NullReferenceException while Backupuuid is null, so GetHashCode and Equals throw
-        /// too for a record whose uuid was never set.
+        /// Returns an empty string while Backupuuid is null, for a record whose uuid was never set.
         /// </summary>
         public override string ToString()
         {
-            return this.Backupuuid.ToString();
+            return this.Backupuuid ?? string.Empty;
         }
         /// <summary>
-        /// The hash comes from the uuid text alone, so two records with the same Backupuuid hash
-        /// alike whatever their other fields hold.
+        /// The hash comes from the uuid text alone (the instance's own hash while the uuid is null),
+        /// so two records with the same Backupuuid hash alike whatever their other fields hold.
         /// </summary>
         public override int GetHashCode()
         {
+            if (this.Backupuuid == null)
+                return base.GetHashCode();
             return this.ToString().GetHashCode();
         }
         /// <summary>
@@ -337,7 +338,7 @@ namespace Pro.BidShenma.Model.BidData
         /// </summary>
         public override bool Equals(object obj)
         {
-            if(obj == null || typeof(MKRulesBackupBase) != obj.GetType())
+            if(obj == null || this.GetType() != obj.GetType())
                 return false;
             // Compares hash codes, not strings, so two different uuids whose string hashes collide
             // would count as equal.
