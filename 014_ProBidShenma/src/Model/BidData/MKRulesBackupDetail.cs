@@ -255,6 +255,7 @@ namespace Pro.BidShenma.Model.BidData
             this.Region = item.Region;
             this.DefaultRegion = item.DefaultRegion;
             this.MinBid = item.MinBid;
+            this.MinBidType = item.MinBidType;
             this.Ways = item.Ways;
             this.StartDate = item.StartDate;
             this.EndDate = item.EndDate;
