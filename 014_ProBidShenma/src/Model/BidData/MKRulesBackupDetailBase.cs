@@ -906,14 +906,14 @@ namespace Pro.BidShenma.Model.BidData
         public override string ToString()
         {
             // A null Backupuuid concatenates as empty, so the result is just the KeywordID digits,
-            // e.g. null and 42 give "42". This string is the identity used by GetHashCode and
-            // Equals, so any change here changes equality.
+            // e.g. null and 42 give "42". This string is the identity used by GetHashCode, so any
+            // change here changes hashing.
             return Backupuuid + KeywordID;
         }
 
         public override int GetHashCode()
         {
-            // The hash is derived from the same string Equals uses, which keeps the two consistent
+            // The hash is derived from the same key fields Equals compares, which keeps the two consistent
             // for dictionaries and hash sets. Changing Backupuuid or KeywordID after the object is
             // stored in such a collection changes its hash and leaves it unreachable there.
             return this.ToString().GetHashCode();
@@ -921,14 +921,11 @@ namespace Pro.BidShenma.Model.BidData
 
         public override bool Equals(object obj)
         {
-            // Equality compares hash codes of ToString output, so two records are equal exactly
-            // when Backupuuid concatenated with KeywordID matches; every other field is ignored.
-            // Concatenation has no separator, so a uuid "a1" with keyword 23 and a uuid "a12" with
-            // keyword 3 both yield "a123" and compare equal. Distinct strings can also share a
-            // hash code, so this is coarser than string equality. The exact type check means a
+            // Equality compares Backupuuid and KeywordID directly, so two records are equal exactly
+            // when both key fields match; every other field is ignored. The exact type check means a
             // subclass instance never equals a base instance, even with the same key.
             if (null == obj || typeof(MKRulesBackupDetailBase) != obj.GetType()) return false;
-            return GetHashCode() == obj.GetHashCode();
+            return Backupuuid == ((MKRulesBackupDetailBase)obj).Backupuuid && KeywordID == ((MKRulesBackupDetailBase)obj).KeywordID;
         }
 
 		/// <summary>
