@@ -302,7 +302,7 @@ namespace Pro.BidShenma.Model.BidData
         {
             // An exact type match is required, so an instance of a subclass never equals a base
             // instance, even with the same id.
-            if (obj == null || obj.GetType() != typeof(MKTabBackupBase))
+            if (obj == null || obj.GetType() != this.GetType())
             {
                 return false;
             }
