@@ -73,11 +73,13 @@ namespace Pro.BidShenma.Model.BidData
         }
 
         /// <summary>
-        /// Only an MTabs instance can compare equal. TabID, TabName, IDType and TabColor must all
+        /// Only an MTabs or MKTabBackupDetail instance can compare equal. TabID, TabName, IDType and TabColor must all
         /// match.
         /// </summary>
         public override bool Equals(object obj)
         {            
+            MKTabBackupDetail detail = obj as MKTabBackupDetail;
+            if (detail != null) return (this.TabID == detail.TabID) && (this.TabName == detail.TabName) && (this.IDType == detail.IDType) && (this.TabColor == detail.TabColor);
             MTabs item = obj as MTabs;
             if (item == null) return false;
             return (this.TabID == item.TabID) && (this.TabName == item.TabName) && (this.IDType == item.IDType) && (this.TabColor == item.TabColor);
