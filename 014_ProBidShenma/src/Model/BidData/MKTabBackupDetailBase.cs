@@ -225,8 +225,8 @@ namespace Pro.BidShenma.Model.BidData
         public override string ToString()
         {
             // Only Backupuuid is used, so all detail rows of one backup give the same string. A
-            // null id makes this call throw.
-            return Backupuuid.ToString();
+            // null id gives an empty string.
+            return Backupuuid == null ? string.Empty : Backupuuid;
         }
         
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -247,7 +247,8 @@ namespace Pro.BidShenma.Model.BidData
             }
             else
             {
-                return (this.GetHashCode() == obj.GetHashCode());
+                MKTabBackupDetailBase other = (MKTabBackupDetailBase)obj;
+                return string.Equals(this.Backupuuid, other.Backupuuid) && this.TabID == other.TabID && this.IDType == other.IDType;
             }
         }
 
