@@ -206,8 +206,8 @@ namespace Pro.BidShenma.Model.BidData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
-			// Null Backupuuid makes this, GetHashCode and Equals throw NullReferenceException.
-			return Backupuuid.ToString();
+			// A null Backupuuid is printed, hashed and compared as an empty string.
+			return Backupuuid ?? string.Empty;
 		}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 		public override int GetHashCode()
