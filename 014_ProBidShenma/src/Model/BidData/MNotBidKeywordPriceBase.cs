@@ -236,7 +236,7 @@ namespace Pro.BidShenma.Model.BidData
             // Equality compares only the hash of KeyWordID's text, so two objects with the same id
             // are equal whatever their other fields hold. The exact type check makes any subclass
             // instance unequal even to an identical base object.
-            if (obj == null || typeof(MNotBidKeywordPriceBase) != obj.GetType()) return false;
+            if (obj == null || this.GetType() != obj.GetType()) return false;
             return this.GetHashCode() == obj.GetHashCode();
         }
 
