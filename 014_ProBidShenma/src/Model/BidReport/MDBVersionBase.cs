@@ -203,12 +203,11 @@ namespace Pro.BidShenma.Model.BidReport
         }
 
         /// <summary>
-        /// Only an exact MDBVersionBase matches; a subclass instance is never equal to the base
-        /// type, even with the same ID.
+        /// Any MDBVersionBase, including a subclass instance, matches when it has the same ID.
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (null == obj || typeof(MDBVersionBase) != obj.GetType())
+            if (null == obj || !(obj is MDBVersionBase))
                 return false;
 
             // Compares the hash codes of the ID strings, so two different IDs whose string hashes
