@@ -341,7 +341,7 @@ namespace Pro.BidShenma.Model.BidReport
             // separator. PlanID, GroupID, Conv and LastUpdateTime are left out, so rows that
             // differ only in those fields are equal. Because of the missing separator, keyword 12
             // with idea 3 and keyword 1 with idea 23 both start "123", and the two keys match if
-            // the date and device agree.
+            // the date and device agree (Equals compares the fields, so those rows stay unequal).
             return this.KeywordID.ToString() + this.IdeaID.ToString() + this.ReportDate.ToString() + this.DeviceType.ToString();
         }
 
@@ -351,17 +351,16 @@ namespace Pro.BidShenma.Model.BidReport
         }
 
         /// <summary>
-        /// Requires the exact type MKeywordDayConvReportBase, so instances of derived types never
-        /// compare equal, even to themselves through a base reference of another instance.
+        /// Requires both objects to have the same runtime type.
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (null == obj || typeof(MKeywordDayConvReportBase) != obj.GetType())
+            if (null == obj || GetType() != obj.GetType())
                 return false;
 
-            // Equality is decided by comparing hash codes of the key string, so any string-hash
-            // collision makes two different reports equal.
-            return (GetHashCode() == obj.GetHashCode());
+            // Equality is decided by comparing the key fields.
+            MKeywordDayConvReportBase other = (MKeywordDayConvReportBase)obj;
+            return KeywordID == other.KeywordID && IdeaID == other.IdeaID && ReportDate == other.ReportDate && DeviceType == other.DeviceType;
         }
 
         /// <summary>
