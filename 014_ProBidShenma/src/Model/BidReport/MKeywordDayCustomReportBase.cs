@@ -660,12 +660,13 @@ namespace Pro.BidShenma.Model.BidReport
 		/// <summary>
 		/// The runtime type must be exactly MKeywordDayCustomReport. An instance of this base type
 		/// or of any other subclass never compares equal, even to itself. Matching types are
-		/// compared only by the hash of their keyword, date and device text.
+		/// compared by their keyword, date and device values.
 		/// </summary>
 		public override bool Equals(Object obj)
 		{
 			if (obj == null || typeof(MKeywordDayCustomReport) != obj.GetType()) return false;
-			return this.GetHashCode() == obj.GetHashCode();
+			MKeywordDayCustomReportBase other = (MKeywordDayCustomReportBase)obj;
+			return this.KeywordID == other.KeywordID && this.ReportDate == other.ReportDate && this.DeviceType == other.DeviceType;
 		}
 
 
