@@ -727,8 +727,8 @@ namespace Pro.BidShenma.Model.BidReport
 		}
 
 		/// <summary>
-		/// Builds the identity key that GetHashCode and Equals depend on. Adding or removing a
-		/// field here changes which rows are treated as duplicates.
+		/// Builds the identity key that GetHashCode depends on. Equals compares the same fields
+		/// one by one.
 		/// </summary>
 		public override string ToString()
 		{
@@ -757,10 +757,11 @@ namespace Pro.BidShenma.Model.BidReport
 		 public override bool Equals(object obj)    
 		 {
 		if (obj == null || typeof(MKeywordDayLandingPageReport) != obj.GetType()) return false;
-		// Equality rests on GetHashCode, which hashes the ToString key. Only KeywordId, IdeaId,
+		// Equality compares the key fields. Only KeywordId, IdeaId,
 		// Searchword, Device and ReportDate take part, so two rows that differ only in metrics or
 		// account, plan or group ids count as equal.
-		return GetHashCode() == obj.GetHashCode();
+		MKeywordDayLandingPageReportBase other = (MKeywordDayLandingPageReportBase)obj;
+		return KeywordId == other.KeywordId && IdeaId == other.IdeaId && (Searchword ?? string.Empty) == (other.Searchword ?? string.Empty) && Device == other.Device && ReportDate == other.ReportDate;
 		 }
 
 		/// <summary>
