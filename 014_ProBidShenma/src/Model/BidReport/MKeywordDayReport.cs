@@ -24,6 +24,7 @@ namespace Pro.BidShenma.Model.BidReport
             // the count.
             if (additem.AvgRank != 0)
             {
+                if (this.AvgRank == 0) countRank = 0;
                 this.AvgRank = this.AvgRank + additem.AvgRank;
                 countRank++;
             }
@@ -62,7 +63,7 @@ namespace Pro.BidShenma.Model.BidReport
         {
             // The average of the accumulated ranks. For example, ranks 2 and 4 gathered into a
             // fresh row give AvgRank 6 and countRank 2, so 3. A row with a zero rank that receives
-            // one non-zero rank also ends at countRank 2, which halves the result.
+            // one non-zero rank ends at countRank 1, so the result is that rank.
             get { if (AvgRank == 0 || countRank == 0) return 0; else return AvgRank / countRank; }
         }
 
