@@ -28,14 +28,14 @@ namespace Pro.BidShenmaModel.Logical
                 sqls.AddRange(updateTableSqls);
             }
             // The date filter uses local time as yyyyMMdd, e.g. 20240305, so a run just after
-            // midnight copies the new day's rows. The same name fills source and target, and IF
-            // NOT EXISTS makes the statement a no-op when that table already exists; newTableName
-            // goes straight into the SQL text.
+            // midnight copies the new day's rows. FeedDailyReport is the source and newTableName
+            // the target, and IF NOT EXISTS makes the statement a no-op when the target already
+            // exists; newTableName goes straight into the SQL text.
             string temp = string.Format(@"
                         CREATE TABLE IF NOT EXISTS {0}
                         AS
                         SELECT * FROM {1}
-                        WHERE pri_date = '{2}'", newTableName, newTableName, DateTime.Now.ToString("yyyyMMdd"));
+                        WHERE pri_date = '{2}'", newTableName, "FeedDailyReport", DateTime.Now.ToString("yyyyMMdd"));
             sqls.Add(temp);
             return sqls;
         }
