@@ -193,10 +193,10 @@ namespace Pro.BidQH360.Dal.BidData
 			// The column text is inserted verbatim, so it can hold expressions as well as column
 			// names.
 			sql.Append("Select " + column + " From [t_keyword_day_report_downloaded_date] ");
-			// Clauses are appended in a fixed order: conditions, sort, group, then limit.
+			// Clauses are appended in a fixed order: conditions, group, sort, then limit.
 			MySQLTools.GetWhere(wheres, ref sql, ref pmss);
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 
 			return new ICommand
@@ -236,8 +236,8 @@ namespace Pro.BidQH360.Dal.BidData
 
 			sql.Append(" From [t_keyword_day_report_downloaded_date] ");
 			MySQLTools.GetWhere(wheres, ref sql, ref pmss);
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 
 			return new ICommand
@@ -272,9 +272,9 @@ namespace Pro.BidQH360.Dal.BidData
 
 			MySQLTools.GetWhere(wheres, ref sql, ref pmss);
 
-			sql.Append(MySQLTools.SortToString(sorts));
-
 			sql.Append(MySQLTools.GroupToString(group));
+
+			sql.Append(MySQLTools.SortToString(sorts));
 
 			sql.Append(MySQLTools.LimitToString(limit));
 
@@ -348,9 +348,9 @@ namespace Pro.BidQH360.Dal.BidData
 
 			MySQLTools.GetWhere(wheres, ref sql, ref pmss);
 
-			sql.Append(MySQLTools.SortToString(sorts));
-
 			sql.Append(MySQLTools.GroupToString(group));
+
+			sql.Append(MySQLTools.SortToString(sorts));
 
 			sql.Append(MySQLTools.LimitToString(limit));
 
