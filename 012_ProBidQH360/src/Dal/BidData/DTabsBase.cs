@@ -206,10 +206,10 @@ namespace Pro.BidQH360.Dal.BidData
 
             MySQLTools.GetWhere(wheres, ref msb, ref ls_SqlParameter);
 
-            // Sort, group and limit text is appended in this fixed order after the WHERE clause.
-            msb.Append(MySQLTools.SortToString(sorts));
-
+            // Group, sort and limit text is appended in this fixed order after the WHERE clause.
             msb.Append(MySQLTools.GroupToString(group));
+
+            msb.Append(MySQLTools.SortToString(sorts));
 
             msb.Append(MySQLTools.LimitToString(limit));
 
@@ -247,9 +247,9 @@ namespace Pro.BidQH360.Dal.BidData
 
             MySQLTools.GetWhere(wheres, ref msb, ref ls_SqlParameter);
 
-            msb.Append(MySQLTools.SortToString(sorts));
-
             msb.Append(MySQLTools.GroupToString(group));
+
+            msb.Append(MySQLTools.SortToString(sorts));
 
             msb.Append(MySQLTools.LimitToString(limit));
 
@@ -296,9 +296,9 @@ namespace Pro.BidQH360.Dal.BidData
 
             MySQLTools.GetWhere(wheres, ref msb, ref ls_SqlParameter);
 
-            msb.Append(MySQLTools.SortToString(sorts));
-
             msb.Append(MySQLTools.GroupToString(group));
+
+            msb.Append(MySQLTools.SortToString(sorts));
 
             msb.Append(MySQLTools.LimitToString(limit));
 
@@ -391,9 +391,9 @@ namespace Pro.BidQH360.Dal.BidData
 
             MySQLTools.GetWhere(wheres, ref msb, ref ls_SqlParameter);
 
-            msb.Append(MySQLTools.SortToString(sorts));
-
             msb.Append(MySQLTools.GroupToString(group));
+
+            msb.Append(MySQLTools.SortToString(sorts));
 
             msb.Append(MySQLTools.LimitToString(limit));
 
