@@ -57,8 +57,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [KeywordDayReportDownloadedDate] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EKeywordDayReportDownloadedDate> selected = new HashSet<EKeywordDayReportDownloadedDate>();
             foreach (EKeywordDayReportDownloadedDate name in (columns == null || columns.Length == 0) ? (EKeywordDayReportDownloadedDate[])System.Enum.GetValues(typeof(EKeywordDayReportDownloadedDate)) : columns)
