@@ -122,8 +122,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [Tabs] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<ETabs> selected = new HashSet<ETabs>();
             foreach (ETabs name in (columns == null || columns.Length == 0) ? (ETabs[])System.Enum.GetValues(typeof(ETabs)) : columns)
