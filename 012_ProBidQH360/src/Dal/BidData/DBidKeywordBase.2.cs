@@ -422,7 +422,7 @@ namespace Pro.BidQH360.Dal.BidData
             if (model.IsOrder)
             {
                 flag = true;
-                sql.Append(MBidKeywordBase.GetColumnString(ColumnName.EBidKeyword.Order) + "=@" + MBidKeywordBase.GetColumnString(ColumnName.EBidKeyword.Order) + ",");
+                sql.Append("\"" + MBidKeywordBase.GetColumnString(ColumnName.EBidKeyword.Order) + "\"=@" + MBidKeywordBase.GetColumnString(ColumnName.EBidKeyword.Order) + ",");
                 par.Add(new SQLiteParameter { ParameterName = MBidKeywordBase.GetColumnString(ColumnName.EBidKeyword.Order), Value = model.Order });
             }
             if (model.IsPayment)
