@@ -117,7 +117,7 @@ namespace Pro.BidQH360.Dal.BidData
 			sbCmdText.Append(" " + MBidKeywordBase.GetColumnString(EBidKeyword.Login) + ",");
 			sbCmdText.Append(" " + MBidKeywordBase.GetColumnString(EBidKeyword.Dialogue) + ",");
 			sbCmdText.Append(" " + MBidKeywordBase.GetColumnString(EBidKeyword.Cart) + ",");
-			sbCmdText.Append(" " + MBidKeywordBase.GetColumnString(EBidKeyword.Order) + ",");
+			sbCmdText.Append(" \"" + MBidKeywordBase.GetColumnString(EBidKeyword.Order) + "\",");
 			sbCmdText.Append(" " + MBidKeywordBase.GetColumnString(EBidKeyword.Payment) + ",");
 			sbCmdText.Append(" " + MBidKeywordBase.GetColumnString(EBidKeyword.Signup) + ",");
 			sbCmdText.Append(" " + MBidKeywordBase.GetColumnString(EBidKeyword.Activity) + ",");
