@@ -590,13 +590,12 @@ namespace Pro.BidQH360.Model.BidReport
         }
 
         /// <summary>
-        /// Equality accepts only an object whose runtime type is exactly MKeywordDayReportBase, so
-        /// an instance of a derived class is never equal to anything here. The comparison is by
-        /// the ToString() text of both records.
+        /// Equality accepts only an object of the same runtime type as this one. The comparison is
+        /// by the ToString() text of both records.
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == null || typeof(MKeywordDayReportBase) != obj.GetType()) return false;
+            if (obj == null || GetType() != obj.GetType()) return false;
             else return this.ToString() == obj.ToString();
         }
 
