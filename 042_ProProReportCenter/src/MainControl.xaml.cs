@@ -320,9 +320,9 @@ namespace Pro.ProReportCenter
                     CalsOrSetBtnCreateOrDet(true, reportItem.fileName);
 
                     #region 添加下载后台
-                    // The worker reads FilePath, _selectAccount and _level when it runs, not when
-                    // the click happened, so changing the account or save path during a download
-                    // changes where and for whom it is saved.
+                    // The worker reads FilePath and _level when it runs, not when the click
+                    // happened, so changing the save path during a download changes where it is
+                    // saved. The account and its key are taken as it starts.
                     Thread thread = new Thread(threadCreatReport_Event);
                     thread.IsBackground = true;
                     thread.Start(reportItem);
@@ -344,9 +344,11 @@ namespace Pro.ProReportCenter
         private void threadCreatReport_Event(object o)
         {
             MReportItem report = o as MReportItem;
+            ISettingItem account = _selectAccount;
+            DBKey dbKey = _reportInitializeInfo;
             string fileName = Path.Combine(FilePath, report.fileName);
 
-            var downLoadReport = new DownLoadReport(_selectAccount);
+            var downLoadReport = new DownLoadReport(account);
             downLoadReport.ReportItem = report;
             downLoadReport.reportControl = this;
             bool isProv = false;
@@ -363,7 +365,7 @@ namespace Pro.ProReportCenter
             {
                 // false means no old record is deleted; a new row with a fresh report uuid is
                 // always inserted.
-                DownloadSuccess(false, report);
+                DownloadSuccess(false, report, account, dbKey);
             }
 
 
@@ -410,20 +412,20 @@ namespace Pro.ProReportCenter
         /// </summary>
         /// <param name="flag"></param>
         /// <param name="report"></param>
-        private void DownloadSuccess(bool flag, MReportItem report)
+        private void DownloadSuccess(bool flag, MReportItem report, ISettingItem account, DBKey dbKey)
         {
             
             //先进行删除操作
             if (flag)
             {
-                BReport.DeleteByReportUuid(_reportInitializeInfo,report.reportUuid);
+                BReport.DeleteByReportUuid(dbKey,report.reportUuid);
             }
             
           
 
             //添加记录  
             var model = new MReport();
-            model.Accountuuid = _selectAccount.AccountUuid;
+            model.Accountuuid = account.AccountUuid;
             model.StartDate = report.startDate.Date;
             model.EndData = report.endDate.Date;
             model.UpdateTime = DateTime.Now;
@@ -434,7 +436,7 @@ namespace Pro.ProReportCenter
             model.IsDaily = report.isDaily;
             model.FileName = report.fileName;
             model.RegionOrNormal = (int)report.isRegion;
-            BReport.Insert(_reportInitializeInfo, model);
+            BReport.Insert(dbKey, model);
 
             //创建完成后后提示
             ThreadContext.Invoke(delegate()
@@ -704,9 +706,11 @@ namespace Pro.ProReportCenter
         private void threadReCreatReport_Event(object o)
         {
             MReportItem report = o as MReportItem;
+            ISettingItem account = _selectAccount;
+            DBKey dbKey = _reportInitializeInfo;
             string fileName = Path.Combine(FilePath, report.fileName);
 
-            var downLoadReport = new DownLoadReport(_selectAccount);
+            var downLoadReport = new DownLoadReport(account);
             downLoadReport.ReportItem = report;
             downLoadReport.reportControl = this;
             bool isProv = false;
@@ -721,7 +725,7 @@ namespace Pro.ProReportCenter
                 // true deletes the record of the selected report by its uuid before inserting a
                 // new one, so a redownload replaces its history row instead of adding a second
                 // one.
-                DownloadSuccess(true, report);
+                DownloadSuccess(true, report, account, dbKey);
             }
 
             HistoryRecord();
