@@ -26,6 +26,14 @@ namespace Pro.Tests.Bidding
         }
 
         [Fact]
+        public void AStartAfterTheDaysLastWindowWaitsForTheFirstWindowOfTheNextDay()
+        {
+            DateTime start = DateTime.Today.AddDays(3).AddHours(16);
+
+            Assert.Equal(start.Date.AddDays(1).AddHours(9), Windows().GetBeginTime(start, start.AddDays(3), 10, 1));
+        }
+
+        [Fact]
         public void AStartInsideAWindowRunsRightAway()
         {
             DateTime start = DateTime.Today.AddDays(1).AddHours(14).AddMinutes(20);

@@ -102,5 +102,31 @@ namespace Pro.Tests.QH360Tools
                 Assert.Equal(new object[] { "蛋糕", "鲜花" }, new[] { compare.Cells[36, 1].Value, compare.Cells[37, 1].Value });
             }
         }
+
+        [Fact]
+        public void TheAnalysisReportCountsEveryRowOfAPlanAndFillsTheMonthSheet()
+        {
+            string path = Path.Combine(folder, "账户分析报告");
+
+            Assert.True(new DownLoadReport(user).DownLoadTemplateMonthFile(path, day1, day1.AddDays(1)));
+
+            using (ExcelPackage package = new ExcelPackage(new FileInfo(path + ".xlsx")))
+            {
+                ExcelWorksheet compare = package.Workbook.Worksheets["环比分析"];
+                Assert.Equal(new[] { 999L, 40L, 0L, 230L }, new[] { compare.Cells[36, 2].Value, compare.Cells[36, 3].Value, compare.Cells[37, 2].Value, compare.Cells[37, 3].Value }.Select(v => Convert.ToInt64(v)));
+                Assert.Null(compare.Cells["A88"].Value);
+                ExcelWorksheet month = package.Workbook.Worksheets["当月分析"];
+                Assert.Equal(new object[] { "蛋糕", "鲜花" }, new[] { month.Cells[88, 1].Value, month.Cells[89, 1].Value });
+                Assert.Equal(new[] { 40L, 230L }, new[] { month.Cells[88, 2].Value, month.Cells[89, 2].Value }.Select(v => Convert.ToInt64(v)));
+            }
+        }
+
+        [Fact]
+        public void AReportWhoseDownloadFailsIsNotReportedAsDone()
+        {
+            string path = Path.Combine(folder, "计划数据报告");
+
+            Assert.False(new DownLoadReport(user).DownLoadExportFile(path, ReportItemType.Plan, Level.Plan, DateTime.Today.AddDays(-120), DateTime.Today.AddDays(-100), false, true));
+        }
     }
 }
