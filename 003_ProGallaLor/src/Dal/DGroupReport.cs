@@ -171,13 +171,12 @@ namespace Pro.GallaLor.Dal
                 List<SQLiteParameter> lSQLiteParameter = new List<SQLiteParameter>();
                 strSql.Append("SELECT ");
                 strSql.Append("  count([Group].GroupID) as count ");
-                // A group counts here when any single report row in the range has impressions and
-                // no clicks, so a group with clicks on one day and none on another is still
-                // counted.
-                strSql.Append(" FROM [Group] where  [Group].GroupID IN (select DISTINCT [GroupReport].GroupID from [GroupReport] where Impression>0 and  Click<=0 ");
+                // A group counts here when it has impressions in the range and no clicks in its
+                // rows there, so a group with clicks on one day and none on another is not counted.
+                strSql.Append(" FROM [Group] where  [Group].GroupID IN (select DISTINCT [GroupReport].GroupID from [GroupReport] where Impression>0 ");
                 strSql.Append(" and ReportDate >= @start");
                 strSql.Append(" and ReportDate <= @end");
-                strSql.Append(" and Device = @device )");
+                strSql.Append(" and Device = @device group by [GroupReport].GroupID having sum(Click)<=0 )");
                 lSQLiteParameter.Add(new SQLiteParameter() { ParameterName = "start", Value = report.start.Date.ToString("yyyy-MM-dd") });
                 lSQLiteParameter.Add(new SQLiteParameter() { ParameterName = "end", Value = report.end.Date.ToString("yyyy-MM-dd") });
                 lSQLiteParameter.Add(new SQLiteParameter() { ParameterName = "device", Value = ((int) report.device).ToString() });
@@ -221,10 +220,10 @@ namespace Pro.GallaLor.Dal
                 // The join to [Plan] leaves out groups whose PlanID has no plan row, so this list
                 // can be shorter than the count from GetSumNoClickGroup for the same range and
                 // device.
-                strSql.Append(" FROM [Group],[Plan] where [Group].PlanID = [Plan].PlanID  and  [Group].GroupID IN (select DISTINCT [GroupReport].GroupID from [GroupReport] where [GroupReport].Impression>0 and Click<=0 ");
+                strSql.Append(" FROM [Group],[Plan] where [Group].PlanID = [Plan].PlanID  and  [Group].GroupID IN (select DISTINCT [GroupReport].GroupID from [GroupReport] where [GroupReport].Impression>0 ");
                 strSql.Append(" and [GroupReport].ReportDate >= @start");
                 strSql.Append(" and [GroupReport].ReportDate <= @end");
-                strSql.Append(" and [GroupReport].Device = @device)");
+                strSql.Append(" and [GroupReport].Device = @device group by [GroupReport].GroupID having sum([GroupReport].Click)<=0)");
                 lSQLiteParameter.Add(new SQLiteParameter() { ParameterName = "start", Value = report.start.Date.ToString("yyyy-MM-dd") });
                 lSQLiteParameter.Add(new SQLiteParameter() { ParameterName = "end", Value = report.end.Date.ToString("yyyy-MM-dd") });
                 lSQLiteParameter.Add(new SQLiteParameter() { ParameterName = "device", Value = ((int) report.device).ToString() });
