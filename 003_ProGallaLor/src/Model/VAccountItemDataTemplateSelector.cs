@@ -35,6 +35,10 @@ namespace Pro.GallaLor.Model
         public override DataTemplate SelectTemplate(object item, DependencyObject container)
         {
             var model = item as VAccountItemModel;
+            if (model == null)
+            {
+                return base.SelectTemplate(item, container);
+            }
             if (!model.LastPhysicalTime.HasValue)
             {
                 return PhysicalNeverTemplate;
