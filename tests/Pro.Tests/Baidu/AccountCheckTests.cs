@@ -111,6 +111,71 @@ namespace Pro.Tests.Baidu
             Assert.Equal(260, pc.SumImpression_PC);
         }
 
+        private static void ObjectReport(string user, int type, long id, long[] related, int daysAgo, double impression, double click)
+        {
+            BaiduAdPlatform.AddReportRow(user, new BaiduReportRow
+            {
+                ReportType = type, Device = 0, Date = DateTime.Today.AddDays(-daysAgo), Id = id, RelatedIds = related,
+                Kpis = { ["impression"] = impression, ["click"] = click }
+            });
+        }
+
+        [Fact]
+        public void RepeatCheckCountsDuplicatedGroupNames()
+        {
+            const string user = "repeat-user";
+            var item = Account(user, 8004);
+            BaiduAdPlatform.Add(user, new MCampaignInfo { campaignId = 111, campaignName = "p1", status = 21 });
+            BaiduAdPlatform.Add(user, new MCampaignInfo { campaignId = 112, campaignName = "p2", status = 21 });
+            BaiduAdPlatform.Add(user, new MAdgroupInfo { adgroupId = 211, campaignId = 111, adgroupName = "same" });
+            BaiduAdPlatform.Add(user, new MAdgroupInfo { adgroupId = 212, campaignId = 112, adgroupName = "same" });
+            BaiduAdPlatform.Add(user, new MAdgroupInfo { adgroupId = 213, campaignId = 112, adgroupName = "other" });
+            Assert.True(Download(item));
+
+            var groups = new List<GroupDataChangedArgs>();
+            GroupLogic groupLogic = LCenter.GroupLogic;
+            groupLogic.Event_DataChanged += (s, e) => groups.Add(e);
+            groupLogic.StartPhysical();
+            var repeat = groups.Find(g => g.Type == Pro.GallaLor.MyEnum.EPhysicalItem.GroupRepeat);
+            Assert.Equal(3, repeat.SumGroups);
+            Assert.Equal(1, repeat.SumRepeatGroup);
+            Assert.Equal(2, groupLogic.GetListReportGroup().Count);
+        }
+
+        [Fact]
+        public void NoClickChecksLeaveOutPlansAndGroupsWithClicksOnAnotherDay()
+        {
+            const string user = "noclick-user";
+            var item = Account(user, 8005);
+            BaiduAdPlatform.Add(user, new MCampaignInfo { campaignId = 121, campaignName = "clicked", status = 21 });
+            BaiduAdPlatform.Add(user, new MCampaignInfo { campaignId = 122, campaignName = "unclicked", status = 21 });
+            BaiduAdPlatform.Add(user, new MAdgroupInfo { adgroupId = 221, campaignId = 121, adgroupName = "clicked" });
+            BaiduAdPlatform.Add(user, new MAdgroupInfo { adgroupId = 222, campaignId = 122, adgroupName = "unclicked" });
+            foreach (var (type, clicked, unclicked) in new[] { (10, 121L, 122L), (11, 221L, 222L) })
+            {
+                long[] related1 = type == 11 ? new[] { 121L } : null, related2 = type == 11 ? new[] { 122L } : null;
+                ObjectReport(user, type, clicked, related1, 3, 100, 5);
+                ObjectReport(user, type, clicked, related1, 2, 50, 0);
+                ObjectReport(user, type, unclicked, related2, 3, 80, 0);
+            }
+            Assert.True(Download(item));
+            Assert.True(LCenter.DataLogic.DownloadGroupReport(LCenter.BothDown, DateTime.Now.AddDays(-7), DateTime.Now.AddDays(-1)));
+
+            var plans = new Dictionary<Pro.GallaLor.MyEnum.EPhysicalItem, PlanDataChangedArgs>();
+            PlanLogic planLogic = LCenter.PlanLogic;
+            planLogic.Event_DataChanged += (s, e) => plans[e.Type] = e;
+            planLogic.StartPhysical();
+            Assert.Equal(1, plans[Pro.GallaLor.MyEnum.EPhysicalItem.PlanNoClick].SumNoClick);
+            Assert.Equal(new long[] { 122 }, planLogic.GetListNoClickPlan().ConvertAll(p => p.PlanID));
+
+            var groups = new List<GroupDataChangedArgs>();
+            GroupLogic groupLogic = LCenter.GroupLogic;
+            groupLogic.Event_DataChanged += (s, e) => groups.Add(e);
+            groupLogic.StartPhysical();
+            Assert.Equal(1, groups.Find(g => g.Type == Pro.GallaLor.MyEnum.EPhysicalItem.GroupNoClick).SumNoClick);
+            Assert.Equal(new long[] { 222 }, groupLogic.GetListNoClickGroup().ConvertAll(g => g.GroupID));
+        }
+
         [Fact]
         public void EmptyAccountGivesNoProblemsAndZeroFigures()
         {
