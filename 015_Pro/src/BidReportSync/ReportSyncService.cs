@@ -596,7 +596,10 @@ namespace BidReportSync
             Parallel.ForEach(schedules, param =>
             {
                 if (taskCommand.IsCancel)
+                {
+                    success = false;
                     return;
+                }
 
                 if (success == false)
                     return;
@@ -605,22 +608,26 @@ namespace BidReportSync
                 {
                     case AudienceKind.Keyword:
                         {
-                            success = DownloadKeywordReport(param.GetStartTicks(), param.GetTimeSlot(), param.GetSequence());
+                            if (!DownloadKeywordReport(param.GetStartTicks(), param.GetTimeSlot(), param.GetSequence()))
+                                success = false;
                             break;
                         }
                     case AudienceKind.Conv:
                         {
-                            success = DownloadConvReport(param.GetStartTicks(), param.GetTimeSlot(), param.device, param.GetSequence());
+                            if (!DownloadConvReport(param.GetStartTicks(), param.GetTimeSlot(), param.device, param.GetSequence()))
+                                success = false;
                             break;
                         }
                     case AudienceKind.Customer:
                         {
-                            success = DownloadCustomReport(param.GetStartTicks(), param.GetTimeSlot(), param.device, param.GetSequence());
+                            if (!DownloadCustomReport(param.GetStartTicks(), param.GetTimeSlot(), param.device, param.GetSequence()))
+                                success = false;
                             break;
                         }
                     case AudienceKind.LandingPage:
                         {
-                            success = DownloadLandingPageReport(param.GetStartTicks(), param.GetTimeSlot(), param.device, param.GetSequence());
+                            if (!DownloadLandingPageReport(param.GetStartTicks(), param.GetTimeSlot(), param.device, param.GetSequence()))
+                                success = false;
                             break;
                         }
                 }
@@ -744,7 +751,8 @@ namespace BidReportSync
                 ManagerFile.DeleteIfFileExists(filename);
 
                 bool success = false;
-                DownloadFileHelper.DownLoadOnlineFile(online, filename, false, ref success, true);
+                if (string.IsNullOrEmpty(DownloadFileHelper.DownLoadOnlineFile(online, filename, false, ref success, true)))
+                    return false;
 
                 // The file is read as tab-separated text with a header row. If parsing fails, an
                 // empty list is returned, and then nothing is inserted.
@@ -932,7 +940,8 @@ namespace BidReportSync
                 ManagerFile.DeleteIfFileExists(filename);
 
                 bool success = false;
-                DownloadFileHelper.DownLoadOnlineFile(online, filename, false, ref success, true);
+                if (string.IsNullOrEmpty(DownloadFileHelper.DownLoadOnlineFile(online, filename, false, ref success, true)))
+                    return false;
 
                 List<MKeywordDayCustomReport> models = ParseCustomReport(filename);
 
@@ -1157,7 +1166,8 @@ namespace BidReportSync
                 ManagerFile.DeleteIfFileExists(filename);
 
                 bool success = false;
-                DownloadFileHelper.DownLoadOnlineFile(online, filename, false, ref success, true);
+                if (string.IsNullOrEmpty(DownloadFileHelper.DownLoadOnlineFile(online, filename, false, ref success, true)))
+                    return false;
 
                 List<MKeywordDayLandingPageReport> models = ParseLandingPageReport(filename);
 
