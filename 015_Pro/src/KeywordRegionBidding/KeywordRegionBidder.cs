@@ -109,6 +109,7 @@ namespace KeywordRegionBidding
             // creatives, so no single request goes over that limit.
             int encodeCount = Jw.SDK.OperManager.GetQuantityLimit(Jw.Common.EPlatform.百度推广, Jw.SDK.EMaterialType.创意, Jw.SDK.EOperationType.编辑);
             var list = Jw.Common.ListSplitHelper<long>.SplitByCount(_planIds, encodeCount);
+            bool ok = true;
 
             foreach (List<long> plist in list)
             {
@@ -116,10 +117,12 @@ namespace KeywordRegionBidding
                 // reported after every batch.
                 if (EditPlanRegions(ObjectExtensions.ToLong(dbkey.Key), _rType, _regionIds, plist))
                     System.Threading.Thread.Sleep(200);
+                else
+                    ok = false;
                 index += plist.Count;
                 _taskLocal.Report(index, pTotal, StringResources.StringTable.F0bxDjJJlU(72760));
             }
-            return true;
+            return ok;
         }
 
         private bool EditPlanRegions(long accountid, ERegionType _rType, List<int> _regionIds, List<long> _planIds)
