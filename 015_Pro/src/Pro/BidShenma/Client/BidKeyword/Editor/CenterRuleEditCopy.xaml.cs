@@ -263,9 +263,9 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 if (window.ShowDialog().Value)
                 {
                     item = window.SelectedItem.mselectedItem;
-                    ExLabelboBox.SetLabelText(ComboBox_OverMaxPrice, ((double)item.Value).ToString());
                     if (item != null)
                     {
+                        ExLabelboBox.SetLabelText(ComboBox_OverMaxPrice, ((double)item.Value).ToString());
                         // The strategy enum is taken directly from the item Id, so the item Ids
                         // must match EBiddingRulesStrategy values.
                         MIntervalRules.Strategy = (EBiddingRulesStrategy)item.Id;
@@ -900,10 +900,10 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
         {
             if (this.IsLoadData) return;
             bool ToggleButtonChecked;
-            // An open price toggle or focus on the maximum box means editing is still in progress,
+            // An open price toggle or focus on the minimum box means editing is still in progress,
             // so validation waits.
             bool.TryParse(ComboBox_MinPrice.ToggleButtonPrice.IsChecked.ToString(), out ToggleButtonChecked);
-            if (ToggleButtonChecked || ComboBox_MaxPrice.IsFocus) return;
+            if (ToggleButtonChecked || ComboBox_MinPrice.IsFocus) return;
             // Validation runs only once focus has left the popup, the box, its text box and this
             // control.
             if (!ComboBox_MinPrice.PopupPrice.IsFocused && !ComboBox_MinPrice.IsFocused && !ComboBox_MinPrice.TextBoxPrice.IsFocused && !this.IsFocused)
@@ -969,6 +969,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 if (window.ShowDialog() == true)
                 {
                     //--
+                    string stableText = combobox.TextBoxPrice.Text;
                     combobox.SetPriceText(window.Multiple.ToString("0.00"));
                     if (citem.ItemType == ComboBoxItemType.MaxPrice)
                         CheckOfMaxPrice(citem);
@@ -978,7 +979,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                     {
                         //--保存
                         combobox.OldBidType = EFixedBidType.FBP;
-                        combobox.OldBidSpecific = combobox.TextBoxPrice.Text;
+                        combobox.OldBidSpecific = stableText;
                         //--固定出价
                         combobox.SetDefaultTextBlock("请选择最高限价(固定出价范围：0.1-100)");
                         combobox.SetBidTypeText("固");
