@@ -774,8 +774,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                     folderuuids.Add(newUuid);
                 }
                 //如果组内移走的规则中存在uuid的文件夹
-                if (newUuid != null
-                    && item.Folderuuid != null
+                if (item.Folderuuid != null
                     && item.Folderuuid != string.Empty
                     && newUuid != item.Folderuuid)
                 {
@@ -1292,7 +1291,8 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                         if (folders.Count == i)
                             NeedReload = true;
                         folder.IsSyncRule = syncrule;
-                        AddBackupTask(folder.Folderuuid, EBackupStatus.BackingUp);
+                        if (!AddBackupTask(folder.Folderuuid, EBackupStatus.BackingUp))
+                            continue;
                         folder.BackupStatus = EBackupStatus.BackingUp;
                         InvokeHelper.Invoke(SetMainManager.MainForm, () =>
                         {
