@@ -514,8 +514,8 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
 
         public static PriceRatioType GetPriceRatioType(string name)
         {
-            // Only the two exact labels are recognised. Any other text, including an enum name
-            // written by GetCsvRow1, maps to Default.
+            // The two labels are recognised, and so is an enum name as GetCsvRow1 writes it. Any
+            // other text maps to Default.
             switch (name)
             {
                 case "固定":
@@ -523,7 +523,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 case "比例":
                     return PriceRatioType.Radio;
                 default:
-                    return PriceRatioType.Default;
+                    return System.Enum.TryParse(name, out PriceRatioType parsed) ? parsed : PriceRatioType.Default;
             }
         }
 
@@ -676,16 +676,22 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                         }
                         else if (kpbItem == null || !AddBackupTask(kpbItem.Backupuuid, kpbItem.BackupStatus)) continue;
 
-                        SetMainManager.UpdateData(cBParameter);
-
-                        kpbItem.BackupStatus = EBackupStatus.同步;
-
-                        InvokeHelper.Invoke(SetMainManager.MainForm, () =>
+                        try
                         {
-                            ioruordleft(kpbItem, null);
-                            loadLeftComplete?.Invoke();
-                        });
-                        RemoveBackupTask(kpbItem.Backupuuid);
+                            SetMainManager.UpdateData(cBParameter);
+
+                            kpbItem.BackupStatus = EBackupStatus.同步;
+
+                            InvokeHelper.Invoke(SetMainManager.MainForm, () =>
+                            {
+                                ioruordleft(kpbItem, null);
+                                loadLeftComplete?.Invoke();
+                            });
+                        }
+                        finally
+                        {
+                            RemoveBackupTask(kpbItem.Backupuuid);
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -858,11 +864,11 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
 
                     List<string> paths = new List<string>();
                     paths = GenerateCsv(dbkey, backupItem);
-                    if (!(paths.Count > 0)) return result;
+                    if (!(paths.Count > 0)) { SetMainManager.RemoveCreateFileTask(backupItem.Backupuuid, out _); return result; }
                     string password = backupItem.Backupuuid;
                     MyCompression.MakeZipFile(paths.ToArray(), filePath, 6, password, password);
 
-                    if (!File.Exists(filePath)) return result;
+                    if (!File.Exists(filePath)) { SetMainManager.RemoveCreateFileTask(backupItem.Backupuuid, out _); return result; }
                     // get file size.
                     FileInfo fileInfo = new FileInfo(filePath);
                     fileSizeByte.Add(fileInfo.Length);
@@ -880,8 +886,8 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             {
                 BidShenmaClientLog.Client.Print.Error("云备份：文件压缩时失败！", ex);
 
-                // Build tasks are cleared only on an exception. The early returns above leave the
-                // recorded entries in place.
+                // An exception clears every build task; the early returns for a missing CSV or
+                // zip clear their own.
                 foreach (var backupItem in backupList)
                     SetMainManager.RemoveCreateFileTask(backupItem.Backupuuid, out _);
 
