@@ -420,7 +420,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             {
                 ManagerConnection.RollBackTransaction(dbKey);
                 BidShenmaClientLog.Client.Print.Error("批量插入或更新舒马计划中出现异常: " + ex.Message);
-                return true;
+                return false;
             }
         }
 
@@ -819,9 +819,9 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 var filename = mKRulesBackup.BackupName;
                 var r = SetMainManager.PutSoftData(dbkey, YunType, mKRulesBackup.Backupuuid, filename, filepath, out msg);
                 var data = r.body;
-                if (data == null) return false;
-                // Local backup times are set to the server's creation time, not the local clock.
-                // The success flag is taken from the response status after that update.
+                if (data == null || r.status != ResutStatus.成功) return false;
+                // Local backup times are set to the server's creation time, not the local clock,
+                // and only after a successful response status.
                 var lDateTime = SetMainManager.GetShortDateTime(data.cd);
                 UpdateLocTime(dbkey, mKRulesBackup.Backupuuid, mKRulesBackup.BackupName, lDateTime);
                 state = r.status == ResutStatus.成功;
@@ -897,6 +897,14 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                     SetMainManager.RemoveCreateFileTask(backup.Backupuuid, out _);
                 }
                 return gACheckFileResult;
+            }
+            finally
+            {
+                if (!gACheckFileResult.IsSuccess)
+                {
+                    foreach (var backup in backups)
+                        SetMainManager.RemoveCreateFileTask(backup.Backupuuid, out _);
+                }
             }
         }
         #endregion
