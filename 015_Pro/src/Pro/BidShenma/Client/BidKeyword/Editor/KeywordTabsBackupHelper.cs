@@ -388,7 +388,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             {
                 ManagerConnection.RollBackTransaction(dbKey);
                 BidShenmaClientLog.Client.Print.Error("GenerateItemsFromCsv：" + ex.Message);
-                return true;
+                return false;
             }
         }
 
@@ -404,15 +404,15 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
         /// Two CSV layouts are accepted. The single-file layout (_tabrule.csv, or _tabrule_sol.csv
         /// as a fallback) holds keyword_id and tab JSON, and is converted into the three tables.
         /// When neither file exists, three separate table files are read. The rule file in that
-        /// branch has the same name as the first file, so it only runs when the rule file is
-        /// absent.
+        /// branch has the same name as the first file, so a _tabrule.csv with a _tabdetail.csv
+        /// beside it is read as that layout.
         /// </summary>
         public static TabsBackupItem GetRulsBackupDetails(string tmpDir, string backupuuid)
         {
             string listpath = Path.Combine(tmpDir, backupuuid + "_tabrule.csv");
             string listpathModel = Path.Combine(tmpDir, backupuuid + "_tabrule_sol.csv");
 
-            bool isExist = File.Exists(listpath);
+            bool isExist = File.Exists(listpath) && !File.Exists(Path.Combine(tmpDir, backupuuid + "_tabdetail.csv"));
             // The true flag on this call differs from the false used for the three-file layout.
             if (isExist || File.Exists(listpathModel))
                 return ConvertToTabsBackupItem(new NewTabsBackupItem(SetMainManager.GetListFromCsv<NewTabsBackupType>(isExist ? listpath : listpathModel, ConvertToNewTabsBType, true)), backupuuid);
@@ -810,14 +810,14 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                     if (!SetMainManager.SetCreateFileResultInfo(item.Backupuuid, filePath, CreateFileStatus.Building)) return result;
                     List<string> filepaths = new List<string>();
                     filepaths = GenerateCsv(dbkey, item);//生成cvs文件
-                    if (filepaths.Count <= 0) return result;
+                    if (filepaths.Count <= 0) { SetMainManager.RemoveCreateFileTask(item.Backupuuid, out _); return result; }
                     MyCompression.MakeZipFile(filepaths.ToArray(), filePath, 6, string.Empty, item.Backupuuid);//创建文件
                     if (File.Exists(filePath))
                     {
                         FileInfo info = new FileInfo(filePath);
                         filelenght.Add(info.Length);
                     }
-                    else return result;
+                    else { SetMainManager.RemoveCreateFileTask(item.Backupuuid, out _); return result; }
                     if (!SetMainManager.SetCreateFileResultInfo(item.Backupuuid, filePath, CreateFileStatus.CreateEnd)) return result;//设置文件生成状态为成功
                     SetMainManager.DeleteFiles(filepaths);
                 }
