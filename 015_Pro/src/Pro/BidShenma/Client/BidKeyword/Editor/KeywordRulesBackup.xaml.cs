@@ -188,12 +188,21 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
         {
             if (KeywordPriceBackupHelper.AddBackupTask(backupInfo.Backupuuid, EBackupStatus.Saving))
             {
-                //创建备份规则文件
-                KeywordRulesBackupHelper.PutSoftData(DBKey, backupInfo);
-
-                // The task entry is removed right after the put, so the id can be registered again
-                // later.
-                KeywordRulesBackupHelper.RemoveBackupTask(backupInfo.Backupuuid); // 移除执行状态
+                try
+                {
+                    //创建备份规则文件
+                    KeywordRulesBackupHelper.PutSoftData(DBKey, backupInfo);
+                }
+                catch (Exception ex)
+                {
+                    BidShenmaClientLog.BidKeyword.Print.Error("上传快照文件线程异常", ex);
+                }
+                finally
+                {
+                    // The task entry is removed once the put returns or throws, so the id can be
+                    // registered again later.
+                    KeywordRulesBackupHelper.RemoveBackupTask(backupInfo.Backupuuid); // 移除执行状态
+                }
 
                 InvokeHelper.Invoke(SetMainManager.MainForm, () =>
                 {
