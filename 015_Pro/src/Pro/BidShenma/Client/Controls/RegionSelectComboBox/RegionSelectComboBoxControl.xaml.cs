@@ -369,7 +369,8 @@ namespace Pro.BidShenma.Client.Controls.RegionSelectComboBox
                     continue;
                 }
 
-                selectedCityCodes.Add((int)viewItem.Id);
+                if (viewItem.Items != null && viewItem.Items.Count > 0 && (!IsCityNames || cityNames.Contains(viewItem.Id)))
+                    selectedCityCodes.Add((int)viewItem.Id);
 
                 // A province with no cities stands for itself, so its own name goes into the
                 // label. A province with cities contributes the names of its checked cities
