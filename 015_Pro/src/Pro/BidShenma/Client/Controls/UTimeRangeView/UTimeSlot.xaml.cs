@@ -68,9 +68,9 @@ namespace Pro.BidShenma.Client.Controls.UTimeRangeView
         private void OnHourChanged(object o, EventArgs e)
         {
             if (!(o is UTimeSelector userInControl)) return;
-            // A zero in either selector skips the check entirely, so neither side is flagged and
-            // the bound rule is left unchanged until both are nonzero.
-            if (IntervalStart == 0 || IntervalEnd == 0) return;
+            // A zero in the end selector (not yet set) skips the check entirely, so neither side is
+            // flagged and the bound rule is left unchanged; a start at minute 0 is still checked.
+            if (IntervalEnd == 0) return;
 
             // The end must exceed start plus MinInterval. For example, with start 480 and
             // MinInterval 30, an end of 510 is rejected and 511 is accepted.
