@@ -30,10 +30,10 @@ namespace App.Callbacks
         {
             try
             {
-                // Cleared on every call, but only one consumer thread is ever created; later calls
-                // only reset the exit flag.
+                // Cleared on every call; a new consumer thread is created when none is running,
+                // otherwise the running one just keeps going.
                 this._mqThreadOrderExit = false;
-                if (this._mqReceivedThread == null)
+                if (this._mqReceivedThread == null || !this._mqReceivedThread.IsAlive)
                 {
                     this._mqReceivedThread = new Thread(new ThreadStart(this._MqReceivedThreadRun));
                     // Background thread, so it does not keep the process alive on exit.
