@@ -1189,14 +1189,21 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     var csvlist = new List<string>();
                     csvlist = FolderBackupHelper.GenerateCsv(dbkey, mBidFolder);
                     if (!(csvlist.Count > 0))
+                    {
+                        SetMainManager.RemoveCreateFileTask(mBidFolder.Folderuuid, out _);
                         return checkFileResult;
+                    }
                     MyCompression.MakeZipFile(csvlist.ToArray(), outFilePath, 6, mBidFolder.Folderuuid, mBidFolder.Folderuuid);
                     if (System.IO.File.Exists(outFilePath))
                     {
                         FileInfo fInfo = new FileInfo(outFilePath);
                         fileSizes.Add(fInfo.Length);
                     }
-                    else return checkFileResult;
+                    else
+                    {
+                        SetMainManager.RemoveCreateFileTask(mBidFolder.Folderuuid, out _);
+                        return checkFileResult;
+                    }
 
                     if (!SetMainManager.SetCreateFileResultInfo(mBidFolder.Folderuuid, outFilePath, CreateFileStatus.创建成功))
                         return checkFileResult;
@@ -1213,8 +1220,8 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             catch (Exception e)
             {
                 BidQH360ClientLog.Client.Print.Error("生成文件并校验文件大小以及剩余容量出现异常", e);
-                // Only an exception clears the registered create-file tasks. Early returns above
-                // leave them in place.
+                // An exception clears all the registered create-file tasks; the early returns for
+                // a missing CSV or zip clear their own.
                 foreach (var backupObj in lMFolders)
                 {
                     GenAndCheckFileResult fileResult;
