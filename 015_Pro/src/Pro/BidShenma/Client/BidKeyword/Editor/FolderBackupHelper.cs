@@ -1235,7 +1235,10 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                     List<string> gfiles = new List<string>();
                     gfiles = GenerateCsv(dbkey, folder);
                     if (gfiles.Count <= 0)
+                    {
+                        SetMainManager.RemoveCreateFileTask(folder.Folderuuid, out _);
                         return result;
+                    }
 
                     MyCompression.MakeZipFile(gfiles.ToArray(), compressPath, 6, folder.Folderuuid, folder.Folderuuid);
 
@@ -1246,7 +1249,10 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                         sizes.Add(info.Length);
                     }
                     else
+                    {
+                        SetMainManager.RemoveCreateFileTask(folder.Folderuuid, out _);
                         return result;
+                    }
 
                     //检查文件生成状态信息
                     if (!SetMainManager.SetCreateFileResultInfo(folder.Folderuuid, compressPath, CreateFileStatus.End))
