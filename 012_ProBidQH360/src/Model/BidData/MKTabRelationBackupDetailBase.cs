@@ -161,9 +161,9 @@ namespace Pro.BidQH360.Model.BidData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
-			// Throws NullReferenceException while Backupuuid is null, and GetHashCode and Equals
+			// Returns an empty string while Backupuuid is null, and GetHashCode and Equals
 			// inherit that.
-			return Backupuuid.ToString();
+			return Backupuuid == null ? string.Empty : Backupuuid.ToString();
 		}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 		public override int GetHashCode()
@@ -175,8 +175,8 @@ namespace Pro.BidQH360.Model.BidData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool Equals(object obj)
 		{
-			// Exact type match only, so a derived instance never equals a base one.
-			if(obj == null || !typeof(MKTabRelationBackupDetailBase).Equals(obj.GetType()))
+			// Any instance of this type or a derived type may compare equal.
+			if(obj == null || !(obj is MKTabRelationBackupDetailBase))
 			{
 				return false;
 			}
