@@ -131,9 +131,9 @@ namespace Pro.BidQH360.Model.BidData
         /// <returns></returns>
         public override string ToString()
         {
-            // The constructor starts Backupuuid as an empty string, so a new object returns ""
-            // here instead of throwing. Assigning null later would make this throw.
-            return Backupuuid.ToString();
+            // The constructor starts Backupuuid as an empty string, so a new object returns "";
+            // a null id gives an empty string too.
+            return Backupuuid == null ? string.Empty : Backupuuid;
         }
         /// <summary>
         /// 获取对象哈希值
@@ -152,10 +152,11 @@ namespace Pro.BidQH360.Model.BidData
         /// <returns></returns>
         public override bool Equals(object obj)
         {
-            // Only an exact MKTabBackupDetail can be equal. Because the hash comes from Backupuuid
-            // alone, two different labels from the same backup compare as equal.
+            // Only an exact MKTabBackupDetail can be equal, and only with the same backup, label
+            // id and label type.
             if (obj == null || typeof(MKTabBackupDetail) != obj.GetType()) return false;
-            else return GetHashCode() == obj.GetHashCode();
+            MKTabBackupDetailBase other = (MKTabBackupDetailBase)obj;
+            return string.Equals(this.Backupuuid, other.Backupuuid) && this.TabID == other.TabID && this.IDType == other.IDType;
         }
 
         /// <summary>
