@@ -287,9 +287,8 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(object obj)
         {
-            // Only objects whose runtime type is exactly MDBVersionBase can compare equal; derived
-            // types return false.
-            if( obj == null || typeof(MDBVersionBase) != obj.GetType() ) return false;
+            // Any MDBVersionBase, including a subclass instance, can compare equal.
+            if( obj == null || !(obj is MDBVersionBase) ) return false;
             // Equality reduces to equal hash codes of the ID text; the version and time fields
             // play no part.
             return GetHashCode() == obj.GetHashCode();
