@@ -60,10 +60,9 @@ namespace Pro.BidShenma.Bll.BidReport
                 req.reportId = aReportID;
                 ReportService service = new ReportService();
                 ApiResult<Res_GenerateReport> res = null;
-                // Polls every 500 ms and has no attempt limit or timeout. It stops only on a
-                // non-ok API status or when body.status is 0, so a report that never reaches 0
-                // blocks this thread forever.
-                while (true)
+                // Polls every 500 ms, at most 600 times. It stops on a non-ok API status, when
+                // body.status is 0, or when the attempts run out.
+                for (int attempt = 0; attempt < 600; attempt++)
                 {
                     res = service.GenerateReport(req);
                     if (res.status != Jwsem.TrackingReportSDK.Model.Enum.EStatus.ok)
