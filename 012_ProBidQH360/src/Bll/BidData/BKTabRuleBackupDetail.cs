@@ -436,6 +436,10 @@ namespace Pro.BidQH360.Bll.BidData
                 // This resets the refresh step and the busy and completion flags so a new load
                 // starts counting from the starting threshold.
                 BindingDataTaskPostInitAmountStatic = BindingDataTaskPostInitAmount;
+                if (notBusystatic && GridUpdateBusy != null)
+                {
+                    GridUpdateBusy(false);
+                }
                 notBusystatic = false;
                 BindingComplate = false;
                 BindingDataIndex.Clear();
