@@ -511,6 +511,10 @@ namespace Pro.BidShenma.Bll.BidData
             try
             {
                 LoadTagCount = DefaultLoadTagCount;
+                if (NeedCancelSelectChange && GridUpdateBusy != null)
+                {
+                    GridUpdateBusy(false);
+                }
                 NeedCancelSelectChange = false;
                 BindingComplate = false;
                 // Clears the index and tells the grid, but leaves the queued task and display
