@@ -256,6 +256,10 @@ namespace Pro.BidShenma.Bll.BidData
             try
             {
                 SrcollBindIndex = CanShowDataCount;
+                if (IsBusy && GridUpdateBusy != null)
+                {
+                    GridUpdateBusy(false);
+                }
                 IsBusy = false;
                 BindingComplate = false;
                 BindingDataIndex.Clear();
