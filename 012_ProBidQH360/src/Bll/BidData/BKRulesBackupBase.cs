@@ -262,10 +262,8 @@ namespace Pro.BidQH360.Bll.BidData
           ICommand updateCommand = BKRulesBackupBase.mDKRulesBackup.GetUpdateCommand(sqLiteConnection, mKRulesBackup, null);
           commands.Add(updateCommand);
         }
-        // The callback and cancel token are not passed on here, unlike in the batch Insert. Once
-        // every command is built, cancellation is no longer checked and no progress events are
-        // raised.
-        return BKRulesBackupBase.mDKRulesBackup.SynchroExec(sqLiteConnection, commands, (DBNonQueryCallBack) null, (MDBTaskCancle) null);
+        // The callback and cancel token are passed on here, as in the batch Insert.
+        return BKRulesBackupBase.mDKRulesBackup.SynchroExec(sqLiteConnection, commands, callback, cancle);
       }
       catch (Exception ex)
       {
