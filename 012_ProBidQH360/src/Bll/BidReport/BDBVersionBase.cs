@@ -402,9 +402,9 @@ namespace Pro.BidQH360.Bll.BidReport
                     cmds.Add(mCommand);
                 }
 
-                // Unlike the batch insert, the callback gets no completion event from this call;
-                // it is invoked only for empty input, cancellation or an exception.
-                return mDDBVersion.SynchroExec(connection, cmds);
+                // As in the batch insert, the callback and cancel token are passed on, so the
+                // callback gets progress and completion from this call.
+                return mDDBVersion.SynchroExec(connection, cmds, callback, cancle);
             }
             catch (Exception ex)
             {
