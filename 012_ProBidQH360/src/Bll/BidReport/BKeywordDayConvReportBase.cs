@@ -423,9 +423,9 @@ namespace Pro.BidQH360.Bll.BidReport
                 }
                 // Each command in this batch is built with null conditions, so which rows each
                 // object updates is decided by the data layer from the object itself. This call
-                // passes neither the callback nor the cancel flag. After this point the callback
-                // hears only about exceptions, never about progress.
-                return mDKeywordDayConvReport.SynchroExec(dbConnection, list, null, null);
+                // passes the callback and the cancel flag on, so progress and any later
+                // cancellation during execution are reported by the data layer.
+                return mDKeywordDayConvReport.SynchroExec(dbConnection, list, callback, cancle);
             }
             catch (Exception ex)
             {
