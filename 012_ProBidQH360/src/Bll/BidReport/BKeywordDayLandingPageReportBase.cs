@@ -450,7 +450,7 @@ namespace Pro.BidQH360.Bll.BidReport
                     commands.Add(command);
                 }
 
-                return mDKeywordDayLandingPageReport.SynchroExec(conn, commands, null, null);
+                return mDKeywordDayLandingPageReport.SynchroExec(conn, commands, callback, cancle);
             }
             catch (Exception ex)
             {
