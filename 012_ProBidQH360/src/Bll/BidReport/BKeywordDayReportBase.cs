@@ -348,9 +348,9 @@ namespace Pro.BidQH360.Bll.BidReport
 					ICommand mCommand = mDKeywordDayReport.GetUpdateCommand(mConnection, mKeywordDayReport, null);
 					mlist.Add(mCommand);
 				}
-				// Unlike Insert, the callback and cancel token are not passed on, so after
-				// building the batch no progress or final state is reported through the callback.
-				return mDKeywordDayReport.SynchroExec(mConnection, mlist, null, null);
+				// As in Insert, the callback and cancel token are passed on, so progress and the
+				// final state are reported through the callback.
+				return mDKeywordDayReport.SynchroExec(mConnection, mlist, callback, cancle);
 			}
 			catch (Exception e)
 			{
