@@ -287,10 +287,9 @@ namespace Pro.BidShenma.Bll.BidData
                     var command = mDKTabBackup.GetUpdateCommand(conn, mKTabBackup, null);
                     commands.Add(command);
                 }
-                // The callback and cancel object are not passed on. For a non-empty batch the
-                // callback fires only on cancellation during building or on an error, never on
-                // success, and cancelling after this point has no effect.
-                return mDKTabBackup.SynchroExec(conn, commands, null, null);
+                // The callback and cancel object are passed on, so execution reports progress and
+                // completion and can still be cancelled.
+                return mDKTabBackup.SynchroExec(conn, commands, callback, cancle);
             }
             catch (Exception ex)
             {
