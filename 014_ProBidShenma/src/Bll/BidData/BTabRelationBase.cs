@@ -274,8 +274,9 @@ namespace Pro.BidShenma.Bll.BidData
                    var command =mDTabRelation.GetUpdateCommand(connection,mTabRelation,null);
                    commands.Add(command);
                }
-               // Cancellation is checked only while the commands are being built.
-               var result = mDTabRelation.SynchroExec(connection,commands, null, null);
+               // The callback and the cancel token are passed on, so execution reports progress
+               // and completion and can still be cancelled.
+               var result = mDTabRelation.SynchroExec(connection,commands, callback, cancle);
                return result;
            }
            catch (Exception ex)
