@@ -252,7 +252,7 @@ namespace Pro.BidShenma.Bll.BidReport
 					ICommand command = mDKeywordDayReport.GetUpdateCommand(connection, mKeywordDayReport);
 					commands.Add(command);
 				}
-				bool res = mDKeywordDayReport.SynchroExec(connection, commands);
+				bool res = mDKeywordDayReport.SynchroExec(connection, commands, callback, cancle);
 				return res;
 			}
 			catch (Exception ex)
