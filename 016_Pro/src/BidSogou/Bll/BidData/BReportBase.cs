@@ -332,9 +332,9 @@ namespace Pro.BidSogou.Bll.BidData
                     ICommand command = mDReport.GetUpdateCommand(cnnSQLite, mReport, null);
                     commands.Add(command);
                 }
-                // Neither the callback nor the cancel flag is passed to the execution here, so
-                // once the commands are built, only the checks above can end the run early.
-                return mDReport.SynchroExec(cnnSQLite, commands, null, null);
+                // The callback and the cancel flag are passed to the execution, as in the batch
+                // insert, so progress, completion and a later cancel are handled there too.
+                return mDReport.SynchroExec(cnnSQLite, commands, callback, cancle);
             }
             catch (Exception ex)
             {
