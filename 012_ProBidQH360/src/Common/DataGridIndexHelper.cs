@@ -29,6 +29,8 @@ namespace Pro.BidQH360.Common
 
         private int negativeIndex = 0;
 
+        private int positiveIndex = 0;
+
         private Func<T2, T1> convertToDataDic = null;
         private Func<DBKey,T, long, long, T2> convertToDataIndex = null;
 
@@ -185,10 +187,10 @@ namespace Pro.BidQH360.Common
                     return;
                 }
 
-                // The sort value is the current count, e.g. 3 rows gives 3; after removals this
-                // can repeat an existing value, which the binary search in GetOrderTreeNode cannot
-                // tell apart.
-                int order = orderTreeIndex.GetCount();
+                // Each bottom insert takes the next sort value: the first gets 0, the next 1, so
+                // values never repeat after removals.
+                int order = positiveIndex;
+                positiveIndex = positiveIndex + 1;
                 DataGridDicData<T> myData = new DataGridDicData<T>(indexData.Uuid, order);
                 orderTreeIndex.AddDataLast(myData);
 
@@ -226,6 +228,7 @@ namespace Pro.BidQH360.Common
             orderTreeIndex.ClearAll();
             // Resetting negativeIndex restarts top-insert values at -1 after a clear.
             negativeIndex = 0;
+            positiveIndex = 0;
             indexKey = null;
         }
 
