@@ -77,11 +77,13 @@ namespace Pro.BidSogou.BidManager
             {
 
                 Dictionary<long, DateTime> preTime = new Dictionary<long, DateTime>();
+                Dictionary<long, DateTime> priceArmTime = new Dictionary<long, DateTime>();
                 // Blocks until results are added; an exception ends the loop and the thread for
                 // good, since the catch is outside it.
                 foreach (BidTaskResult btr in bidTaskResultCcollection.GetConsumingEnumerable())
                 {
                     long aid = btr.AccountId;
+                    if (!isSendMessage.ContainsKey(aid)) isSendMessage[aid] = NewAlarmFlags();
                     alarmSetting = Pro.Bll.ProConfig.BidSougou.BidSystemSetConfig.MBidSystemConfig.AlarmSetting;
                     // The first result for an account sets the time one minute back, so it passes
                     // the check below.
@@ -113,12 +115,13 @@ namespace Pro.BidSogou.BidManager
                         case BidEnum.ECompleteStatus.AboveAlarmPriceException:       //价格超预算
                             {
 
-                                // Only the first price alarm after the flag was false is kept for
-                                // the timer; the flag it sets lets AlarmHandle send now.
-                                if (!isSendMessage[aid][btr.ResStatus])
+                                // The price flag is set again at most once an hour per account; the
+                                // result is kept for the timer and the flag lets AlarmHandle send now.
+                                if (!isSendMessage[aid][btr.ResStatus] && (!priceArmTime.ContainsKey(aid) || btr.FinishTime >= priceArmTime[aid].AddHours(1)))
                                 {
                                     bidAlarm = btr;//保留需要告警的关键词
                                     isSendMessage[aid][btr.ResStatus] = true;
+                                    priceArmTime[aid] = btr.FinishTime;
                                 }
                                 if (alarmSetting.AboveAlarmPrice) AlarmHandle(btr); break;//告警
 
@@ -144,6 +147,19 @@ namespace Pro.BidSogou.BidManager
             }
         }
 
+        private static Dictionary<BidEnum.ECompleteStatus, bool> NewAlarmFlags()
+        {
+            Dictionary<BidEnum.ECompleteStatus, bool> dic = new Dictionary<BidEnum.ECompleteStatus, bool>();
+            dic[BidEnum.ECompleteStatus.Verify_PasswordError] = true;
+            dic[BidEnum.ECompleteStatus.VerifyTokenError] = true;
+            dic[BidEnum.ECompleteStatus.AccountBudgetInsufficientException] = true;
+            dic[BidEnum.ECompleteStatus.AccountBalanceInsufficientException] = true;
+            dic[BidEnum.ECompleteStatus.PlanBudgetInsufficientException] = true;
+            dic[BidEnum.ECompleteStatus.DailyQuotaInsufficientException] = true;
+            dic[BidEnum.ECompleteStatus.AboveAlarmPriceException] = false;
+            return dic;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void AlarmHandle(BidTaskResult btr)
         {
@@ -151,8 +167,6 @@ namespace Pro.BidSogou.BidManager
             {
                 long aid = btr.AccountId;
                 BidEnum.ECompleteStatus status = btr.ResStatus;
-                // The lookup throws KeyNotFoundException for an account or status not set up in
-                // iniAlarmManager; the catch logs it.
                 if (isSendMessage[aid][status]) //如果发送标志为true
                 {
                     SendWeixinAlarm(aid, status);//告警
