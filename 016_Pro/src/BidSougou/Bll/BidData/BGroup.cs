@@ -37,8 +37,8 @@ namespace Pro.BidSogou.Bll.BidData
                 ColumnName= ColumnName.EGroup.PlanID.ToString(),
                 Search =   SearchSign.In, 
                 Value= planIds.ToArray() } };
-                // The default EGroup value is passed as the column selection.
-                return mDGroup.GetList(connection, listWhere, null, null, null, default(ColumnName.EGroup));
+                // No EGroup value is passed, so every column is read.
+                return mDGroup.GetList(connection, listWhere, null, null, null);
             }
             catch
             {
