@@ -109,7 +109,8 @@ namespace Pro.BidSqlite
                     getWhere(string.Empty, tablename, where, ref sql, ref parameters, string.Empty);
                 return;
             }
-            getWhere(string.Empty, tablename, where, ref sql, ref parameters, " WHERE");
+            // Text that already ends in "where 1=1" gets its conditions joined with AND.
+            getWhere(string.Empty, tablename, where, ref sql, ref parameters, sql.ToString().TrimEnd().EndsWith("where 1=1", StringComparison.OrdinalIgnoreCase) ? " AND" : " WHERE");
         }
 
         private static void getWhere(string tag, string tablename, SqlWhere where, ref MySqlString sql, ref List<SQLiteParameter> parameters)
