@@ -13,12 +13,31 @@ using Xunit;
 namespace Pro.Tests.QH360
 {
     /// <summary>
-    /// The 360 bidding library's data steps: the groups of plans, and the report days still to
-    /// download.
+    /// The 360 bidding library's data steps: deleting a rules backup, the groups of plans, and the
+    /// report days still to download.
     /// </summary>
     [Collection("QH360")]
     public class BidDataGroupReportDateTests
     {
+        [Fact]
+        public void DeletingARulesBackupRemovesItsKeywordRows()
+        {
+            DBKey key = BidDBFactory.GetBidDBKey(AccountTests.NewAccountId());
+            Assert.True(BidDBFactory.InitDataBase(key));
+            var backup = new MKRulesBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "周末", pinyin = "zm", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            Assert.True(BKRulesBackupBase.Insert(key, backup));
+            Assert.True(BKRulesBackupDetailBase.Insert(key, new List<MKRulesBackupDetail>
+            {
+                new MKRulesBackupDetail { Backupuuid = backup.Backupuuid, KeywordID = 11, Keyword = "红玫瑰" },
+                new MKRulesBackupDetail { Backupuuid = backup.Backupuuid, KeywordID = 12, Keyword = "白玫瑰" },
+            }));
+            Assert.Equal(2, BKRulesBackupDetail.GetDetaillList(key, backup.Backupuuid, msort: null).Count);
+
+            Assert.True(BKRulesBackup.DeleteRulesBackup(key, backup.Backupuuid));
+
+            Assert.Empty(BKRulesBackupDetail.GetDetaillList(key, backup.Backupuuid, msort: null));
+        }
+
         [Fact]
         public void GroupsOfPlansComeBackWithAllTheirFields()
         {
