@@ -101,7 +101,7 @@ namespace Pro.BidShenma.Dal.BidData
                 commandText.Append("[" + MBidFolder.GetColumnString(EBidFolder.UpdateTime) + "]=@" + MBidFolder.GetColumnString(EBidFolder.UpdateTime) + ",");
                 plist.Add(new SQLiteParameter(MBidFolder.GetColumnString(EBidFolder.UpdateTime), model.UpdateTime));
             }
-            if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+            if (!isok) return new ICommand() { Connection = connection, SqlText = "Update [" + MBidFolder.TableName + "] set rowid=rowid where 1>2;" };
             commandText.RemoveLast(",");
             if (wheres == null)
             {
