@@ -88,7 +88,7 @@ namespace Pro.BidShenma.Dal.BidData
                 commandText.Append("[" + MKPriceBackup.GetColumnString(EKPriceBackup.UpdateTime) + "]=@" + MKPriceBackup.GetColumnString(EKPriceBackup.UpdateTime) + ",");
                 plist.Add(new SQLiteParameter(MKPriceBackup.GetColumnString(EKPriceBackup.UpdateTime), model.UpdateTime));
             }
-            if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+            if (!isok) return new ICommand() { Connection = connection, SqlText = "Update [" + MKPriceBackup.TableName + "] set rowid=rowid where 1>2;" };
             commandText.RemoveLast(",");
             if (wheres == null)
             {
