@@ -136,7 +136,7 @@ namespace Pro.BidShenma.Dal.BidData
                 commandText.Append("[" + MIdea.GetColumnString(EIdea.UpdateTime) + "]=@" + MIdea.GetColumnString(EIdea.UpdateTime) + ",");
                 plist.Add(new SQLiteParameter(MIdea.GetColumnString(EIdea.UpdateTime), model.UpdateTime));
             }
-            if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+            if (!isok) return new ICommand() { Connection = connection, SqlText = "Update [" + MIdea.TableName + "] set rowid=rowid where 1>2;" };
             commandText.RemoveLast(",");
             if (wheres == null)
             {
