@@ -101,7 +101,7 @@ namespace Pro.BidShenma.Dal.BidData
                 commandText.Append("[" + MAccount.GetColumnString(EAccount.CreateTime) + "]=@" + MAccount.GetColumnString(EAccount.CreateTime) + ",");
                 plist.Add(new SQLiteParameter(MAccount.GetColumnString(EAccount.CreateTime), model.CreateTime));
             }
-            if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+            if (!isok) return new ICommand() { Connection = connection, SqlText = "Update [" + MAccount.TableName + "] set rowid=rowid where 1>2;" };
             commandText.RemoveLast(",");
             if (wheres == null)
             {
