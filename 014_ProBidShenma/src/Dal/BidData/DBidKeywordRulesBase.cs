@@ -725,7 +725,7 @@ namespace Pro.BidShenma.Dal.BidData
                 commandText.Append("[" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBidType) + "]=@" + MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBidType) + ",");
                 plist.Add(new SQLiteParameter(MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.MinBidType), (int)model.MinBidType));
             }
-            if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+            if (!isok) return new ICommand() { Connection = connection, SqlText = "Update [" + MBidKeywordRules.TableName + "] set rowid=rowid where 1>2;" };
             commandText.RemoveLast(",");
             if (wheres == null)
             {
