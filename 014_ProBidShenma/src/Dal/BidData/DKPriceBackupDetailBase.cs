@@ -152,7 +152,7 @@ namespace Pro.BidShenma.Dal.BidData
                 commandText.Append("[" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.UpdateTime) + "]=@" + MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.UpdateTime) + ",");
                 plist.Add(new SQLiteParameter(MKPriceBackupDetail.GetColumnString(EKPriceBackupDetail.UpdateTime), model.UpdateTime));
             }
-            if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+            if (!isok) return new ICommand() { Connection = connection, SqlText = "Update [" + MKPriceBackupDetail.TableName + "] set rowid=rowid where 1>2;" };
             commandText.RemoveLast(",");
             if (wheres == null)
             {
