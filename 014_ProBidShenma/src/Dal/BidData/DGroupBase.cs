@@ -122,7 +122,7 @@ namespace Pro.BidShenma.Dal.BidData
                 commandText.Append("[" + MGroup.GetColumnString(EGroup.CreateTime) + "]=@" + MGroup.GetColumnString(EGroup.CreateTime) + ",");
                 plist.Add(new SQLiteParameter(MGroup.GetColumnString(EGroup.CreateTime), model.CreateTime));
             }
-            if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+            if (!isok) return new ICommand() { Connection = connection, SqlText = "Update [" + MGroup.TableName + "] set rowid=rowid where 1>2;" };
             commandText.RemoveLast(",");
             if (wheres == null)
             {
