@@ -52,7 +52,7 @@ namespace Pro.BidShenma.Dal.BidData
                 commandText.Append("[" + MBidFolderKeyword.GetColumnString(EBidFolderKeyword.Folderuuid) + "]=@" + MBidFolderKeyword.GetColumnString(EBidFolderKeyword.Folderuuid) + ",");
                 plist.Add(new SQLiteParameter(MBidFolderKeyword.GetColumnString(EBidFolderKeyword.Folderuuid), model.Folderuuid));
             }
-            if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+            if (!isok) return new ICommand() { Connection = connection, SqlText = "Update [" + MBidFolderKeyword.TableName + "] set rowid=rowid where 1>2;" };
             commandText.RemoveLast(",");
             if (wheres == null)
             {
