@@ -150,7 +150,7 @@ namespace Pro.BidShenma.Dal.BidData
                 commandText.Append("[" + MPlan.GetColumnString(EPlan.CreateTime) + "]=@" + MPlan.GetColumnString(EPlan.CreateTime) + ",");
                 plist.Add(new SQLiteParameter(MPlan.GetColumnString(EPlan.CreateTime), model.CreateTime));
             }
-            if (!isok) return new ICommand() { Connection = connection, SqlText = " where 1>2;" };
+            if (!isok) return new ICommand() { Connection = connection, SqlText = "Update [" + MPlan.TableName + "] set rowid=rowid where 1>2;" };
             commandText.RemoveLast(",");
             if (wheres == null)
             {
