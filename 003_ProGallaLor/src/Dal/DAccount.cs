@@ -99,10 +99,10 @@ namespace Pro.GallaLor.Dal
             // column syntax, for example "AccountID,Budget" or "*".
             sb.Append("SELECT " + column + " FROM [Account] ");
             // Conditions are added as parameters, so any values in them are bound rather than
-            // written into the SQL text. WHERE must come before the sort, group and limit clauses.
+            // written into the SQL text. WHERE must come before the group, sort and limit clauses.
             MySQLTools.GetWhere(wheres, ref sb, ref parms);
-            sb.Append(MySQLTools.SortToString("Account", sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString("Account", sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -144,8 +144,8 @@ namespace Pro.GallaLor.Dal
             }
             sb.Append(" FROM [Account] ");
             MySQLTools.GetWhere(wheres, ref sb, ref parms);
-            sb.Append(MySQLTools.SortToString("Account", sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString("Account", sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -173,8 +173,8 @@ namespace Pro.GallaLor.Dal
             // complete column list.
             sb.Append("SELECT " + column + " FROM [Account] ");
             MySQLTools.GetWhere(wheres, ref sb, ref parms);
-            sb.Append(MySQLTools.SortToString("Account", sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString("Account", sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -215,8 +215,8 @@ namespace Pro.GallaLor.Dal
             }
             sb.Append(" FROM [Account] ");
             MySQLTools.GetWhere(wheres, ref sb, ref parms);
-            sb.Append(MySQLTools.SortToString("Account", sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString("Account", sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -243,12 +243,12 @@ namespace Pro.GallaLor.Dal
             sb.Append("SELECT ");
             getColumnsStr(columns, sb);
             sb.Append(" FROM [Account] ");
-            // The clauses are appended in a fixed order: WHERE, then sort, then group, then limit.
+            // The clauses are appended in a fixed order: WHERE, then group, then sort, then limit.
             // Each helper adds its own keywords, and they add nothing when their argument is
             // empty.
             MySQLTools.GetWhere(wheres, ref sb, ref parms);
-            sb.Append(MySQLTools.SortToString("Account", sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString("Account", sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             //获取指定的列，若columns不为null，指定的列为true
             Dictionary<EAccount, bool> DicBools = new Dictionary<EAccount, bool>();

@@ -107,8 +107,8 @@ namespace Pro.GallaLor.Dal
               // is not parameterised and must be a valid select list.
               sqlText.Append("SELECT " + column + " FROM [Group] ");
               MySQLTools.GetWhere("Group", wheres, ref sqlText, ref paras);
-              sqlText.Append(MySQLTools.SortToString("Group", sorts));
               sqlText.Append(MySQLTools.GroupToString(group));
+              sqlText.Append(MySQLTools.SortToString("Group", sorts));
               sqlText.Append(MySQLTools.LimitToString(limit));
 
               return new ICommand() { Connection = connection, SqlText = sqlText.ToString(), Parameters = paras.ToArray() };
@@ -147,8 +147,8 @@ namespace Pro.GallaLor.Dal
 
               sqlText.Append(" FROM [Group] ");
               MySQLTools.GetWhere("Group", wheres, ref sqlText, ref paras);
-              sqlText.Append(MySQLTools.SortToString("Group", sorts));
               sqlText.Append(MySQLTools.GroupToString(group));
+              sqlText.Append(MySQLTools.SortToString("Group", sorts));
               sqlText.Append(MySQLTools.LimitToString(limit));
 
               return new ICommand() { Connection = connection, SqlText = sqlText.ToString(), Parameters = paras.ToArray() };
@@ -174,8 +174,8 @@ namespace Pro.GallaLor.Dal
               sqlText.Append("INNER JOIN [Plan] as p ");
               sqlText.Append("ON [Group].[" + ColumnName.EGroup.Planuuid.ToString() + "] = p.[" + ColumnName.EPlan.Planuuid.ToString() + "] ");
               MySQLTools.GetWhere("Group", wheres, ref sqlText, ref paras);
-              sqlText.Append(MySQLTools.SortToString("Group", sorts));
               sqlText.Append(MySQLTools.GroupToString(group));
+              sqlText.Append(MySQLTools.SortToString("Group", sorts));
               sqlText.Append(MySQLTools.LimitToString(limit));
 
               return new ICommand() { Connection = connection, SqlText = sqlText.ToString(), Parameters = paras.ToArray() };
@@ -220,8 +220,8 @@ namespace Pro.GallaLor.Dal
               sqlText.Append("INNER JOIN [Plan] as p ");
               sqlText.Append("ON [Group].[" + ColumnName.EGroup.Planuuid.ToString() + "] = p.[" + ColumnName.EPlan.Planuuid.ToString() + "] ");
               MySQLTools.GetWhere("Group", wheres, ref sqlText, ref paras);
-              sqlText.Append(MySQLTools.SortToString("Group", sorts));
               sqlText.Append(MySQLTools.GroupToString(group));
+              sqlText.Append(MySQLTools.SortToString("Group", sorts));
               sqlText.Append(MySQLTools.LimitToString(limit));
 
 
@@ -246,8 +246,8 @@ namespace Pro.GallaLor.Dal
               getColumnsStr(columns, sqlText);
               sqlText.Append(" FROM [Group] ");
               MySQLTools.GetWhere(wheres, ref sqlText, ref paras);
-              sqlText.Append(MySQLTools.SortToString("Group", sorts));
               sqlText.Append(MySQLTools.GroupToString(group));
+              sqlText.Append(MySQLTools.SortToString("Group", sorts));
               sqlText.Append(MySQLTools.LimitToString(limit));
 
               // Records which properties the reader may be asked for. With no columns given, every

@@ -91,12 +91,12 @@ namespace Pro.GallaLor.Dal
             MySqlString sqlText = new MySqlString();
             List<SQLiteParameter> parameters = new List<SQLiteParameter>();
             sqlText.Append("SELECT " + column + " FROM [Idea] ");
-            // Clauses are appended in the order WHERE, ORDER BY, GROUP BY, LIMIT, and each call
+            // Clauses are appended in the order WHERE, GROUP BY, ORDER BY, LIMIT, and each call
             // adds to the same text. The WHERE values go into parameters rather than into the
             // text.
             MySQLTools.GetWhere("Idea", wheres, ref sqlText, ref parameters);
-            sqlText.Append(MySQLTools.SortToString("Idea", sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString("Idea", sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -130,8 +130,8 @@ namespace Pro.GallaLor.Dal
             }
             sqlText.Append(" FROM [Idea] ");
             MySQLTools.GetWhere("Idea", wheres, ref sqlText, ref parameters);
-            sqlText.Append(MySQLTools.SortToString("Idea", sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString("Idea", sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -167,8 +167,8 @@ namespace Pro.GallaLor.Dal
 
 
             MySQLTools.GetWhere("Idea", wheres, ref sqlText, ref parameters);
-            sqlText.Append(MySQLTools.SortToString("Idea", sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString("Idea", sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -209,8 +209,8 @@ namespace Pro.GallaLor.Dal
 
 
             MySQLTools.GetWhere("Idea", wheres, ref sqlText, ref parameters);
-            sqlText.Append(MySQLTools.SortToString("Idea", sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString("Idea", sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -233,8 +233,8 @@ namespace Pro.GallaLor.Dal
             // This overload of GetWhere is not given the "Idea" table name, unlike the select
             // builders above.
             MySQLTools.GetWhere(wheres, ref sqlText, ref parameters);
-            sqlText.Append(MySQLTools.SortToString("Idea", sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString("Idea", sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             // Records which columns exist in the result set. Reading a column that was not
             // selected would throw from the reader indexer.

@@ -160,7 +160,7 @@ namespace Pro.GallaLor.Dal
         #region 查询
 
         /// <summary>
-        /// The column text is inserted into the SQL exactly as given. The where, sort, group and
+        /// The column text is inserted into the SQL exactly as given. The where, group, sort and
         /// limit clauses are appended in that fixed order.
         /// </summary>
         public ICommand GetSelectCommand(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string column)
@@ -170,8 +170,8 @@ namespace Pro.GallaLor.Dal
 
             strSql.Append("SELECT " + column + " FROM [KeyWord] ");
             MySQLTools.GetWhere("KeyWord", wheres, ref strSql, ref parameters);
-            strSql.Append(MySQLTools.SortToString("KeyWord", sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString("KeyWord", sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
 
             ICommand command = new ICommand();
@@ -236,8 +236,8 @@ namespace Pro.GallaLor.Dal
             // sort clauses built below still resolve against it.
             strSql.Append("(select *,kratio*kprice as kmprice,kpriceback*kratio as inimobileprice from(select [KeyWord].*,case when [Group].[PriceRatio]=0 then [Plan].[PriceRatio] else [Group].[PriceRatio] end as kratio,case when [KeyWord].[Price]=0 then [Group].[Price] else [KeyWord].[Price] end as kprice,case when [KeyWord].[PriceBackup]=0 then [Group].[PriceBackup] else [KeyWord].[PriceBackup] end as kpriceback from [KeyWord] inner join [Group] on [KeyWord].[GroupID]=[Group].[GroupID]inner join [Plan] on [Group].PlanID=[Plan].PlanID ))as KeyWord");
             MySQLTools.GetWhere("KeyWord", wheres, ref strSql, ref parameters);
-            strSql.Append(MySQLTools.SortToString("KeyWord", sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString("KeyWord", sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
 
             ICommand command = new ICommand();
@@ -269,12 +269,12 @@ namespace Pro.GallaLor.Dal
                 }
                 strSql.RemoveLast(",");
             }
-            // Clause order is fixed: where, sort, group, limit. The helpers are expected to return
+            // Clause order is fixed: where, group, sort, limit. The helpers are expected to return
             // an empty string when there is nothing to add.
             strSql.Append(" FROM [KeyWord] ");
             MySQLTools.GetWhere("KeyWord", wheres, ref strSql, ref parameters);
-            strSql.Append(MySQLTools.SortToString("KeyWord", sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString("KeyWord", sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
 
             ICommand command = new ICommand();
@@ -296,8 +296,8 @@ namespace Pro.GallaLor.Dal
             // Unlike the other builders, this overload of GetWhere takes no table name, so its
             // conditions are not tied to the KeyWord table.
             MySQLTools.GetWhere(wheres, ref strSql, ref parameters);
-            strSql.Append(MySQLTools.SortToString("KeyWord", sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString("KeyWord", sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
 
             //定义要返回的列bool数组
@@ -595,8 +595,8 @@ namespace Pro.GallaLor.Dal
             // SortToString overload that takes no table name.
             strSql.Append("Keyword Left Join [Plan] on Keyword.Planuuid=[Plan].[Planuuid] left join [Group] on Keyword.[Groupuuid]=[Group].[Groupuuid] ");
             MySQLTools.GetWhere(wheres, ref strSql, ref parameters);
-            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
 
 

@@ -137,10 +137,10 @@ namespace Pro.GallaLor.Dal
             // Where conditions are added as parameters through parms rather than written into the
             // text as values.
             MySQLTools.GetWhere("MobileSublink", wheres, ref sb, ref parms);
-            // The clauses are appended in sort, group, limit order; the SQL text follows that
+            // The clauses are appended in group, sort, limit order; the SQL text follows that
             // order.
-            sb.Append(MySQLTools.SortToString("MobileSublink", sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString("MobileSublink", sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             ICommand command = new ICommand()
             {
@@ -185,8 +185,8 @@ namespace Pro.GallaLor.Dal
             sb.Append(" FROM [MobileSublink] ");
 
             MySQLTools.GetWhere("MobileSublink", wheres, ref sb, ref parms);
-            sb.Append(MySQLTools.SortToString("MobileSublink", sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString("MobileSublink", sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             ICommand command = new ICommand()
             {
@@ -218,8 +218,8 @@ namespace Pro.GallaLor.Dal
             // This overload of GetWhere takes no table name, unlike the select-command builders,
             // because the column list here is written without the [MobileSublink] prefix.
             MySQLTools.GetWhere(wheres, ref sb, ref parms);
-            sb.Append(MySQLTools.SortToString("MobileSublink", sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString("MobileSublink", sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             Dictionary<EMobileSublink, bool> DicBools = new Dictionary<EMobileSublink, bool>();
             foreach (var item in Enum.GetValues(typeof(EMobileSublink)))

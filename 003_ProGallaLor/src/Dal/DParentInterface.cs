@@ -114,8 +114,8 @@ namespace Pro.GallaLor.Dal
             sb.Append("INNER JOIN [Plan] as p ON [" + table + "].[Planuuid] = p.[Planuuid] ");
             sb.Append("INNER JOIN [Group] as g ON [" + table + "].[Groupuuid] = g.[Groupuuid] ");
             MySQLTools.GetWhere(table, wheres, ref sb, ref parms);
-            sb.Append(MySQLTools.SortToString(table, sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(table, sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand() { Connection = connection, SqlText = sb.ToString(), Parameters = parms.ToArray() };
         }

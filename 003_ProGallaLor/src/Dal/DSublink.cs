@@ -133,11 +133,11 @@ namespace Pro.GallaLor.Dal
             // must exist before the call.
             MySQLTools.GetWhere("Sublink", wheres, ref sqlString, ref paras);
 
-            // The clauses are appended in the order where, sort, group, limit. Each helper returns
+            // The clauses are appended in the order where, group, sort, limit. Each helper returns
             // only text, so the final SQL is that concatenation in that order.
-            sqlString.Append(MySQLTools.SortToString("Sublink", sorts));
-
             sqlString.Append(MySQLTools.GroupToString(group));
+
+            sqlString.Append(MySQLTools.SortToString("Sublink", sorts));
 
             sqlString.Append(MySQLTools.LimitToString(limit));
 
@@ -170,8 +170,8 @@ namespace Pro.GallaLor.Dal
             sqlString.Append(" FROM [Sublink] ");
             MySQLTools.GetWhere("Sublink", wheres, ref sqlString, ref paras);
 
-            sqlString.Append(MySQLTools.SortToString("Sublink", sorts));
             sqlString.Append(MySQLTools.GroupToString(group));
+            sqlString.Append(MySQLTools.SortToString("Sublink", sorts));
             sqlString.Append(MySQLTools.LimitToString(limit));
             return new ICommand() { Connection = connection, SqlText = sqlString.ToString(), Parameters = paras.ToArray() };
         }
@@ -191,8 +191,8 @@ namespace Pro.GallaLor.Dal
             // This overload of GetWhere is called without the table name, unlike the two select
             // builders above.
             MySQLTools.GetWhere(wheres, ref sqlString, ref paras);
-            sqlString.Append(MySQLTools.SortToString("Sublink", sorts));
             sqlString.Append(MySQLTools.GroupToString(group));
+            sqlString.Append(MySQLTools.SortToString("Sublink", sorts));
             sqlString.Append(MySQLTools.LimitToString(limit));
             // DicBools decides which columns the reader loop may touch. Reading a column by name
             // that is not in the result set makes the data reader throw, so unselected columns

@@ -20,12 +20,12 @@ namespace Pro.BidQH360.Dal.BidData
             MySqlString Sql = new MySqlString();
             List<System.Data.SQLite.SQLiteParameter> Param = new List<System.Data.SQLite.SQLiteParameter>();
             Sql.Append("SELECT " + column + "  FROM " + TableName);
-            // Clauses are added in this fixed order: where, sort, group, limit. Each helper
+            // Clauses are added in this fixed order: where, group, sort, limit. Each helper
             // returns the text for its clause, and GetWhere also fills Param with the values its
             // placeholders need.
             MySQLTools.GetWhere(wheres, ref Sql, ref Param);
-            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.GroupToString(group));
+            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -61,8 +61,8 @@ namespace Pro.BidQH360.Dal.BidData
             // " was removed.
             Sql.Append(" FROM " + TableName);
             MySQLTools.GetWhere(wheres, ref Sql, ref Param);
-            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.GroupToString(group));
+            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand
@@ -84,8 +84,8 @@ namespace Pro.BidQH360.Dal.BidData
             Sql.Append("SELECT " + column + "  FROM " + TableName);
             Sql.Append(" WHERE ");
             MySQLTools.GetWhere(wheres, ref Sql, ref Param);
-            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.GroupToString(group));
+            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {

@@ -151,10 +151,10 @@ namespace Pro.BidQH360.Dal.BidData
             // to the command, so the placeholders and the values stay paired.
             MySQLTools.GetWhere(wheres, ref sqlStr, ref pms);
 
-            // The clause order is fixed as WHERE, sort, group, limit. Each helper returns only its
+            // The clause order is fixed as WHERE, group, sort, limit. Each helper returns only its
             // own fragment, so the order of these appends decides the order in the SQL.
-            sqlStr.Append(MySQLTools.SortToString(sorts));
             sqlStr.Append(MySQLTools.GroupToString(group));
+            sqlStr.Append(MySQLTools.SortToString(sorts));
             sqlStr.Append(MySQLTools.LimitToString(limit));
             // This map must be built from the same columns array that getColumnsStr used. The
             // column list in the SELECT and the set of fields read back have to agree.

@@ -213,11 +213,11 @@ namespace Pro.BidQH360.Dal.BidData
             // e.g. "count(*)".
             commandText.Append("SELECT " + column + " FROM $ConvReport$");
             
-            // Clauses are added in this order: WHERE conditions, then sort, group and limit text
+            // Clauses are added in this order: WHERE conditions, then group, sort and limit text
             // from MySQLTools.
             MySQLTools.GetWhere(wheres, ref commandText, ref parameterList);
-            commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand { Connection = connection, SqlText = commandText.ToString(), Parameters = parameterList.ToArray() };
@@ -250,8 +250,8 @@ namespace Pro.BidQH360.Dal.BidData
             }
             commandText.Append(" FROM $ConvReport$");
             MySQLTools.GetWhere(wheres, ref commandText, ref parameterList);
-            commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand { Connection = connection, SqlText = commandText.ToString(), Parameters = parameterList.ToArray() };
@@ -277,8 +277,8 @@ namespace Pro.BidQH360.Dal.BidData
             commandText.Append(" FROM $ConvReport$");
             
             MySQLTools.GetWhere(wheres, ref commandText, ref parameterList);
-            commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.LimitToString(limit));
 
             //委托bool 类型为true 赋值
@@ -395,8 +395,8 @@ namespace Pro.BidQH360.Dal.BidData
             commandText.Append(sarchvalue);
             commandText.Append(" FROM $ConvReport$");
             MySQLTools.GetWhere(wheres, ref commandText, ref parameterList);
-            commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.LimitToString(limit));
             // base is named so the call reaches DBSqliteManager's ExecuteScalar, which takes a
             // command, and not this method of the same name. The first column of the first row is

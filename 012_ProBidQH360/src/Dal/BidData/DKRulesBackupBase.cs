@@ -330,11 +330,10 @@ namespace Pro.BidQH360.Dal.BidData
 			sb.Append("SELECT "+column+" FROM [DKRulesBackup] ");
 
 			MySQLTools.GetWhere(wheres, ref sb, ref listPara);
-			// Clauses are appended in the order WHERE, ORDER BY, GROUP BY, LIMIT, so sorting is
-			// emitted before grouping; with both set, whether the SQL parses depends on what these
-			// helpers return.
-			sb.Append(MySQLTools.SortToString(sorts));
+			// Clauses are appended in the order WHERE, GROUP BY, ORDER BY, LIMIT, so grouping is
+			// emitted before sorting.
 			sb.Append(MySQLTools.GroupToString(group));
+			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.LimitToString(limit));
 
 			return new ICommand()
@@ -388,8 +387,8 @@ namespace Pro.BidQH360.Dal.BidData
 			sb.Append(" FROM [DKRulesBackup] ");
 
 			MySQLTools.GetWhere(wheres, ref sb, ref listPara);
-			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.GroupToString(group));
+			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.LimitToString(limit));
 
 			return new ICommand()
@@ -434,8 +433,8 @@ namespace Pro.BidQH360.Dal.BidData
 
 			sb.Append(" FROM [DKRulesBackup] ");
 			MySQLTools.GetWhere(wheres, ref sb, ref listPara);
-			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.GroupToString(group));
+			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.LimitToString(limit));
 						
 			// Every enum value gets an entry first so the per-column lookups inside the reader
@@ -564,8 +563,8 @@ namespace Pro.BidQH360.Dal.BidData
 			sb.Append(sarchvalue);
 			sb.Append(" FROM [DKRulesBackup] ");
 			MySQLTools.GetWhere(wheres,ref sb, ref listPara);
-			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.GroupToString(group));
+			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.LimitToString(limit));
 						
 			return base.ExecuteScalar(connection, new ICommand()

@@ -525,11 +525,11 @@ namespace Pro.BidQH360.Dal.BidData
             List<SQLiteParameter> lis=new List<SQLiteParameter>();
             //③ 给SQL语句赋值
             strSql.Append("SELECT "+column+" FROM `BidKeywordRulesBakDetail` WHERE 1=1 ");
-            // Conditions come first, then sort, group and limit, each appended in that fixed order
+            // Conditions come first, then group, sort and limit, each appended in that fixed order
             // as strings from MySQLTools.
             MySQLTools.GetWhere(wheres,ref strSql,ref lis);
-            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
             //④获取命令
             return new ICommand() { Connection = connection, SqlText = strSql.ToString(), Parameters = lis.ToArray() };
@@ -558,8 +558,8 @@ namespace Pro.BidQH360.Dal.BidData
             }
             strSql.Append(" FROM `BidKeywordRulesBakDetail` WHERE 1=1 ");
             MySQLTools.GetWhere(wheres,ref strSql,ref lis);
-            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
             //④获取命令
             return new ICommand() { Connection = connection, SqlText = strSql.ToString(), Parameters = lis.ToArray() };
@@ -588,8 +588,8 @@ namespace Pro.BidQH360.Dal.BidData
             getColumnsStr(columns,strSql);
             strSql.Append(" FROM `BidKeywordRulesBakDetail` WHERE 1=1 ");
             MySQLTools.GetWhere(wheres, ref strSql, ref lis);
-            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
             // Records which columns are present in the result, so the reader never asks for a
             // column the SELECT left out. Reading a missing column by name would fail at run time.
@@ -816,11 +816,11 @@ namespace Pro.BidQH360.Dal.BidData
             // quoted column name. Only the first column of the first row is returned.
             strSql.Append(sarchvalue);
             strSql.Append(" FROM `BidKeywordRulesBakDetail` WHERE 1=1 ");
-            // The same WHERE, sort, group and limit order is used here as in the select builders,
+            // The same WHERE, group, sort and limit order is used here as in the select builders,
             // so a condition written for one works for the other.
             MySQLTools.GetWhere(wheres, ref strSql, ref lis);
-            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
             // Delegates to the base manager's ExecuteScalar, which is called explicitly through
             // base because this method's own overload shares the name.

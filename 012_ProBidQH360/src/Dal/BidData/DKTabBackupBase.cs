@@ -146,12 +146,12 @@ namespace Pro.BidQH360.Dal.BidData
         {
             MySqlString sql = new MySqlString();
             List<SQLiteParameter> sqlParameters = new List<SQLiteParameter>();
-            // Clauses follow in the fixed order where, sort, group, limit; each helper's text is
+            // Clauses follow in the fixed order where, group, sort, limit; each helper's text is
             // appended as returned.
             sql.Append("SELECT " + column + " FROM MKTabBackup WHERE ");
             MySQLTools.GetWhere(wheres, ref sql, ref sqlParameters);
-            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
             return new ICommand() { Connection = connection, SqlText = sql.ToString(), Parameters = sqlParameters.ToArray() };
         }
@@ -176,8 +176,8 @@ namespace Pro.BidQH360.Dal.BidData
             }
             sql.Append(" FROM MKTabBackup WHERE ");
             MySQLTools.GetWhere(wheres, ref sql, ref sqlParameters);
-            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
             return new ICommand() { Connection = connection, SqlText = sql.ToString(), Parameters = sqlParameters.ToArray() };
         }
@@ -196,8 +196,8 @@ namespace Pro.BidQH360.Dal.BidData
             getColumnsStr(columns, sql);
             sql.Append(" FROM MKTabBackup WHERE ");
             MySQLTools.GetWhere(wheres, ref sql, ref sqlParameters);
-            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
          
             // Marks which columns the reader below may touch. With no columns requested the query
@@ -283,8 +283,8 @@ if (ojb != DBNull.Value) model.SetUpdateTime((DateTime)ojb);
             sql.Append(sarchvalue);
             sql.Append(" FROM MKTabBackup WHERE ");
             MySQLTools.GetWhere(wheres, ref sql, ref sqlParameters);
-            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
 
             // The result comes back as object; callers cast it to the type the expression yields.

@@ -155,8 +155,8 @@ namespace Pro.BidQH360.Dal.BidData
             // valid select list such as "*" or "COUNT(*)".
             strSql.Append("SELECT " + column + " FROM TabBackupDetail");
             MySQLTools.GetWhere(wheres, ref strSql, ref sqlParas);
-            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
             return new ICommand() { Connection = connection, SqlText = strSql.ToString(), Parameters = sqlParas.ToArray() };
         }
@@ -179,8 +179,8 @@ namespace Pro.BidQH360.Dal.BidData
             }
             strSql.Append(" FROM TabBackupDetail");
             MySQLTools.GetWhere(wheres, ref strSql, ref sqlParas);
-            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
             return new ICommand() { Connection = connection, SqlText = strSql.ToString(), Parameters = sqlParas.ToArray() };
         }
@@ -198,8 +198,8 @@ namespace Pro.BidQH360.Dal.BidData
             getColumnsStr(columns, strSql);
             strSql.Append(" FROM TabBackupDetail");
             MySQLTools.GetWhere(wheres, ref strSql, ref sqlParas);
-            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
 
             // This map records which columns the query actually returns. The reader loop reads
@@ -275,8 +275,8 @@ namespace Pro.BidQH360.Dal.BidData
             strSql.Append(sarchvalue);
             strSql.Append(" FROM TabBackupDetail");
             MySQLTools.GetWhere(wheres, ref strSql, ref sqlParas);
-            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.GroupToString(group));
+            strSql.Append(MySQLTools.SortToString(sorts));
             strSql.Append(MySQLTools.LimitToString(limit));
             return base.ExecuteScalar(connection, new ICommand() { Connection = connection, SqlText = strSql.ToString(), Parameters = sqlParas.ToArray() });
         }

@@ -288,8 +288,8 @@ values(
 			sql.Append(sarchvalue);
 			sql.Append(" from TabRelationBackupDetail");
 			MySQLTools.GetWhere(wheres,ref sql, ref lparams);
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 			return ExecuteScalar(connection, new ICommand
 			{

@@ -180,10 +180,10 @@ namespace Pro.BidQH360.Dal.BidData
             // name.
             sb.Append("SELECT " + column + " FROM " + MKTabRuleBackupDetailBase.GetTableName() + " ");
             MySQLTools.GetWhere(wheres, ref sb, ref list);
-            // Parts are appended in the order where, sort, group, limit; each helper supplies its
+            // Parts are appended in the order where, group, sort, limit; each helper supplies its
             // own clause text.
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -212,8 +212,8 @@ namespace Pro.BidQH360.Dal.BidData
             }
             sb.Append(" FROM " + MKTabRuleBackupDetailBase.GetTableName() + " ");
             MySQLTools.GetWhere(wheres, ref sb, ref list);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -236,8 +236,8 @@ namespace Pro.BidQH360.Dal.BidData
             this.getColumnsStr(columns, sb);
             sb.Append(" FROM " + MKTabRuleBackupDetailBase.GetTableName() + " ");
             MySQLTools.GetWhere(wheres, ref sb, ref list);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             reader.DicBools = new Dictionary<ColumnName.EKTabRuleBackupDetail, bool>();
             // Every column starts as read when no column list was given (null or empty selects
@@ -278,8 +278,8 @@ namespace Pro.BidQH360.Dal.BidData
             sb.Append(sarchvalue);
             sb.Append(" FROM " + MKTabRuleBackupDetailBase.GetTableName() + " ");
             MySQLTools.GetWhere(wheres, ref sb, ref list);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             DbConnection connection1 = connection;
             ICommand command1 = new ICommand();

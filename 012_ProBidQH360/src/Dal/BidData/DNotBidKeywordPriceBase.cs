@@ -229,9 +229,9 @@ return new ICommand() { Connection = connection, SqlText = sql, Parameters = par
             // with the SQL text.
             MySQLTools.GetWhere(wheres, ref sql, ref paramList);
 
-            // Sort, group and limit are appended in this order after the conditions.
-            sql.Append(MySQLTools.SortToString(sorts));
+            // Group, sort and limit are appended in this order after the conditions.
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand() { Connection = connection, SqlText = sql.ToString(), Parameters = paramList.ToArray() };
@@ -257,8 +257,8 @@ return new ICommand() { Connection = connection, SqlText = sql, Parameters = par
             
             MySQLTools.GetWhere(wheres, ref sql, ref paramList);
 
-            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand() { Connection = connection, SqlText = sql.ToString(), Parameters = paramList.ToArray() };
@@ -285,8 +285,8 @@ return new ICommand() { Connection = connection, SqlText = sql, Parameters = par
 
 			MySQLTools.GetWhere(wheres, ref sql, ref paramList);
 
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 
             var DicBools = new Dictionary<ENotBidKeywordPrice, bool>();
@@ -349,8 +349,8 @@ return new ICommand() { Connection = connection, SqlText = sql, Parameters = par
 
 			MySQLTools.GetWhere(wheres, ref sql, ref paramList);
 
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 
 			return base.ExecuteScalar(connection, new ICommand() { Connection = connection, SqlText = sql.ToString(), Parameters = paramList.ToArray() });

@@ -135,10 +135,10 @@ namespace Pro.BidQH360.Dal.BidData
             // select list, for example "*" or "count(*)".
             str.Append("select " + column + " from tabrelation ");
             Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref str, ref parms);
-            // Clauses are appended in the order WHERE, sort, group, limit. The text each helper
-            // returns is used as is, so any ORDER BY it produces comes before the GROUP BY.
-            str.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
+            // Clauses are appended in the order WHERE, group, sort, limit. The text each helper
+            // returns is used as is, so any GROUP BY it produces comes before the ORDER BY.
             str.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+            str.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
             str.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
             Pro.BidSqlite.ICommand Command = new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = str.ToString(), Parameters = parms.ToArray() };
             return Command;
@@ -172,8 +172,8 @@ namespace Pro.BidQH360.Dal.BidData
             }
             str.Append(" from tabrelation ");
             Pro.BidSqlite.MySQLTools.GetWhere(wheres,ref str,ref parms);
-            str.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
             str.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+            str.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
             str.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
             Pro.BidSqlite.ICommand Command = new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = str.ToString(), Parameters = parms.ToArray() };
             return Command;
@@ -190,8 +190,8 @@ namespace Pro.BidQH360.Dal.BidData
             getColumnsStr(columns,str);
             str.Append(" from tabrelation ");
             Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref str, ref parms);
-            str.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
             str.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+            str.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
             str.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
 
             System.Collections.Generic.List<MTabRelation> list = new System.Collections.Generic.List<MTabRelation>();
@@ -251,8 +251,8 @@ namespace Pro.BidQH360.Dal.BidData
             str.Append(sarchvalue);
             str.Append(" from tabrelation ");
             Pro.BidSqlite.MySQLTools.GetWhere(wheres,ref str,ref parms);
-            str.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
             str.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+            str.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
             str.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
             // The scalar is returned as a raw object, so the caller converts it. With SQLite a
             // count comes back as Int64.

@@ -171,8 +171,8 @@ namespace Pro.BidQH360.Dal.BidData
             List<SQLiteParameter> parameters = new List<SQLiteParameter>();
             sql.Append(" select " + column + " from `" + TableName + "` ");
             MySQLTools.GetWhere(wheres, ref sql, ref parameters);
-            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
             return new ICommand { Connection = connection, SqlText = sql.ToString(), Parameters = parameters.ToArray() };
         }

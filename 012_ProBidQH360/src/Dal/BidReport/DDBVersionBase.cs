@@ -169,10 +169,10 @@ namespace Pro.BidQH360.Dal.BidReport
             // The column text is used exactly as passed and is not checked, so it may hold any
             // select expression such as an aggregate.
             SqlText.Append("SELECT " + column + " FROM ");
-            // Clauses are appended in the fixed order where, sort, group, limit.
+            // Clauses are appended in the fixed order where, group, sort, limit.
             MySQLTools.GetWhere(wheres, ref SqlText, ref par);
-            SqlText.Append(MySQLTools.SortToString(sorts));
             SqlText.Append(MySQLTools.GroupToString(group));
+            SqlText.Append(MySQLTools.SortToString(sorts));
             SqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -200,8 +200,8 @@ namespace Pro.BidQH360.Dal.BidReport
             }
             SqlText.Append(" FROM ");
             MySQLTools.GetWhere(wheres, ref SqlText, ref par);
-            SqlText.Append(MySQLTools.SortToString(sorts));
             SqlText.Append(MySQLTools.GroupToString(group));
+            SqlText.Append(MySQLTools.SortToString(sorts));
             SqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -224,8 +224,8 @@ namespace Pro.BidQH360.Dal.BidReport
             getColumnsStr(columns, SqlText);
             SqlText.Append(" FROM ");
             MySQLTools.GetWhere(wheres, ref SqlText, ref par);
-            SqlText.Append(MySQLTools.SortToString(sorts));
             SqlText.Append(MySQLTools.GroupToString(group));
+            SqlText.Append(MySQLTools.SortToString(sorts));
             SqlText.Append(MySQLTools.LimitToString(limit));
             //结果判断字典集合
             Dictionary<ColumnName.EDBVersion, bool> DicBools = new Dictionary<ColumnName.EDBVersion, bool>();
@@ -300,8 +300,8 @@ namespace Pro.BidQH360.Dal.BidReport
             SqlText.Append(sarchvalue);
             SqlText.Append(" FROM ");
             MySQLTools.GetWhere(wheres, ref SqlText, ref par);
-            SqlText.Append(MySQLTools.SortToString(sorts));
             SqlText.Append(MySQLTools.GroupToString(group));
+            SqlText.Append(MySQLTools.SortToString(sorts));
             SqlText.Append(MySQLTools.LimitToString(limit));
             // Returns whatever the base ExecuteScalar gives for the first column of the first row.
             model = ExecuteScalar(connection, new ICommand

@@ -267,8 +267,8 @@ namespace Pro.BidQH360.Dal.BidReport
             // as in " *" or " KeywordID,IdeaID".
             sql.Append("SELECT" + column + " FROM tb_KeywordDayConvReport WHERE");
             MySQLTools.GetWhere(wheres, ref sql, ref ps);
-            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -304,9 +304,9 @@ namespace Pro.BidQH360.Dal.BidReport
             }
             sql.Append(" FROM tb_KeywordDayConvReport WHERE");
             MySQLTools.GetWhere(wheres, ref sql, ref ps);
-            // Sort, group and limit clauses are appended in that order after the conditions.
-            sql.Append(MySQLTools.SortToString(sorts));
+            // Group, sort and limit clauses are appended in that order after the conditions.
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -336,8 +336,8 @@ namespace Pro.BidQH360.Dal.BidReport
             getColumnsStr(columns, sql);
             sql.Append(" FROM tb_KeywordDayConvReport WHERE");
             MySQLTools.GetWhere(wheres, ref sql, ref ps);
-            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
 
             // This map records which columns are read back. Every column is true when no columns
@@ -442,8 +442,8 @@ namespace Pro.BidQH360.Dal.BidReport
             sql.Append(sarchvalue);
             sql.Append(" FROM tb_KeywordDayConvReport WHERE");
             MySQLTools.GetWhere(wheres, ref sql, ref ps);
-            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
             // This calls the base class's ExecuteScalar, not this overload. It returns whatever
             // value that method yields for the first column of the first row.

@@ -561,9 +561,9 @@ namespace Pro.BidQH360.Dal.BidReport
 			List<SQLiteParameter> paramerList = new List<SQLiteParameter>();
 			sql.Append(@"select " + column + @" from KeywordDayCustomReport");
 			MySQLTools.GetWhere(wheres, ref sql, ref paramerList);
-			// Sort, group and limit text is appended in this order after the conditions.
-			sql.Append(MySQLTools.SortToString(sorts));
+			// Group, sort and limit text is appended in this order after the conditions.
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 			ICommand icmd = new ICommand
 			{
@@ -595,8 +595,8 @@ namespace Pro.BidQH360.Dal.BidReport
 			}
 			sql.Append(@" from KeywordDayCustomReport");
 			MySQLTools.GetWhere(wheres, ref sql, ref paramerList);
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 			ICommand icmd = new ICommand()
 			{
@@ -620,8 +620,8 @@ namespace Pro.BidQH360.Dal.BidReport
 			getColumnsStr(columns, sql);
 			sql.Append(@" from KeywordDayCustomReport");
 			MySQLTools.GetWhere(wheres, ref sql, ref paramerList);
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 			// Holds one flag per enum value. All flags are true when no columns were given, since
 			// "*" returns every column. Otherwise only the requested ones are set, so the reader
@@ -771,7 +771,7 @@ namespace Pro.BidQH360.Dal.BidReport
 
 		/// <summary>
 		/// Selects the given expression, for example "max(ReportDate)", under the same conditions,
-		/// sort, group and limit. It returns whatever the base ExecuteScalar yields for that
+		/// group, sort and limit. It returns whatever the base ExecuteScalar yields for that
 		/// command. The expression text is spliced in as given.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -783,8 +783,8 @@ namespace Pro.BidQH360.Dal.BidReport
 			sql.Append(sarchvalue);
 			sql.Append(@" from KeywordDayCustomReport");
 			MySQLTools.GetWhere(wheres, ref sql, ref paramerList);
-			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.GroupToString(group));
+			sql.Append(MySQLTools.SortToString(sorts));
 			sql.Append(MySQLTools.LimitToString(limit));
 			return base.ExecuteScalar(connection, new ICommand { Connection = connection, SqlText = sql.ToString(), Parameters = paramerList.ToArray() });
 		}

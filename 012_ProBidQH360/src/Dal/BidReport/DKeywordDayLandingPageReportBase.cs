@@ -838,11 +838,11 @@ public class DKeywordDayLandingPageReportBase : DBSqliteManager
 
       #region 生成Sql语句
 
-      // The clauses are added in this order: conditions, sort, group, limit. Each is produced by
+      // The clauses are added in this order: conditions, group, sort, limit. Each is produced by
       // MySQLTools from its argument.
       MySQLTools.GetWhere(wheres, ref sqlstr, ref sqlparams);
-      sqlstr.Append(MySQLTools.SortToString(sorts));
       sqlstr.Append(MySQLTools.GroupToString(group));
+      sqlstr.Append(MySQLTools.SortToString(sorts));
       sqlstr.Append(MySQLTools.LimitToString(limit));
 
       #endregion
@@ -908,8 +908,8 @@ public class DKeywordDayLandingPageReportBase : DBSqliteManager
       // backtick.
       sqlstr.Append("FROM `" + ModelToTableName.关键词_按天_落地页统计 + "`" + " WHERE");
       MySQLTools.GetWhere(wheres, ref sqlstr, ref sqlparams);
-      sqlstr.Append(MySQLTools.SortToString(sorts));
       sqlstr.Append(MySQLTools.GroupToString(group));
+      sqlstr.Append(MySQLTools.SortToString(sorts));
       sqlstr.Append(MySQLTools.LimitToString(limit));
 
       #endregion
@@ -964,9 +964,9 @@ public class DKeywordDayLandingPageReportBase : DBSqliteManager
 
       MySQLTools.GetWhere(wheres, ref sqlstr, ref sqlparams);
 
-      sqlstr.Append(MySQLTools.SortToString(sorts));
-
       sqlstr.Append(MySQLTools.GroupToString(group));
+
+      sqlstr.Append(MySQLTools.SortToString(sorts));
 
       sqlstr.Append(MySQLTools.LimitToString(limit));
 
@@ -1204,8 +1204,8 @@ public class DKeywordDayLandingPageReportBase : DBSqliteManager
       sqlstr.Append(sarchvalue);
       sqlstr.Append(" FROM `" + ModelToTableName.关键词_按天_落地页统计 + "`" + " WHERE");
       MySQLTools.GetWhere(wheres, ref sqlstr, ref sqlparams);
-      sqlstr.Append(MySQLTools.SortToString(sorts));
       sqlstr.Append(MySQLTools.GroupToString(group));
+      sqlstr.Append(MySQLTools.SortToString(sorts));
       sqlstr.Append(MySQLTools.LimitToString(limit));
 
       #endregion

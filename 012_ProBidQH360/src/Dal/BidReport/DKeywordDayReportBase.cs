@@ -245,10 +245,10 @@ namespace Pro.BidQH360.Dal.BidReport
 			// expression.
 			strSql.Append(@"SELECT  " + column + " FROM " + MKeywordDayReport.GetTableName() + " ");
 			MySQLTools.GetWhere(wheres, ref strSql, ref parmList);
-			// Sort, group and limit are appended in this order, each as text returned by
+			// Group, sort and limit are appended in this order, each as text returned by
 			// MySQLTools.
-			strSql.Append( MySQLTools.SortToString(sorts));
 			strSql.Append( MySQLTools.GroupToString(group));
+			strSql.Append( MySQLTools.SortToString(sorts));
 			strSql.Append( MySQLTools.LimitToString(limit));
 			return new ICommand() { Connection = connection, SqlText = strSql.ToString(), Parameters = parmList.ToArray() };
 		}
@@ -270,8 +270,8 @@ namespace Pro.BidQH360.Dal.BidReport
 			}
 			strSql.Append( @" FROM " + MKeywordDayReport.GetTableName() + "");
 			MySQLTools.GetWhere(wheres, ref strSql, ref parmList);
-			strSql.Append( MySQLTools.SortToString(sorts));
 			strSql.Append( MySQLTools.GroupToString(group));
+			strSql.Append( MySQLTools.SortToString(sorts));
 			strSql.Append( MySQLTools.LimitToString(limit));
 			return new ICommand() { Connection = connection, SqlText = strSql.ToString(), Parameters = parmList.ToArray() };
 		}
@@ -284,8 +284,8 @@ namespace Pro.BidQH360.Dal.BidReport
 			getColumnsStr(columns, strSql);
 			strSql.Append( @" FROM " + MKeywordDayReport.GetTableName() + " ");
 			MySQLTools.GetWhere(wheres, ref strSql, ref parmList);
-			strSql.Append( MySQLTools.SortToString(sorts));
 			strSql.Append( MySQLTools.GroupToString(group));
+			strSql.Append( MySQLTools.SortToString(sorts));
 			strSql.Append( MySQLTools.LimitToString(limit));
 			// Marks which columns were selected, so the reader only touches fields present in the
 			// result set. A null or empty column list selects "*", so every entry is true.
@@ -410,8 +410,8 @@ namespace Pro.BidQH360.Dal.BidReport
 			strSql.Append(sarchvalue);
 			strSql.Append( @" FROM " + MKeywordDayReport.GetTableName() + "");
 			MySQLTools.GetWhere(wheres, ref strSql, ref parmList);
-			strSql.Append( MySQLTools.SortToString(sorts));
 			strSql.Append( MySQLTools.GroupToString(group));
+			strSql.Append( MySQLTools.SortToString(sorts));
 			strSql.Append( MySQLTools.LimitToString(limit));
 			return base.ExecuteScalar(connection, new ICommand() { Connection = connection, SqlText = strSql.ToString(), Parameters = parmList.ToArray() });
 		}

@@ -128,7 +128,7 @@ namespace Pro.BidShenma.Dal.BidData
             List<SQLiteParameter> plist = new List<SQLiteParameter>();
             commandText.Append("Select " + column + " from [" + MBidFolder.TableName + "]");
             MySQLTools.GetWhere(wheres, ref commandText, ref plist);
-            commandText.Append(MySQLTools.SortToString(sorts)); commandText.Append(MySQLTools.GroupToString(group));
+            commandText.Append(MySQLTools.GroupToString(group)); commandText.Append(MySQLTools.SortToString(sorts));
             commandText.Append(MySQLTools.LimitToString(limit));
             return new ICommand() { Connection = connection, SqlText = commandText.ToString(), Parameters = plist.ToArray() };
         }

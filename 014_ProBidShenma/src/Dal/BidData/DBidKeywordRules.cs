@@ -40,10 +40,10 @@ namespace Pro.BidShenma.Dal.BidData
             // The WHERE clause fills the parameter list. The parameters must come from the same
             // call that builds the text, so placeholders and values match.
             MySQLTools.GetWhere(wheres, ref mysqlString, ref sQLiteParameters);
-            // The fragments are appended in the order sort, group, limit, so the generated text
+            // The fragments are appended in the order group, sort, limit, so the generated text
             // follows that sequence.
-            mysqlString.Append(MySQLTools.SortToString(sorts));
             mysqlString.Append(MySQLTools.GroupToString(group));
+            mysqlString.Append(MySQLTools.SortToString(sorts));
             mysqlString.Append(MySQLTools.LimitToString(limit));
             // The command only carries text and parameters. Running it and handling the connection
             // are left to the caller.
@@ -86,8 +86,8 @@ namespace Pro.BidShenma.Dal.BidData
             }
             mysqlString.Append(" FROM BidKeywordRules ");
             MySQLTools.GetWhere(wheres, ref mysqlString, ref sQLiteParameters);
-            mysqlString.Append(MySQLTools.SortToString(sorts));
             mysqlString.Append(MySQLTools.GroupToString(group));
+            mysqlString.Append(MySQLTools.SortToString(sorts));
             mysqlString.Append(MySQLTools.LimitToString(limit));
             var iCommand = new ICommand { Connection = connection, SqlText = mysqlString.ToString() };
             iCommand.Parameters = sQLiteParameters.ToArray();
@@ -118,8 +118,8 @@ namespace Pro.BidShenma.Dal.BidData
             // once per match.
             mysqlString.Append(" LEFT JOIN BidTask t2 ON t1.RepeatTag=t2.TaskId ");
             MySQLTools.GetWhere(wheres, ref mysqlString, ref sQLiteParameters);
-            mysqlString.Append(MySQLTools.SortToString(sorts));
             mysqlString.Append(MySQLTools.GroupToString(group));
+            mysqlString.Append(MySQLTools.SortToString(sorts));
             mysqlString.Append(MySQLTools.LimitToString(limit));
             var iCommand = new ICommand { Connection = connection, SqlText = mysqlString.ToString() };
             iCommand.Parameters = sQLiteParameters.ToArray();
@@ -149,8 +149,8 @@ namespace Pro.BidShenma.Dal.BidData
             mysqlString.Append(" LEFT JOIN BidTask t2 ON t1.RepeatTag=t2.TaskId ");
             mysqlString.Append(" LEFT JOIN BidTaskBack t3 ON t1.RepeatTag=t3.TaskId ");
             MySQLTools.GetWhere(wheres, ref mysqlString, ref sQLiteParameters);
-            mysqlString.Append(MySQLTools.SortToString(sorts));
             mysqlString.Append(MySQLTools.GroupToString(group));
+            mysqlString.Append(MySQLTools.SortToString(sorts));
             mysqlString.Append(MySQLTools.LimitToString(limit));
             var iCommand = new ICommand { Connection = connection, SqlText = mysqlString.ToString() };
             iCommand.Parameters = sQLiteParameters.ToArray();

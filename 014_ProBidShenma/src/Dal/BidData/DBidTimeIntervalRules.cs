@@ -142,11 +142,11 @@ namespace Pro.BidShenma.Dal.BidData
             getColumnsStr(columns, myString);
             myString.Append($" FROM {TALE_EBidTimeIntervalRules} ");
             // GetWhere may append condition text and add SQLite parameters. It must run before the
-            // sort, group and limit clauses, because SQL expects WHERE to come first in the
+            // group, sort and limit clauses, because SQL expects WHERE to come first in the
             // statement.
             MySQLTools.GetWhere(wheres, ref myString, ref parameters);
-            myString.Append(MySQLTools.SortToString(sorts));
             myString.Append(MySQLTools.GroupToString(group));
+            myString.Append(MySQLTools.SortToString(sorts));
             myString.Append(MySQLTools.LimitToString(limit));
             List<Bidding.Model.MBidRunTimeIntervalRule> list = new List<Bidding.Model.MBidRunTimeIntervalRule>();
             GetDataReader(connection, new ICommand() { Connection = connection, SqlText = myString.ToString(), Parameters = parameters.ToArray() }, (reader) =>

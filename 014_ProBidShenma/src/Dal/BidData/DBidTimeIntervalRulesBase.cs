@@ -377,10 +377,10 @@ namespace Pro.BidShenma.Dal.BidData
             List<System.Data.SQLite.SQLiteParameter> ps = new List<System.Data.SQLite.SQLiteParameter>();
             sb.Append("select " + column + " from " + MBidTimeIntervalRules.TableName);
             MySQLTools.GetWhere(wheres, ref sb, ref ps);
-            // Sort, group and limit fragments are appended in that order, directly after the where
+            // Group, sort and limit fragments are appended in that order, directly after the where
             // clause, each as returned by MySQLTools.
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = ps.ToArray() };
         }
@@ -403,8 +403,8 @@ namespace Pro.BidShenma.Dal.BidData
             }
             sb.Append(" from " + MBidTimeIntervalRules.TableName);
             MySQLTools.GetWhere(wheres, ref sb, ref ps);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = ps.ToArray() };
         }
@@ -422,8 +422,8 @@ namespace Pro.BidShenma.Dal.BidData
             getColumnsStr(columns, sb);
             sb.Append(" from " + MBidTimeIntervalRules.TableName);
             MySQLTools.GetWhere(wheres, ref sb, ref ps);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             // dicBools records which columns the query actually returns. When no columns are
             // requested, the query uses "*" and every entry is true. Otherwise, only the requested
@@ -608,8 +608,8 @@ namespace Pro.BidShenma.Dal.BidData
             sb.Append(sarchvalue);
             sb.Append(" from " + MBidTimeIntervalRules.TableName);
             MySQLTools.GetWhere(wheres, ref sb, ref ps);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
            return base.ExecuteScalar(connection, new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = ps.ToArray() });
         }

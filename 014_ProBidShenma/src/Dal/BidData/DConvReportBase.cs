@@ -260,10 +260,10 @@ namespace Pro.BidShenma.Dal.BidData
             // well as a column list.
             sb.Append($"SELECT {column} FROM [ConvReport]  WHERE ");
             MySQLTools.GetWhere(wheres, ref sb, ref lisPar);
-            // Sort, group and limit text are appended in this fixed order after the WHERE
+            // Group, sort and limit text are appended in this fixed order after the WHERE
             // conditions.
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = lisPar.ToArray() };
         }
@@ -301,8 +301,8 @@ namespace Pro.BidShenma.Dal.BidData
             }
             sb.Append($" FROM [ConvReport]  WHERE ");
             MySQLTools.GetWhere(wheres, ref sb, ref lisPar);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = lisPar.ToArray() };
         }
@@ -330,8 +330,8 @@ namespace Pro.BidShenma.Dal.BidData
             sb.Append($" FROM [ConvReport]  WHERE ");
 
             MySQLTools.GetWhere(wheres, ref sb, ref lisPar);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             // Marks which columns the query returns. With no columns requested every entry is
             // true, matching the "*" select. Otherwise only the requested columns are true.
@@ -440,8 +440,8 @@ namespace Pro.BidShenma.Dal.BidData
             sql.Append(sarchvalue);
             sql.Append($" FROM [ConvReport]  WHERE ");
             MySQLTools.GetWhere(wheres, ref sql, ref lisPar);
-            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.GroupToString(group));
+            sql.Append(MySQLTools.SortToString(sorts));
             sql.Append(MySQLTools.LimitToString(limit));
             // Only the first column of the first row is returned. The summary above states that
             // null comes back when there is no value.

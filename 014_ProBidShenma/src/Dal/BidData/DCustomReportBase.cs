@@ -588,9 +588,9 @@ namespace Pro.BidShenma.Dal.BidData
             // of columns, or any other expression.
             Sql.Append("select " + column + " from " + MCustomReportBase.cCustomReport + " where 1=1 ");
             MySQLTools.GetWhere(wheres, ref Sql, ref pars);
-            // Sort, group and limit text is appended in this fixed order after the conditions.
-            Sql.Append(MySQLTools.SortToString(sorts));
+            // Group, sort and limit text is appended in this fixed order after the conditions.
             Sql.Append(MySQLTools.GroupToString(group));
+            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.LimitToString(limit));
             cmd.Connection = connection;
             cmd.SqlText = Sql.ToString();
@@ -632,8 +632,8 @@ namespace Pro.BidShenma.Dal.BidData
             }
             Sql.Append(" from " + MCustomReportBase.cCustomReport + " where 1=1 ");
             MySQLTools.GetWhere(wheres, ref Sql, ref pars);
-            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.GroupToString(group));
+            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.LimitToString(limit));
             cmd.Connection = connection;
             cmd.SqlText = Sql.ToString();
@@ -670,8 +670,8 @@ namespace Pro.BidShenma.Dal.BidData
             getColumnsStr(columns, Sql);
             Sql.Append(" from " + MCustomReportBase.cCustomReport + " where 1=1 ");
             MySQLTools.GetWhere(wheres, ref Sql, ref pars);
-            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.GroupToString(group));
+            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.LimitToString(limit));
 
             // Maps each column to whether the reader should read it. When no columns were
@@ -859,11 +859,11 @@ namespace Pro.BidShenma.Dal.BidData
             // The expression is placed in the statement as given.
             Sql.Append(sarchvalue);
             Sql.Append(" from " + MCustomReportBase.cCustomReport + " where 1=1 ");
-            // Conditions, sort, group and limit are built the same way as in the select commands
+            // Conditions, group, sort and limit are built the same way as in the select commands
             // above.
             MySQLTools.GetWhere(wheres, ref Sql, ref pars);
-            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.GroupToString(group));
+            Sql.Append(MySQLTools.SortToString(sorts));
             Sql.Append(MySQLTools.LimitToString(limit));
             return base.ExecuteScalar(connection, new ICommand
                                         {

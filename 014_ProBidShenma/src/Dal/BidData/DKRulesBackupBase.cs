@@ -171,11 +171,11 @@ namespace Pro.BidShenma.Dal.BidData
             // column is put into the SQL text exactly as given, for example "*" or "COUNT(*)". It
             // is not bracketed or parameterised.
             sqlText.Append($"SELECT {column} FROM RulesBackup WHERE ");
-            // Only the WHERE conditions become parameters. Sort, group and limit are appended as
+            // Only the WHERE conditions become parameters. Group, sort and limit are appended as
             // text in that order after the conditions.
             MySQLTools.GetWhere(wheres, ref sqlText, ref parameters);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -209,8 +209,8 @@ namespace Pro.BidShenma.Dal.BidData
             }
             sqlText.Append(" FROM RulesBackup WHERE ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref parameters);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -229,8 +229,8 @@ namespace Pro.BidShenma.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" FROM RulesBackup WHERE ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref parameters);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             Dictionary<EKRulesBackup, bool> DicBools = new Dictionary<EKRulesBackup, bool>();
             // Every column is marked readable only when no column list was given, because only
@@ -319,8 +319,8 @@ namespace Pro.BidShenma.Dal.BidData
             sqlText.Append(sarchvalue);
             sqlText.Append(" FROM RulesBackup WHERE ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref parameters);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return  ExecuteScalar(connection, new ICommand
             {

@@ -573,11 +573,11 @@ namespace    Pro.BidShenma.Dal.BidData
         {
             MySqlString sqlText = new MySqlString();
             List<SQLiteParameter> lstParam = new List<SQLiteParameter>();
-            // Where, sort, group and limit clauses are appended in that order, each by MySQLTools.
+            // Where, group, sort and limit clauses are appended in that order, each by MySQLTools.
             sqlText.Append("SELECT " + column + " FROM RulesBackupDetail ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref lstParam);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             ICommand pCommand = new ICommand
             {
@@ -610,8 +610,8 @@ namespace    Pro.BidShenma.Dal.BidData
             }
             sqlText.Append(" FROM RulesBackupDetail ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref lstParam);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             ICommand pCommand = new ICommand
             {
@@ -637,8 +637,8 @@ namespace    Pro.BidShenma.Dal.BidData
             getColumnsStr(columns,sqlText);
             sqlText.Append(" FROM RulesBackupDetail ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref lstParam);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             // Marks which columns the reader holds. With no columns requested, all are marked,
             // because the query used "*". Otherwise only the requested ones are marked, so the
@@ -874,8 +874,8 @@ namespace    Pro.BidShenma.Dal.BidData
             sqlText.Append(sarchvalue);
             sqlText.Append(" FROM RulesBackupDetail ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref lstParam);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return base.ExecuteScalar(connection, new ICommand { Connection = connection, SqlText = sqlText.ToString(), Parameters = lstParam.ToArray() }); ;
         }

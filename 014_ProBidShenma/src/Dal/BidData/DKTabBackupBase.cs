@@ -229,9 +229,9 @@ namespace Pro.BidShenma.Dal.BidData
             sb.Append("select "+column+" from tabbackup where ");
             MySQLTools.GetWhere(wheres, ref sb, ref parms);
           
-            // Sort, group and limit text are appended in this order after the where clause.
-            sb.Append(MySQLTools.SortToString(sorts));
+            // Group, sort and limit text are appended in this order after the where clause.
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -266,8 +266,8 @@ namespace Pro.BidShenma.Dal.BidData
             sb.Append(" from tabbackup where ");
             MySQLTools.GetWhere(wheres, ref sb, ref parms);
           
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
             {
@@ -289,8 +289,8 @@ namespace Pro.BidShenma.Dal.BidData
             sb.Append(" from tabbackup where ");
             MySQLTools.GetWhere(wheres, ref sb, ref parms);
        
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             // Tracks which columns the reader may hold. With no column list, the query is "select
             // *", so every column is marked readable. Otherwise only the listed columns are
@@ -382,8 +382,8 @@ namespace Pro.BidShenma.Dal.BidData
             sb.Append(" from tabbackup where ");
             MySQLTools.GetWhere(wheres, ref sb, ref parms);
 
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             // Runs through the base class's ExecuteScalar overload that takes an ICommand, not
             // this method.

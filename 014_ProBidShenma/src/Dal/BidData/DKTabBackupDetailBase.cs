@@ -168,10 +168,10 @@ namespace Pro.BidShenma.Dal.BidData
             // builds, such as a count.
             sqlTxt.Append("SELECT " + column + " FROM TabBackupDetail ");
             MySQLTools.GetWhere(wheres, ref sqlTxt, ref para);
-            // The WHERE clause comes first, then the sort, group and limit fragments are appended
+            // The WHERE clause comes first, then the group, sort and limit fragments are appended
             // in this fixed order.
-            sqlTxt.Append(MySQLTools.SortToString(sorts));
             sqlTxt.Append(MySQLTools.GroupToString(group));
+            sqlTxt.Append(MySQLTools.SortToString(sorts));
             sqlTxt.Append(MySQLTools.LimitToString(limit));
             return new ICommand { Connection = connection, SqlText = sqlTxt.ToString(), Parameters = para.ToArray() };
         }
@@ -200,8 +200,8 @@ namespace Pro.BidShenma.Dal.BidData
             }
             sqlTxt.Append(" FROM TabBackupDetail ");
             MySQLTools.GetWhere(wheres, ref sqlTxt, ref para);
-            sqlTxt.Append(MySQLTools.SortToString(sorts));
             sqlTxt.Append(MySQLTools.GroupToString(group));
+            sqlTxt.Append(MySQLTools.SortToString(sorts));
             sqlTxt.Append(MySQLTools.LimitToString(limit));
             return new ICommand { Connection = connection, SqlText = sqlTxt.ToString(), Parameters = para.ToArray() };
         }
@@ -226,8 +226,8 @@ namespace Pro.BidShenma.Dal.BidData
             getColumnsStr(columns, sqlTxt);
             sqlTxt.Append(" FROM TabBackupDetail ");
             MySQLTools.GetWhere(wheres, ref sqlTxt, ref para);
-            sqlTxt.Append(MySQLTools.SortToString(sorts));
             sqlTxt.Append(MySQLTools.GroupToString(group));
+            sqlTxt.Append(MySQLTools.SortToString(sorts));
             sqlTxt.Append(MySQLTools.LimitToString(limit));
 
             //此处根据条件自动判定要读取的列
@@ -289,8 +289,8 @@ namespace Pro.BidShenma.Dal.BidData
             sqlTxt.Append(sarchvalue);
             sqlTxt.Append(" FROM TabBackupDetail ");
             MySQLTools.GetWhere(wheres, ref sqlTxt, ref para);
-            sqlTxt.Append(MySQLTools.SortToString(sorts));
             sqlTxt.Append(MySQLTools.GroupToString(group));
+            sqlTxt.Append(MySQLTools.SortToString(sorts));
             sqlTxt.Append(MySQLTools.LimitToString(limit));
             // In ADO.NET, ExecuteScalar returns the first column of the first row, or null when no
             // rows match.

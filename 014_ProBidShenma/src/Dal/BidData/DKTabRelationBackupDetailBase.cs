@@ -151,9 +151,9 @@ else
             // select list such as "*" or "TabID".
             sbText.Append("Select " + column + " from " + "TabRelationBackupDetail" + " where ");
             MySQLTools.GetWhere(wheres, ref sbText, ref wherePars);
-            // Sort, group and limit text are appended in this order after the conditions.
-            sbText.Append(MySQLTools.SortToString(sorts));
+            // Group, sort and limit text are appended in this order after the conditions.
             sbText.Append(MySQLTools.GroupToString(group));
+            sbText.Append(MySQLTools.SortToString(sorts));
             sbText.Append(MySQLTools.LimitToString(limit));
             ICommand reval = new ICommand()
             {
@@ -182,8 +182,8 @@ else
 		}
 				sbText.Append(" from " + "TabRelationBackupDetail" + " where ");
             MySQLTools.GetWhere(wheres, ref sbText, ref wherePars);
-            sbText.Append(MySQLTools.SortToString(sorts));
             sbText.Append(MySQLTools.GroupToString(group));
+            sbText.Append(MySQLTools.SortToString(sorts));
             sbText.Append(MySQLTools.LimitToString(limit));
             ICommand reval = new ICommand()
             {
@@ -209,8 +209,8 @@ else
             getColumnsStr(columns, sbText);
             sbText.Append(" from " + "TabRelationBackupDetail" + " where ");
             MySQLTools.GetWhere(wheres, ref sbText, ref wherePars);
-            sbText.Append(MySQLTools.SortToString(sorts));
             sbText.Append(MySQLTools.GroupToString(group));
+            sbText.Append(MySQLTools.SortToString(sorts));
             sbText.Append(MySQLTools.LimitToString(limit));
             // Every column starts as true when no columns were given (the query is "select *"),
             // otherwise false; the listed columns are then switched on. Example: columns = {TabID}
@@ -284,8 +284,8 @@ else
             sbText.Append( "TabRelationBackupDetail");
             sbText.Append(" where ");
             MySQLTools.GetWhere(wheres, ref sbText, ref wherePars);
-            sbText.Append(MySQLTools.SortToString(sorts));
             sbText.Append(MySQLTools.GroupToString(group));
+            sbText.Append(MySQLTools.SortToString(sorts));
             sbText.Append(MySQLTools.LimitToString(limit));
             // Runs the query through the base manager and returns its single result value.
             return base.ExecuteScalar(connection, new ICommand()

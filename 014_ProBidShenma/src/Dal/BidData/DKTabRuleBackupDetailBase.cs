@@ -147,10 +147,10 @@ namespace Pro.BidShenma.Dal.BidData
             // GetWhere appends the WHERE text and adds its parameters to paralist. Both must come
             // from the same call so that the placeholders and values match.
             MySQLTools.GetWhere(wheres, ref sqlText, ref paralist);
-            // The clauses are appended in sort, group, limit order. Each helper supplies its own
+            // The clauses are appended in group, sort, limit order. Each helper supplies its own
             // spacing, and a null argument presumably adds nothing.
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand() { Connection = connection, SqlText = sqlText.ToString() , Parameters = paralist.ToArray() };
@@ -178,8 +178,8 @@ namespace Pro.BidShenma.Dal.BidData
             sqlText.Append(" FROM tabRuleBackupDetail ");
 
             MySQLTools.GetWhere(wheres, ref sqlText, ref paralist);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand() { Connection = connection, SqlText = sqlText.ToString() , Parameters = paralist.ToArray() };
@@ -198,8 +198,8 @@ namespace Pro.BidShenma.Dal.BidData
             sqlText.Append(" FROM tabRuleBackupDetail ");
 
             MySQLTools.GetWhere(wheres, ref sqlText, ref paralist);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
 
             // The reader only has the columns that were selected, and reading a missing name would
@@ -272,8 +272,8 @@ namespace Pro.BidShenma.Dal.BidData
             sqlText.Append(" FROM tabRuleBackupDetail ");
 
             MySQLTools.GetWhere(wheres, ref sqlText, ref paralist);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
 
             // The result comes back as object. The caller must convert it and handle DBNull or

@@ -241,9 +241,9 @@ namespace Pro.BidShenma.Dal.BidData
                 + column
                 + @" from [NotBidKeywordPrice] where ");
             MySQLTools.GetWhere(wheres, ref sb, ref parameters);
-            // Sort, group and limit text are appended in this order after the conditions.
-            sb.Append(MySQLTools.SortToString(sorts));
+            // Group, sort and limit text are appended in this order after the conditions.
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
 
             // The command is returned unexecuted with the parameters gathered from the filters.
@@ -282,8 +282,8 @@ namespace Pro.BidShenma.Dal.BidData
             }
             sb.Append(@" from [NotBidKeywordPrice] where ");
             MySQLTools.GetWhere(wheres, ref sb, ref parameters);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
 
             // The command is returned unexecuted.
@@ -313,8 +313,8 @@ namespace Pro.BidShenma.Dal.BidData
             getColumnsStr(columns, sb);
             sb.Append(@" from [NotBidKeywordPrice] where ");
             MySQLTools.GetWhere(wheres, ref sb, ref parameters);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
 
             // Records which columns the query returns, so the reader below only asks for those;
@@ -430,11 +430,11 @@ namespace Pro.BidShenma.Dal.BidData
             sb.Append(sarchvalue);
             sb.Append(@" from [NotBidKeywordPrice] where ");
 
-            // Conditions follow the " where " already written, with sort, group and limit after
+            // Conditions follow the " where " already written, with group, sort and limit after
             // them in that order.
             MySQLTools.GetWhere(wheres, ref sb, ref parameters);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
 
             // Runs through the base class; the value returned is the first column of the first row

@@ -157,11 +157,11 @@ namespace Pro.BidShenma.Dal.BidData
             // a comma-separated list.
             sb.Append(string.Format("SELECT {0} FROM tbTabRelation ", column));
 
-            // The clauses are appended in this fixed order: conditions, then sort, then group,
+            // The clauses are appended in this fixed order: conditions, then group, then sort,
             // then limit. The parameters collected by GetWhere must stay paired with this text.
             MySQLTools.GetWhere(wheres, ref sb, ref parasList);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand()
@@ -195,8 +195,8 @@ namespace Pro.BidShenma.Dal.BidData
             sb.Append(" FROM tbTabRelation ");
 
             MySQLTools.GetWhere(wheres, ref sb, ref parasList);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
 
             return new ICommand()
@@ -224,8 +224,8 @@ namespace Pro.BidShenma.Dal.BidData
             sb.Append(" FROM tbTabRelation ");
 
             MySQLTools.GetWhere(wheres, ref sb, ref parasList);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             // Marks which columns the reader may touch. With no columns requested the query is
             // SELECT *, so every entry is true. Otherwise only the requested ones are true.
@@ -291,8 +291,8 @@ namespace Pro.BidShenma.Dal.BidData
             sb.Append(" FROM tbTabRelation ");
 
             MySQLTools.GetWhere(wheres, ref sb, ref parasList);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return base.ExecuteScalar(connection, new ICommand()
             {

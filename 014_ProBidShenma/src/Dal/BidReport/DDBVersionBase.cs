@@ -190,10 +190,10 @@ namespace Pro.BidShenma.Dal.BidReport {
 
 			Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref strCom, ref parameters);
 
-			// Sort, group and limit are appended in this order after the conditions, which places
-			// ORDER BY before GROUP BY in the text.
-			strCom.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
+			// Group, sort and limit are appended in this order after the conditions, which places
+			// GROUP BY before ORDER BY in the text.
 			strCom.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+			strCom.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			strCom.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
 
 			return new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = strCom.ToString(), Parameters = parameters.ToArray() };
@@ -231,8 +231,8 @@ namespace Pro.BidShenma.Dal.BidReport {
 
 			Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref strCom, ref parameters);
 
-			strCom.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			strCom.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+			strCom.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			strCom.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
 
 			return new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = strCom.ToString(), Parameters = parameters.ToArray() };
@@ -258,8 +258,8 @@ namespace Pro.BidShenma.Dal.BidReport {
 
 			Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref strCom, ref parameters);
 
-			strCom.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			strCom.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+			strCom.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			strCom.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
 
 			// Marks which columns the select returned, so the reader is only asked for those. With
@@ -348,8 +348,8 @@ namespace Pro.BidShenma.Dal.BidReport {
 
 			Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref strCom, ref parameters);
 
-			strCom.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			strCom.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+			strCom.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			strCom.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
 
 			// The base class version is called explicitly, because this method's own name would

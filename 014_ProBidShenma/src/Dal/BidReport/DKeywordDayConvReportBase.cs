@@ -260,10 +260,10 @@ namespace Pro.BidShenma.Dal.BidReport
             // The fixed " WHERE " means GetWhere must always produce a condition for the statement
             // to be valid.
             MySQLTools.GetWhere(wheres, ref sqlText, ref sqlParameters);
-            // The clauses are appended in the order sort, group, limit, and each helper's output
+            // The clauses are appended in the order group, sort, limit, and each helper's output
             // is placed directly after the WHERE text.
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
 
             ICommand sqlCommand = new ICommand { Connection = connection, SqlText = sqlText.ToString(), Parameters = sqlParameters.ToArray() };
@@ -304,8 +304,8 @@ namespace Pro.BidShenma.Dal.BidReport
             sqlText.Append($" FROM `{ColumnName.TableName.KeywordDayConvReport}` WHERE ");
 
             MySQLTools.GetWhere(wheres, ref sqlText, ref sqlParameters);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
 
             ICommand sqlCommand = new ICommand { Connection = connection, SqlText = sqlText.ToString(), Parameters = sqlParameters.ToArray() };
@@ -333,8 +333,8 @@ namespace Pro.BidShenma.Dal.BidReport
             sqlText.Append($" FROM `{ColumnName.TableName.KeywordDayConvReport}` WHERE ");
 
             MySQLTools.GetWhere(wheres, ref sqlText, ref sqlParameters);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
 
             #region 结果集变量声明
@@ -430,7 +430,7 @@ namespace Pro.BidShenma.Dal.BidReport
         /// <summary>
         /// Returns only the first column of the first row. The value passed in is placed into the
         /// SELECT list as raw text, so it can be an expression such as an aggregate, with the same
-        /// where, sort, group and limit handling as the other queries.
+        /// where, group, sort and limit handling as the other queries.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public object ExecuteScalar(DbConnection connection, List<SqlWhere> wheres, List<SqlSort> sorts, SqlGroup group, SqlLimit limit, string sarchvalue)
@@ -442,8 +442,8 @@ namespace Pro.BidShenma.Dal.BidReport
             sqlText.Append($" FROM `{ColumnName.TableName.KeywordDayConvReport}` WHERE ");
 
             MySQLTools.GetWhere(wheres, ref sqlText, ref sqlParameters);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
 
             return base.ExecuteScalar(connection, new ICommand { Connection = connection, SqlText = sqlText.ToString(), Parameters = sqlParameters.ToArray() });

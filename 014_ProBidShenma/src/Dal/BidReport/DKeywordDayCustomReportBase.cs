@@ -344,10 +344,10 @@ sb.Append(@"
 			List<SQLiteParameter> pps = new List<SQLiteParameter>();
 			sb.Append(@"SELECT " + column + @" FROM [KeywordDayCustomReport] WHERE ");
 			MySQLTools.GetWhere(wheres, ref sb, ref pps);
-			// Sort, group and limit fragments are appended in this fixed order after the filters.
+			// Group, sort and limit fragments are appended in this fixed order after the filters.
 			// Each helper decides what it emits for null input.
-			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.GroupToString(group));
+			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.LimitToString(limit));
 			return new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = pps.ToArray() };
 		}
@@ -373,8 +373,8 @@ sb.Append(@"
 
 			sb.Append(@" FROM [KeywordDayCustomReport] WHERE ");
 			MySQLTools.GetWhere(wheres, ref sb, ref pps);
-			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.GroupToString(group));
+			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.LimitToString(limit));
 			return new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = pps.ToArray() };
 		}
@@ -389,8 +389,8 @@ sb.Append(@"
 
 			sb.Append(@" FROM [KeywordDayCustomReport] WHERE ");
 			MySQLTools.GetWhere(wheres, ref sb, ref pps);
-			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.GroupToString(group));
+			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.LimitToString(limit));
 			// Marks which columns to read. Every enum value starts as true when no column list is
 			// given, because the query then selects "*". Otherwise every value starts as false and
@@ -576,8 +576,8 @@ sb.Append(@"
 			sb.Append(sarchvalue);
 			sb.Append(@" FROM [KeywordDayCustomReport] WHERE ");
 			MySQLTools.GetWhere(wheres, ref sb, ref pps);
-			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.GroupToString(group));
+			sb.Append(MySQLTools.SortToString(sorts));
 			sb.Append(MySQLTools.LimitToString(limit));
 			return base.ExecuteScalar(connection, new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = pps.ToArray() });
 		}

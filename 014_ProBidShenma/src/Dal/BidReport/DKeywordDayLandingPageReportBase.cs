@@ -430,11 +430,11 @@ namespace Pro.BidShenma.Dal.BidReport
             // such as "*" or an expression.
             MySqlString strCommand = new MySqlString();
             List<SQLiteParameter> listParam = new List<SQLiteParameter>();//参数
-            // Clauses are appended in a fixed order: WHERE, then sort, then group, then limit.
+            // Clauses are appended in a fixed order: WHERE, then group, then sort, then limit.
             strCommand.Append("SELECT "+ column + " FROM `KeywordDayLandingPageReport`");
             MySQLTools.GetWhere(wheres, ref strCommand, ref listParam);
-            strCommand.Append(MySQLTools.SortToString(sorts));
 			strCommand.Append(MySQLTools.GroupToString(group));
+            strCommand.Append(MySQLTools.SortToString(sorts));
             strCommand.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -468,8 +468,8 @@ namespace Pro.BidShenma.Dal.BidReport
             }
             strCommand.Append(" FROM `KeywordDayLandingPageReport`");
             MySQLTools.GetWhere(wheres, ref strCommand, ref listParam);
-            strCommand.Append(MySQLTools.SortToString(sorts));
             strCommand.Append(MySQLTools.GroupToString(group));
+            strCommand.Append(MySQLTools.SortToString(sorts));
             strCommand.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -502,8 +502,8 @@ namespace Pro.BidShenma.Dal.BidReport
             getColumnsStr(columns, strCommand);
             strCommand.Append(" FROM `KeywordDayLandingPageReport`");
             MySQLTools.GetWhere(wheres, ref strCommand, ref listParam);
-            strCommand.Append(MySQLTools.SortToString(sorts));
             strCommand.Append(MySQLTools.GroupToString(group));
+            strCommand.Append(MySQLTools.SortToString(sorts));
             strCommand.Append(MySQLTools.LimitToString(limit));
             // Records which columns are present in the result. Reading a column that was not
             // selected would fail in the reader.
@@ -680,8 +680,8 @@ namespace Pro.BidShenma.Dal.BidReport
             List<SQLiteParameter> listParam = new List<SQLiteParameter>();//参数
             strCommand.Append("SELECT "+ sarchvalue + " FROM `KeywordDayLandingPageReport`");
             MySQLTools.GetWhere(wheres, ref strCommand, ref listParam);
-            strCommand.Append(MySQLTools.SortToString(sorts));
             strCommand.Append(MySQLTools.GroupToString(group));
+            strCommand.Append(MySQLTools.SortToString(sorts));
             strCommand.Append(MySQLTools.LimitToString(limit));
             // Returns the first column of the first row as produced by the base class.
             return base.ExecuteScalar(connection, new ICommand

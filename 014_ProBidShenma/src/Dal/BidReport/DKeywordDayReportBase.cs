@@ -298,10 +298,10 @@ namespace Pro.BidShenma.Dal.BidReport
             // column is inserted into the SQL as it stands, unquoted and unchecked, so it must
             // already be valid select-list text.
             sb.Append("SELECT " + column + " FROM KeywordDayReport ");
-            // Clauses are appended in a fixed order: conditions, sort, group, then limit.
+            // Clauses are appended in a fixed order: conditions, group, sort, then limit.
             MySQLTools.GetWhere(wheres, ref sb, ref parameters);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -337,8 +337,8 @@ namespace Pro.BidShenma.Dal.BidReport
             }
             sb.Append(" FROM KeywordDayReport ");
             MySQLTools.GetWhere(wheres, ref sb, ref parameters);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             return new ICommand
             {
@@ -360,8 +360,8 @@ namespace Pro.BidShenma.Dal.BidReport
             getColumnsStr(columns, sb);
             sb.Append(" FROM KeywordDayReport ");
             MySQLTools.GetWhere(wheres, ref sb, ref parameters);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             // Maps every column to whether it should be read. With no columns given the query
             // selects every column, so every flag starts true; otherwise all start false and only
@@ -491,8 +491,8 @@ namespace Pro.BidShenma.Dal.BidReport
             sb.Append(sarchvalue);
             sb.Append(" FROM KeywordDayReport ");
             MySQLTools.GetWhere(wheres, ref sb, ref parameters);
-            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.GroupToString(group));
+            sb.Append(MySQLTools.SortToString(sorts));
             sb.Append(MySQLTools.LimitToString(limit));
             // Hands off to the base class ExecuteScalar overload that takes a command, not back to
             // this method.

@@ -138,8 +138,8 @@ namespace Pro.BidShenma.Dal.Config
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [Config] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EConfig> selected = new HashSet<EConfig>();
             foreach (EConfig name in (columns == null || columns.Length == 0) ? (EConfig[])System.Enum.GetValues(typeof(EConfig)) : columns)

@@ -178,8 +178,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [Account] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EAccount> selected = new HashSet<EAccount>();
             foreach (EAccount name in (columns == null || columns.Length == 0) ? (EAccount[])System.Enum.GetValues(typeof(EAccount)) : columns)

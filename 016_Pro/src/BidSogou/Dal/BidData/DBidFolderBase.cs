@@ -78,8 +78,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [BidFolder] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EBidFolder> selected = new HashSet<EBidFolder>();
             foreach (EBidFolder name in (columns == null || columns.Length == 0) ? (EBidFolder[])System.Enum.GetValues(typeof(EBidFolder)) : columns)

@@ -71,8 +71,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [BidFolderKeyword] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EBidFolderKeyword> selected = new HashSet<EBidFolderKeyword>();
             foreach (EBidFolderKeyword name in (columns == null || columns.Length == 0) ? (EBidFolderKeyword[])System.Enum.GetValues(typeof(EBidFolderKeyword)) : columns)

@@ -43,8 +43,8 @@ namespace Pro.BidSogou.Dal.BidData
             sqlText.Append("select " + string.Join(",", columns == null || columns.Length == 0 ? BidAllColumns() : columns));
             sqlText.Append(KeywordJoinRules);
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString("l", sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString("l", sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             List<MBidKeywordView> list = new List<MBidKeywordView>();
             GetDataReader(connection, new ICommand { Connection = connection, SqlText = sqlText.ToString(), Parameters = paramList.ToArray() }, reader =>
@@ -195,8 +195,8 @@ namespace Pro.BidSogou.Dal.BidData
             sqlText.Append("select r.*, l.[Keyword] as keyword, l.[AccountName] as VAccountName, l.[PlanName] as VPlanName, l.[GroupName] as VGroupName");
             sqlText.Append(KeywordJoinRules);
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString("l", sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString("l", sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             List<MBidExport> list = new List<MBidExport>();
             GetDataReader(connection, new ICommand { Connection = connection, SqlText = sqlText.ToString(), Parameters = paramList.ToArray() }, reader =>

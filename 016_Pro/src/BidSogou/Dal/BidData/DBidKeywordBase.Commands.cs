@@ -714,8 +714,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [BidKeyword] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EBidKeyword> selected = new HashSet<EBidKeyword>();
             foreach (EBidKeyword name in (columns == null || columns.Length == 0) ? (EBidKeyword[])System.Enum.GetValues(typeof(EBidKeyword)) : columns)

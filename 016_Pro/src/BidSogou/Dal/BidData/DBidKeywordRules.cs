@@ -75,8 +75,8 @@ namespace Pro.BidSogou.Dal.BidData
             List<SQLiteParameter> paramList = new List<SQLiteParameter>();
             sqlText.Append("select " + columns + " from " + RulesTable + " m_BidKeywordRules ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand { Connection = connection, SqlText = sqlText.ToString(), Parameters = paramList.ToArray() };
         }

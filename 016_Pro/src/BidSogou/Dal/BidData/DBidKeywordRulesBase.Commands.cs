@@ -548,8 +548,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [m_BidKeywordRules] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand() { Connection = connection, SqlText = sqlText.ToString(), Parameters = paramList.ToArray() };
         }
@@ -566,8 +566,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [m_BidKeywordRules] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EBidKeywordRules> selected = new HashSet<EBidKeywordRules>();
             foreach (EBidKeywordRules name in (columns == null || columns.Length == 0) ? (EBidKeywordRules[])System.Enum.GetValues(typeof(EBidKeywordRules)) : columns)
@@ -935,8 +935,8 @@ namespace Pro.BidSogou.Dal.BidData
             List<SQLiteParameter> paramList = new List<SQLiteParameter>();
             sqlText.Append(" select " + searchvalue + " from [m_BidKeywordRules] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return base.ExecuteScalar(connection, new ICommand() { Connection = connection, SqlText = sqlText.ToString(), Parameters = paramList.ToArray() });
         }

@@ -171,8 +171,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [BidRankMemory] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EBidRankMemory> selected = new HashSet<EBidRankMemory>();
             foreach (EBidRankMemory name in (columns == null || columns.Length == 0) ? (EBidRankMemory[])System.Enum.GetValues(typeof(EBidRankMemory)) : columns)

@@ -92,8 +92,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [BidTimeIntervalRules] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EBidTimeIntervalRules> selected = new HashSet<EBidTimeIntervalRules>();
             foreach (EBidTimeIntervalRules name in (columns == null || columns.Length == 0) ? (EBidTimeIntervalRules[])System.Enum.GetValues(typeof(EBidTimeIntervalRules)) : columns)

@@ -178,8 +178,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [Group] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EGroup> selected = new HashSet<EGroup>();
             foreach (EGroup name in (columns == null || columns.Length == 0) ? (EGroup[])System.Enum.GetValues(typeof(EGroup)) : columns)

@@ -185,8 +185,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [Idea] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EIdea> selected = new HashSet<EIdea>();
             foreach (EIdea name in (columns == null || columns.Length == 0) ? (EIdea[])System.Enum.GetValues(typeof(EIdea)) : columns)
@@ -284,8 +284,8 @@ namespace Pro.BidSogou.Dal.BidData
             List<SQLiteParameter> paramList = new List<SQLiteParameter>();
             sqlText.Append(" select " + searchvalue + " from [Idea] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return base.ExecuteScalar(connection, new ICommand() { Connection = connection, SqlText = sqlText.ToString(), Parameters = paramList.ToArray() });
         }

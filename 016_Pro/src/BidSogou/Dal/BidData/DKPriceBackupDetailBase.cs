@@ -72,8 +72,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [KPriceBackupDetail] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EKPriceBackupDetail> selected = new HashSet<EKPriceBackupDetail>();
             foreach (EKPriceBackupDetail name in (columns == null || columns.Length == 0) ? (EKPriceBackupDetail[])System.Enum.GetValues(typeof(EKPriceBackupDetail)) : columns)

@@ -206,8 +206,8 @@ namespace Pro.BidSogou.Dal.BidData
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [Plan] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EPlan> selected = new HashSet<EPlan>();
             foreach (EPlan name in (columns == null || columns.Length == 0) ? (EPlan[])System.Enum.GetValues(typeof(EPlan)) : columns)

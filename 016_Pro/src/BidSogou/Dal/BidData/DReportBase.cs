@@ -249,10 +249,10 @@ namespace Pro.BidSogou.Dal.BidData {
 			// Count(...) or max(...). It is not sent as a parameter.
 			sb.Append("Select " + column + " From Report Where ");
 			Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref sb, ref lsParam);
-			// Sort, group and limit text follow the conditions in this fixed order, each produced
+			// Group, sort and limit text follow the conditions in this fixed order, each produced
 			// by the shared helpers.
-			sb.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			sb.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+			sb.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			sb.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
 			return new Pro.BidSqlite.ICommand() {
 				Connection = connection,
@@ -279,8 +279,8 @@ namespace Pro.BidSogou.Dal.BidData {
 			}
 			sb.Append(" From Report Where ");
 			Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref sb, ref lsParam);
-			sb.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			sb.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+			sb.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			sb.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
 			return new Pro.BidSqlite.ICommand() {
 				Connection = connection,
@@ -303,8 +303,8 @@ namespace Pro.BidSogou.Dal.BidData {
 			getColumnsStr(columns, sb);
 			sb.Append(" From Report Where ");
 			Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref sb, ref lsParam);
-			sb.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			sb.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+			sb.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			sb.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
 
 			// Records which columns the query actually returns, so the reader only asks for those.
@@ -384,8 +384,8 @@ namespace Pro.BidSogou.Dal.BidData {
 			sb.Append(sarchvalue);
 			sb.Append(" From Report Where ");
 			Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref sb, ref lsParam);
-			sb.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			sb.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
+			sb.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
 			sb.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
 			// Returns whatever the base scalar call gives for the first cell of the result.
 			return base.ExecuteScalar(connection, new Pro.BidSqlite.ICommand() {

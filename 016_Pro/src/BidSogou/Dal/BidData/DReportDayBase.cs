@@ -674,10 +674,10 @@ namespace Pro.BidSogou.Dal.BidData
             // expression over ReportDay. The query ends in "where ", so GetWhere must complete it.
             sqlText.Append(" select " + column + " from [ReportDay] where ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            // Sort, group and limit are appended in this order after the conditions, each as the
+            // Group, sort and limit are appended in this order after the conditions, each as the
             // text the helper returns.
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(@group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
                    {
@@ -711,8 +711,8 @@ namespace Pro.BidSogou.Dal.BidData
 
             sqlText.Append(" from [ReportDay] where ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(@group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             return new ICommand()
                    {
@@ -746,8 +746,8 @@ namespace Pro.BidSogou.Dal.BidData
             // statement.
             sqlText.Append(" from [ReportDay] where ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(@group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
 
             // Records which columns the query actually returns, so the reader below only asks for
@@ -980,8 +980,8 @@ namespace Pro.BidSogou.Dal.BidData
 
             sqlText.Append(" from [ReportDay] where ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(@group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
 
 

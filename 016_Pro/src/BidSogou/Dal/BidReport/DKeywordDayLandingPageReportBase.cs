@@ -45,8 +45,8 @@ namespace Pro.BidSogou.Dal.BidReport
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [KeywordDayLandingPageReport] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EKeywordDayLandingPageReport> selected = new HashSet<EKeywordDayLandingPageReport>();
             foreach (EKeywordDayLandingPageReport name in (columns == null || columns.Length == 0) ? (EKeywordDayLandingPageReport[])System.Enum.GetValues(typeof(EKeywordDayLandingPageReport)) : columns)

@@ -45,8 +45,8 @@ namespace Pro.BidSogou.Dal.BidReport
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [KeywordDayReport] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EKeywordDayReport> selected = new HashSet<EKeywordDayReport>();
             foreach (EKeywordDayReport name in (columns == null || columns.Length == 0) ? (EKeywordDayReport[])System.Enum.GetValues(typeof(EKeywordDayReport)) : columns)

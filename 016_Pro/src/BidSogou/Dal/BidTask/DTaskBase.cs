@@ -150,8 +150,8 @@ namespace Pro.BidSogou.Dal.BidTask
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [Task] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<ETask> selected = new HashSet<ETask>();
             foreach (ETask name in (columns == null || columns.Length == 0) ? (ETask[])System.Enum.GetValues(typeof(ETask)) : columns)

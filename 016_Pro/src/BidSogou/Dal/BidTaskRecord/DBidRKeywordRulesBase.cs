@@ -113,8 +113,8 @@ namespace Pro.BidSogou.Dal.BidTaskRecord
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [BidRKeywordRules] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EBidRKeywordRules> selected = new HashSet<EBidRKeywordRules>();
             foreach (EBidRKeywordRules name in (columns == null || columns.Length == 0) ? (EBidRKeywordRules[])System.Enum.GetValues(typeof(EBidRKeywordRules)) : columns)

@@ -71,8 +71,8 @@ namespace Pro.BidSogou.Dal.BidTaskRecord
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [TaskRecordLog] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<ETaskRecordLog> selected = new HashSet<ETaskRecordLog>();
             foreach (ETaskRecordLog name in (columns == null || columns.Length == 0) ? (ETaskRecordLog[])System.Enum.GetValues(typeof(ETaskRecordLog)) : columns)

@@ -136,8 +136,8 @@ namespace Pro.BidSogou.Dal.Config
             getColumnsStr(columns, sqlText);
             sqlText.Append(" from [ConfigDetails] ");
             MySQLTools.GetWhere(wheres, ref sqlText, ref paramList);
-            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.GroupToString(group));
+            sqlText.Append(MySQLTools.SortToString(sorts));
             sqlText.Append(MySQLTools.LimitToString(limit));
             HashSet<EConfigDetails> selected = new HashSet<EConfigDetails>();
             foreach (EConfigDetails name in (columns == null || columns.Length == 0) ? (EConfigDetails[])System.Enum.GetValues(typeof(EConfigDetails)) : columns)
