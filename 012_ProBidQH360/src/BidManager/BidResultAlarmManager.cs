@@ -41,18 +41,7 @@ namespace Pro.BidQH360.BidManager
                 // its entries when the consumer loop handles its first result.
                 foreach (long a in AppGlobal.CurrentAccounts.AccountIDs)
                 {
-                    Dictionary<ECompleteStatus, bool> dic = new Dictionary<ECompleteStatus, bool>();
-                    dic[ECompleteStatus.密码错误] = true;
-                    dic[ECompleteStatus.TOKEN有误] = true;
-                    dic[ECompleteStatus.账户预算不足] = true;
-                    dic[ECompleteStatus.账户余额不足] = true;
-                    dic[ECompleteStatus.计划分配预算不足] = true;
-                    dic[ECompleteStatus.子账户配额不足] = true;
-                    // The price alarm starts disarmed. It is armed by the first such result, which
-                    // the hourly timer then reports.
-                    dic[ECompleteStatus.不高于设定价格] = false;
-
-                    bidAlarmDictionary[a] = dic;
+                    bidAlarmDictionary[a] = NewAccountAlarmFlags();
                 }
 
                 // This must be called only once: each call starts another consumer on the same
@@ -170,6 +159,8 @@ namespace Pro.BidQH360.BidManager
             dic[ECompleteStatus.账户余额不足] = true;
             dic[ECompleteStatus.计划分配预算不足] = true;
             dic[ECompleteStatus.子账户配额不足] = true;
+            // The price alarm starts disarmed. It is armed by the first such result, which
+            // the hourly timer then reports.
             dic[ECompleteStatus.不高于设定价格] = false;
             return dic;
         }

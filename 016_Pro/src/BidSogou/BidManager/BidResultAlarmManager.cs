@@ -42,17 +42,7 @@ namespace Pro.BidSogou.BidManager
             {
                 foreach (long accountId in AppGlobal.CurrentAccounts.AccountIDs)
                 {
-                    Dictionary<BidEnum.ECompleteStatus, bool> dic = new Dictionary<BidEnum.ECompleteStatus, bool>();
-                    dic[BidEnum.ECompleteStatus.Verify_PasswordError] = true;
-                    dic[BidEnum.ECompleteStatus.VerifyTokenError] = true;
-                    dic[BidEnum.ECompleteStatus.AccountBudgetInsufficientException] = true;
-                    dic[BidEnum.ECompleteStatus.AccountBalanceInsufficientException] = true;
-                    dic[BidEnum.ECompleteStatus.PlanBudgetInsufficientException] = true;
-                    dic[BidEnum.ECompleteStatus.DailyQuotaInsufficientException] = true;
-                    // The price alarm starts off and is set on only when such a result first
-                    // arrives, which also records it for the hourly timer.
-                    dic[BidEnum.ECompleteStatus.AboveAlarmPriceException] = false;
-                    isSendMessage[accountId] = dic;
+                    isSendMessage[accountId] = NewAlarmFlags();
                 }
 
                 Thread thr = new Thread(AllPriceThread);
@@ -156,6 +146,8 @@ namespace Pro.BidSogou.BidManager
             dic[BidEnum.ECompleteStatus.AccountBalanceInsufficientException] = true;
             dic[BidEnum.ECompleteStatus.PlanBudgetInsufficientException] = true;
             dic[BidEnum.ECompleteStatus.DailyQuotaInsufficientException] = true;
+            // The price alarm starts off and is set on only when such a result first
+            // arrives, which also records it for the hourly timer.
             dic[BidEnum.ECompleteStatus.AboveAlarmPriceException] = false;
             return dic;
         }
