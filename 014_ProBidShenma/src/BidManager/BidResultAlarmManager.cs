@@ -55,15 +55,7 @@ namespace Pro.BidShenma.BidManager
                 // later get the same flags when their first result is consumed.
                 foreach (var accountId in AppGlobal.CurrentAccounts.AccountIDs)
                 {
-                    var dict = new Dictionary<BidEnum.ECompleteStatus, bool>();
-                    dict[BidEnum.ECompleteStatus.ERROR_PasswordError] = true; //密码错误
-                    dict[BidEnum.ECompleteStatus.ERROR_TokenError] = true; //Token错误
-                    dict[BidEnum.ECompleteStatus.ErrBudget] = true; //预算不足
-                    dict[BidEnum.ECompleteStatus.ErrBalance] = true; //余额不足
-                    dict[BidEnum.ECompleteStatus.ERROR_PlanQuotaInsufficient] = true; //账户预算不足
-                    dict[BidEnum.ECompleteStatus.ERROR_UserQuotaInsufficient] = true; //用户配额不足
-                    dict[BidEnum.ECompleteStatus.ERROR_OverOneRankPrice] = false; //出价超首位竞争对手      false 只警报一次  
-                    accountStatusConfig[accountId] = dict;
+                    accountStatusConfig[accountId] = NewAccountStatusConfig();
                 }
 
                 #endregion
@@ -100,6 +92,7 @@ namespace Pro.BidShenma.BidManager
             try
             {
                 var accountAlarmDate = new Dictionary<long, DateTime>();
+                var priceArmDate = new Dictionary<long, DateTime>();
                 foreach (var item in bidTaskResultCcollection.GetConsumingEnumerable())
                 {
                     var accountId = item.AccountId;
@@ -148,15 +141,16 @@ namespace Pro.BidShenma.BidManager
                             if (alarmSetting.QuotaInsufficient) SendAlarm(item);
                             break;
                         case BidEnum.ECompleteStatus.ERROR_OverOneRankPrice:
-                            // The over-price flag starts false, so the first over-price result
-                            // only arms it and records the result; the SendAlarm call below then
-                            // finds the flag true and sends once, after which SendAlarm clears it
-                            // again.
-                            if (!accountStatusConfig[accountId][item.ResStatus])
+                            // The over-price flag starts false, so an over-price result arms it
+                            // and records the result, at most once an hour per account; the
+                            // SendAlarm call below then finds the flag true and sends once, after
+                            // which SendAlarm clears it again.
+                            if (!accountStatusConfig[accountId][item.ResStatus] && (!priceArmDate.ContainsKey(accountId) || item.FinishTime >= priceArmDate[accountId].AddHours(1)))
                             {
                                 //只有未出过预警的时候，才能进行预警提示
                                 accountStatusConfig[accountId][item.ResStatus] = true;
                                 lastBidTaskResult = item;//记录最后一次超价结果，供定时预警使用
+                                priceArmDate[accountId] = item.FinishTime;
                             }
 
                             if (alarmSetting.AboveAlarmPrice) SendAlarm(item);
@@ -192,13 +186,13 @@ namespace Pro.BidShenma.BidManager
         private static Dictionary<BidEnum.ECompleteStatus, bool> NewAccountStatusConfig()
         {
             var dict = new Dictionary<BidEnum.ECompleteStatus, bool>();
-            dict[BidEnum.ECompleteStatus.ERROR_PasswordError] = true;
-            dict[BidEnum.ECompleteStatus.ERROR_TokenError] = true;
-            dict[BidEnum.ECompleteStatus.ErrBudget] = true;
-            dict[BidEnum.ECompleteStatus.ErrBalance] = true;
-            dict[BidEnum.ECompleteStatus.ERROR_PlanQuotaInsufficient] = true;
-            dict[BidEnum.ECompleteStatus.ERROR_UserQuotaInsufficient] = true;
-            dict[BidEnum.ECompleteStatus.ERROR_OverOneRankPrice] = false;
+            dict[BidEnum.ECompleteStatus.ERROR_PasswordError] = true; //密码错误
+            dict[BidEnum.ECompleteStatus.ERROR_TokenError] = true; //Token错误
+            dict[BidEnum.ECompleteStatus.ErrBudget] = true; //预算不足
+            dict[BidEnum.ECompleteStatus.ErrBalance] = true; //余额不足
+            dict[BidEnum.ECompleteStatus.ERROR_PlanQuotaInsufficient] = true; //账户预算不足
+            dict[BidEnum.ECompleteStatus.ERROR_UserQuotaInsufficient] = true; //用户配额不足
+            dict[BidEnum.ECompleteStatus.ERROR_OverOneRankPrice] = false; //出价超首位竞争对手      false 只警报一次
             return dict;
         }
 
