@@ -208,9 +208,9 @@ namespace Ipc {
                 if (object.ReferenceEquals(account, null)) {
                     return;
                 }
-                // Only accounts whose platform is Ad_Xiaomi go on to refresh the list; any other
+                // Only accounts whose platform is 8, as in AddAgent, go on to refresh the list; any other
                 // platform returns here with no change and no error.
-                if ((account.Plat != Jw.Common.EPlatform.Ad_Xiaomi)) {
+                if (((int)account.Plat != 8)) {
                     return;
                 }
                 // Read before the refresh for the same reason as in AddAgent, so that a first add
