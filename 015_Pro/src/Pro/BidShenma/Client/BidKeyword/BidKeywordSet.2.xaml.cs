@@ -343,6 +343,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                     foreach (var id in yushuju)
                     {
                         var curisAll = false;
+                        if (dicCenterType[id].Contains(EDisplayType.提单中心_搜索结果页第1位_显示指定名次)) { count_1++; curisAll = true; }
                         if (dicCenterType[id].Contains(EDisplayType.提单中心超词竞价)) { count_chaoci++; curisAll = true; }
                         if (dicCenterType[id].Contains(EDisplayType.提单中心超词竞价24)) { count_chaoci24live++; curisAll = true; }
                         if (curisAll) count_yushuju_all++;
