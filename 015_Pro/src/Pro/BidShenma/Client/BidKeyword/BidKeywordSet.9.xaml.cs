@@ -112,7 +112,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         {
             InvokeHelper.Invoke(SetMainManager.MainForm, delegate ()
             {
-                SetLookNum(BidShowRankManager.BidShowRankPCDisplay.AllBidShowRankTask + BidShowRankManager.BidShowRankMBDisplay.AllBidShowRankTask);
+                SetLookNum(BidShowRankManager.BidShowRankPCDisplay.AllBidShowRankFinishTask + BidShowRankManager.BidShowRankMBDisplay.AllBidShowRankFinishTask);
             }, "", 0);
         }
 
