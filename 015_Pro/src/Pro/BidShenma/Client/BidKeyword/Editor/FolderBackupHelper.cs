@@ -943,10 +943,9 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                         });
                     }
                     int localcount = BBidFolder.GetMFolderAllMemory(dbKey).Count;
-                    // The root is looked up with fid = dbKey.ToString() and Header "全部". The root
-                    // built in GetOnlineBidFolderItems stores "" in QuickSearch.Value, so this
-                    // lookup finds it only if dbKey.ToString() is empty.
-                    var rootitem = FindBidFolderItemEx(items, new FileSoftData_ItemRsp() { fid = dbKey.ToString(), dc = "全部" });
+                    // The root is looked up with an empty fid and Header "全部", matching the root
+                    // built in GetOnlineBidFolderItems, which stores "" in QuickSearch.Value.
+                    var rootitem = FindBidFolderItemEx(items, new FileSoftData_ItemRsp() { fid = string.Empty, dc = "全部" });
                     if (rootitem == null)
                         return;
                     int clocount = fSoftDataItems.Count;
