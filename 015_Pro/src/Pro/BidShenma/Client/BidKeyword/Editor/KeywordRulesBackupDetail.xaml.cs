@@ -168,7 +168,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
           // title columns.
           sqlWhereList = ColumnSearchManager.GetKeywordWhereList(FilterColumn, null);
           break;
-        case "wordDevice":
+        case "worddevice":
           sqlWhereList = ColumnSearchManager.GetDeviceWhereList();
           break;
         default:
@@ -584,8 +584,8 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
         if (header == null)
           return;
         string headName = header.Header.ToString();
-        // The column name is lower-cased before it is compared, so the "wordDevice" case, which
-        // has an upper-case letter, can never match here.
+        // The column name is lower-cased before it is compared, so every case label here is
+        // written in lower case.
         string colName = header.SortMemberPath.ToLower();
         if (string.IsNullOrEmpty(colName))
           return;
@@ -601,7 +601,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             filter.FilterItemSource = ColumnSearchManager.GetSrcFilterItems(filterItems);
             filter.FilterSignSource = ColumnSearchManager.GetSrcFilterSigns(filterItems);
             break;
-          case "wordDevice":
+          case "worddevice":
             filterFrom = FilterEnum.EnumFilter;
             filter.FilterItemSource = ColumnSearchManager.GetDeviceSource(filterItems);
             break;
