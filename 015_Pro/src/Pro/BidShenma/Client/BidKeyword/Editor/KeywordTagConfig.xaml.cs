@@ -314,6 +314,8 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             // A tab added in this session is simply dropped from the pending inserts. A tab that
             // already existed is queued in mTabsBackup_New and deleted on save.
             mMTabs.Remove(_tab);
+            mOutLengthList.Remove(_tab.TabID);
+            mChangedTabs.RemoveAll(x => x.TabID == _tab.TabID);
             if (mTabsBackup_Del.Contains(_tab)) mTabsBackup_Del.Remove(_tab);
             else if (_tab.TabID != -1) mTabsBackup_New.Add(_tab);
         }
@@ -407,6 +409,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 }
                 else
                 {
+                    Pro.BidShenma.Client.Common.InvokeHelper.Invoke(SetMainManager.MainForm, () => { MessageDialog.Show("修改失败，已创建的标签页数量过多。"); }, "", 0);
                     Lable_ErrorTs.Content = "修改失败，已创建的标签页数量过多。";
                     Lable_ErrorTs.Visibility = Visibility.Visible;
                     BidShenmaClientLog.Client.Print.Error("修改失败，已创建的标签页数量过多。");
