@@ -87,7 +87,7 @@ namespace Pro.BidShenma.Client.BidSystem
                         view= new ApplyPage();
                         break;
                     case EApplyView.ApplySuccess:
-                        view = new ApplyPage();
+                        view = new ApplySuccess();
                         break;
                     default:
                         break;
