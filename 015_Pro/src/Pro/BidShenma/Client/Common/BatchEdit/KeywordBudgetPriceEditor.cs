@@ -555,6 +555,10 @@ namespace Pro.BidShenma.Client.Common.BatchEdit
                         Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.PriceRatioType,
                         Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.PriceRatioRefer,
                         Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.PriceRatio,
+                        Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.PCPrice,
+                        Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.MobilePrice,
+                        Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.InitPCPrice,
+                        Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.InitMobilePrice,
                         Pro.BidShenma.Model.BidData.ColumnName.EBidKeyword.RowState
                     });
                 foreach (Pro.BidShenma.Model.BidData.MBidKeyword keyword in keywords)
