@@ -260,9 +260,16 @@ namespace Pro.BidShenma.Client.Controls.ApplyForATrial
             }
             else
             {
-                // Resets only the tracked selection to ShenMa. current_app_id and button visuals
-                // keep their previous values.
+                // Resets the tracked selection, the requested product and the button visuals to
+                // ShenMa, and shows the engine picker again.
+                this.InitImages();
+                UpdateTerrTableButton();
                 terrEnum = TerrEnum.ShenMa;
+                current_app_id = EProduct.shenma;
+                source_app_id = EProduct.shenma;
+                ApplyButton.SetTerrImg(this.Button_ShenMa, this.png_ApplyForATrial_shenma1);
+                ApplyButton.SetTerrLineVisibility(this.Button_ShenMa, Visibility.Visible);
+                StackPanel_Product_Tip.Visibility = Visibility.Visible;
                 //自动出价为id为138
                 if (AppGlobal.IsEditorBid)
                     source_app_id = EProduct.Automatic;
