@@ -54,7 +54,8 @@ public partial class DownloadSingle : UserControlPopup, IResultFilter<object>
 
     public override IResult ResultFilter()
     {
-        return GetValue();
+        Result = GetValue();
+        return Result;
     }
 
     /// <summary>
