@@ -337,7 +337,7 @@ namespace Pro.BidShenma.Client.Controls.TemplateSearch
                         else
                         {
                             TextRange textRange = new TextRange(_textRichTextBox.Document.ContentStart, _textRichTextBox.Document.ContentEnd);
-                            string[] datas = textRange.Text.Split('\r');
+                            string[] datas = textRange.Text.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
                             if (datas == null || datas.Length == 0)
                                 break;
 
