@@ -64,8 +64,7 @@ namespace Pro.BidShenma.Client.Controls.TemplateSearch
 
             // Rows are built directly here because setting SelectedIndex above may or may not
             // raise SelectionChanged before the handlers are hooked up in the constructor.
-            foreach (var condition in this.SearchTemplates[0].Conditions)
-                LoadControlItem(condition);
+            this.LoadConditions(this.SearchTemplates[0]);
 
             this.TextBox_TemplateName.Text = this.SearchTemplates[0].TemplateName;
 
@@ -175,6 +174,7 @@ namespace Pro.BidShenma.Client.Controls.TemplateSearch
             }
             else
             {
+                this.ConvertToWheres();
                 var mSearchTemplate = new MSearchTemplate();
                 mSearchTemplate.GenUuid();
                 mSearchTemplate.InitTemplate();
