@@ -123,7 +123,14 @@ namespace Pro.BidShenma.Client.Controls
                         // directly; only the callback below updates the buttons.
                         ThreadPoolHelper.Work(() =>
                         {
-                            result = ClickSubmitAsyn(butType, this);
+                            try
+                            {
+                                result = ClickSubmitAsyn(butType, this);
+                            }
+                            catch (Exception ex)
+                            {
+                                Common.BidShenmaClientLog.Controls.Print.Error("弹窗内容点击确定按钮", ex);
+                            }
                             // Marshals back to the UI thread through the main form. A successful
                             // background result neither closes the dialog nor raises
                             // CompletedEvent; the handler decides what happens next.
