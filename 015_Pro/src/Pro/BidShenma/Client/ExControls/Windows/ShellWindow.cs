@@ -23,6 +23,13 @@ namespace Pro.BidShenma.Client.ExControls.Windows
         /// </summary>
         public ShellWindow()
         {
+        }
+
+        /// <summary>
+        /// Initializes static members of the <see cref="ShellWindow" /> class.
+        /// </summary>
+        static ShellWindow()
+        {
             // 桥接样式
             DefaultStyleKeyProperty.OverrideMetadata(typeof(ShellWindow), new FrameworkPropertyMetadata(typeof(ShellWindow)));
         }
