@@ -31,8 +31,8 @@ namespace TaskCallbacks
             this.Queue = new BlockingCollection<Res_Task_Info>();
         }
         /// <summary>
-        /// Calling again after Stop only clears the flag, because the thread already exists and is
-        /// not recreated.
+        /// Calling again after Stop clears the flag, and recreates the thread if it has already
+        /// exited.
         /// </summary>
         internal void Start2()
         {
@@ -41,7 +41,7 @@ namespace TaskCallbacks
                 // Cleared before the null check so a restart resumes the loop if the thread is
                 // still alive.
                 this.stopFlag = false;
-                if (th == null)
+                if (th == null || !th.IsAlive)
                 {
                     th = new Thread(new ThreadStart(Loop));
                     // Background thread, so a worker blocked in Take does not keep the process
