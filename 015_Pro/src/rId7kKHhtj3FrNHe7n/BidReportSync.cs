@@ -149,12 +149,17 @@ namespace rId7kKHhtj3FrNHe7n
                 var ReportService = new ReportingService(Header);
                 // The report request is sent again until it succeeds with a nonzero task id.
                 // TaskId is read from the response body after each attempt.
-                for (int i = 0; (Result_GetReport == null || Result_GetReport.status != ResultStatus.SUCCEED || TaskId == 0) && i < 3; TaskId = Result_GetReport.body.taskId) Result_GetReport = ReportService.getReport(ReportType);
-                while (!(Task_GetReport != null && Task_GetReport.status == ResultStatus.SUCCEED && Task_GetReport.body.status == CString.BidType098)) Task_GetReport = ReportService.getTaskState(TaskId);
+                for (int i = 0; (Result_GetReport == null || Result_GetReport.status != ResultStatus.SUCCEED || TaskId == 0) && i < 3; TaskId = (Result_GetReport != null && Result_GetReport.status == ResultStatus.SUCCEED && Result_GetReport.body != null) ? Result_GetReport.body.taskId : 0, i++) Result_GetReport = ReportService.getReport(ReportType);
+                while (TaskId != 0 && !(ReportTask != null && ReportTask.IsCancel))
+                {
+                    Task_GetReport = ReportService.getTaskState(TaskId);
+                    if (Task_GetReport == null || Task_GetReport.status != ResultStatus.SUCCEED || Task_GetReport.body.status == CString.BidType098) break;
+                    System.Threading.Thread.Sleep(1000);
+                }
 
                 // The file id for the download comes from the task state only when that state
                 // reported success.
-                if (Task_GetReport.status == ResultStatus.SUCCEED)
+                if (Task_GetReport != null && Task_GetReport.status == ResultStatus.SUCCEED && Task_GetReport.body.status == CString.BidType098)
                 {
                     var fs = ReportService.getDownloadHeaderInfo(Task_GetReport.body.fileId, ref DownloadUrl);
                     RequestParament request = new RequestParament(DownloadUrl, RequestMethod.GET);
@@ -389,6 +394,12 @@ namespace rId7kKHhtj3FrNHe7n
                 // clicks costing 20 plus 5 clicks costing 5 gives a CPC of 25 / 15 ≈ 1.67.
                 if (!NotClearOldRow && EndTime.Date == DateTime.Now.Date && ListAddReportDay.Count > 0)
                 {
+                    NewItem.SetKeywordID(Item.KeywordID);
+                    NewItem.SetRCost(Item.RCost);
+                    NewItem.SetRClick(Item.RClick);
+                    NewItem.SetRImpression(Item.RImpression);
+                    NewItem.SetRCpc(Item.RCpc);
+                    NewItem.SetRCtr(Item.RCtr);
                     foreach (var Item2 in ListAddReportDay)
                     {
                         if (Item.KeywordID == Item2.KeywordID)
@@ -397,7 +408,7 @@ namespace rId7kKHhtj3FrNHe7n
                             NewItem.SetRCost(Item.RCost + Item2.RCost);
                             NewItem.SetRClick(Item.RClick + Item2.RClick);
                             NewItem.SetRImpression(Item.RImpression + Item2.RImpression);
-                            NewItem.SetRCpc((Item.RCost + Item2.RCost) / (Item.RClick + Item2.RClick).ToDoubleF2());
+                            NewItem.SetRCpc((Item.RClick + Item2.RClick) == 0 ? 0 : (Item.RCost + Item2.RCost) / (Item.RClick + Item2.RClick).ToDoubleF2());
                             NewItem.SetRCtr((Item.RClick + Item2.RClick) / (Item.RImpression + Item2.RImpression).ToDoubleF2() * 100);
                         }
                     }
@@ -464,10 +475,15 @@ namespace rId7kKHhtj3FrNHe7n
             ApiResult<getTaskStateResponse> Task_GetReport = new ApiResult<getTaskStateResponse>();
             var Header = AppGlobal.GetAuthHeader(Key.Key.ToLong());
             var ReportService = new ReportingService(Header);
-            for (int i = 0; (Result_GetReport == null || Result_GetReport.status != ResultStatus.SUCCEED || TaskId == 0) && i < 3; TaskId = Result_GetReport.body.taskId) Result_GetReport = ReportService.getReport(ReportType);
-            while (!(Task_GetReport != null && Task_GetReport.status == ResultStatus.SUCCEED && Task_GetReport.body.status == CString.BidType098)) Task_GetReport = ReportService.getTaskState(TaskId);
+            for (int i = 0; (Result_GetReport == null || Result_GetReport.status != ResultStatus.SUCCEED || TaskId == 0) && i < 3; TaskId = (Result_GetReport != null && Result_GetReport.status == ResultStatus.SUCCEED && Result_GetReport.body != null) ? Result_GetReport.body.taskId : 0, i++) Result_GetReport = ReportService.getReport(ReportType);
+            while (TaskId != 0 && !(ReportTask != null && ReportTask.IsCancel))
+            {
+                Task_GetReport = ReportService.getTaskState(TaskId);
+                if (Task_GetReport == null || Task_GetReport.status != ResultStatus.SUCCEED || Task_GetReport.body.status == CString.BidType098) break;
+                System.Threading.Thread.Sleep(1000);
+            }
 
-            if (Task_GetReport.status == ResultStatus.SUCCEED)
+            if (Task_GetReport != null && Task_GetReport.status == ResultStatus.SUCCEED && Task_GetReport.body.status == CString.BidType098)
             {
                 var fs = ReportService.getDownloadHeaderInfo(Task_GetReport.body.fileId, ref DownloadUrl);
                 RequestParament request = new RequestParament(DownloadUrl, RequestMethod.GET);
