@@ -97,13 +97,13 @@ namespace Pro.BidSogou.BidInstance
                 // they draw on one shared budget of MaxRequest tries.
                 var maxRequest = MaxRequest;
 
-                // A cached plan short-circuits the platform call. The cached ratio is copied onto
-                // the caller's object, but the state is read from the caller's own PlanState, so
-                // the caller is expected to arrive with that state already set.
+                // A cached plan short-circuits the platform call. The cached ratio and state are
+                // copied onto the caller's object.
                 ParaPlan mplan = BidInstancePara.GetMPlan(paraPlan.PlanId);
                 if (mplan != null)
                 {
                     paraPlan.PriceRatio = mplan.PriceRatio;
+                    paraPlan.PlanState = mplan.PlanState;
                     return (BidEnum.ECompleteStatus)paraPlan.PlanState;
 
                 }
@@ -211,11 +211,9 @@ namespace Pro.BidSogou.BidInstance
                     {
                         maxRequest--;
                         Thread.Sleep(1000);
-                        // The check runs only after the sleep. With MaxRequest = 5, the loop
-                        // condition ends it after five WebExceptions before this throw is reached,
-                        // so control falls through to the ePlan_InforWrong fallback, not to the
-                        // timeout handler.
-                        if (maxRequest < 0)
+                        // The check runs only after the sleep. Once the attempt budget is spent,
+                        // the exception is rethrown to the timeout handler.
+                        if (maxRequest <= 0)
                             throw ex;
                     }
 
@@ -367,13 +365,14 @@ namespace Pro.BidSogou.BidInstance
             {
 
                 var maxRequest = MaxRequest;
-                // A cached group skips the platform call. Price and ratio come from the cache, and
-                // the state comes from the caller's GroupState.
+                // A cached group skips the platform call. Price, ratio and state come from the
+                // cache.
                 ParaGroup mgroup = BidInstancePara.GetMGroup(paraGroup.GroupId);
                 if (mgroup != null)
                 {
                     paraGroup.GroupPrice = mgroup.GroupPrice;
                     paraGroup.PriceRatio = mgroup.PriceRatio;
+                    paraGroup.GroupState = mgroup.GroupState;
                     return (BidEnum.ECompleteStatus)paraGroup.GroupState;
                 }
                 while (maxRequest > 0)
@@ -474,9 +473,9 @@ namespace Pro.BidSogou.BidInstance
                     {
                         maxRequest--;
                         Thread.Sleep(1000);
-                        // Same retry budget behaviour as the plan lookup. Once the loop runs out,
-                        // control reaches the eParameterIllegal fallback.
-                        if (maxRequest < 0)
+                        // Same retry budget behaviour as the plan lookup. Once the budget is
+                        // spent, the exception is rethrown to the timeout handler.
+                        if (maxRequest <= 0)
                             throw ex;
                     }
                 }
@@ -718,9 +717,9 @@ namespace Pro.BidSogou.BidInstance
                     {
                         maxRequest--;
                         Thread.Sleep(1000);
-                        // Same shared attempt budget. Exhausting it through the loop condition
-                        // reaches the eAccountVerifyFail fallback below, not eForResultTimeout.
-                        if (maxRequest < 0)
+                        // Same shared attempt budget. Exhausting it through WebExceptions
+                        // rethrows to the eForResultTimeout handler.
+                        if (maxRequest <= 0)
                             throw ex;
                     }
                 }
