@@ -151,6 +151,7 @@ namespace Pro.BidSogou.BidManager
                     if (q.MCancle.IsCancle == true || state == 0)
                     {
                         TQueueAccount.SetAccountLoginToken(item);
+                        q.evBackToQueue.Set();
                         continue;
                     }
                     else if (state == 2)
