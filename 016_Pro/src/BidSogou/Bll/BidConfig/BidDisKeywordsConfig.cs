@@ -109,9 +109,12 @@ namespace Pro.BidSogou.Bll.BidConfig
             // the account is left with none stored and the cache keeps the previous list.
             BConfigDetails.DeleteByConfiguuid(dbKey, config.Configuuid);
 
-            // An empty list clears the stored keywords and returns true without refreshing the
-            // cache.
-            if (mkeywords.DisBidKeywords == null || mkeywords.DisBidKeywords.Count <= 0) return true;
+            // An empty list clears the stored keywords, caches an empty set and returns true.
+            if (mkeywords.DisBidKeywords == null || mkeywords.DisBidKeywords.Count <= 0)
+            {
+                SetCache(mkeywords.AccountId, new MDisBidKeywords(mkeywords.AccountId));
+                return true;
+            }
             List<MConfigDetails> AdgroupList = new List<MConfigDetails>();
             foreach (string item in mkeywords.DisBidKeywords)
             {
