@@ -353,14 +353,8 @@ namespace Pro.BidSogou.Bll.BidData
                     }
                 }
 
-                // When a colour is generated, the local reference is replaced with a new keyword
-                // tab that has an empty name.
-                mtab = new MTabs()
-                {
-                    TabName = string.Empty,
-                    TabColor = stringBuilder.ToString(),
-                    IDType = SogouEnum.TabType.Keyword
-                };
+                // When a colour is generated, it is set on the caller's tab.
+                mtab.TabColor = stringBuilder.ToString();
             }
             long id = -1;
             if (InsertNewTabs(key, mtab, out id))
@@ -484,12 +478,12 @@ namespace Pro.BidSogou.Bll.BidData
                         }
 
                     }
-                    // Any local tab whose TabID does not appear online is deleted. DelTab moves
-                    // its keywords to the default tab first.
+                    // Any local tab other than the default tab whose TabID does not appear online
+                    // is deleted. DelTab moves its keywords to the default tab first.
                     foreach (var item in oCollTabOld)
                     {
                         var tabOnline = onlineTabs.Find(el1 => el1.TabID == item.TabID);
-                        if (tabOnline == null)
+                        if (tabOnline == null && item.TabID != 0)
                             delTabID.Add(item.TabID);
                     }
                     // Inserts run first, then updates, then deletes.
