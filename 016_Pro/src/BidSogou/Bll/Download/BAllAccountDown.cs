@@ -248,7 +248,7 @@ namespace Pro.BidSogou.Bll.Download
                     }
                     // When DeleteHistoryData fails it returns early without throwing. The finally
                     // block rolls back only if IsCancel is set.
-                    if (!DeleteHistoryData(planIds, isDeleteOther)) return;
+                    if (!DeleteHistoryData(planIds, isDeleteOther)) { IsCancel = true; return; }
                     if (IsCancel)
                     {
                         OnAsyncDownCallback(null, EnumState.Cancel, EnumProgressType.None);
@@ -293,16 +293,16 @@ namespace Pro.BidSogou.Bll.Download
 
                     threadIdea.Join();
                     threadkeyword.Join();
-                    // The commit runs before IsCancel is checked. If a worker thread failed, the
-                    // rollback in finally then runs after an attempted commit.
-                    IsAllSucessed = ManagerConnection.CommitTransaction(_sQLiteKey);
-                    // Runs after the commit, so its writes are outside the download transaction.
-                    BBidKeywordRules.UpdateIdeaMaxId(_sQLiteKey);
+                    // IsCancel is checked before the commit. If a worker thread failed, the
+                    // rollback in finally undoes the uncommitted work.
                     if (IsCancel)
                     {
                         OnAsyncDownCallback(null, EnumState.Cancel, EnumProgressType.None);
                         return;
                     }
+                    IsAllSucessed = ManagerConnection.CommitTransaction(_sQLiteKey);
+                    // Runs after the commit, so its writes are outside the download transaction.
+                    BBidKeywordRules.UpdateIdeaMaxId(_sQLiteKey);
                     if (IsAllSucessed)
                     {
                         OnAsyncDownCallback(null, EnumState.Ready, EnumProgressType.Over);
@@ -422,13 +422,17 @@ namespace Pro.BidSogou.Bll.Download
                     OnAsyncDownCallback(resSplitHeader, EnumState.Active, EnumProgressType.GetFileStatus, timeSum);
                 });
                 // Starts after 100 ms and fires every second until Change(-1, -1) stops it on
-                // Success or Failed. The early-return error paths and the catch block do not stop
-                // it.
+                // Success or Failed. It is disposed when polling ends on any path.
                 _fileTimer = new System.Threading.Timer(timerCallback, null, 100, 1000);
 
                 OnAsyncDownCallback(null, EnumState.Ready, EnumProgressType.GetFileStatus);
                 do
                 {
+                    if (IsCancel)
+                    {
+                        OnAsyncDownCallback(resSplitHeader, EnumState.Cancel, EnumProgressType.GetFileStatus);
+                        return false;
+                    }
                     resSplitHeader = accountSplitdownSvc.getAccountSplitFileStatus(new accountSplitDownloadGetAccountSplitFileStatusReq { accountFileId = _fileId });
                     if (null == resSplitHeader || resSplitHeader.status != ResultStatus.OK || resSplitHeader.body == null)
                     {
@@ -488,6 +492,14 @@ namespace Pro.BidSogou.Bll.Download
                 OnAsyncDownCallback(resSplitHeader, EnumState.Failure, EnumProgressType.GetFileStatus, ex.Message);
                 BidSogouLog.BidSogou.Print.Error(VeltenixConstText.s_downFileIdFailure, ex);
                 return false;
+            }
+            finally
+            {
+                if (null != _fileTimer)
+                {
+                    _fileTimer.Dispose();
+                    _fileTimer = null;
+                }
             }
             #endregion
         }
@@ -698,17 +710,17 @@ namespace Pro.BidSogou.Bll.Download
                 var isUnZip = MyCompression.UnMakeGZipFile(saveFilePath, saveFilePath.Replace(".gz", ""));//解压文件
                 if (!isUnZip)
                 {
-                    // A failed unpack retries the whole download with no limit, but the retried
-                    // result is discarded and "" is still returned.
-                    GetFileFromUrl(saveFilePath, url, type);
+                    // A failed unpack is reported as a failure and "" is returned.
+                    OnAsyncDownCallback(null, EnumState.Failure, progressType);
                     return "";
                 }
             }
             catch (Exception ex1)
             {
-                // An exception while unpacking is only logged at Info level. The method then still
-                // reports success and returns the unpacked path.
-                BidSogouLog.BidSogou.Print.Info(VeltenixConstText.s_unGzipError, ex1);
+                // An exception while unpacking is logged and reported as a failure.
+                BidSogouLog.BidSogou.Print.Error(VeltenixConstText.s_unGzipError, ex1);
+                OnAsyncDownCallback(null, EnumState.Failure, progressType);
+                return "";
             }
             OnAsyncDownCallback(null, EnumState.Success, progressType, pro);
             return saveFilePath.Replace(".gz", "");
@@ -1100,11 +1112,10 @@ namespace Pro.BidSogou.Bll.Download
             }
 
             // regionIntSort is null when the plan has no region code and GetAccount stored no
-            // account regions. In that case Length throws, and the exception rolls back the whole
-            // save. A single region equal to the all-region area code maps to the all-region
-            // default. Otherwise the smallest code is used, for example [310, 110, 120] gives
-            // "110".
-            if (regionIntSort.Length == 1 && regionIntSort[0].ToString() == RegionManager.AllRegionItem.areacode)
+            // account regions. That case, like a single region equal to the all-region area code,
+            // maps to the all-region default. Otherwise the smallest code is used, for example
+            // [310, 110, 120] gives "110".
+            if (null == regionIntSort || (regionIntSort.Length == 1 && regionIntSort[0].ToString() == RegionManager.AllRegionItem.areacode))
                 item.DefaultRegion = VeltenixConstText.s_allRegionDefault;
             else
             {
@@ -1128,7 +1139,7 @@ namespace Pro.BidSogou.Bll.Download
                     {
                         string[] regions = MyJson.Deserialize<string[]>(item.Regions);
                         string parentCode = RegionBiddingManager.GetRegionItemByCode(oldDefaultRegion).parentareacode;
-                        if (regions.Contains(oldDefaultRegion) || regions.Contains(parentCode) || string.Equals(regions[0], VeltenixConstText.s_allRegionCode))
+                        if (null == regions || regions.Contains(oldDefaultRegion) || regions.Contains(parentCode) || string.Equals(regions[0], VeltenixConstText.s_allRegionCode))
                         {
                             item.DefaultRegion = oldDefaultRegion;
                         }
@@ -1425,7 +1436,7 @@ namespace Pro.BidSogou.Bll.Download
             try
             {
                 request = (HttpWebRequest)WebRequest.Create(url);
-                request.Proxy = null;
+                if (HttpRequestConfig.IsProxyOpen == false) request.Proxy = null;
 
                 request.Headers.Set("Pragma", "a=fnjnqnof");
                 using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
