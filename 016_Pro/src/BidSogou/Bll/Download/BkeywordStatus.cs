@@ -547,13 +547,14 @@ namespace Pro.BidSogou.Bll.Download
                 try
                 {
                     // A rollback error is only logged. The state still moves to Failure and the
-                    // error is not passed on to ToSavaAllStatus.
+                    // original error is passed on to ToSavaAllStatus.
                     ManagerConnection.RollBackTransaction(_DBKey);
                 }
                 catch { BidSogouLog.Bll.Print.Error("事物回滚", ee); }
                 current.State = MyAsyncCallbackModel.StateType.Failure;
                 if (updateCallback != null) updateCallback(new MyAsyncResult(current));
                 BidSogouLog.Bll.Print.Error("Error UpdatePlanStatus ", ee);
+                throw;
             }
         }
 
@@ -606,6 +607,7 @@ namespace Pro.BidSogou.Bll.Download
                 current.State = MyAsyncCallbackModel.StateType.Failure;
                 if (updateCallback != null) updateCallback(new MyAsyncResult(current));
                 BidSogouLog.Bll.Print.Error("Error UpdateGroupStatus ", ee);
+                throw;
             }
         }
 
@@ -662,6 +664,7 @@ namespace Pro.BidSogou.Bll.Download
                 current.State = MyAsyncCallbackModel.StateType.Failure;
                 if (updateCallback != null) updateCallback(new MyAsyncResult(current));
                 BidSogouLog.Bll.Print.Error("Error UpdatePlanStatus ", ee);
+                throw;
             }
         }
 
@@ -715,6 +718,7 @@ namespace Pro.BidSogou.Bll.Download
                 current.State = MyAsyncCallbackModel.StateType.Failure;
                 if (updateCallback != null) updateCallback(new MyAsyncResult(current));
                 BidSogouLog.Bll.Print.Error("Error UpdateKeywordStatus ", ee);
+                throw;
             }
         }
 
@@ -804,6 +808,8 @@ namespace Pro.BidSogou.Bll.Download
                                 // catch logs and answers with a partial list.
                                 keyword.OnlineStatus = (Pro.BidSogou.Enum.SogouEnum.OnlineStatus)cpc.status.Value;
                                 keyword.PCQuality = cpc.cpcQuality.ToInt();
+                                keyword.IsOnlineStatus = true;
+                                keyword.IsPCQuality = true;
                                 list.Add(keyword);
                             }
                     }
