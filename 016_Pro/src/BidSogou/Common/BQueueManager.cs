@@ -166,6 +166,7 @@ namespace Pro.BidSogou.Common
                 if (index <= -1) return ret;
                 // Only text before </body> is searched for the wrapper.
                 int endindex = html.Substring(0, index + 1).LastIndexOf("<div class=\"sponsored-wrapper\">");
+                if (endindex <= -1) return ret;
                 int bioindex = html.Substring(endindex).IndexOf("<div class=\"page nums-wrapper\">") + endindex;
                 string findvalue = html.Substring(endindex + "<div class=\"sponsored-wrapper\">".Length, bioindex - endindex - "<div class=\"sponsored-wrapper\">".Length + 1);
                 // Counts further sponsored-wrapper openings inside the cut. The tag text is
@@ -185,7 +186,7 @@ namespace Pro.BidSogou.Common
                         if (index2 > -1)
                         {
                             lastindex += index2 + minilength;
-                            last.Remove(index2, minilength);
+                            last = last.Remove(0, index2 + minilength);
                             count--;
                         }
                         else
