@@ -197,7 +197,10 @@ namespace Pro.BidSogou.Common.BidOperation
             // The timer is created only once; its first run starts immediately with a 1 GB limit
             // and then reschedules itself.
             if (cacheTimer == null)
-                cacheTimer = new Timer(DeleteDirectory_Cache, 1L, 0, -1);
+            {
+                cacheTimer = new Timer(DeleteDirectory_Cache, 1L, -1, -1);
+                cacheTimer.Change(0, -1);
+            }
         }
         /// <summary>
         /// 删除临时文件夹 与 下载文件夹
