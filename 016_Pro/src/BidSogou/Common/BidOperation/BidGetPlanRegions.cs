@@ -167,10 +167,9 @@ namespace Pro.BidSogou.Common.BidOperation
                     if (aitem.areacode == RegionBiddingManager.AllRegionItem.areacode)
                         continue;
 
-                    // Province key replaces the last three characters with "0000"; for a code of
-                    // length 6 ending "0000", the last 3 are three zeros, so the subcode check
-                    // below compares a three-character string to "0000".
-                    string Provinceareacode = aitem.areacode.Substring(0, aitem.areacode.Length - 3) + "0000";
+                    // Province key replaces the last three characters with "000" (Beijing is
+                    // 1000); the subcode check below compares the last three characters to "000".
+                    string Provinceareacode = aitem.areacode.Substring(0, aitem.areacode.Length - 3) + "000";
                     if (!dicAllRegions.ContainsKey(Provinceareacode))
                     {
                         MRegionProvinceItem province = new MRegionProvinceItem();
@@ -179,7 +178,7 @@ namespace Pro.BidSogou.Common.BidOperation
                         dicAllRegions[Provinceareacode] = province;
                     }
                     string subcode = aitem.areacode.Substring(aitem.areacode.Length - 3);
-                    if (subcode == "0000")
+                    if (subcode == "000")
                     {
                         List<RegionBiddingItemSogou> list = RegionBiddingManager.GetCityRegions(MyConvert.ToInt(dicAllRegions[Provinceareacode].ProvinceItem.areacode));
                         if (list.Count > 0)
@@ -216,7 +215,7 @@ namespace Pro.BidSogou.Common.BidOperation
                     if (Pricesdic[acode] != IsAllSignCount)
                         continue;
 
-                    string Provinceareacode = acode.Substring(0, acode.Length - 3) + "0000";
+                    string Provinceareacode = acode.Substring(0, acode.Length - 3) + "000";
                     if (!dicAllRegions.ContainsKey(Provinceareacode))
                     {
                         MRegionProvinceItem province = new MRegionProvinceItem();
@@ -226,7 +225,7 @@ namespace Pro.BidSogou.Common.BidOperation
                     }
 
                     string subcode = acode.Substring(acode.Length - 3);
-                    if (subcode == "0000")
+                    if (subcode == "000")
                     {
                         List<RegionBiddingItemSogou> list = RegionBiddingManager.GetCityRegions(MyConvert.ToInt(dicAllRegions[Provinceareacode].ProvinceItem.areacode));
                         if (list.Count > 0)
@@ -288,6 +287,8 @@ namespace Pro.BidSogou.Common.BidOperation
                     {
                         new SqlWhere(){ ColumnName = Model.BidData.ColumnName.EPlan.PlanId.ToString(),Search = SearchSign.In, Value =kPlan.Keys.ToArray() }
                      }, null, null, null, EPlan.PlanId, EPlan.Regions, EPlan.DefaultRegion, EPlan.IsAccountRegions);
+                    foreach (var p in plans)
+                        p.AccountID = key;
                     planList.AddRange(plans);
                 }
                 if (planList == null || planList.Count <= 0)
