@@ -167,6 +167,7 @@ namespace Pro.BidSogou.Common
             this.MaxPriceIndex = data.MaxPriceIndex;
             this.MinPriceIndex = data.MinPriceIndex;
             this.OverMaxPriceIndex = data.OverMaxPriceIndex;
+            this.RestorePrice = data.RestorePrice;
             this.BidPauseIndex = data.BidPauseIndex;
             this.MaxBidTypeIndex = data.MaxBidTypeIndex;
             this.TabsIndex = data.TabsIndex;
