@@ -167,7 +167,7 @@ namespace Pro.BidSogou.Common
             else
             {
                 //新增
-                int post = this.Little.Count;
+                int post = this.Little.Count > 0 ? this.Little.GetNode(this.Little.Count - 1).value.post + 1 : 0;
                 DataGridIndexNode<T> node = new DataGridIndexNode<T>(data.Uuid, post);
                 this.Little.Add(node);
                 //增加索引
@@ -352,8 +352,9 @@ namespace Pro.BidSogou.Common
                 dicData.IsDefault = a.IsDefault;
                 dicData.MaxPriceIndex = a.MaxPriceIndex;
                 dicData.OverMaxPriceIndex = a.OverMaxPriceIndex;
-                // RestorePrice is not copied here, so rows added at the front keep a restore price
-                // of 0.
+                // RestorePrice is copied here as well, so rows added at the front keep the caller's
+                // restore price.
+                dicData.RestorePrice = a.RestorePrice;
                 dicData.BidPauseIndex = a.BidPauseIndex;
                 dicData.MinPriceIndex = a.MinPriceIndex;
                 dicData.MaxBidTypeIndex = a.MaxBidTypeIndex;
