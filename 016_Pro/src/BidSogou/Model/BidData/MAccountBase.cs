@@ -360,8 +360,8 @@ namespace Pro.BidSogou.Model.BidData
         }
 
         /// <summary>
-        /// Returns only AccountID. A fresh instance gives "0", and Equals and GetHashCode are built
-        /// on this text.
+        /// Returns only AccountID. A fresh instance gives "0", and GetHashCode is built on this
+        /// text; Equals compares AccountID.
         /// </summary>
         public override string ToString()
         {
@@ -378,12 +378,11 @@ namespace Pro.BidSogou.Model.BidData
         }
         public override bool Equals(object obj)
         {
-            // Only an object whose runtime type is exactly MAccountBase can compare equal, so
-            // subclass instances never equal anything here. Equality then reduces to comparing the
-            // AccountID-based hash codes.
-            if (obj == null || typeof(MAccountBase) != obj.GetType())
+            // Only an object of the same runtime type as this one can compare equal. Equality then
+            // reduces to comparing AccountID values.
+            if (obj == null || GetType() != obj.GetType())
                 return false;
-            return GetHashCode() == obj.GetHashCode();
+            return AccountID == ((MAccountBase)obj).AccountID;
         }
 
         /// <summary>
