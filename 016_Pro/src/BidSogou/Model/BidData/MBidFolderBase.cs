@@ -354,13 +354,13 @@ namespace Pro.BidSogou.Model.BidData
         }
 
         /// <summary>
-        /// The type test is exact, so an instance of a derived class never equals anything here.
+        /// The type test requires both objects to have the same runtime type.
         /// Equality is decided only by the hash of the UUID text, not by a direct string
         /// comparison.
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == null || typeof(MBidFolderBase) != obj.GetType()) return false;
+            if (obj == null || GetType() != obj.GetType()) return false;
             return GetHashCode() == obj.GetHashCode();
         }
 
