@@ -110,12 +110,12 @@ namespace Pro.BidSogou.Model.BidData
         }
 
         /// <summary>
-        /// Only objects of exactly this type can be equal. The comparison is of hashes of the
+        /// Only objects of exactly the same type can be equal. The comparison is of hashes of the
         /// identity text.
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj == null || typeof(MBidFolderKeywordBase) != obj.GetType()) return false;
+            if (obj == null || GetType() != obj.GetType()) return false;
             return GetHashCode() == obj.GetHashCode();
         }
 
