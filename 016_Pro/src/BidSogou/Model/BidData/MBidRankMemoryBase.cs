@@ -336,12 +336,13 @@ public class MBidRankMemoryBase:INotifyPropertyChanged
 
         public override bool Equals(object obj)
         {
-            // The exact type must match, so an instance of a derived class is never equal to
-            // anything here.
-            if (obj == null || typeof(MBidRankMemoryBase) != obj.GetType())
+            // Both objects must have the same runtime type.
+            if (obj == null || this.GetType() != obj.GetType())
                 return false;
-            // Equality is decided by comparing GetHashCode results, not the individual fields.
-            return this.GetHashCode() == obj.GetHashCode();
+            // Equality compares the four key fields that the hash covers.
+            MBidRankMemoryBase other = (MBidRankMemoryBase)obj;
+            return KeywordId == other.KeywordId && AccountId == other.AccountId
+                && Region == other.Region && Device == other.Device;
         }
         #endregion
 
