@@ -420,15 +420,13 @@ namespace Pro.BidSogou.Model.BidData
 
         public override bool Equals(object obj)
         {
-            // The exact type is required, so an instance of a subclass is never equal to anything,
-            // not even to itself.
-            if((obj == null) || (typeof(MGroupBase) != obj.GetType()))
+            // Both objects must have the same runtime type.
+            if((obj == null) || (GetType() != obj.GetType()))
                 return false;
 
-            // Equality compares hash codes of the GroupID strings, so two groups with the same
-            // GroupID are equal whatever their other fields hold; string hash collisions could
-            // also make two different ids compare equal.
-            return (GetHashCode() == obj.GetHashCode());
+            // Equality compares the GroupID strings, so two groups with the same
+            // GroupID are equal whatever their other fields hold.
+            return (ToString() == obj.ToString());
         }
 
         /////////////////////////////////////////////////////////////////
