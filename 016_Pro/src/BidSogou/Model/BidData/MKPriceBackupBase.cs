@@ -219,12 +219,12 @@ namespace Pro.BidSogou.Model.BidData
         #endregion
 
         /// <summary>
-        /// This throws when Backupuuid is null, and so does anything that hashes or compares the
-        /// row, including dictionary use.
+        /// This returns an empty string when Backupuuid is null, so hashing and comparing such a
+        /// row still works, including dictionary use.
         /// </summary>
         public override string ToString()
         {
-            return Backupuuid.ToString();
+            return Backupuuid ?? string.Empty;
         }
 
         /// <summary>
