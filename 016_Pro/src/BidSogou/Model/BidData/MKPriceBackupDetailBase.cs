@@ -605,8 +605,8 @@ namespace Pro.BidSogou.Model.BidData
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(object obj)
         {
-            if (obj == null || typeof(MKPriceBackupDetailBase) != obj.GetType()) return false;
-            return (this.GetHashCode() == obj.GetHashCode());
+            if (obj == null || this.GetType() != obj.GetType()) return false;
+            return (this.ToString() == obj.ToString());
         }
         #endregion
 
