@@ -170,7 +170,7 @@ namespace Pro.BidSogou.Model.BidData
 			if(obj == null) return false;
 			// The exact type is compared, so a derived instance never equals a base instance, even
 			// with the same Reportuuid.
-			if(typeof(MReportBase) != obj.GetType()) return false;
+			if(this.GetType() != obj.GetType()) return false;
 			// Equality rests on hash codes of the Reportuuid text, so two different ids whose
 			// hashes collide compare equal.
 			return this.GetHashCode() == obj.GetHashCode();
