@@ -211,12 +211,12 @@ namespace Pro.BidSogou.Model.BidReport
 		}
 		
 		/// <summary>
-		/// Only exact MDBVersionBase instances can be equal, never subclasses; equality means equal
+		/// Only instances of the same runtime type can be equal; equality means equal
 		/// string hashes, so two distinct IDs whose hashes collide also count as equal.
 		/// </summary>
 		public override Boolean Equals(Object obj)
 		{
-			if (obj == null || typeof(MDBVersionBase) != obj.GetType())
+			if (obj == null || GetType() != obj.GetType())
 				return false;
 			
 			return GetHashCode() == obj.GetHashCode();
