@@ -367,15 +367,16 @@ namespace Pro.BidSogou.Model.BidReport
 		}
 		
 		/// <summary>
-		/// Exact-type check only; equality is decided by matching 32-bit hashes of the key text,
-		/// not by comparing the fields.
+		/// Exact-type check only; equality is decided by comparing the key fields one by one.
 		/// </summary>
 		public override Boolean Equals(Object obj)
 		{
-			if (obj == null || typeof(MKeywordDayConvReportBase) != obj.GetType())
+			if (obj == null || GetType() != obj.GetType())
 				return false;
 			
-			return GetHashCode() == obj.GetHashCode();
+			MKeywordDayConvReportBase other = (MKeywordDayConvReportBase)obj;
+			return KeywordID == other.KeywordID && IdeaID == other.IdeaID
+				&& ReportDate.ToString() == other.ReportDate.ToString() && DeviceType == other.DeviceType;
 		}
 		
 		#region GetColumnString
