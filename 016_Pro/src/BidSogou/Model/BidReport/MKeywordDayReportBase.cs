@@ -851,9 +851,10 @@ namespace Pro.BidSogou.Model.BidReport
 			// equals anything, not even itself.
 			if(obj==null || typeof(MKeywordDayReport)!=obj.GetType())
 				return false;
-			// Equality compares 32-bit string hashes, so two different keys that collide are
-			// counted as equal.
-			return GetHashCode() == obj.GetHashCode();
+			// Equality compares the key fields RType, RDateTime, KeywordID and DeviceType directly.
+			MKeywordDayReportBase other = (MKeywordDayReportBase)obj;
+			return this.RType == other.RType && this.RDateTime == other.RDateTime
+				&& this.KeywordID == other.KeywordID && this.DeviceType == other.DeviceType;
 		}
 
 		/// <summary>
