@@ -490,9 +490,9 @@ namespace Pro.BidSogou.Model.BidTaskRecord
             // Requires the runtime type to be exactly MKeywordAnalysisBase; a derived instance
             // never compares equal.
             if( obj == null || typeof(MKeywordAnalysisBase) != obj.GetType() ) return false;
-            // Equality reduces to matching hash codes of the uuid text; no other field is
+            // Equality reduces to matching uuid text; no other field is
             // compared.
-            return GetHashCode() == obj.GetHashCode();
+            return ToString() == obj.ToString();
         }
 
         /// <summary>
