@@ -394,10 +394,10 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         {
             // Only an argument whose runtime type is exactly this base class can compare equal, so
             // a derived instance passed in always yields false. Equality is decided by comparing
-            // the Detailuuid-based hash codes.
+            // the Detailuuid-based strings.
             if (obj == null || typeof(MKeywordAnalysisDetailsBase) != obj.GetType())
                 return false;
-            return GetHashCode() == obj.GetHashCode();
+            return ToString() == obj.ToString();
         }
         /// <summary>
         /// The returned names match the property names passed to NotifyPropertyChanged. Any enum
