@@ -346,15 +346,15 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         }
 
         /// <summary>
-        /// Equality requires the exact runtime type MKeywordAnalysisPostionBase, so any subclass
-        /// instance compares unequal. The comparison rests only on Postionuuid, through the hash
+        /// Equality requires both objects to have the same runtime type, so instances of different
+        /// types compare unequal. The comparison rests only on Postionuuid, through the hash
         /// codes.
         /// </summary>
         public override bool Equals(object obj)
         {
             if (obj == null)
                 return false;
-            if (typeof(MKeywordAnalysisPostionBase) != obj.GetType())
+            if (this.GetType() != obj.GetType())
                 return false;
             return this.GetHashCode() == obj.GetHashCode();
         }
