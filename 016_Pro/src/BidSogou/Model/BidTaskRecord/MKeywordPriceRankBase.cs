@@ -530,13 +530,13 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         }
         #endregion
         /// <summary>
-        /// Returns RankDetailuuid, so the result depends on that field having been assigned.
+        /// Returns RankDetailuuid, or an empty string when that field has not been assigned.
         /// GetHashCode and Equals both build on this value.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return RankDetailuuid.ToString();
+            return RankDetailuuid ?? string.Empty;
         }
         /// <summary>
         /// The hash comes from ToString, which is RankDetailuuid. Changing RankDetailuuid while the
