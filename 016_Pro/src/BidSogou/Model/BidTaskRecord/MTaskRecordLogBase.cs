@@ -495,13 +495,12 @@ namespace Pro.BidSogou.Model.BidTaskRecord
 	    #endregion
 
 		/// <summary>
-		/// Throws NullReferenceException when Loguuid is null, and GetHashCode and Equals then
-		/// throw too.
+		/// Returns an empty string when Loguuid is null, so GetHashCode and Equals still work.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
-			 return Loguuid.ToString();
+			 return Loguuid == null ? string.Empty : Loguuid;
 		}
 
 		
@@ -521,9 +520,9 @@ namespace Pro.BidSogou.Model.BidTaskRecord
 			// Requires the exact runtime type MTaskRecordLogBase, so for a subclass instance this
 			// returns false even when compared with itself.
 			if (obj == null || typeof(MTaskRecordLogBase) != obj.GetType()) return false;
-			// Equality is decided by the hash codes of the two Loguuid strings; the other fields
+			// Equality is decided by the two Loguuid strings; the other fields
 			// are not compared.
-			return GetHashCode() == obj.GetHashCode(); 
+			return string.Equals(Loguuid, ((MTaskRecordLogBase)obj).Loguuid); 
 		} 
 
 
