@@ -49,11 +49,15 @@ namespace Pro.BidSogou.Platform
                         u = u
                     };
 
-                    // The detail pattern runs against the cleaned link text rather than the raw
-                    // match, so ds is set only if that text itself contains the ad block markup.
-                    Match macu = regex.Match(cu);
+                    // The detail pattern runs against the raw match, and fills hd, cu, u and ds
+                    // when the ad block markup is found.
+                    Match macu = regex.Match(ma[k - 1].Value);
                     if (macu.Success)
+                    {
                         tempitem.ds = macu.Groups["ds"].Value;
+                        tempitem.hd = Validation.NotHtml(macu.Groups["hd"].Value);
+                        tempitem.cu = tempitem.u = Validation.NotHtml(macu.Groups["cu"].Value);
+                    }
 
 
                     tempitem.p = k;
@@ -151,7 +155,11 @@ namespace Pro.BidSogou.Platform
 
             m = regex.Match(html);
             if (m.Success)
+            {
                 mpsadi.hd = Validation.NotHtml(m.Groups["hd"].Value);
+                mpsadi.u = Validation.NotHtml(m.Groups["u"].Value);
+                mpsadi.cu = Validation.NotHtml(m.Groups["cu"].Value);
+            }
             else
             {
                 regex = new Regex("<a .+?href=\"(?'u'.+?)\".+?ecrd=\"(?'cu'.+?)\" target=\"_blank\">(?'hd'.+?)</a>",
@@ -161,6 +169,8 @@ namespace Pro.BidSogou.Platform
                 if (ma.Success)
                 {
                     mpsadi.hd = Validation.NotHtml(ma.Groups["hd"].Value);
+                    mpsadi.u = Validation.NotHtml(ma.Groups["u"].Value);
+                    mpsadi.cu = Validation.NotHtml(ma.Groups["cu"].Value);
                     // This pattern has no ds group, so ds is set to the cleaned empty group value.
                     mpsadi.ds = Validation.NotHtml(ma.Groups["ds"].Value);
                 }
@@ -186,13 +196,13 @@ namespace Pro.BidSogou.Platform
                         if (mamc.Count >= 1)
                         {
                             string der = mamc[0].Value;
-                            regex = new Regex("<[^<>]+?>",
+                            regex = new Regex("(?<=>)[^<>]+?(?=<)",
                            RegexOptions.IgnoreCase | RegexOptions.Singleline);
                             mamc = regex.Matches(der);
                             if (mamc.Count >= 1)
                             {
-                                // Only the tag texts matched inside the h3 block are concatenated
-                                // into ds, not the text between them.
+                                // Only the text between the tags inside the h3 block is
+                                // concatenated into ds, not the tags themselves.
                                 mpsadi.ds = string.Empty;
                                 for (int k_1 = 0; k_1 < mamc.Count; k_1++)
                                 {
@@ -211,7 +221,7 @@ namespace Pro.BidSogou.Platform
                         {
                             string der = mamc[0].Value;
 
-                            regex = new Regex("<[^<>]+?>",
+                            regex = new Regex("(?<=>)[^<>]+?(?=<)",
                            RegexOptions.IgnoreCase | RegexOptions.Singleline);
                             mamc = regex.Matches(der);
                             if (mamc.Count >= 1)
@@ -266,8 +276,8 @@ namespace Pro.BidSogou.Platform
             }
 
 
-            // Last resort for the title. The inner pattern defines no hd group, so this can only
-            // set hd to the cleaned empty value.
+            // Last resort for the title. The inner pattern takes the link text, which is cleaned
+            // and set as hd.
             if (string.IsNullOrEmpty(mpsadi.hd))
             {
                 regex = new Regex(@"<h3 class=\""c-title\"".+?</h3>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -277,7 +287,7 @@ namespace Pro.BidSogou.Platform
                     regex = new Regex(@"(?<=<a[^\""]+?[^\>]*?>).+?(?=</a>)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     m = regex.Match(m.Value);
                     if (m.Success)
-                        mpsadi.hd = Validation.NotHtml(m.Groups["hd"].Value);
+                        mpsadi.hd = Validation.NotHtml(m.Value);
                 }
             }
             return mpsadi;
