@@ -244,6 +244,7 @@ namespace Pro.BidSogou.Platform
             {
                 regex = new Regex("<a href=\"[^\"]*\" target=\"_blank\" onmousedown=\"return\\s*asdf_wpt\\([^\"]*\"adwordsTitle;[^\"]*\"\\);\">(?<ul>[^\"]*)</a>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 mat = regex.Match(a);
+                resl.u = DeleteHTML(mat.Groups["ul"].Value);
             }
 
             #endregion
