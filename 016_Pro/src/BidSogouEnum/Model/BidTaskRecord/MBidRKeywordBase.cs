@@ -1367,10 +1367,10 @@ namespace Pro.BidSogouEnum.Model.BidTaskRecord
             // and b.Equals(a) can give different answers when only one side is an MBidRKeyword.
             if (obj == null || typeof(MBidRKeyword) != obj.GetType())
                 return false;
-            // Equality is decided by comparing hash codes, not the UID strings themselves.
-            // obj.GetHashCode is the argument's own method and may be overridden by its type. A
+            // Equality is decided by comparing the UID strings themselves.
+            // obj.ToString is the argument's own method and may be overridden by its type. A
             // null UID on this object throws here instead of returning false.
-            return this.GetHashCode() == obj.GetHashCode();
+            return this.ToString() == obj.ToString();
         }
         /// <summary>
         /// 属性改变会发送该消息
