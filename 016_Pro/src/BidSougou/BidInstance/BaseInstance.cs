@@ -154,10 +154,10 @@ namespace Pro.BidSogou.BidInstance
                                 //判断推广类型错误
                                 if (failure.code == 1000011 || failure.code == 1000015)
                                 {
-                                    // The campaign is cached as disabled, so later checks of the
-                                    // same id return NotExist's state without calling the service
+                                    // The campaign is cached as NotExist, so later checks of the
+                                    // same id return NotExist without calling the service
                                     // again.
-                                    paraPlan.PlanState = (int)EStatus.disable;
+                                    paraPlan.PlanState = (int)ECompleteStatus.NotExist;
                                     BidInstancePara.SetMPlan(paraPlan);
                                     return ECompleteStatus.NotExist;
                                 }
