@@ -526,9 +526,11 @@ namespace Pro.BidSogou.BidManager
                     {
                         long minterval = Math.Abs(MyTools.GetDateTimeTicks(myLoginAccount.ExecTime));
                         minterval = ProRequestInterval - minterval;
-                        // This branch only skips; a RequestDelay account of another channel is
-                        // never queued from here.
+                        // This branch skips while the delay lasts; afterwards the account of
+                        // another channel is queued from here.
                         if (minterval > 0) continue;
+                        myLoginAccount.Status = AccountState.Busy;
+                        m_queAccount.Enqueue(myLoginAccount);
                     }
                 }
 
