@@ -400,7 +400,7 @@ namespace Pro.BidSogou.BidManager
                 if (resp != null && !resp.IsFail && !string.IsNullOrEmpty(strresult))
                     break;
 
-                if (resp.failures != null && resp.failures.Count > 0 && resp.failures[0].code == 1024001) //frequently
+                if (resp != null && resp.failures != null && resp.failures.Count > 0 && resp.failures[0].code == 1024001) //frequently
                 {
                     BidSogouLog.BidSogou.Print.Error("被记录频繁请求,code:" + resp.failures[0].code + "\t" + resp.failures[0].message);
                     System.Threading.Thread.Sleep(20000);
