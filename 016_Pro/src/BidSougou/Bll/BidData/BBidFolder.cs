@@ -27,15 +27,16 @@ namespace Pro.BidSogou.Bll.BidData
         /// and ResetMFolderMemory sets it back to null to force a reload.
         /// </summary>
         static ConcurrentDictionary<string, string> mFolder = null;//folderuuid folderName
+        static readonly object mFolderLock = new object();
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static List<KeyValue> GetMFolderAllMemory(DBKey key)
         {
             try
             {
-                GetAllFolder(key);
+                ConcurrentDictionary<string, string> folder = GetFolderSnapshot(key);
                 List<KeyValue> keyValues = new List<KeyValue>();
-                foreach (var item in mFolder)
+                foreach (var item in folder)
                 {
                     keyValues.Add(new KeyValue() { Key = item.Key, Value = item.Value });
                 }
@@ -51,9 +52,10 @@ namespace Pro.BidSogou.Bll.BidData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetMFolderNameMemoryByUID(DBKey key, string folderuuid)
         {
-            GetAllFolder(key);
-            if (mFolder.ContainsKey(folderuuid))
-                return mFolder[folderuuid];
+            ConcurrentDictionary<string, string> folder = GetFolderSnapshot(key);
+            string name;
+            if (folder.TryGetValue(folderuuid, out name))
+                return name;
             else
             {
                 return string.Empty;
@@ -69,32 +71,47 @@ namespace Pro.BidSogou.Bll.BidData
             // The dictionary is assigned before the query runs, so if the query throws or returns
             // nothing, later calls see a non-null, possibly empty cache and never retry until
             // ResetMFolderMemory.
-            if (mFolder == null)
-                mFolder = new ConcurrentDictionary<string, string>();
-            else
-                return;
-            List<MBidFolder> mBidFolders = new List<MBidFolder>();
-            DbConnection dbConnection = ManagerConnection.GetSQLiteConnection(key);
+            lock (mFolderLock)
+            {
+                if (mFolder == null)
+                    mFolder = new ConcurrentDictionary<string, string>();
+                else
+                    return;
+                List<MBidFolder> mBidFolders = new List<MBidFolder>();
+                DbConnection dbConnection = ManagerConnection.GetSQLiteConnection(key);
 
-            SqlSort sqlSort = new SqlSort() { ColumnName = ColumnName.EBidFolder.Name.ToString(), Order = Order.Asc };
+                SqlSort sqlSort = new SqlSort() { ColumnName = ColumnName.EBidFolder.Name.ToString(), Order = Order.Asc };
 
-            // Only the Name and Folderuuid columns are requested, sorted by name ascending.
-            List<MBidFolder> mBidKeywordRules = GetList(key, null, new List<SqlSort>() { sqlSort }, null, null, ColumnName.EBidFolder.Name, ColumnName.EBidFolder.Folderuuid);
-            if (mBidKeywordRules == null || !(mBidKeywordRules.Count > 0))
-                return;
-            foreach (MBidFolder item in mBidKeywordRules)
-                mFolder[item.Folderuuid] = item.Name;
+                // Only the Name and Folderuuid columns are requested, sorted by name ascending.
+                List<MBidFolder> mBidKeywordRules = GetList(key, null, new List<SqlSort>() { sqlSort }, null, null, ColumnName.EBidFolder.Name, ColumnName.EBidFolder.Folderuuid);
+                if (mBidKeywordRules == null || !(mBidKeywordRules.Count > 0))
+                    return;
+                foreach (MBidFolder item in mBidKeywordRules)
+                    mFolder[item.Folderuuid] = item.Name;
+            }
+        }
+
+        private static ConcurrentDictionary<string, string> GetFolderSnapshot(DBKey key)
+        {
+            lock (mFolderLock)
+            {
+                GetAllFolder(key);
+                return mFolder;
+            }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool RemoveMFolderMemoryByUID(string folderuuid, out string foldername)
         {
             foldername = "";
-            if (mFolder == null)
-                return true;
-            else if (mFolder.ContainsKey(folderuuid))
-                return mFolder.TryRemove(folderuuid, out foldername);
-            else
-                return true;
+            lock (mFolderLock)
+            {
+                if (mFolder == null)
+                    return true;
+                else if (mFolder.ContainsKey(folderuuid))
+                    return mFolder.TryRemove(folderuuid, out foldername);
+                else
+                    return true;
+            }
         }
         /// <summary>
         /// 根据分组名获取Uid
@@ -102,8 +119,8 @@ namespace Pro.BidSogou.Bll.BidData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetMFolderuuidMemoryByName(DBKey key, string folderName)
         {
-            GetAllFolder(key);
-            foreach (var item in mFolder)
+            ConcurrentDictionary<string, string> folder = GetFolderSnapshot(key);
+            foreach (var item in folder)
             {
                 // Names are compared case-sensitively, and the first match in dictionary order
                 // wins, so if two groups share a name, which id comes back is not fixed.
@@ -115,8 +132,8 @@ namespace Pro.BidSogou.Bll.BidData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetMFolderuuidMemoryByName(DBKey key, string folderName, string unFolderuuid)
         {
-            GetAllFolder(key);
-            foreach (var item in mFolder)
+            ConcurrentDictionary<string, string> folder = GetFolderSnapshot(key);
+            foreach (var item in folder)
             {
                 // Same lookup, but skips the group whose id equals unFolderuuid, compared ignoring
                 // case. A non-empty result means another group already uses the name. unFolderuuid
@@ -129,28 +146,33 @@ namespace Pro.BidSogou.Bll.BidData
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool ResetMFolderMemory(DBKey key)
         {
-            // Clearing and nulling makes the next GetAllFolder call reload from the database
+            // Nulling makes the next GetAllFolder call reload from the database
             // rather than return early.
-            if (mFolder != null)
+            lock (mFolderLock)
             {
-                mFolder.Clear();
-                mFolder = null;
+                if (mFolder != null)
+                {
+                    mFolder = null;
+                }
+                GetAllFolder(key);
             }
-            GetAllFolder(key);
             return true;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool ResetMFolderNameMemory(DBKey key, string folderuuid, string folderName)
         {
-            GetAllFolder(key);
-            string fName = "";
-            if (mFolder.ContainsKey(folderuuid))
-                mFolder.TryRemove(folderuuid, out fName);
+            lock (mFolderLock)
+            {
+                GetAllFolder(key);
+                string fName = "";
+                if (mFolder.ContainsKey(folderuuid))
+                    mFolder.TryRemove(folderuuid, out fName);
 
-            // The indexer adds or overwrites, so this also inserts an id that was not cached
-            // before.
-            mFolder[folderuuid] = folderName;
+                // The indexer adds or overwrites, so this also inserts an id that was not cached
+                // before.
+                mFolder[folderuuid] = folderName;
+            }
 
             return true;
         }
