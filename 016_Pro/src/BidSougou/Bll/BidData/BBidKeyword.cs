@@ -566,9 +566,11 @@ namespace Pro.BidSogou.Bll.BidData {
                             return SelectCommandType.FullReport;
                         }
                         if (sqlWhere.Wheres != null) {
-                            // The search stops at the first nested where list. Whatever that list
-                            // decides is returned, and any later where entries are never checked.
-                            return CheckWhereOrSortHasReport(sqlWhere.Wheres, null, IsShowReport);
+                            // A nested where list that needs a report column decides the result;
+                            // otherwise the later where entries are still checked.
+                            if (CheckWhereOrSortHasReport(sqlWhere.Wheres, null, IsShowReport) == SelectCommandType.FullReport) {
+                                return SelectCommandType.FullReport;
+                            }
                         }
                     }
                 }
