@@ -213,9 +213,9 @@ namespace Pro.BidSogou.Bll.BidTask
                 List<SqlWhere> listWhere = new List<SqlWhere>();
                 SqlWhere where = new SqlWhere();
                 where.Connection = ConnectionSign.And;
-                where.ColumnName = ColumnName.ETask.Taskuuid.ToString();
+                where.ColumnName = ColumnName.ETask.AccountId.ToString();
                 where.Search = SearchSign.Equal;
-                where.Value = DateTime.Now;
+                where.Value = accountid;
                 listWhere.Add(where);
 
                 DbConnection connection = Pro.Bidding.SQLite.ManagerConnection.GetSQLiteConnection(
