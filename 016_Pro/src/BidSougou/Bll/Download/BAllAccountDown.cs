@@ -161,6 +161,8 @@ namespace Pro.BidSogou.Bll.Download
             // Idea ids are cleared for each run, because initIdea uses this list to drop duplicate
             // creative ids.
             ideaIds = new List<long>();
+            planNames.Clear();
+            groupNames.Clear();
             string fileId = string.Empty;
             string filepath = string.Empty;
             try
@@ -223,6 +225,7 @@ namespace Pro.BidSogou.Bll.Download
                     // inserted. A failure here returns without a commit.
                     if (!deletehistoryData(planIds, isDeleteOther))
                     {
+                        ManagerConnection.RollBackTransaction(DBKey);
                         return;
                     }
                     if (IsCancel)
@@ -274,13 +277,18 @@ namespace Pro.BidSogou.Bll.Download
                     // running would land after, or outside, the transaction.
                     threadIdea.Join();
                     threadKeyword.Join();
-                    // The commit's result is the only thing that sets IsAllSucessed here. A worker
-                    // that returned false on cancel still reaches this commit, but the cancel
-                    // check and the finally block below then take over.
+                    if (IsCancel)
+                    {
+                        SendMessage(null, EnumState.Cancel, EnumProgressType.None);
+                        return;
+                    }
+                    // The commit's result is the only thing that sets IsAllSucessed here. A
+                    // cancelled run returns before this commit, and the finally block below
+                    // rolls it back.
                     this.IsAllSucessed = ManagerConnection.CommitTransaction(DBKey);
 
-                    // The rules cache is refreshed right after the commit, even when the run was
-                    // cancelled, so it always reflects what the database now holds.
+                    // The rules cache is refreshed right after the commit, so it always reflects
+                    // what the database now holds.
                     BBidKeywordRules.Refresh(DBKey);
 
                     if (IsCancel)
@@ -442,6 +450,7 @@ namespace Pro.BidSogou.Bll.Download
             }
             catch (Exception ex)
             {
+                downTimer.Change(-1, -1);
                 SendMessage(resHeader, EnumState.Failure, EnumProgressType.GetFileStatus, ex.Message);
                 BidSogouLog.BidSogou.Print.Error("查询文件下载状态失败，与搜狗交互出错。", ex);
                 return false;
@@ -1187,7 +1196,7 @@ namespace Pro.BidSogou.Bll.Download
                 bool IsSuccess = MyCompression.UnMakeGZipFile(saveFilePath, saveFilePath.Replace(".gz", ".csv"));
                 if (!IsSuccess)
                 {
-                    GetFileFromUrl(saveFilePath, url, type);
+                    SendMessage(null, EnumState.Failure, dowm, "文件下载失败。");
                     return "";
                 }
             }
