@@ -417,10 +417,10 @@ namespace Pro.BidSogou.Common
                 wxreq.cid = Jwsem.MainSDK.V2.Common.ApiConfigSet.GetComputerKey();
                 wxreq.osid = Jwsem.MainSDK.V2.Common.ApiConfigSet.GetOSKey();
                 wxreq.sv = AppGlobal.ProgramVersion;
-                // The cache key is mid and fid joined as text. mid is always Index, so in practice
-                // there is one entry per function code. uid, cid, osid and sv are not part of the
-                // key, so one cached link serves every later call in the process for that code.
-                var mkey = wxreq.mid + wxreq.fid;
+                // The cache key is uid, mid and fid joined as text. mid is always Index, so in practice
+                // there is one entry per user and function code. cid, osid and sv are not part of the
+                // key, so one cached link serves every later call in the process for that user and code.
+                var mkey = wxreq.uid + "_" + wxreq.mid + wxreq.fid;
                 var hasCache = resultCacheList.ContainsKey(mkey);
                 if (hasCache)
                 {
