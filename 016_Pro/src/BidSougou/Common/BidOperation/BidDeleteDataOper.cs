@@ -172,7 +172,11 @@ namespace Pro.BidSogou.Common.BidOperation
             // Passes an int for month; DeleteCache_Do unboxes it as int.
             objThread.Start(7);
             //每小时执行一次
-            if (watch == null) watch = new Timer(DoDeleteCache, 3L, 0, -1);
+            if (watch == null)
+            {
+                watch = new Timer(DoDeleteCache, 3L, Timeout.Infinite, -1);
+                watch.Change(0, -1);
+            }
         }
         /// <summary>
         /// 删除过期的缓存目录
