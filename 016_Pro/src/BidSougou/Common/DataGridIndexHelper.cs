@@ -12,7 +12,7 @@ namespace Pro.BidSogou.Common
 {
     /// <summary>
     /// Pairs a dictionary from uuid to row data with a linked list kept in ascending Post order.
-    /// AddFirst hands out -1, -2, and so on, and AddLast hands out the list count, so lookups by
+    /// AddFirst hands out -1, -2, and so on, and AddLast hands out one past the last Post, so lookups by
     /// Post can bisect the list.
     /// </summary>
     public class DataGridIndexHelper<T>
@@ -146,7 +146,8 @@ namespace Pro.BidSogou.Common
             else
             {
                 //链表的索引
-                int post = this.linkList.Count();
+                int count = this.linkList.Count();
+                int post = count > 0 ? this.linkList.GetNode(count - 1).GetData().Post + 1 : 0;
 
                 //声明一个链表数据
                 LinkIndex<T> dicindex = new LinkIndex<T>(data.Uuid, post);
@@ -305,8 +306,7 @@ namespace Pro.BidSogou.Common
                 dic.IsDefault = data.IsDefault;
                 dic.MaxPriceIndex = data.MaxPriceIndex;
                 dic.OverMaxPriceIndex = data.OverMaxPriceIndex;
-                // RestorePrice is not copied on this path, so records inserted at the front keep
-                // the default of 0.
+                dic.RestorePrice = data.RestorePrice;
                 dic.BidPauseIndex = data.BidPauseIndex;
                 dic.MinPriceIndex = data.MinPriceIndex;
 
