@@ -244,7 +244,10 @@ namespace Pro.BidSogou.Common
                 // The handler runs on this background thread with a null sender, so subscribers
                 // that touch controls must marshal to the UI thread themselves.
                 if (BidPrintLog_Event != null)
-                    BidPrintLog_Event(null, al);
+                {
+                    try { BidPrintLog_Event(null, al); }
+                    catch (Exception ex) { BidSogouLog.BidSogou.Print.Error("多线程打印日志异常：" + ex.Message, ex); }
+                }
 
                 // The 20 ms pause caps output at about 50 messages a second, so a burst does not
                 // flood the screen.
@@ -542,9 +545,9 @@ namespace Pro.BidSogou.Common
                 return;
             }
 
-            // The arguments are (first, current), the reverse of CalculatePriceUpeateUI. Same
-            // type, first rank 3 and current rank 2 gives 1 here.
-            int PosChange = ToPositionCompare(run.TheFirstADPostion, run.CurrentADPostion);
+            // The arguments are (current, first), as in CalculatePriceUpeateUI. Same
+            // type, first rank 3 and current rank 2 gives -1 here.
+            int PosChange = ToPositionCompare(run.CurrentADPostion, run.TheFirstADPostion);
             int PriceChange = 0;
             // PriceChange stays 0 unless both positions are known. If the first price was 2.00 and
             // the current one is 1.50, the result is -1.
