@@ -53,7 +53,7 @@ namespace Pro.BidSogou.Common
                     //如果百度不以www开头则返回www域名
                     if (!Regex.IsMatch(visiturl, @"^(?<pre>http(s)*://)[^.]*(?<main>[.]*)(?<aff>/[^./]*){0,2}(?<target>[^?=]*)(?<params>[?][^=]*){0,1}$"))
                     {
-                        return showurldomain.Replace(showurl, "www.");
+                        return "www." + showurldomain.Substring(showurl.Length).TrimStart('.');
                     }
                 }
                 //百度二级域名用百度
@@ -84,10 +84,10 @@ namespace Pro.BidSogou.Common
             {
                 int lastIndex = host.LastIndexOf('.');
                 int preLastIndex = host.Substring(0, lastIndex).LastIndexOf('.');
-                // domain keeps its leading dot, e.g. ".a.com", so it never equals a bare entry in
-                // mains and this branch always returns the last two labels.
+                // domain keeps its leading dot, e.g. ".a.com"; its first label is checked against
+                // mains, and if it is not listed this branch returns the last two labels.
                 string domain = host.Substring(preLastIndex);
-                if (!mains.Contains(domain))
+                if (!mains.Contains(domain.Split('.')[1]))
                 {
                     return domain.TrimStart('.');
                 }
@@ -173,7 +173,7 @@ namespace Pro.BidSogou.Common
             int i = keyword.LastIndexOf(".");
             if (i != -1) keyword = keyword.Substring(0, i);
             i = keyword.LastIndexOf(".");
-            keyword = uri.Host.Substring(i + 1);
+            keyword = keyword.Substring(i + 1);
             if (keyword.Length > 36)
                 keyword = keyword.Substring(keyword.Length - 36);
             return keyword;
