@@ -43,7 +43,7 @@ namespace Pro.BidSogou.Model.BidData
             {
                 // Skipping equal values keeps ShowMatchType from being rebuilt and re-notified on
                 // every assignment, including repeated ones from Copy.
-                if (value == matchType)
+                if (value == matchType && !string.IsNullOrEmpty(showMatchType))
                     return;
                 matchType = value;
                 // The long is cast straight to the match type enum; a value outside its members
@@ -77,9 +77,9 @@ namespace Pro.BidSogou.Model.BidData
             get { return onlineStatus; }
             set
             {
-                // onlineStatus starts at 0, so assigning 0 on a new instance does nothing and
-                // ShowOnlineStatus stays empty until a different value is set.
-                if (value == onlineStatus)
+                // onlineStatus starts at 0; an equal value is skipped only once ShowOnlineStatus
+                // has been filled.
+                if (value == onlineStatus && !string.IsNullOrEmpty(showOnlineStatus))
                     return;
                 onlineStatus = value;
                 UpdateOnlineStatus((EKeywordOnlineStatus)value);
