@@ -84,7 +84,7 @@ namespace Pro.Bidding.Common
                 {"BKOCPXCost",new MColumnSetItem(){ ColumnName="BKOCPXCost",DisplayName="ocpx消费<BKOCPXCost>",Index=11 ,Visible=true,Width=100}},
                 {"BKYesterdayOCPXCost",new MColumnSetItem(){ ColumnName="BKYesterdayOCPXCost",DisplayName="昨日ocpx消费<BKYesterdayOCPXCost>",Index=12 ,Visible=true,Width=100}},
                 {"BKOCPCCost",new MColumnSetItem(){ ColumnName="BKOCPCCost",DisplayName="OCPC消费<BKOCPCCost>",Index=13 ,Visible=true,Width=100}},
-                {"BKYesterdayOCPCCost",new MColumnSetItem(){ ColumnName="BKYesterdayOCPCCost",DisplayName="今日OCPC消费<BKYesterdayOCPCCost>",Index=14 ,Visible=true,Width=100}},
+                {"BKYesterdayOCPCCost",new MColumnSetItem(){ ColumnName="BKYesterdayOCPCCost",DisplayName="昨日OCPC消费<BKYesterdayOCPCCost>",Index=14 ,Visible=true,Width=100}},
                 {"BKClick",new MColumnSetItem(){ ColumnName="BKClick",DisplayName="点击数<BKClick>",Index=15 ,Visible=true,Width=100}},
                 {"BKImpression",new MColumnSetItem(){ ColumnName="BKImpression",DisplayName="展现数<BKImpression>",Index=16 ,Visible=true,Width=100}},
                 {"BKCarouselImpression",new MColumnSetItem(){ ColumnName="BKCarouselImpression",DisplayName="轮播展现数<BKCarouselImpression>",Index=17 ,Visible=true,Width=100}},
@@ -346,7 +346,7 @@ namespace Pro.Bidding.Common
                     Dictionary<string, MColumnSetItem> temp = new Dictionary<string, MColumnSetItem>();
                     foreach (var item in ColumnUserSelfDictionary)
                     {
-                        if (item.Key == "AdGroupName")
+                        if (item.Key == "AdGroupName" && !ColumnUserSelfDictionary.ContainsKey("BKOrderCarouselCost"))
                             temp.Add("BKOrderCarouselCost", item.Value);
                         else
                             temp.Add(item.Key, item.Value);
