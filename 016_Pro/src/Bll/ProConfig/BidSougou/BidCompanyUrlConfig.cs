@@ -236,7 +236,7 @@ namespace Pro.Bll.ProConfig.BidSougou
                         }
                         if (tmpUrls.Count > 0)
                         {
-                            cmpUrls.Add(new MCompanyUrlItem() { CompanyUrls = new List<string>(tmpUrls), BidType = cmpUrl.BidType });
+                            cmpUrls.Add(new MCompanyUrlItem() { IsChecked = true, CompanyUrls = new List<string>(tmpUrls), BidType = cmpUrl.BidType });
                         }
                     }
                 }
@@ -251,8 +251,8 @@ namespace Pro.Bll.ProConfig.BidSougou
                 Dictionary<BidEnum.ECmpGroupBidType, List<string>> d = new Dictionary<BidEnum.ECmpGroupBidType, List<string>>();
                 foreach (var c in cmpUrls)
                 {
-                    // Unchecked groups are dropped; the plain-list branch never sets IsChecked, so
-                    // its entry is always dropped, leaving an empty but non-null dictionary.
+                    // Unchecked groups are dropped; the plain-list branch marks its single entry
+                    // as checked, so it is always kept.
                     if (c.IsChecked != true)
                         continue;
                     // A later group with the same bid type overwrites an earlier one.
