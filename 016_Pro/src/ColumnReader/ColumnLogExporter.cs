@@ -52,10 +52,10 @@ namespace ColumnReader
             // present.
             List<string> columns_to_add = new List<string>();
 
-            if (!dt.Columns.Contains("UserId"))
+            if (!dt.Rows.Cast<DataRow>().Any(r => string.Equals(Convert.ToString(r["name"]), "UserId", StringComparison.OrdinalIgnoreCase)))
                 columns_to_add.Add("UserId");
 
-            if (!dt.Columns.Contains("CreateTime"))
+            if (!dt.Rows.Cast<DataRow>().Any(r => string.Equals(Convert.ToString(r["name"]), "CreateTime", StringComparison.OrdinalIgnoreCase)))
                 columns_to_add.Add("CreateTime");
 
             return columns_to_add;
