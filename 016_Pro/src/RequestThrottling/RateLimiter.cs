@@ -32,7 +32,7 @@ namespace RequestThrottling
                     if (methodTicks < sleepMinimum)
                     {
                         sleepTime = (int)((long)sleepMinimum - methodTicks);
-                        time_saved = time_saved.AddMilliseconds((double)sleepTime);
+                        time_saved = time_saved.AddMilliseconds(sleepMinimum);
                     }
                     else
                         time_saved = DateTime.Now;
