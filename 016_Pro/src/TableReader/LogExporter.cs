@@ -52,7 +52,7 @@ namespace TableReader
             // Empty when nothing needs adding.
             List<string> columns_to_add = new List<string>();
 
-            if (!dt.Columns.Contains("CreateTime"))
+            if (dt.Select("name = 'CreateTime'").Length == 0)
                 columns_to_add.Add("CreateTime");
 
             return columns_to_add;
