@@ -226,13 +226,15 @@ namespace BidKeywordSync
             // Stores the regions as a bracketed comma list. For example, [1, 5, 9] becomes
             // "[1,5,9]".
             string regions = StringLookup.StringTable.XYTDaPH3YJ(72550)/* "[" */;
-            for (int i = 0; i < info.regions.Count; i++)
+            for (int i = 0; info.regions != null && i < info.regions.Count; i++)
             {
                 if (i == info.regions.Count - 1)
                     regions += info.regions[i].ToString() + StringLookup.StringTable.XYTDaPH3YJ(72556)/* "]" */;
                 else
                     regions += info.regions[i].ToString() + StringLookup.StringTable.XYTDaPH3YJ(15126)/* "," */;
             }
+            if (info.regions == null || info.regions.Count == 0)
+                regions += StringLookup.StringTable.XYTDaPH3YJ(72556)/* "]" */;
 
             account.SetRegions(regions);
             account.IsRegions = true;
