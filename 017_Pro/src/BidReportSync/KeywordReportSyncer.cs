@@ -186,9 +186,8 @@ namespace BidReportSync
                 TConv3Cost = 0,
             };
             Pro.BidSogou.Model.BidData.MBidKeyword keyword = emptyReport;
-            // The filter compares KeywordID with the number in the database key.
+            // No filter is given, so every keyword row in the database is updated.
             Pro.BidSogou.Bll.BidData.BBidKeywordBase.Update(dbKey, keyword, new List<Pro.BidSqlite.SqlWhere> {
-                new Pro.BidSqlite.SqlWhere { ColumnName = Pro.BidSogou.Model.BidData.ColumnName.EBidKeyword.KeywordID.ToString(), Search = Pro.BidSqlite.SearchSign.Equal, Value = dbKey.Key.ToLong() }
             });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -482,29 +481,28 @@ namespace BidReportSync
         private static bool RunDownloadTasks(List<DeviceReports.ReportRecord> tasks)
         {
             bool success = true;
-            // Tasks run concurrently and all write the shared success flag. Once any task fails,
-            // later tasks return early. A task already running may still finish and write true, so
-            // the flag reflects the last writer. Cancellation also only skips tasks that have not
-            // started, and a cancelled run can still return true.
+            // Tasks run concurrently and only ever clear the shared success flag. Once any task
+            // fails, later tasks return early. Cancellation skips tasks that have not started and
+            // clears the flag, so a cancelled run returns false.
             Parallel.ForEach(tasks, param =>
             {
                 // The static syncTask must have been set by RunSyncTask before this runs;
                 // otherwise this line throws.
-                if (syncTask.IsCancel) return;
+                if (syncTask.IsCancel) { success = false; return; }
                 if (!success) return;
                 switch (param.GetDetail())
                 {
                     case ReportKinds.ReportKind.BKeywordDayReport:
-                        success = DownloadReportsForRange(param.GetTimestamp(), param.t1CgPIJE8U(), param.device, param.GetCount());
+                        if (!DownloadReportsForRange(param.GetTimestamp(), param.t1CgPIJE8U(), param.device, param.GetCount())) success = false;
                         break;
                     case ReportKinds.ReportKind.Conv:
-                        success = DownloadConvReports(param.GetTimestamp(), param.t1CgPIJE8U(), param.device, param.GetCount());
+                        if (!DownloadConvReports(param.GetTimestamp(), param.t1CgPIJE8U(), param.device, param.GetCount())) success = false;
                         break;
                     case ReportKinds.ReportKind.Customer:
-                        success = DownloadCustomReports(param.GetTimestamp(), param.t1CgPIJE8U(), param.device, param.GetCount());
+                        if (!DownloadCustomReports(param.GetTimestamp(), param.t1CgPIJE8U(), param.device, param.GetCount())) success = false;
                         break;
                     case ReportKinds.ReportKind.BKeywordDayLandingPageReport:
-                        success = DownloadLandingPageReports(param.GetTimestamp(), param.t1CgPIJE8U(), param.device, param.GetCount());
+                        if (!DownloadLandingPageReports(param.GetTimestamp(), param.t1CgPIJE8U(), param.device, param.GetCount())) success = false;
                         break;
                 }
             });
@@ -647,18 +645,16 @@ namespace BidReportSync
                 if (!System.IO.Directory.Exists(folder)) System.IO.Directory.CreateDirectory(folder);
                 string downloadPath = string.Empty;
                 string reportPath = string.Empty;
-                // File names carry a timestamp under a per-day folder. Parallel tasks whose
-                // timestamps format to the same value would share a path, so the existing file is
-                // deleted first.
-                string fileName = $"{StringLookup.StringTable.XYTDaPH3YJ(72800)}{System.DateTime.Now.ToString(StringLookup.StringTable.XYTDaPH3YJ(72840))}";
+                // File names carry a timestamp and a unique suffix under a per-day folder, so
+                // parallel tasks never share a path. Any existing file is still deleted first.
+                string fileName = $"{StringLookup.StringTable.XYTDaPH3YJ(72800)}{System.DateTime.Now.ToString(StringLookup.StringTable.XYTDaPH3YJ(72840))}{Pro.Common.MyTools.NewGuid()}";
                 downloadPath = System.IO.Path.Combine(folder, fileName) + StringLookup.StringTable.XYTDaPH3YJ(43788);
                 reportPath = System.IO.Path.Combine(folder, fileName) + StringLookup.StringTable.XYTDaPH3YJ(62880);
                 Pro.Bidding.ManagerFile.DeleteIfFileExists(downloadPath, reportPath);
                 Pro.BidSogou.AccountManager.Download.DownloadFileHelper.DownLoadOnlineFile(downloadUrl, downloadPath, reportPath);
                 List<MKeywordDayReport> reports;
-                // The parse result is ignored. If parsing fails, reports stays empty, nothing is
-                // inserted, and the method still returns true.
-                ParseDayReportFile(reportPath, device, reportType, out reports);
+                // If parsing fails, nothing is inserted and the method returns false.
+                if (!ParseDayReportFile(reportPath, device, reportType, out reports)) return false;
                 Dictionary<string, Pro.BidSogou.AccountManager.Report.Model.TimeSlot> dbIndexes = timeSlot.GetReportDbIndexs();
                 foreach (var dbIndex in dbIndexes)
                 {
@@ -726,6 +722,7 @@ namespace BidReportSync
                 Pro.Bidding.ManagerFile.DeleteIfFileExists(filePath);
                 bool downloaded = false;
                 Pro.BidSogou.AccountManager.Download.DownloadFileHelper.DownLoadOnlineFile(downloadUrl, filePath, false, ref downloaded, true);
+                if (!downloaded) return false;
                 List<MKeywordDayConvReport> reports = ParseConvReportFile(filePath);
                 Dictionary<string, Pro.BidSogou.AccountManager.Report.Model.TimeSlot> dbIndexes = timeSlot.GetReportDbIndexs();
                 foreach (var dbIndex in dbIndexes)
