@@ -153,9 +153,9 @@ namespace NIXBaJ6A5kAKWtWhRj
                         {
                             keywordMap[reportDay.KeywordID].RCost += reportDay.RCost;
                             keywordMap[reportDay.KeywordID].RClick += reportDay.RClick;
-                            if ((reportDay.RCost + keywordMap[reportDay.KeywordID].RCost) / (reportDay.RClick + keywordMap[reportDay.KeywordID].RClick).ToDoubleF2() > 0)
+                            if (keywordMap[reportDay.KeywordID].RCost / keywordMap[reportDay.KeywordID].RClick.ToDoubleF2() > 0)
                             {
-                                keywordMap[reportDay.KeywordID].RCpc = (reportDay.RCost + keywordMap[reportDay.KeywordID].RCost) / (reportDay.RClick + keywordMap[reportDay.KeywordID].RClick).ToDoubleF2();
+                                keywordMap[reportDay.KeywordID].RCpc = keywordMap[reportDay.KeywordID].RCost / keywordMap[reportDay.KeywordID].RClick.ToDoubleF2();
                             }
                         }
                         else
@@ -488,8 +488,8 @@ namespace NIXBaJ6A5kAKWtWhRj
                 SogouAuthHeader ticket0700 = AppGlobal.GetAuthHeader(account.Key.ToLong());
                 ServiceReport serviceReport = new ServiceReport(ticket0700);
 
-                // The state is polled once a second. The loop ends only when a status call fails
-                // or the file reports Success; i counts attempts but never stops the loop.
+                // The state is polled once a second. The loop ends when a status call fails, the
+                // file reports Success or Notfound; i counts attempts but never stops the loop.
                 Int32 i = 0;
                 EGeneratedStaus generatedStatus = 0;
                 do
@@ -507,7 +507,7 @@ namespace NIXBaJ6A5kAKWtWhRj
                     }
                     i++;
                 }
-                while (stateResult.status == ResultStatus.SUCCESS);
+                while (stateResult.status == ResultStatus.SUCCESS && generatedStatus != EGeneratedStaus.Notfound);
 
                 // A failed result is returned as is, so callers can read header.failures; an
                 // exception returns null instead.
@@ -662,7 +662,7 @@ namespace NIXBaJ6A5kAKWtWhRj
                         }
 
                         MReportDay reportDay = new MReportDay();
-                        reportDay.SetReportDayuuid(startDate.ToString("yyyyMMdd") + endDate.ToString("yyyyMMdd") + valueArray[7])
+                        reportDay.SetReportDayuuid(startDate.ToString("yyyyMMdd") + endDate.ToString("yyyyMMdd") + valueArray[5])
                                     .SetAccountID(account.Key.ToLong())
                                     .SetAccountName(valueArray[2])
                                     .SetPlanID(valueArray[3].ToLong())
