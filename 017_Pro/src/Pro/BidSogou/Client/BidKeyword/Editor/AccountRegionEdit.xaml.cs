@@ -155,7 +155,11 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
                             if (accountInfo.regions != null && accountInfo.regions.Count > 0)
                             {
                                 foreach (var region in accountInfo.regions)
-                                    this.checkDic[region.ToString()].IsChecked = true;
+                                {
+                                    if (region == 1)
+                                        checkBox_All.IsChecked = true;
+                                    else this.checkDic[region.ToString()].IsChecked = true;
+                                }
                             }
 
                             //这一步为默认与账户地域一致
@@ -566,7 +570,7 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
                 bool iswhole = true;
                 foreach (var item in this.regionDic)
                 {
-                    if (item.Value.parentareacode.ToInt() == parentcode && this.checkDic[item.Value.areacode].IsChecked == false)
+                    if (item.Value.parentareacode.ToInt() == parentcode && this.checkDic[item.Value.areacode].IsChecked != true)
                     {
                         iswhole = false;
                         break;
@@ -658,7 +662,7 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
                 bool iswhole = true;
                 foreach (var item in this.regionDic)
                 {
-                    if (item.Value.parentareacode.ToInt() == parentcode && this.checkDic[item.Value.areacode].IsChecked == true)
+                    if (item.Value.parentareacode.ToInt() == parentcode && this.checkDic[item.Value.areacode].IsChecked != false)
                     {
                         iswhole = false;
                         break;
@@ -699,7 +703,7 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
                     bool iscomplete = true;
                     foreach (var item in this.regionDic)
                     {
-                        if (item.Value.parentareacode.ToInt() == grandparentcode && this.checkDic[item.Value.areacode].IsChecked == true)
+                        if (item.Value.parentareacode.ToInt() == grandparentcode && this.checkDic[item.Value.areacode].IsChecked != false)
                         {
                             iscomplete = false;
                             break;
@@ -760,14 +764,15 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
 
         private void UpdateRegion_Click(object sender, RoutedEventArgs e)
         {
-            // checkBox_All is cleared before the list is set to null. Clearing it unticks every
-            // box, and each cs_Unchecked call reads selectedRegionList, so the reverse order would
-            // throw NullReferenceException. The null list is what gets sent for the follow-account
+            // checkBox_All is cleared before the list to send is set to null. Clearing it unticks
+            // every box, and each cs_Unchecked call reads selectedRegionList, so that field itself
+            // is never set to null. The null list is what gets sent for the follow-account
             // case.
+            List<int> regions = this.selectedRegionList;
             if (this.allCheckBox.IsChecked == true)
             {
                 checkBox_All.IsChecked = false;
-                this.selectedRegionList = null;
+                regions = null;
             }
 
             else if (selectedRegionList == null || selectedRegionList.Count == 0)
@@ -784,13 +789,13 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
                 KeywordRegionSyncer qp = new KeywordRegionSyncer();
                 // The dialog closes only when the sync reports success; otherwise it stays open
                 // for another try.
-                if (qp.StartRegionSync(dbKey, this.selectedRegionList, planIds))
+                if (qp.StartRegionSync(dbKey, regions, planIds))
                     this.Close();
             }
             else
             {
                 KeywordRegionSyncer qp = new KeywordRegionSyncer();
-                if (qp.StartRegionSync(dbKey, this.selectedRegionList, null))
+                if (qp.StartRegionSync(dbKey, regions, null))
                     this.Close();
             }
         }
