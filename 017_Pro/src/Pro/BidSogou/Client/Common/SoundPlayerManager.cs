@@ -26,7 +26,7 @@ namespace Pro.BidSogou.Client.Common
                 // and the next call tries again.
                 if (callSoundPlayer == null)
                     callSoundPlayer =
-                      new System.Media.SoundPlayer(Application.GetResourceStream(new Uri("/CC452_ZGZKAssistantDialerAED35add;component/resources/music/Call_in.wav")).Stream);
+                      new System.Media.SoundPlayer(Application.GetResourceStream(new Uri("/CC452_ZGZKAssistantDialerAED35add;component/resources/music/Call_in.wav", UriKind.Relative)).Stream);
                 // Play is asynchronous, so a call during playback restarts the tone.
                 callSoundPlayer.Play();
             }
