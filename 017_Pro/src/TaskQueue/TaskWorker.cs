@@ -37,8 +37,8 @@ namespace TaskQueue
             try
             {
                 IsEndSyncConsumer = false;
-                // Calling this again only clears the stop flag and never creates a second thread.
-                if (_consumerTask == null)
+                // Calling this again clears the stop flag and creates a thread only when none is running.
+                if (_consumerTask == null || !_consumerTask.IsAlive)
                 {
                     _consumerTask = new Thread(SyncConsumerTask);
                     _consumerTask.IsBackground = true;
