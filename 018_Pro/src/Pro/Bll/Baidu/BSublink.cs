@@ -315,7 +315,7 @@ namespace Pro.Bll.Baidu
             // SourceValue is escaped so that its characters are matched literally and not read as
             // regex syntax.
             var pattern = Regex.Escape(wordEditorHelper.SourceValue);
-            pattern = Regex.Replace(pattern, @"\\[\s\S]", "\\$&");
+            pattern = Regex.Replace(pattern, @"\\[\s\S]", "$&");
             // Matching ignores case unless ROpt selects one of the modes below that sets
             // RegexOptions.None.
             var options = RegexOptions.IgnoreCase;
