@@ -613,7 +613,7 @@ namespace Pro.Bll.Shenma
 						IDbConnection conn;
 						CompetingLauncher.Insert(mModel2, null, null, false, out dictionary7, bDSN = key, conn = connection, null, false);
 						mModel2.GroupId = BConvert.ToLong(dictionary7["id"]);
-						dictionary3.Add(repeatTag, mModel2.MasterId);
+						dictionary3.Add(repeatTag, mModel2.GroupId);
 						BGroup.SaveChanges(mModel2, out dictionary7, key, connection);
 						mModel2.GroupId = BConvert.ToLong(dictionary7["id"]);
 						GroupInsertLines[current2.LineNum].Groupid = mModel2.GroupId;
@@ -969,7 +969,7 @@ namespace Pro.Bll.Shenma
 			{
 				int app_ID = key.Wall.App_ID;
 				Dictionary<string, Dictionary<string, object>> dictionary = new Dictionary<string, Dictionary<string, object>>();
-				string sql = "SELECT order_id,schema_type,plan_name,plan_id,group_id FROM " + Constant.TableName.Shenma.vsublink + " WHERE app_id = " + app_ID;
+				string sql = "SELECT order_id,schema_type,plan_name,plan_id,group_id,repeat_tag,group_name,phrase FROM " + Constant.TableName.Shenma.vsublink + " WHERE app_id = " + app_ID;
 				DBKey key2 = key;
 				IDbConnection connection2 = connection;
 				DataTable dataTable = null;
@@ -1038,14 +1038,15 @@ namespace Pro.Bll.Shenma
 						}
 					};
 				}
-				// First throws InvalidOperationException when the query returned no rows. The
-				// plan, group and schema values below come from whichever entry Keys.First yields
-				// and are applied to every line.
-				string key3 = dictionary.Keys.First<string>();
-				string key4 = dictionary[key3]["plan_id"].ToString();
-				string key5 = dictionary[key3]["plan_name"].ToString();
-				string key6 = dictionary[key3]["group_id"].ToString();
-				string key7 = dictionary[key3]["schema_type"].ToString();
+				// When the query returned no rows, the plan and group ids come from the first
+				// line's helper. Otherwise the plan, group and schema values below come from
+				// whichever entry Keys.FirstOrDefault yields and are applied to every line.
+				string key3 = dictionary.Keys.FirstOrDefault<string>();
+				BatchHelper firstLine = SublinkInsertLines.Concat(SublinkUpdateLines).FirstOrDefault<BatchHelper>();
+				string key4 = (key3 != null) ? dictionary[key3]["plan_id"].ToString() : ((firstLine != null) ? firstLine.Planid.ToString() : "");
+				string key5 = (key3 != null) ? dictionary[key3]["plan_name"].ToString() : "";
+				string key6 = (key3 != null) ? dictionary[key3]["group_id"].ToString() : ((firstLine != null) ? firstLine.Groupid.ToString() : "");
+				string key7 = (key3 != null) ? dictionary[key3]["schema_type"].ToString() : "";
 				foreach (BatchHelper current in SublinkInsertLines)
 				{
 					if (result.Cancel)
@@ -1062,8 +1063,8 @@ namespace Pro.Bll.Shenma
 					UpdateAsyncCallbackEvnet(new MyAsyncResult(result));
 					Dictionary<string, object> dictionary2 = new Dictionary<string, object>();
 					VSublink mModel = SublinkInsertLines[current.LineNum].Model;
-					// A replaced line is only deleted on this path; the insert runs only in the
-					// else branch.
+					// A replaced line is deleted first; the insert below then runs for every
+					// line.
 					if (current.NeedReplace)
 					{
 						SqlDelete.Delete(new List<long>
@@ -1078,7 +1079,6 @@ namespace Pro.Bll.Shenma
 						SublinkInsertLines[current.LineNum].Itemuuid = key5;
 						SublinkInsertLines[current.LineNum].Itemid = 0L;
 					}
-					else
 					{
 						// Every line is attached to the plan and group ids taken from the first
 						// map entry, not to its own names.
@@ -1159,7 +1159,7 @@ namespace Pro.Bll.Shenma
 					SublinkUpdateLines[current2.LineNum].Itemuuid = mModel2.Phrase;
 					SublinkUpdateLines[current2.LineNum].Itemid = BConvert.ToLong(mModel2.OrderId);
 				}
-				BGroup.ClearCache(typeof(VLimitWord), key, connection);
+				BGroup.ClearCache(typeof(VSublink), key, connection);
 				// Stop when cancelled, Completion otherwise; in both cases the counter is set to
 				// Totality.
 				result.State = ((!result.Cancel) ? MyAsyncCallbackModel.StateType.Completion : MyAsyncCallbackModel.StateType.Stop);
