@@ -14,8 +14,7 @@ public class JobQueue : IJobQueue
 {
     private readonly ConcurrentDictionary<JobPriority, ConcurrentQueue<IJob>> _jobs = new();
     /// <summary>
-    /// Highest numeric priority first. The last entry, the lowest value, is treated as the
-    /// long-running tier by TryFindJob.
+    /// Highest numeric priority first. TryFindJob skips the LongRunning tier when asked to.
     /// </summary>
     private readonly JobPriority[] _priorities = Enum.GetValues<JobPriority>()
         .OrderByDescending(p => (int)p)
@@ -58,11 +57,11 @@ public class JobQueue : IJobQueue
     
     internal bool TryFindJob([NotNullWhen(true)] out IJob? job, bool includeLongRunning)
     {
-        // Leaving out long-running jobs drops the last, lowest-valued priority, so a stalled long
+        // Leaving out long-running jobs drops the LongRunning priority, so a stalled long
         // job only picks up shorter work.
         var priorities = includeLongRunning
             ? _priorities
-            : _priorities.SkipLast(1);
+            : _priorities.Where(p => p != JobPriority.LongRunning);
         foreach (var priority in priorities)
         {
             if (_jobs.TryGetValue(priority, out var jobs) &&
