@@ -197,18 +197,24 @@ public partial class Worker : IDisposable
         if (_currentJob.Priority == JobPriority.LongRunning && _suspendedJob is null)
         {
             _suspendedJob = _currentJob;
-            if (_jobQueue?.TryFindJob(out _currentJob, false) == true)
+            try
             {
-                Log.Debug("{0} | Stall ExecuteJob ({1})", _name, _currentJob.Name);
-                // ConfigureAwait(true) resumes on the worker's context, keeping execution on this
-                // thread.
-                await _currentJob.ExecuteJobAsync(this).ConfigureAwait(true);
-                Log.Debug("{0} | Stall JobComplete ({1})", _name, _currentJob.Name);
-                stalled = true;
+                if (_jobQueue?.TryFindJob(out _currentJob, false) == true)
+                {
+                    Log.Debug("{0} | Stall ExecuteJob ({1})", _name, _currentJob.Name);
+                    // ConfigureAwait(true) resumes on the worker's context, keeping execution on this
+                    // thread.
+                    await _currentJob.ExecuteJobAsync(this).ConfigureAwait(true);
+                    Log.Debug("{0} | Stall JobComplete ({1})", _name, _currentJob.Name);
+                    stalled = true;
+                }
             }
-            // The long-running job is restored as current whether or not another job ran.
-            _currentJob = _suspendedJob;
-            _suspendedJob = null;
+            finally
+            {
+                // The long-running job is restored as current whether or not another job ran.
+                _currentJob = _suspendedJob;
+                _suspendedJob = null;
+            }
         }
         if (!stalled)
         {
