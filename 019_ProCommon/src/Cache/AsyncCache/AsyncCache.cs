@@ -60,17 +60,20 @@ public class AsyncCache<TKey, TValue> : IAsyncCache<TKey, TValue>
         RemoveElapsedItems();
         // Take(1) lets the task finish on the first replayed value; if the value is later updated,
         // the task keeps the value it already had.
-        var task = _cache
+        var item = _cache
             .GetOrAdd(
                 key,
                 createKey =>
                 {
                     AsyncCacheItem<TKey, TValue> cachedItem = new(factory, createKey, _stopwatchFactory.Create());
                     return cachedItem;
-                })
+                });
+        var task = item
             .Value
             .Take(1)
             .ToTask();
+        // A failed load is dropped, so the next call for the key loads again.
+        task.ContinueWith(_ => _cache.TryRemove(new KeyValuePair<TKey, AsyncCacheItem<TKey, TValue>>(key, item)), TaskContinuationOptions.OnlyOnFaulted);
         EnsureCapacityLimitsAreMet();
         return task;
     }

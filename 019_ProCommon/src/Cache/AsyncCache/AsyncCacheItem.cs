@@ -44,5 +44,15 @@ public sealed partial class AsyncCacheItem<TKey, TValue> : IDisposable
     /// The result is not awaited by the constructor; subscribers receive the value when it is
     /// pushed, and the stopwatch restarts only then.
     /// </summary>
-    private async Task Load(Func<TKey, Task<TValue>> factory, TKey key) => SetValue(await factory(key));
+    private async Task Load(Func<TKey, Task<TValue>> factory, TKey key)
+    {
+        try
+        {
+            SetValue(await factory(key));
+        }
+        catch (Exception ex)
+        {
+            _value.OnError(ex);
+        }
+    }
 }
