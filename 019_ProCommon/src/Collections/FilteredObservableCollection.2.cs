@@ -185,6 +185,11 @@ public class FilteredObservableCollection<C, T> : NotifyPropertyChangedBase, ILi
                 break;
 
             case NotifyCollectionChangedAction.Replace:
+                // Filtered positions of the old and new items may differ, so views are reset.
+                UpdateFilteredIndexMap();
+                NotifyCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+                break;
+
             case NotifyCollectionChangedAction.Reset:
                 // The source's own arguments are passed on unchanged.
                 UpdateFilteredIndexMap();
