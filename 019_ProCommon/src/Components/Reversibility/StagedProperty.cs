@@ -42,6 +42,7 @@ internal class StagedProperty
 
     public void SetUndoValue(object? value)
     {
+        if (HasUndoValue) return;
         UndoValue = value;
         HasUndoValue = true;
     }
