@@ -17,7 +17,7 @@ public class Producer<TData>
         {
             await _writer.WriteAsync(data, token);
         }
-        catch (TaskCanceledException)
+        catch (OperationCanceledException)
         {
         }
         catch (Exception ex)
