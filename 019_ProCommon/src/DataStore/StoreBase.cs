@@ -293,7 +293,7 @@ public abstract class StoreBase : NotifyPropertyChangedBase
 
                 // Null is accepted only for reference or Nullable<T> targets; a boxed value
                 // matches either T itself or T's underlying type.
-                if ((value.value is null && (typeof(T).IsClass || isNullable)) ||
+                if ((value.value is null && (!typeof(T).IsValueType || isNullable)) ||
                     (value.value is not null && (typeof(T).IsInstanceOfType(value.value) || value.value.GetType() == underType)))
                 {
                     return (T?)value.value;
