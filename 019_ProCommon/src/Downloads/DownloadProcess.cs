@@ -138,7 +138,7 @@ public partial class DownloadProcess : IDownloadProcess
 
         try
         {
-            using var fileStream = _fileSystem.File.OpenWrite(destination);
+            using var fileStream = _fileSystem.File.Open(destination, FileMode.Create, FileAccess.Write);
             int bytesRead;
             while ((bytesRead = await CopyBytesAsyncWithStalledObserving(buffer, downloadStream, fileStream, cancellationToken).ConfigureAwait(false)) > 0)
             {
