@@ -92,9 +92,10 @@ public static class FlagExtensions
     /// <returns>Deserialized flags from the input</returns>
     public static IReadOnlyList<Flag> Deserialize(this IReadOnlyList<string> flags)
     {
-        // Distinct is needed because several unknown strings all map to the same fallback flag,
-        // which would otherwise appear more than once.
-        return flags.Select(Deserialize)
+        // Keys that do not map back to themselves are unknown and are skipped. Distinct is needed
+        // because the input may list the same key more than once.
+        return flags.Where(f => f.Deserialize().GetSerializationKey() == f)
+            .Select(Deserialize)
             .Distinct()
             .ToArray();
     }
@@ -102,8 +103,8 @@ public static class FlagExtensions
     private static Flag Deserialize(this string flag)
     {
         // Matching is exact and case-sensitive, so "Stickers" is not "stickers". Any key not
-        // listed, including an empty string, falls back to StagingApiEndpoints rather than being
-        // skipped.
+        // listed, including an empty string, falls back to StagingApiEndpoints here; the public
+        // Deserialize skips such keys.
         return flag switch
         {
             "use-staging-api" => Flag.StagingApiEndpoints,
