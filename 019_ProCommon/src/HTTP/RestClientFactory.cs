@@ -21,8 +21,8 @@ public sealed partial class RestClientFactory : IRestClientFactory
     private readonly int _maxConcurrentDownloadLimit;
 
     /// <summary>
-    /// Options are cached-client keys, so the client must be fetched after the caller's changes and
-    /// before CleanOptions resets them.
+    /// The cached-client key is copied from the options, so the client must be fetched after the
+    /// caller's changes and before CleanOptions resets them.
     /// </summary>
     public IRestClient Get(ConfigureRestClient configureClient = null, ConfigureSerialization configureSerialization = null)
     {
@@ -49,7 +49,14 @@ public sealed partial class RestClientFactory : IRestClientFactory
     {
         // Options with the same timeout, user agent, Expect100Continue and base URL share one
         // HttpClient and its connection pool.
-        return _cachedClients.GetOrAdd(options, CreateHttpClient);
+        var key = new RestClientOptions
+        {
+            Timeout = options.Timeout,
+            UserAgent = options.UserAgent,
+            Expect100Continue = options.Expect100Continue,
+            BaseUrl = options.BaseUrl,
+        };
+        return _cachedClients.GetOrAdd(key, CreateHttpClient);
     }
 
     private HttpClient CreateHttpClient(RestClientOptions options)
