@@ -98,9 +98,9 @@ public struct Matrix<T> {
           .Multiply(_m10)
           .Subtract(_m13.Multiply(_m30))
         ).Add(
-          _m03.Multiply(_m33
-            .Multiply(_m31)
-            .Subtract(_m11.Multiply(_m30))
+          _m03.Multiply(_m30
+            .Multiply(_m11)
+            .Subtract(_m10.Multiply(_m31))
           )
         )
       );
