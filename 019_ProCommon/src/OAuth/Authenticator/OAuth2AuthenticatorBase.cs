@@ -259,7 +259,7 @@ public abstract partial class OAuth2AuthenticatorBase : IAuthenticator, IDisposa
             true,
             new OAuth2AuthorizationDataStored(
                 AccessToken: response.Data?.AccessToken ?? string.Empty,
-                RefreshToken: response.Data?.RefreshToken ?? string.Empty,
+                RefreshToken: string.IsNullOrEmpty(response.Data?.RefreshToken) ? _authorizationStore.GetAuthorization().RefreshToken : response.Data!.RefreshToken,
                 ExpirationDate: _currentTime.UtcNow.AddSeconds(marginedExpirationInSeconds)));
     }
 
