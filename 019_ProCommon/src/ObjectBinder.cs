@@ -374,7 +374,7 @@ public sealed class ObjectBinder<LeftType, RightType>
     /// </summary>
     private static void HandleRightObservableChange(Binding binding, RightType right, LeftType? left, Action<string, BindingUpdateDirection>? interceptor)
     {
-        if (left is not null)
+        if (left is not null && binding.OnRightChanged is not null)
         {
             binding.IsRightChanging = true;
             binding.OnRightChanged!(right, left);
