@@ -28,7 +28,7 @@ public static partial class RegexFilters
     /// The lookbehind stops tags from matching inside words, so "a#b" yields nothing; a user name
     /// cannot end with a dot.
     /// </summary>
-    public const string HashtagAndUserNamePattern = "(?<![#@a-zA-Z0-9_])(([#][a-zA-Z0-9_]+)|([@][a-zA-Z0-9_\\.]+(?!\\.)))";
+    public const string HashtagAndUserNamePattern = "(?<![#@a-zA-Z0-9_])(([#][a-zA-Z0-9_]+)|([@][a-zA-Z0-9_\\.]+(?<!\\.)))";
 
     public const string NumbersOnlyPattern = "^[0-9]+$";
 
