@@ -169,8 +169,8 @@ public static partial class TimeSliceHelper
             .Select(p => p.Match(value))
             .LastOrDefault(m => m.Success);
 
-        // The sign is read only from the first character of the matched text; the parsed parts are
-        // then multiplied by -1 once more.
+        // The sign is read only from the first character of the matched text; the leading part is
+        // parsed without it and the total is then multiplied by -1 once.
         bool negative = match is not null
             && !string.IsNullOrEmpty(match.Value)
             && match.Value[0] == '-';
@@ -185,18 +185,18 @@ public static partial class TimeSliceHelper
                 // Parts are added as given, so "1:90:00" gives 2.5 hours rather than failing.
                 case 4:
                     // Times are formatted with this pattern: "23:14:45.786"
-                    output = TimeSlice.FromHours(double.Parse(match.Groups[1].Value))
-                        + TimeSlice.FromMinutes(double.Parse(match.Groups[2].Value))
-                        + TimeSlice.FromSeconds(double.Parse(match.Groups[3].Value));
+                    output = TimeSlice.FromHours(double.Parse(match.Groups[1].Value.TrimStart('-'), CultureInfo.InvariantCulture))
+                        + TimeSlice.FromMinutes(double.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture))
+                        + TimeSlice.FromSeconds(double.Parse(match.Groups[3].Value, CultureInfo.InvariantCulture));
                     break;
                 case 3:
                     // Time are formatted with this pattern: "14:45.395"
-                    output = TimeSlice.FromMinutes(double.Parse(match.Groups[1].Value))
-                        + TimeSlice.FromSeconds(double.Parse(match.Groups[2].Value));
+                    output = TimeSlice.FromMinutes(double.Parse(match.Groups[1].Value.TrimStart('-'), CultureInfo.InvariantCulture))
+                        + TimeSlice.FromSeconds(double.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture));
                     break;
                 case 2:
                     // Time are formatted with this pattern: "145" or "123.45"
-                    output = TimeSlice.FromSeconds(double.Parse(match.Groups[1].Value));
+                    output = TimeSlice.FromSeconds(double.Parse(match.Groups[1].Value.TrimStart('-'), CultureInfo.InvariantCulture));
                     break;
             }
         }
