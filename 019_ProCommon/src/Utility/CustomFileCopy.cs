@@ -29,6 +29,7 @@ namespace Pro.Common.Utility
         public void Copy()
         {
             bool copyResult = true;
+            bool destCreated = false;
             byte[] buffer = new byte[1024 * 1024]; // 1MB buffer
 
             try
@@ -52,6 +53,7 @@ namespace Pro.Common.Utility
                     {
                         using (var dest = new FileStream(Destination, FileMode.Create, FileAccess.Write))
                         {
+                            destCreated = true;
                             long totalBytes = 0;
                             int currentBlockSize;
 
@@ -90,9 +92,9 @@ namespace Pro.Common.Utility
             {
                 Log.Error(string.Format("Error in copying file {0} to {1}: {2}", Source, Destination, ex));
                 copyResult = false;
-                // Removes a partial or unstamped destination so a failed copy leaves no file
-                // behind.
-                if (File.Exists(Destination))
+                // Removes a partial or unstamped destination written by this copy; an existing
+                // file that was never opened for writing is kept.
+                if (destCreated && File.Exists(Destination))
                 {
                     File.Delete(Destination);
                 }
