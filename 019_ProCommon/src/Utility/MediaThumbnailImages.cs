@@ -126,7 +126,13 @@ public static class MediaThumbnailImages
 	private static async Task<BitmapSource> FetchAsync(Guid id, int generation)
 	{
 		var source = _source;
-		if (source is null) { _inFlight.TryRemove(id, out _); return null; }
+		if (source is null)
+		{
+			// Taking the lock waits until Fetch has registered this task, so the removal cannot run first.
+			lock (_decodedGate)
+				if (generation == _generation) _inFlight.TryRemove(id, out _);
+			return null;
+		}
 
 		BitmapSource decoded;
 		try { decoded = await source.GetThumbnailAsync(id).ConfigureAwait(false); }
