@@ -63,7 +63,7 @@ public static class ZipHelper
 
         foreach (var file in files)
         {
-            var directory = Path.GetDirectoryName(file);
+            var directory = Path.GetFullPath(Path.GetDirectoryName(file));
             var normalizedFileDir = directory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
 
             // Does full-path comparison instead, path relative to zipping folder:
