@@ -65,9 +65,14 @@ namespace ConnectionLocking //DBSqlite
                 }
 
                 ReaderWriterGuard guard = new ReaderWriterGuard();
-                // Reads the dictionary without syncRoot and never removes entries, so a guard
+                // Reads the dictionary under syncRoot and never removes entries, so a guard
                 // found here stays valid.
-                if (locks.TryGetValue(connection.DataSource, out guard))
+                bool found;
+                lock (syncRoot)
+                {
+                    found = locks.TryGetValue(connection.DataSource, out guard);
+                }
+                if (found)
                 {
                     // Exiting only when this thread holds a read lock keeps an unmatched exit from
                     // throwing.
@@ -98,7 +103,12 @@ namespace ConnectionLocking //DBSqlite
                 }
 
                 ReaderWriterGuard guard = new ReaderWriterGuard();
-                if (locks.TryGetValue(connection.DataSource, out guard))
+                bool found;
+                lock (syncRoot)
+                {
+                    found = locks.TryGetValue(connection.DataSource, out guard);
+                }
+                if (found)
                 {
                     // Counts readers across all threads on this file; returns 0 for a null
                     // connection, an unseen file or any exception.
