@@ -71,8 +71,11 @@ namespace WriteLocking //DBSqlite
                     return LockResult.ENTER_FAIL;
                 }
 
-                // Reassigns the same object already stored, outside syncRoot.
-                writeLocks[connection.DataSource] = state;
+                // Reassigns the same object already stored, under syncRoot.
+                lock (syncRoot)
+                {
+                    writeLocks[connection.DataSource] = state;
+                }
 
                 // Every successful wait reports ENTER_WAITED, even when the lock was free;
                 // ENTER_IMMEDIATELY is only returned on reentry.
