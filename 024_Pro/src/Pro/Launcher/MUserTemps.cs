@@ -95,7 +95,7 @@ namespace Pro.Launcher
             foreach (MUserTemp item in this)
             {
                 index = index + 1;
-                if (item.un == userName.ToLower().Trim())
+                if (item.un != null && item.un.ToLower().Trim() == userName.ToLower().Trim())
                 {
                     sucess = true;
                     break;
