@@ -87,14 +87,14 @@ namespace Pro.Model.Shenma
                         break;
                     case EAdvancedGolden.DisplayUrl:
                         DisplayUrl = data.DisplayUrl;
-                        // Unlike the destination links, the display link is not checked for null
-                        // or empty before StartsWith is called. It is also not passed through
+                        // Like the destination links, a null or empty display link is copied as
+                        // it is. It is not passed through
                         // TrimBlank.
-                        if (DisplayUrl.StartsWith("http://"))
+                        if (!string.IsNullOrEmpty(DisplayUrl) && DisplayUrl.StartsWith("http://"))
                         {
                             DisplayUrl = DisplayUrl.Remove(0, 7);
                         }
-                        if (DisplayUrl.StartsWith("https://"))
+                        if (!string.IsNullOrEmpty(DisplayUrl) && DisplayUrl.StartsWith("https://"))
                         {
                             DisplayUrl = DisplayUrl.Remove(0, 8);
                         }
