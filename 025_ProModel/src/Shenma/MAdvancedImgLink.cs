@@ -1960,6 +1960,10 @@ namespace Pro.Model.Shenma
                         break;
                     case EAdvancedImgLink.DisplayUrl:
                         DisplayUrl = data.DisplayUrl;
+                        if (String.IsNullOrEmpty(DisplayUrl))
+                        {
+                            break;
+                        }
                         if (DisplayUrl.StartsWith("https://"))
                         {
                             DisplayUrl = DisplayUrl.Remove(0, 8);
