@@ -1070,9 +1070,8 @@ namespace Pro.Model.Shenma
             }
 
 
-            // Two products are equal when their Uuid hashes match, so equality rests on the string
-            // hash of Uuid; no other field takes part.
-            return this.GetHashCode() == obj.GetHashCode();
+            // Two products are equal when their Uuid strings match; no other field takes part.
+            return this.ToString() == obj.ToString();
         }
 
 
