@@ -462,10 +462,16 @@ namespace Pro.PlatformShenma
                     //判断是否直接打开回调页
                     if (requestResult.AbsoluteUri.StartsWith(ApiConfig.DefaultClientRedirectUrl))
                     {
-                        // Reaching the redirect address means the form was accepted, so the
-                        // token-info lookup's result is returned in place of this method's own
-                        // result.
-                        return FetchTokenInfo(password);
+                        // Reaching the redirect address means the form was accepted. The code on
+                        // the redirect address is exchanged for a token, and the token-info
+                        // lookup's result is returned in place of this method's own result.
+                        string redirectCode = HttpUtility.ParseQueryString(new Uri(requestResult.AbsoluteUri).Query)["code"];
+                        ApiResult<MAccessToken> tokenResult = FetchAccessToken(redirectCode);
+                        if (tokenResult.status != ResultStatus.Success || tokenResult.body == null)
+                        {
+                            return tokenResult;
+                        }
+                        return FetchTokenInfo(tokenResult.body.token);
                     }
                     else
                     {
