@@ -254,6 +254,7 @@ namespace Pro.ProBaidu.Manager
                         // on to the next token, so a bad row from one token does not stop the
                         // rest.
                         MyLog.Baidu.Print.Error("获取BaiduReportSyn失败GetRealTimeReportData", e);
+                        syn = null;
                     }
                 }
                
