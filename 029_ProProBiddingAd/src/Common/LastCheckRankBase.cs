@@ -21,8 +21,10 @@ namespace Pro.ProBiddingAd.Common
             if (crgList == null)
                 crgList = new Dictionary<string, CheckRankRegion>();
             var index = _accountId.ToString() + "-" + _keywordId.ToString();
-            // The key check and the update take the lock separately. A second caller can add the
-            // same key between them, and then Add throws on the duplicate key.
+            // The key check and the update run under one lock, so no second caller can add the
+            // same key between them.
+            lock (objLock)
+            {
             bool flag = false;
             lock (objLock)
             {
@@ -63,6 +65,7 @@ namespace Pro.ProBiddingAd.Common
                 {
                     crgList.Add(index, crg);
                 }
+            }
             }
         }
         /// <summary>
