@@ -355,18 +355,26 @@ namespace Pro.ProBiddingAd.Baidu {
                         next++;
                     }
                     _baiduoperationlive_randSecound = next;
-                    if (DicSleep.ContainsKey(userKey) && DicSleep[userKey])
+                    lock (_baiduoperationlive_lock)
                     {
-                        tempsleepMS = 1000 * 60;
-                    }
-                    else
-                    {
-                        tempsleepMS = 1000 * next;
+                        if (DicSleep.ContainsKey(userKey) && DicSleep[userKey])
+                        {
+                            tempsleepMS = 1000 * 60;
+                        }
+                        else
+                        {
+                            tempsleepMS = 1000 * next;
+                        }
                     }
                     // The target delay is reduced by the value GetDateTimeTicks gives for this
                     // account's last request time. For example, a target of 10000 and a value of
                     // 4000 sleep 6000 ms, and a value of 12000 skips the sleep.
-                    long subtime = Math.Abs(Pro.Common.MyTools.GetDateTimeTicks(DicSleepTime[userKey]));
+                    DateTime lastTime;
+                    lock (_baiduoperationlive_lock)
+                    {
+                        lastTime = DicSleepTime[userKey];
+                    }
+                    long subtime = Math.Abs(Pro.Common.MyTools.GetDateTimeTicks(lastTime));
                     if (tempsleepMS > subtime)
                     {
                         sleepS = tempsleepMS - Convert.ToInt32(subtime);
@@ -398,17 +406,20 @@ namespace Pro.ProBiddingAd.Baidu {
                     {
                         Thread.Sleep(2000);
                     }
-                    if (_baidusate == Pro.PromotePlatformBaidu.BaiduRequestState.Busy)
+                    lock (_baiduoperationlive_lock)
                     {
-                        DicSleep[userKey] = true;
+                        if (_baidusate == Pro.PromotePlatformBaidu.BaiduRequestState.Busy)
+                        {
+                            DicSleep[userKey] = true;
+                        }
+                        else
+                        {
+                            DicSleep[userKey] = false;
+                        }
+                        // The request time is recorded under the account lock, so the next request
+                        // through this account measures its spacing from here.
+                        DicSleepTime[userKey] = System.DateTime.Now;
                     }
-                    else
-                    {
-                        DicSleep[userKey] = false;
-                    }
-                    // The request time is recorded under the account lock, so the next request
-                    // through this account measures its spacing from here.
-                    DicSleepTime[userKey] = System.DateTime.Now;
                 }
                 setAccountState(account, _baidusate);
 
@@ -521,6 +532,7 @@ namespace Pro.ProBiddingAd.Baidu {
         private static void KeywordGetHtmlTask_DoWork(object sender)
         {
             int sleepTime = 200;
+            List<ManualResetEvent> takenEvents = new List<ManualResetEvent>();
             MQueue mq = null;
             MAccountInf bidAccount = null;
             List<string> keywordList = new List<string>();
@@ -540,6 +552,10 @@ namespace Pro.ProBiddingAd.Baidu {
                         return;
                     }
                     keywordList = getAdKeywords(out mq, bidAccount.AccountChannelType);
+                    foreach (string key in keywordList)
+                    {
+                        takenEvents.Add(resetEvents[mq.Device][mq.Region][key]);
+                    }
                     if (mq == null)
                     {
                         Pro.Log.MyLog.Bidding.Print.Error("GetHtmlTaskTwo_DoWork Error: Mqueue is NUll");
@@ -563,9 +579,9 @@ namespace Pro.ProBiddingAd.Baidu {
                 // Their result then comes back as null.
                 if (mq != null)
                 {
-                    foreach (string key in keywordList)
+                    foreach (ManualResetEvent ev in takenEvents)
                     {
-                        resetEvents[mq.Device][mq.Region][key].Set();
+                        ev.Set();
                     }
                 }
                 // Busy is reset to Normal after every pass, so a busy account becomes selectable
@@ -585,6 +601,7 @@ namespace Pro.ProBiddingAd.Baidu {
         private static void KeywordGetHtmlTaskTwo_DoWork(object sender)
         {
             int sleepTime = 200;
+            List<ManualResetEvent> takenEvents = new List<ManualResetEvent>();
             MQueue mq = null;
             MAccountInf bidAccount = null;
             List<string> keywordList = new List<string>();
@@ -604,6 +621,10 @@ namespace Pro.ProBiddingAd.Baidu {
                         return;
                     }
                     keywordList = getAdKeywords(out mq, bidAccount.AccountChannelType);
+                    foreach (string key in keywordList)
+                    {
+                        takenEvents.Add(resetEvents[mq.Device][mq.Region][key]);
+                    }
                     if (mq == null)
                     {
                         Pro.Log.MyLog.Bidding.Print.Error("GetHtmlTaskTwo_DoWork Error: Mqueue is NUll");
@@ -625,9 +646,9 @@ namespace Pro.ProBiddingAd.Baidu {
             {
                 if (mq != null)
                 {
-                    foreach (string key in keywordList)
+                    foreach (ManualResetEvent ev in takenEvents)
                     {
-                        resetEvents[mq.Device][mq.Region][key].Set();
+                        ev.Set();
                     }
                 }
                 if (bidAccount != null && bidAccount.AccountState == AccountState.Busy)
@@ -643,6 +664,7 @@ namespace Pro.ProBiddingAd.Baidu {
         private static void KeywordGetHtmlTaskTrd_DoWork(object sender)
         {
             int sleepTime = 200;
+            List<ManualResetEvent> takenEvents = new List<ManualResetEvent>();
             MQueue mq = null;
             MAccountInf bidAccount = null;
             List<string> keywordList = new List<string>();
@@ -662,6 +684,10 @@ namespace Pro.ProBiddingAd.Baidu {
                         return;
                     }
                     keywordList = getAdKeywords(out mq, bidAccount.AccountChannelType);
+                    foreach (string key in keywordList)
+                    {
+                        takenEvents.Add(resetEvents[mq.Device][mq.Region][key]);
+                    }
                     if (mq == null)
                     {
                         Pro.Log.MyLog.Bidding.Print.Error("GetHtmlTaskTwo_DoWork Error: Mqueue is NUll");
@@ -683,9 +709,9 @@ namespace Pro.ProBiddingAd.Baidu {
             {
                 if (mq != null)
                 {
-                    foreach (string key in keywordList)
+                    foreach (ManualResetEvent ev in takenEvents)
                     {
-                        resetEvents[mq.Device][mq.Region][key].Set();
+                        ev.Set();
                     }
                 }
                 if (bidAccount != null && bidAccount.AccountState == AccountState.Busy)
