@@ -170,7 +170,7 @@ namespace Pro.ProBiddingAd.Baidu.CenterGrid
         {
             if (bidAddAccountsSource == null)
             {
-                bidAddAccountsSource = BidAddacountConfig.GetAddAccountList(null, dicAccountName);
+                Interlocked.CompareExchange(ref bidAddAccountsSource, BidAddacountConfig.GetAddAccountList(null, dicAccountName), null);
             }
             foreach (MBidAddAccount addAccount in bidAddAccountsSource)
             {
@@ -405,14 +405,16 @@ namespace Pro.ProBiddingAd.Baidu.CenterGrid
         {
             if (bidAddAccountsSource == null)
             {
-                bidAddAccountsSource = BidAddacountConfig.GetAddAccountList(null, dicAccountName);
+                Interlocked.CompareExchange(ref bidAddAccountsSource, BidAddacountConfig.GetAddAccountList(null, dicAccountName), null);
             }
             if (bidAddAccountsSource == null)
             {
-                bidAddAccountsSource = new ObservableCollection<MBidAddAccount>();
+                Interlocked.CompareExchange(ref bidAddAccountsSource, new ObservableCollection<MBidAddAccount>(), null);
                 return;
             }
-            foreach (MBidAddAccount addAccount in bidAddAccountsSource)
+            List<MBidAddAccount> accounts = null;
+            Dispatcher.Invoke(new Action(() => accounts = new List<MBidAddAccount>(bidAddAccountsSource)));
+            foreach (MBidAddAccount addAccount in accounts)
             {
                 this.AddBidingAccount(addAccount);
             }
