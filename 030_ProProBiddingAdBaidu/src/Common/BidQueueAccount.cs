@@ -151,6 +151,7 @@ namespace Pro.ProBiddingAd.Baidu.Common
             }
             if (accountInf != null)
             {
+                lock (LockAccount)
                 lock (dicUserAccount)
                 {
                     // An existing entry with the same Itemid is overwritten.
@@ -268,11 +269,12 @@ namespace Pro.ProBiddingAd.Baidu.Common
         /// <returns></returns>
         private static MAccountInf GetProSeverAccount(string userName, string password, AccountLoginType loginType)
         {
-            int retValue = 0;
+            // Defaults to 3, so a failed ValidAccount maps to ErrorLogin below.
+            int retValue = 3;
             long accountId = 0;
-            // retValue, still 0, is passed as the accountId argument; the real id is set only on
+            // accountId, still 0, is passed as the accountId argument; the real id is set only on
             // success.
-            MAccountInf proSeverAccount = new MAccountInf(userName, password, AccountChannelType.ProSeverAccount, AccountState.UnLogin, retValue);
+            MAccountInf proSeverAccount = new MAccountInf(userName, password, AccountChannelType.ProSeverAccount, AccountState.UnLogin, accountId);
             proSeverAccount.AccountLoginType = loginType;
             proSeverAccount.LoginTime = DateTime.Now;
             MBAcountAddOfJeson dormitory = new MBAcountAddOfJeson
@@ -298,12 +300,12 @@ namespace Pro.ProBiddingAd.Baidu.Common
         }
 
         /// <summary>
-        /// Takes LockAccount, while AddAccount(MAccountInf) and IsExistsAccount lock dicUserAccount
-        /// instead.
+        /// Writers take LockAccount and then dicUserAccount, so readers under either lock are safe.
         /// </summary>
         public static void RemoveAccount(string Itemid)
         {
             lock (LockAccount)
+            lock (dicUserAccount)
             {
                 if (dicUserAccount.ContainsKey(Itemid))
                 {
@@ -319,6 +321,7 @@ namespace Pro.ProBiddingAd.Baidu.Common
         public static MAccountInf GetActiveAccount()
         {
             lock (activeAccountQueue)
+            lock (dicUserAccount)
             {
                 // A dequeued id that is missing or not Normal is dropped without being re-queued;
                 // the timer task enqueues it again once it is Normal.
@@ -400,9 +403,8 @@ namespace Pro.ProBiddingAd.Baidu.Common
                                 if (FirstRunTime.Day != nDayOfMonth || IsTokenChanged)
                                 {
                                     isRest = true;
-                                    // The flag is cleared on the first TodayDisenabled account
-                                    // found, and only API accounts return to Normal.
-                                    IsTokenChanged = false;
+                                    // The flag is cleared after the whole pass, and only API
+                                    // accounts return to Normal.
                                     if (account.AccountChannelType == AccountChannelType.ApiAccount)//不再使用PC登录来访问API的悲剧陷阱
                                     {
                                         account.AccountState = AccountState.Normal;
@@ -416,6 +418,7 @@ namespace Pro.ProBiddingAd.Baidu.Common
                         // FirstRunTime becomes now, not midnight, which is enough for the
                         // day-number comparison.
                         FirstRunTime = DateTime.Now;
+                        IsTokenChanged = false;
                     }
                 }
             }
