@@ -122,16 +122,19 @@ namespace Pro.ProBiddingAd.Baidu.Common
         public static bool DicGet(string index, out string value)
         {
             bool result;
-            if (BiddinguuidManager.DicFind(index))
+            lock (_lock)
             {
-                value = DicBiddinguuid[index];
-                result = true;
-            }
-            else
-            {
-                // When the index is not found, value is set to an empty string rather than null.
-                value = string.Empty;
-                result = false;
+                if (BiddinguuidManager.DicFind(index))
+                {
+                    value = DicBiddinguuid[index];
+                    result = true;
+                }
+                else
+                {
+                    // When the index is not found, value is set to an empty string rather than null.
+                    value = string.Empty;
+                    result = false;
+                }
             }
             return result;
         }
