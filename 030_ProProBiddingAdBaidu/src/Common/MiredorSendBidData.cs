@@ -23,8 +23,8 @@ namespace Pro.ProBiddingAd.Baidu.Common
     public class MiredorSendBidData : ProBiddingAd.Common.MiredorBidBase
     {
         /// <summary>
-        /// Queue and lazy timer creation are not synchronized; concurrent enqueues from several
-        /// threads can race on both.
+        /// Queue access and lazy timer creation are guarded by a lock on DataQueue, since
+        /// enqueues come from several threads.
         /// </summary>
         Queue<BidTemplate> DataQueue = new Queue<BidTemplate>();
         Timer TimerTaskManager;
@@ -35,13 +35,16 @@ namespace Pro.ProBiddingAd.Baidu.Common
         /// <param name="bidTemplate">竞价数据</param>
         public void AsyncSendBidData(BidTemplate bidTemplate)
         {
-            if (TimerTaskManager == null)
+            lock (DataQueue)
             {
-                // One-shot timer (period -1): first send fires after 1 second, and each callback
-                // reschedules itself, so sends never overlap.
-                TimerTaskManager = new System.Threading.Timer(new System.Threading.TimerCallback(TimerSendDataTaskStart), false, 1000, -1);
-            }          
-            DataQueue.Enqueue(bidTemplate);
+                if (TimerTaskManager == null)
+                {
+                    // One-shot timer (period -1): first send fires after 1 second, and each callback
+                    // reschedules itself, so sends never overlap.
+                    TimerTaskManager = new System.Threading.Timer(new System.Threading.TimerCallback(TimerSendDataTaskStart), false, 1000, -1);
+                }          
+                DataQueue.Enqueue(bidTemplate);
+            }
         }
 
         /// <summary>
@@ -55,9 +58,16 @@ namespace Pro.ProBiddingAd.Baidu.Common
             {
                 // Sends one item per tick: 1 ms until the queue drains, then polls every 3000 ms
                 // when idle.
-                if (DataQueue.Count > 0)
+                BidTemplate template = null;
+                lock (DataQueue)
                 {
-                    BidTemplate template = DataQueue.Dequeue();
+                    if (DataQueue.Count > 0)
+                    {
+                        template = DataQueue.Dequeue();
+                    }
+                }
+                if (template != null)
+                {
                     SendBidData(template);                    
                 }
                 else
