@@ -62,6 +62,7 @@ namespace Pro.ProBiddingAd.Baidu.Editor
 
         void BiddingDetails_Closed(object sender, EventArgs e)
         {
+            timertaskrefresh.Dispose();
             if (tLoadData != null)
             {
                 // Stops an in-flight query when the window closes.
@@ -179,8 +180,14 @@ namespace Pro.ProBiddingAd.Baidu.Editor
             finally
             {
                 // Re-armed on every path, including skip and exception, for one more run 3000 ms
-                // from now.
-                timertaskrefresh.Change(newtaskstartduration, Timeout.Infinite);                        
+                // from now, until the window closes and disposes the timer.
+                try
+                {
+                    timertaskrefresh.Change(newtaskstartduration, Timeout.Infinite);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
         }
 
