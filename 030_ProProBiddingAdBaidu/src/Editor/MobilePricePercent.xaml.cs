@@ -403,6 +403,10 @@ namespace Pro.ProBiddingAd.Baidu.Editor
             catch (Exception ex)
             {
                 MyLog.BaiduAPI.Print.Error("修改出价比例出现异常" + ex.ToString());
+                MessageDialog.Show("修改出价比例失败", "提示信息", MessageBoxButton.OK);
+                this.DialogResult = false;
+                this.Close();
+                return;
             }
             this.DialogResult = true;
             this.Close();
