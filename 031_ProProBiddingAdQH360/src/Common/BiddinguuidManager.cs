@@ -120,8 +120,13 @@ namespace Pro.ProBiddingAd.QH360.Common
             // Returns false with an empty string when the key is absent or the lookup fails.
             if (DicFind(index))
             {
-                value = DicBiddinguuid[index];
-                return true;
+                lock (_lock)
+                {
+                    if (DicBiddinguuid.TryGetValue(index, out value))
+                    {
+                        return true;
+                    }
+                }
             }
             value = string.Empty;
             return false;
