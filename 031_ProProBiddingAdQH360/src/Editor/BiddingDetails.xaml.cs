@@ -109,8 +109,7 @@ namespace Pro.ProBiddingAd.QH360.Editor
 
         /// <summary>
         /// Runs the query on a worker thread but joins it, so the caller blocks until the query
-        /// ends; on the UI thread a radio button click freezes the window for the length of the
-        /// query.
+        /// ends; radio button clicks therefore call it from a pool thread.
         /// </summary>
         private void AnsyLoadData()
         {
@@ -224,14 +223,14 @@ namespace Pro.ProBiddingAd.QH360.Editor
             // Checking Today at startup also fires this and starts a load at the same time as the
             // timer's first tick.
             isToday = true;
-            AnsyLoadData();
+            ThreadPool.QueueUserWorkItem(o => AnsyLoadData());
 
         }
         //历史
         private void RadioButton_History_Checked(object sender, RoutedEventArgs e)
         {
             isToday = false;
-            AnsyLoadData();
+            ThreadPool.QueueUserWorkItem(o => AnsyLoadData());
         }
         #endregion
 
