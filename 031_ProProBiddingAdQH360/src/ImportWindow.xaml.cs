@@ -145,10 +145,9 @@ namespace Pro.ProBiddingAd.QH360
             var path = this.Import_FilePath_TextBox.Text;
             try
             {
-                // Opening for write checks that the file exists or can be created and is not
-                // locked. OpenWrite does not truncate an existing file. An empty path throws, and
-                // its message is shown.
-                using (var fileStream = File.OpenWrite(path))
+                // Opening for read checks that the file exists and is not locked. OpenRead does
+                // not change the file. An empty path throws, and its message is shown.
+                using (var fileStream = File.OpenRead(path))
                 {
                     fileStream.Close();
                 }
