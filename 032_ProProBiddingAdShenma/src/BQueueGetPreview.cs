@@ -134,7 +134,8 @@ namespace Pro.ProBiddingAd.Shenma
                         // The signal is created before the task becomes visible in listTasks. That
                         // way a worker that picks up the task always finds the signal it has to
                         // set.
-                        resetEvents[mq.Device][mq.Region][mq.Keyword] = new System.Threading.ManualResetEvent(false);
+                        lock (resetEvents[mq.Device][mq.Region])
+                            resetEvents[mq.Device][mq.Region][mq.Keyword] = new System.Threading.ManualResetEvent(false);
                         listTasks.Add(mq);
                     }
                     else
@@ -146,7 +147,10 @@ namespace Pro.ProBiddingAd.Shenma
 
             // The wait happens outside every lock so that the workers can take them. The result is
             // removed as it is read, so each fetched page goes to exactly one caller.
-            if (resetEvents[mq.Device][mq.Region][mq.Keyword].WaitOne())
+            System.Threading.ManualResetEvent signal;
+            lock (resetEvents[mq.Device][mq.Region])
+                signal = resetEvents[mq.Device][mq.Region][mq.Keyword];
+            if (signal.WaitOne())
             {
                 lock (queusResults[mq.Device][mq.Region])
                 {
@@ -359,10 +363,11 @@ namespace Pro.ProBiddingAd.Shenma
                     // the fetch failed. Otherwise its caller in RunQueue would wait forever.
                     if (mq != null)
                     {
-                        foreach (string key in keywordList)
-                        {
-                            resetEvents[mq.Device][mq.Region][key].Set();
-                        }
+                        lock (resetEvents[mq.Device][mq.Region])
+                            foreach (string key in keywordList)
+                            {
+                                resetEvents[mq.Device][mq.Region][key].Set();
+                            }
                     }
                     keywordList.Clear();
                     keywordList = null;
