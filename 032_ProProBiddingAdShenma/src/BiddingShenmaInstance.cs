@@ -194,10 +194,10 @@ namespace Pro.ProBiddingAd.Shenma
                 int maxrequest = MaxRequest;
                 Result result = null;
                 // The loop repeats while no result exists yet, or while the first reported failure
-                // code is in myErrorListCode (only 800). Any other failure ends the loop and is
+                // code is in myErrorListCode (only 800) and retries remain. Any other failure ends the loop and is
                 // judged by the status checks after it; only the first failure's code decides
                 // whether to retry.
-                while (result == null || result.Res != null && result.Res.failures != null && result.Res.failures.Length > 0 && IsExistValidValid(result.Res.failures[0].code))
+                while (result == null || result.Res != null && result.Res.failures != null && result.Res.failures.Length > 0 && IsExistValidValid(result.Res.failures[0].code) && maxrequest-- > 0)
                 {
                     try
                     {
@@ -235,7 +235,7 @@ namespace Pro.ProBiddingAd.Shenma
                     }
                     catch (System.Net.WebException ex)
                     {
-                        // Only WebException counts against the retry budget. With MaxRequest of 5
+                        // WebException and retryable codes count against the retry budget. With MaxRequest of 5
                         // the counter falls 5, 4, 3, 2, 1, 0, -1, so the call is tried six times
                         // before the exception is rethrown and mapped to NetException by the outer
                         // catch.
@@ -643,8 +643,8 @@ namespace Pro.ProBiddingAd.Shenma
                 {
                     throw new Exception("解析推广地区失败，没有对应地域代码[" + region + "]的投放地区！");
                 }
-                // The replacement table is static and loaded once, from the first account that
-                // reaches this point; later accounts reuse that same table.
+                // The replacement table is loaded for the calling account on each call.
+                Dictionary<string, string> dicKeywords = null;
                 if (dicKeywords == null)
                 {
                     dicKeywords = new Dictionary<string, string>();
@@ -872,7 +872,7 @@ namespace Pro.ProBiddingAd.Shenma
                 List<MKeywordInfo> keywordinfo = null;
                 int maxrequest = MaxRequest;
                 Result result = null;
-                while (result == null || result.Res != null && result.Res.failures != null && result.Res.failures.Length > 0 && IsExistValidValid(result.Res.failures[0].code))
+                while (result == null || result.Res != null && result.Res.failures != null && result.Res.failures.Length > 0 && IsExistValidValid(result.Res.failures[0].code) && maxrequest-- > 0)
                 {
                     try
                     {
