@@ -271,7 +271,7 @@ namespace Pro.ProBiddingAd.Shenma
             try
             {
                 // Caps the number of concurrent worker threads at MaxNumber. _CurNumber is raised
-                // on the timer thread and lowered on worker threads without a lock or Interlocked.
+                // on the timer thread and lowered on worker threads through Interlocked.
                 if (_CurNumber >= this._MaxNumber)
                 {
                     period = 1000;
@@ -285,7 +285,7 @@ namespace Pro.ProBiddingAd.Shenma
                     return;
                 }
 
-                this._CurNumber++;
+                Interlocked.Increment(ref this._CurNumber);
                 // The task is marked in memory before the thread is created.
                 mRunTask.Tag = false;
                 Thread thread = new Thread(new ParameterizedThreadStart(ThreadPoolStartTask));
@@ -379,7 +379,7 @@ namespace Pro.ProBiddingAd.Shenma
             {
                 // This outer finally frees the worker slot even when the inner finally throws,
                 // including after an abort.
-                this._CurNumber--;
+                Interlocked.Decrement(ref this._CurNumber);
             }
         }
 
