@@ -179,11 +179,10 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     Value = aDBKey.Key.ToString()
                                 };
 
-                                var dbKey = new DBKey();
-                                dbKey.Type = DBType.AdVerificationCode;
+                                var dbKey = aDBKeyBid;
 
                                 // Looks up the keyword ids tied to this bidding id in the
-                                // AdVerificationCode store. They are then excluded with NotIn.
+                                // bidding store. They are then excluded with NotIn.
                                 var idList = Pro.Bll.Bidding.BBidding.GetKeywordIds(dbKey, new List<SqlWhere>() { where });
 
                                 wheres.Add(new SqlWhere()
