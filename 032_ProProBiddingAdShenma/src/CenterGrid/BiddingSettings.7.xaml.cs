@@ -473,8 +473,8 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
         /// <param name="isPause">是否暂停</param>
         private void UpdateKeyWordPause(Dictionary<long, List<MKeywordInfo>> _temp, bool isPause)
         {
-            // Each account is updated separately. An exception on one account stops the remaining
-            // accounts from being processed.
+            // Each account is updated separately. An exception on one account is logged and the
+            // remaining accounts are still processed.
             foreach (long key in _temp.Keys)
             {
                 List<MKeywordInfo> keywordlist = _temp[key];
@@ -544,8 +544,8 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                     catch (System.Exception ex)
                     {
                         MyLog.ShenmaAPI.Print.Error("ServiceKeyword.UpdateKeywordPrice错误：", ex);
-                        // The exception is logged and then rethrown to the caller.
-                        throw ex;
+                        // The exception is logged and reported, and the next account is processed.
+                        MelriRio.MessageDialog.Show("关键词价格更新失败", "提示信息", MessageBoxButton.OK);
                     }
                 }
             }
@@ -750,16 +750,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 default:
                     return;
             }
-            if (listtempdelete != null && listtempdelete.Count > 0)
-            {
-                // Each keyword's id is removed from BiddinguuidManager before the confirmation
-                // prompt is shown.
-                listtempdelete.ForEach(c =>
-                {
-                    Common.BiddinguuidManager.DicRemove(c.KeywordId.ToString());
-                });
-            }
-            else
+            if (listtempdelete == null || listtempdelete.Count <= 0)
             {
                 MessageDialog.Show("所选范围内无调价规则信息，不需要取消调价！", "提示");
                 return;
@@ -771,6 +762,12 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             MessageBoxResult Result = MessageDialog.Show(Application.Current.MainWindow, s, "提示", MessageBoxButton.YesNo, listtempdelete.Count);
             if (Result != MessageBoxResult.Yes)
                 return;
+
+            // Each keyword's id is removed from BiddinguuidManager once the deletion is confirmed.
+            listtempdelete.ForEach(c =>
+            {
+                Common.BiddinguuidManager.DicRemove(c.KeywordId.ToString());
+            });
 
             int num = Pro.Bll.Bidding.BBidding.Delete(aDBKeyBid, listtempdelete);
 
