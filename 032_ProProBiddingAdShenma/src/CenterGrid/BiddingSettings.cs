@@ -667,8 +667,8 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             return _bidViews.ToArray();
         }
         /// <summary>
-        /// Builds task rows in id order. At the first id with no stored task, a blank row is added
-        /// and the loop stops, so the ids after it are not shown.
+        /// Builds task rows in id order. For an id with no stored task, a blank row is added and
+        /// the loop goes on with the ids after it.
         /// </summary>
         Array LoadingDataBaseTask(List<string> ids)
         {
@@ -697,7 +697,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 else
                 {
                     _taskViews.Add(_taskview);
-                    break;
+                    continue;
                 }
             }
             _tasks.Clear();
