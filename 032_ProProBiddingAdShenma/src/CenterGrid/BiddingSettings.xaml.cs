@@ -375,7 +375,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
         private void UpdKeywordPrices(Dictionary<long, List<API.Shenma.Model.MKeywordInfo>> _temp, Dictionary<long, Dictionary<long, double>> _temppriceratio)
         {
             // Each account is updated separately with its own auth header; an exception for one
-            // account is rethrown, so later accounts in the loop are not updated.
+            // account is logged and reported, and the loop goes on to later accounts.
             foreach (var item3 in _temp.Keys)
             {
                 List<API.Shenma.Model.MKeywordInfo> _keywords = _temp[item3];
@@ -447,9 +447,9 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 catch (System.Exception ex)
                 {
                     MyLog.ShenmaAPI.Print.Error("ServiceKeyword.UpdateKeywordPrice错误：", ex);
-                    // "throw ex" resets the stack trace; the error is logged first so the original
-                    // trace is kept in the log.
-                    throw ex;
+                    // The error is logged with its original trace and reported, and the loop goes
+                    // on to the next account.
+                    MessageDialog.Show("关键词价格更新失败", "提示信息", MessageBoxButton.OK);
                 }
             }
         }
