@@ -204,7 +204,11 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 TrackingManager.Click2(TrackingModuleCode.bidingmodle, 16, "加速账户添加");
                 // At most 5 helper accounts. The check happens before the dialog opens, so a full
                 // list never shows the dialog.
-                if (bidAddAccountsSource != null && bidAddAccountsSource.Count >= 5)
+                if (LoadAddAccountsData() == null)
+                {
+                    bidAddAccountsSource = new ObservableCollection<MBidAddAccount>();
+                }
+                if (bidAddAccountsSource.Count >= 5)
                 {
                     MessageDialog.Show("每个用户最多只可添加5个加速账户，请确保所添加账户都可正常使用。", "提示");
                     return;
