@@ -297,6 +297,7 @@ namespace Pro.ProBiddingAd.Shenma.Common
                 {
                     bool _flag = false;
                     int day = DateTime.Now.Day;
+                    bool tokenChanged = IsTokenChanged;
 
                     foreach (KeyValuePair<string, MAccountInf> item in dicUserAccount)
                     {
@@ -324,7 +325,7 @@ namespace Pro.ProBiddingAd.Shenma.Common
                                 break;
                             case AccountState.TodayDisenabled:
                                 //已出价完毕，当日已花费完毕
-                                if ((FirstRunTime.Day!=day) || (IsTokenChanged))
+                                if ((FirstRunTime.Day!=day) || (tokenChanged))
                                 {
                                     _flag = true;
                                     IsTokenChanged = false;
