@@ -116,7 +116,7 @@ namespace Pro.ProBiddingAd.Shenma.Common
                     listAllPlans.AddRange(BPlan.GetPlanRegionsByKeywordids(dbKey, PairItem.Value.ToArray()));
                 }
 
-                if (listAllPlans == null  )
+                if (listAllPlans == null || listAllPlans.Count <= 0)
                 {
                     MyLog.BiddingShenma.Print.Error("调价关键词推广计划地区不存在");
                     return dic;
