@@ -119,9 +119,9 @@ namespace Pro.ProBiddingAd.Shenma.Common
         /// <returns>是否存在</returns>
         public static bool DicGet(String index, out String value)
         {
-            // The lookup here happens after DicFind has released the lock, so a concurrent
-            // DicRemove in between can make the indexer throw KeyNotFoundException.
-            if (DicFind(index)) { value = DicBiddinguuid[index]; return true; } value = String.Empty; return false;
+            // The lookup here happens while the same lock used by DicFind is held,
+            // so DicRemove and DicAdd wait until the value has been read.
+            lock (_lock) { if (DicFind(index)) { value = DicBiddinguuid[index]; return true; } } value = String.Empty; return false;
         }
     }
 }
