@@ -35,6 +35,8 @@ namespace Pro.ProBiddingAd.Shenma.Common
         /// <param name="listAD"></param>
         public void AsyncSendBidData(BidTemplate bidTemplate)
         {   
+            lock (this.DataQueue)
+            {
             //开启计时器控制并发
             if (this.TimerTaskManager == null)
             {
@@ -46,6 +48,7 @@ namespace Pro.ProBiddingAd.Shenma.Common
             }
             //任务加入任务缓存队列
             this.DataQueue.Enqueue(bidTemplate);
+            }
         }
         /// <summary>
         /// 定时器触发时间，执行发送任务
@@ -57,13 +60,17 @@ namespace Pro.ProBiddingAd.Shenma.Common
             int time = 1;
             try
             {
+                BidTemplate _bidTemplate;
+                lock (this.DataQueue)
+                {
                 if (this.DataQueue.Count <= 0)
                 {
                     // The return still runs the finally block, so polling continues.
                     time = 3000;//如果没有数据，3秒后重新查询
                     return;
                 }
-                BidTemplate _bidTemplate = this.DataQueue.Dequeue();
+                _bidTemplate = this.DataQueue.Dequeue();
+                }
                 //发送数据
                 this.SendBidData(_bidTemplate);
             }
