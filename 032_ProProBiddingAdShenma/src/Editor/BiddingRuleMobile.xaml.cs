@@ -374,7 +374,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
 
                 foreach (KeyValue objKeyValue in this.ComboBox_Strategy.Items)
                 {
-                    if ((EBiddingRulesStrategy)objKeyValue.Key == rule.Strategy)
+                    if (rule != null && (EBiddingRulesStrategy)objKeyValue.Key == rule.Strategy)
                     {
                         ComboBox_Strategy.SelectedItem = objKeyValue;
                         break;
@@ -386,7 +386,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                 // Items are matched by their enum value against the stored VirtualHeightType.
                 foreach (KeyValue objKeyValue in this.ComboBox_VitrualPriceType.Items)
                 {
-                    if ((int)objKeyValue.Key == rule.VirtualHeightType)
+                    if (rule != null && (int)objKeyValue.Key == rule.VirtualHeightType)
                     {
                         ComboBox_VitrualPriceType.SelectedItem = objKeyValue;
                         //虚拟排名类型为“固定价格，虚拟排名只能填入0.1-99.9的数字”
@@ -1320,14 +1320,14 @@ namespace Pro.ProBiddingAd.Shenma.Editor
             {
                 _m.Rule.RegionType = 0;
                 List<string> Regions = MyJson.Deserialize<List<string>>(tempPlan.Regions);
-                if (Regions == null || Regions.Count == 0)
+                if ((Regions == null || Regions.Count == 0) && acc != null)
                 {
                     Regions = MyJson.Deserialize<List<string>>(acc.Regions);
                 }
 
                 // "所有地域" maps straight to the code "1000"; the same code is the fallback when no
                 // region name resolves.
-                if (Regions[0] == "所有地域")
+                if (Regions == null || Regions.Count == 0 || Regions[0] == "所有地域")
                 {
                     _m.Rule.Region = "1000";
                     return;
