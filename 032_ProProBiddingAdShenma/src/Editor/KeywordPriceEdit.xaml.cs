@@ -134,6 +134,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
             try
             {
                 foreach (long accountid in _temp.Keys) {
+                    try {
                     List<MKeywordInfo> _list = _temp[accountid];
                     if (_list == null || _list.Count == 0) continue;
 
@@ -216,13 +217,17 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                     } else {
                         MessageDialog.Show("关键词价格更新失败", "提示信息", MessageBoxButton.OK);
                     }
+                    } catch (Exception ex) {
+                        MyLog.ShenmaAPI.Print.Error("ServiceKeyword.UpdateKeywordPrice错误：", ex);
+                        MessageDialog.Show("关键词价格更新失败", "提示信息", MessageBoxButton.OK);
+                    }
                 }
             }
             catch (Exception ex) {
                 MyLog.ShenmaAPI.Print.Error("ServiceKeyword.UpdateKeywordPrice错误：", ex);
-                // Rethrowing here ends the worker thread with the exception, after the finally
-                // block has run.
-                throw ex;
+                // The error is logged and shown here; the worker thread ends normally after the
+                // finally block has run.
+                MessageDialog.Show("关键词价格更新失败", "提示信息", MessageBoxButton.OK);
             }
             finally {
                 if (waitCallBack != null) {
