@@ -373,7 +373,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                 }
                 foreach (KeyValue item in ComboBox_Strategy.Items)
                 {
-                    if ((EBiddingRulesStrategy)item.Key == rule.Strategy)
+                    if (rule != null && (EBiddingRulesStrategy)item.Key == rule.Strategy)
                     {
                         ComboBox_Strategy.SelectedItem = item;
                         break;
@@ -383,7 +383,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                 this.BiddingSpeedSlider_Priority.Value = (int)bidding.Priority;
                 foreach (KeyValue item in ComboBox_VitrualPriceType.Items)
                 {
-                    if ((int)item.Key == rule.VirtualHeightType)
+                    if (rule != null && (int)item.Key == rule.VirtualHeightType)
                     {
                         this.ComboBox_VitrualPriceType.SelectedItem = item;
                         // The markup box shows a price with two decimals or a rate in whole
