@@ -161,13 +161,13 @@ namespace Pro.ProBiddingAd.Shenma
                 {                    
                     string BidAdurl, prevAdurl, nextAdurl;
                     GetAdPreOrLastUrl(semAdList, i, out BidAdurl, out prevAdurl, out nextAdurl);
-                    return new MADPostion { Postion = postionType, Ranking = ad.Position, RankingSEO = rankingSEO, BidUrl = BidAdurl, PreAdUrl = prevAdurl, LastAdUrl = nextAdurl, PostionDisplay = EPostionDisplayType.Back };
+                    return new MADPostion { Postion = postionType, Ranking = ad.Position, RankingSEO = rankingSEO, BidUrl = BidAdurl, PreAdUrl = prevAdurl, LastAdUrl = nextAdurl, PostionDisplay = displayType };
                 }
                 if (IsChinaMatch(ad.ChinaDisplayUrl, _url))
                 {
                     string BidAdurl, prevAdurl, nextAdurl;
                     GetAdPreOrLastUrl(semAdList, i, out BidAdurl, out prevAdurl, out nextAdurl);
-                    return new MADPostion { Postion = postionType, Ranking = ad.Position, RankingSEO = rankingSEO, BidUrl = BidAdurl, PreAdUrl = prevAdurl, LastAdUrl = nextAdurl, PostionDisplay = EPostionDisplayType.Back };
+                    return new MADPostion { Postion = postionType, Ranking = ad.Position, RankingSEO = rankingSEO, BidUrl = BidAdurl, PreAdUrl = prevAdurl, LastAdUrl = nextAdurl, PostionDisplay = displayType };
                 }
             }
             return null;
