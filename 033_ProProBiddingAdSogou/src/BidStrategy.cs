@@ -39,7 +39,8 @@ namespace Pro.ProBiddingAd.Sogou
                 EntertTime = DateTime.Now;
             }
 
-            if (DateTime.Now > StopDic[authHeader.Username] && !Onlylogin)
+            DateTime stopUntil;
+            if ((!StopDic.TryGetValue(authHeader.Username, out stopUntil) || DateTime.Now > stopUntil) && !Onlylogin)
             {
                 Pro.API.Sogou.Services.ServicePagePreview service = new Pro.API.Sogou.Services.ServicePagePreview(authHeader);
 
