@@ -382,10 +382,15 @@ namespace Pro.ProBiddingAd.Sogou
                     }
                 }
                 SogouHtmlResult htmlModel = new SogouHtmlResult();
-                // Fetching repeats without limit until some HTML comes back, so this call can
-                // block while previews keep failing.
+                // Fetching repeats until some HTML comes back, at most five times (GetPreviewHtml
+                // spaces the calls a second apart); then the method gives up.
+                int tries = 5;
                 while (string.IsNullOrEmpty(htmlModel.Html))
                 {
+                    if (tries-- <= 0)
+                    {
+                        throw new Exception("搜狗推广实况未取得页面！");
+                    }
                     htmlModel = BQueueManager.GetPreviewHtml(authHeader, keyword, r.WebCode, r.CityCode, GetHtmlLogin, isguojiayuanshi);
                 }
                 // After each preview the thread waits 3 s for a non-API fetch and 1 s for an API
@@ -642,8 +647,13 @@ namespace Pro.ProBiddingAd.Sogou
                     }
                 }
                 SogouHtmlResult htmlModel = new SogouHtmlResult();
+                int tries = 5;
                 while (string.IsNullOrEmpty(htmlModel.Html))
                 {
+                    if (tries-- <= 0)
+                    {
+                        throw new Exception("搜狗推广实况未取得页面！");
+                    }
                     htmlModel = GetPreviewMobile.GetPreviewHtml(authHeader, keyword, r.WebCode, r.CityCode, GetHtmlLogin, isguojiayuanshi);
                 }
                 if (!htmlModel.IsAPI)
