@@ -250,7 +250,7 @@ namespace Pro.ProBiddingAd.Sogou
                 }
                 // Counted before the thread starts. ThreadPoolStartTask decrements it when the
                 // thread finishes, which frees the slot.
-                _sogouCurNumber++;
+                Interlocked.Increment(ref _sogouCurNumber);
                 // Tag tells the finishing thread which counter to decrement. False means the
                 // normal counter.
                 task.Tag = false;//普通调价
@@ -277,6 +277,8 @@ namespace Pro.ProBiddingAd.Sogou
         private void ThreadPoolStartTask(object value)
         {
             MRunTask task = (MRunTask)value;
+            try
+            {
             InterfaceBidding _InterfaceBidding = new BiddingSogouInstance();
             // Sets the wait times for this run: 8 seconds locally and 13 seconds for the service.
             BidTemplate template = new BidTemplate(Network, _InterfaceBidding, new MBidSleep() { LocalSleep = 8 * 1000, ServiceSleep = 13 * 1000 });
@@ -465,16 +467,6 @@ namespace Pro.ProBiddingAd.Sogou
                     BKeyword.Update(tempDBKey, keyobj);
                 }
             }
-            // Frees the slot that was counted when the task was started, using the counter that
-            // matches Tag.
-            if ((bool)task.Tag)
-            {
-                _sogouTopspeedCurNumber--;
-            }
-            else
-            {
-                _sogouCurNumber--;
-            }
             if (m_DelegateCompleteBidding != null)
             {
                 //修改关键词状态为完成
@@ -554,6 +546,24 @@ namespace Pro.ProBiddingAd.Sogou
                     PCPriceChange = pc_priceResult,
                     MobilePriceChange = mobile_priceResult
                 });
+            }
+            }
+            catch (Exception ex)
+            {
+                MyLog.BiddingSogou.Print.Error("ThreadPoolStartTask is error", ex);
+            }
+            finally
+            {
+                // Frees the slot that was counted when the task was started, using the counter that
+                // matches Tag.
+                if ((bool)task.Tag)
+                {
+                    Interlocked.Decrement(ref _sogouTopspeedCurNumber);
+                }
+                else
+                {
+                    Interlocked.Decrement(ref _sogouCurNumber);
+                }
             }
         }
 
