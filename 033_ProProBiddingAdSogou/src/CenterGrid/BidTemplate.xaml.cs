@@ -345,7 +345,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                             // If the selected account is the one being removed, tag makes the
                             // first tree item selected afterwards.
                             var sourceTree = LeftRecordView.SelectedItem as MyTreeViewItem;
-                            if (sourceTree.ItemId == item.AccountID)
+                            if (sourceTree != null && sourceTree.ItemId == item.AccountID)
                             {
                                 tag = true;
                             }
@@ -568,7 +568,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                 if (mfind == null)
                 {
                     list.Add(model);
-                    break;
+                    continue;
                 }
                 model.Taskuuid = mfind.Taskuuid;
                 model.KeyWord = mfind.Keyword;
