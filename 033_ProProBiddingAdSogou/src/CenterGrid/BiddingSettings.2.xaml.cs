@@ -292,7 +292,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                 {
                     lastCheckRank.UpdateList(long.Parse(view.AccountId), view.KeyWordID, true, view.SnapShotRegion);
                 }
-                var checkRankRegion = lastCheckRank.GetModel(long.Parse(view.AccountId), view.KeyWordID);
+                var checkRankRegion = string.IsNullOrEmpty(view.AccountId) ? null : lastCheckRank.GetModel(long.Parse(view.AccountId), view.KeyWordID);
                 if (null != checkRankRegion)
                 {
                     // "-" counts as "no URL", the same as empty, so the last check-rank result can
