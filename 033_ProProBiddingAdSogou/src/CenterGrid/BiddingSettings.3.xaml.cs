@@ -137,7 +137,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
 						LoadDataToken = _loadDataToken,
 						IsExact = CheckBox_ExactSearch.IsChecked.HasValue && CheckBox_ExactSearch.IsChecked.Value,
 						Tree = TreeItemList[0],
-						Search = BiddingFolderView.SelectedItem as MyTreeViewItem,
+						Search = LeftSearchView.SelectedItem as MyTreeViewItem,
 						SearchValue = TextBox_SearchValue.GetLines()
 					};
 
