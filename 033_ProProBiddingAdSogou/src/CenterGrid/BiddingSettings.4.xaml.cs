@@ -184,10 +184,10 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                     {
                         mBidTaskView.Price = (mBidKeywordView == null) ? info.Price : mBidKeywordView.Price;
                     }
-                    // A finished bid sets the task row's status to Start.
+                    // A finished bid sets the task row's status to End.
                     if (info.Status == Pro.Model.Bidding.ECompleteStatus.End || (int)info.Status == 444)
                     {
-                        mBidTaskView.Status = Pro.Model.Bidding.ECompleteStatus.Start;
+                        mBidTaskView.Status = Pro.Model.Bidding.ECompleteStatus.End;
                     }
                 }
             }
