@@ -936,7 +936,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
             if (iSettings.RemoveItem != null) {
                 foreach (var item in iSettings.RemoveItem) {
                     var checkTree = LeftRecordView.SelectedItem as Pro.ProBiddingAd.Sogou.Control.MyTreeViewItem;
-                    if (checkTree.ItemId == item.AccountID) {
+                    if (checkTree != null && checkTree.ItemId == item.AccountID) {
                         flag = true;
                     }
                     // Walks backwards so removing items does not shift indexes that are still to
