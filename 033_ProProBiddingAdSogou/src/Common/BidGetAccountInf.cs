@@ -37,26 +37,26 @@ namespace Pro.ProBiddingAd.Sogou.Common
             if (header == null)
                 throw new Exception("账户信息不能为空！");
 
-            // The lock stays held during getAcctStatus, which can sleep 30 s per retry, so other
-            // callers for any account block meanwhile.
+            // The lock covers only the cache lookup and update; getAcctStatus, which can sleep
+            // 30 s per retry, runs outside it.
             lock (DicAccountState)
             {
                 // Refreshes when forced, when the id is not cached, or when the elapsed time since
                 // ValidTime exceeds the 15-minute window.
-                if (ReLogin || !DicAccountState.ContainsKey(AccountId) || (DicAccountState.ContainsKey(AccountId) && MyTools.GetDateTimeTicks(DicAccountState[AccountId].ValidTime) > RequestValidInterval))
-                {
-                    MValidAccount myValid = getAcctStatus(header);
-                    DicAccountState[AccountId] = myValid;
-                    // The timestamp is reset after the API round trip, so the 15-minute window
-                    // starts when the call finishes.
-                    myValid.ValidTime = DateTime.Now;
-                    return myValid.AccountStatus;
-                }
-                else
+                if (!(ReLogin || !DicAccountState.ContainsKey(AccountId) || (DicAccountState.ContainsKey(AccountId) && MyTools.GetDateTimeTicks(DicAccountState[AccountId].ValidTime) > RequestValidInterval)))
                 {
                     return DicAccountState[AccountId].AccountStatus;
                 }
             }
+            MValidAccount myValid = getAcctStatus(header);
+            // The timestamp is reset after the API round trip, so the 15-minute window
+            // starts when the call finishes.
+            myValid.ValidTime = DateTime.Now;
+            lock (DicAccountState)
+            {
+                DicAccountState[AccountId] = myValid;
+            }
+            return myValid.AccountStatus;
         }
 
         /// <summary>
