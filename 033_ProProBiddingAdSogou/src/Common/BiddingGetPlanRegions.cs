@@ -88,9 +88,9 @@ namespace Pro.ProBiddingAd.Sogou.Common
                 List<MPlan> plans = BPlan.GetPlanRegionsByPlanids(adbkey, Planids.ToArray());
 
 
-                // An empty plan list is not caught here. It reaches GetRegions, where countPlan
-                // stays 0 and the full region list comes back.
-                if (plans == null)
+                // If the lookup returns no plans, an error is logged and the result is empty
+                // rather than the all-regions fallback.
+                if (plans == null || plans.Count <= 0)
                 {
                     MyLog.BiddingSogou.Print.Error("调价关键词推广计划地区不存在");
                     return final;
