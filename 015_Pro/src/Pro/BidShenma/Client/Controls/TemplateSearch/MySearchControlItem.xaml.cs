@@ -557,7 +557,7 @@ namespace Pro.BidShenma.Client.Controls.TemplateSearch
                     if (_textRichTextBox == null)
                         return string.Empty;
                     TextRange textRange = new TextRange(_textRichTextBox.Document.ContentStart, _textRichTextBox.Document.ContentEnd);
-                    string[] datas = textRange.Text.Split('\r');
+                    string[] datas = textRange.Text.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
                     if (datas == null)
                         return string.Empty;
                     result = string.Join(",", datas);
