@@ -265,7 +265,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                     item = window.SelectedItem.mselectedItem;
                     if (item != null)
                     {
-                        ExLabelboBox.SetLabelText(ComboBox_OverMaxPrice, ((double)item.Value).ToString());
+                        ExLabelboBox.SetLabelText(ComboBox_OverMaxPrice, item.Value.ToDouble().ToString());
                         // The strategy enum is taken directly from the item Id, so the item Ids
                         // must match EBiddingRulesStrategy values.
                         MIntervalRules.Strategy = (EBiddingRulesStrategy)item.Id;
