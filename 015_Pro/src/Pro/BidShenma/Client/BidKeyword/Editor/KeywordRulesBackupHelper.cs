@@ -295,7 +295,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 var pageindex = 0;
                 while (true)
                 {
-                    var list = BKRulesBackupDetail.GetDetaillList(key, mKRulesBackup.Backupuuid, new SqlLimit { Index = pageindex, Length = pageindex + pagesize }, null);
+                    var list = BKRulesBackupDetail.GetDetaillList(key, mKRulesBackup.Backupuuid, new SqlLimit { Index = pageindex, Length = pagesize }, null);
 
                     foreach (var item in list)
                         setDetail.Invoke(item);
@@ -677,15 +677,21 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                         // Registering the uuid first keeps a concurrent sync from downloading the
                         // same backup twice. The uuid is removed once the item has been handled.
                         if (!AddBackupTask(mKRulesBackup.Backupuuid, mKRulesBackup.BackupStatus)) continue;
-                        var result = SetMainManager.UpdateData(parameter);
-
-                        mKRulesBackup.BackupStatus = EBackupStatus.下载成功;
-                        InvokeHelper.Invoke(SetMainManager.MainForm, () =>
+                        try
                         {
-                            ioruordleft(mKRulesBackup, null);
-                            loadLeftComplete?.Invoke();
-                        });
-                        RemoveBackupTask(mKRulesBackup.Backupuuid);
+                            var result = SetMainManager.UpdateData(parameter);
+
+                            if (result) mKRulesBackup.BackupStatus = EBackupStatus.下载成功;
+                            InvokeHelper.Invoke(SetMainManager.MainForm, () =>
+                            {
+                                ioruordleft(mKRulesBackup, null);
+                                loadLeftComplete?.Invoke();
+                            });
+                        }
+                        finally
+                        {
+                            RemoveBackupTask(mKRulesBackup.Backupuuid);
+                        }
                     }
                 }
                 catch (Exception ex)
