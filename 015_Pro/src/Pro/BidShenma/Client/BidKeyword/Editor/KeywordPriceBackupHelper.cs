@@ -268,11 +268,11 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 int nowPrice = 0;
                 while (true)
                 {
-                    // Each page passes Index as the running offset and Length as offset plus
-                    // pagesize, so the second call asks for Index 5000 and Length 10000. Paging
+                    // Each page passes Index as the running offset and Length as the page size,
+                    // so the second call asks for Index 5000 and Length 5000. Paging
                     // stops only when a page comes back empty, which costs one extra query after
                     // the last full page.
-                    List<MKPriceBackupDetail> details = BKPriceBackupDetail.GetDetaillList(key, mKPriceBackup.Backupuuid, new SqlLimit() { Index = nowPrice, Length = nowPrice + pagesize });
+                    List<MKPriceBackupDetail> details = BKPriceBackupDetail.GetDetaillList(key, mKPriceBackup.Backupuuid, new SqlLimit() { Index = nowPrice, Length = pagesize });
                     // Rows are handed to the callback before the empty check. A null list would
                     // throw here, before the break below is reached.
                     foreach (var item in details)
