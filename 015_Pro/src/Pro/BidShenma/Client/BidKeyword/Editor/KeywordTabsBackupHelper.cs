@@ -766,10 +766,10 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                 string pFbackupname = mKTabBackup.BackupName;
                 Result<YunFileDownUrlRsp> responseResult = SetMainManager.PutSoftData(dbkey, YunType, mKTabBackup.Backupuuid, pFbackupname, filePath, out errmsg);
                 YunFileDownUrlRsp fileSoftData_ItemRsp = responseResult.body;
-                if (fileSoftData_ItemRsp == null) return false;
+                if (fileSoftData_ItemRsp == null || responseResult.status != ResutStatus.成功) return false;
                 DateTime lDateTime = SetMainManager.GetShortDateTime(fileSoftData_ItemRsp.cd);
                 // The local time is set from the server's creation time so that later comparisons
-                // match the cloud copy. This happens before the response status is checked.
+                // match the cloud copy, and only after a successful response status.
                 UpdateLocTime(dbkey, mKTabBackup.Backupuuid, mKTabBackup.BackupName, lDateTime);
                 result = responseResult.status == ResutStatus.成功;
                 return result;
@@ -792,7 +792,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
         /// Pre-builds zips for several backups to report sizes and remaining cloud capacity. Each
         /// file is registered as Building and then as CreateEnd, so PutSoftData can reuse it later.
         /// The CSV files are deleted but the zips are kept. Any failure returns IsSuccess false.
-        /// Only the exception path removes the registered tasks.
+        /// The exception path removes all registered tasks, and a failed build removes its own.
         /// </summary>
         public static GenAndCheckFileResult GenAndCheckFile(DBKey dbkey, object backupObjs)
         {
@@ -817,7 +817,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
                         FileInfo info = new FileInfo(filePath);
                         filelenght.Add(info.Length);
                     }
-                    else { SetMainManager.RemoveCreateFileTask(item.Backupuuid, out _); return result; }
+                    else { SetMainManager.RemoveCreateFileTask(item.Backupuuid, out _); SetMainManager.DeleteFiles(filepaths); return result; }
                     if (!SetMainManager.SetCreateFileResultInfo(item.Backupuuid, filePath, CreateFileStatus.CreateEnd)) return result;//设置文件生成状态为成功
                     SetMainManager.DeleteFiles(filepaths);
                 }
