@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Pro.Bidding.SQLite;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Bll.BidTask;
+using Pro.BidShenma.Client.BidKeyword.Editor;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidData.ColumnName;
 using Pro.BidSqlite;
@@ -42,6 +44,25 @@ namespace Pro.Tests.Shenma
             Assert.True(BKRulesBackup.DeleteRulesBackup(key, backup.Backupuuid));
             Assert.Null(BKRulesBackup.GetRulesBackup(key, backup.Backupuuid));
             Assert.Empty(BKRulesBackupDetail.GetDetaillList(key, backup.Backupuuid, new List<long> { 31 }));
+        }
+
+        [Fact]
+        public void AStoredBackupIsReadPageByPageWithEachRuleOnce()
+        {
+            long accountId = AccountDownloadTests.NewAccountId();
+            DBKey key = BTask.AccountKey(accountId);
+            foreach (long id in new long[] { 31, 32, 33 })
+            {
+                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = "词" + id }));
+                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MaxBid = 1.0 }));
+            }
+            MKRulesBackup backup = new MKRulesBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "paged", pinyin = "paged", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            Assert.True(BKRulesBackup.InsertRulesBackupDetails(key, backup, new List<long> { 31, 32, 33 }));
+
+            List<long> read = new List<long>();
+            int count = KeywordRulesBackupHelper.GenRuleByPage(key, backup, d => read.Add(d.KeywordID), 1);
+            Assert.Equal(3, count);
+            Assert.Equal(new long[] { 31, 32, 33 }, read.OrderBy(i => i));
         }
     }
 }
