@@ -76,8 +76,7 @@ namespace Pro.Launcher
             {
                 foreach (MUserTemp item in this)
                 {
-                    // Matches only when the stored un is already lower-case and trimmed.
-                    if (item.un == userName.ToLower().Trim())
+                    if (item.un != null && item.un.ToLower().Trim() == userName.ToLower().Trim())
                         return item;
                 }
             }
