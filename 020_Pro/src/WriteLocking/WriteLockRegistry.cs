@@ -107,7 +107,12 @@ namespace WriteLocking //DBSqlite
                 }
 
                 ConnectionLockState state = new ConnectionLockState();
-                if (writeLocks.TryGetValue(connection.DataSource, out state))
+                bool found;
+                lock (syncRoot)
+                {
+                    found = writeLocks.TryGetValue(connection.DataSource, out state);
+                }
+                if (found)
                 {
                     // The name must match the one stored when the state was created; other names
                     // leave the lock held.
