@@ -312,13 +312,13 @@ public abstract partial class OAuth2ApiConsumerBase : IAuthenticatingApiConsumer
         if (authorizationResponse.IsSuccessful)
         {
             // Expiry is counted from the local time of receipt. For example, expires_in 3600 at
-            // 12:00:00 UTC gives 13:00:00. A missing body gives empty tokens and an expiry of
-            // "now".
+            // 12:00:00 UTC gives 13:00:00. A missing body gives an empty access token, the stored
+            // refresh token and an expiry of "now".
             return new GetAuthorizationResult(
                 true,
                 new OAuth2AuthorizationDataStored(
                     authorizationResponse.Data?.AccessToken ?? string.Empty,
-                    authorizationResponse.Data?.RefreshToken ?? string.Empty,
+                    string.IsNullOrEmpty(authorizationResponse.Data?.RefreshToken) ? _authorizationStore.GetAuthorization().RefreshToken : authorizationResponse.Data!.RefreshToken,
                     _currentTime.UtcNow.AddSeconds(authorizationResponse.Data?.ExpiresIn ?? 0)
                 )
             );
