@@ -236,9 +236,9 @@ public sealed class ObjectBinder<LeftType, RightType>
     }
 
     /// <summary>
-    /// Runs every binding's left-to-right callback, including one-way right-to-left bindings. Each
-    /// such binding must therefore provide onLeftChanged, or the null-forgiving call throws. The
-    /// registered hooks run even when a side is missing.
+    /// Runs every binding's left-to-right callback, including one-way right-to-left bindings; a
+    /// binding without onLeftChanged is skipped. The registered hooks run even when a side is
+    /// missing.
     /// </summary>
     public void InitializeRightFromLeft()
     {
@@ -356,7 +356,7 @@ public sealed class ObjectBinder<LeftType, RightType>
     /// </summary>
     private static void HandleLeftObservableChanged(Binding binding, LeftType left, RightType? right, Action<string, BindingUpdateDirection>? interceptor)
     {
-        if (right is not null)
+        if (right is not null && binding.OnLeftChanged is not null)
         {
             binding.IsLeftChanging = true;
             binding.OnLeftChanged!(left, right);
