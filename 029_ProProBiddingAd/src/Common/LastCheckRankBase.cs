@@ -77,6 +77,8 @@ namespace Pro.ProBiddingAd.Common
             if (crgList == null)
                 crgList = new Dictionary<string, CheckRankRegion>();
             var index = _accountId.ToString() + "-" + _keywordId.ToString();
+            lock (objLock)
+            {
             bool flag = false;
             lock (objLock)
             {
@@ -102,6 +104,7 @@ namespace Pro.ProBiddingAd.Common
                     crgList.Add(index, crg);
                 }
             }
+            }
         }
 
         /// <summary>
@@ -116,6 +119,8 @@ namespace Pro.ProBiddingAd.Common
                 return;
 
             var index = _accountId.ToString() + "-" + _keywordId.ToString();
+            lock (objLock)
+            {
             bool flag = false;
             lock (objLock)
             {
@@ -145,6 +150,7 @@ namespace Pro.ProBiddingAd.Common
                 {
                     crgList.Add(index, crg);
                 }
+            }
             }
         }
         /// <summary>
