@@ -133,8 +133,8 @@ namespace Pro.ProBiddingAd.Baidu.Editor
                 this.tLoadData.IsBackground = true;
                 this.tLoadData.Start();
                 // Join blocks the caller until the query ends, so displayToday is set before the
-                // refresh below is posted. When called from a RadioButton handler, the window
-                // waits for the query.
+                // refresh below is posted. RadioButton handlers therefore call it from a pool
+                // thread.
                 this.tLoadData.Join();
 
                 //刷新数据到视图中
@@ -209,7 +209,7 @@ namespace Pro.ProBiddingAd.Baidu.Editor
         private void RadioButton_Today_Checked(object sender, RoutedEventArgs e)
         {
             isToday = true;
-            this.AnsyLoadData();
+            ThreadPool.QueueUserWorkItem(o => this.AnsyLoadData());
         }
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace Pro.ProBiddingAd.Baidu.Editor
         private void RadioButton_History_Checked(object sender, RoutedEventArgs e)
         {
             isToday = false;
-            this.AnsyLoadData();
+            ThreadPool.QueueUserWorkItem(o => this.AnsyLoadData());
         }
         /// <summary>
         /// 窗体加载  
