@@ -124,10 +124,10 @@ namespace Pro.ProBiddingAd.Baidu
             string _importFile = this.Import_FilePath_TextBox.Text;
             try
             {
-                // Opening for write and closing at once checks the file can be opened for writing,
-                // for example that it is not held by another program. Any failure shows its
-                // message and stops the import.
-                using (FileStream fs = System.IO.File.OpenWrite(_importFile))
+                // Opening for read and closing at once checks the file exists and is not held by
+                // another program, without changing it. Any failure shows its message and stops
+                // the import.
+                using (FileStream fs = System.IO.File.OpenRead(_importFile))
                 {
                     fs.Close();
                 }
