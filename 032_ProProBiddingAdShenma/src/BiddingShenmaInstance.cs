@@ -345,7 +345,7 @@ namespace Pro.ProBiddingAd.Shenma
 
                 int maxrequest = MaxRequest;
                 Result result = null;
-                while (result == null || result.Res != null && result.Res.failures != null && result.Res.failures.Length > 0 && IsExistValidValid(result.Res.failures[0].code))
+                while (result == null || result.Res != null && result.Res.failures != null && result.Res.failures.Length > 0 && IsExistValidValid(result.Res.failures[0].code) && maxrequest-- > 0)
                 {
                     try
                     {
@@ -477,7 +477,7 @@ namespace Pro.ProBiddingAd.Shenma
                 List<MKeywordInfo> keywordinfo = null;
                 int maxrequest = MaxRequest;
                 Result result = null;
-                while (result == null || result.Res != null && result.Res.failures != null && result.Res.failures.Length > 0 && IsExistValidValid(result.Res.failures[0].code))
+                while (result == null || result.Res != null && result.Res.failures != null && result.Res.failures.Length > 0 && IsExistValidValid(result.Res.failures[0].code) && maxrequest-- > 0)
                 {
                     try
                     {
