@@ -71,5 +71,33 @@ namespace Pro.Tests.ShenmaModule
             new KeywordService(header).getKeywordByKeywordId(new[] { keywordId }, ref held);
             Assert.InRange(held[0].price.Value, 2.11, 2.99);
         }
+
+        /// <summary>
+        /// The rank check searches each account's own replacement word (the 关键词替换 setting): a
+        /// word one account replaces is still searched as is for another account.
+        /// </summary>
+        [Fact]
+        public void EachAccountsRankIsReadForItsOwnReplacementWord()
+        {
+            long replacing = NewAccountId(), plain = NewAccountId();
+            string word = "月季" + replacing, other = "蔷薇" + replacing;
+            foreach (long id in new[] { replacing, plain })
+            {
+                AddKeyword(id, word, 1.0, "www.shop" + id + ".example");
+                ISettingItem user = new ISettingItem { AccountID = id.ToString(), AccountName = "bid" + id, AccountPassword = "pw", AccessToken = "token" };
+                ShenmaLogon.SetSetting(user);
+                BQueueAccount.AddAccount(new MAccountInf(user.AccountName, "pw", AccountChannelType.ApiAccount, AccountState.Normal));
+            }
+            Pro.Model.ProConfig.MReplaceKeyword replace = new Pro.Model.ProConfig.MReplaceKeyword(replacing);
+            replace.Keywords.Add(word + "," + other);
+            Assert.True(BidReplaceKeywodConfig.InsertOrUpdateKeyword(replace));
+            BiddingShenmaInstance instance = new BiddingShenmaInstance();
+
+            MADPostion replaced = instance.GetADPostionWebManagerMobile(replacing, 0, 0, word, new List<string> { "www.shop" + replacing + ".example" }, null, "1000", 0);
+            MADPostion kept = instance.GetADPostionWebManagerMobile(plain, 0, 0, word, new List<string> { "www.shop" + plain + ".example" }, null, "1000", 0);
+
+            Assert.Equal(other, replaced.Keyword);
+            Assert.Equal(word, kept.Keyword);
+        }
     }
 }
