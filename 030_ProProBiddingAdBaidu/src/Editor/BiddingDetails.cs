@@ -63,11 +63,6 @@ namespace Pro.ProBiddingAd.Baidu.Editor
         void BiddingDetails_Closed(object sender, EventArgs e)
         {
             timertaskrefresh.Dispose();
-            if (tLoadData != null)
-            {
-                // Stops an in-flight query when the window closes.
-                tLoadData.Abort();
-            }
         }
 
         /// <summary>
@@ -78,13 +73,6 @@ namespace Pro.ProBiddingAd.Baidu.Editor
             try
             {
                 this.IsBusy = true;
-                if (this.tLoadData != null)
-                {
-                    // Only one load thread at a time: a running one is aborted before a new one
-                    // starts. Its ThreadAbortException is swallowed inside the lambda.
-                    this.tLoadData.Abort();
-                }
-
                 this.tLoadData = new Thread(() =>
                     {
                         try

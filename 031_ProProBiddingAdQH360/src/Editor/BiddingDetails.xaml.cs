@@ -99,12 +99,6 @@ namespace Pro.ProBiddingAd.QH360.Editor
                 // running can still fire once more.
                 timertaskrefresh = null;
             }
-            if (tLoadData != null)
-            {
-                // Aborts a load still in progress; the worker catches ThreadAbortException so this
-                // is not logged.
-                tLoadData.Abort();
-            }
         }
 
         /// <summary>
@@ -118,11 +112,6 @@ namespace Pro.ProBiddingAd.QH360.Editor
                 // Set first so a timer tick during this load skips its refresh.
                 IsBusy = true;
 
-                // Aborting an older load means the newer filter wins.
-                if (tLoadData != null)
-                {
-                    tLoadData.Abort();
-                }
                 tLoadData = new Thread(() =>
                     {
                         try
@@ -171,7 +160,7 @@ namespace Pro.ProBiddingAd.QH360.Editor
                 tLoadData.IsBackground = true;
                 tLoadData.Start();
                 tLoadData.Join();
-                // Labels are updated on the UI thread; a null result, from an abort or a logged
+                // Labels are updated on the UI thread; a null result, from a logged
                 // error, resets every label to zero.
                 Dispatcher.BeginInvoke((Action)(() =>
                 {
