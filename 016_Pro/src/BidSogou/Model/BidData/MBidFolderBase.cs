@@ -355,13 +355,12 @@ namespace Pro.BidSogou.Model.BidData
 
         /// <summary>
         /// The type test requires both objects to have the same runtime type.
-        /// Equality is decided only by the hash of the UUID text, not by a direct string
-        /// comparison.
+        /// Equality is decided by the UUID text.
         /// </summary>
         public override bool Equals(object obj)
         {
             if (obj == null || GetType() != obj.GetType()) return false;
-            return GetHashCode() == obj.GetHashCode();
+            return ToString() == obj.ToString();
         }
 
         /// <summary>
