@@ -110,13 +110,13 @@ namespace Pro.BidSogou.Model.BidData
         }
 
         /// <summary>
-        /// Only objects of exactly the same type can be equal. The comparison is of hashes of the
-        /// identity text.
+        /// Only objects of exactly the same type can be equal. The comparison is of the identity
+        /// text.
         /// </summary>
         public override bool Equals(object obj)
         {
             if (obj == null || GetType() != obj.GetType()) return false;
-            return GetHashCode() == obj.GetHashCode();
+            return ToString() == obj.ToString();
         }
 
         /// <summary>
