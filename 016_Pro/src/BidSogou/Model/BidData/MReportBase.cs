@@ -157,9 +157,8 @@ namespace Pro.BidSogou.Model.BidData
 		}
 		public override string ToString()
 		{
-			// Throws NullReferenceException when Reportuuid is null, and so do GetHashCode and
-			// Equals, which go through it.
-			return this.Reportuuid.ToString();
+			// A null Reportuuid gives an empty string, so GetHashCode and Equals still work.
+			return this.Reportuuid ?? string.Empty;
 		}
 		public override int GetHashCode()
 		{
@@ -171,9 +170,8 @@ namespace Pro.BidSogou.Model.BidData
 			// The exact type is compared, so a derived instance never equals a base instance, even
 			// with the same Reportuuid.
 			if(this.GetType() != obj.GetType()) return false;
-			// Equality rests on hash codes of the Reportuuid text, so two different ids whose
-			// hashes collide compare equal.
-			return this.GetHashCode() == obj.GetHashCode();
+			// Equality rests on the Reportuuid text.
+			return this.ToString() == obj.ToString();
 		}
 		public static string GetColumnString(ColumnName.EReport column)
 		{
