@@ -195,15 +195,15 @@ namespace Pro.BidSogou.Model.BidReport
 		#endregion
 		
 		/// <summary>
-		/// Identity is DatabaseID alone; it throws NullReferenceException while DatabaseID is null.
+		/// Identity is DatabaseID alone; a null DatabaseID gives an empty string.
 		/// </summary>
 		public override String ToString()
 		{
-			return DatabaseID.ToString() ;
+			return DatabaseID ?? string.Empty;
 		}
 		
 		/// <summary>
-		/// Hash comes from the ToString text, so it fails the same way when DatabaseID is null.
+		/// Hash comes from the ToString text.
 		/// </summary>
 		public override Int32 GetHashCode()
 		{
@@ -212,14 +212,14 @@ namespace Pro.BidSogou.Model.BidReport
 		
 		/// <summary>
 		/// Only instances of the same runtime type can be equal; equality means equal
-		/// string hashes, so two distinct IDs whose hashes collide also count as equal.
+		/// ID text.
 		/// </summary>
 		public override Boolean Equals(Object obj)
 		{
 			if (obj == null || GetType() != obj.GetType())
 				return false;
 			
-			return GetHashCode() == obj.GetHashCode();
+			return ToString() == obj.ToString();
 		}
 		
 		#region GetColumnString
