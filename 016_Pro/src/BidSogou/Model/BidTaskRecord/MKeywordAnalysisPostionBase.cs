@@ -328,12 +328,11 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         }
 
         /// <summary>
-        /// Postionuuid must be non-null here. A null value throws a NullReferenceException, which
-        /// also breaks GetHashCode and Equals.
+        /// A null Postionuuid gives an empty string, so GetHashCode and Equals still work.
         /// </summary>
         public override string ToString()
         {
-            return Postionuuid.ToString();
+            return Postionuuid ?? string.Empty;
         }
 
         /// <summary>
@@ -347,8 +346,7 @@ namespace Pro.BidSogou.Model.BidTaskRecord
 
         /// <summary>
         /// Equality requires both objects to have the same runtime type, so instances of different
-        /// types compare unequal. The comparison rests only on Postionuuid, through the hash
-        /// codes.
+        /// types compare unequal. The comparison rests only on the Postionuuid text.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -356,7 +354,7 @@ namespace Pro.BidSogou.Model.BidTaskRecord
                 return false;
             if (this.GetType() != obj.GetType())
                 return false;
-            return this.GetHashCode() == obj.GetHashCode();
+            return this.ToString() == obj.ToString();
         }
 
         /// <summary>
