@@ -548,19 +548,18 @@ namespace Pro.BidSogou.Model.BidTaskRecord
             return this.ToString().GetHashCode();
         }
         /// <summary>
-        /// Equality holds only when obj is exactly MKeywordPriceRankBase; a subclass instance never
-        /// compares equal. The check then compares hash codes, and those come from the
-        /// RankDetailuuid string. Two records with the same RankDetailuuid are therefore equal
+        /// Equality holds only when obj has the same runtime type as this record. The check then
+        /// compares the RankDetailuuid strings. Two records with the same RankDetailuuid are therefore equal
         /// whatever their other fields hold.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(object obj)
         {
-            if (obj == null || typeof(MKeywordPriceRankBase) != obj.GetType())
+            if (obj == null || this.GetType() != obj.GetType())
             {
                 return false;
             }
-            return this.GetHashCode() == obj.GetHashCode();
+            return this.ToString() == obj.ToString();
         }
         /// <summary>
         /// Maps a column identifier to the matching property name. Each returned string must stay
