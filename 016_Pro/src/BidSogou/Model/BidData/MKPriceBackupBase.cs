@@ -237,12 +237,11 @@ namespace Pro.BidSogou.Model.BidData
 
         public override bool Equals(object obj)
         {
-            // This requires the exact runtime type, so an instance of a subclass never equals a
-            // base instance, or even another subclass instance.
-            if (obj == null || typeof(MKPriceBackupBase) != obj.GetType())
+            // This requires both objects to have the same runtime type.
+            if (obj == null || this.GetType() != obj.GetType())
                 return false;
 
-            return this.GetHashCode() == obj.GetHashCode();
+            return this.ToString() == obj.ToString();
         }
 
         /// <summary>
