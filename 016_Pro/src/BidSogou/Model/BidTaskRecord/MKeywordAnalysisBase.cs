@@ -470,9 +470,8 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            // Analysisuuid must be non-null; a null value throws NullReferenceException, and so
-            // does GetHashCode, which calls this.
-            return Analysisuuid.ToString();
+            // A null Analysisuuid gives an empty string, so GetHashCode still works.
+            return Analysisuuid ?? string.Empty;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -487,9 +486,8 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(object obj)
         {
-            // Requires the runtime type to be exactly MKeywordAnalysisBase; a derived instance
-            // never compares equal.
-            if( obj == null || typeof(MKeywordAnalysisBase) != obj.GetType() ) return false;
+            // Requires both objects to have the same runtime type.
+            if( obj == null || GetType() != obj.GetType() ) return false;
             // Equality reduces to matching uuid text; no other field is
             // compared.
             return ToString() == obj.ToString();
