@@ -375,12 +375,11 @@ namespace Pro.BidSogou.Model.BidTaskRecord
             }
         }
         /// <summary>
-        /// Detailuuid must be non-null before this is called, because ToString, GetHashCode and
-        /// Equals all go through it and would throw a NullReferenceException.
+        /// A null Detailuuid gives an empty string, so GetHashCode and Equals still work.
         /// </summary>
         public override string ToString()
         {
-            return Detailuuid.ToString();
+            return Detailuuid ?? string.Empty;
         }
         /// <summary>
         /// The hash comes from Detailuuid alone, so changing Detailuuid while the object sits in a
@@ -392,10 +391,9 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         }
         public override bool Equals(object obj)
         {
-            // Only an argument whose runtime type is exactly this base class can compare equal, so
-            // a derived instance passed in always yields false. Equality is decided by comparing
-            // the Detailuuid-based strings.
-            if (obj == null || typeof(MKeywordAnalysisDetailsBase) != obj.GetType())
+            // Only an argument of the same runtime type can compare equal. Equality is decided by
+            // comparing the Detailuuid-based strings.
+            if (obj == null || GetType() != obj.GetType())
                 return false;
             return ToString() == obj.ToString();
         }
