@@ -517,9 +517,8 @@ namespace Pro.BidSogou.Model.BidTaskRecord
 	    [MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool Equals(object obj) 
 		{   
-			// Requires the exact runtime type MTaskRecordLogBase, so for a subclass instance this
-			// returns false even when compared with itself.
-			if (obj == null || typeof(MTaskRecordLogBase) != obj.GetType()) return false;
+			// Requires both objects to have the same runtime type.
+			if (obj == null || GetType() != obj.GetType()) return false;
 			// Equality is decided by the two Loguuid strings; the other fields
 			// are not compared.
 			return string.Equals(Loguuid, ((MTaskRecordLogBase)obj).Loguuid); 
