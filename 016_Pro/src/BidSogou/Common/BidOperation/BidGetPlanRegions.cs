@@ -128,10 +128,10 @@ namespace Pro.BidSogou.Common.BidOperation
                     {
                         if (!Regions.Contains(stritem))
                             Regions.Add(stritem);
-                        // Codes containing "0000" after the first character are treated as
+                        // Codes containing "000" after the first character are treated as
                         // provinces and expanded to their cities, so a plan naming a province also
                         // matches its cities.
-                        if (stritem.LastIndexOf("0000") > 0)
+                        if (stritem.LastIndexOf("000") > 0)
                         {
                             List<RegionBiddingItemSogou> list = RegionBiddingManager.GetCityRegions(stritem);
                             if (list != null && list.Count > 0)
@@ -342,7 +342,7 @@ namespace Pro.BidSogou.Common.BidOperation
                     foreach (var stritem in regionljson)
                     {
                         _RegionCodes.Add(stritem.ToInt());
-                        if (stritem.LastIndexOf("0000") > 0)
+                        if (stritem.LastIndexOf("000") > 0)
                         {
                             List<RegionBiddingItemSogou> list = RegionBiddingManager.GetCityRegions(stritem);
                             if (list != null && list.Count > 0)
