@@ -272,8 +272,8 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            // DatabaseID must be non-null here; a null ID throws NullReferenceException.
-            return DatabaseID.ToString();
+            // A null DatabaseID gives an empty string, so GetHashCode and Equals still work.
+            return DatabaseID ?? string.Empty;
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -289,9 +289,8 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         {
             // Any MDBVersionBase, including a subclass instance, can compare equal.
             if( obj == null || !(obj is MDBVersionBase) ) return false;
-            // Equality reduces to equal hash codes of the ID text; the version and time fields
-            // play no part.
-            return GetHashCode() == obj.GetHashCode();
+            // Equality reduces to equal ID text; the version and time fields play no part.
+            return ToString() == obj.ToString();
         }
 
         /// <summary>
