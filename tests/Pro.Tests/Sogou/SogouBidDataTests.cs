@@ -2,9 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using Jwsem.sogouapi;
 using Jwsem.sogouapi.Model;
 using Pro.Bidding.Enum;
+using Pro.Bidding.Model.Algorithm;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.Model.Parameter;
 using Pro.BidSogou.BidInstance;
@@ -108,6 +111,21 @@ namespace Pro.Tests.Sogou
             var read = new Jwsem.sogouapi.Api.CpcService(AppGlobal.GetAuthHeader(id)).getCpcByCpcId(new cpcGetCpcByCpcIdReq { cpcIds = new List<long> { keywordId } });
             Assert.Equal(3.45, Assert.Single(read.body.cpcTypes).price);
             Assert.Equal(3.45, account.Keywords.Single(k => k.cpcId == keywordId).price);
+        }
+
+        [Fact]
+        public void PausingARunWhoseRankLookupWaitsForAChannelReleasesIt()
+        {
+            long id = SogouAccountTests.NewAccountId();
+            MCancelToken cancel = new MCancelToken();
+            ParaWebAdPostion para = new ParaWebAdPostion { AccountId = id, KeywordId = id * 10 + 3, Keyword = "红玫瑰", RegionCode = 1000, MCancle = cancel };
+            // No search channel is granted, so the lookup waits in the preview queue until the run is paused.
+            Task<BidEnum.ECompleteStatus> run = Task.Run(() => new BidPCInstance().GetAdPostionWebManager(para));
+            Thread.Sleep(1000);
+            cancel.IsCancle = true;
+
+            Assert.True(run.Wait(10000));
+            Assert.Equal(BidEnum.ECompleteStatus.OperationIsCancle, run.Result);
         }
     }
 }
