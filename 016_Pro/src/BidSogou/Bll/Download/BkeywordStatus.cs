@@ -911,6 +911,7 @@ namespace Pro.BidSogou.Bll.Download
                 current.State = MyAsyncCallbackModel.StateType.Failure;
                 if (updateCallback != null) updateCallback(new MyAsyncResult(current));
                 BidSogouLog.Bll.Print.Error("Error UpdateStatus ", ee);
+                throw;
             }
         }
 
