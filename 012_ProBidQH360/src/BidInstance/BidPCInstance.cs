@@ -299,7 +299,7 @@ namespace Pro.BidQH360.BidInstance
                         // A network error retries after 1 s and uses up one attempt.
                         maxRequestCount--;
                         System.Threading.Thread.Sleep(1000);
-                        if (maxRequestCount < 0) throw ex;
+                        if (maxRequestCount <= 0) throw ex;
                     }
                 }
             }
@@ -316,8 +316,8 @@ namespace Pro.BidQH360.BidInstance
 
             }
 
-            // This is reached when every attempt was used on retryable failure codes or network
-            // errors.
+            // This is reached when every attempt was used on retryable failure codes; spent network
+            // retries end in the WebException handler.
             BidQH360Log.BidInstance.Print.Error("验证关键词,多次请求失败");
             return ECompleteStatus.QH360_Complete_KeywordStatus_Error;
         }
