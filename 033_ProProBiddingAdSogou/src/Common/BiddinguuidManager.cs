@@ -116,18 +116,21 @@ namespace Pro.ProBiddingAd.Sogou.Common
         }
         public static bool DicGet(string index, out string value)
         {
-            // The lookup and the read below each take the lock separately, so a remove between
-            // them can make the indexer throw.
-            if (DicFind(index))
+            // The lookup and the read below sit inside one lock, so a remove cannot come between
+            // them.
+            lock (_lock)
             {
-                value = DicBiddinguuid[index];
-                return true;
-            }
-            else
-            {
-                // A miss gives an empty string rather than null.
-                value = string.Empty;
-                return false;
+                if (DicFind(index))
+                {
+                    value = DicBiddinguuid[index];
+                    return true;
+                }
+                else
+                {
+                    // A miss gives an empty string rather than null.
+                    value = string.Empty;
+                    return false;
+                }
             }
         }
     }
