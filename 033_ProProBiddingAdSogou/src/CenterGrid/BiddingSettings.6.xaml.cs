@@ -273,10 +273,8 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                     }
                 } catch (Exception ex) {
                     Log.MyLog.SogouAPI.Print.Error("ServiceKeyword.UpdateKeywordPrice错误：", ex);
-                    // Rethrowing stops the loop, so accounts after the failing one are never sent.
-                    // Accounts already updated stay changed both on the platform and in the local
-                    // store.
-                    throw ex;
+                    // The error is logged and reported, and the loop goes on to the next account.
+                    MelriRio.MessageDialog.Show("关键词价格更新失败", "提示信息", System.Windows.MessageBoxButton.OK);
                 }
             }
         }
@@ -442,12 +440,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                     return;
             }
             //符合条件的调价关键词
-            if (listall != null && listall.Count > 0) {
-                // Removes every matched keyword from BiddinguuidManager before the user has
-                // confirmed, so the removal still happens when the user later answers No or the
-                // delete returns zero.
-                listall.ForEach(c => Common.BiddinguuidManager.DicRemove(c.KeywordId.ToString()));
-            } else {
+            if (listall == null || listall.Count <= 0) {
                 MelriRio.MessageDialog.Show("所选范围内无调价规则信息，不需要取消调价！", "提示");
                 return;
             }
@@ -457,6 +450,8 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 System.Windows.MessageBoxButton.YesNo, listall.Count);
             if (result != System.Windows.MessageBoxResult.Yes)
                 return;
+            // Every matched keyword is removed from BiddinguuidManager once the user has confirmed.
+            listall.ForEach(c => Common.BiddinguuidManager.DicRemove(c.KeywordId.ToString()));
             //删除数据
             int result2 = Bll.Bidding.BBidding.Delete(this.aDBKeyBid, listall);
             // The log lines and the reload happen only when Delete reports at least one affected
