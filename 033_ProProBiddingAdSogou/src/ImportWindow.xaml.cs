@@ -124,10 +124,9 @@ namespace Pro.ProBiddingAd.Sogou
             var _filePath = Import_FilePath_TextBox.Text;
             try
             {
-                // File.OpenWrite fails on a locked file or an invalid or empty path, and the
-                // exception message is shown. A path that does not exist is created as an empty
-                // file.
-                using (var fsr = System.IO.File.OpenWrite(_filePath))
+                // File.OpenRead fails on a locked, missing, invalid or empty path, and the
+                // exception message is shown. The file is not changed.
+                using (var fsr = System.IO.File.OpenRead(_filePath))
                 {
                     fsr.Close();
                 }
