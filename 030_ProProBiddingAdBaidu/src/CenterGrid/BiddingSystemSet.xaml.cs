@@ -221,9 +221,14 @@ namespace Pro.ProBiddingAd.Baidu.CenterGrid
             try
             {
                 TrackingManager.Click2(Pro.Analytics.TrackingModuleCode.BiddingBaidu, 16L, "添加加速账户", default(EDepth), "");
-                // Limit of 5 helper accounts, matching the "/5" in the XAML counter. A null list
-                // does not block adding here, but Add below would then throw into the catch.
-                if (bidAddAccountsSource != null && bidAddAccountsSource.Count >= 5)
+                // Limit of 5 helper accounts, matching the "/5" in the XAML counter. A list not
+                // loaded yet is loaded here first (empty if it cannot be read), so the limit is
+                // checked on the stored accounts and Add below has a list.
+                if (bidAddAccountsSource == null)
+                {
+                    Interlocked.CompareExchange(ref bidAddAccountsSource, BidAddacountConfig.GetAddAccountList(null, dicAccountName) ?? new ObservableCollection<MBidAddAccount>(), null);
+                }
+                if (bidAddAccountsSource.Count >= 5)
                 {
                     MessageDialog.Show("每个用户最多只可添加5个加速账户，请确保所添加账户都可正常使用。", "提示");
                     return;
