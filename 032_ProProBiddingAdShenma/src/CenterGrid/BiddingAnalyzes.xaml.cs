@@ -1149,10 +1149,9 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             {
                 foreach (ISettingItem item in iSettings.RemoveItem)
                 {
-                    // A removal can happen with nothing selected in the tree; this line reads the
-                    // selected item's ItemId.
+                    // A removal can happen with nothing selected in the tree.
                     MyTreeViewItem seletedTree = this.LeftRecordView.SelectedItem as MyTreeViewItem;
-                    if (seletedTree.ItemId == item.AccountID)
+                    if (seletedTree != null && seletedTree.ItemId == item.AccountID)
                     {
                         isChangeSelect = true;
                     }
