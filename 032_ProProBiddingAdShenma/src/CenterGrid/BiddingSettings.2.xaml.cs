@@ -706,7 +706,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         LoadDataToken = _loadDataToken,
                         IsExact = CheckBox_ExactSearch.IsChecked.HasValue ? CheckBox_ExactSearch.IsChecked.Value : false,
                         Tree = TreeItemList[0],
-                        Search = BiddingFolderView.SelectedItem as MyTreeViewItem,
+                        Search = LeftSearchView.SelectedItem as MyTreeViewItem,
                         SearchValue = TextBox_SearchValue.GetLines()
                     };
                 }
