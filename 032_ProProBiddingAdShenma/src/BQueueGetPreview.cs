@@ -304,6 +304,7 @@ namespace Pro.ProBiddingAd.Shenma
             MQueue mq = null;
             MAccountInf ac = null;
             List<string> keywordList = new List<string>();
+            List<ManualResetEvent> takenEvents = new List<ManualResetEvent>();
             try
             {
 
@@ -332,6 +333,11 @@ namespace Pro.ProBiddingAd.Shenma
                         Log.MyLog.Bidding.Print.Error("DoWorkRuntime Error: Mqueue is NUll");
                         return 500;
                     }
+                    lock (resetEvents[mq.Device][mq.Region])
+                        foreach (string key in keywordList)
+                        {
+                            takenEvents.Add(resetEvents[mq.Device][mq.Region][key]);
+                        }
 
                     if (keywordList.Count <= 0)
                     {
@@ -363,11 +369,10 @@ namespace Pro.ProBiddingAd.Shenma
                     // the fetch failed. Otherwise its caller in RunQueue would wait forever.
                     if (mq != null)
                     {
-                        lock (resetEvents[mq.Device][mq.Region])
-                            foreach (string key in keywordList)
-                            {
-                                resetEvents[mq.Device][mq.Region][key].Set();
-                            }
+                        foreach (ManualResetEvent ev in takenEvents)
+                        {
+                            ev.Set();
+                        }
                     }
                     keywordList.Clear();
                     keywordList = null;
