@@ -134,9 +134,9 @@ namespace Pro.ProBiddingAd.Shenma.Common
 
             if (accountInf!=null)
             {
-                // This locks the dictionary, not LockAccount, which the worker enumerates under;
-                // writes made here are not excluded from that enumeration.
-                lock (dicUserAccount)
+                // LockAccount, which the worker enumerates under, so writes made here are excluded
+                // from that enumeration.
+                lock (LockAccount)
                 {
                     dicUserAccount[accountInf.Itemid] = accountInf;
                 }
