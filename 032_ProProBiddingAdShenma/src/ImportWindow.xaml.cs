@@ -105,10 +105,10 @@ namespace Pro.ProBiddingAd.Shenma
             string path = Import_FilePath_TextBox.Text;
             try
             {
-                // Opening for write checks that the path is valid and not locked by another
-                // program; File.OpenWrite creates the file if it does not exist. Any error is
-                // shown and the import never starts.
-                using (FileStream stream = File.OpenWrite(path))
+                // Opening for read checks that the file exists and is not locked by another
+                // program; File.OpenRead does not change the file. Any error is shown and the
+                // import never starts.
+                using (FileStream stream = File.OpenRead(path))
                 {
                     stream.Close();
                 }
