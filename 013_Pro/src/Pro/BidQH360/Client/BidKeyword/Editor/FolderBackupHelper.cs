@@ -888,7 +888,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     }
                     var locFoldersCount = BBidFolder.GetMFolderAllMemory(dbKey).Count;
 
-                    var keywordItem = FindBidFolderItemEx(items, new FileSoftData_ItemRsp { fid = dbKey.ToString(), dc = "我的出价规则" });
+                    var keywordItem = FindBidFolderItemEx(items, new FileSoftData_ItemRsp { fid = string.Empty, dc = "我的出价规则" });
                     if (keywordItem == null)
                         return;
                     var fileSoftDataItemsCount = fileSoftDataItems.Count;
