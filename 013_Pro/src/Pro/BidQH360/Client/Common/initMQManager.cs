@@ -98,8 +98,9 @@ namespace MessageQueue
             {
                 isOverThread = false;
 
-                // Calling Start2 again only clears the stop flag; it never starts a second thread.
-                if (thread == null)
+                // Calling Start2 again clears the stop flag, and starts a new thread only if the
+                // old one has exited.
+                if (thread == null || !thread.IsAlive)
                 {
                     thread = new Thread(BeginThread);
                     thread.IsBackground = true;
