@@ -327,7 +327,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                     List<MKRulesBackupDetail> lMKRulesBackupDetails = BKRulesBackupDetail.GetDetaillList(key, mKRulesBackup.Backupuuid, new SqlLimit()
                     {
                         Index = SkipCount,
-                        Length = SkipCount + pagesize
+                        Length = pagesize
                     });
                     // The callback runs before the null check below, so a null page would throw
                     // here rather than end the loop.
