@@ -298,10 +298,9 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 int index = 0;
                 while (true)
                 {
-                    // The limit passes Length as index + pagesize, not pagesize. With pagesize
-                    // 5000 the pages are (0, 5000), (5000, 10000), (10000, 15000). How SqlLimit
-                    // reads Length decides whether these pages overlap.
-                    var result = BKPriceBackupDetail.GetDetaillList(key, mKPriceBackup.Backupuuid, new SqlLimit() { Index = index, Length = index + pagesize });
+                    // The limit passes Index as the offset and Length as the page size. With
+                    // pagesize 5000 the pages are (0, 5000), (5000, 5000), (10000, 5000).
+                    var result = BKPriceBackupDetail.GetDetaillList(key, mKPriceBackup.Backupuuid, new SqlLimit() { Index = index, Length = pagesize });
                     // The loop over result runs before the null check below, so a null result
                     // throws here rather than ending the loop.
                     foreach (MKPriceBackupDetail item in result)
