@@ -179,7 +179,7 @@ namespace Pro.BidQH360.Client.BidKeyword
             return true;
         }
 
-        /// <summary>文件夹中与云端文件同名（而 id 不同）的：云端文件 id → 以这个文件夹替换它。</summary>
+        /// <summary>文件夹中与云端文件同名（而 id 不同）的：文件夹 uuid → 改用云端文件 id 的文件夹（以它替换云端文件）。</summary>
         public static Dictionary<string, MBidFolder> CheckFileWithDc(EFileYunType yunType, List<BidFolderItemEx> folders)
         {
             Dictionary<string, MBidFolder> result = new Dictionary<string, MBidFolder>();
@@ -189,7 +189,7 @@ namespace Pro.BidQH360.Client.BidKeyword
             {
                 string uuid = folder.QuickSearch == null || folder.QuickSearch.Value == null ? string.Empty : folder.QuickSearch.Value.ToString();
                 FileSoftData_ItemRsp same = items.FirstOrDefault(f => f.dc == folder.Header && f.fid != uuid);
-                if (same != null) result[same.fid] = new MBidFolder { Folderuuid = uuid };
+                if (same != null) result[uuid] = new MBidFolder { Folderuuid = same.fid };
             }
             return result;
         }
