@@ -597,10 +597,8 @@ namespace Pro.Bidding.Common
                     Dictionary<string, MColumnSetItem> columnDictionary = new Dictionary<string, MColumnSetItem>();
                     foreach (var panelHeaderPair in ColumnUserSelfDictionary)
                     {
-                        if (panelHeaderPair.Key == "M_UnitName")
+                        if (panelHeaderPair.Key == "M_UnitName" && !ColumnUserSelfDictionary.ContainsKey("M_UnitFullName"))
                         {
-                            // If M_UnitFullName is already a key, Add throws and nothing after
-                            // this step runs.
                             columnDictionary.Add("M_UnitFullName", panelHeaderPair.Value);
                         }
                         else
