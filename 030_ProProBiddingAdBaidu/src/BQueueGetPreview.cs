@@ -355,6 +355,7 @@ namespace Pro.ProBiddingAd.Baidu {
                         next++;
                     }
                     _baiduoperationlive_randSecound = next;
+                    DateTime lastTime;
                     lock (_baiduoperationlive_lock)
                     {
                         if (DicSleep.ContainsKey(userKey) && DicSleep[userKey])
@@ -365,15 +366,11 @@ namespace Pro.ProBiddingAd.Baidu {
                         {
                             tempsleepMS = 1000 * next;
                         }
+                        lastTime = DicSleepTime[userKey];
                     }
                     // The target delay is reduced by the value GetDateTimeTicks gives for this
                     // account's last request time. For example, a target of 10000 and a value of
                     // 4000 sleep 6000 ms, and a value of 12000 skips the sleep.
-                    DateTime lastTime;
-                    lock (_baiduoperationlive_lock)
-                    {
-                        lastTime = DicSleepTime[userKey];
-                    }
                     long subtime = Math.Abs(Pro.Common.MyTools.GetDateTimeTicks(lastTime));
                     if (tempsleepMS > subtime)
                     {
