@@ -41,9 +41,9 @@ namespace Pro.ProBiddingAd.Sogou.Common
             // 30 s per retry, runs outside it.
             lock (DicAccountState)
             {
-                // Refreshes when forced, when the id is not cached, or when the elapsed time since
-                // ValidTime exceeds the 15-minute window.
-                if (!(ReLogin || !DicAccountState.ContainsKey(AccountId) || (DicAccountState.ContainsKey(AccountId) && MyTools.GetDateTimeTicks(DicAccountState[AccountId].ValidTime) > RequestValidInterval)))
+                // The cached state is used unless forced, the id is not cached, or the elapsed time
+                // since ValidTime exceeds the 15-minute window.
+                if (!ReLogin && DicAccountState.ContainsKey(AccountId) && MyTools.GetDateTimeTicks(DicAccountState[AccountId].ValidTime) <= RequestValidInterval)
                 {
                     return DicAccountState[AccountId].AccountStatus;
                 }
