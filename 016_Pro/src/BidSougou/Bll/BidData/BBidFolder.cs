@@ -70,25 +70,22 @@ namespace Pro.BidSogou.Bll.BidData
 
             // The dictionary is assigned before the query runs, so if the query throws or returns
             // nothing, later calls see a non-null, possibly empty cache and never retry until
-            // ResetMFolderMemory.
-            lock (mFolderLock)
-            {
-                if (mFolder == null)
-                    mFolder = new ConcurrentDictionary<string, string>();
-                else
-                    return;
-                List<MBidFolder> mBidFolders = new List<MBidFolder>();
-                DbConnection dbConnection = ManagerConnection.GetSQLiteConnection(key);
+            // ResetMFolderMemory. Callers hold mFolderLock.
+            if (mFolder == null)
+                mFolder = new ConcurrentDictionary<string, string>();
+            else
+                return;
+            List<MBidFolder> mBidFolders = new List<MBidFolder>();
+            DbConnection dbConnection = ManagerConnection.GetSQLiteConnection(key);
 
-                SqlSort sqlSort = new SqlSort() { ColumnName = ColumnName.EBidFolder.Name.ToString(), Order = Order.Asc };
+            SqlSort sqlSort = new SqlSort() { ColumnName = ColumnName.EBidFolder.Name.ToString(), Order = Order.Asc };
 
-                // Only the Name and Folderuuid columns are requested, sorted by name ascending.
-                List<MBidFolder> mBidKeywordRules = GetList(key, null, new List<SqlSort>() { sqlSort }, null, null, ColumnName.EBidFolder.Name, ColumnName.EBidFolder.Folderuuid);
-                if (mBidKeywordRules == null || !(mBidKeywordRules.Count > 0))
-                    return;
-                foreach (MBidFolder item in mBidKeywordRules)
-                    mFolder[item.Folderuuid] = item.Name;
-            }
+            // Only the Name and Folderuuid columns are requested, sorted by name ascending.
+            List<MBidFolder> mBidKeywordRules = GetList(key, null, new List<SqlSort>() { sqlSort }, null, null, ColumnName.EBidFolder.Name, ColumnName.EBidFolder.Folderuuid);
+            if (mBidKeywordRules == null || !(mBidKeywordRules.Count > 0))
+                return;
+            foreach (MBidFolder item in mBidKeywordRules)
+                mFolder[item.Folderuuid] = item.Name;
         }
 
         private static ConcurrentDictionary<string, string> GetFolderSnapshot(DBKey key)
