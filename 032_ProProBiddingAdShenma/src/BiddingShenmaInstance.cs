@@ -40,7 +40,6 @@ namespace Pro.ProBiddingAd.Shenma
         static int MaxRLogin = 10;
         static int CurrentMaxRLogin = 10;
         int ApiRequestCount;
-        static Dictionary<string, string> dicKeywords = null;
 
         /// <summary>
         /// 关键词检查哪些返回情况下需要重新请求
