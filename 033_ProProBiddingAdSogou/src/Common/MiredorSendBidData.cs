@@ -50,8 +50,9 @@ namespace Pro.ProBiddingAd.Sogou.Common
                 string strFilePath = Path.Combine(MyHtmlManager.PathBase, Path.Combine(tmpArr[0], tmpArr[1] + ".html"));
                 if (!File.Exists(strFilePath))
                     return;
-                StreamReader sr = new StreamReader(strFilePath, Encoding.GetEncoding("utf-8"));
-                string pageContent = sr.ReadToEnd();
+                string pageContent;
+                using (StreamReader sr = new StreamReader(strFilePath, Encoding.GetEncoding("utf-8")))
+                    pageContent = sr.ReadToEnd();
 
                 request.Html = MyCompression.CompressToByteUtf8(pageContent);
                 base.SendBidData(request);
