@@ -147,8 +147,8 @@ namespace Pro.ProBiddingAd.Sogou.Control
                         return;
                     }
                     // Accepts dotted IPv4 only, each octet 0-255 with optional leading zeros in
-                    // later positions; since GetIPAddr takes the first address returned, a host
-                    // whose first record is IPv6 fails this check and the save is rejected.
+                    // later positions; GetIPAddr prefers an IPv4 address, so only a host with no
+                    // IPv4 record fails this check and the save is rejected.
                     var regex = "^(25[0-5]|2[0-4][0-9]|1[0-9]{2}|[1-9]{1}[0-9]{1}|[1-9]{1}|0[1-9]{1}[0-9]{1}|00[1-9]{1})" +
                                                               "\\.(25[0-5]|2[0-4][0-9]|1[0-9]{2}|[1-9]{1}[0-9]{1}|[1-9]{1}|0[1-9]{1}[0-9]{1}|00[1-9]{1}|0)" +
                                                               "\\.(25[0-5]|2[0-4][0-9]|1[0-9]{2}|[1-9]{1}[0-9]{1}|[1-9]{1}|0[1-9]{1}[0-9]{1}|00[1-9]{1}|0)" +
@@ -254,7 +254,8 @@ namespace Pro.ProBiddingAd.Sogou.Control
                 {
                     return string.Empty;
                 }
-                return ipHost.AddressList[0].ToString();
+                var ipv4 = ipHost.AddressList.FirstOrDefault(a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork);
+                return (ipv4 ?? ipHost.AddressList[0]).ToString();
             }
             catch(Exception ex)
             {
