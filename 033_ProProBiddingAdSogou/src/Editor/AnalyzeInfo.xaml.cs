@@ -72,9 +72,10 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                     continue;
                 }
                 mtTaskLogMax.Add(logList[logList.Count - 1]);
+                mTaskLogs_Daily.AddRange(logList);
             }
             SetAxisPoints(mtTaskLogMax);
-            // This list is never filled, so the price list view ends up with no rows.
+            // This list holds every log of the tasks, so the price list view shows each change.
             SetTaskLogList(mTaskLogs_Daily);
         }
 
