@@ -210,11 +210,11 @@ namespace Pro.ProBiddingAd.Sogou.Editor
 
                     MyTextBox_MaxPrice.Text = rule.MaxBid.ToString("f2");
                     MyTextBox_MinPrice.Text = rule.MinBid.ToString("f2");
-                    // Region must have at least three characters or Substring throws. A code
-                    // ending in "000" is matched against the province list. Otherwise the prefix
-                    // plus "000" selects the province and the full code selects the city, e.g.
-                    // "12034" gives "12000".
-                    var city = rule.Region.Substring(rule.Region.Length - 3);
+                    // A region shorter than three characters is not matched against the lists. A
+                    // code ending in "000" is matched against the province list. Otherwise the
+                    // prefix plus "000" selects the province and the full code selects the city,
+                    // e.g. "12034" gives "12000".
+                    var city = rule.Region.Length >= 3 ? rule.Region.Substring(rule.Region.Length - 3) : null;
                     if (city == "000")
                     {
                         foreach (MRegionCodeItem ritem in ComboBox_Region.Items)
@@ -226,7 +226,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                             }
                         }
                     }
-                    else
+                    else if (city != null)
                     {
                         string p = rule.Region.Substring(0, rule.Region.Length - 3) + "000";
                         foreach (MRegionCodeItem ritem in ComboBox_Region.Items)
@@ -261,7 +261,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                 } 
                 foreach (KeyValue item in ComboBox_Strategy.Items)
                 {
-                    if ((EBiddingRulesStrategy)item.Key == rule.Strategy)
+                    if (rule != null && (EBiddingRulesStrategy)item.Key == rule.Strategy)
                     {
                         ComboBox_Strategy.SelectedItem = item;
                         break;
@@ -277,7 +277,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                 }
                 foreach (KeyValue temvalue in ComboBox_VitrualPriceType.Items)
                 {
-                    if ((int)temvalue.Key == rule.VirtualHeightType)
+                    if (rule != null && (int)temvalue.Key == rule.VirtualHeightType)
                     {
                         ComboBox_VitrualPriceType.SelectedItem = temvalue;
                         // Fixed padding is stored in yuan. Ratio padding is stored as a fraction
