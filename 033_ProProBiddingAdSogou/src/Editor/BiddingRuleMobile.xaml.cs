@@ -265,7 +265,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                     // top-level list. Any other code is treated as a city: its top-level entry is
                     // found by putting "000" in place of the last three characters ("12345"
                     // becomes "12000"), and then the city itself is selected.
-                    string acode = aBiddingRule.Region.Substring(aBiddingRule.Region.Length - 3);
+                    string acode = (aBiddingRule.Region != null && aBiddingRule.Region.Length >= 3) ? aBiddingRule.Region.Substring(aBiddingRule.Region.Length - 3) : string.Empty;
                     if (acode == "000")
                     {
                         foreach (MRegionCodeItem item in ComboBox_Region.Items)
@@ -277,7 +277,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                             }
                         }
                     }
-                    else
+                    else if (acode != string.Empty)
                     {
                         string citycode = aBiddingRule.Region.Substring(0, aBiddingRule.Region.Length - 3);
                         citycode += "000";
@@ -312,7 +312,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
 
                 foreach (Pro.Common.KeyValue item in ComboBox_Strategy.Items)
                 {
-                    if ((EBiddingRulesStrategy)item.Key == aBiddingRule.Strategy)
+                    if (aBiddingRule != null && (EBiddingRulesStrategy)item.Key == aBiddingRule.Strategy)
                     {
                         ComboBox_Strategy.SelectedItem = item;
                         break;
@@ -335,7 +335,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                 // as "15".
                 foreach (Pro.Common.KeyValue item in ComboBox_VitrualPriceType.Items)
                 {
-                    if ((int)item.Key == aBiddingRule.VirtualHeightType)
+                    if (aBiddingRule != null && (int)item.Key == aBiddingRule.VirtualHeightType)
                     {
                         ComboBox_VitrualPriceType.SelectedItem = item;
                         if (1 == aBiddingRule.VirtualHeightType)
