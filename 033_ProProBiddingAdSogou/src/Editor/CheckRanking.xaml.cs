@@ -106,7 +106,8 @@ namespace Pro.ProBiddingAd.Sogou.Editor
             if(AllRegionDic[item.areacode].CityItems.Count>0 ){
                 this.ComboBox_RegionCity.IsEnabled=true;
                 // Only visibility depends on IsDisplayCity. The first city is selected even while
-                // the box is collapsed, and the click handler sends that city's code.
+                // the box is collapsed, and the click handler sends that city's code only when
+                // IsDisplayCity is set.
                 if (IsDisplayCity)
                 {
                     this.ComboBox_RegionCity.Visibility = Visibility.Visible;
@@ -210,7 +211,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                 // A city code takes precedence over the province code.
                 string showRegionCode = string.Empty;
 
-                if (this.ComboBox_RegionCity.Items.Count > 0 && this.ComboBox_RegionCity.SelectedValue != null)
+                if (IsDisplayCity && this.ComboBox_RegionCity.Items.Count > 0 && this.ComboBox_RegionCity.SelectedValue != null)
                 {
                     showRegionCode =this.ComboBox_RegionCity.SelectedValue.ToString();
 
