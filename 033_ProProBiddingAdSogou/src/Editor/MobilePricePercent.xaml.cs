@@ -114,7 +114,7 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                 // Both values are rounded to two decimals before comparing, so a stored ratio that
                 // only differs past the second decimal counts as unchanged and no API call or
                 // record update is made.
-                if (this.GetFormatDouble(this.initialInfo.PlanRatio) != this.GetFormatDouble(dRatio))
+                if (rdbPlan.IsChecked == true && this.GetFormatDouble(this.initialInfo.PlanRatio) != this.GetFormatDouble(dRatio))
                 {
                     ServiceCpcPlan service = new ServiceCpcPlan(authHeader);
                     CpcPlanType[] types = new CpcPlanType[]
@@ -172,9 +172,11 @@ namespace Pro.ProBiddingAd.Sogou.Editor
             catch (Exception ex)
             {
                 MyLog.SogouAPI.Print.Error("修改移动比例出现异常" + ex.ToString());
+                MessageDialog.Show("修改移动比例失败", "提示信息", MessageBoxButton.OK);
+                return;
             }
-            // Exceptions are only logged, so the dialog still closes with DialogResult true even
-            // when the API or the local update failed.
+            // Exceptions are logged and shown and the dialog stays open; only a successful save
+            // closes it with DialogResult true.
             this.DialogResult = true;
             this.Close();
         }
