@@ -287,8 +287,8 @@ namespace Pro.ProIdeaSearch.Common
         }
 
         /// <summary>
-        /// Sets the stop flag, waits up to 5 s for the worker, then aborts it. When WritePoolData
-        /// calls this from the worker itself, Join and Abort act on the current thread; the abort
+        /// Sets the stop flag, waits up to 5 s for the worker, then aborts it. If this is called
+        /// from the worker itself, Join and Abort act on the current thread; the abort
         /// is caught and logged at debug level.
         /// </summary>
         private static void StopSearch()
@@ -465,7 +465,7 @@ namespace Pro.ProIdeaSearch.Common
                     // pool. The search stops once MaxDataCount of them have been read.
                     if (GetRememberDataCount() >= MaxDataCount)//降低抓取频率
                     {
-                        StopSearch();
+                        needStop = true;
                         return;
                     }
                 }
@@ -642,6 +642,7 @@ namespace Pro.ProIdeaSearch.Common
                     {
                         if (GetBaiduAccount == null)
                         {
+                            mAccount = null;
                             return;
                         }
 
