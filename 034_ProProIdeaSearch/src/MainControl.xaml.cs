@@ -310,6 +310,11 @@ namespace Pro.ProIdeaSearch
                         }
                         else
                         {
+                            if (workThread != Thread.CurrentThread)
+                            {
+                                return;
+                            }
+
                             InitShowData();
 
                             // 追加loading
@@ -321,6 +326,11 @@ namespace Pro.ProIdeaSearch
                     }
                     else
                     {
+                        if (workThread != Thread.CurrentThread)
+                        {
+                            return;
+                        }
+
                         InitShowData();
 
                         // 追加loading
@@ -329,6 +339,11 @@ namespace Pro.ProIdeaSearch
 
                         IdeaSourceAdd(new List<MIdea>() { item });
                     }
+                }
+
+                if (workThread != Thread.CurrentThread)
+                {
+                    return;
                 }
 
                 LoadComplete();
@@ -340,8 +355,8 @@ namespace Pro.ProIdeaSearch
             finally
             {
                 // Runs after a break, an empty pool or an exception alike, so the "nothing found"
-                // overlay replaces the spinner whenever the list ended up empty.
-                if (dataSource == null || dataSource.Count == 0)
+                // overlay replaces the spinner whenever the current loader's list ended up empty.
+                if (workThread == Thread.CurrentThread && (dataSource == null || dataSource.Count == 0))
                 {
                     InitNothing();
                 }
@@ -585,9 +600,9 @@ namespace Pro.ProIdeaSearch
         /// </summary>
         private void LoadBegin()
         {
-            lock (DataSourceLock)
-            {
-                ThreadContext.InvokeOnCheck(() => {
+            ThreadContext.InvokeOnCheck(() => {
+                lock (DataSourceLock)
+                {
                     if (dataSource.Count > 0)
                     {
                         MIdea last = dataSource[dataSource.Count - 1];
@@ -603,8 +618,8 @@ namespace Pro.ProIdeaSearch
                         // 数据集是空的
                         dataSource.Insert(dataSource.Count, new MIdea() { Loading = true });
                     }
-                }, this);
-            }
+                }
+            }, this);
         }
 
         /// <summary>
@@ -612,9 +627,9 @@ namespace Pro.ProIdeaSearch
         /// </summary>
         private void LoadComplete()
         {
-            lock (DataSourceLock)
-            {
-                ThreadContext.InvokeOnCheck(() => {
+            ThreadContext.InvokeOnCheck(() => {
+                lock (DataSourceLock)
+                {
                     // 移除 Loading项
                     if (dataSource.Count > 0)
                     {
@@ -626,8 +641,8 @@ namespace Pro.ProIdeaSearch
                             dataSource.RemoveAt(dataSource.Count - 1);
                         }
                     }
-                }, this);
-            }
+                }
+            }, this);
         }
 
         // ○添加
@@ -635,9 +650,9 @@ namespace Pro.ProIdeaSearch
         {
             if (list != null && list.Count > 0)
             {
-                lock (DataSourceLock)
-                {
-                    ThreadContext.InvokeOnCheck(() => {
+                ThreadContext.InvokeOnCheck(() => {
+                    lock (DataSourceLock)
+                    {
                         foreach (MIdea item in list)
                         {
                             MIdea value;
@@ -651,8 +666,8 @@ namespace Pro.ProIdeaSearch
                                 dataSource.Insert(dataSource.Count - 1, item);
                             }
                         }
-                    }, this);
-                }
+                    }
+                }, this);
             }
         }
 
