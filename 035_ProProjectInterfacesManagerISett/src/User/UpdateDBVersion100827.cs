@@ -69,8 +69,9 @@ namespace Pro.ProjectInterfaces.ManagerISettingItem.UpdateDB.User
       }
       catch (Exception ex)
       {
-        // Errors are logged, not rethrown, so the returned list may hold only the version update.
+        // Errors are logged and rethrown, so no version update is returned without the column check.
         MyLog.DalSqlite.Print.Error("执行更新时数据库出错:", ex);
+        throw;
       }
       finally
       {
