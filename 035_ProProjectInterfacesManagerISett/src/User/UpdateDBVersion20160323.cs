@@ -73,9 +73,10 @@ namespace Pro.ProjectInterfaces.ManagerISettingItem.UpdateDB.User
       }
       catch (Exception ex)
       {
-        // A read failure is logged and swallowed, so the caller still gets the version update with
-        // no column statements.
+        // A read failure is logged and rethrown, so the caller gets no version update without the
+        // column statements.
         MyLog.DalSqlite.Print.Error("执行更新时数据库出错:", ex);
+        throw;
       }
       finally
       {
