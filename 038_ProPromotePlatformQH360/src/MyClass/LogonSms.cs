@@ -289,12 +289,12 @@ namespace Pro.PromotePlatformQH360.MyClass
 			HttpResult result;
 			try
 			{
-				string uRL = HttpString.ToHeader() + "login.360.cn";
+				string uRL = HttpsString.ToHeader() + "login.360.cn";
 				IDictionary<string, string> dictionary = new Dictionary<string, string>();
 				string value = "pcw_adsystem_dianjing";
 				string value2 = "pcw_adsystem_dianjing";
 				string value3 = "utf-8";
-				string text = HttpString.ToName();
+				string text = HttpsString.ToName();
 				string value4 = "sso";
 				string value5 = "login";
 				string value6 = "1";
