@@ -133,7 +133,9 @@ namespace Pro.PromotePlatformSogou
                 case CompressionType.BZip2:
                     return new BZip2OutputStream(inputStream);
                 case CompressionType.Zip:
-                    return new ZipOutputStream(inputStream);
+                    ZipOutputStream zipOutputStream = new ZipOutputStream(inputStream);
+                    zipOutputStream.PutNextEntry(new ZipEntry("data"));
+                    return zipOutputStream;
                 case CompressionType.GZip:
                     return new GZipOutputStream(inputStream);
             }
@@ -204,7 +206,9 @@ namespace Pro.PromotePlatformSogou
                 case CompressionType.GZip:
                     return new GZipInputStream(inputStream);
                 case CompressionType.Zip:
-                    return new ZipInputStream(inputStream);
+                    ZipInputStream zipInputStream = new ZipInputStream(inputStream);
+                    zipInputStream.GetNextEntry();
+                    return zipInputStream;
             }
             return new GZipInputStream(inputStream);
         }
