@@ -207,6 +207,8 @@ namespace Pro.PromotePlatformSogou
             HttpWebRequest webRequest = null;
             try
             {
+                if (SmsResult.ValidateCodeUrl == null)
+                    return;
                 webRequest = (HttpWebRequest)HttpWebRequest.Create(new Uri(SmsResult.ValidateCodeUrl));
                 // Keep-alive is off and the request is aborted in finally, so no connection is
                 // held between refreshes.
@@ -323,7 +325,14 @@ namespace Pro.PromotePlatformSogou
                 return;
             }
             Regex r = new Regex(@"src=""(?<codeurl>[^""].*?)""", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            Match mc = r.Match(listImg.Find(p => p.Contains("validCodeId")));
+            string imgTag = listImg.Find(p => p.Contains("validCodeId"));
+            if (imgTag == null)
+            {
+                href = string.Empty;
+                validCodeUrl = string.Empty;
+                return;
+            }
+            Match mc = r.Match(imgTag);
             validCodeUrl = "https://auth.p4p.sogou.com" + mc.Groups["codeurl"].Value;
             List<string> listForm = Tools.HtmlElementMatch(aHtml, "form", "action");
             if (listForm == null || listForm.Count < 1)
@@ -333,7 +342,14 @@ namespace Pro.PromotePlatformSogou
                 return;
             }
             r = new Regex(@"action=""(?<posturl>[^""].*?)""", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            mc = r.Match(listForm.Find(p => p.Contains("phoneValidationModel")));
+            string formTag = listForm.Find(p => p.Contains("phoneValidationModel"));
+            if (formTag == null)
+            {
+                href = string.Empty;
+                validCodeUrl = string.Empty;
+                return;
+            }
+            mc = r.Match(formTag);
             href = "https://auth.p4p.sogou.com" + mc.Groups["posturl"].Value;
             List<string> listInput = Tools.HtmlElementMatch(aHtml, "input", "value");
             // Each hidden input is matched by name. If the page holds a second input with the same
@@ -355,10 +371,10 @@ namespace Pro.PromotePlatformSogou
 
         private void SMSLogin()
         {
-            // Both hidden keys must be present, or the indexer throws. Their values are posted as
-            // read from the page. Only the three user inputs are URL-encoded.
-            string phoneStr = "execution=" + SmsResult.HiddenDictionary["execution"];
-            phoneStr += "&_eventId=" + SmsResult.HiddenDictionary["_eventId"];
+            // Both hidden keys must be present, or the indexer throws. Their values and the three
+            // user inputs are URL-encoded.
+            string phoneStr = "execution=" + System.Web.HttpUtility.UrlEncode(SmsResult.HiddenDictionary["execution"]);
+            phoneStr += "&_eventId=" + System.Web.HttpUtility.UrlEncode(SmsResult.HiddenDictionary["_eventId"]);
             phoneStr += "&phoneNumber=" + System.Web.HttpUtility.UrlEncode(txtphone);
             phoneStr += "&phoneValidateCode=" + System.Web.HttpUtility.UrlEncode(txtphoneValidateCode);
             phoneStr += "&imgvalidcode=" + System.Web.HttpUtility.UrlEncode(txtimgvalidcode);
