@@ -101,7 +101,10 @@ namespace Pro.PromotePlatformSogou
                                 UserLogin.dicCookies[username] = this.loginContext.Cookies;
                             }
                             this.loginContext.State = LogonState.Success;
-                            temploginContext[username] = this.loginContext;
+                            if (username != null)
+                            {
+                                temploginContext[username] = this.loginContext;
+                            }
 
                             break;
                         case LogonState.Cancel:
@@ -292,8 +295,8 @@ namespace Pro.PromotePlatformSogou
             Match imgMatch = Regex.Match(imgContainers.Find((string s) =>
             {
                 return s.Contains("validateCodeImg");
-            }), pattern, RegexOptions.IgnoreCase);
-            validCodeUrl = "https://auth.p4p.sogou.com" + imgMatch.Groups["src"].Value;
+            }) ?? string.Empty, pattern, RegexOptions.IgnoreCase);
+            validCodeUrl = imgMatch.Success ? "https://auth.p4p.sogou.com" + imgMatch.Groups["src"].Value : string.Empty;
 
             List<string> formContainers = Tools.HtmlElementMatch(aHtml, "form", "action");
             if (formContainers == null || formContainers.Count < 1)
@@ -306,9 +309,9 @@ namespace Pro.PromotePlatformSogou
             Match formMatch = Regex.Match(formContainers.Find((string s) =>
             {
                 return s.Contains("accountFBean");
-            }), pattern, RegexOptions.IgnoreCase);
+            }) ?? string.Empty, pattern, RegexOptions.IgnoreCase);
             // The form's action is appended directly to the auth host's login path.
-            href = "https://auth.p4p.sogou.com/login" + formMatch.Groups["action"].Value;
+            href = formMatch.Success ? "https://auth.p4p.sogou.com/login" + formMatch.Groups["action"].Value : string.Empty;
 
             List<string> inputContainers = Tools.HtmlElementMatch(aHtml, "input", "value");
             // Only hidden inputs are read, and only lt, execution and _eventId are kept.
