@@ -176,7 +176,7 @@ namespace Pro.PromotePlatformSogou
                     }
                 }));
             }
-            catch (WebException ex)
+            catch (Exception ex)
             {
                 MyLog.PromotePlatformSogou.Print.Error("WindowLogon.GetImage 方法错误", ex);
             }
