@@ -53,7 +53,7 @@ using System.Threading.Tasks;
         private asyncDaysData _asyncDaysData;
 
         /// <summary>
-        /// Shared by the status checks and the day count. Each call's outcome is read from Result
+        /// Used by the status checks on the UI thread. Each call's outcome is read from Result
         /// right after that call.
         /// </summary>
         private MyAgainstServer myAgainstServer;
@@ -66,7 +66,7 @@ using System.Threading.Tasks;
 
         /// <summary>
         /// Rows for the chart and the CSV. InitChartView rewrites it on the UI thread and
-        /// GetInterceptList on a pool thread.
+        /// GetInterceptList replaces it through the Dispatcher.
         /// </summary>
         private List<MReportDay> daysSource = new List<MReportDay>();
 
@@ -542,6 +542,7 @@ using System.Threading.Tasks;
         {
             try
             {
+                MyAgainstServer myAgainstServer = new MyAgainstServer();
                 MGetInterceptCountParams ipparams = new MGetInterceptCountParams(Convert.ToInt64(accountid));
                 // Start and end are the same day, so the server is asked for that single day,
                 // which is today in every caller.
@@ -600,14 +601,14 @@ using System.Threading.Tasks;
 
         /// <summary>
         /// Runs on a thread-pool thread through _asyncDaysData and uses its own MyAgainstServer,
-        /// not the field. daysSource is cleared first, so a failed call leaves it empty and an
-        /// exception partway through leaves only the rows added so far.
+        /// not the field. daysSource is replaced at the end on the UI thread, so a failed call
+        /// leaves it empty and an exception partway through leaves only the rows added so far.
         /// </summary>
         private void GetInterceptList(String accountid, int startDay)
         {
+            List<MReportDay> rows = new List<MReportDay>();
             try
             {
-                daysSource.Clear();
                 MyAgainstServer myAgainstServer = new MyAgainstServer();
                 MGetInterceptCountParams ipparams = new MGetInterceptCountParams(
                     Convert.ToInt64(accountid));
@@ -655,12 +656,19 @@ using System.Threading.Tasks;
                         reportDay.vvCount = 0;
                     }
                     reportDay.RDateTime = date;
-                    daysSource.Add(reportDay);
+                    rows.Add(reportDay);
                 }
             }
             catch (Exception ex)
             {
                 MyLog.MyAgainstServer.Print.Error("获取最近拦截数据失败", ex);
+            }
+            finally
+            {
+                base.Dispatcher.BeginInvoke(new Action(delegate
+                {
+                    daysSource = rows;
+                }));
             }
         }
 
