@@ -747,17 +747,15 @@ namespace Pro.ProPreventMaliciousClick.Common
                     }
                     else
                     {
-                        // Adding stops once the list holds 30 entries, and extra IPs are skipped
-                        // silently. Duplicates are not added.
-                        if (_excludeIP.Contains(iplAddr) == false && _excludeIP.Count < 30)
+                        // Duplicates are not added. The total is checked against the limit below.
+                        if (_excludeIP.Contains(iplAddr) == false)
                         {
                             _excludeIP.Add(iplAddr);
                         }
 
                     }
                 }
-                // With the 30 cap on additions, this fires only when the account already held more
-                // than 200 kept entries.
+                // Fires when the merged list holds more than 200 entries.
                 if (_excludeIP.Count > 200)
                 {
                     return UpdateIPState.TooMuchIP;
