@@ -505,12 +505,12 @@ namespace Pro.ProPreventMaliciousClick.Model
         }
 
         /// <summary>
-        /// Calling ToString on a null ReportDayuuid throws NullReferenceException. That includes a
+        /// A null ReportDayuuid is returned as an empty string. That includes a
         /// row built by Create with a null uuid, or one never assigned a uuid.
         /// </summary>
         public override string ToString()
         {
-            return this.ReportDayuuid.ToString();
+            return this.ReportDayuuid ?? string.Empty;
         }
 
         /// <summary>
