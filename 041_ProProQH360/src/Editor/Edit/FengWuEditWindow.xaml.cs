@@ -168,6 +168,12 @@ namespace Pro.ProQH360.Editor.Edit
                     break;
             }
             //校验通过
+            if (_fengwu == null)
+            {
+                ReturnResult = false;
+                this.Close();
+                return;
+            }
             Save(new EFengWu[] { EFengWu.Content });
             // ReturnResult is set only after Save has sent the edit command.
             ReturnResult = true;
