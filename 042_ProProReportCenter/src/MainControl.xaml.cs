@@ -718,7 +718,8 @@ namespace Pro.ProReportCenter
             {
                 isProv = true;
             }
-            bool flag = downLoadReport.DownLoadExportFile(fileName, report.SearchType, _level, report.startDate, report.endDate, isProv, report.isDaily);
+            Level level = report.SearchType == ReportItemType.Plan ? Level.Plan : Level.Account;
+            bool flag = downLoadReport.DownLoadExportFile(fileName, report.SearchType, level, report.startDate, report.endDate, isProv, report.isDaily);
             //先删除原理的报表重新添加记录
             if (flag)
             {
