@@ -1280,10 +1280,10 @@ namespace Pro.ProReportCenter.QH360.CenterGrid
             if ((end - start).Days > 89)
             {
                 MessageDialog.Show("日期间隔不能超过90天！", "提示信息", MessageBoxButton.OK);
-                // When the span is too long, only the picker's start is moved back to 89 days
-                // before now. The fields below read the picker again, so they pick up this
+                // When the span is too long, only the picker's start is moved to 89 days
+                // before the end. The fields below read the picker again, so they pick up this
                 // corrected start rather than the start argument.
-                ComboBox_Time.StartDateTime = DateTime.Now.AddDays(-89);
+                ComboBox_Time.StartDateTime = end.AddDays(-89);
             }
 
             // A reversed range is swapped so that startTime is never after endTime. The swapped
@@ -1710,9 +1710,10 @@ namespace Pro.ProReportCenter.QH360.CenterGrid
         /// </summary>
         public void CreateReportCancelCallback()
         {
-            // Cancelling the download closes the report center, so a later download needs a new
-            // one (built on account selection or export).
+            // Cancelling the download closes the report center and builds a new one for the
+            // current account, so a later download does not use the closed one.
             ReportCenter.Close();
+            ReportCenter = new BReportCenterEE(currentAccount);
         }
 
         public void CreateReportCompleteFun(ProgressArgs args)
