@@ -78,6 +78,11 @@ namespace Pro.ProReportCenter.QH360.CenterGrid
                 MessageDialog.Show("自定义日期间隔不能超过31天！", "提示信息", MessageBoxButton.OK);
                 this.ComboBox_Time.EndDateTime = this.ComboBox_Time.StartDateTime.Date.AddDays(30.0);
             }
+            else if (timeSpan.Days < -30)
+            {
+                MessageDialog.Show("自定义日期间隔不能超过31天！", "提示信息", MessageBoxButton.OK);
+                this.ComboBox_Time.EndDateTime = this.ComboBox_Time.StartDateTime.Date.AddDays(-30.0);
+            }
             // The comparison uses the passed-in values, but the stored fields are read back from
             // the calendar after any clamp above. If the user picked the dates in reverse order,
             // they are swapped so startTime is never later than endTime.
