@@ -141,10 +141,13 @@ namespace Pro.ProReportCenter.QH360.CenterGrid
                 {
                     if (item.Platform == RoutedProtocol.PlatformType.QH360)
                     {
-                        // First throws if an updated account was never added. An update for an
-                        // unknown account therefore ends this handler early.
-                        var settingItem = AccountList.Where(i => i.AccountID == item.AccountID).First();
-                        AccountList.Remove(settingItem);
+                        // An update for an account that was never added is simply added to the
+                        // list.
+                        var settingItem = AccountList.Where(i => i.AccountID == item.AccountID).FirstOrDefault();
+                        if (settingItem != null)
+                        {
+                            AccountList.Remove(settingItem);
+                        }
                         AccountList.Add(item);
                     }
                 }
