@@ -175,16 +175,16 @@ namespace Pro.ProReportCenter.QH360.Control
         /// </summary>
         private void IsCheckedChanged()
         {
-            // CheckState flips its current value instead of copying IsChecked, so both stay in
-            // step only while CheckState changes through this method. A null (mixed) state takes
-            // IsChecked. Afterwards CheckState is never null, so the Value read below cannot fail.
+            // CheckState copies IsChecked, so both stay in step after this method runs. A null
+            // (mixed) state takes IsChecked. Afterwards CheckState is never null, so the Value
+            // read below cannot fail.
             if (CheckState == null)
             {
                 CheckState = IsChecked;
             }
             else
             {
-                CheckState = (!CheckState);
+                CheckState = IsChecked;
             }
 
             // System items change only their own state, with nothing passed up or down.
