@@ -242,6 +242,7 @@ namespace Pro.ProShenma.CenterGrid {
                     // stored value is never read.
                     if (!dicAccountUuid.TryGetValue(ShenmaGlobal.CurrentUser.AccountUuid, out time)) {
                         ThreadPool.QueueUserWorkItem(delegate {
+                            try {
                             DateTime date1 = args.Item.StartDateTime;
                             DateTime date2 = args.Item.EndDateTime;
                             daysSource = BReportDay.GetReportDaysData(ShenmaGlobal.CurrentDBKey, ShenmaGlobal.CurrentUser, date1, date2, ShenmaEnum.ReportItemType.All);
@@ -251,6 +252,8 @@ namespace Pro.ProShenma.CenterGrid {
                                 ComboBox_ReportDate.ToolTip = $"{date1.ToString("yyyy年MM月dd日")} - {date2.ToString("yyyy年MM月dd日")}";
                                 DisplayChart();
                             }, MainManager.MainTree);
+                            } catch (Exception) {
+                            }
                         });
                     } else {
                         DateTime date1 = args.Item.StartDateTime;
