@@ -951,8 +951,8 @@ namespace Pro.ProShenma.CommonClass
 
        /// <summary>
        /// Adds SublinkDevice = 0 beside the existing condition inside its bracket. If that
-       /// condition is still a plain column test, it also becomes a bracket, so its own column text
-       /// stays set.
+       /// condition is still a plain column test, that test is first copied into the bracket as a
+       /// child, so the column comparison is kept.
        /// </summary>
        private static void GetAdSqlSublink5(ref SqlWhere where, MSearchItem MSearchItem)
        {
@@ -962,12 +962,12 @@ namespace Pro.ProShenma.CommonClass
            whereInner.Search = SearchSign.Equal;
            whereInner.Value = 0;
 
-           where.Search = SearchSign.BracketLeft;
-           where.Connection = ConnectionSign.And;
            if (where.Wheres == null)
            {
-               where.Wheres = new List<SqlWhere>();
+               where.Wheres = new List<SqlWhere>() { new SqlWhere() { Connection = ConnectionSign.And, ColumnName = where.ColumnName, TableName = where.TableName, Search = where.Search, Value = where.Value } };
            }
+           where.Search = SearchSign.BracketLeft;
+           where.Connection = ConnectionSign.And;
            where.Wheres.Add(whereInner);
        }
 
@@ -1348,8 +1348,8 @@ namespace Pro.ProShenma.CommonClass
                    where = new SqlWhere();
                    where.ColumnName = EGroup.Groupuuid.ToString();
                    where.Connection = ConnectionSign.And;
-                   where.Search = SearchSign.Exists;
-                   where.Tag = "select 1 from [keyword] as temptable1 where temptable1.Groupuuid = [group].Groupuuid";
+                   where.Search = SearchSign.Tag;
+                   where.Tag = "not exists (select 1 from [" + new Pro.DalSqlite.TableNames().GetTableName<VKeyWord>() + "] as temptable1 where temptable1.Groupuuid = [" + new Pro.DalSqlite.TableNames().GetTableName<VGroup>() + "].Groupuuid)";
                    whereList.Add(where);
                    break;
                default:
@@ -1423,8 +1423,8 @@ namespace Pro.ProShenma.CommonClass
                    where = new SqlWhere();
                    where.ColumnName = EGroup.Groupuuid.ToString();
                    where.Connection = ConnectionSign.And;
-                   where.Search = SearchSign.Exists;
-                   where.Tag = "select 1 from [Idea] as temptable2 where temptable2.Groupuuid = [group].Groupuuid";
+                   where.Search = SearchSign.Tag;
+                   where.Tag = "not exists (select 1 from [" + new Pro.DalSqlite.TableNames().GetTableName<VIdea>() + "] as temptable2 where temptable2.Groupuuid = [" + new Pro.DalSqlite.TableNames().GetTableName<VGroup>() + "].Groupuuid)";
                    whereList.Add(where);
                    break;
                default:
