@@ -56,15 +56,15 @@ namespace Pro.ProShenma.CommonClass
                 }
 
                 //获取与PC的dpi对比比率
-                if (dpiX != localDpiX && dpiY != localDpiY)
+                if (dpiX != 96 || dpiY != 96)
                 {
-                    picWidth = picWidth / (double)localDpiX * dpiX;
-                    picHeight = picHeight / (double)localDpiY * dpiY;
+                    picWidth = picWidth / 96.0 * dpiX;
+                    picHeight = picHeight / 96.0 * dpiY;
                 }
 
                 if (Math.Round(picWidth) != width
                     || Math.Round(picHeight) != height
-                    || new FileInfo(ofg.FileName).Length > 30000)
+                    || new FileInfo(ofg.FileName).Length > weight * 1000L)
                 {
                     var msg = string.Format("该图片尺寸或大小不正确,请选择{0}*{1}且体积小于{2}k的图片文件.", width, height, weight);
                     MelriRio.MessageDialog.Show(System.Windows.Application.Current.MainWindow, msg);
