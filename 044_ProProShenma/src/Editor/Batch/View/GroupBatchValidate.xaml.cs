@@ -588,7 +588,7 @@ namespace Pro.ProShenma.Editor.Batch.View
             var doucement = new ObservableCollection<object>();
             for (int m = start; m < start + count; m++)
             {
-                if (this.ErrorLines.Count < m)
+                if (this.ErrorLines.Count <= m)
                     break;
                 // LineNum indexes DocumentList, so each helper points back to its raw line in the
                 // document.
@@ -618,7 +618,7 @@ namespace Pro.ProShenma.Editor.Batch.View
             var doucement = new ObservableCollection<object>();
             for (int m = start; m < start + count; m++)
             {
-                if (this.GroupInsertLines.Count < m)
+                if (this.GroupInsertLines.Count <= m)
                     break;
                 if (this.DocumentList.Count < GroupInsertLines[m].LineNum)
                     break;
@@ -644,7 +644,7 @@ namespace Pro.ProShenma.Editor.Batch.View
             var doucement = new ObservableCollection<object>();
             for (int m = start; m < start + count; m++)
             {
-                if (this.GroupUpdateLines.Count < m)
+                if (this.GroupUpdateLines.Count <= m)
                     break;
                 if (this.DocumentList.Count < GroupUpdateLines[m].LineNum)
                     break;
@@ -671,7 +671,7 @@ namespace Pro.ProShenma.Editor.Batch.View
             var doucement = new ObservableCollection<object>();
             for (int m = start; m < start + count; m++)
             {
-                if (this.PlanInsertLines.Count < m)
+                if (this.PlanInsertLines.Count <= m)
                     break;
                 if (this.DocumentList.Count < PlanInsertLines[m].LineNum)
                     break;
