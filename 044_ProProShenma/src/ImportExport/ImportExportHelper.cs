@@ -783,15 +783,15 @@ namespace Pro.ProShenma.ImportExport
                     foreach (DataColumn column in dt.Columns)
                     {
                         string text = dt.Rows[row][column.ColumnName].ToString();
-                        // Embedded double quotes are doubled, for example a"b becomes a""b. This
-                        // happens whether or not the field is later wrapped.
+                        // Embedded double quotes are doubled, for example a"b becomes a""b. Such a
+                        // field is then wrapped below.
                         if (text.IndexOfAny(new[] { '\"' }) != -1)
                         {
                             text = text.Replace("\"", "\"\"");
                         }
-                        // A field is wrapped in quotes only when it contains a comma. Fields are
-                        // separated by tabs, so a tab or newline inside a value is written as is.
-                        if (text.IndexOfAny(new[] { ',' }) != -1)
+                        // A field is wrapped in quotes when it contains a quote, comma, tab or
+                        // line break, so such characters stay inside the value.
+                        if (text.IndexOfAny(new[] { '\"', ',', '\t', '\r', '\n' }) != -1)
                         {
                             text = string.Format("\"{0}\"", text);
                         }
@@ -827,7 +827,7 @@ namespace Pro.ProShenma.ImportExport
         public static string DataTableToString(DataTable dt)
         {
             // The result is the header line followed by one line per row. It uses the same tab
-            // layout as DataTableExportToCSV but with the stricter quoting rule.
+            // layout as DataTableExportToCSV.
             string result = string.Empty;
             var text = new StringBuilder();
             try
@@ -850,9 +850,8 @@ namespace Pro.ProShenma.ImportExport
                     foreach (DataColumn column in dt.Columns)
                     {
                         string singleWord = dt.Rows[row][column.ColumnName].ToString();
-                        // Unlike the file export, a quote or a comma in a value triggers both the
-                        // doubling and the wrapping. For example, a"b becomes "a""b", and x,y
-                        // becomes "x,y".
+                        // A quote or a comma in a value triggers both the doubling and the
+                        // wrapping. For example, a"b becomes "a""b", and x,y becomes "x,y".
                         if (singleWord.IndexOfAny(new[] { '\"', ',' }) != -1)
                         {
                             singleWord = string.Format("\"{0}\"", singleWord.Replace("\"", "\"\""));
