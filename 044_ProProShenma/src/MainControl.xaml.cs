@@ -142,7 +142,7 @@ namespace Pro.ProShenma
             if (tb.Tag.ToString() == "PlanGroup")
             {
                 TrackingManager.Click(TrackingModuleCode.Shenma_Center, 5, "导航树搜索计划");
-                if (string.IsNullOrEmpty(Manage_TreeSearch.TreeSearchValue)) return;
+                if (string.IsNullOrEmpty(Manage_TreeSearch.TreeSearchValue) || user == null) return;
                 // Expands the selected account's node in the main tree before its plans and groups
                 // are searched.
                 foreach (EditorTreeModel item in LeftRecordView.MyTreeView.Items)
