@@ -403,11 +403,14 @@ namespace Pro.ProShenma.Manager
                 
 
             #endregion
-            //重复
-            BSublink.RepeatValidation(MKey, IncidentArg.Keys.ToList());
-            
-            //不支持手机浏览显示的
-            BSublink.CountValidation(MKey, IncidentArg.Keys.ToList());
+            if (IncidentArg != null)
+            {
+                //重复
+                BSublink.RepeatValidation(MKey, IncidentArg.Keys.ToList());
+
+                //不支持手机浏览显示的
+                BSublink.CountValidation(MKey, IncidentArg.Keys.ToList());
+            }
 
             //刷新
             MainManager.FreshDisplay(args);
@@ -506,11 +509,14 @@ namespace Pro.ProShenma.Manager
 
 
             #endregion
-            //重复
-            BPhone.RepeatValidation(MKey, IncidentArg.Keys.ToList());
+            if (IncidentArg != null)
+            {
+                //重复
+                BPhone.RepeatValidation(MKey, IncidentArg.Keys.ToList());
 
-            //不支持手机浏览显示的
-            BPhone.CountValidation(MKey, IncidentArg.Keys.ToList());
+                //不支持手机浏览显示的
+                BPhone.CountValidation(MKey, IncidentArg.Keys.ToList());
+            }
             //刷新
             MainManager.FreshDisplay(args);
             // The phone view is reloaded after the checks and the display refresh.
@@ -597,7 +603,7 @@ namespace Pro.ProShenma.Manager
             #region 需更新的树
 
             //受影响的单元数据
-            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             //跟新Tree
             if (args.Tag is Dictionary<string, string>)
@@ -696,7 +702,7 @@ namespace Pro.ProShenma.Manager
             #region 需更新的树
 
             //受影响的单元数据
-            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             //跟新Tree
             if (args.Tag is Dictionary<string, string>)
@@ -795,7 +801,7 @@ namespace Pro.ProShenma.Manager
             #region 需更新的树
 
             //受影响的单元数据
-            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             //跟新Tree
             if (args.Tag is Dictionary<string, string>)
@@ -894,7 +900,7 @@ namespace Pro.ProShenma.Manager
             #region 需更新的树
 
             //受影响的单元数据
-            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             //跟新Tree
             if (args.Tag is Dictionary<string, string>)
@@ -993,7 +999,7 @@ namespace Pro.ProShenma.Manager
             #region 需更新的树
 
             //受影响的单元数据
-            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             //跟新Tree
             if (args.Tag is Dictionary<string, string>)
@@ -1094,7 +1100,7 @@ namespace Pro.ProShenma.Manager
             #region 需更新的树
 
             //受影响的单元数据
-            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> IncidentArg = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             //跟新Tree
             if (args.Tag is Dictionary<string, string>)
