@@ -100,8 +100,11 @@ namespace Pro.ProShenma.Manager
 
             // Both checks receive the distinct group uuids collected during the batch. With the
             // example above they get [G1, G2].
-            BPhone.RepeatValidation(MKey, dic.Keys.ToList());
-            BPhone.CountValidation(MKey, dic.Keys.ToList());
+            if (dic != null)
+            {
+                BPhone.RepeatValidation(MKey, dic.Keys.ToList());
+                BPhone.CountValidation(MKey, dic.Keys.ToList());
+            }
 
             //完成删除后刷新
             MainManager.FreshDisplay(args);
