@@ -137,7 +137,7 @@ namespace Pro.ProShenma.Manager
         {
             // The map holds each touched group once. Flagging, duplicate checks and limit checks
             // work per group, not per edited item.
-            Dictionary<string,string> dic = args.Tag as Dictionary<string, string>;
+            Dictionary<string,string> dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string,string>)
             {
                 // Tree flags are set only when Tag really holds the group map built during the
@@ -208,7 +208,7 @@ namespace Pro.ProShenma.Manager
             // The steps run in this order: group flags, duplicate check, limit check, display
             // refresh, menu refresh. The display refresh comes after both checks, so whatever they
             // change is included in what is shown.
-            Dictionary<string, string> dic = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string, string>)
             {
                 TreeViewManager.AsyncSetBatchItemFlag(MKey, dic);
@@ -276,7 +276,7 @@ namespace Pro.ProShenma.Manager
         {
             // Validation scope is the set of groups touched in this batch, taken from the map
             // keys.
-            Dictionary<string, string> dic = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string, string>)
             {
                 TreeViewManager.AsyncSetBatchItemFlag(MKey, dic);
@@ -340,7 +340,7 @@ namespace Pro.ProShenma.Manager
         private void AdvancedImgLinkEditComplete(ProgressArgs args)
         {
             // The group keys from the map set the scope of the repeat and count checks below.
-            Dictionary<string, string> dic = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string, string>)
             {
                 TreeViewManager.AsyncSetBatchItemFlag(MKey, dic);
@@ -405,7 +405,7 @@ namespace Pro.ProShenma.Manager
         private void AdvancedAPPEditComplete(ProgressArgs args)
         {
             // The same group map scopes the flagging and both checks for advanced apps.
-            Dictionary<string, string> dic = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string, string>)
             {
                 TreeViewManager.AsyncSetBatchItemFlag(MKey, dic);
@@ -469,7 +469,7 @@ namespace Pro.ProShenma.Manager
         private void AdvancedCssEditComplete(ProgressArgs args)
         {
             // The same group map scopes the flagging and both checks for advanced styles.
-            Dictionary<string, string> dic = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string, string>)
             {
                 TreeViewManager.AsyncSetBatchItemFlag(MKey, dic);
@@ -533,7 +533,7 @@ namespace Pro.ProShenma.Manager
         private void APPEditComplete(ProgressArgs args)
         {
             // The same group map scopes the flagging and both checks for apps.
-            Dictionary<string, string> dic = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string, string>)
             {
                 TreeViewManager.AsyncSetBatchItemFlag(MKey, dic);
@@ -600,7 +600,7 @@ namespace Pro.ProShenma.Manager
         private void ProductsEditComplete(ProgressArgs args)
         {
             // The same group map scopes the flagging and both checks for products.
-            Dictionary<string, string> dic = args.Tag as Dictionary<string, string>;
+            Dictionary<string, string> dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string, string>)
             {
                 TreeViewManager.AsyncSetBatchItemFlag(MKey, dic);
