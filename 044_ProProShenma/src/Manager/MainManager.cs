@@ -77,8 +77,8 @@ namespace Pro.ProShenma.Manager
             object key = "";
             object oldvalue = null;
 
-            // The global lock covers only the check-and-insert on the dictionary. That keeps the
-            // time spent under it short, and the account work below happens outside it.
+            // The global lock covers only the dictionary's check-and-insert and removal. That keeps
+            // the time spent under it short, and the account work below happens outside it.
             lock (LockBllFreshToken)
             {
                 // A refresh for this account is already under way, so the caller gets false and
@@ -123,11 +123,14 @@ namespace Pro.ProShenma.Manager
                     }
                 }
 
-                // The entry is removed outside the global lock. The next refresh for this account
+                // The entry is removed under the global lock. The next refresh for this account
                 // can only start once this removal has run.
-                if (DicBllFreshToken.TryGetValue(lockstr, out oldvalue))
+                lock (LockBllFreshToken)
                 {
-                    DicBllFreshToken.Remove(lockstr);
+                    if (DicBllFreshToken.TryGetValue(lockstr, out oldvalue))
+                    {
+                        DicBllFreshToken.Remove(lockstr);
+                    }
                 }
 
                 return blntruce;
@@ -136,9 +139,12 @@ namespace Pro.ProShenma.Manager
             {
                 // The entry is also released when an exception occurs; otherwise every later
                 // refresh for this account would return false at once.
-                if (DicBllFreshToken.TryGetValue(lockstr, out oldvalue))
+                lock (LockBllFreshToken)
                 {
-                    DicBllFreshToken.Remove(lockstr);
+                    if (DicBllFreshToken.TryGetValue(lockstr, out oldvalue))
+                    {
+                        DicBllFreshToken.Remove(lockstr);
+                    }
                 }
                 MyLog.Shenma.Print.Error("BllFreshToken", ex);
             }
