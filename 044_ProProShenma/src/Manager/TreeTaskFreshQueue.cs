@@ -69,7 +69,14 @@ namespace Pro.ProShenma.Manager
                     {
                         // Each entry's key and value are passed as strings, value first, for the
                         // current database.
-                        TreeViewManager.SetPlanAndGroupFlag(ShenmaGlobal.CurrentDBKey, rowData.Value.ToString(), rowData.Key.ToString());
+                        try
+                        {
+                            TreeViewManager.SetPlanAndGroupFlag(ShenmaGlobal.CurrentDBKey, rowData.Value.ToString(), rowData.Key.ToString());
+                        }
+                        catch (Exception)
+                        {
+                            // An entry that cannot be applied is skipped so the worker keeps running.
+                        }
                     }
                 }
             }
