@@ -53,9 +53,9 @@ namespace Pro.ProShenma.Manager
 			TreeBaseModel RootView = MainManager.MainTree.RootNode;
 			if (RootView == null || RootView.Children.Count == 0)
 				return;
-			// First throws when no account has this key. The null check after it covers only a
-			// null element.
-			TreeBaseModel AccountView = RootView.Children.First(m => m.MKey.Equals(key));
+			// FirstOrDefault gives null when no account has this key, and the null check after it
+			// then returns.
+			TreeBaseModel AccountView = RootView.Children.FirstOrDefault(m => m.MKey.Equals(key));
 			if (AccountView == null || !AccountView.HasLoaded)
 				return;
 			// The tree is changed through InvokeOnCheck with the main tree so that collection
@@ -132,7 +132,7 @@ namespace Pro.ProShenma.Manager
 			TreeBaseModel RootView = MainManager.MainTree.RootNode;
 			if (RootView == null || RootView.Children.Count == 0)
 				return;
-			TreeBaseModel AccountView = RootView.Children.First(m => m.MKey.Equals(key));
+			TreeBaseModel AccountView = RootView.Children.FirstOrDefault(m => m.MKey.Equals(key));
 			if (AccountView == null || !AccountView.HasLoaded)
 				return;
 			ThreadContext.InvokeOnCheck(delegate
@@ -206,7 +206,7 @@ namespace Pro.ProShenma.Manager
 			TreeBaseModel RootView = MainManager.MainTree.RootNode;
 			if (RootView == null || RootView.Children.Count == 0)
 				return;
-			TreeBaseModel AccountView = RootView.Children.First(m => m.MKey.Equals(key));
+			TreeBaseModel AccountView = RootView.Children.FirstOrDefault(m => m.MKey.Equals(key));
 			if (AccountView == null || !AccountView.HasLoaded)
 				return;
 			ThreadContext.InvokeOnCheck(delegate
@@ -283,7 +283,7 @@ namespace Pro.ProShenma.Manager
 			TreeBaseModel RootView = MainManager.MainTree.RootNode;
 			if (RootView == null || RootView.Children.Count == 0)
 				return;
-			TreeBaseModel AccountView = RootView.Children.First(m => m.MKey.Equals(key));
+			TreeBaseModel AccountView = RootView.Children.FirstOrDefault(m => m.MKey.Equals(key));
 			if (AccountView == null || !AccountView.HasLoaded)
 				return;
 			ThreadContext.InvokeOnCheck(delegate
@@ -329,7 +329,7 @@ namespace Pro.ProShenma.Manager
 			TreeBaseModel RootView = MainManager.MainTree.RootNode;
 			if (RootView == null || RootView.Children.Count == 0)
 				return;
-			TreeBaseModel AccountView = RootView.Children.First(m => m.MKey.Equals(key));
+			TreeBaseModel AccountView = RootView.Children.FirstOrDefault(m => m.MKey.Equals(key));
 			if (AccountView == null || !AccountView.HasLoaded)
 				return;
 			ThreadContext.InvokeOnCheck(delegate
@@ -408,7 +408,7 @@ namespace Pro.ProShenma.Manager
 			TreeBaseModel RootView = MainManager.MainTree.RootNode;
 			if (RootView == null || RootView.Children.Count == 0)
 				return;
-			TreeBaseModel AccountView = RootView.Children.First(m => m.MKey.Equals(key));
+			TreeBaseModel AccountView = RootView.Children.FirstOrDefault(m => m.MKey.Equals(key));
 			if (AccountView == null || !AccountView.HasLoaded)
 				return;
 			ThreadContext.InvokeOnCheck(delegate
@@ -454,7 +454,7 @@ namespace Pro.ProShenma.Manager
 			TreeBaseModel RootView = MainManager.MainTree.RootNode;
 			if (RootView == null || RootView.Children.Count == 0)
 				return;
-			TreeBaseModel AccountView = RootView.Children.First(m => m.MKey.Equals(key));
+			TreeBaseModel AccountView = RootView.Children.FirstOrDefault(m => m.MKey.Equals(key));
 			if (AccountView == null || !AccountView.HasLoaded)
 				return;
             // Plan delete and modify are queued with Dispatcher.BeginInvoke and return before the
@@ -502,7 +502,7 @@ namespace Pro.ProShenma.Manager
 			TreeBaseModel RootView = MainManager.MainTree.RootNode;
 			if (RootView == null || RootView.Children.Count == 0)
 				return;
-			TreeBaseModel AccountView = RootView.Children.First(m => m.MKey.Equals(key));
+			TreeBaseModel AccountView = RootView.Children.FirstOrDefault(m => m.MKey.Equals(key));
 			if (AccountView == null || !AccountView.HasLoaded)
 				return;
             MainManager.Main.Dispatcher.BeginInvoke(new Action(delegate
@@ -548,7 +548,7 @@ namespace Pro.ProShenma.Manager
 			TreeBaseModel RootView = MainManager.MainTree.RootNode;
 			if (RootView == null || RootView.Children.Count == 0)
 				return;
-			TreeBaseModel AccountView = RootView.Children.First(m => m.MKey.Equals(key));
+			TreeBaseModel AccountView = RootView.Children.FirstOrDefault(m => m.MKey.Equals(key));
 			if (AccountView == null || !AccountView.HasLoaded)
 				return;
 			ThreadContext.InvokeOnCheck(delegate
@@ -577,7 +577,7 @@ namespace Pro.ProShenma.Manager
 			TreeBaseModel RootView = MainManager.MainTree.RootNode;
 			if (RootView == null || RootView.Children.Count == 0)
 				return;
-			TreeBaseModel AccountView = RootView.Children.First(m => m.MKey.Equals(key));
+			TreeBaseModel AccountView = RootView.Children.FirstOrDefault(m => m.MKey.Equals(key));
 			if (AccountView == null || !AccountView.HasLoaded)
 				return;
 			ThreadContext.InvokeOnCheck(delegate
