@@ -348,6 +348,9 @@ namespace Pro.ProShenma.Search
                         case "DetailAddrAndroid":
                             column = EAdSearchColumns.ADetailAddrAndroid;
                             break;
+                        case "OnlineStatus":
+                            column = EAdSearchColumns.AOnlineStatus;
+                            break;
                     }
                     break;
                 case SearchColumnType.APPExt:
