@@ -266,8 +266,8 @@ namespace Pro.ProShenma.Search
             {
                 MListSearchModel=new List<MSearchItem>();
             }
-            // This appends the current rows to the list without clearing it, so repeated removals
-            // or edits add the same conditions again.
+            // The list is emptied and refilled from the current rows.
+            MListSearchModel.Clear();
             MListSearchModel.AddRange(GetSearchTemplateItems());
         }
         /// <summary>
@@ -297,6 +297,7 @@ namespace Pro.ProShenma.Search
             {
                 MListSearchModel = new List<MSearchItem>();
             }
+            MListSearchModel.Clear();
             MListSearchModel.AddRange(GetSearchTemplateItems());
         }
 
