@@ -72,7 +72,7 @@ namespace Pro.ProShenma.Selecter.View
 
             // RegDomain with a comma is treated as a JSON array and every entry not yet listed is
             // added; otherwise only its first element is used.
-            if (Bll.ShenmaGlobal.CurrentAccount.RegDomain.Contains(','))
+            if (!string.IsNullOrEmpty(Bll.ShenmaGlobal.CurrentAccount.RegDomain) && Bll.ShenmaGlobal.CurrentAccount.RegDomain.Contains(','))
             {
                 string[] sid = MyJson.Deserialize<string[]>(Bll.ShenmaGlobal.CurrentAccount.RegDomain);
                 foreach (string dicExclude in sid)
@@ -83,7 +83,7 @@ namespace Pro.ProShenma.Selecter.View
                     }
                 }
             }
-            else
+            else if (!string.IsNullOrEmpty(Bll.ShenmaGlobal.CurrentAccount.RegDomain))
             {
                 string[] hh = MyJson.Deserialize<string[]>(Bll.ShenmaGlobal.CurrentAccount.RegDomain);
                 if (hh != null && hh.Length > 0 && !mlist.Contains(hh[0]))
