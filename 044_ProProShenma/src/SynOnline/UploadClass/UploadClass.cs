@@ -1901,11 +1901,16 @@ namespace Pro.ProShenma.SynOnline.UploadClass
             asyExport = new AsyExportErrorTask();
             asyExport.Start();
 
-            StartUpload();
-
-            // Percent 0 with None triggers the state update after all types are done. It runs only
-            // if StartUpload returns without throwing.
-            BackWorker.ReportProgress(0, UpdateMsgType.None);
+            try
+            {
+                StartUpload();
+            }
+            finally
+            {
+                // Percent 0 with None triggers the state update after all types are done. It also
+                // runs when StartUpload throws, so items already uploaded keep their states.
+                BackWorker.ReportProgress(0, UpdateMsgType.None);
+            }
         }
 
         /// <summary>
