@@ -106,7 +106,7 @@ namespace Pro.API.Sogou.ReportService
 {
     public enum UnitType { DAYILY = 1 }
 
-    public enum FormatType { XML = 1 }
+    public enum FormatType { XML = 1, CSV = 2 }
 
     public enum ReportType { ADGROUPQUERY = 3 }
 

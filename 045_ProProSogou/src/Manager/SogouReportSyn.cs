@@ -39,7 +39,7 @@ namespace Pro.ProSogou.Manager
                 reportTypes.startDate = StartDate;     //报告的开始日期
                 reportTypes.endDate = EndDate;       //报告的结束日期
                 reportTypes.unitOfTime = (int)Pro.API.Sogou.ReportService.UnitType.DAYILY;    //统计时间单位
-                reportTypes.format = (int)Pro.API.Sogou.ReportService.FormatType.XML;         //报告文件格式
+                reportTypes.format = (int)Pro.API.Sogou.ReportService.FormatType.CSV;         //报告文件格式
                 reportTypes.reportType = (int)Pro.API.Sogou.ReportService.ReportType.ADGROUPQUERY;        //报告类型
                 reportTypes.platform = (int)Pro.API.Sogou.ReportService.SitePlatformType.ALL;//搜索平台
                 Pro.API.Sogou.Common.MyResHeader rhReportId = ser.GetReportId(reportTypes, ref reportId);
