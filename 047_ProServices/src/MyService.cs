@@ -14,7 +14,7 @@ namespace Pro.Services
   internal class MyService
   {
     #region word
-    const string doamin = "http://apiservice.example/";
+    const string doamin = "https://apiservice.example/";
     const string controller_User = "user/";
     const string controller_Sys = "sys/";
 
