@@ -59,6 +59,7 @@ namespace Pro.ServicesAPI.ServicesDeploy
                 HWR.ProtocolVersion = HttpVersion.Version11;
                 HWR.Method = method.ToString();
                 HWR.ContentType = "application/x-www-form-urlencoded";
+                HWR.AutomaticDecompression = DecompressionMethods.GZip;
                 HWR.Headers.Set("Accept-Encoding", "gzip");
 
                 HWR.Headers.Set("token", headers.Token);
