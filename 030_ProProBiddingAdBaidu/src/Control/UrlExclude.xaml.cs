@@ -138,8 +138,8 @@ namespace Pro.ProBiddingAd.Baidu.Control
 
                     Regex regex = new Regex(IpRegex, RegexOptions.IgnoreCase);
                     // Only resolved addresses matching the dotted four-part pattern are accepted
-                    // when adding, so an IPv6 result is reported as an invalid domain. When
-                    // clearing, whatever resolved is passed on.
+                    // when adding, so a host with no IPv4 record is reported as an invalid domain.
+                    // When clearing, whatever resolved is passed on.
                     if (!isDeleteOp && !regex.Match(ip).Success)
                     {
                         this.Show("【" + u + "】无法访问或为无效的网址，请移除!", "保存失败");
@@ -233,9 +233,10 @@ namespace Pro.ProBiddingAd.Baidu.Control
                 {
                     return string.Empty;
                 }
-                // Only the first address returned by DNS is used. Other addresses of the same host
-                // are not excluded.
-                return entity.AddressList[0].ToString();
+                // One address is used, an IPv4 one where the host has it. Other addresses of the
+                // same host are not excluded.
+                var ipv4 = entity.AddressList.FirstOrDefault(a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork);
+                return (ipv4 ?? entity.AddressList[0]).ToString();
             }
             catch (Exception ex)
             {
