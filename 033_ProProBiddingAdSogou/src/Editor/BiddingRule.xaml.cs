@@ -1099,9 +1099,9 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                 }           
                 //当城市下拉没有数据时获取省级地域
                 MRegionCodeItem region = null;
-                // The city is preferred. The "无" placeholder has no areacode, so it falls back to
-                // the province.
-                if (ComboBox_RegionCity.Items.Count > 0)
+                // The city is preferred while its box is shown. The "无" placeholder has no
+                // areacode, so it falls back to the province.
+                if (CityPanel.Visibility == System.Windows.Visibility.Visible && ComboBox_RegionCity.Items.Count > 0)
                 {
                     region = ComboBox_RegionCity.SelectedItem as MRegionCodeItem;
                 }

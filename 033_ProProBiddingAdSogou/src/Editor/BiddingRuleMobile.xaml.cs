@@ -1215,7 +1215,8 @@ namespace Pro.ProBiddingAd.Sogou.Editor
                 throw new BidException("对不起，采样地域不能为空，请重新选择或分计划添加关键词！当前选择关键词没有共同的投放地区！");
             }
             MRegionCodeItem aItem = null;
-            if (ComboBox_RegionCity.Items.Count > 0)
+            // The city is taken only while its box is shown (the account passes the city check).
+            if (CityPanel.Visibility == System.Windows.Visibility.Visible && ComboBox_RegionCity.Items.Count > 0)
             {
                 aItem = ComboBox_RegionCity.SelectedItem as MRegionCodeItem;
             }
