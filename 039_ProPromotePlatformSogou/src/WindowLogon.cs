@@ -289,11 +289,11 @@ namespace Pro.PromotePlatformSogou
             {
                 // lt, execution and _eventId are the hidden form values from the login page; a
                 // missing key throws and ends as -1.
-                string s = "lt=" + this.WindowLogonResult.HiddenDictionary["lt"];
-                s = s + "&execution=" + this.WindowLogonResult.HiddenDictionary["execution"];
-                s = s + "&_eventId=" + this.WindowLogonResult.HiddenDictionary["_eventId"];
-                // User name and password are URL-encoded because they may contain & or =; the
-                // captcha is sent as typed.
+                string s = "lt=" + HttpUtility.UrlEncode(this.WindowLogonResult.HiddenDictionary["lt"]);
+                s = s + "&execution=" + HttpUtility.UrlEncode(this.WindowLogonResult.HiddenDictionary["execution"]);
+                s = s + "&_eventId=" + HttpUtility.UrlEncode(this.WindowLogonResult.HiddenDictionary["_eventId"]);
+                // The hidden values, user name and password are URL-encoded because they may
+                // contain +, & or =; the captcha is sent as typed.
                 s = s + "&username=" + HttpUtility.UrlEncode(this.WindowLogonResult.UserName);
                 s = s + "&password=" + HttpUtility.UrlEncode(this.WindowLogonResult.Password);
                 s = s + "&validateCode=" + this.WindowLogonResult.ValidateCode;

@@ -28,13 +28,13 @@ namespace Pro.Login.Sogou
             }
 
             // 拼接请求内容
-            String param = "lt=" + context.HiddenDictionary["lt"];
+            String param = "lt=" + Uri.EscapeDataString(context.HiddenDictionary["lt"]);
             // The indexer throws KeyNotFoundException if the start page did not yield all three
             // hidden fields.
-            param += "&execution=" + context.HiddenDictionary["execution"];
-            param += "&_eventId=" + context.HiddenDictionary["_eventId"];
-            // The entered values are URL-encoded, so characters such as '&' or '=' do not
-            // split the fields.
+            param += "&execution=" + Uri.EscapeDataString(context.HiddenDictionary["execution"]);
+            param += "&_eventId=" + Uri.EscapeDataString(context.HiddenDictionary["_eventId"]);
+            // The hidden and entered values are URL-encoded, so characters such as '+', '&' or
+            // '=' do not split or change the fields.
             param += "&username=" + Uri.EscapeDataString(context.UserName ?? String.Empty);
             param += "&password=" + Uri.EscapeDataString(context.Password ?? String.Empty);
             param += "&validateCode=" + Uri.EscapeDataString(context.ValidateCode ?? String.Empty);
