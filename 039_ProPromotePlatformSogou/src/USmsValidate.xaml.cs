@@ -264,7 +264,7 @@ namespace Pro.PromotePlatformSogou
                     }
                 }));
             }
-            catch (WebException error)
+            catch (Exception error)
             {
                 MyLog.PromotePlatformSogou.Print.Error("SmsResult.GetImage 方法错误", error);
             }
