@@ -193,8 +193,7 @@ namespace Pro.ProBiddingAd.Shenma.Common
                     }
                 }
 
-                // In add mode new IPs are appended only while the list has fewer than 30 entries;
-                // any beyond that are silently skipped.
+                // In add mode new IPs are appended; the total is checked against the limit below.
                 foreach (var item in ipList)
                 {
                     if (isDelete)
@@ -202,7 +201,7 @@ namespace Pro.ProBiddingAd.Shenma.Common
                         if (findIpList.Contains(item))
                             findIpList.Remove(item);
                     }
-                    else if (!findIpList.Contains(item) && findIpList.Count < 30)
+                    else if (!findIpList.Contains(item))
                     {
                         findIpList.Add(item);
                     }

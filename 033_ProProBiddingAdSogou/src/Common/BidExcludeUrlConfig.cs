@@ -195,9 +195,8 @@ namespace Pro.ProBiddingAd.Sogou.Common
                     }
                     else
                     {
-                        // New IPs are only added while the merged list holds fewer than 30
-                        // entries, so extra IPs beyond that are dropped without an error.
-                        if (!list.Contains(ip) && list.Count < 30)
+                        // Duplicates are not added. The total is checked against the limit below.
+                        if (!list.Contains(ip))
                         {
                             list.Add(ip);
                         }
@@ -206,8 +205,7 @@ namespace Pro.ProBiddingAd.Sogou.Common
 
 
 
-                // Existing remote entries are not capped, so the list can still pass 200 and the
-                // update is refused.
+                // A merged list of more than 200 entries is refused.
                 if (list.Count > 200)
                 {
                     //超过最大IP数
