@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using Pro.API.Baidu;
+using Pro.API.Baidu.Model;
 using Pro.Common;
 using Pro.ProPreventMaliciousClick.Common;
 using Pro.ProPreventMaliciousClick.Model;
+using StandIns.Baidu;
 using StandIns.Malice;
 using Xunit;
 
@@ -45,6 +48,21 @@ namespace Pro.Tests.Baidu
                 Assert.Equal("True", Answer(client, client.GetOpenFxMalice(new MOpenFxMaliceParams(AccountId) { open = 0.ToString() })));
                 Assert.Equal("False", Answer(client, client.checkFxMaliceStatus(new MCheckFxMaliceStatusParams(AccountId))));
             }
+        }
+
+        [Fact]
+        public void AnIPAddedToAnAccountHoldingThirtyExcludedIPsReachesTheAccount()
+        {
+            string user = "malice" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] held = new string[30];
+            for (int i = 0; i < held.Length; i++) held[i] = "198.51.100." + i;
+            BaiduAdPlatform.AddAccount(user, "pw", new MAccountInfo { userId = 7002, excludeIp = held });
+
+            // 排除IP's 保存 as PreventSet.AddIpBlackList calls it.
+            var header = new BaiduAuthHeader { Username = user, Password = "pw" };
+            Assert.Equal(MyAgainstServer.UpdateIPState.Sucess, new MyAgainstServer().UpdateAccountIP(new List<string> { "192.0.2.9" }, header, 7002));
+
+            Assert.Contains("192.0.2.9", BaiduAdPlatform.Get<MAccountInfo>(user)[0].excludeIp);
         }
 
         [Fact]
