@@ -1198,9 +1198,8 @@ namespace Pro.ProReportCenter.QH360.CenterGrid
                 {
                     if (addItem.Platform == PlatformType.QH360)
                     {
-                        // First requires an account with this ID to be in the list already;
-                        // otherwise it throws.
-                        ISettingItem item =AccountList.Where(i => i.AccountID == addItem.AccountID).First();
+                        // An account not yet in the list is simply added.
+                        ISettingItem item =AccountList.Where(i => i.AccountID == addItem.AccountID).FirstOrDefault();
                         AccountList.Remove(item);
                         AccountList.Add(addItem);
                     }

@@ -271,10 +271,8 @@ namespace Pro.ProReportCenter.QH360.CenterGrid
                 {
                     if (current.Platform == PlatformType.QH360)
                     {
-                        // Precondition: an updated account must already be in the list with the
-                        // same AccountID; otherwise First throws InvalidOperationException. The
-                        // new item replaces the old one at the end of the list.
-                        ISettingItem iSettingItem = this.AccountList.Where((ISettingItem i) => i.AccountID == current.AccountID).First<ISettingItem>();
+                        // The new item replaces the old one (if any) at the end of the list.
+                        ISettingItem iSettingItem = this.AccountList.Where((ISettingItem i) => i.AccountID == current.AccountID).FirstOrDefault<ISettingItem>();
                         this.AccountList.Remove(iSettingItem);
                         this.AccountList.Add(current);
                     }

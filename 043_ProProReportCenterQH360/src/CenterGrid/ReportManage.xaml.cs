@@ -765,9 +765,8 @@ namespace Pro.ProReportCenter.QH360.CenterGrid
                 {
                     if (it.Platform == PlatformType.QH360)
                     {
-                        // First() throws when an updated account was never added to the list, so
-                        // an update must follow an add for the same AccountID.
-                        var item = this.AccountList.Where(i => i.AccountID == it.AccountID).First();
+                        // An account never added to the list is simply added.
+                        var item = this.AccountList.Where(i => i.AccountID == it.AccountID).FirstOrDefault();
                         this.AccountList.Remove(item);
                         this.AccountList.Add(it);
                     }
