@@ -1284,6 +1284,11 @@ namespace Pro.ProReportCenter.QH360.CenterGrid
                 // corrected start rather than the start argument.
                 ComboBox_Time.StartDateTime = end.AddDays(-89);
             }
+            else if ((start - end).Days > 89)
+            {
+                MessageDialog.Show("日期间隔不能超过90天！", "提示信息", MessageBoxButton.OK);
+                ComboBox_Time.EndDateTime = start.AddDays(-89);
+            }
 
             // A reversed range is swapped so that startTime is never after endTime. The swapped
             // values come from the picker, not from the arguments.
