@@ -554,10 +554,9 @@ namespace Pro.ProShenma.Manager
         /// <param name="args"></param>
         private void IdeaDeleteComplete(ProgressArgs args)
         {
-            // The `is` test guards only the tree flag call. RepeatValidation still reads
-            // temp.Keys, so it depends on the Tag having been set by at least one Continue
-            // callback.
-            var temp = args.Tag as Dictionary<string, string>;
+            // The `is` test guards only the tree flag call. Without a Continue callback temp is
+            // an empty map, so RepeatValidation checks no group.
+            var temp = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string, string>)
             {
                 TreeViewManager.AsyncSetBatchItemFlag(MKey, temp);
@@ -630,9 +629,9 @@ namespace Pro.ProShenma.Manager
         /// <param name="args"></param>
         private void KeywordDeleteComplete(ProgressArgs args)
         {
-            // As in IdeaDeleteComplete, the flag call is guarded by the type test, but
-            // RepeatValidation reads temp without a guard.
-            var temp = args.Tag as Dictionary<string, string>;
+            // As in IdeaDeleteComplete, the flag call is guarded by the type test, and temp is
+            // an empty map when no keyword was reported.
+            var temp = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string, string>)
             {
                 TreeViewManager.AsyncSetBatchItemFlag(MKey, temp);
@@ -786,13 +785,13 @@ namespace Pro.ProShenma.Manager
         /// <param name="args"></param>
         private void SublinkDeleteComplete(ProgressArgs args)
         {
-            var temp = args.Tag as Dictionary<string, string>;
+            var temp = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
             if (args.Tag is Dictionary<string, string>)
             {
                 TreeViewManager.AsyncSetBatchItemFlag(MKey, temp);
             }
             // Sublinks get both a duplicate check and a count check for each affected group. Both
-            // checks read temp, which is null if no Continue callback ran.
+            // checks read temp, which is empty if no Continue callback ran.
             BSublink.RepeatValidation(MKey, temp.Keys.ToList());
             BSublink.CountValidation(MKey, temp.Keys.ToList());
             MainManager.FreshDisplay(args);

@@ -167,7 +167,7 @@ namespace Pro.ProShenma.Manager
         /// </summary>
         private void AdvancedGoldenDeleteComplete(ProgressArgs args)
         {
-            var dic = args.Tag as Dictionary<string, string>;
+            var dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             #region  提升感知，先局部刷新TREE
 
@@ -241,7 +241,7 @@ namespace Pro.ProShenma.Manager
         /// </summary>
         private void AdvancedImgLinkDeleteComplete(ProgressArgs args)
         {
-            var dic = args.Tag as Dictionary<string, string>;
+            var dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             #region  提升感知，先局部刷新TREE
 
@@ -315,7 +315,7 @@ namespace Pro.ProShenma.Manager
         /// </summary>
         private void AdvancedAPPDeleteComplete(ProgressArgs args)
         {
-            var dic = args.Tag as Dictionary<string, string>;
+            var dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             #region  提升感知，先局部刷新TREE
 
@@ -389,7 +389,7 @@ namespace Pro.ProShenma.Manager
         /// </summary>
         private void AdvancedCssDeleteComplete(ProgressArgs args)
         {
-            var dic = args.Tag as Dictionary<string, string>;
+            var dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             #region  提升感知，先局部刷新TREE
 
@@ -463,7 +463,7 @@ namespace Pro.ProShenma.Manager
         /// </summary>
         private void APPDeleteComplete(ProgressArgs args)
         {
-            var dic = args.Tag as Dictionary<string, string>;
+            var dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             #region  提升感知，先局部刷新TREE
 
@@ -538,7 +538,7 @@ namespace Pro.ProShenma.Manager
         /// </summary>
         private void ProductsDeleteComplete(ProgressArgs args)
         {
-            var dic = args.Tag as Dictionary<string, string>;
+            var dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             #region  提升感知，先局部刷新TREE
 
@@ -732,7 +732,7 @@ namespace Pro.ProShenma.Manager
         /// </summary>
         private void IdeaEditComplete(ProgressArgs args)
         {
-            var dic = args.Tag as Dictionary<string, string>;
+            var dic = args.Tag as Dictionary<string, string> ?? new Dictionary<string, string>();
 
             #region  提升感知，先局部刷新TREE
 
