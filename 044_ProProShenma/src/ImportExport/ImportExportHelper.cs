@@ -850,9 +850,9 @@ namespace Pro.ProShenma.ImportExport
                     foreach (DataColumn column in dt.Columns)
                     {
                         string singleWord = dt.Rows[row][column.ColumnName].ToString();
-                        // A quote or a comma in a value triggers both the doubling and the
-                        // wrapping. For example, a"b becomes "a""b", and x,y becomes "x,y".
-                        if (singleWord.IndexOfAny(new[] { '\"', ',' }) != -1)
+                        // A quote, comma, tab or line break in a value triggers both the doubling
+                        // and the wrapping. For example, a"b becomes "a""b", and x,y becomes "x,y".
+                        if (singleWord.IndexOfAny(new[] { '\"', ',', '\t', '\r', '\n' }) != -1)
                         {
                             singleWord = string.Format("\"{0}\"", singleWord.Replace("\"", "\"\""));
                         }
