@@ -6,8 +6,10 @@ using System.Linq;
 using System.Text;
 using Pro.Bll.ImportExport;
 using Pro.Bll.Shenma;
+using Pro.Common.Attributes;
 using Pro.DalSqlite.Common;
 using Pro.Model;
+using Pro.Model.Common;
 using Pro.Model.Enum;
 using Pro.Model.Event;
 using Pro.Model.Shenma;
@@ -127,6 +129,22 @@ namespace Pro.Tests.ShenmaModule
             BIdea.Table(key).Insert(ideas.ToArray());
             FilterEventArgs filter = new FilterEventArgs { TemplateSearchs = BShenmaSearch.GetTemplateSearchs(nodes["快速筛选/重复创意"]) };
             Assert.Equal(new[] { "i1", "i2" }, BIdea.GetList(key, MainManager.GetFilterSql(DataType.Idea, filter)).Select(i => i.Ideauuid).OrderBy(u => u).ToArray());
+        }
+
+        [Fact]
+        public void AnAdvancedTemplateOnTheFifthDescriptionKeepsItsComparison()
+        {
+            BSublink.Table(key).Insert(new[]
+            {
+                new VSublink { Sublinkuuid = "s1", Planuuid = "p1", Groupuuid = "g1", Description5 = "包邮", SublinkDevice = (ShenmaEnum.SublinkDevice)0 },
+                new VSublink { Sublinkuuid = "s2", Planuuid = "p1", Groupuuid = "g1", Description5 = "特价", SublinkDevice = (ShenmaEnum.SublinkDevice)0 },
+                new VSublink { Sublinkuuid = "s3", Planuuid = "p1", Groupuuid = "g1", Description5 = "包邮", SublinkDevice = (ShenmaEnum.SublinkDevice)1 }
+            });
+            // A saved template's node, as the search tree makes it (code 5).
+            List<MSearchItem> items = new List<MSearchItem> { new MSearchItem { ColumnName = ESublink.Description5.ToString(), ColumnType = SearchColumnType.Sublink, Sign = SearchSign.Equal, ValueList = new List<string> { "包邮" } } };
+            SearchTreeModel node = new SearchTreeModel(null, TreeItemType.ADSearchDetail, "描述5", "t1", items, 5);
+            FilterEventArgs filter = new FilterEventArgs { TemplateSearchs = BShenmaSearch.GetTemplateSearchs(node) };
+            Assert.Equal(new[] { "s1" }, BSublink.GetList(key, MainManager.GetFilterSql(DataType.Sublink, filter)).Select(l => l.Sublinkuuid).ToArray());
         }
     }
 }
