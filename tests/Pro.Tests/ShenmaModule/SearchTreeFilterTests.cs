@@ -146,5 +146,20 @@ namespace Pro.Tests.ShenmaModule
             FilterEventArgs filter = new FilterEventArgs { TemplateSearchs = BShenmaSearch.GetTemplateSearchs(node) };
             Assert.Equal(new[] { "s1" }, BSublink.GetList(key, MainManager.GetFilterSql(DataType.Sublink, filter)).Select(l => l.Sublinkuuid).ToArray());
         }
+
+        [Fact]
+        public void AnAdvancedConditionOnASublinkColumnFiltersTheSublinkGrid()
+        {
+            BSublink.Table(key).Insert(new[]
+            {
+                new VSublink { Sublinkuuid = "s1", Planuuid = "p1", Groupuuid = "g1", Description1 = "包邮" },
+                new VSublink { Sublinkuuid = "s2", Planuuid = "p1", Groupuuid = "g1", Description1 = "特价" }
+            });
+            // The row as the advanced search's column list writes it (MySearchContorlItem.MySearchModel).
+            AttachSearchColumnDataAttribute column = EAdSearchColumns.SDescription1.AttachSearchColumnData();
+            List<MSearchItem> items = new List<MSearchItem> { new MSearchItem { ColumnName = column.Name, ColumnType = column.Type, Sign = SearchSign.Equal, ValueList = new List<string> { "包邮" } } };
+            FilterEventArgs filter = new FilterEventArgs { TemplateSearchs = BShenmaSearch.GetTemplateSearchs(new SearchTreeModel(null, TreeItemType.ADSearchDetail, "子链一", "t1", items, 5)) };
+            Assert.Equal(new[] { "s1" }, BSublink.GetList(key, MainManager.GetFilterSql(DataType.Sublink, filter)).Select(l => l.Sublinkuuid).ToArray());
+        }
     }
 }
