@@ -132,6 +132,19 @@ namespace Pro.Tests.ShenmaModule
         }
 
         [Fact]
+        public void TheEmptyGroupSearchesGiveTheGroupsWithoutKeywordsOrIdeas()
+        {
+            Data();
+            BGroup.Table(key).Insert(new[] { new VGroup { Groupuuid = "g3", GroupID = 23, Planuuid = "p1", PlanID = 11, GroupName = "绿植", Price = 1 } });
+            BIdea.Table(key).Insert(new[] { new VIdea { Ideauuid = "i1", Planuuid = "p1", Groupuuid = "g2", Title = "盆栽花卉" } });
+            Dictionary<string, TreeBaseModel> nodes = Nodes();
+            Func<string, string[]> groups = name => BGroup.GetList(key, MainManager.GetFilterSql(DataType.Group, new FilterEventArgs { TemplateSearchs = BShenmaSearch.GetTemplateSearchs(nodes[name]) }))
+                .Select(g => g.Groupuuid).OrderBy(u => u).ToArray();
+            Assert.Equal(new[] { "g3" }, groups("快速筛选/关键词为空的推广单元"));
+            Assert.Equal(new[] { "g1", "g3" }, groups("快速筛选/创意为空的推广单元"));
+        }
+
+        [Fact]
         public void AnAdvancedTemplateOnTheFifthDescriptionKeepsItsComparison()
         {
             BSublink.Table(key).Insert(new[]
