@@ -12,7 +12,7 @@ namespace Pro.DalInterface.Shenma
         /// </summary>
         List<Pro.Model.Shenma.VPlan> GetDataList(Dictionary<Pro.Model.Shenma.EPlan, bool> DicBools);
 
-        /// <summary>Writes the plan rows of the lines in a transaction the caller commits (D2).</summary>
+        /// <summary>Writes the plan rows of the lines in a transaction the caller commits.</summary>
         void ExecuteTransaction(Pro.Model.DBKey key, List<Pro.Model.Common.BatchHelper> lines, out System.Data.Common.DbTransaction transaction);
     }
 
@@ -21,10 +21,10 @@ namespace Pro.DalInterface.Shenma
     /// </summary>
     public interface IKeyWord
     {
-        /// <summary>The account database's pooled connection (D2).</summary>
+        /// <summary>The account database's pooled connection.</summary>
         System.Data.Common.DbConnection GetDbConnection(Pro.Model.DBKey key);
 
-        /// <summary>Writes the keyword rows of the lines in a transaction the caller commits (D2).</summary>
+        /// <summary>Writes the keyword rows of the lines in a transaction the caller commits.</summary>
         void ExecuteTransaction(Pro.Model.DBKey key, List<Pro.Model.Common.BatchHelper> lines, out System.Data.Common.DbTransaction transaction);
     }
 

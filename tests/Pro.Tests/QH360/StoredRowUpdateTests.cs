@@ -10,7 +10,7 @@ using Xunit;
 namespace Pro.Tests.QH360
 {
     /// <summary>
-    /// Updates of rows the 360 client stored itself reach the database (issue 112 mends of the 360 data layer).
+    /// Updates of rows the 360 client stored itself reach the database (the 360 data layer).
     /// </summary>
     [Collection("QH360")]
     public class StoredRowUpdateTests
