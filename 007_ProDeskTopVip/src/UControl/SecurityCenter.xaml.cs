@@ -117,7 +117,7 @@ namespace Pro.DeskTopVip.UControl
 
             // Code 0 is the only value treated as success; any other code shows the server's
             // Message.
-            if ((int)myresult.Code == 0)
+            if (myresult.Code == MyResultHeader.ErrorCode.Success)
             {
                 MelriRio.MessageDialog.Show("修改成功!","提示", System.Windows.MessageBoxButton.OK);
             }

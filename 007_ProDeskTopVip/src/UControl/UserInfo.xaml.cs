@@ -32,7 +32,7 @@ namespace Pro.DeskTopVip.UControl
              // returned.
              MyResultHeader mr = ServiceManage.GetUserInfo(out userInfo);
              // On a non-zero code the fields stay empty and nothing is logged or shown.
-             if (mr.Code == 0 && userInfo != null)
+             if (mr.Code == MyResultHeader.ErrorCode.Success && userInfo != null)
              {
                  TB_Mail.Content = userInfo.mail;
                  TB_Mobile.Content = userInfo.mobile;
@@ -62,7 +62,7 @@ namespace Pro.DeskTopVip.UControl
             userInfo.domain = TB_WEBSITE.Text; 
 
             MyResultHeader mr = ServiceManage.UpdateUserInfo(userInfo);
-            if (mr.Code == 0)
+            if (mr.Code == MyResultHeader.ErrorCode.Success)
             {
                 MelriRio.MessageDialog.Show("用户信息更新成功！", "提示");
                
