@@ -146,8 +146,7 @@ namespace Pro.Launcher
                 {
                     try
                     {
-                        var p = MyEncryptor.AccPwd.MyDecryption(item.Password);
-                        item.Password = p;
+                        item.Password = MyEncryptor.AccPwd.MyDecryption(item.Password);
                         paccounts.Add(item);
                         // Tokens are requested only for Normal accounts, and each platform account
                         // id only once, even when several accounts share it.

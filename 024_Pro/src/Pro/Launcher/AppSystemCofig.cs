@@ -58,8 +58,7 @@ namespace Pro.Launcher
                 if (string.IsNullOrEmpty(jsonuser))
                     return new List<MUserTemp>();
                 // The deserialized list is returned as is and may be null if the JSON holds null.
-                List<MUserTemp> muserTemp = MyJson.Deserialize<List<MUserTemp>>(jsonuser);
-                return muserTemp;
+                return MyJson.Deserialize<List<MUserTemp>>(jsonuser);
             }
             catch
             { 
