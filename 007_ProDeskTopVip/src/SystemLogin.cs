@@ -217,7 +217,7 @@ namespace Pro.DeskTopVip
                 MyULogin.ImageCode = string.Empty;
                 ImageBrush ib = new ImageBrush();
                 ImageSourceConverter c = new ImageSourceConverter();
-                ib.ImageSource = (ImageSource)(c.ConvertFrom((Byte[])image));
+                ib.ImageSource = (ImageSource)(c.ConvertFrom(image));
                 MyULogin.SetImageSource(ib.ImageSource);
             }));
         }
@@ -375,7 +375,7 @@ namespace Pro.DeskTopVip
                             MyURegister.ImageCode = string.Empty;
                             ImageBrush ib = new ImageBrush();
                             ImageSourceConverter c = new ImageSourceConverter();
-                            ib.ImageSource = (ImageSource)(c.ConvertFrom((Byte[])image));
+                            ib.ImageSource = (ImageSource)(c.ConvertFrom(image));
                             MyURegister.SetImageSource(ib.ImageSource);
                         }));
         }
@@ -455,7 +455,7 @@ namespace Pro.DeskTopVip
                 MyUPBResetStep1.ImageCodes = string.Empty;
                 ImageBrush ib = new ImageBrush();
                 ImageSourceConverter c = new ImageSourceConverter();
-                ib.ImageSource = (ImageSource)(c.ConvertFrom((Byte[])image));
+                ib.ImageSource = (ImageSource)(c.ConvertFrom(image));
                 MyUPBResetStep1.SetImageSource(ib.ImageSource);
             }));
         }
