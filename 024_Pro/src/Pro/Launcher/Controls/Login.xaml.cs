@@ -96,14 +96,14 @@ namespace Pro.Launcher.Controls
         public Login()
         {
             InitializeComponent();
-            this.Label_Vcode.MouseLeftButtonDown += button_loadding_image_Click;
+            this.Label_Vcode.MouseLeftButtonDown += Label_Vcode_MouseLeftButtonDown;
             this.Button_Login.Click += Button_Login_Click;
             this.Button_FindPassword.Click += Button_FindPassword_Click;
             this.Button_Register.Click += Button_Register_Click;
-            // The handler is named GotFocus but runs on every change to the code text.
-            this.TextBox_Code.TextChanged += TextBox_Code_GotFocus;
+            // Runs on every change to the code text.
+            this.TextBox_Code.TextChanged += TextBox_Code_TextChanged;
             // Runs on every password change, not on focus.
-            this.PasswordBox_Password.PasswordChanged += PasswordBox_Password_GotFocus;
+            this.PasswordBox_Password.PasswordChanged += PasswordBox_Password_PasswordChanged;
             this.ComboBox_UserName.SelectionChanged += ComboBox_UserName_SelectionChanged;
             this.Loaded += Login_Loaded;
             Button_Refresh.Click += Button_Refresh_Click;
@@ -150,12 +150,12 @@ namespace Pro.Launcher.Controls
             if (Event_TextChanged != null)
                 Event_TextChanged(this, e);
         }
-        void PasswordBox_Password_GotFocus(object sender, RoutedEventArgs e)
+        void PasswordBox_Password_PasswordChanged(object sender, RoutedEventArgs e)
         {
             if (Event_TextChanged != null)
                 Event_TextChanged(this, e);
         }
-        void TextBox_Code_GotFocus(object sender, RoutedEventArgs e)
+        void TextBox_Code_TextChanged(object sender, RoutedEventArgs e)
         {
             if (Event_TextChanged != null)
                 Event_TextChanged(this, e);
@@ -178,7 +178,7 @@ namespace Pro.Launcher.Controls
             if (Event_Login != null)
                 Event_Login(sender, e);
         }
-        void button_loadding_image_Click(object sender, RoutedEventArgs e)
+        void Label_Vcode_MouseLeftButtonDown(object sender, RoutedEventArgs e)
         {
             if (Event_RefreshImageCode != null)
                 Event_RefreshImageCode(sender, e);
