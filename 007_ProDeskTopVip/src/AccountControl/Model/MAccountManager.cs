@@ -275,7 +275,7 @@ namespace Pro.DeskTopVip.AccountControl.Model
             account.accountId = accountinfo.userid.ToString();
             account.accountName = authHeader.Username;
             account.password = logonModel.AccountPassword;
-            account.platform = 1;
+            account.platform = (int)RoutedProtocol.PlatformType.Baidu;
             account.token = "-18";
 
             return string.Empty;
@@ -389,7 +389,7 @@ namespace Pro.DeskTopVip.AccountControl.Model
             account.accountId = accountinfo.uid.ToString();
             account.accountName = accountinfo.userName;
             account.password = logonModel.AccountPassword;
-            account.platform = 3;
+            account.platform = (int)RoutedProtocol.PlatformType.QH360;
             // 360 uses the access token from the cached auth header. Baidu and Sogou use fixed
             // token strings.
             account.token = authheader.accessToken;
