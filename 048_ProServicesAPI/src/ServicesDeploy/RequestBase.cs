@@ -17,7 +17,7 @@ namespace Pro.ServicesAPI.ServicesDeploy
     public class RequestBase
     {
         #region private variable
-        private bool hy;
+        private bool isProxy;
         #endregion
         #region constructor
         public RequestBase()
@@ -30,8 +30,8 @@ namespace Pro.ServicesAPI.ServicesDeploy
         #region property
         public bool IsProxy
         {
-            get { return hy; }
-            set { hy = value; }
+            get { return isProxy; }
+            set { isProxy = value; }
         }
         #endregion
         #region method

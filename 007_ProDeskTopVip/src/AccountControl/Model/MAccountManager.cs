@@ -1117,14 +1117,14 @@ namespace Pro.DeskTopVip.AccountControl.Model
                 var reportModel = new Baidu.ReportService.RealTimeRequestType();
                 reportModel.performanceData = new string[] { "impression", "click", "cost", "position", "account", "adgroup", "keyword" };
                 // The report window starts at midnight 15 days ago and ends at this moment
-                // yesterday. The split point yestoday7 is not truncated to midnight, so which
+                // yesterday. The split point weekSplit is not truncated to midnight, so which
                 // bucket a row dated 8 days ago lands in depends on the time portion
                 // Convert.ToDateTime gives it.
-                var yestoday = DateTime.Now.AddDays(-15);
-                yestoday = new DateTime(yestoday.Year, yestoday.Month, yestoday.Day);
-                var yestoday7 = DateTime.Now.AddDays(-8);
+                var startDay = DateTime.Now.AddDays(-15);
+                startDay = new DateTime(startDay.Year, startDay.Month, startDay.Day);
+                var weekSplit = DateTime.Now.AddDays(-8);
 
-                reportModel.startDate = yestoday;
+                reportModel.startDate = startDay;
                 reportModel.endDate = DateTime.Now.AddDays(-1);
                 reportModel.levelOfDetails = 0;
                 reportModel.reportType = 2;
@@ -1161,11 +1161,11 @@ namespace Pro.DeskTopVip.AccountControl.Model
 
                     foreach (var one in results)
                     {
-                        // Rows dated at or before yestoday7 (now minus 8 days, time of day kept)
+                        // Rows dated at or before weekSplit (now minus 8 days, time of day kept)
                         // go to bucket 2. Later rows go to bucket 1, and only bucket 1 feeds the
                         // average and the days-left figure. KPI indexes follow the order of
                         // performanceData above.
-                        if (yestoday7 >= Convert.ToDateTime(one.date))
+                        if (weekSplit >= Convert.ToDateTime(one.date))
                         {
                             total2 += 1;
                             cost2 += Convert.ToDouble(one.KPIs[2]);
