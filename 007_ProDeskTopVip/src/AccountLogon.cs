@@ -134,7 +134,7 @@ namespace Pro.DeskTopVip {
             account.accountId = accountInfo.accountid.ToString();
             account.accountName = authHeader1.Username;
             account.password = loginModel.AccountPassword;
-            account.platform = 2;
+            account.platform = (int)PlatformType.SOGOU;
             account.token = "-1";
 
             return string.Empty;
