@@ -410,7 +410,7 @@ namespace Pro.Tests.ShenmaModule
         }
 
         /// <summary>
-        /// The page's single-node quick search on the bidding table (BiddingSettings.3, query type 2): the account
+        /// The page's single-node quick search on the bidding table (BiddingSettings.DataViewLoading, query type 2): the account
         /// node's BiddingId, a plan node's PlanId or a group node's GroupId, and the leaf's column.
         /// </summary>
         private static long[] Listed(long id, SqlWhere node, EBidding leaf, SearchSign sign, object value)
