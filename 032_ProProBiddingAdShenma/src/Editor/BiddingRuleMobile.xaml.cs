@@ -297,7 +297,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                                 this.textbox_left_rank_begin.Text = rule.AdRankBegin.ToString();
                                 this.textbox_left_rank_end.Text = rule.AdRankEnd.ToString();
                             }
-                            CheckBox_AbsoluteRank_Top.IsChecked = rule.RankType == 0;
+                            CheckBox_AbsoluteRank_Top.IsChecked = rule.RankType == (int)RankType.Absolute;
                             break;
                         case EBiddingRulesType.BidRight:
                         case EBiddingRulesType.BidRightMobile:
@@ -316,7 +316,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                                 this.textbox_right_rank_begin.Text = rule.AdRankBegin.ToString();
                                 this.textbox_right_rank_end.Text = rule.AdRankEnd.ToString();
                             }
-                            CheckBox_AbsoluteRank_Bottom.IsChecked = rule.RankType == 0;
+                            CheckBox_AbsoluteRank_Bottom.IsChecked = rule.RankType == (int)RankType.Absolute;
                             break;
                         case EBiddingRulesType.Only:
                             this.TabControl_Target.SelectedIndex = 3;
@@ -1250,19 +1250,19 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                     // A checked absolute-rank box stores RankType 0; unchecked or indeterminate
                     // stores 1. The load path reads 0 back as checked.
                     if (CheckBox_AbsoluteRank_Top.IsChecked == null || !CheckBox_AbsoluteRank_Top.IsChecked.Value)
-                        mrule.RankType = 1;
+                        mrule.RankType = (int)RankType.Find;
                     if (CheckBox_AbsoluteRank_Top.IsChecked != null && CheckBox_AbsoluteRank_Top.IsChecked.Value)
-                        mrule.RankType = 0;
+                        mrule.RankType = (int)RankType.Absolute;
                     break;
                 case EBiddingRulesType.BidRight:
                 case EBiddingRulesType.BidRightMobile:
                     if (CheckBox_AbsoluteRank_Bottom.IsChecked == null || !CheckBox_AbsoluteRank_Bottom.IsChecked.Value)
-                        mrule.RankType = 1;
+                        mrule.RankType = (int)RankType.Find;
                     else
-                        mrule.RankType = 0;
+                        mrule.RankType = (int)RankType.Absolute;
                     break;
                 default:
-                    mrule.RankType = 0;
+                    mrule.RankType = (int)RankType.Absolute;
                     break;
             }
             #endregion
