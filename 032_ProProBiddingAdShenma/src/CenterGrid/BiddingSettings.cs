@@ -242,7 +242,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 
                             // A KeywordStatus of 0 means no online status was reported, so the
                             // current one is kept.
-                            if ((int)biddingInfo.Bidding.KeywordStatus != 0)
+                            if (biddingInfo.Bidding.KeywordStatus != 0)
                             {
                                 _bidView.OnlineStatus = (Pro.Model.Enum.ShenmaEnum.OnlineStatus)biddingInfo.Bidding.KeywordStatus;
                             }

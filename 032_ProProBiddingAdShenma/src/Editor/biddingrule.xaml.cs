@@ -380,7 +380,7 @@ namespace Pro.ProBiddingAd.Shenma.Editor
                     }
                 }
                 this.BiddingSpeedSliderSlider.Value = (int)bidding.IsEnableEstimate;
-                this.BiddingSpeedSlider_Priority.Value = (int)bidding.Priority;
+                this.BiddingSpeedSlider_Priority.Value = bidding.Priority;
                 foreach (KeyValue item in ComboBox_VitrualPriceType.Items)
                 {
                     if (rule != null && (int)item.Key == rule.VirtualHeightType)
