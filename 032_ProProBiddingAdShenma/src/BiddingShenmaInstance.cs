@@ -1012,8 +1012,7 @@ namespace Pro.ProBiddingAd.Shenma
         {
             // The header comes from the logged-in session for the account; a null header is passed
             // on to the services unchanged.
-            ShenmaAuthHeader header = ShenmaLogon.GetAuthHeaderByUserID(accountID.ToString());
-            return header;
+            return ShenmaLogon.GetAuthHeaderByUserID(accountID.ToString());
         }
 
         private bool VerificationApiBankHtml(string keyword, string html, bool isMobile)

@@ -961,8 +961,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                 // indexing throws.
                 MemberInfo[] memberInfo = type.GetMember(err.ToString());
                 object[] arr = memberInfo[0].GetCustomAttributes(typeof(ExceptionInfoAttribute), false);
-                int sortIndex = ((ExceptionInfoAttribute)arr[0]).SortIndex;
-                return sortIndex;
+                return ((ExceptionInfoAttribute)arr[0]).SortIndex;
             }
             return 3;
         }

@@ -487,8 +487,7 @@ namespace Pro.ProShenma.CenterGrid
         /// </summary>
         private ObservableCollection<object> ProLoadDataByPost(int start, int count, List<string> indexs)
         {
-            var datas = BAPP.LoadDataByIndex(start, count);
-            return datas;
+            return BAPP.LoadDataByIndex(start, count);
         }
 
         /// <summary>
