@@ -297,8 +297,7 @@ namespace Pro.ProShenma.CenterGrid
         {
             ThreadContext.InvokeOnCheck(() =>
             {
-                var centercredit = this;
-                centercredit.GroupRecordCount.SelectedCountTextStr = BProducts.DicIndexPos.Count.ToString();
+                this.GroupRecordCount.SelectedCountTextStr = BProducts.DicIndexPos.Count.ToString();
                 if (BProducts.DicIndexPos.Count == BProducts.BindingDataIndex.GetCount())
                 {
                     // Setting IsChecked raises Checked or Unchecked, which call SelectAll or
@@ -306,9 +305,7 @@ namespace Pro.ProShenma.CenterGrid
                     // methods return early when the counts already match, which ends the loop.
                     if (!this.SelectAllCheck.IsChecked.GetValueOrDefault() || !this.SelectAllCheck.IsChecked.HasValue)
                     {
-                        var selectAllCheck = this.SelectAllCheck;
-                        bool? nullable = new bool?(true);
-                        selectAllCheck.IsChecked = nullable;
+                        this.SelectAllCheck.IsChecked = new bool?(true);
                     }
                 }
           
@@ -316,9 +313,7 @@ namespace Pro.ProShenma.CenterGrid
                 {
                     if (this.SelectAllCheck.IsChecked.GetValueOrDefault() || !this.SelectAllCheck.IsChecked.HasValue)
                     {
-                        var selectAllCheck = this.SelectAllCheck;
-                        bool? nullable = new bool?(false);
-                        selectAllCheck.IsChecked = nullable;
+                        this.SelectAllCheck.IsChecked = new bool?(false);
                     }
                 }
                 else if (this.SelectAllCheck.IsChecked.HasValue)
