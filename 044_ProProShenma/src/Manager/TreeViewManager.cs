@@ -289,31 +289,31 @@ namespace Pro.ProShenma.Manager
 			ThreadContext.InvokeOnCheck(delegate
 			{
 				string planuuid = planUuid;
-				List<TreeBaseModel> list2 = AccountView.Children.Where((TreeBaseModel p) => p.Uuid.Equals(planuuid)).ToList();
-				if (list2 != null && list2.Count > 0)
+				List<TreeBaseModel> planNodes = AccountView.Children.Where((TreeBaseModel p) => p.Uuid.Equals(planuuid)).ToList();
+				if (planNodes != null && planNodes.Count > 0)
 				{
-                    if (!list2[0].HasLoaded)
+                    if (!planNodes[0].HasLoaded)
                     {
                         if (SynParentsFlags)
-                            SetPlanFlag(AccountView.MKey, list2[0]);
+                            SetPlanFlag(AccountView.MKey, planNodes[0]);
 						return;
                     }
 					string groupuuid = groupUuid;
 
 					// Matching is by uuid and only the first match is removed.
-					List<TreeBaseModel> list3 = list2[0].Children.Where((TreeBaseModel g) => g.Uuid.Equals(groupuuid)).ToList();
-                    if (list3 != null && list3.Count > 0)
+					List<TreeBaseModel> groupNodes = planNodes[0].Children.Where((TreeBaseModel g) => g.Uuid.Equals(groupuuid)).ToList();
+                    if (groupNodes != null && groupNodes.Count > 0)
                     {
                         // When the removed group is selected, its plan is selected first, so the
                         // selection does not point at a detached node.
-                        if (list3[0].IsSelected)
-                            list2[0].IsSelected = true;
-                        list2[0].Children.Remove(list3[0]);
+                        if (groupNodes[0].IsSelected)
+                            planNodes[0].IsSelected = true;
+                        planNodes[0].Children.Remove(groupNodes[0]);
                     }
                     // The plan's icon is refreshed whether or not a group was found, because its
                     // state can depend on which groups remain.
                     if (SynParentsFlags)
-                        SetPlanFlag(AccountView.MKey, list2[0]);
+                        SetPlanFlag(AccountView.MKey, planNodes[0]);
 				}
 			}, MainManager.MainTree);
 		}
@@ -335,25 +335,25 @@ namespace Pro.ProShenma.Manager
 			ThreadContext.InvokeOnCheck(delegate
 			{
 				string planuuid = mGroup.Planuuid;
-				List<TreeBaseModel> list2 = AccountView.Children.Where((TreeBaseModel p) => p.Uuid.Equals(planuuid)).ToList();
-				if (list2 != null && list2.Count > 0)
+				List<TreeBaseModel> planNodes = AccountView.Children.Where((TreeBaseModel p) => p.Uuid.Equals(planuuid)).ToList();
+				if (planNodes != null && planNodes.Count > 0)
 				{
-                    if (!list2[0].HasLoaded)
+                    if (!planNodes[0].HasLoaded)
                     {
                         if (SynParentsFlags)
-                            SetPlanFlag(AccountView.MKey, list2[0]);
+                            SetPlanFlag(AccountView.MKey, planNodes[0]);
 						return;
                     }
 					string groupuuid = mGroup.Groupuuid;
-					List<TreeBaseModel> list3 = list2[0].Children.Where((TreeBaseModel g) => g.Uuid.Equals(groupuuid)).ToList();
-                    if (list3 != null && list3.Count > 0)
+					List<TreeBaseModel> groupNodes = planNodes[0].Children.Where((TreeBaseModel g) => g.Uuid.Equals(groupuuid)).ToList();
+                    if (groupNodes != null && groupNodes.Count > 0)
                     {
-                        if (list3[0].IsSelected)
-                            list2[0].IsSelected = true;
-                        list2[0].Children.Remove(list3[0]);
+                        if (groupNodes[0].IsSelected)
+                            planNodes[0].IsSelected = true;
+                        planNodes[0].Children.Remove(groupNodes[0]);
                     }
                     if (SynParentsFlags)
-                        SetPlanFlag(AccountView.MKey, list2[0]);
+                        SetPlanFlag(AccountView.MKey, planNodes[0]);
 				}
 			}, MainManager.MainTree);
 		}
@@ -371,25 +371,25 @@ namespace Pro.ProShenma.Manager
 			ThreadContext.InvokeOnCheck(delegate
 			{
 				string planuuid = mGroup.Planuuid;
-				List<TreeBaseModel> list2 = AccountView.Children.Where((TreeBaseModel p) => p.Uuid.Equals(planuuid)).ToList();
-				if (list2 != null && list2.Count > 0)
+				List<TreeBaseModel> planNodes = AccountView.Children.Where((TreeBaseModel p) => p.Uuid.Equals(planuuid)).ToList();
+				if (planNodes != null && planNodes.Count > 0)
 				{
-                    if (!list2[0].HasLoaded)
+                    if (!planNodes[0].HasLoaded)
                     {
                         if (SynParentsFlags)
-                            SetPlanFlag(AccountView.MKey, list2[0]);
+                            SetPlanFlag(AccountView.MKey, planNodes[0]);
 						return;
                     }
 					string groupuuid = mGroup.Groupuuid;
-					List<TreeBaseModel> list3 = list2[0].Children.Where((TreeBaseModel g) => g.Uuid.Equals(groupuuid)).ToList();
-                    if (list3 != null && list3.Count > 0)
+					List<TreeBaseModel> groupNodes = planNodes[0].Children.Where((TreeBaseModel g) => g.Uuid.Equals(groupuuid)).ToList();
+                    if (groupNodes != null && groupNodes.Count > 0)
                     {
-                        if (list3[0].IsSelected)
-                            list2[0].IsSelected = true;
-                        list2[0].Children.Remove(list3[0]);
+                        if (groupNodes[0].IsSelected)
+                            planNodes[0].IsSelected = true;
+                        planNodes[0].Children.Remove(groupNodes[0]);
                     }
                     if (SynParentsFlags)
-                        SetPlanFlag(AccountView.MKey, list2[0]);
+                        SetPlanFlag(AccountView.MKey, planNodes[0]);
 				}
 			}, MainManager.MainTree);
 		}
@@ -800,11 +800,11 @@ namespace Pro.ProShenma.Manager
                 ProTreeView tree = MainManager.MainTree;
                 if (tree == null || tree.RootNode == null || tree.RootNode.Children.Count == 0)
                     return;
-                List<TreeBaseModel> list2 = tree.RootNode.Children.Where((TreeBaseModel a) => a.Uuid.Equals(TargetAccountUuid)).ToList();
-                if (list2 != null && list2.Count > 0)
+                List<TreeBaseModel> accountNodes = tree.RootNode.Children.Where((TreeBaseModel a) => a.Uuid.Equals(TargetAccountUuid)).ToList();
+                if (accountNodes != null && accountNodes.Count > 0)
                 {
-                    list2[0].IsSelected = true;
-                    tree.SelectedItem = list2[0];
+                    accountNodes[0].IsSelected = true;
+                    tree.SelectedItem = accountNodes[0];
                 }
             }, MainManager.MainTree);
         }
@@ -821,11 +821,11 @@ namespace Pro.ProShenma.Manager
                     return;
                 // The account is matched by its Id string, so the long is converted first. For
                 // example 42 matches Id "42".
-                List<TreeBaseModel> list2 = tree.RootNode.Children.Where((TreeBaseModel a) => a.Id.Equals(TargetAccountid.ToString())).ToList();
-                if (list2 != null && list2.Count > 0)
+                List<TreeBaseModel> accountNodes = tree.RootNode.Children.Where((TreeBaseModel a) => a.Id.Equals(TargetAccountid.ToString())).ToList();
+                if (accountNodes != null && accountNodes.Count > 0)
                 {
-                    list2[0].IsSelected = true;
-                    tree.SelectedItem = list2[0];
+                    accountNodes[0].IsSelected = true;
+                    tree.SelectedItem = accountNodes[0];
                 }
             }, MainManager.MainTree);
         }
@@ -848,24 +848,24 @@ namespace Pro.ProShenma.Manager
                     LoadChildern(tree.AccountNode);
                     tree.AccountNode.IsExpanded = true;
                 }
-                List<TreeBaseModel> list2 = tree.AccountNode.Children.Where((TreeBaseModel p) => p.Uuid.Equals(TargetPlanUuid)).ToList();
-                if (list2 != null && list2.Count > 0)
+                List<TreeBaseModel> planNodes = tree.AccountNode.Children.Where((TreeBaseModel p) => p.Uuid.Equals(TargetPlanUuid)).ToList();
+                if (planNodes != null && planNodes.Count > 0)
                 {
                     // The plan is loaded and expanded before the search, so the group node exists
                     // and can be shown.
-                    if (!list2[0].HasLoaded)
+                    if (!planNodes[0].HasLoaded)
                     {
-                        LoadChildern(list2[0]);
+                        LoadChildern(planNodes[0]);
                     }
-                    list2[0].IsExpanded = true;
-                    List<TreeBaseModel> list3 = list2[0].Children.Where((TreeBaseModel p) => p.Uuid.Equals(TargetGroupUuid)).ToList();
-                    if (list3 != null && list3.Count > 0)
+                    planNodes[0].IsExpanded = true;
+                    List<TreeBaseModel> groupNodes = planNodes[0].Children.Where((TreeBaseModel p) => p.Uuid.Equals(TargetGroupUuid)).ToList();
+                    if (groupNodes != null && groupNodes.Count > 0)
                     {
-                        list3[0].IsSelected = true;
-                        tree.SelectedItem = list3[0];
+                        groupNodes[0].IsSelected = true;
+                        tree.SelectedItem = groupNodes[0];
                         // The group is selected in the model and in the tree, then scrolled into
                         // view.
-                        tree.BringIntoView(list3[0]);
+                        tree.BringIntoView(groupNodes[0]);
                     }
                 }
             }, MainManager.MainTree);
@@ -886,12 +886,12 @@ namespace Pro.ProShenma.Manager
                     LoadChildern(tree.AccountNode);
                     tree.AccountNode.IsExpanded = true;
                 }
-                List<TreeBaseModel> list2 = tree.AccountNode.Children.Where((TreeBaseModel p) => p.Uuid.Equals(TargetPlanUuid)).ToList();
-                if (list2 != null && list2.Count > 0)
+                List<TreeBaseModel> planNodes = tree.AccountNode.Children.Where((TreeBaseModel p) => p.Uuid.Equals(TargetPlanUuid)).ToList();
+                if (planNodes != null && planNodes.Count > 0)
                 {
-                    list2[0].IsSelected = true;
-                    tree.SelectedItem = list2[0];
-                    tree.BringIntoView(list2[0]);
+                    planNodes[0].IsSelected = true;
+                    tree.SelectedItem = planNodes[0];
+                    tree.BringIntoView(planNodes[0]);
                 }
             }, MainManager.MainTree);
         }
