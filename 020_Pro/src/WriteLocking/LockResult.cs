@@ -1,4 +1,4 @@
-namespace zEx2cXaFJCQ5ES3Yi9
+namespace WriteLocking
 {
     /// <summary>
     /// Outcome of a write-lock request: held already by this thread, got after waiting, or not got.

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using LockOwnership;
-using zEx2cXaFJCQ5ES3Yi9; ///LockResult
 using static Pro.BidSqlite.DBLog.DBSqliteLog.DBSqlite;
 
 namespace WriteLocking //DBSqlite

@@ -9,7 +9,6 @@ using Query;
 using TaskDispatch;
 using Tasks;
 using WriteLocking;
-using zEx2cXaFJCQ5ES3Yi9;
 
 namespace Pro.BidSqlite
 {
