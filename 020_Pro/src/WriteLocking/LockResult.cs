@@ -10,7 +10,7 @@ namespace WriteLocking
         ENTER_FAIL
     }
 
-    internal static class DeviceOpration
+    internal static class WriteLockMessages
     {
         /// <summary>
         /// Start of the log line for a write lock that timed out; the wait in ms follows.

@@ -66,7 +66,7 @@ namespace WriteLocking //DBSqlite
                 // was waiting.
                 if (!isSucc)
                 {
-                    Print.Error(DeviceOpration.DBLockTimeOut + millisecondsTimeout + "\r\nat: " + (new StackTrace()).ToString());
+                    Print.Error(WriteLockMessages.DBLockTimeOut + millisecondsTimeout + "\r\nat: " + (new StackTrace()).ToString());
                     return LockResult.ENTER_FAIL;
                 }
 
