@@ -173,11 +173,11 @@ namespace Pro.Bll.Shenma
                     commandSQL.SqlText = QueryDestLinkSql;
                     CustomDbOper.GetDbDataReader(commandSQL, SaveReportRowsType9);
                     commandSQL.SqlText = QueryMaterialImgSql;
-                    CustomDbOper.GetDbDataReader(commandSQL, cja);
+                    CustomDbOper.GetDbDataReader(commandSQL, SaveImageRows);
                     commandSQL.SqlText = QueryPhoneSql;
-                    CustomDbOper.GetDbDataReader(commandSQL, cjb);
+                    CustomDbOper.GetDbDataReader(commandSQL, SavePhoneRows);
                     commandSQL.SqlText = QueryAppSql;
-                    CustomDbOper.GetDbDataReader(commandSQL, cjc);
+                    CustomDbOper.GetDbDataReader(commandSQL, SaveAppRows);
 
                     //提交事务
                     transaction.Commit();

@@ -42,7 +42,7 @@ namespace Pro.Bll.Shenma
             /// <summary>
             /// Saves image totals (rows with RDataType 23).
             /// </summary>
-            public void cja(DbDataReader reader)
+            public void SaveImageRows(DbDataReader reader)
             {
                 SaveReportRows(reader, DataType.Images);
             }
@@ -50,7 +50,7 @@ namespace Pro.Bll.Shenma
             /// <summary>
             /// Saves phone totals (rows with RDataType 26).
             /// </summary>
-            public void cjb(DbDataReader reader)
+            public void SavePhoneRows(DbDataReader reader)
             {
                 SaveReportRows(reader, DataType.Phone);
             }
@@ -58,7 +58,7 @@ namespace Pro.Bll.Shenma
             /// <summary>
             /// Saves app totals (rows with RDataType 25).
             /// </summary>
-            public void cjc(DbDataReader reader)
+            public void SaveAppRows(DbDataReader reader)
             {
                 SaveReportRows(reader, DataType.APP);
             }
