@@ -110,7 +110,7 @@ namespace Pro.Bidding.BidHandler
                 // The iteration atom price is recomputed from the new price and the original atom
                 // price saved in the constructor. The original atom price itself is never changed
                 // here.
-                decimal orgnotbidPrice = MRunTask.PYHeUdQQCH(newPrice, MRunTask.NotBid.OrgNotbidAtomPrice);
+                decimal orgnotbidPrice = MRunTask.GetNotBidAtomPrice(newPrice, MRunTask.NotBid.OrgNotbidAtomPrice);
                 MRunTask.NotBid.SetNotbidAtomPrice(orgnotbidPrice);
                 BiddingLog.Bidding.Print.Error("关键词：" + MRunTask.Rule.Keyword + "-" + MRunTask.Rule.KeywordId.ToString() + "-"
                                                            + MRunTask.Rule.Device.GetAttachBinderData() + "价格区各迭代值：最小值：" + orgnotbidPrice.ToString("0.0000") + "，价格：" + newPrice.ToString());

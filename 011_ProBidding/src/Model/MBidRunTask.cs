@@ -137,7 +137,7 @@ namespace Pro.Bidding.Model
         /// The not-shown price for a new price: a share (at 1 and below) is taken of the new price,
         /// a price above 1 stays as it is.
         /// </summary>
-        public decimal PYHeUdQQCH(decimal newPrice, decimal orgAtomPrice)
+        public decimal GetNotBidAtomPrice(decimal newPrice, decimal orgAtomPrice)
         {
             if (orgAtomPrice > 0 && orgAtomPrice <= 1) return Math.Round(newPrice * orgAtomPrice, 4, MidpointRounding.AwayFromZero);
             return orgAtomPrice;
