@@ -70,7 +70,7 @@ namespace Pro.Bll.Shenma
                                 // The name map is built once and kept in a shared static field, so
                                 // later files reuse it; two threads arriving together may each
                                 // build one, and the last assignment wins.
-                                if (CodeLookupTables.CodeLookup54 == null)
+                                if (CodeLookupTables.PhoneHeaders == null)
                                 {
                                     // Add throws if two resource strings are equal, so the 13
                                     // names must stay distinct.
@@ -88,12 +88,12 @@ namespace Pro.Bll.Shenma
                                     map.Add(ResourceStrings.LookupStrings.GetString(201540), 10);
                                     map.Add(ResourceStrings.LookupStrings.GetString(201550), 11);
                                     map.Add(ResourceStrings.LookupStrings.GetString(201558), 12);
-                                    CodeLookupTables.CodeLookup54 = map;
+                                    CodeLookupTables.PhoneHeaders = map;
                                 }
                                 int position;
                                 // Header lookup is exact and case-sensitive; an unknown header is
                                 // ignored, and if a name appears twice the later column wins.
-                                if (CodeLookupTables.CodeLookup54.TryGetValue(header, out position))
+                                if (CodeLookupTables.PhoneHeaders.TryGetValue(header, out position))
                                 {
                                     // Each case stores the column index of that header in the slot
                                     // of the same number.
@@ -266,7 +266,7 @@ namespace Pro.Bll.Shenma
                             {
                                 // Built once into a shared static field and reused by every later
                                 // keyword file.
-                                if (CodeLookupTables.CodeLookup51 == null)
+                                if (CodeLookupTables.KeywordHeaders == null)
                                 {
                                     Dictionary<string, int> map = new Dictionary<string, int>(13);
                                     map.Add(ResourceStrings.LookupStrings.GetString(200962), 0);
@@ -282,12 +282,12 @@ namespace Pro.Bll.Shenma
                                     map.Add(ResourceStrings.LookupStrings.GetString(201080), 10);
                                     map.Add(ResourceStrings.LookupStrings.GetString(201090), 11);
                                     map.Add(ResourceStrings.LookupStrings.GetString(201098), 12);
-                                    CodeLookupTables.CodeLookup51 = map;
+                                    CodeLookupTables.KeywordHeaders = map;
                                 }
                                 int position;
                                 // Exact, case-sensitive header match; unknown headers are ignored
                                 // and a repeated header keeps its last column.
-                                if (CodeLookupTables.CodeLookup51.TryGetValue(header, out position))
+                                if (CodeLookupTables.KeywordHeaders.TryGetValue(header, out position))
                                 {
                                     switch (position)
                                     {
@@ -444,7 +444,7 @@ namespace Pro.Bll.Shenma
                             {
                                 // Built once into a shared static field and reused for every later
                                 // ad copy file, whatever itemType is passed.
-                                if (CodeLookupTables.CodeLookup52 == null)
+                                if (CodeLookupTables.IdeaHeaders == null)
                                 {
                                     Dictionary<string, int> map = new Dictionary<string, int>(13);
                                     map.Add(ResourceStrings.LookupStrings.GetString(201114), 0);
@@ -460,12 +460,12 @@ namespace Pro.Bll.Shenma
                                     map.Add(ResourceStrings.LookupStrings.GetString(201228), 10);
                                     map.Add(ResourceStrings.LookupStrings.GetString(201238), 11);
                                     map.Add(ResourceStrings.LookupStrings.GetString(201246), 12);
-                                    CodeLookupTables.CodeLookup52 = map;
+                                    CodeLookupTables.IdeaHeaders = map;
                                 }
                                 int position;
                                 // Exact, case-sensitive header match; unknown headers are ignored
                                 // and a repeated header keeps its last column.
-                                if (CodeLookupTables.CodeLookup52.TryGetValue(header, out position))
+                                if (CodeLookupTables.IdeaHeaders.TryGetValue(header, out position))
                                 {
                                     switch (position)
                                     {
@@ -615,7 +615,7 @@ namespace Pro.Bll.Shenma
                             {
                                 // Built once into a shared static field and reused for every later
                                 // sitelink file.
-                                if (CodeLookupTables.CodeLookup53 == null)
+                                if (CodeLookupTables.SublinkHeaders == null)
                                 {
                                     Dictionary<string, int> map = new Dictionary<string, int>(13);
                                     map.Add(ResourceStrings.LookupStrings.GetString(201262), 0);
@@ -631,12 +631,12 @@ namespace Pro.Bll.Shenma
                                     map.Add(ResourceStrings.LookupStrings.GetString(201384), 10);
                                     map.Add(ResourceStrings.LookupStrings.GetString(201394), 11);
                                     map.Add(ResourceStrings.LookupStrings.GetString(201402), 12);
-                                    CodeLookupTables.CodeLookup53 = map;
+                                    CodeLookupTables.SublinkHeaders = map;
                                 }
                                 int position;
                                 // Exact, case-sensitive header match; unknown headers are ignored
                                 // and a repeated header keeps its last column.
-                                if (CodeLookupTables.CodeLookup53.TryGetValue(header, out position))
+                                if (CodeLookupTables.SublinkHeaders.TryGetValue(header, out position))
                                 {
                                     switch (position)
                                     {
@@ -788,7 +788,7 @@ namespace Pro.Bll.Shenma
                             {
                                 // Built once into a shared static field and reused for every later
                                 // campaign file.
-                                if (CodeLookupTables.CodeLookup50 == null)
+                                if (CodeLookupTables.DayHeaders == null)
                                 {
                                     Dictionary<string, int> map = new Dictionary<string, int>(11);
                                     map.Add(ResourceStrings.LookupStrings.GetString(200834), 0);
@@ -802,12 +802,12 @@ namespace Pro.Bll.Shenma
                                     map.Add(ResourceStrings.LookupStrings.GetString(200928), 8);
                                     map.Add(ResourceStrings.LookupStrings.GetString(200938), 9);
                                     map.Add(ResourceStrings.LookupStrings.GetString(200946), 10);
-                                    CodeLookupTables.CodeLookup50 = map;
+                                    CodeLookupTables.DayHeaders = map;
                                 }
                                 int position;
                                 // Exact, case-sensitive header match; unknown headers are ignored
                                 // and a repeated header keeps its last column.
-                                if (CodeLookupTables.CodeLookup50.TryGetValue(header, out position))
+                                if (CodeLookupTables.DayHeaders.TryGetValue(header, out position))
                                 {
                                     switch (position)
                                     {

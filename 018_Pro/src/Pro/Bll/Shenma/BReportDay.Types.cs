@@ -140,10 +140,10 @@ namespace Pro.Bll.Shenma
     /// </summary>
     internal static class CodeLookupTables
     {
-        internal static Dictionary<string, int> CodeLookup50;
-        internal static Dictionary<string, int> CodeLookup51;
-        internal static Dictionary<string, int> CodeLookup52;
-        internal static Dictionary<string, int> CodeLookup53;
-        internal static Dictionary<string, int> CodeLookup54;
+        internal static Dictionary<string, int> DayHeaders;
+        internal static Dictionary<string, int> KeywordHeaders;
+        internal static Dictionary<string, int> IdeaHeaders;
+        internal static Dictionary<string, int> SublinkHeaders;
+        internal static Dictionary<string, int> PhoneHeaders;
     }
 }
