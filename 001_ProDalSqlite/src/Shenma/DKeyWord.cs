@@ -25,7 +25,7 @@ namespace Pro.DalSqlite.Shenma
             {
                 // Each keyword contributes its ToString text followed by a comma and space, so the
                 // entries read as a comma-separated list.
-                sql.Append(((object)keyWord).ToString() + @", ");
+                sql.Append(keyWord.ToString() + @", ");
             }
             sql.RemoveLast(@", ");
         }
