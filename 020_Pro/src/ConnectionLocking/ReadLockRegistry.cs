@@ -18,7 +18,7 @@ namespace ConnectionLocking //DBSqlite
         /// </summary>
         /// <param name="connection">database connection</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void EnterReadLock2(DbConnection connection)
+        public static void EnterReadLock(DbConnection connection)
         {
             if (connection == null)
             {
@@ -55,7 +55,7 @@ namespace ConnectionLocking //DBSqlite
         /// </summary>
         /// <param name="connection">database connection</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void ExitReadLock2(DbConnection connection)
+        public static void ExitReadLock(DbConnection connection)
         {
             try
             {

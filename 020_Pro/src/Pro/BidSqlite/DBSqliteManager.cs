@@ -85,42 +85,42 @@ namespace Pro.BidSqlite
         public object ExecuteScalar(DbConnection connection, ICommand command)
         {
             Open(connection);
-            ReadLockRegistry.EnterReadLock2(connection);
+            ReadLockRegistry.EnterReadLock(connection);
             try
             {
                 return new SqliteSession(connection).ExecuteScalar(command);
             }
             finally
             {
-                ReadLockRegistry.ExitReadLock2(connection);
+                ReadLockRegistry.ExitReadLock(connection);
             }
         }
 
         public DataTable ExecuteDataTable(DbConnection connection, ICommand command)
         {
             Open(connection);
-            ReadLockRegistry.EnterReadLock2(connection);
+            ReadLockRegistry.EnterReadLock(connection);
             try
             {
                 return new SqliteSession(connection).FillDataTable(command);
             }
             finally
             {
-                ReadLockRegistry.ExitReadLock2(connection);
+                ReadLockRegistry.ExitReadLock(connection);
             }
         }
 
         public void GetDataReader(DbConnection connection, ICommand command, DBDataReaderCallBack callback)
         {
             Open(connection);
-            ReadLockRegistry.EnterReadLock2(connection);
+            ReadLockRegistry.EnterReadLock(connection);
             try
             {
                 new SqliteSession(connection).ExecuteReader(command, callback);
             }
             finally
             {
-                ReadLockRegistry.ExitReadLock2(connection);
+                ReadLockRegistry.ExitReadLock(connection);
             }
         }
 
