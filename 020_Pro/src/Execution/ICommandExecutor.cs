@@ -15,7 +15,7 @@ namespace Execution
         /// </summary>
         EQueryState Run(SqliteCommandBatch proxy, DbConnection conn);
 
-        object ExecuteScalar2(DbConnection conn, ICommand command);
+        object ExecuteScalar(DbConnection conn, ICommand command);
 
         DbDataReader ExecuteReader(DbConnection conn, ICommand command);
 

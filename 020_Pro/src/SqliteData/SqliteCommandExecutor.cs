@@ -187,7 +187,7 @@ namespace SqliteData
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
-        public object ExecuteScalar2(System.Data.Common.DbConnection connection, Pro.BidSqlite.ICommand command)
+        public object ExecuteScalar(System.Data.Common.DbConnection connection, Pro.BidSqlite.ICommand command)
         {
             object result = null;
             try

@@ -110,7 +110,7 @@ namespace Data.Sessions
 
             try
             {
-                sr = Executor.ExecuteScalar2(Connection, command);
+                sr = Executor.ExecuteScalar(Connection, command);
             }
             catch (Exception exp)
             {
