@@ -63,7 +63,7 @@ namespace TaskDispatch
 			{
 				SqliteSession session = null;
 				// A key with no session, or a null session, goes straight to the work queue.
-				bool flag = Pro.BidSqlite.DBSqliteManager.nRviBdnod.TryGetValue(item.Key(), out session);
+				bool flag = Pro.BidSqlite.DBSqliteManager.SessionsByFile.TryGetValue(item.Key(), out session);
 				if (flag)
 				{
 					bool flag2 = session != null && session.InTransaction();
@@ -123,7 +123,7 @@ namespace TaskDispatch
 						break;
 					}
 					SqliteSession session = null;
-					bool flag = Pro.BidSqlite.DBSqliteManager.nRviBdnod.TryGetValue(item.Key(), out session);
+					bool flag = Pro.BidSqlite.DBSqliteManager.SessionsByFile.TryGetValue(item.Key(), out session);
 					if (flag)
 					{
 						// Polls every 100 ms, holding up every later deferred item until this

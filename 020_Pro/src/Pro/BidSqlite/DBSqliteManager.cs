@@ -24,7 +24,7 @@ namespace Pro.BidSqlite
         /// Sessions by database file (DataSource); a session in a transaction holds back the queued
         /// batches of its file.
         /// </summary>
-        internal static Dictionary<string, SqliteSession> nRviBdnod = new Dictionary<string, SqliteSession>();
+        internal static Dictionary<string, SqliteSession> SessionsByFile = new Dictionary<string, SqliteSession>();
 
         private static readonly object syncRoot = new object();
 
@@ -53,7 +53,7 @@ namespace Pro.BidSqlite
             lock (syncRoot)
             {
                 SqliteSession session;
-                return nRviBdnod.TryGetValue(connection.DataSource, out session) ? session : null;
+                return SessionsByFile.TryGetValue(connection.DataSource, out session) ? session : null;
             }
         }
 
@@ -66,10 +66,10 @@ namespace Pro.BidSqlite
             lock (syncRoot)
             {
                 SqliteSession session;
-                if (!nRviBdnod.TryGetValue(connection.DataSource, out session) || session == null || !session.InTransaction())
+                if (!SessionsByFile.TryGetValue(connection.DataSource, out session) || session == null || !session.InTransaction())
                 {
                     session = new SqliteSession(connection);
-                    nRviBdnod[connection.DataSource] = session;
+                    SessionsByFile[connection.DataSource] = session;
                 }
                 return session;
             }
