@@ -22,15 +22,13 @@ namespace TaskDispatch
 			this.deferredThread = null;
 			try
 			{
-				bool flag = this.workThread == null;
-				if (flag)
+				if (this.workThread == null)
 				{
 					this.workThread = new Thread(new ParameterizedThreadStart(this.ProcessWork));
 					this.workThread.IsBackground = true;
 					this.workThread.Start();
 				}
-				bool flag2 = this.deferredThread == null;
-				if (flag2)
+				if (this.deferredThread == null)
 				{
 					this.deferredThread = new Thread(new ParameterizedThreadStart(this.ProcessDeferred));
 					this.deferredThread.IsBackground = true;
@@ -63,11 +61,9 @@ namespace TaskDispatch
 			{
 				SqliteSession session = null;
 				// A key with no session, or a null session, goes straight to the work queue.
-				bool flag = Pro.BidSqlite.DBSqliteManager.SessionsByFile.TryGetValue(item.Key(), out session);
-				if (flag)
+				if (Pro.BidSqlite.DBSqliteManager.SessionsByFile.TryGetValue(item.Key(), out session))
 				{
-					bool flag2 = session != null && session.InTransaction();
-					if (flag2)
+					if (session != null && session.InTransaction())
 					{
 						this.deferredQueue.Add(item);
 						return;
@@ -97,8 +93,7 @@ namespace TaskDispatch
 						break;
 					}
 					// Items with no handler are taken off the queue and skipped.
-					bool flag = item.Handler != null;
-					if (flag)
+					if (item.Handler != null)
 					{
 						item.Handler(item.Commands);
 					}
@@ -123,8 +118,7 @@ namespace TaskDispatch
 						break;
 					}
 					SqliteSession session = null;
-					bool flag = Pro.BidSqlite.DBSqliteManager.SessionsByFile.TryGetValue(item.Key(), out session);
-					if (flag)
+					if (Pro.BidSqlite.DBSqliteManager.SessionsByFile.TryGetValue(item.Key(), out session))
 					{
 						// Polls every 100 ms, holding up every later deferred item until this
 						// session leaves its transaction.

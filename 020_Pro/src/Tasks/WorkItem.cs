@@ -23,8 +23,7 @@ namespace Tasks
 			this.key = key;
 			// The key is stored before this check, but a null or empty key still throws, so no
 			// item without a key is ever built.
-			bool flag = string.IsNullOrEmpty(key);
-			if (flag)
+			if (string.IsNullOrEmpty(key))
 			{
 				throw new Exception(IMHbNLJ4QR1sjNQZfe.Messages.ygfESYh38R(5706));
 			}
