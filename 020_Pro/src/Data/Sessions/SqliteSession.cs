@@ -92,9 +92,9 @@ namespace Data.Sessions
                 // exception is logged and reported as Failed instead of propagating.
                 return Executor.Run(batch, connection);
             }
-            catch (Exception ac)
+            catch (Exception ex)
             {
-                DBSqlite.Print.Error(Messages.ygfESYh38R(4296), ac);
+                DBSqlite.Print.Error(Messages.ygfESYh38R(4296), ex);
                 return Pro.BidSqlite.EQueryState.Failed;
             }
         }
@@ -134,10 +134,10 @@ namespace Data.Sessions
             {
                 // The reader is disposed after the callback returns, so the callback must not keep
                 // it. If opening fails, the callback is never invoked.
-                using (DbDataReader ab = OpenReader(command))
+                using (DbDataReader reader = OpenReader(command))
                 {
-                    if (ab != null)
-                        callback(ab);
+                    if (reader != null)
+                        callback(reader);
                 }
             }
             catch (Exception exp)
