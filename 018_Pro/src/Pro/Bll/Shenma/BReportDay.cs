@@ -22,20 +22,20 @@ namespace Pro.Bll.Shenma
         /// <summary>
         /// 广告
         /// </summary>
-        /// <param name="e">数据操作类对象</param>
+        /// <param name="db">数据操作类对象</param>
         /// <param name="APPModels">广告模型集合</param>
-        /// <param name="g">天（类型：日报“MSearch.Today”，“MSearch.Yesterday”，“MSearch.WillToday”；历史报告“Pro.Common.ReportCommon.GetDate(Pro.Common.ReportCommon.DateGroup.TODAY)”）</param>
-        /// <param name="m">写入流</param>
-        /// <param name="o">是否要求写报表头“true”写文头</param>
-        /// <param name="p">“true”日期列写前置字符串，false写数据日期</param>
-        /// <param name="x">前置字符串</param>
-        private static void WriteAppReport(DBKey e, List<VAPP> APPModels, string g, StreamWriter m, bool o, bool p, string x)
+        /// <param name="adAccountId">天（类型：日报“MSearch.Today”，“MSearch.Yesterday”，“MSearch.WillToday”；历史报告“Pro.Common.ReportCommon.GetDate(Pro.Common.ReportCommon.DateGroup.TODAY)”）</param>
+        /// <param name="writer">写入流</param>
+        /// <param name="headFlag">是否要求写报表头“true”写文头</param>
+        /// <param name="showDateFlag">“true”日期列写前置字符串，false写数据日期</param>
+        /// <param name="oneDate">前置字符串</param>
+        private static void WriteAppReport(DBKey db, List<VAPP> APPModels, string adAccountId, StreamWriter writer, bool headFlag, bool showDateFlag, string oneDate)
         {
             //文头
             StringBuilder h = new StringBuilder(128);
-            // The header is written only when o is true. A caller that appends several blocks to
+            // The header is written only when headFlag is true. A caller that appends several blocks to
             // one stream can pass false to avoid repeating it.
-            if (o)
+            if (headFlag)
             {
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("日期")));
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("广告名称")));
@@ -51,10 +51,10 @@ namespace Pro.Bll.Shenma
                 // The header and every data row are each built in a fresh StringBuilder and
                 // written as one line, so a row never carries text left over from the previous
                 // one.
-                m.WriteLine(h.ToString());
+                writer.WriteLine(h.ToString());
             }
             //数据
-            List<MyReportall> t = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(e, g);
+            List<MyReportall> t = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(db, adAccountId);
             // A null result from the data layer writes no data rows at all, not even zero rows, so
             // the output then holds at most the header. An empty result list is different: every
             // ad still gets a zero row.
@@ -87,12 +87,12 @@ namespace Pro.Bll.Shenma
                     });
 
                     // An ad with no records still appears, with zero metrics. This row always
-                    // takes x in the date column whatever p says, because there is no record date
+                    // takes oneDate in the date column whatever showDateFlag says, because there is no record date
                     // to print.
                     if (u1 == null || u1.Count <= 0)
                     {
                         h = new StringBuilder(128);
-                        h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(x)));
+                        h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(oneDate)));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(APPName)));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(VOnlineStatus)));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(VPause)));
@@ -108,7 +108,7 @@ namespace Pro.Bll.Shenma
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RClick.ToString("N0"))));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RImpression.ToString("N0"))));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Stringer.FormatPersent2(RCtr))));
-                        m.WriteLine(h.ToString());
+                        writer.WriteLine(h.ToString());
                     }
                     else
                     {
@@ -124,12 +124,12 @@ namespace Pro.Bll.Shenma
                             RImpression = ht.RImpression;
                             RCtr = ht.RCtr;
                             h = new StringBuilder(128);
-                            // When p is true, each line is labelled with x instead of its own
+                            // When showDateFlag is true, each line is labelled with oneDate instead of its own
                             // date, so multiple records for one ad become indistinguishable by
                             // date.
-                            if (p)
+                            if (showDateFlag)
                             {
-                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(x)));
+                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(oneDate)));
                             }
                             else
                             {
@@ -147,7 +147,7 @@ namespace Pro.Bll.Shenma
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RClick.ToString("N0"))));
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RImpression.ToString("N0"))));
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Stringer.FormatPersent2(RCtr))));
-                            m.WriteLine(h.ToString());
+                            writer.WriteLine(h.ToString());
                         }
                     }
                 }
@@ -157,19 +157,19 @@ namespace Pro.Bll.Shenma
         /// <summary>
         /// 推广创意
         /// </summary>
-        /// <param name="e">数据操作类对象</param>
+        /// <param name="db">数据操作类对象</param>
         /// <param name="ideaModels">推广创意模型集合</param>
-        /// <param name="g">天（类型：日报“MSearch.Today”，“MSearch.Yesterday”，“MSearch.WillToday”；历史报告“Pro.Common.ReportCommon.GetDate(Pro.Common.ReportCommon.DateGroup.TODAY)”）</param>
-        /// <param name="m">写入流</param>
-        /// <param name="o">是否要求写报表头“true”写文头</param>
-        /// <param name="p">“true”日期列写前置字符串，false写数据日期</param>
-        /// <param name="x">前置字符串</param>
-        private static void WriteIdeaReport(DBKey e, List<VIdea> ideaModels, string g, StreamWriter m, bool o, bool p, string x)
+        /// <param name="adAccountId">天（类型：日报“MSearch.Today”，“MSearch.Yesterday”，“MSearch.WillToday”；历史报告“Pro.Common.ReportCommon.GetDate(Pro.Common.ReportCommon.DateGroup.TODAY)”）</param>
+        /// <param name="writer">写入流</param>
+        /// <param name="headFlag">是否要求写报表头“true”写文头</param>
+        /// <param name="showDateFlag">“true”日期列写前置字符串，false写数据日期</param>
+        /// <param name="oneDate">前置字符串</param>
+        private static void WriteIdeaReport(DBKey db, List<VIdea> ideaModels, string adAccountId, StreamWriter writer, bool headFlag, bool showDateFlag, string oneDate)
         {
             //文头
             StringBuilder h = new StringBuilder(128);
-            // The header is written only when o is true.
-            if (o)
+            // The header is written only when headFlag is true.
+            if (headFlag)
             {
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("日期")));
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("标题")));
@@ -185,10 +185,10 @@ namespace Pro.Bll.Shenma
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("点击量：广告被点击次数总和")));
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("展现：推广结果在用户浏览页面上的展现次数总和")));
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("点击率：点击量总和除以展现总和的百分比")));
-                m.WriteLine(h.ToString());
+                writer.WriteLine(h.ToString());
             }
             //数据
-            List<MyReportall> t = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(e, g);
+            List<MyReportall> t = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(db, adAccountId);
             // As with ads, a null report result writes no idea rows, while an empty list still
             // writes a zero row for each idea.
             if (t != null)
@@ -221,11 +221,11 @@ namespace Pro.Bll.Shenma
                         return false;
                     });
 
-                    // An idea without records gets a zero row labelled with x regardless of p.
+                    // An idea without records gets a zero row labelled with oneDate regardless of showDateFlag.
                     if (u1 == null || u1.Count <= 0)
                     {
                         h = new StringBuilder(128);
-                        h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(x)));
+                        h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(oneDate)));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Title)));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Description1)));
                         // The visit link and the shown link are written as two separate columns,
@@ -241,7 +241,7 @@ namespace Pro.Bll.Shenma
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RClick.ToString("N0"))));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RImpression.ToString("N0"))));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Stringer.FormatPersent2(RCtr))));
-                        m.WriteLine(h.ToString());
+                        writer.WriteLine(h.ToString());
                     }
                     else
                     {
@@ -256,10 +256,10 @@ namespace Pro.Bll.Shenma
                             RImpression = ht.RImpression;
                             RCtr = ht.RCtr;
                             h = new StringBuilder(128);
-                            // When p is true, x replaces the record date in the first column.
-                            if (p)
+                            // When showDateFlag is true, oneDate replaces the record date in the first column.
+                            if (showDateFlag)
                             {
-                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(x)));
+                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(oneDate)));
                             }
                             else
                             {
@@ -279,7 +279,7 @@ namespace Pro.Bll.Shenma
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RClick.ToString("N0"))));
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RImpression.ToString("N0"))));
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Stringer.FormatPersent2(RCtr))));
-                            m.WriteLine(h.ToString());
+                            writer.WriteLine(h.ToString());
                         }
                     }
                 }
@@ -289,20 +289,20 @@ namespace Pro.Bll.Shenma
         /// <summary>
         /// 推广创意附加链接
         /// </summary>
-        /// <param name="e">数据操作类对象</param>
+        /// <param name="db">数据操作类对象</param>
         /// <param name="sublinkModels">推广创意附加链接模型集合</param>
-        /// <param name="g">天（类型：日报“MSearch.Today”，“MSearch.Yesterday”，“MSearch.WillToday”；历史报告“Pro.Common.ReportCommon.GetDate(Pro.Common.ReportCommon.DateGroup.TODAY)”）</param>
-        /// <param name="m">写入流</param>
-        /// <param name="o">是否要求写报表头“true”写文头</param>
-        /// <param name="p">“true”日期列写前置字符串，false写数据日期</param>
-        /// <param name="x">前置字符串</param>
-        private static void WriteSublinkReport(DBKey e, List<VSublink> sublinkModels, string g, StreamWriter m, bool o, bool p, string x)
+        /// <param name="adAccountId">天（类型：日报“MSearch.Today”，“MSearch.Yesterday”，“MSearch.WillToday”；历史报告“Pro.Common.ReportCommon.GetDate(Pro.Common.ReportCommon.DateGroup.TODAY)”）</param>
+        /// <param name="writer">写入流</param>
+        /// <param name="headFlag">是否要求写报表头“true”写文头</param>
+        /// <param name="showDateFlag">“true”日期列写前置字符串，false写数据日期</param>
+        /// <param name="oneDate">前置字符串</param>
+        private static void WriteSublinkReport(DBKey db, List<VSublink> sublinkModels, string adAccountId, StreamWriter writer, bool headFlag, bool showDateFlag, string oneDate)
         {
             //文头
             StringBuilder h = new StringBuilder(128);
-            // The header is written only when o is true. These metric headers are the short names
+            // The header is written only when headFlag is true. These metric headers are the short names
             // without the explanations used in the other two reports.
-            if (o)
+            if (headFlag)
             {
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("日期")));
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("描述语1")));
@@ -322,10 +322,10 @@ namespace Pro.Bll.Shenma
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("点击量")));
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("展现")));
                 h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim("点击率")));
-                m.WriteLine(h.ToString());
+                writer.WriteLine(h.ToString());
             }
             //数据
-            List<MyReportall> t = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(e, g);
+            List<MyReportall> t = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(db, adAccountId);
             // As with ads, a null report result writes no sublink rows, while an empty list still
             // writes a zero row for each sublink.
             if (t != null)
@@ -361,12 +361,12 @@ namespace Pro.Bll.Shenma
                         return false;
                     });
 
-                    // A sublink without records gets a zero row with x in the date column
-                    // regardless of p.
+                    // A sublink without records gets a zero row with oneDate in the date column
+                    // regardless of showDateFlag.
                     if (u1 == null || u1.Count <= 0)
                     {
                         h = new StringBuilder(128);
-                        h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(x)));
+                        h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(oneDate)));
                         // The four description and link pairs are written interleaved, each
                         // description followed by its link, in both the zero row and the data
                         // rows.
@@ -387,7 +387,7 @@ namespace Pro.Bll.Shenma
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RClick.ToString("N0"))));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RImpression.ToString("N0"))));
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Stringer.FormatPersent2(RCtr))));
-                        m.WriteLine(h.ToString());
+                        writer.WriteLine(h.ToString());
                     }
                     else
                     {
@@ -401,10 +401,10 @@ namespace Pro.Bll.Shenma
                             RImpression = ht.RImpression;
                             RCtr = ht.RCtr;
                             h = new StringBuilder(128);
-                            // When p is true, x replaces the record date.
-                            if (p)
+                            // When showDateFlag is true, oneDate replaces the record date.
+                            if (showDateFlag)
                             {
-                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(x)));
+                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(oneDate)));
                             }
                             else
                             {
@@ -428,7 +428,7 @@ namespace Pro.Bll.Shenma
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RClick.ToString("N0"))));
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(RImpression.ToString("N0"))));
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Stringer.FormatPersent2(RCtr))));
-                            m.WriteLine(h.ToString());
+                            writer.WriteLine(h.ToString());
                         }
                     }
                 }
