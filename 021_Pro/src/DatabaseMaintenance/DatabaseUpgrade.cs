@@ -14,7 +14,7 @@ namespace DatabaseMaintenance
         private DBKey mDbKey;
         private bool updateDatabaseValid;
         private Dictionary<string, List<string>> dicCreateTablesSql;
-        private string re_uid;
+        private string mProgramVersion;
         private List<DBKey> dbKeyLst;
         public bool UpdateSucceeded;
 
@@ -28,17 +28,17 @@ namespace DatabaseMaintenance
         /// 返回值表示当前用户的数据库是否是可用的;
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool CheckIntegrity(DBKey e)
+        public bool CheckIntegrity(DBKey key)
         {
-            object m = ManagerConnection.Integrity_Check(e);
-            if (m == null)
+            object result = ManagerConnection.Integrity_Check(key);
+            if (result == null)
             {
                 return false;
             }
 
             // SQLite's integrity check reports a single "ok" row when the file is sound; any other
             // text lists problems.
-            if (m.ToString().ToLower() == "ok")
+            if (result.ToString().ToLower() == "ok")
             {
                 return true;
             }
@@ -52,14 +52,14 @@ namespace DatabaseMaintenance
         /// 数据库可用 返回值true
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool UpdateDatabase(DBKey e, string m, bool o = false)
+        public bool UpdateDatabase(DBKey key, string programVersion, bool showProgress = false)
         {
             try
             {
-                mDbKey = e;
-                re_uid = m;
+                mDbKey = key;
+                mProgramVersion = programVersion;
 
-                if (o)
+                if (showProgress)
                 {
                     // No upgrade needed counts as a usable database, so no dialog is shown.
                     if (!DataBaseUpdater.IsNeedUpdateDB(mDbKey))
@@ -89,7 +89,7 @@ namespace DatabaseMaintenance
 
                 // Without the dialog flag the upgrade runs on the calling thread and its result is
                 // returned directly.
-                updateDatabaseValid = DataBaseUpdater.UpdateDataBase(e, DataBaseUpdater.UpdateDatabaseValid(e, re_uid));
+                updateDatabaseValid = DataBaseUpdater.UpdateDataBase(key, DataBaseUpdater.UpdateDatabaseValid(key, mProgramVersion));
                 return updateDatabaseValid;
             }
             catch (Exception ex)
@@ -107,7 +107,7 @@ namespace DatabaseMaintenance
             {
                 // The result of UpdateDatabaseValid is stored but not reported; success here only
                 // means no exception was thrown.
-                updateDatabaseValid = DataBaseUpdater.UpdateDataBase(mDbKey, DataBaseUpdater.UpdateDatabaseValid(mDbKey, re_uid));
+                updateDatabaseValid = DataBaseUpdater.UpdateDataBase(mDbKey, DataBaseUpdater.UpdateDatabaseValid(mDbKey, mProgramVersion));
                 UpdateSucceeded = true;
             }
             catch (Exception ex)
