@@ -100,22 +100,21 @@ namespace Pro.Bidding.Log
                         continue;
                     try
                     {
-                        string text1 = fi.Name.Substring(0, DatePattern.Length);
-                        string text2 = DatePattern;
+                        string datePart = fi.Name.Substring(0, DatePattern.Length);
                         // A name that starts with ".log" or is not a valid date lands in the
                         // catch. That logs the error and stops the loop, so the remaining files
                         // are not checked.
-                        DateTime time1 = DateTime.ParseExact(text1, text2, CultureInfo.InvariantCulture);
+                        DateTime fileDate = DateTime.ParseExact(datePart, DatePattern, CultureInfo.InvariantCulture);
                         // Days counts whole days only. With days = 7, a file must be at least 8
                         // full days old to be deleted.
-                        if ((DateTime.Now - time1).Days > days)
+                        if ((DateTime.Now - fileDate).Days > days)
                         {
                             File.Delete(Path.Combine(aPath, fi.Name));
                         }
                     }
-                    catch (Exception exception1)
+                    catch (Exception ex)
                     {
-                        BiddingLog.Common.Print.Fatal("随机删除日志文件发生错误 - DeleteLogs", exception1);
+                        BiddingLog.Common.Print.Fatal("随机删除日志文件发生错误 - DeleteLogs", ex);
                         break;
                     }
                 }
