@@ -54,11 +54,11 @@ namespace Pro.Bll.Shenma
                 writer.WriteLine(h.ToString());
             }
             //数据
-            List<MyReportall> t = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(db, adAccountId);
+            List<MyReportall> reportRows = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(db, adAccountId);
             // A null result from the data layer writes no data rows at all, not even zero rows, so
             // the output then holds at most the header. An empty result list is different: every
             // ad still gets a zero row.
-            if (t != null)
+            if (reportRows != null)
             {
                 // Output follows the order of APPModels, not the order of the report records. A
                 // record whose APPId matches no ad in the list is never written, and an empty
@@ -77,9 +77,9 @@ namespace Pro.Bll.Shenma
                     double RCtr = 0;
                     // Every record for this ad is collected, so an ad with several records, such
                     // as one per day over a date range, gets one line per record.
-                    List<MyReportall> u1 = t.FindAll(ht =>
+                    List<MyReportall> matchedRows = reportRows.FindAll(row =>
                     {
-                        if (ht.APPId == u.Id)
+                        if (row.APPId == u.Id)
                         {
                             return true;
                         }
@@ -89,7 +89,7 @@ namespace Pro.Bll.Shenma
                     // An ad with no records still appears, with zero metrics. This row always
                     // takes oneDate in the date column whatever showDateFlag says, because there is no record date
                     // to print.
-                    if (u1 == null || u1.Count <= 0)
+                    if (matchedRows == null || matchedRows.Count <= 0)
                     {
                         h = new StringBuilder(128);
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(oneDate)));
@@ -113,16 +113,16 @@ namespace Pro.Bll.Shenma
                     else
                     {
                         //数据
-                        foreach (MyReportall ht in u1)
+                        foreach (MyReportall row in matchedRows)
                         {
                             // The metrics are copied as stored, and average click price and click
                             // rate are not recomputed here. A line therefore always repeats the
                             // record's own figures, even if they disagree with cost and clicks.
-                            RCost = ht.RCost;
-                            RCpc = ht.RCpc;
-                            RClick = ht.RClick;
-                            RImpression = ht.RImpression;
-                            RCtr = ht.RCtr;
+                            RCost = row.RCost;
+                            RCpc = row.RCpc;
+                            RClick = row.RClick;
+                            RImpression = row.RImpression;
+                            RCtr = row.RCtr;
                             h = new StringBuilder(128);
                             // When showDateFlag is true, each line is labelled with oneDate instead of its own
                             // date, so multiple records for one ad become indistinguishable by
@@ -135,7 +135,7 @@ namespace Pro.Bll.Shenma
                             {
                                 // Dates use a fixed yyyy-MM-dd pattern, so this column does not
                                 // depend on culture, unlike the metric columns.
-                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(ht.RDateTime.ToString("yyyy-MM-dd"))));
+                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(row.RDateTime.ToString("yyyy-MM-dd"))));
                             }
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(APPName)));
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(VOnlineStatus)));
@@ -188,10 +188,10 @@ namespace Pro.Bll.Shenma
                 writer.WriteLine(h.ToString());
             }
             //数据
-            List<MyReportall> t = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(db, adAccountId);
+            List<MyReportall> reportRows = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(db, adAccountId);
             // As with ads, a null report result writes no idea rows, while an empty list still
             // writes a zero row for each idea.
-            if (t != null)
+            if (reportRows != null)
             {
                 // Rows follow the order of ideaModels. Records whose IdeaId matches no idea are
                 // never written.
@@ -212,9 +212,9 @@ namespace Pro.Bll.Shenma
                     double RCtr = 0;
                     // Every record with this idea's Id is kept, so one idea can produce several
                     // lines.
-                    List<MyReportall> u1 = t.FindAll(ht =>
+                    List<MyReportall> matchedRows = reportRows.FindAll(row =>
                     {
-                        if (ht.IdeaId == u.Id)
+                        if (row.IdeaId == u.Id)
                         {
                             return true;
                         }
@@ -222,7 +222,7 @@ namespace Pro.Bll.Shenma
                     });
 
                     // An idea without records gets a zero row labelled with oneDate regardless of showDateFlag.
-                    if (u1 == null || u1.Count <= 0)
+                    if (matchedRows == null || matchedRows.Count <= 0)
                     {
                         h = new StringBuilder(128);
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(oneDate)));
@@ -246,15 +246,15 @@ namespace Pro.Bll.Shenma
                     else
                     {
                         //数据
-                        foreach (MyReportall ht in u1)
+                        foreach (MyReportall row in matchedRows)
                         {
                             // The figures are taken from the record unchanged, with no
                             // recomputation of price or rate.
-                            RCost = ht.RCost;
-                            RCpc = ht.RCpc;
-                            RClick = ht.RClick;
-                            RImpression = ht.RImpression;
-                            RCtr = ht.RCtr;
+                            RCost = row.RCost;
+                            RCpc = row.RCpc;
+                            RClick = row.RClick;
+                            RImpression = row.RImpression;
+                            RCtr = row.RCtr;
                             h = new StringBuilder(128);
                             // When showDateFlag is true, oneDate replaces the record date in the first column.
                             if (showDateFlag)
@@ -264,7 +264,7 @@ namespace Pro.Bll.Shenma
                             else
                             {
                                 // The date format is fixed at yyyy-MM-dd, independent of culture.
-                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(ht.RDateTime.ToString("yyyy-MM-dd"))));
+                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(row.RDateTime.ToString("yyyy-MM-dd"))));
                             }
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Title)));
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Description1)));
@@ -325,10 +325,10 @@ namespace Pro.Bll.Shenma
                 writer.WriteLine(h.ToString());
             }
             //数据
-            List<MyReportall> t = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(db, adAccountId);
+            List<MyReportall> reportRows = DataAccessLayer.DalRegistry.ShenmaReportDay.GetModelReportAll(db, adAccountId);
             // As with ads, a null report result writes no sublink rows, while an empty list still
             // writes a zero row for each sublink.
-            if (t != null)
+            if (reportRows != null)
             {
                 // Rows follow the order of sublinkModels. Records whose SublinkId matches no
                 // sublink are never written.
@@ -352,9 +352,9 @@ namespace Pro.Bll.Shenma
                     double RImpression = 0;
                     double RCtr = 0;
                     // All records with this sublink's Id are kept, giving one line per record.
-                    List<MyReportall> u1 = t.FindAll(ht =>
+                    List<MyReportall> matchedRows = reportRows.FindAll(row =>
                     {
-                        if (ht.SublinkId == u.Id)
+                        if (row.SublinkId == u.Id)
                         {
                             return true;
                         }
@@ -363,7 +363,7 @@ namespace Pro.Bll.Shenma
 
                     // A sublink without records gets a zero row with oneDate in the date column
                     // regardless of showDateFlag.
-                    if (u1 == null || u1.Count <= 0)
+                    if (matchedRows == null || matchedRows.Count <= 0)
                     {
                         h = new StringBuilder(128);
                         h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(oneDate)));
@@ -392,14 +392,14 @@ namespace Pro.Bll.Shenma
                     else
                     {
                         //数据
-                        foreach (MyReportall ht in u1)
+                        foreach (MyReportall row in matchedRows)
                         {
                             // The metrics are copied from the record unchanged.
-                            RCost = ht.RCost;
-                            RCpc = ht.RCpc;
-                            RClick = ht.RClick;
-                            RImpression = ht.RImpression;
-                            RCtr = ht.RCtr;
+                            RCost = row.RCost;
+                            RCpc = row.RCpc;
+                            RClick = row.RClick;
+                            RImpression = row.RImpression;
+                            RCtr = row.RCtr;
                             h = new StringBuilder(128);
                             // When showDateFlag is true, oneDate replaces the record date.
                             if (showDateFlag)
@@ -409,7 +409,7 @@ namespace Pro.Bll.Shenma
                             else
                             {
                                 // The date format is fixed at yyyy-MM-dd.
-                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(ht.RDateTime.ToString("yyyy-MM-dd"))));
+                                h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(row.RDateTime.ToString("yyyy-MM-dd"))));
                             }
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(Description1)));
                             h.Append(Stringer.GetEmptyStr(Stringer.CsvTrim(DescriptionUrl1)));
