@@ -99,8 +99,7 @@ namespace Pro.ProIdeaSearch
             }
 
             // The routed value arrives as JSON text and is read through its string form.
-            AInfo ai = MyJson.Deserialize<AInfo>(res.Value.ToString());
-            return ai;
+            return MyJson.Deserialize<AInfo>(res.Value.ToString());
         }
 
         private void CallbackBaiduAccount(AInfo ai)

@@ -576,8 +576,7 @@ namespace Pro.GallaLor.Bll
                 DbConnection connection = Setting.iBaiduAccount.GetDbConnection(key);
                 ICommand command = Setting.iBaiduAccount.GetSelectCommand(connection, wheres, sorts, group, limit, columns);
                 // Unlike GetList, a failure here returns null, so callers must check for null.
-                DataTable table = Setting.iBaiduAccount.GetDataTable(command);
-                return table;
+                return Setting.iBaiduAccount.GetDataTable(command);
             }
             catch (Exception ex)
             {

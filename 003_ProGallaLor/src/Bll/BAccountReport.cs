@@ -29,8 +29,7 @@ namespace Pro.GallaLor.Bll
                 // the same filter for the average, maximum and impression queries.
                 List<SqlWhere> where = ReportSqlWhere.GetSqlWhere(report);
                 DbConnection conn = Setting.iAccountReport.GetDbConnection(key);
-                double d = Setting.iAccountReport.GetAvgCost(conn, where);
-                return d;
+                return Setting.iAccountReport.GetAvgCost(conn, where);
             }
             catch (Exception ee)
             {
@@ -50,8 +49,7 @@ namespace Pro.GallaLor.Bll
             {
                 List<SqlWhere> where = ReportSqlWhere.GetSqlWhere(report);
                 DbConnection conn = Setting.iAccountReport.GetDbConnection(key);
-                double d = Setting.iAccountReport.GetMaxCost(conn, where);
-                return d;
+                return Setting.iAccountReport.GetMaxCost(conn, where);
             }
             catch (Exception ee)
             {
@@ -72,8 +70,7 @@ namespace Pro.GallaLor.Bll
                 List<SqlWhere> where = ReportSqlWhere.GetSqlWhere(report);
                 DbConnection conn = Setting.iAccountReport.GetDbConnection(key);
                 // The result is an int, so the total is limited to int range.
-                int count = Setting.iAccountReport.GetSumImpression(conn, where);
-                return count;
+                return Setting.iAccountReport.GetSumImpression(conn, where);
             }
             catch (Exception ee)
             {

@@ -29,8 +29,7 @@ namespace Pro.GallaLor.Bll
                 // A connection is obtained for the given key on every call, and no connection is
                 // shared between methods.
                 DbConnection conn = Setting.iBaiduGroup.GetDbConnection(key);
-                int count = Setting.iBaiduGroup.GetSumGroup(conn);
-                return count;
+                return Setting.iBaiduGroup.GetSumGroup(conn);
             }
             catch (Exception ee)
             {
@@ -48,8 +47,7 @@ namespace Pro.GallaLor.Bll
             try
             {
                 DbConnection conn = Setting.iBaiduGroup.GetDbConnection(key);
-                int count = Setting.iBaiduGroup.GetSumPauseGroup(conn);
-                return count;
+                return Setting.iBaiduGroup.GetSumPauseGroup(conn);
             }
             catch (Exception ee)
             {
@@ -68,8 +66,7 @@ namespace Pro.GallaLor.Bll
                 DbConnection conn = Setting.iBaiduGroup.GetDbConnection(key);
                 // Callers comparing this count with the per-cause counts below should not assume
                 // they add up. The shown code makes no such guarantee.
-                int count = Setting.iBaiduGroup.GetSumEmptyGroup(conn);
-                return count;
+                return Setting.iBaiduGroup.GetSumEmptyGroup(conn);
             }
             catch (Exception ee)
             {
@@ -87,8 +84,7 @@ namespace Pro.GallaLor.Bll
             {
                 DbConnection conn = Setting.iBaiduGroup.GetDbConnection(key);
                 // Counts groups that have no keywords, according to the summary.
-                int count = Setting.iBaiduGroup.GetSumEmptyByKeyword(conn);
-                return count;
+                return Setting.iBaiduGroup.GetSumEmptyByKeyword(conn);
             }
             catch (Exception ee)
             {
@@ -106,8 +102,7 @@ namespace Pro.GallaLor.Bll
             {
                 DbConnection conn = Setting.iBaiduGroup.GetDbConnection(key);
                 // Counts groups that have no creatives, according to the summary.
-                int count = Setting.iBaiduGroup.GetSumEmptyByIdea(conn);
-                return count;
+                return Setting.iBaiduGroup.GetSumEmptyByIdea(conn);
             }
             catch (Exception ee)
             {
@@ -124,8 +119,7 @@ namespace Pro.GallaLor.Bll
             try
             {
                 DbConnection conn = Setting.iBaiduGroup.GetDbConnection(key);
-                int count = Setting.iBaiduGroup.GetSumLessGroup(conn);
-                return count;
+                return Setting.iBaiduGroup.GetSumLessGroup(conn);
             }
             catch (Exception ee)
             {
@@ -142,8 +136,7 @@ namespace Pro.GallaLor.Bll
             try
             {
                 DbConnection conn = Setting.iBaiduGroup.GetDbConnection(key);
-                int count = Setting.iBaiduGroup.GetSumLessByKeyword(conn);
-                return count;
+                return Setting.iBaiduGroup.GetSumLessByKeyword(conn);
             }
             catch (Exception ee)
             {
@@ -160,8 +153,7 @@ namespace Pro.GallaLor.Bll
             try
             {
                 DbConnection conn = Setting.iBaiduGroup.GetDbConnection(key);
-                int count = Setting.iBaiduGroup.GetSumLessByIdea(conn);
-                return count;
+                return Setting.iBaiduGroup.GetSumLessByIdea(conn);
             }
             catch (Exception ee)
             {
@@ -178,8 +170,7 @@ namespace Pro.GallaLor.Bll
             try
             {
                 DbConnection conn = Setting.iBaiduGroup.GetDbConnection(key);
-                int count = Setting.iBaiduGroup.GetSumRepeatGroup(conn);
-                return count;
+                return Setting.iBaiduGroup.GetSumRepeatGroup(conn);
             }
             catch (Exception ee)
             {

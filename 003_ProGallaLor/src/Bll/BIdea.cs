@@ -23,8 +23,7 @@ namespace Pro.GallaLor.Bll
             try
             {
                 DbConnection conn = Setting.iBaiduIdea.GetDbConnection(key);
-                int count = Setting.iBaiduIdea.GetSumIdea(conn);
-                return count;
+                return Setting.iBaiduIdea.GetSumIdea(conn);
             }
             catch (Exception ee)
             {
@@ -42,8 +41,7 @@ namespace Pro.GallaLor.Bll
             try
             {
                 DbConnection conn = Setting.iBaiduIdea.GetDbConnection(key);
-                int count = Setting.iBaiduIdea.GetSumPauseIdea(conn);
-                return count;
+                return Setting.iBaiduIdea.GetSumPauseIdea(conn);
             }
             catch (Exception ee)
             {
@@ -62,8 +60,7 @@ namespace Pro.GallaLor.Bll
                 DbConnection conn = Setting.iBaiduIdea.GetDbConnection(key);
                 // Not-promoted and not-searched are read by separate queries. The shown code does
                 // not define how they overlap.
-                int count = Setting.iBaiduIdea.GetSumNoPromoteIdea(conn);
-                return count;
+                return Setting.iBaiduIdea.GetSumNoPromoteIdea(conn);
             }
             catch (Exception ee)
             {
@@ -80,8 +77,7 @@ namespace Pro.GallaLor.Bll
             try
             {
                 DbConnection conn = Setting.iBaiduIdea.GetDbConnection(key);
-                int count = Setting.iBaiduIdea.GetSumNoSearchIdea(conn);
-                return count;
+                return Setting.iBaiduIdea.GetSumNoSearchIdea(conn);
             }
             catch (Exception ee)
             {

@@ -25,8 +25,7 @@ namespace Pro.GallaLor.Bll
             {
                 DbConnection conn = Setting.iBaiduKeyword.GetDbConnection(key);
                 // Every keyword count opens its own connection for the key.
-                int count = Setting.iBaiduKeyword.GetSumKeyword(conn);
-                return count;
+                return Setting.iBaiduKeyword.GetSumKeyword(conn);
             }
             catch (Exception ee)
             {
@@ -45,8 +44,7 @@ namespace Pro.GallaLor.Bll
             {
                 DbConnection conn = Setting.iBaiduKeyword.GetDbConnection(key);
                 // Counts repeated keywords. The matching rows come from GetListRepeatKeyword.
-                int count = Setting.iBaiduKeyword.GetSumRepeatKeyword(conn);
-                return count;
+                return Setting.iBaiduKeyword.GetSumRepeatKeyword(conn);
             }
             catch (Exception ee)
             {
@@ -63,8 +61,7 @@ namespace Pro.GallaLor.Bll
             try
             {
                 DbConnection conn = Setting.iBaiduKeyword.GetDbConnection(key);
-                int count = Setting.iBaiduKeyword.GetSumPauseKeyword(conn);
-                return count;
+                return Setting.iBaiduKeyword.GetSumPauseKeyword(conn);
             }
             catch (Exception ee)
             {
@@ -81,8 +78,7 @@ namespace Pro.GallaLor.Bll
             try
             {
                 DbConnection conn = Setting.iBaiduKeyword.GetDbConnection(key);
-                int count = Setting.iBaiduKeyword.GetSumNoPromoteKeyword(conn);
-                return count;
+                return Setting.iBaiduKeyword.GetSumNoPromoteKeyword(conn);
             }
             catch (Exception ee)
             {
@@ -100,8 +96,7 @@ namespace Pro.GallaLor.Bll
                 DbConnection conn = Setting.iBaiduKeyword.GetDbConnection(key);
                 // Counts keywords that were not searched. Its rows come from
                 // GetListNoSearchKeyword.
-                int count = Setting.iBaiduKeyword.GetSumNoSearchKeyword(conn);
-                return count;
+                return Setting.iBaiduKeyword.GetSumNoSearchKeyword(conn);
             }
             catch (Exception ee)
             {
@@ -120,8 +115,7 @@ namespace Pro.GallaLor.Bll
                 DbConnection conn = Setting.iBaiduKeyword.GetDbConnection(key);
                 // Counts keywords with no impressions, per the summary. The list counterpart is
                 // GetListLessSearchKeyword.
-                int count = Setting.iBaiduKeyword.GetSumLessSearchKeyword(conn);
-                return count;
+                return Setting.iBaiduKeyword.GetSumLessSearchKeyword(conn);
             }
             catch (Exception ee)
             {
@@ -140,8 +134,7 @@ namespace Pro.GallaLor.Bll
                 DbConnection conn = Setting.iBaiduKeyword.GetDbConnection(key);
                 // Counts low-quality keywords. The list counterpart documents the threshold as
                 // quality below 4.
-                int count = Setting.iBaiduKeyword.GetSumLowQualityKeyword(conn);
-                return count;
+                return Setting.iBaiduKeyword.GetSumLowQualityKeyword(conn);
             }
             catch (Exception ee)
             {
@@ -160,8 +153,7 @@ namespace Pro.GallaLor.Bll
                 DbConnection conn = Setting.iBaiduKeyword.GetDbConnection(key);
                 // Counts keywords without a quality value. The list counterpart is
                 // GetListNoQualityKeyword.
-                int count = Setting.iBaiduKeyword.GetSumNoQualityKeyword(conn);
-                return count;
+                return Setting.iBaiduKeyword.GetSumNoQualityKeyword(conn);
             }
             catch (Exception ee)
             {

@@ -474,8 +474,7 @@ namespace Pro.BidSqlite
         {
             if (values.Count > 0)
             {
-                string re = string.Concat(values.ToArray());
-                return re;
+                return string.Concat(values.ToArray());
             }
             return "";
         }

@@ -77,8 +77,7 @@ namespace Pro.GallaLor.Dal
             parms.Add(new SQLiteParameter() { ParameterName = EAccount.IsDynamicHotRedirect.ToString(), Value = model.IsDynamicHotRedirect});
             parms.Add(new SQLiteParameter() { ParameterName = EAccount.CreateDate.ToString(), Value = model.CreateDate});
             // Only builds the command. Running it is left to the caller, who owns the connection.
-            ICommand result = new ICommand() { Connection = connection, SqlText = comSql, Parameters = parms.ToArray() };
-            return result;
+            return new ICommand() { Connection = connection, SqlText = comSql, Parameters = parms.ToArray() };
         }
 
         /// <summary>

@@ -41,8 +41,7 @@ namespace Pro.GallaLor.Logic
             DBKey key = new DBKey();
             key.Key = MyClass.GetCurrentItem().AccountID;
             key.Type = DBType.Physical;
-            List<MOfflineTime> data = BAccount.GetOfflineTime(key);
-            return data;
+            return BAccount.GetOfflineTime(key);
         }
         /// <summary>
         /// 获取账户日均消费
@@ -53,8 +52,7 @@ namespace Pro.GallaLor.Logic
             DBKey key = new DBKey();
             key.Key = MyClass.GetCurrentItem().AccountID;
             key.Type = DBType.Physical;
-            double cost = BAccountReport.GetAvgCost(key, report);
-            return cost;
+            return BAccountReport.GetAvgCost(key, report);
         }
         /// <summary>
         /// 获取消费方差
@@ -65,8 +63,7 @@ namespace Pro.GallaLor.Logic
             DBKey key = new DBKey();
             key.Key = MyClass.GetCurrentItem().AccountID;
             key.Type = DBType.Physical;
-            double cost = BAccountReport.GetMaxCost(key, report);
-            return cost;
+            return BAccountReport.GetMaxCost(key, report);
         }
         /// <summary>
         /// 获取近7天的出价展现量
@@ -76,8 +73,7 @@ namespace Pro.GallaLor.Logic
             DBKey key = new DBKey();
             key.Key = MyClass.GetCurrentItem().AccountID;
             key.Type = DBType.Physical;
-            int impression = BAccountReport.GetSumImpression(key, report);
-            return impression;
+            return BAccountReport.GetSumImpression(key, report);
         }
         /// <summary>
         /// 获取账户信息
@@ -88,8 +84,7 @@ namespace Pro.GallaLor.Logic
             DBKey key = new DBKey();
             key.Key = MyClass.GetCurrentItem().AccountID;
             key.Type = DBType.Physical;
-            MAccount account = BAccount.GetMAccount(key);
-            return account;
+            return BAccount.GetMAccount(key);
         }
 
         /// <summary>

@@ -60,8 +60,7 @@ namespace Pro.GallaLor.Logic
         /// <returns></returns>
         public MCount GetDataCounts(BAccountReportBothDown bothdown)
         {
-            MCount count = bothdown.GetDataCount();
-            return count;
+            return bothdown.GetDataCount();
         }
         /// <summary>
         /// 获取账户的7天数据

@@ -49,8 +49,7 @@ namespace Pro.GallaLor.Logic
             // Every query is keyed by the account of the current item at call time, so switching
             // accounts between calls makes one check mix figures from two accounts.
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int sumGroups = BGroup.GetSumGroup(key);
-            return sumGroups;
+            return BGroup.GetSumGroup(key);
         }
 
         /// <summary>

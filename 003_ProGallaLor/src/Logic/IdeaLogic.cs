@@ -30,8 +30,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BIdea.GetSumIdea(key);
-            return num;
+            return BIdea.GetSumIdea(key);
         }
         public int GetSumPauseIdea()
         {
@@ -41,8 +40,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BIdea.GetSumPauseIdea(key);
-            return num;
+            return BIdea.GetSumPauseIdea(key);
         }
         public int GetSumNoPromoteIdea()
         {
@@ -52,8 +50,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BIdea.GetSumNoPromoteIdea(key);
-            return num;
+            return BIdea.GetSumNoPromoteIdea(key);
         }
         public int GetSumNoSearchIdea()
         {
@@ -63,8 +60,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BIdea.GetSumNoSearchIdea(key);
-            return num;
+            return BIdea.GetSumNoSearchIdea(key);
         }
         public List<MStatusData> GetListNoPromoteIdea()
         {
@@ -74,8 +70,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var numlist = BIdea.GetListNoPromoteIdea(key);
-            return numlist;
+            return BIdea.GetListNoPromoteIdea(key);
         }
 
         public List<MStatusData> GetListPauseIdea()
@@ -86,8 +81,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var numlist = BIdea.GetListPauseIdea(key);
-            return numlist;
+            return BIdea.GetListPauseIdea(key);
         }
         public List<MStatusData> GetListNoSearchIdea()
         {
@@ -97,8 +91,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var numlist = BIdea.GetListNoSearchIdea(key);
-            return numlist;
+            return BIdea.GetListNoSearchIdea(key);
         }
         /// <summary>
         /// Raises three checks in order: pause, no-promote and no-search. For each one, the PhyIng

@@ -30,8 +30,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BKeyword.GetSumKeyword(key);
-            return num;
+            return BKeyword.GetSumKeyword(key);
         }
         public int GetSumPauseKeyword()
         {
@@ -41,8 +40,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BKeyword.GetSumPauseKeyword(key);
-            return num;
+            return BKeyword.GetSumPauseKeyword(key);
         }
         public int GetSumRepeatKeyword()
         {
@@ -52,8 +50,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BKeyword.GetSumRepeatKeyword(key);
-            return num;
+            return BKeyword.GetSumRepeatKeyword(key);
         }
         public int GetSumNoPromoteKeyword()
         {
@@ -63,8 +60,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BKeyword.GetSumNoPromoteKeyword(key);
-            return num;
+            return BKeyword.GetSumNoPromoteKeyword(key);
         }
         public int GetSumNoSearchKeyword()
         {
@@ -74,8 +70,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BKeyword.GetSumNoSearchKeyword(key);
-            return num;
+            return BKeyword.GetSumNoSearchKeyword(key);
         }
         public int GetSumLessSearchKeyword()
         {
@@ -85,8 +80,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BKeyword.GetSumLessSearchKeyword(key);
-            return num;
+            return BKeyword.GetSumLessSearchKeyword(key);
         }
         public int GetSumNoQualityKeyword()
         {
@@ -96,8 +90,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BKeyword.GetSumNoQualityKeyword(key);
-            return num;
+            return BKeyword.GetSumNoQualityKeyword(key);
         }
         public int GetSumLowQualityKeyword()
         {
@@ -107,8 +100,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var num = BKeyword.GetSumLowQualityKeyword(key);
-            return num;
+            return BKeyword.GetSumLowQualityKeyword(key);
         }
 
         /// <summary>
@@ -123,8 +115,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var numlist = BKeyword.GetListRepeatKeyword(key);
-            return numlist;
+            return BKeyword.GetListRepeatKeyword(key);
         }
 
         public List<MStatusData> GetListNoPromoteKeyword()
@@ -135,8 +126,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var numlist = BKeyword.GetListNoPromoteKeyword(key);
-            return numlist;
+            return BKeyword.GetListNoPromoteKeyword(key);
         }
 
         public List<MStatusData> GetListPauseKeyword()
@@ -147,8 +137,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var numlist = BKeyword.GetListPauseKeyword(key);
-            return numlist;
+            return BKeyword.GetListPauseKeyword(key);
         }
 
         public List<MStatusData> GetListNoSearchKeyword()
@@ -159,8 +148,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var numlist = BKeyword.GetListNoSearchKeyword(key);
-            return numlist;
+            return BKeyword.GetListNoSearchKeyword(key);
         }
         public List<MStatusData> GetListLessSearchKeyword()
         {
@@ -170,8 +158,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var numlist = BKeyword.GetListLessSearchKeyword(key);
-            return numlist;
+            return BKeyword.GetListLessSearchKeyword(key);
         }
 
         /// <summary>
@@ -186,8 +173,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var numlist = BKeyword.GetListNoQualityKeyword(key);
-            return numlist;
+            return BKeyword.GetListNoQualityKeyword(key);
         }
         public List<MQualityData> GetListLessQualityKeyword()
         {
@@ -197,8 +183,7 @@ namespace Pro.GallaLor.Logic
                 Type = DBType.Physical
             };
 
-            var numlist = BKeyword.GetListLessQualityKeyword(key);
-            return numlist;
+            return BKeyword.GetListLessQualityKeyword(key);
         }
       
         /// <summary>

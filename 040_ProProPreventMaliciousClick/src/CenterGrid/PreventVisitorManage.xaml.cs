@@ -486,8 +486,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                     return new Dictionary<string, MGetVisitorResult>();
                 }
                 var page = myAgainstServer.Result.paging;
-                var dataarray = MyJson.Deserialize<Dictionary<string, MGetVisitorResult>>(myAgainstServer.Result.result.ToString());
-                return dataarray;
+                return MyJson.Deserialize<Dictionary<string, MGetVisitorResult>>(myAgainstServer.Result.result.ToString());
 
 
             }

@@ -181,8 +181,7 @@ namespace Pro.ProPreventMaliciousClick.Common
             sb.Append("}");
 
             // The body is always UTF-8. MyEncoding only decodes responses.
-            byte[] data = Encoding.UTF8.GetBytes(sb.ToString());
-            return data;
+            return Encoding.UTF8.GetBytes(sb.ToString());
         }
 
         /// <summary>
