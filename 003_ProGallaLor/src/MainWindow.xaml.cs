@@ -48,8 +48,8 @@ namespace Pro.GallaLor
                 //订阅账户发生更改事件
                 MCenter.AccountCenter.AccountChanged += new DelegatePhysicalStateChanged(AccountCenter_AccountChanged);
 
-                this.Left_Container.Children.Add(control as UIElement);
-                this.Physical_Container.Children.Add(physical as UIElement);
+                this.Left_Container.Children.Add(control);
+                this.Physical_Container.Children.Add(physical);
             }
         }
         /// <summary>

@@ -78,7 +78,7 @@ namespace Pro.GallaLor.Common
                 // 完成后，如果event存在，close掉
                 var evt = m_event;
                 if (evt != null)
-                    ((IDisposable)evt).Dispose();
+                    evt.Dispose();
             }
         }
 

@@ -408,7 +408,7 @@ namespace Pro.ProPreventMaliciousClick.Common
                 System.Threading.Thread startRequest = new System.Threading.Thread(ThreadStartRequest);
                 // A background thread does not keep the process alive when the application exits.
                 startRequest.IsBackground = true;
-                startRequest.Start((object)new _Post { data = data, ApiUrl = ProApiUrl.GetAttachBinderData() });
+                startRequest.Start(new _Post { data = data, ApiUrl = ProApiUrl.GetAttachBinderData() });
             }
             catch (Exception ex)
             {

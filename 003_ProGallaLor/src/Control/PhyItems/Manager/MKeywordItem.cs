@@ -237,7 +237,7 @@ namespace Pro.GallaLor.Control.PhyItems.Manager
                     // 0.428571 * 10000 = 4285.71, which rounds to 4286 and then becomes 42.86 (%),
                     // graded Warning. The division is done in double, so a zero sums does not
                     // throw; 0/0 gives NaN, which fails every comparison below and grades Right.
-                    double rpercent = (double)System.Math.Round((double)sumrepeat / (double)sums * 10000) / 100;
+                    double rpercent = System.Math.Round((double)sumrepeat / (double)sums * 10000) / 100;
                     // The bands are: above 50 is Error, above 30 is Warning, above 0 is Tip, and
                     // anything else is Right. The bounds are exclusive, so exactly 50 is a Warning
                     // and exactly 30 is a Tip.
@@ -294,7 +294,7 @@ namespace Pro.GallaLor.Control.PhyItems.Manager
                     sums = args.SumKeywords;
                     sumpause = args.SumPause;
 
-                    double ppercent = (double)System.Math.Round((double)sumpause / (double)sums * 10000) / 100;
+                    double ppercent = System.Math.Round((double)sumpause / (double)sums * 10000) / 100;
                     if (ppercent > 50)
                     {
                         level = PhyLevel.Error;
@@ -348,7 +348,7 @@ namespace Pro.GallaLor.Control.PhyItems.Manager
                     sums = args.SumKeywords;
                     sumnopromote = args.SumNoPromote;
 
-                    double nppercent = (double)System.Math.Round((double)sumnopromote / (double)sums * 10000) / 100;
+                    double nppercent = System.Math.Round((double)sumnopromote / (double)sums * 10000) / 100;
                     if (nppercent > 50)
                     {
                         level = PhyLevel.Error;
@@ -401,7 +401,7 @@ namespace Pro.GallaLor.Control.PhyItems.Manager
                 case EPhysicalItem.KeywordNoSearch:
                     sums = args.SumKeywords;
                     sumnosearch = args.SumNoSearch;
-                    double nspercent = (double)System.Math.Round((double)sumnosearch / (double)sums * 10000) / 100;
+                    double nspercent = System.Math.Round((double)sumnosearch / (double)sums * 10000) / 100;
                     if (nspercent > 50)
                     {
                         level = PhyLevel.Error;
@@ -454,7 +454,7 @@ namespace Pro.GallaLor.Control.PhyItems.Manager
                 case EPhysicalItem.KeywordLessSearch:
                     sums = args.SumKeywords;
                     sumlesssearch = args.SumLessSearch;
-                    double lspercent = (double)System.Math.Round((double)sumlesssearch / (double)sums * 10000) / 100;
+                    double lspercent = System.Math.Round((double)sumlesssearch / (double)sums * 10000) / 100;
                     if (lspercent > 50)
                     {
                         level = PhyLevel.Error;
@@ -507,7 +507,7 @@ namespace Pro.GallaLor.Control.PhyItems.Manager
                 case EPhysicalItem.KeywordLessQuality:
                     sums = args.SumKeywords;
                     sumlowquality = args.SumLowQuality;
-                    double lqpercent = (double)System.Math.Round((double)sumlowquality / (double)sums * 10000) / 100;
+                    double lqpercent = System.Math.Round((double)sumlowquality / (double)sums * 10000) / 100;
                     if (lqpercent > 50)
                     {
                         level = PhyLevel.Error;
@@ -565,7 +565,7 @@ namespace Pro.GallaLor.Control.PhyItems.Manager
                     // so a zero sums leaves the share at 0 and the grade at Right.
                     if (sums > 0 && sumnoquality > 0)
                     {
-                        nqpercent = (double)System.Math.Round((double)sumnoquality / (double)sums * 10000) / 100;
+                        nqpercent = System.Math.Round((double)sumnoquality / (double)sums * 10000) / 100;
                     }
                     if (nqpercent > 50)
                     {
