@@ -34,9 +34,7 @@ namespace Pro.GallaLor.Core
         }
         public static PhysicalItem GetAccountPhysicalItem(PhysicalEnum PEnum, IAccount account)
         {
-            PhysicalItem model = new PhysicalItem();
-
-            return model;
+            return new PhysicalItem();
         }
     }
 }

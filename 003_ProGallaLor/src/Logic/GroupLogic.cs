@@ -58,9 +58,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumPauseGroup()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int sumGroups = BGroup.GetSumPauseGroup(key);
-
-            return sumGroups;
+            return BGroup.GetSumPauseGroup(key);
         }
 
         /// <summary>
@@ -70,9 +68,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumEmpty()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BGroup.GetSumEmptyGroup(key);
-
-            return itemnum;
+            return BGroup.GetSumEmptyGroup(key);
         }
 
         /// <summary>
@@ -81,9 +77,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumEmptyByKeyword()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BGroup.GetSumEmptyByKeyword(key);
-
-            return itemnum;
+            return BGroup.GetSumEmptyByKeyword(key);
         }
 
         /// <summary>
@@ -92,9 +86,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumEmptyByIdea()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BGroup.GetSumEmptyByIdea(key);
-
-            return itemnum;
+            return BGroup.GetSumEmptyByIdea(key);
         }
 
         /// <summary>
@@ -103,9 +95,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumLess()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BGroup.GetSumLessGroup(key);
-
-            return itemnum;
+            return BGroup.GetSumLessGroup(key);
         }
 
         /// <summary>
@@ -114,9 +104,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumLessByKeyword()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BGroup.GetSumLessByKeyword(key);
-
-            return itemnum;
+            return BGroup.GetSumLessByKeyword(key);
         }
 
         /// <summary>
@@ -125,9 +113,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumLessByIdea()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BGroup.GetSumLessByIdea(key);
-
-            return itemnum;
+            return BGroup.GetSumLessByIdea(key);
         }
 
         /// <summary>
@@ -137,9 +123,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumRepeat()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BGroup.GetSumRepeat(key);
-
-            return itemnum;
+            return BGroup.GetSumRepeat(key);
         }
 
         /// <summary>
@@ -150,9 +134,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
             // Uses the report window from the constructor; the result counts only groups whose
             // state is on, so paused groups never appear here.
-            int itemnum = BGroupReport.GetSumNoImpressionGroup(key, createReport);
-
-            return itemnum;
+            return BGroupReport.GetSumNoImpressionGroup(key, createReport);
         }
 
         /// <summary>
@@ -163,9 +145,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
             // Same window and rule as the impression count; a group with impressions but no clicks
             // is counted here and not in the impression count.
-            int itemnum = BGroupReport.GetSumNoClickGroup(key, createReport);
-
-            return itemnum;
+            return BGroupReport.GetSumNoClickGroup(key, createReport);
         }
 
         /// <summary>

@@ -47,9 +47,7 @@ namespace Pro.GallaLor.Logic
             // Every query reads the account of the current item at call time, so an account switch
             // in the middle of a run mixes two accounts.
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BPlan.GetSumPlan(key);
-
-            return itemnum;
+            return BPlan.GetSumPlan(key);
         }
 
         /// <summary>
@@ -58,9 +56,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumPausePlan()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BPlan.GetSumPausePlan(key);
-
-            return itemnum;
+            return BPlan.GetSumPausePlan(key);
         }
 
         /// <summary>
@@ -71,9 +67,7 @@ namespace Pro.GallaLor.Logic
             // Counts plans whose budget is below what their groups call for; the value is a plan
             // count, not an amount of money.
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BPlan.GetSumLessBudgetPlan(key);
-
-            return itemnum;
+            return BPlan.GetSumLessBudgetPlan(key);
         }
 
         /// <summary>
@@ -82,9 +76,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumEmptyPlan()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BPlan.GetSumEmptyPlan(key);
-
-            return itemnum;
+            return BPlan.GetSumEmptyPlan(key);
         }
 
         /// <summary>
@@ -95,9 +87,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
             // Per its contract a plan counts as offline when its region is empty or lies outside
             // the allowed regions.
-            int itemnum = BPlan.GetSumOfflinePlan(key);
-
-            return itemnum;
+            return BPlan.GetSumOfflinePlan(key);
         }
 
         /// <summary>
@@ -108,9 +98,7 @@ namespace Pro.GallaLor.Logic
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
             // Uses the window set in the constructor, the past seven days up to yesterday; only
             // plans that are switched on are counted.
-            int itemnum = BPlanReport.GetSumNoImpressionPlan(key, createReport);
-
-            return itemnum;
+            return BPlanReport.GetSumNoImpressionPlan(key, createReport);
         }
 
         /// <summary>
@@ -119,9 +107,7 @@ namespace Pro.GallaLor.Logic
         public int GetSumNoClickPlan()
         {
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            int itemnum = BPlanReport.GetSumNoClickPlan(key, createReport);
-
-            return itemnum;
+            return BPlanReport.GetSumNoClickPlan(key, createReport);
         }
 
         /// <summary>
@@ -131,9 +117,7 @@ namespace Pro.GallaLor.Logic
         {
             // Same result set as GetListOfflinePlan; both go through the same key.
             var key = new DBKey() { Key = MyClass.GetCurrentItem().AccountID, Type = DBType.Physical };
-            var result = BPlan.GetOfflinePlans(key);
-
-            return result;
+            return BPlan.GetOfflinePlans(key);
         }
 
         /// <summary>

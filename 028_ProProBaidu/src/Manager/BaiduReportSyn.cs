@@ -42,9 +42,7 @@ namespace Pro.ProBaidu.Manager
                 // default(Device) is the enum's zero value, so the request asks for whatever
                 // device value zero stands for.
                 _realTimeRequest = GetRealTimeReportRequest(StartDate, EndDate, default(Device));
-                MRptSyn item = GetRealTimeReportData(_headerList, _realTimeRequest);
-
-                return item;
+                return GetRealTimeReportData(_headerList, _realTimeRequest);
             }
             catch (Exception e)
             {

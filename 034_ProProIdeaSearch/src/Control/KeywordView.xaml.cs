@@ -141,9 +141,7 @@ namespace Pro.ProIdeaSearch.Control
 
         private List<string> GetKeywords()
         {
-            List<string> list = new List<string>();
-
-            return list;
+            return new List<string>();
         }
         #endregion
     }

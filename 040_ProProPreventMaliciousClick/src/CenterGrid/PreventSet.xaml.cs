@@ -482,9 +482,7 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                 {
                     return new MMaliceParams();
                 }
-                MMaliceParams model = MyJson.Deserialize<MMaliceParams>(myAgainstServer.Result.result.ToString());
-
-                return model;
+                return MyJson.Deserialize<MMaliceParams>(myAgainstServer.Result.result.ToString());
             }
             catch (Exception e)
             {

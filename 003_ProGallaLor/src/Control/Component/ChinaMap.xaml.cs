@@ -53,9 +53,7 @@ namespace Pro.GallaLor.Control.Component
             // The Path name must be "Path_" plus the enum member name: a member HuNan finds
             // Path_HuNan. Renaming either side silently stops that province from being coloured.
             string pathName = "Path_" + Enum.GetName(typeof(EProvince), value);
-            Path p = LogicalTreeHelper.FindLogicalNode(this.Grid_China, pathName) as Path;
-
-            return p;
+            return LogicalTreeHelper.FindLogicalNode(this.Grid_China, pathName) as Path;
         }
     }
     public class Province
