@@ -11,7 +11,7 @@ namespace Pro.Model.Shenma
     /// <summary>
     /// The storage of MAdvancedGolden's pieces: the pieces name the same values in several ways (the
     /// property's field, _Name, name, the change flags nameChanged, _NameModified and isName, and
-    /// the scrambled names of MAdvancedGolden.6.cs); each value has one field and the other names
+    /// the scrambled names of MAdvancedGolden.SettersCopyCreate.cs); each value has one field and the other names
     /// stand for it.
     /// </summary>
     public partial class MAdvancedGolden
