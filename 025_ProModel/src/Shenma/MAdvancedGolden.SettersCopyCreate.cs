@@ -14,77 +14,77 @@ namespace Pro.Model.Shenma
         /// </summary>
         public void SetSubdestinationUrl22(string subdestinationurl22)
         {
-            CdLUAtVjFPn = subdestinationurl22;
+            subdestinationUrl22 = subdestinationurl22;
         }
 
         public void SetSubdestinationUrl22Backup(string subdestinationurl22backup)
         {
-            xi9UAJUeNae = subdestinationurl22backup;
+            subdestinationUrl22Backup = subdestinationurl22backup;
         }
 
         public void SetSubdestinationUrl22Tag(ShenmaEnum.ColumnState subdestinationurl22tag)
         {
-            hpTUAaKYhJY = subdestinationurl22tag;
+            subdestinationUrl22Tag = subdestinationurl22tag;
         }
 
         public void SetSubdestinationUrl23(string subdestinationurl23)
         {
-            J1fUADuLClh = subdestinationurl23;
+            subdestinationUrl23 = subdestinationurl23;
         }
 
         public void SetSubdestinationUrl23Backup(string subdestinationurl23backup)
         {
-            zPkUAc4OWce = subdestinationurl23backup;
+            subdestinationUrl23Backup = subdestinationurl23backup;
         }
 
         public void SetSubdestinationUrl23Tag(ShenmaEnum.ColumnState subdestinationurl23tag)
         {
-            BLQUALHdn1T = subdestinationurl23tag;
+            subdestinationUrl23Tag = subdestinationurl23tag;
         }
 
         public void SetSubdestinationUrl31(string subdestinationurl31)
         {
-            EniUAoGOUX9 = subdestinationurl31;
+            subdestinationUrl31 = subdestinationurl31;
         }
 
         public void SetSubdestinationUrl31Backup(string subdestinationurl31backup)
         {
-            lDPUA1ZfK4Z = subdestinationurl31backup;
+            subdestinationUrl31Backup = subdestinationurl31backup;
         }
 
         public void SetSubdestinationUrl31Tag(ShenmaEnum.ColumnState subdestinationurl31tag)
         {
-            hxJUAz3KBXF = subdestinationurl31tag;
+            subdestinationUrl31Tag = subdestinationurl31tag;
         }
 
         public void SetSubdestinationUrl32(string subdestinationurl32)
         {
-            kw0U8SRALe0 = subdestinationurl32;
+            subdestinationUrl32 = subdestinationurl32;
         }
 
         public void SetSubdestinationUrl32Backup(string subdestinationurl32backup)
         {
-            XIiU8Up7V1m = subdestinationurl32backup;
+            _SubdestinationUrl32Backup = subdestinationurl32backup;
         }
 
         public void SetSubdestinationUrl32Tag(ShenmaEnum.ColumnState subdestinationurl32tag)
         {
-            AReU8A5HDTM = subdestinationurl32tag;
+            _SubdestinationUrl32Tag = subdestinationurl32tag;
         }
 
         public void SetSubdestinationUrl33(string subdestinationurl33)
         {
-            WFgU88X06CU = subdestinationurl33;
+            _SubdestinationUrl33 = subdestinationurl33;
         }
 
         public void SetSubdestinationUrl33Backup(string subdestinationurl33backup)
         {
-            tixU8TMJeMR = subdestinationurl33backup;
+            _SubdestinationUrl33Backup = subdestinationurl33backup;
         }
 
         public void SetSubdestinationUrl33Tag(ShenmaEnum.ColumnState subdestinationurl33tag)
         {
-            rqjU8u9U0su = subdestinationurl33tag;
+            _SubdestinationUrl33Tag = subdestinationurl33tag;
         }
 
         /// <summary>
@@ -94,27 +94,27 @@ namespace Pro.Model.Shenma
         /// </summary>
         public void SetTag(ShenmaEnum.OnlineType tag)
         {
-            PccU8ke449P = tag;
+            _Tag = tag;
         }
 
         public void SetTagBackup(ShenmaEnum.OnlineType tagbackup)
         {
-            UdlU8QoHiq5 = tagbackup;
+            _TagBackup = tagbackup;
         }
 
         public void SetTitle(string title)
         {
-            PmyU8bNTV2F = title;
+            _Title = title;
         }
 
         public void SetTitleBackup(string titlebackup)
         {
-            lVdU8PvGFOu = titlebackup;
+            _TitleBackup = titlebackup;
         }
 
         public void SetTitleTag(ShenmaEnum.ColumnState titletag)
         {
-            dgCU8pu2Ucf = titletag;
+            _TitleTag = titletag;
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace Pro.Model.Shenma
         /// </summary>
         public void SetUpdateTime(DateTime updatetime)
         {
-            tmoU8hrncp4 = updatetime;
+            _Updatetime = updatetime;
         }
 
         /// <summary>
@@ -271,114 +271,114 @@ namespace Pro.Model.Shenma
         public void Create(string planuuid, long planid, string groupuuid, long groupid, ShenmaEnum.Status pause)
         {
             //生成uuid
-            pnLzNIHYps = Common.MyTools.NewGuid();
+            advancedGoldenUuid = Common.MyTools.NewGuid();
             // The id is 0 before the creative has been uploaded. The fresh uuid set above is what
             // identifies it locally until then.
-            dcBzeuJJ6c = 0;
-            ue7UAk1Y4Y3 = planuuid;
-            shtUAu1ZDkD = planid;
-            myJzE6xxdf = groupuuid;
-            Dctz2DYYkK = groupid;
+            advancedGoldenID = 0;
+            this.planuuid = planuuid;
+            planID = planid;
+            this.groupuuid = groupuuid;
+            groupID = groupid;
             // The pause value passed in is stored here and copied into its backup further down, so
             // a new creative begins with no pause change pending.
-            G4KUUzfxMeB = pause;
+            this.pause = pause;
             //基本属性
-            PmyU8bNTV2F = string.Empty;
+            _Title = string.Empty;
             // Every text field starts as an empty string rather than null, so later comparisons
             // and display never meet a null.
-            rDnzsCSE9i = string.Empty;
-            uDjzB1dC4o = string.Empty;
-            pOBzJK83aW = string.Empty;
-            uEdzFDk91b = string.Empty;
-            VxMzV18aXM = string.Empty;
-            FBVUUEpWJGh = string.Empty;
-            vYxUAd8Ax4E = string.Empty;
-            cAcUAnnlfOO = string.Empty;
-            of7UAlQaYJc = string.Empty;
-            VdsUAxmEsa1 = string.Empty;
-            Tt6UAIoMufS = string.Empty;
-            aDkUA3F2ITc = string.Empty;
-            NKnUUtS8ovM = string.Empty;
-            oujUAv1U1nj = string.Empty;
-            EMgUAE9fAZV = string.Empty;
-            u2uUA7abuq9 = string.Empty;
-            CdLUAtVjFPn = string.Empty;
-            RVxUAY6MPHc = string.Empty;
-            J1fUADuLClh = string.Empty;
-            zVeUUDHP0sR = string.Empty;
-            uTCUAWhlUMZ = string.Empty;
-            EniUAoGOUX9 = string.Empty;
-            ykmUANFl61x = string.Empty;
-            kw0U8SRALe0 = string.Empty;
-            zOaUAw2qpbS = string.Empty;
-            WFgU88X06CU = string.Empty;
-            GYAUAAKXU65 = string.Empty;
-            q8RzZad9xR = string.Empty;
-            Rxhzc0NBpx = string.Empty;
+            description = string.Empty;
+            img = string.Empty;
+            imgUrl = string.Empty;
+            displayUrl = string.Empty;
+            destinationUrl = string.Empty;
+            label1 = string.Empty;
+            subdescription11 = string.Empty;
+            subdestinationUrl11 = string.Empty;
+            subdescription12 = string.Empty;
+            subdestinationUrl12 = string.Empty;
+            subdescription13 = string.Empty;
+            subdestinationUrl13 = string.Empty;
+            label2 = string.Empty;
+            subdescription21 = string.Empty;
+            subdestinationUrl21 = string.Empty;
+            subdescription22 = string.Empty;
+            subdestinationUrl22 = string.Empty;
+            subdescription23 = string.Empty;
+            subdestinationUrl23 = string.Empty;
+            label3 = string.Empty;
+            subdescription31 = string.Empty;
+            subdestinationUrl31 = string.Empty;
+            subdescription32 = string.Empty;
+            subdestinationUrl32 = string.Empty;
+            subdescription33 = string.Empty;
+            _SubdestinationUrl33 = string.Empty;
+            phoneNumber = string.Empty;
+            androidDownloadAddr = string.Empty;
+            iosDownloadAddr = string.Empty;
 
             // The pause backup copies the current pause value, following the same rule as the text
             // fields: current equals backup, so nothing reads as edited.
-            Pa5UASvRjTS = G4KUUzfxMeB;
-            PccU8ke449P = ShenmaEnum.OnlineType.Add;
+            pauseBackup = this.pause;
+            _Tag = ShenmaEnum.OnlineType.Add;
             // Both the operation and its backup are set to Add, the state for a creative that
             // exists only locally and still has to be created online.
-            UdlU8QoHiq5 = PccU8ke449P;
-            lCjUU1CbQav = ShenmaEnum.OnlineStatus.Shenma_AdvancedGolden_Effective;
+            _TagBackup = _Tag;
+            onlineStatus = ShenmaEnum.OnlineStatus.Shenma_AdvancedGolden_Effective;
             // This numeric member starts at 0 on a new creative.
-            PXmUUo1EZ2U = 0;
+            localState = 0;
 
             // Each backup takes the value of its current field, which is empty at this point. Any
             // later edit then differs from the backup and can be detected as a change. This block
             // has to stay after the empty-string assignments above, or the backups would keep
             // their old contents.
-            lVdU8PvGFOu = PmyU8bNTV2F;
-            sYbznsICfc = rDnzsCSE9i;
-            SM6zyv3vK0 = uDjzB1dC4o;
-            L62zaw6VHd = pOBzJK83aW;
-            FDVz3yY49K = uEdzFDk91b;
-            aOKzx7GGBU = VxMzV18aXM;
-            H7kUUBEZL9n = FBVUUEpWJGh;
-            dHbUAqbF25B = vYxUAd8Ax4E;
-            rkSUAXJqwSx = cAcUAnnlfOO;
-            YreUARDZGjI = of7UAlQaYJc;
-            IEBUAGQcYZM = VdsUAxmEsa1;
-            tmwUAiejZOo = Tt6UAIoMufS;
-            onlUAHbeETe = aDkUA3F2ITc;
-            eykUUJdEErs = NKnUUtS8ovM;
-            piDUAOCLBJJ = oujUAv1U1nj;
-            SUkUABEWITO = EMgUAE9fAZV;
-            wQjUAK3WZPR = u2uUA7abuq9;
-            xi9UAJUeNae = CdLUAtVjFPn;
-            cTjUAMcr3qv = RVxUAY6MPHc;
-            zPkUAc4OWce = J1fUADuLClh;
-            lSTUUcdoAQZ = zVeUUDHP0sR;
-            eDmUArK11vU = uTCUAWhlUMZ;
-            lDPUA1ZfK4Z = EniUAoGOUX9;
-            esiUAZVjsoY = ykmUANFl61x;
-            XIiU8Up7V1m = kw0U8SRALe0;
-            nkpUAmtLGeO = zOaUAw2qpbS;
-            tixU8TMJeMR = WFgU88X06CU;
-            JagUA8o1U8T = GYAUAAKXU65;
-            XlNz95QRck = q8RzZad9xR;
-            vNVzLtxTZl = Rxhzc0NBpx;
+            _TitleBackup = _Title;
+            descriptionBackup = description;
+            imgBackup = img;
+            imgUrlBackup = imgUrl;
+            displayUrlBackup = displayUrl;
+            destinationUrlBackup = destinationUrl;
+            label1Backup = label1;
+            subdescription11Backup = subdescription11;
+            subdestinationUrl11Backup = subdestinationUrl11;
+            subdescription12Backup = subdescription12;
+            subdestinationUrl12Backup = subdestinationUrl12;
+            subdescription13Backup = subdescription13;
+            subdestinationUrl13Backup = subdestinationUrl13;
+            label2Backup = label2;
+            subdescription21Backup = subdescription21;
+            subdestinationUrl21Backup = subdestinationUrl21;
+            subdescription22Backup = subdescription22;
+            subdestinationUrl22Backup = subdestinationUrl22;
+            subdescription23Backup = subdescription23;
+            subdestinationUrl23Backup = subdestinationUrl23;
+            label3Backup = label3;
+            subdescription31Backup = subdescription31;
+            subdestinationUrl31Backup = subdestinationUrl31;
+            subdescription32Backup = subdescription32;
+            _SubdestinationUrl32Backup = subdestinationUrl32;
+            subdescription33Backup = subdescription33;
+            _SubdestinationUrl33Backup = _SubdestinationUrl33;
+            phoneNumberBackup = phoneNumber;
+            androidDownloadAddrBackup = androidDownloadAddr;
+            iosDownloadAddrBackup = iosDownloadAddr;
 
             // The report statistics start at zero because a creative that has never been uploaded
             // has no impressions, clicks or cost.
-            MOyUApSMEP0 = 0;
-            CptUA6xLPsk = 0;
-            SFhUAQXIfAK = 0;
-            eYfUAPymmv9 = 0;
-            dpPUAbVglDs = 0;
+            rCtr = 0;
+            rImpression = 0;
+            rClick = 0;
+            rCpc = 0;
+            rCost = 0;
 
             // CurrentDateTime is called twice, so the create time and the update time may differ
             // by the time between the two calls.
-            YdKzmGILH7 = Common.MyTools.CurrentDateTime();
-            tmoU8hrncp4 = Common.MyTools.CurrentDateTime();
+            createTime = Common.MyTools.CurrentDateTime();
+            _Updatetime = Common.MyTools.CurrentDateTime();
 
             //特殊属性
-            FGiUAhK65AM = GetIdByUnixTime();
+            repeatTag = GetIdByUnixTime();
             // Both members get the same value from GetIdByUnixTime, so they start out equal.
-            Uf7UA4eSJ6j = FGiUAhK65AM;
+            repeatTagBackup = repeatTag;
         }
     }
 }
