@@ -447,7 +447,7 @@ namespace Pro.Model.Shenma
             // Only a tag of zero or Update is re-evaluated here. Any other operation type is left
             // as it is and returned unchanged, so the column tags below are not refreshed for
             // those rows.
-            if (Tag == 0 || Tag == OnlineType.Update)
+            if (Tag == OnlineType.Default || Tag == OnlineType.Update)
             {
                 // changed collects the result over all columns. Every column is still visited so
                 // that each per-column tag is rewritten, not just the first one that differs.
