@@ -143,7 +143,7 @@ namespace Pro.Tests.SogouBidding
             RunRounds(id, DBType.倍赢, EBiddingWays.循环出价, EBiddingWays.调整一次);
 
             // Each round's last update hands the rule's starting prices; the bidding grid's row takes them as the page's
-            // live update does (BiddingSettings.4: price, starting prices, mobile price) and shows the change from them.
+            // live update does (BiddingSettings.BiddingHandlers: price, starting prices, mobile price) and shows the change from them.
             Assert.Equal(new[] { 2.5, 2.5, 1.1, 1.1 }, new[] { red, white }.SelectMany(k => new[] { shown[k].InitPrice, shown[k].InitMobilePrice }).ToArray());
             Func<BidTemplate.MUpdateInfo, string> change = info =>
                 new Pro.ProBiddingAd.Sogou.Model.MBidKeywordView { Price = info.Price, InitPrice = info.InitPrice, InitMobilePrice = info.InitMobilePrice, MobilePrice = info.MobilePrice }.ShowPriceChangeValue;
