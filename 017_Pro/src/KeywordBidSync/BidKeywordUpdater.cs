@@ -5,7 +5,7 @@ using Jwsem.sogouapi.MyEnum;
 using Jwsem.sogouapi.Sougou.AccountService;
 using Jwsem.sogouapi.Sougou.CpcPlanService;
 using Jwsem.sogouapi.Sogou.CpcService;
-using O0qhhgAuosObo9uB9j;
+using EntityLevels;
 using Pro.Bidding.Common;
 using Pro.Bidding.ExceptionEx;
 using Pro.Bidding.SQLite;

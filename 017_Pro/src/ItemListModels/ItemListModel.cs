@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 
-namespace dwZsQbYbT1W6r2kFoY
+namespace ItemListModels
 {
     /// <summary>
     /// Holds the list a view binds to; ObservableCollection raises change notifications when items

@@ -29,7 +29,7 @@ using Jwsem.sogouapi.MyEnum;
 using Jwsem.sogouapi.Common;
 using MBidKeyword = Pro.BidSogou.Model.BidData.MBidKeyword;
 
-namespace NIXBaJ6A5kAKWtWhRj
+namespace KeywordReportSyncing
 {
     internal class KeywordReportSync
     {

@@ -1,4 +1,4 @@
-namespace O0qhhgAuosObo9uB9j {
+namespace EntityLevels {
     /// <summary>
     /// EntityLevel 的摘要说明
     /// </summary>
