@@ -46,8 +46,7 @@ namespace Pro.PromotePlatformSogou
             // Base64 makes the binary output safe to store as text. DECompress(string) reverses
             // this exact pairing.
             byte[] bytesToCompress = CompressToByte(stringToCompress);
-            string str = Convert.ToBase64String(bytesToCompress);
-            return str;
+            return Convert.ToBase64String(bytesToCompress);
         }
 
         public static byte[] CompressToByte(string stringToCompress)

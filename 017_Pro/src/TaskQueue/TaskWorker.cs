@@ -125,8 +125,7 @@ namespace TaskQueue
                     List<Res_Task_Info> list = CRes_Task_Info.ToArray().ToList<Res_Task_Info>();
                     if (list != null && list.Count > 0)
                     {
-                        string res = MyJson.SerializeObject(list);
-                        return res;
+                        return MyJson.SerializeObject(list);
                     }
                     return null;
                 }

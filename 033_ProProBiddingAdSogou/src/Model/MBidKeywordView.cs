@@ -340,8 +340,7 @@ namespace Pro.ProBiddingAd.Sogou.Model
                 // Every ECompleteStatus value held here must be a named member carrying
                 // ExceptionInfoAttribute. Otherwise the array lookups throw when a binding reads
                 // this property.
-                string s = ((ExceptionInfoAttribute)attributes[0]).SogouDescription;
-                return s;
+                return ((ExceptionInfoAttribute)attributes[0]).SogouDescription;
             }
         }
 

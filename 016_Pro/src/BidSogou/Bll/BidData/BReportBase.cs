@@ -46,8 +46,7 @@ namespace Pro.BidSogou.Bll.BidData
                 // The connection is got per call from the key, so each database key reads its own
                 // file. It is not closed here.
                 DbConnection cnnSQLite = ManagerConnection.GetSQLiteConnection(key);
-                List<MReport> lis = mDReport.GetList(cnnSQLite, wheres, sorts, group, limit, columns);
-                return lis;
+                return mDReport.GetList(cnnSQLite, wheres, sorts, group, limit, columns);
             }
             catch (Exception ex)
             {
@@ -79,8 +78,7 @@ namespace Pro.BidSogou.Bll.BidData
                 // searchvalue is handed straight to ExecuteScalar as the expression whose first
                 // row and first column is returned. Null means either no value or a logged
                 // failure.
-                Object val = mDReport.ExecuteScalar(cnnSQLite, wheres, sorts, group, limit, searchvalue);
-                return val;
+                return mDReport.ExecuteScalar(cnnSQLite, wheres, sorts, group, limit, searchvalue);
             }
             catch (Exception ex)
             {

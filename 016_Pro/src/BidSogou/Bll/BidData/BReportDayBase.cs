@@ -31,8 +31,7 @@ namespace Pro.BidSogou.Bll.BidData
             try
             {
                 DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
-                List<MReportDay> mReportDays = mDReportDay.GetList(conn,wheres, sorts, group, limit, columns);
-                return mReportDays;
+                return mDReportDay.GetList(conn,wheres, sorts, group, limit, columns);
             }
             catch (Exception e)
             {

@@ -122,8 +122,7 @@ namespace Pro.BidSogou.Bll.BidData
         {
             List<MTabs> tabList = GetAllTabs(key);
             // This returns the first tab that matches both TabID and type, or null if none does.
-            MTabs oTabs = tabList.Find(tab => tab.TabID == tabid && tab.IDType == type);
-            return oTabs;
+            return tabList.Find(tab => tab.TabID == tabid && tab.IDType == type);
         }
 
         /// <summary>
@@ -615,8 +614,7 @@ namespace Pro.BidSogou.Bll.BidData
                     var cmd = mDTabs.GetInsertNewTabCommand(connection, item);
                     lstCmd.Add(cmd);
                 }
-                bool tResult = mDTabs.SynchroExec(connection, lstCmd);
-                return tResult;
+                return mDTabs.SynchroExec(connection, lstCmd);
             }
             catch (Exception ex)
             {
