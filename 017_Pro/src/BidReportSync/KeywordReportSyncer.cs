@@ -753,8 +753,8 @@ namespace BidReportSync
                 DateTime updateTime = DateTime.Now;
                 // Header positions are looked up by name, so column order in the file does not
                 // matter. A header that is absent leaves its index at the default value of
-                // ShardIndexes.
-                ShardIndexing.ShardIndexes headerIndex = new ShardIndexing.ShardIndexes();
+                // ConvReportColumns.
+                ConvReportHeaders.ConvReportColumns headerIndex = new ConvReportHeaders.ConvReportColumns();
                 List<MKeywordDayConvReport> reports = new List<MKeywordDayConvReport>();
                 using (var textReader = new StreamReader(filePath))
                 using (var csvReader = new CsvReader.CsvReader(textReader, true, '\t'))
@@ -766,23 +766,23 @@ namespace BidReportSync
                         {
                             string header = headers[i];
                             if (header == StringLookup.StringTable.XYTDaPH3YJ(72932))
-                                headerIndex.ShardIndex01 = i;
+                                headerIndex.ReportDate = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(72946))
-                                headerIndex.ShardIndex02 = i;
+                                headerIndex.Column02 = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(72968))
-                                headerIndex.ShardIndex03 = i;
+                                headerIndex.PlanId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(72992))
-                                headerIndex.ShardIndex04 = i;
+                                headerIndex.GroupId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73014))
-                                headerIndex.ShardIndex05 = i;
+                                headerIndex.KeywordId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73036))
-                                headerIndex.ShardIndex07 = i;
+                                headerIndex.Column07 = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(41376))
-                                headerIndex.ShardIndex09 = i;
+                                headerIndex.Device = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73048))
-                                headerIndex.ShardIndex08 = i;
+                                headerIndex.Column08 = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42056))
-                                headerIndex.ShardIndex06 = i;
+                                headerIndex.Conv = i;
                         }
                     }
                     while (csvReader.ReadNextRecord())
@@ -807,15 +807,15 @@ namespace BidReportSync
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static MKeywordDayConvReport ParseConvReportRow(string[] row, ShardIndexing.ShardIndexes headerIndex)
+        private static MKeywordDayConvReport ParseConvReportRow(string[] row, ConvReportHeaders.ConvReportColumns headerIndex)
         {
             try
             {
                 MKeywordDayConvReport report = new MKeywordDayConvReport();
-                report.PlanID = row[headerIndex.ShardIndex03].ToLong();
-                report.GroupID = row[headerIndex.ShardIndex04].ToLong();
-                report.KeywordID = row[headerIndex.ShardIndex05].ToLong();
-                int device = row[headerIndex.ShardIndex09].ToInt();
+                report.PlanID = row[headerIndex.PlanId].ToLong();
+                report.GroupID = row[headerIndex.GroupId].ToLong();
+                report.KeywordID = row[headerIndex.KeywordId].ToLong();
+                int device = row[headerIndex.Device].ToInt();
                 // The file's device codes 1 and 2 are stored as 0 and 1. Any other code is stored
                 // as -1.
                 switch (device)
@@ -830,8 +830,8 @@ namespace BidReportSync
                         report.DeviceType = -1;
                         break;
                 }
-                report.ReportDate = Convert.ToDateTime(row[headerIndex.ShardIndex01]);
-                report.Conv = row[headerIndex.ShardIndex06].ToLong();
+                report.ReportDate = Convert.ToDateTime(row[headerIndex.ReportDate]);
+                report.Conv = row[headerIndex.Conv].ToLong();
                 return report;
             }
             catch (Exception ex)
@@ -886,7 +886,7 @@ namespace BidReportSync
             try
             {
                 DateTime updateTime = DateTime.Now;
-                KeywordSlotting.KeywordSlots headerIndex = new KeywordSlotting.KeywordSlots();
+                CustomReportHeaders.CustomReportColumns headerIndex = new CustomReportHeaders.CustomReportColumns();
                 List<MKeywordDayCustomReport> reports = new List<MKeywordDayCustomReport>();
                 using (var textReader = new StreamReader(filePath))
                 using (var csvReader = new CsvReader.CsvReader(textReader, true, '\t'))
@@ -902,33 +902,33 @@ namespace BidReportSync
                         {
                             string header = headers[i];
                             if (header == StringLookup.StringTable.XYTDaPH3YJ(72932))
-                                headerIndex.KeywordSlot01 = i;
+                                headerIndex.ReportDate = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(72946))
-                                headerIndex.KeywordSlot02 = i;
+                                headerIndex.Column02 = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(72968))
-                                headerIndex.KeywordSlot03 = i;
+                                headerIndex.PlanId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(72992))
-                                headerIndex.KeywordSlot04 = i;
+                                headerIndex.GroupId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73014))
-                                headerIndex.KeywordSlot05 = i;
+                                headerIndex.KeywordId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(41376))
-                                headerIndex.KeywordSlot14 = i;
+                                headerIndex.Device = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73036))
-                                headerIndex.KeywordSlot12 = i;
+                                headerIndex.Column12 = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73048))
-                                headerIndex.KeywordSlot13 = i;
+                                headerIndex.Column13 = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42640))
-                                headerIndex.KeywordSlot06 = i;
+                                headerIndex.UsefulConversation = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73134))
-                                headerIndex.KeywordSlot07 = i;
+                                headerIndex.SumConversation = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73164))
-                                headerIndex.KeywordSlot08 = i;
+                                headerIndex.UsefulCustomer = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73178))
-                                headerIndex.KeywordSlot09 = i;
+                                headerIndex.SumCustomer = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73202))
-                                headerIndex.KeywordSlot10 = i;
+                                headerIndex.Message = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73216))
-                                headerIndex.KeywordSlot11 = i;
+                                headerIndex.SumMessage = i;
                         }
                     }
                     while (csvReader.ReadNextRecord())
@@ -951,15 +951,15 @@ namespace BidReportSync
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static MKeywordDayCustomReport ParseCustomReportRow(string[] row, KeywordSlotting.KeywordSlots headerIndex)
+        private static MKeywordDayCustomReport ParseCustomReportRow(string[] row, CustomReportHeaders.CustomReportColumns headerIndex)
         {
             try
             {
                 MKeywordDayCustomReport report = new MKeywordDayCustomReport();
-                report.PlanID = row[headerIndex.KeywordSlot03].ToLong();
-                report.GroupID = row[headerIndex.KeywordSlot04].ToLong();
-                report.KeywordID = row[headerIndex.KeywordSlot05].ToLong();
-                int device = row[headerIndex.KeywordSlot14].ToInt();
+                report.PlanID = row[headerIndex.PlanId].ToLong();
+                report.GroupID = row[headerIndex.GroupId].ToLong();
+                report.KeywordID = row[headerIndex.KeywordId].ToLong();
+                int device = row[headerIndex.Device].ToInt();
                 switch (device)
                 {
                     case 1:
@@ -972,13 +972,13 @@ namespace BidReportSync
                         report.DeviceType = -1;
                         break;
                 }
-                report.ReportDate = row[headerIndex.KeywordSlot01].ToDatetime();
-                report.UsefulConversation = row[headerIndex.KeywordSlot06].ToLong();
-                report.SumConversation = row[headerIndex.KeywordSlot07].ToLong();
-                report.UsefulCustomer = row[headerIndex.KeywordSlot08].ToLong();
-                report.SumCustomer = row[headerIndex.KeywordSlot09].ToLong();
-                report.Message = row[headerIndex.KeywordSlot10].ToLong();
-                report.SumMessage = row[headerIndex.KeywordSlot11].ToLong();
+                report.ReportDate = row[headerIndex.ReportDate].ToDatetime();
+                report.UsefulConversation = row[headerIndex.UsefulConversation].ToLong();
+                report.SumConversation = row[headerIndex.SumConversation].ToLong();
+                report.UsefulCustomer = row[headerIndex.UsefulCustomer].ToLong();
+                report.SumCustomer = row[headerIndex.SumCustomer].ToLong();
+                report.Message = row[headerIndex.Message].ToLong();
+                report.SumMessage = row[headerIndex.SumMessage].ToLong();
                 // Columns 12 to 17 are read by fixed position rather than by header name, and only
                 // when the row is long enough. Shorter rows leave those fields at their defaults.
                 if (row.Length > 12)
@@ -1058,7 +1058,7 @@ namespace BidReportSync
         {
             try
             {
-                MetricSlotting.MetricSlots headerIndex = new MetricSlotting.MetricSlots();
+                LandingPageReportHeaders.LandingPageReportColumns headerIndex = new LandingPageReportHeaders.LandingPageReportColumns();
                 List<MKeywordDayLandingPageReport> reports = new List<MKeywordDayLandingPageReport>();
                 using (var textReader = new StreamReader(filePath))
                 using (var csvReader = new CsvReader.CsvReader(textReader, true, '\t'))
@@ -1072,59 +1072,59 @@ namespace BidReportSync
                         {
                             string header = headers[i];
                             if (header == StringLookup.StringTable.XYTDaPH3YJ(72946))
-                                headerIndex.MetricSlot01 = i;
+                                headerIndex.AccountId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(72968))
-                                headerIndex.MetricSlot02 = i;
+                                headerIndex.PlanId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(72992))
-                                headerIndex.MetricSlot03 = i;
+                                headerIndex.GroupId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73014))
-                                headerIndex.MetricSlot04 = i;
+                                headerIndex.KeywordId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73036))
-                                headerIndex.MetricSlot05 = i;
+                                headerIndex.IdeaId = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(73048))
-                                headerIndex.MetricSlot06 = i;
+                                headerIndex.Searchword = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(41376))
-                                headerIndex.MetricSlot07 = i;
+                                headerIndex.Device = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(72932))
-                                headerIndex.MetricSlot08 = i;
+                                headerIndex.ReportDate = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42466))
-                                headerIndex.MetricSlot09 = i;
+                                headerIndex.ClickWx = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42484))
-                                headerIndex.MetricSlot10 = i;
+                                headerIndex.ClickBtnWx = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42508))
-                                headerIndex.MetricSlot11 = i;
+                                headerIndex.CopyWx = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42524))
-                                headerIndex.MetricSlot12 = i;
+                                headerIndex.OpenWx = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42540))
-                                headerIndex.MetricSlot13 = i;
+                                headerIndex.ScanWx = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42556))
                                 headerIndex.h41gics7Ar = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42572))
-                                headerIndex.MetricSlot15 = i;
+                                headerIndex.Phone = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42586))
-                                headerIndex.MetricSlot16 = i;
+                                headerIndex.Download = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42606))
                                 headerIndex.WSOgri0yTJ = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42626))
-                                headerIndex.MetricSlot18 = i;
+                                headerIndex.Login = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42640))
-                                headerIndex.MetricSlot19 = i;
+                                headerIndex.Dialogue = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42660))
-                                headerIndex.MetricSlot20 = i;
+                                headerIndex.Cart = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42672))
-                                headerIndex.MetricSlot21 = i;
+                                headerIndex.Order = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42686))
-                                headerIndex.MetricSlot22 = i;
+                                headerIndex.Payment = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42704))
-                                headerIndex.MetricSlot23 = i;
+                                headerIndex.Signup = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42720))
-                                headerIndex.MetricSlot24 = i;
+                                headerIndex.Activity = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42740))
-                                headerIndex.MetricSlot25 = i;
+                                headerIndex.TConv1 = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42756))
-                                headerIndex.MetricSlot26 = i;
+                                headerIndex.TConv2 = i;
                             else if (header == StringLookup.StringTable.XYTDaPH3YJ(42772))
-                                headerIndex.MetricSlot27 = i;
+                                headerIndex.TConv3 = i;
                         }
                     }
                     while (csvReader.ReadNextRecord())
@@ -1148,18 +1148,18 @@ namespace BidReportSync
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static MKeywordDayLandingPageReport ParseLandingPageReportRow(string[] row, MetricSlotting.MetricSlots headerIndex)
+        private static MKeywordDayLandingPageReport ParseLandingPageReportRow(string[] row, LandingPageReportHeaders.LandingPageReportColumns headerIndex)
         {
             try
             {
                 MKeywordDayLandingPageReport report = new MKeywordDayLandingPageReport();
-                report.AccountId = row[headerIndex.MetricSlot01].ToLong();
-                report.PlanId = row[headerIndex.MetricSlot02].ToLong();
-                report.GroupId = row[headerIndex.MetricSlot03].ToLong();
-                report.KeywordId = row[headerIndex.MetricSlot04].ToLong();
-                report.IdeaId = row[headerIndex.MetricSlot05].ToLong();
-                report.Searchword = row[headerIndex.MetricSlot06];
-                int device = row[headerIndex.MetricSlot07].ToInt();
+                report.AccountId = row[headerIndex.AccountId].ToLong();
+                report.PlanId = row[headerIndex.PlanId].ToLong();
+                report.GroupId = row[headerIndex.GroupId].ToLong();
+                report.KeywordId = row[headerIndex.KeywordId].ToLong();
+                report.IdeaId = row[headerIndex.IdeaId].ToLong();
+                report.Searchword = row[headerIndex.Searchword];
+                int device = row[headerIndex.Device].ToInt();
                 // The device codes map 1 to PC and 2 to Mobile. Any other code maps to Null.
                 switch (device)
                 {
@@ -1173,26 +1173,26 @@ namespace BidReportSync
                         report.Device = Pro.Bidding.Enum.BidEnum.EDeviceType.Null;
                         break;
                 }
-                report.ReportDate = row[headerIndex.MetricSlot08].ToDatetime();
-                report.ClickWx = row[headerIndex.MetricSlot09].ToLong();
-                report.ClickBtnWx = row[headerIndex.MetricSlot10].ToLong();
-                report.CopyWx = row[headerIndex.MetricSlot11].ToLong();
-                report.OpenWx = row[headerIndex.MetricSlot12].ToLong();
-                report.ScanWx = row[headerIndex.MetricSlot13].ToLong();
+                report.ReportDate = row[headerIndex.ReportDate].ToDatetime();
+                report.ClickWx = row[headerIndex.ClickWx].ToLong();
+                report.ClickBtnWx = row[headerIndex.ClickBtnWx].ToLong();
+                report.CopyWx = row[headerIndex.CopyWx].ToLong();
+                report.OpenWx = row[headerIndex.OpenWx].ToLong();
+                report.ScanWx = row[headerIndex.ScanWx].ToLong();
                 report.Submit = row[headerIndex.h41gics7Ar].ToLong();
-                report.Phone = row[headerIndex.MetricSlot15].ToLong();
-                report.Download = row[headerIndex.MetricSlot16].ToLong();
+                report.Phone = row[headerIndex.Phone].ToLong();
+                report.Download = row[headerIndex.Download].ToLong();
                 report.Register = row[headerIndex.WSOgri0yTJ].ToLong();
-                report.Login = row[headerIndex.MetricSlot18].ToLong();
-                report.Dialogue = row[headerIndex.MetricSlot19].ToLong();
-                report.Cart = row[headerIndex.MetricSlot20].ToLong();
-                report.Order = row[headerIndex.MetricSlot21].ToLong();
-                report.Payment = row[headerIndex.MetricSlot22].ToLong();
-                report.Signup = row[headerIndex.MetricSlot23].ToLong();
-                report.Activity = row[headerIndex.MetricSlot24].ToLong();
-                report.TConv1 = row[headerIndex.MetricSlot25].ToLong();
-                report.TConv2 = row[headerIndex.MetricSlot26].ToLong();
-                report.TConv3 = row[headerIndex.MetricSlot27].ToLong();
+                report.Login = row[headerIndex.Login].ToLong();
+                report.Dialogue = row[headerIndex.Dialogue].ToLong();
+                report.Cart = row[headerIndex.Cart].ToLong();
+                report.Order = row[headerIndex.Order].ToLong();
+                report.Payment = row[headerIndex.Payment].ToLong();
+                report.Signup = row[headerIndex.Signup].ToLong();
+                report.Activity = row[headerIndex.Activity].ToLong();
+                report.TConv1 = row[headerIndex.TConv1].ToLong();
+                report.TConv2 = row[headerIndex.TConv2].ToLong();
+                report.TConv3 = row[headerIndex.TConv3].ToLong();
                 return report;
             }
             catch (Exception ex)
