@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Jwsem.sogouapi.Model;
 
-// The calls of the Sogou desktop bidding (033) and report sync (045) in the program's Sogou API client layer (written by CE2
-// beside E1's SogouApi.cs): keyword, plan and group reads and price updates, account update and reports; each call hands on
+// The calls of the Sogou desktop bidding (033) and report sync (045) in the program's Sogou API client layer (beside
+// SogouApi.cs): keyword, plan and group reads and price updates, account update and reports; each call hands on
 // to the Sogou SDK client (Jwsem.sogouapi).
 
 namespace Pro.API.Sogou
