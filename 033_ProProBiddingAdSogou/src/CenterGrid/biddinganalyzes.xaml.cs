@@ -517,7 +517,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                         }
                     }
                     catch (Exception ex) {
-                        ((Log.MyLogParent)Log.MyLog.BiddingSogou).Print.Error("", ex);
+                        Log.MyLog.BiddingSogou.Print.Error("", ex);
                     }
                     break;
             }
@@ -1268,7 +1268,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid {
                 }
             }
             catch (Exception ex) {
-                ((Log.MyLogParent)Log.MyLog.BiddingBaidu).Print.Error("导出调价记录失败！", ex);
+                Log.MyLog.BiddingBaidu.Print.Error("导出调价记录失败！", ex);
                 MelriRio.MessageDialog.Show("导出调价记录失败！", "提示");
             }
         }

@@ -358,7 +358,7 @@ namespace Pro.BidSogou.Bll.BidTask
                 where.Connection = ConnectionSign.And; 
                 where.ColumnName = ColumnName.ETask.Status.ToString();
                 where.Search = SearchSign.Equal;
-                where.Value = (int)1;
+                where.Value = 1;
                 listWhere.Add(where);
 
                 MTask mTask = new MTask();
@@ -410,7 +410,7 @@ namespace Pro.BidSogou.Bll.BidTask
                 where.Connection = ConnectionSign.And;
                 where.ColumnName = ColumnName.ETask.Status.ToString();
                 where.Search = SearchSign.LessThanEqual;
-                where.Value = (int)1;
+                where.Value = 1;
                 listWhere.Add(where);
 
                 MTask mTask = new MTask();

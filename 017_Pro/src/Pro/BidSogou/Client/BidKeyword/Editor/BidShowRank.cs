@@ -89,7 +89,7 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
                 // This is subscribed before InitBaiduGetRegion so that the SelectedIndex set there
                 // already fills the city box.
                 this.ComboBox_Region.SelectionChanged += ComboBox_Region_SelectionChanged;
-                this.accountKeywordList = (Dictionary<long, List<long>>)accountKeywordList;
+                this.accountKeywordList = accountKeywordList;
                 InitBaiduGetRegion();
                 this.Button_Show.Click += new RoutedEventHandler(Button_Show_Click);
             }
