@@ -8,7 +8,7 @@ namespace Pro.Tests.QH360
 {
     /// <summary>
     /// The 360 bid client's plan tree menu (启用/暂停计划, 启用/暂停推广组, 计划预算, 推广地域, 计划出价比例): the ids the page's
-    /// GetSelectedPlanIds (BidKeywordSet.4) takes from TreeViewHelper.GetSelectPlans, the first list for plans, the second for groups.
+    /// GetSelectedPlanIds (BidKeywordSet.FolderAndPlanActions) takes from TreeViewHelper.GetSelectPlans, the first list for plans, the second for groups.
     /// </summary>
     public class PlanTreeSelectionTests
     {

@@ -118,7 +118,7 @@ namespace Pro.Tests.QH360
         }
 
         /// <summary>
-        /// The lines of the page's handler (013 BidKeywordSet.8.xaml.cs HandleBidUpdateUI, on a WPF page) that hand a
+        /// The lines of the page's handler (013 BidKeywordSet.ProgressAndMonitors.xaml.cs HandleBidUpdateUI, on a WPF page) that hand a
         /// finished round's PC prices and its price and rank changes to the display task.
         /// </summary>
         private static void AsThePage(object sender, BidUpdateUIEvent e)
