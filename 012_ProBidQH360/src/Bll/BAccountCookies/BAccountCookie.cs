@@ -39,7 +39,7 @@ namespace Pro.BidQH360.Bll.BAccountCookies
                 //生成本地信息
                 MAccountCookieConfig cookieConfig = new MAccountCookieConfig(configName);
                 //从数据中获取最新的配置信息
-                List<MConfigDetails> Details = BConfigDetails.UmStOA5mHl(mDBKey, cookieConfig.Configuuid);
+                List<MConfigDetails> Details = BConfigDetails.GetListByConfiguuid(mDBKey, cookieConfig.Configuuid);
                 //如果获取的Count大于0
                 if (Details != null && Details.Count > 0)
                 {

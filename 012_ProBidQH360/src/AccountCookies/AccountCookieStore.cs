@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 
-namespace gWYLfXodZDP3OFYEgI {
+namespace AccountCookies {
     /// <summary>
     /// Keeps login cookies as detail rows, one row per account config id and lowercase cookie name.
     /// Rows older than seven days are dropped on load.
@@ -33,7 +33,7 @@ namespace gWYLfXodZDP3OFYEgI {
                 EnsureAccountConfig();
 
                 var config = new Pro.BidQH360.Model.Config.MAccountCookieConfig(account);
-                var details = BConfigDetails.h9RkMFBkZA(ConfigKey, config.Configuuid);
+                var details = BConfigDetails.GetListByConfiguuid(ConfigKey, config.Configuuid);
                 if (details == null || details.Count <= 0) return config;
 
                 config.Cookies.Clear();
@@ -145,7 +145,7 @@ namespace gWYLfXodZDP3OFYEgI {
             try {
                 if (accountConfig != null) return;
 
-                accountConfig = BConfig.KChk67tUnQ(ConfigKey,
+                accountConfig = BConfig.GetConfig(ConfigKey,
                     Pro.BidQH360.Model.Config.MAccountCookieConfig.ConfigAllAccountuuid);
                 if (accountConfig == null) {
                     accountConfig = new Pro.BidQH360.Model.Config.MConfig();
