@@ -21,9 +21,9 @@ namespace LinkedQueues {
                     tail = node;
                 }
                 else {
-                    head.TjXGr5QpjX(node);
-                    node.hJVG6fjuVB(head);
-                    node.TjXGr5QpjX(null);
+                    head.InsertBefore(node);
+                    node.InsertAfter(head);
+                    node.InsertBefore(null);
                     head = node;
                 }
 
@@ -39,9 +39,9 @@ namespace LinkedQueues {
                     tail = node;
                 }
                 else {
-                    tail.hJVG6fjuVB(node);
-                    node.TjXGr5QpjX(tail);
-                    node.hJVG6fjuVB(null);
+                    tail.InsertAfter(node);
+                    node.InsertBefore(tail);
+                    node.InsertAfter(null);
                     tail = node;
                 }
 
@@ -55,8 +55,8 @@ namespace LinkedQueues {
                 while (node != null) {
                     // Each node's data is reset to default before moving on, so nodes still held
                     // by callers no longer keep the stored values.
-                    node.DIEGIOjaRS(default(T));
-                    node = node.fQCGu0A5Ml();
+                    node.SetData(default(T));
+                    node = node.GetNext();
                     head = node;
                 }
 
@@ -76,7 +76,7 @@ namespace LinkedQueues {
                     // A negative index returns the head, and an index at or past count returns the
                     // tail, because the loop then runs zero times. An empty list returns null.
                     if (node == null) return node;
-                    node = node.fQCGu0A5Ml();
+                    node = node.GetNext();
                 }
             }
             else {
@@ -84,7 +84,7 @@ namespace LinkedQueues {
                 node = tail;
                 for (var i = 0; i < steps; i++) {
                     if (node == null) return node;
-                    node = node.am7GPRsWg4();
+                    node = node.GetPrevious();
                 }
             }
 
@@ -114,7 +114,7 @@ namespace LinkedQueues {
                 node = head;
                 for (var i = 0; i < index_from; i++) {
                     if (node == null) return size;
-                    node = node.fQCGu0A5Ml();
+                    node = node.GetNext();
                 }
             }
             else {
@@ -122,14 +122,14 @@ namespace LinkedQueues {
                 node = tail;
                 for (var i = 0; i < steps; i++) {
                     if (node == null) return size;
-                    node = node.am7GPRsWg4();
+                    node = node.GetPrevious();
                 }
             }
 
             for (var i = index_from; i <= index_to; i++) {
                 if (node == null) return size;
                 size.Add(node);
-                node = node.fQCGu0A5Ml();
+                node = node.GetNext();
             }
 
             return size;
@@ -141,15 +141,15 @@ namespace LinkedQueues {
         /// </summary>
         public void RemoveNode(ListNode<T> node) {
             if (node != null) {
-                if (node.am7GPRsWg4() == null || node == head)
-                    head = node.fQCGu0A5Ml();
+                if (node.GetPrevious() == null || node == head)
+                    head = node.GetNext();
                 else
-                    node.am7GPRsWg4().hJVG6fjuVB(node.fQCGu0A5Ml());
+                    node.GetPrevious().InsertAfter(node.GetNext());
 
-                if (node.fQCGu0A5Ml() == null || node == tail)
-                    tail = node.am7GPRsWg4();
+                if (node.GetNext() == null || node == tail)
+                    tail = node.GetPrevious();
                 else
-                    node.fQCGu0A5Ml().TjXGr5QpjX(node.am7GPRsWg4());
+                    node.GetNext().InsertBefore(node.GetPrevious());
 
                 count--;
             }
