@@ -69,14 +69,14 @@ namespace Pro.BidQH360.Client.Common
         // The template search's remaining enum columns (keyword status, rank class/online/status,
         // traffic, network traffic, limit status, rank schedule) hold no such values in the 360
         // tables: they list only what was chosen before.
-        public static ObservableCollection<FilterItem> rtW1xneCAP(List<FilterItem> selected) => Selected(selected);
-        public static ObservableCollection<FilterItem> kGT1QBqZft(List<FilterItem> selected) => Selected(selected);
-        public static ObservableCollection<FilterItem> aD31epnUd3(List<FilterItem> selected) => Selected(selected);
-        public static ObservableCollection<FilterItem> SGP1z0je5c(List<FilterItem> selected) => Selected(selected);
-        public static ObservableCollection<FilterItem> JJpVo9yy2h(List<FilterItem> selected) => Selected(selected);
-        public static ObservableCollection<FilterItem> iUOVmvQxGX(List<FilterItem> selected) => Selected(selected);
-        public static ObservableCollection<FilterItem> hYtVabBbEh(List<FilterItem> selected) => Selected(selected);
-        public static ObservableCollection<FilterItem> g07VFbGmH3(List<FilterItem> selected) => Selected(selected);
+        public static ObservableCollection<FilterItem> GetKeywordStatusSource(List<FilterItem> selected) => Selected(selected);
+        public static ObservableCollection<FilterItem> GetRankClassSource(List<FilterItem> selected) => Selected(selected);
+        public static ObservableCollection<FilterItem> GetRankOnlineSource(List<FilterItem> selected) => Selected(selected);
+        public static ObservableCollection<FilterItem> GetRankStatusSource(List<FilterItem> selected) => Selected(selected);
+        public static ObservableCollection<FilterItem> GetPlanTrafficSource(List<FilterItem> selected) => Selected(selected);
+        public static ObservableCollection<FilterItem> GetPlanNetworkTrafficSource(List<FilterItem> selected) => Selected(selected);
+        public static ObservableCollection<FilterItem> GetPlanLimitStatusSource(List<FilterItem> selected) => Selected(selected);
+        public static ObservableCollection<FilterItem> GetRankScheduleSource(List<FilterItem> selected) => Selected(selected);
 
         /// <summary>最近一次在列头上设的筛选（备份明细窗口的列头筛选）。</summary>
         public static Pro.BidQH360.Client.BidKeyword.FilterItemCurrent CurrentFilter { get; set; }

@@ -712,31 +712,31 @@ namespace Pro.BidQH360.Client.Controls.TemplateSearch
                     source = ColumnSearchManager.GetKeywordPauseSource(list);
                     break;
                 case ESearchType.KeywordStatus:
-                    source = ColumnSearchManager.rtW1xneCAP(list);
+                    source = ColumnSearchManager.GetKeywordStatusSource(list);
                     break;
                 case ESearchType.KeywordMathType:
                     source = ColumnSearchManager.GetKeywordMathTypeSource(list);
                     break;
                 case ESearchType.RankClass:
-                    source = ColumnSearchManager.kGT1QBqZft(list);
+                    source = ColumnSearchManager.GetRankClassSource(list);
                     break;
                 case ESearchType.RankOnline:
-                    source = ColumnSearchManager.aD31epnUd3(list);
+                    source = ColumnSearchManager.GetRankOnlineSource(list);
                     break;
                 case ESearchType.RankStatus:
-                    source = ColumnSearchManager.SGP1z0je5c(list);
+                    source = ColumnSearchManager.GetRankStatusSource(list);
                     break;
                 case ESearchType.PlanTraffic:
-                    source = ColumnSearchManager.JJpVo9yy2h(list);
+                    source = ColumnSearchManager.GetPlanTrafficSource(list);
                     break;
                 case ESearchType.PlanNetworkTraffic:
-                    source = ColumnSearchManager.iUOVmvQxGX(list);
+                    source = ColumnSearchManager.GetPlanNetworkTrafficSource(list);
                     break;
                 case ESearchType.PlanLimitStatus:
-                    source = ColumnSearchManager.hYtVabBbEh(list);
+                    source = ColumnSearchManager.GetPlanLimitStatusSource(list);
                     break;
                 case ESearchType.RankSchedule:
-                    source = ColumnSearchManager.g07VFbGmH3(list);
+                    source = ColumnSearchManager.GetRankScheduleSource(list);
                     break;
                 case ESearchType.PlanStatus:
                 case ESearchType.FolderId:
