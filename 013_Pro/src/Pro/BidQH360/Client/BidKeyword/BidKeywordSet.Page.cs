@@ -50,7 +50,7 @@ namespace Pro.BidQH360.Client.BidKeyword
         private bool isLayoutLoaded;
 
         /// <summary>页面已载入（Loaded 只处理一次）。</summary>
-        private bool duGvt3RAIV;
+        private bool isPageLoaded;
 
         /// <summary>排序用的主、次列头。</summary>
         private DataGridColumnHeader primarySortHeader;
@@ -153,7 +153,7 @@ namespace Pro.BidQH360.Client.BidKeyword
         }
 
         /// <summary>没有账户时（界面线程）：提示先添加竞价账户（神马客户端的同一步）。</summary>
-        private void Y7X8eDT2Y9()
+        private void ShowAddAccountPrompt()
         {
             GridList.ItemsSource = null;
             ExControls.Windows.MessageDialog.Show("请先添加竞价账户", "提示");
@@ -166,7 +166,7 @@ namespace Pro.BidQH360.Client.BidKeyword
         }
 
         /// <summary>权限与界面刷新之后：账户的关键词要重新载入时（NeedReload）重载列表（神马客户端的 LoadUnmergeKeyword）。</summary>
-        private void wwV8TP7sl7()
+        private void LoadUnmergeKeyword()
         {
             if (BBidKeyword.NeedReload) BidKeywordHelper.ToDisplayCenter(DbKey);
         }

@@ -315,15 +315,15 @@ namespace Pro.BidQH360.Client.BidKeyword
 
 	            // The editor setting is applied only after the control has finished its first
 	            // load, and only when an account is selected and has a download entry.
-	            if (duGvt3RAIV)
+	            if (isPageLoaded)
 	            {
 	                if (string.IsNullOrEmpty(DbKey.Key)) return;
 
-	                if (BidKeywordHelper.wBeVYAPsWw.Count > 0 &&
-	                    BidKeywordHelper.wBeVYAPsWw.ContainsKey(DbKey.Key.ToLong()))
+	                if (BidKeywordHelper.EditorDownloadSettings.Count > 0 &&
+	                    BidKeywordHelper.EditorDownloadSettings.ContainsKey(DbKey.Key.ToLong()))
 	                {
-	                    var path = BidKeywordHelper.wBeVYAPsWw[DbKey.Key.ToLong()].FilePath + ResourceStrings.StringTable.cGtGgej2Uo(44482);
-	                    var fileName = BidKeywordHelper.wBeVYAPsWw[DbKey.Key.ToLong()].DownloadTime.ToString();
+	                    var path = BidKeywordHelper.EditorDownloadSettings[DbKey.Key.ToLong()].FilePath + ResourceStrings.StringTable.cGtGgej2Uo(44482);
+	                    var fileName = BidKeywordHelper.EditorDownloadSettings[DbKey.Key.ToLong()].DownloadTime.ToString();
 	                    this.ProcessEditorSetting(path,fileName);
 	                }
 	            }
@@ -335,14 +335,14 @@ namespace Pro.BidQH360.Client.BidKeyword
 		}
 		
 		/// <summary>
-		/// Guarded by duGvt3RAIV so the setup runs only once, even if Loaded fires again when the
+		/// Guarded by isPageLoaded so the setup runs only once, even if Loaded fires again when the
 		/// control is re-attached.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnKeywordSetLoaded(object sender, RoutedEventArgs e)
 		{
-			if (duGvt3RAIV) return;
-            duGvt3RAIV = true;
+			if (isPageLoaded) return;
+            isPageLoaded = true;
 			
 			//微编、编辑器界面小调整
             if (Pro.BidQH360.Common.AppGlobal.IsEditorBid || (int)Pro.BidQH360.Common.AppGlobal.EProductStartType == 199)
@@ -572,7 +572,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                     BBidKeyword.NeedReload = true;
                     BidKeywordHelper.ToClearDisplayCenter();
                     SetMainManager.ToClearAccountTreeData();
-                    this.Dispatcher.Invoke(new System.Action(Y7X8eDT2Y9));
+                    this.Dispatcher.Invoke(new System.Action(ShowAddAccountPrompt));
                     return;
                 }
                 // The account database schema must be brought up to the program version before
@@ -581,7 +581,7 @@ namespace Pro.BidQH360.Client.BidKeyword
                 {
                     BidQH360Log.Common.Print.Error(ResourceStrings.StringTable.cGtGgej2Uo(45440));
                     //更新数据库错误
-                    this.Dispatcher.Invoke(new System.Action(ColumnOrderCache.ColumnOrderComparer.vv));
+                    this.Dispatcher.Invoke(new System.Action(DataBaseUpdateFailure.Prompt.ShowAccountDataError));
                     return;
                 }
 
@@ -589,14 +589,14 @@ namespace Pro.BidQH360.Client.BidKeyword
                 // load.
                 this.Dispatcher.Invoke(new System.Action(preloaded));
 
-                if (BidKeywordHelper.wBeVYAPsWw.Count > 0 &&
-                    BidKeywordHelper.wBeVYAPsWw.ContainsKey(DbKey.Key.ToLong()))
+                if (BidKeywordHelper.EditorDownloadSettings.Count > 0 &&
+                    BidKeywordHelper.EditorDownloadSettings.ContainsKey(DbKey.Key.ToLong()))
                 {
-                        if (BidKeywordHelper.wBeVYAPsWw.Count > 0 &&
-                    BidKeywordHelper.wBeVYAPsWw.ContainsKey(DbKey.Key.ToLong()))
+                        if (BidKeywordHelper.EditorDownloadSettings.Count > 0 &&
+                    BidKeywordHelper.EditorDownloadSettings.ContainsKey(DbKey.Key.ToLong()))
                         {
-                            var path = BidKeywordHelper.wBeVYAPsWw[DbKey.Key.ToLong()].FilePath + ResourceStrings.StringTable.cGtGgej2Uo(44482);
-                            var fileName = BidKeywordHelper.wBeVYAPsWw[DbKey.Key.ToLong()].DownloadTime.ToString();
+                            var path = BidKeywordHelper.EditorDownloadSettings[DbKey.Key.ToLong()].FilePath + ResourceStrings.StringTable.cGtGgej2Uo(44482);
+                            var fileName = BidKeywordHelper.EditorDownloadSettings[DbKey.Key.ToLong()].DownloadTime.ToString();
                             this.ProcessEditorSetting(path,fileName);
                         }
                 }
@@ -627,11 +627,11 @@ namespace Pro.BidQH360.Client.BidKeyword
 		{
 		    try
 		    {
-		        SetMainManager.BK4ZPfQ6ed();
+		        SetMainManager.InitPermissionUIWithPanelName();
 		        SetMainManager.ToFreshPermissionControl();
 		        ScheduleDelayedRefresh();
-		        wwV8TP7sl7();
-		        BidKeywordHelper.AGmVuatMaU();
+		        LoadUnmergeKeyword();
+		        BidKeywordHelper.OtherRefresh();
 		    }
 		    catch (Exception ex)
 		    {

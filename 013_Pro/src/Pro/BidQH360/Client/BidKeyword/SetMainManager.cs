@@ -138,7 +138,7 @@ namespace Pro.BidQH360.Client.BidKeyword
         }
 
         /// <summary>按权限设置界面（神马客户端的 InitPermissionUIWithPanelName）。</summary>
-        public static void BK4ZPfQ6ed()
+        public static void InitPermissionUIWithPanelName()
         {
             mCenter?.Dispatcher.Invoke(() => mCenter.ApplyPermissionUI());
         }

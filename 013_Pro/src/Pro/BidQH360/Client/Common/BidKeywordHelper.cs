@@ -70,7 +70,7 @@ namespace Pro.BidQH360.Client.Common
         public static ConcurrentDictionary<long, decimal> BidBalancePriceCache { get; } = new ConcurrentDictionary<long, decimal>();
 
         /// <summary>编辑器为各账户下载的设置（账户 → 设置所在目录与下载时间）。</summary>
-        public static Dictionary<long, MEditorDownloadSetting> wBeVYAPsWw { get; } = new Dictionary<long, MEditorDownloadSetting>();
+        public static Dictionary<long, MEditorDownloadSetting> EditorDownloadSettings { get; } = new Dictionary<long, MEditorDownloadSetting>();
 
         /// <summary>各账户已处理过的编辑器临时人群设置。</summary>
         public static Dictionary<long, DateTime> EditorSettingCrmHistory { get; } = new Dictionary<long, DateTime>();
@@ -191,7 +191,7 @@ namespace Pro.BidQH360.Client.Common
 
         #region 文件夹
         /// <summary>账户载入后刷新其余部分（神马客户端的 OtherRefresh）：重读文件夹的缓存。</summary>
-        public static void AGmVuatMaU()
+        public static void OtherRefresh()
         {
             DBKey key = BidKeywordSet.DbKey;
             if (key == null || string.IsNullOrEmpty(key.Key)) return;
@@ -396,10 +396,10 @@ namespace Pro.BidQH360.Client.Common
                         read[accountId] = new MEditorDownloadSetting { FilePath = values[0], DownloadTime = time };
                     }
                 }
-                lock (wBeVYAPsWw)
+                lock (EditorDownloadSettings)
                 {
-                    wBeVYAPsWw.Clear();
-                    foreach (KeyValuePair<long, MEditorDownloadSetting> pair in read) wBeVYAPsWw[pair.Key] = pair.Value;
+                    EditorDownloadSettings.Clear();
+                    foreach (KeyValuePair<long, MEditorDownloadSetting> pair in read) EditorDownloadSettings[pair.Key] = pair.Value;
                 }
             }
             catch (Exception ex)
@@ -413,7 +413,7 @@ namespace Pro.BidQH360.Client.Common
         {
             long accountId;
             if (!long.TryParse(accountKey, out accountId)) return;
-            lock (wBeVYAPsWw) wBeVYAPsWw.Remove(accountId);
+            lock (EditorDownloadSettings) EditorDownloadSettings.Remove(accountId);
             try
             {
                 if (!File.Exists(SettingFile)) return;

@@ -23,12 +23,12 @@ namespace Pro.BidQH360.Client.Common
     }
 
     /// <summary>账户数据库升级失败时（界面线程）的提示。</summary>
-    public static class ColumnOrderCache
+    public static class DataBaseUpdateFailure
     {
-        public static class ColumnOrderComparer
+        public static class Prompt
         {
             /// <summary>提示账户数据异常（神马客户端在同一处的提示）。</summary>
-            public static void vv()
+            public static void ShowAccountDataError()
             {
                 Pro.BidQH360.Client.ExControls.Windows.MessageDialog.Show("该账户数据异常，请于右上角“问题反馈”联系技术人员紧急处理!", "提示");
             }
