@@ -725,8 +725,7 @@ namespace Pro.ProReportCenterQH360
         {
             if (ReportGrid.SelectedItem != null)
             {
-                MReportItem item = ReportGrid.SelectedItem as MReportItem;
-                return item;
+                return ReportGrid.SelectedItem as MReportItem;
             }
             else
             {

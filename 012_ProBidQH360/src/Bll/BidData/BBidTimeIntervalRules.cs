@@ -161,8 +161,7 @@ namespace Pro.BidQH360.Bll.BidData
             try
             {
                 var cn = ManagerConnection.GetSQLiteConnection(key);
-                var list = mDBidTimeIntervalRules.GetRunIntervalRuleList(cn, wheres, sorts, group, limit, columns);
-                return list;
+                return mDBidTimeIntervalRules.GetRunIntervalRuleList(cn, wheres, sorts, group, limit, columns);
             }
             catch (Exception ex)
             {

@@ -40,8 +40,7 @@ namespace Pro.BidQH360.Bll.BidData
                 //获取数据库连接
                 DbConnection connection = ManagerConnection.GetSQLiteConnection(key);
                 //查询数据
-                List<MBidTimeIntervalRules> list = mDBidTimeIntervalRules.GetList(connection, wheres, sorts, group, limit, columns);
-                return list;
+                return mDBidTimeIntervalRules.GetList(connection, wheres, sorts, group, limit, columns);
             }
             catch (System.Exception ex)
             {

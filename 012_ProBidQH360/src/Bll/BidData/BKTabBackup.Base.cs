@@ -31,8 +31,7 @@ namespace Pro.BidQH360.Bll.BidData
             try
             {
                 var connection = ManagerConnection.GetSQLiteConnection(key);
-                List<MKTabBackup> managers = mDKTabBackup.GetList(connection, wheres, sorts, group, limit, columns);
-                return managers;
+                return mDKTabBackup.GetList(connection, wheres, sorts, group, limit, columns);
             }
             catch (Exception err)
             {

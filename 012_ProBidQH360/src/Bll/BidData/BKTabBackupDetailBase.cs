@@ -39,8 +39,7 @@ namespace Pro.BidQH360.Bll.BidData
 			try
 			{
 				DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
-				List<MKTabBackupDetail> modelList = mDKTabBackupDetail.GetList(conn, wheres, sorts, group, limit, columns);
-				return modelList;
+				return mDKTabBackupDetail.GetList(conn, wheres, sorts, group, limit, columns);
 			}
 			catch (Exception ex)
 			{

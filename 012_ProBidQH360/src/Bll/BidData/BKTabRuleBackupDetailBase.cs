@@ -34,8 +34,7 @@ namespace Pro.BidQH360.Bll.BidData
             try
             {
                 var connection = ManagerConnection.GetSQLiteConnection(key);
-                List<MKTabRuleBackupDetail> result = mDKTabRuleBackupDetail.GetList(connection, wheres, sorts, group, limit, columns);
-                return result;
+                return mDKTabRuleBackupDetail.GetList(connection, wheres, sorts, group, limit, columns);
             }
             catch (Exception e)
             {
@@ -52,8 +51,7 @@ namespace Pro.BidQH360.Bll.BidData
             try
             {
                 var connection = ManagerConnection.GetSQLiteConnection(key);
-                object result = mDKTabRuleBackupDetail.ExecuteScalar(connection, wheres, sorts, group, limit, searchvalue);
-                return result;
+                return mDKTabRuleBackupDetail.ExecuteScalar(connection, wheres, sorts, group, limit, searchvalue);
             }
             catch (Exception e)
             {

@@ -43,8 +43,7 @@ namespace Pro.BidQH360.Bll.BidData
                 // The connection is looked up by key on every call, so each operation runs against
                 // the database that the given DBKey names.
                 DbConnection connection = ManagerConnection.GetSQLiteConnection(key);
-                List<Pro.BidQH360.Model.BidData.MKeywordDayReportDownloadedDate> results = mDKeywordDayReportDownloadedDate.GetList(connection, wheres, sorts, group, limit, columns);
-				return results;
+                return mDKeywordDayReportDownloadedDate.GetList(connection, wheres, sorts, group, limit, columns);
             }
             catch (Exception e)
             {

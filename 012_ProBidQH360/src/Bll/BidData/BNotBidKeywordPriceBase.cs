@@ -31,8 +31,7 @@ namespace Pro.BidQH360.Bll.BidData
             try
             {
                 var conn = ManagerConnection.GetSQLiteConnection(key);
-                var result = mDNotBidKeywordPrice.GetList(conn, wheres, sorts,group, limit, columns);
-                return result;
+                return mDNotBidKeywordPrice.GetList(conn, wheres, sorts,group, limit, columns);
             }
             catch (Exception ex)
             {

@@ -30,8 +30,7 @@ namespace Pro.BidQH360.Bll.BidData
             try
             {
                 var mConnection = ManagerConnection.GetSQLiteConnection(key);
-                var list = mDTabRelation.GetList(mConnection, wheres, sorts, group, limit, columns);
-                return list;
+                return mDTabRelation.GetList(mConnection, wheres, sorts, group, limit, columns);
             }
             catch (Exception ex)
             {
@@ -55,8 +54,7 @@ namespace Pro.BidQH360.Bll.BidData
             try
             {
                 var mConnection = ManagerConnection.GetSQLiteConnection(key);
-                var value = mDTabRelation.ExecuteScalar(mConnection, wheres, sorts, group, limit, searchvalue);
-                return value;
+                return mDTabRelation.ExecuteScalar(mConnection, wheres, sorts, group, limit, searchvalue);
             }
             catch (Exception ex)
             {

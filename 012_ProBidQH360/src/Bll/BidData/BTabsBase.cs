@@ -37,8 +37,7 @@ namespace Pro.BidQH360.Bll.BidData
             try
             {
                 DbConnection connection = ManagerConnection.GetSQLiteConnection(key);
-                List<MTabs> ways = mDTabs.GetList(connection, wheres, sorts, group, limit, columns);
-                return ways;
+                return mDTabs.GetList(connection, wheres, sorts, group, limit, columns);
             }
             catch (Exception ex)
             {

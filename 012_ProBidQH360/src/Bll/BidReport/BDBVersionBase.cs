@@ -71,8 +71,7 @@ namespace Pro.BidQH360.Bll.BidReport
             try
             {
                 DbConnection connection = ManagerConnection.GetSQLiteConnection(key);
-                object val = mDDBVersion.ExecuteScalar(connection, wheres, sorts, group, limit, searchvalue);
-                return val;
+                return mDDBVersion.ExecuteScalar(connection, wheres, sorts, group, limit, searchvalue);
             }
             catch (Exception ex)
             {

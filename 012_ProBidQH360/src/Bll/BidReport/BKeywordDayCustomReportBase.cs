@@ -32,8 +32,7 @@ namespace Pro.BidQH360.Bll.BidReport
                 // The key picks which SQLite database file or connection is used. Every method
                 // resolves the connection afresh on each call.
                 var conn = ManagerConnection.GetSQLiteConnection(key);
-                var list = mDKeywordDayCustomReport.GetList(conn, wheres, sorts, group, limit, columns);
-                return list;
+                return mDKeywordDayCustomReport.GetList(conn, wheres, sorts, group, limit, columns);
             }
             catch (Exception ex)
             {
@@ -83,8 +82,7 @@ namespace Pro.BidQH360.Bll.BidReport
 
                 var conn = ManagerConnection.GetSQLiteConnection(dbKey);
                 var icmd = mDKeywordDayCustomReport.GetInsertCommand(conn, mKeywordDayCustomReport);
-                var bRet = mDKeywordDayCustomReport.SynchroExec(conn, icmd);
-                return bRet;
+                return mDKeywordDayCustomReport.SynchroExec(conn, icmd);
             }
             catch (Exception ex)
             {
@@ -131,8 +129,7 @@ namespace Pro.BidQH360.Bll.BidReport
                 }
                 // The whole batch goes to the executor as one call together with the callback and
                 // cancel token. From here on, the executor reports progress and the final state.
-                var bRet = mDKeywordDayCustomReport.SynchroExec(conn, lstICMD, callback, cancle);
-                return bRet;
+                return mDKeywordDayCustomReport.SynchroExec(conn, lstICMD, callback, cancle);
             }
             catch (Exception ex)
             {
@@ -243,8 +240,7 @@ namespace Pro.BidQH360.Bll.BidReport
                     callback?.Invoke(new Pro.BidSqlite.DBNonQueryEvent() { State = Pro.BidSqlite.EQueryState.Canled, AllCount = mKeywordDayCustomReports.Count });
                     return false;
                 }
-                var bRet = mDKeywordDayCustomReport.SynchroExec(conn, icmd, callback, cancle);
-                return bRet;
+                return mDKeywordDayCustomReport.SynchroExec(conn, icmd, callback, cancle);
             }
             catch (Exception ex)
             {
@@ -307,8 +303,7 @@ namespace Pro.BidQH360.Bll.BidReport
                 // The conditions decide which rows change. The method name says one record, but
                 // the command touches every row that matches.
                 var icmd = mDKeywordDayCustomReport.GetUpdateCommand(conn, mKeywordDayCustomReport, wheres);
-                var bRet = mDKeywordDayCustomReport.SynchroExec(conn, icmd);
-                return bRet;
+                return mDKeywordDayCustomReport.SynchroExec(conn, icmd);
             }
             catch (Exception ex)
             {
@@ -355,8 +350,7 @@ namespace Pro.BidQH360.Bll.BidReport
                 }
                 // As in the batch insert, the callback and cancel token go to the executor with
                 // the commands. From here on, the executor reports progress and the final state.
-                var bRet = mDKeywordDayCustomReport.SynchroExec(conn, lstICMD, callback, cancle);
-                return bRet;
+                return mDKeywordDayCustomReport.SynchroExec(conn, lstICMD, callback, cancle);
             }
             catch (Exception ex)
             {
@@ -463,8 +457,7 @@ namespace Pro.BidQH360.Bll.BidReport
                 // This method has no null or empty check on the conditions. How a missing
                 // condition list is handled is up to the delete command builder.
                 var icmd = mDKeywordDayCustomReport.GetDeleteCommand(conn, wheres);
-                var bRet = mDKeywordDayCustomReport.SynchroExec(conn, icmd);
-                return bRet;
+                return mDKeywordDayCustomReport.SynchroExec(conn, icmd);
             }
             catch (Exception ex)
             {

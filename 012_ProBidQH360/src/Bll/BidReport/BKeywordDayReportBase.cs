@@ -30,8 +30,7 @@ namespace Pro.BidQH360.Bll.BidReport
 			try
 			{
 				DbConnection mconn = ManagerConnection.GetSQLiteConnection(key);
-				List<MKeywordDayReport> list = mDKeywordDayReport.GetList(mconn, wheres, sorts, group, limit, columns);
-				return list;
+				return mDKeywordDayReport.GetList(mconn, wheres, sorts, group, limit, columns);
 			}
 			catch (Exception e)
 			{

@@ -52,8 +52,7 @@ namespace Pro.BidQH360.Dal.BidData
 			// Both values are always bound, whatever the model's Is* flags say.
 			parms.Add(new System.Data.SQLite.SQLiteParameter {ParameterName = MTabRelationBase.GetColumnString(ColumnName.ETabRelation.TabRelationID),Value=model.TabRelationID});
 			parms.Add(new System.Data.SQLite.SQLiteParameter {ParameterName = MTabRelationBase.GetColumnString(ColumnName.ETabRelation.TabID),Value=model.TabID});
-			Pro.BidSqlite.ICommand command=new Pro.BidSqlite.ICommand(){Connection=connection,SqlText=str,Parameters=parms.ToArray()};
-            return command;
+			return new Pro.BidSqlite.ICommand(){Connection=connection,SqlText=str,Parameters=parms.ToArray()};
 		}
 
         /// <summary>
@@ -102,9 +101,7 @@ namespace Pro.BidQH360.Dal.BidData
             {
                 Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref str, ref parms);
             }
-            Pro.BidSqlite.ICommand Command = new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = str.ToString(), Parameters = parms.ToArray() };
-
-            return Command;
+            return new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = str.ToString(), Parameters = parms.ToArray() };
         }
 
 
@@ -118,9 +115,7 @@ namespace Pro.BidQH360.Dal.BidData
             str.Append("DELETE FROM tabrelation ");
             // The DELETE statement has only the clauses that GetWhere appends.
             Pro.BidSqlite.MySQLTools.GetWhere(wheres, ref str, ref parms);
-            Pro.BidSqlite.ICommand Command = new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = str.ToString(), Parameters = parms.ToArray() };
-
-            return Command;
+            return new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = str.ToString(), Parameters = parms.ToArray() };
         }
 
         /// <summary>
@@ -140,8 +135,7 @@ namespace Pro.BidQH360.Dal.BidData
             str.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
             str.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
             str.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
-            Pro.BidSqlite.ICommand Command = new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = str.ToString(), Parameters = parms.ToArray() };
-            return Command;
+            return new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = str.ToString(), Parameters = parms.ToArray() };
         }
 
 
@@ -175,8 +169,7 @@ namespace Pro.BidQH360.Dal.BidData
             str.Append(Pro.BidSqlite.MySQLTools.GroupToString(group));
             str.Append(Pro.BidSqlite.MySQLTools.SortToString(sorts));
             str.Append(Pro.BidSqlite.MySQLTools.LimitToString(limit));
-            Pro.BidSqlite.ICommand Command = new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = str.ToString(), Parameters = parms.ToArray() };
-            return Command;
+            return new Pro.BidSqlite.ICommand() { Connection = connection, SqlText = str.ToString(), Parameters = parms.ToArray() };
         }
         /// <summary>
         /// 获得数据列表

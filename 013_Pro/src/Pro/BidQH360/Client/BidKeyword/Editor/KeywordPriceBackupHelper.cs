@@ -1560,8 +1560,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
         /// <returns></returns>
         private static SqlGroup GetMWorkerGroup()
         {
-            SqlGroup group = new SqlGroup();
-            return group;
+            return new SqlGroup();
         }
         #endregion
 

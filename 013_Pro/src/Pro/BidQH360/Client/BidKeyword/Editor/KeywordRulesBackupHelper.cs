@@ -496,8 +496,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             string csvFile = Path.Combine(tempDir, backupuuid + ".csv");
             // Each CSV row is mapped by ConvertToRulesBackupDetail. Rows it cannot parse come back
             // as null from that converter.
-            List<MKRulesBackupDetail> lChoiceWordMatch = SetMainManager.GetListFromCsv(csvFile, ConvertToRulesBackupDetail, false);
-            return lChoiceWordMatch;
+            return SetMainManager.GetListFromCsv(csvFile, ConvertToRulesBackupDetail, false);
         }
         /// <summary>
         /// Maps one CSV row, keyed by header name, to a detail. Any missing required column or
@@ -1454,8 +1453,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
         }
         private static SqlGroup GetFilter()
         {
-            SqlGroup g = new SqlGroup();
-            return g;
+            return new SqlGroup();
         }
         #endregion
     }

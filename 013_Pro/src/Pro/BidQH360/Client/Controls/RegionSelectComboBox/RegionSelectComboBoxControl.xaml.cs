@@ -544,8 +544,7 @@ namespace Pro.BidQH360.Client.Controls.RegionSelectComboBox
 
         public string GetSelRegionText()
         {
-            string branchNames = ExComboBox.GetLabelText(RegionComboBox_Default);
-            return branchNames;
+            return ExComboBox.GetLabelText(RegionComboBox_Default);
         }
          
     }
