@@ -1179,7 +1179,7 @@ namespace BidReportSync
             try
             {
                 DateTime now = DateTime.Now;
-                BufferState bufferState = new BufferState();
+                CustomReportColumnIndexes columnIndexes = new CustomReportColumnIndexes();
                 List<MKeywordDayCustomReport> keywordDayCustomReportList = new List<MKeywordDayCustomReport>();
                 using (StreamReader reader = new StreamReader(filePath))
                 {
@@ -1196,33 +1196,33 @@ namespace BidReportSync
                             {
                                 string header = fieldHeaders[index];
                                 if (header == StringTable.cGtGgej2Uo(75290))
-                                    bufferState.BufferHead = index;
+                                    columnIndexes.ReportDateIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75304))
-                                    bufferState.BufferTail = index;
+                                    columnIndexes.BufferTail = index;
                                 else if (header == StringTable.cGtGgej2Uo(75326))
-                                    bufferState.BufferCapacity = index;
+                                    columnIndexes.PlanIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75350))
-                                    bufferState.C9oKLiovVQ = index;
+                                    columnIndexes.GroupIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75372))
-                                    bufferState.BufferOffset = index;
+                                    columnIndexes.KeywordIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(42080))
-                                    bufferState.BufferReserve = index;
+                                    columnIndexes.DeviceIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75394))
-                                    bufferState.BufferEpoch = index;
+                                    columnIndexes.BufferEpoch = index;
                                 else if (header == StringTable.cGtGgej2Uo(70834))
-                                    bufferState.BufferCursor = index;
+                                    columnIndexes.BufferCursor = index;
                                 else if (header == StringTable.cGtGgej2Uo(43320))
-                                    bufferState.BufferMark = index;
+                                    columnIndexes.UsefulConversationIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75476))
-                                    bufferState.BufferFlags = index;
+                                    columnIndexes.SumConversationIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75506))
-                                    bufferState.BufferSequence = index;
+                                    columnIndexes.UsefulCustomerIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75520))
-                                    bufferState.BufferGeneration = index;
+                                    columnIndexes.SumCustomerIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75544))
-                                    bufferState.BufferPending = index;
+                                    columnIndexes.MessageIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75558))
-                                    bufferState.BufferDirty = index;
+                                    columnIndexes.SumMessageIndex = index;
                             }
                         }
 
@@ -1230,7 +1230,7 @@ namespace BidReportSync
                         {
                             string[] strArray = new string[csvReader.FieldCount];
                             csvReader.CopyCurrentRecordTo(strArray);
-                            MKeywordDayCustomReport keywordDayCustomReport = ParseCustomReportRow(strArray, bufferState);
+                            MKeywordDayCustomReport keywordDayCustomReport = ParseCustomReportRow(strArray, columnIndexes);
                             if (keywordDayCustomReport == null)
                                 continue;
                             keywordDayCustomReport.LastUpdateTime = now;
@@ -1254,15 +1254,15 @@ namespace BidReportSync
         /// </summary>
         private static MKeywordDayCustomReport ParseCustomReportRow(
   string[] fields,
-  BufferState bufferState)
+  CustomReportColumnIndexes columnIndexes)
         {
             try
             {
                 MKeywordDayCustomReport dayCustomReport = new MKeywordDayCustomReport();
-                dayCustomReport.PlanID = fields[bufferState.BufferCapacity].ToLong();
-                dayCustomReport.GroupID = fields[bufferState.C9oKLiovVQ].ToLong();
-                dayCustomReport.KeywordID = fields[bufferState.BufferOffset].ToLong();
-                int deviceCode = fields[bufferState.BufferReserve].ToInt();
+                dayCustomReport.PlanID = fields[columnIndexes.PlanIdIndex].ToLong();
+                dayCustomReport.GroupID = fields[columnIndexes.GroupIdIndex].ToLong();
+                dayCustomReport.KeywordID = fields[columnIndexes.KeywordIdIndex].ToLong();
+                int deviceCode = fields[columnIndexes.DeviceIndex].ToInt();
                 switch (deviceCode)
                 {
                     case 1:
@@ -1276,13 +1276,13 @@ namespace BidReportSync
                         break;
                 }
 
-                dayCustomReport.ReportDate = fields[bufferState.BufferHead].ToDatetime();
-                dayCustomReport.UsefulConversation = fields[bufferState.BufferMark].ToLong();
-                dayCustomReport.SumConversation = fields[bufferState.BufferFlags].ToLong();
-                dayCustomReport.UsefulCustomer = fields[bufferState.BufferSequence].ToLong();
-                dayCustomReport.SumCustomer = fields[bufferState.BufferGeneration].ToLong();
-                dayCustomReport.Message = fields[bufferState.BufferPending].ToLong();
-                dayCustomReport.SumMessage = fields[bufferState.BufferDirty].ToLong();
+                dayCustomReport.ReportDate = fields[columnIndexes.ReportDateIndex].ToDatetime();
+                dayCustomReport.UsefulConversation = fields[columnIndexes.UsefulConversationIndex].ToLong();
+                dayCustomReport.SumConversation = fields[columnIndexes.SumConversationIndex].ToLong();
+                dayCustomReport.UsefulCustomer = fields[columnIndexes.UsefulCustomerIndex].ToLong();
+                dayCustomReport.SumCustomer = fields[columnIndexes.SumCustomerIndex].ToLong();
+                dayCustomReport.Message = fields[columnIndexes.MessageIndex].ToLong();
+                dayCustomReport.SumMessage = fields[columnIndexes.SumMessageIndex].ToLong();
                 // Columns 12 to 17 are read by fixed position, not by header, and only when the
                 // row is long enough. Longs and doubles alternate. Shorter rows leave the reserved
                 // fields at their defaults.

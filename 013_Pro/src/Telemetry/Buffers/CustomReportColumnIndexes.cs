@@ -15,29 +15,29 @@ namespace Telemetry.Buffers
 {
     /// <summary>
     /// Fourteen independent integer fields all starting at -1, so code reading them must treat -1
-    /// as unset rather than as a real head, length or capacity.
+    /// as unset rather than as a real column index.
     /// </summary>
-    internal class BufferState
+    internal class CustomReportColumnIndexes
     {
         /// <summary>
         /// Volatile guarantees only that single reads and writes are seen by other threads;
-        /// updating two fields together (head and tail, say) is not atomic, and another thread may
+        /// updating two fields together (two column indexes, say) is not atomic, and another thread may
         /// observe one changed without the other.
         /// </summary>
-        internal volatile int BufferHead = -1;
+        internal volatile int ReportDateIndex = -1;
         internal volatile int BufferTail = -1;
-        internal volatile int BufferCapacity = -1;
+        internal volatile int PlanIdIndex = -1;
         internal volatile int BufferLength = -1;
-        internal volatile int BufferOffset = -1;
-        internal volatile int BufferMark = -1;
-        internal volatile int BufferFlags = -1;
-        internal volatile int BufferSequence = -1;
-        internal volatile int BufferGeneration = -1;
-        internal volatile int BufferPending = -1;
-        internal volatile int BufferDirty = -1;
+        internal volatile int KeywordIdIndex = -1;
+        internal volatile int UsefulConversationIndex = -1;
+        internal volatile int SumConversationIndex = -1;
+        internal volatile int UsefulCustomerIndex = -1;
+        internal volatile int SumCustomerIndex = -1;
+        internal volatile int MessageIndex = -1;
+        internal volatile int SumMessageIndex = -1;
         internal volatile int BufferEpoch = -1;
         internal volatile int BufferCursor = -1;
-        internal volatile int BufferReserve = -1;
-        internal volatile int C9oKLiovVQ = -1;
+        internal volatile int DeviceIndex = -1;
+        internal volatile int GroupIdIndex = -1;
     }
 }
