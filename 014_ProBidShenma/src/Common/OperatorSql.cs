@@ -43,7 +43,7 @@ namespace Pro.BidShenma.Common
             if (e == null) return;
             try
             {
-                // A bid run's event is filled from the run (the page, BidKeywordSet.8, reads a running
+                // A bid run's event is filled from the run (the page, BidKeywordSet.ExportAndMenus, reads a running
                 // round as 已下线; only the rule's device's prices go with it); other senders' pass as they are.
                 BidAlgorithm run = sender as BidAlgorithm;
                 if (run != null) e.FillFrom(run, Pro.Bidding.Enum.BidEnum.ECompleteStatus.已下线, false);

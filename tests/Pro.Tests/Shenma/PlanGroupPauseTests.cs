@@ -23,7 +23,7 @@ namespace Pro.Tests.Shenma
     /// </summary>
     public class PlanGroupPauseTests
     {
-        /// <summary>The page's GetSelectedTreeIds (BidKeywordSet.5): the first list for plans, the second for groups.</summary>
+        /// <summary>The page's GetSelectedTreeIds (BidKeywordSet.RowUpdatesAndPlanPause): the first list for plans, the second for groups.</summary>
         private static List<long> SelectedTreeIds(TreeViewHelper tree, bool isGroup)
         {
             tree.GetSelectPlans(out List<long> first, out List<long> second, isGroup);

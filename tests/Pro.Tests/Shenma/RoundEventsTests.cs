@@ -170,7 +170,7 @@ namespace Pro.Tests.Shenma
             long accountId = AccountDownloadTests.NewAccountId();
             BidAlgorithm bid = StartedPcRound(accountId, 731, "红玫瑰" + accountId, false);
             BidDisplayTasks.IniSingleTasks(new List<long> { 731 });
-            // The lines of the page's handler (015 BidKeywordSet.8.xaml.cs OnBidUpdateUI, on a WPF page) that hand
+            // The lines of the page's handler (015 BidKeywordSet.ExportAndMenus.xaml.cs OnBidUpdateUI, on a WPF page) that hand
             // a finished round's PC prices to the display task.
             BidUpdateUIHandler asThePage = (s, e) =>
             {
@@ -198,7 +198,7 @@ namespace Pro.Tests.Shenma
         }
 
         /// <summary>
-        /// A round hands the page's row only its own device's prices (015 BidKeywordSet.4 ApplyKeywordUpdate copies a
+        /// A round hands the page's row only its own device's prices (015 BidKeywordSet.AccountsAndFilters ApplyKeywordUpdate copies a
         /// price only with its flag): a PC round no mobile price, a mobile round no PC price, so the row keeps them.
         /// </summary>
         [Fact]
