@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using rId7kKHhtj3FrNHe7n;
+using KeywordReportDownload;
 using Pro.BidSqlite;
 using Pro.Bidding;
 using Pro.Bidding.BidHandler;
@@ -26,7 +26,7 @@ using System.IO;
 
 using System.Collections.Generic;
 
-namespace rId7kKHhtj3FrNHe7n
+namespace KeywordReportDownload
 {
     class BidReportSync
     {

@@ -1,6 +1,6 @@
 using System.Diagnostics;
 
-namespace SbBnxD6Y0xBxJdKMul {
+namespace GridTreeNodes {
     /// <summary>
     /// Holds one tree node's data: a free text tag, the task it shows, and its position data.
     /// Fields are set independently, so any of them may be null until assigned.

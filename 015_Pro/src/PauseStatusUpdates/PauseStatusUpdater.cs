@@ -16,7 +16,7 @@ using Jwsem.shenmaapi;
 using System.Windows;
 using Pro.BidShenma.Model.BidData;
 using Pro.BidSqlite;
-namespace SMo79xeqWGvrGrKsAB
+namespace PauseStatusUpdates
 {
     class PauseStatusUpdater
     {

@@ -15,7 +15,7 @@ using Pro.BidShenma.Client.Common;
 using Pro.BidShenma.Common;
 using Pro.Common;
 
-namespace LRO4wQlvlFpHvBgtFt
+namespace ShellStartup
 {
     /// <summary>
     /// Connects to the host shell, loads the session, user and account details it hands over, and
