@@ -50,25 +50,25 @@ namespace BidTaskCommands
         }
 
         /// <summary>任务种类</summary>
-        public BidModuleCode.BidTaskKind iDK4Mjyxmu()
+        public BidModuleCode.BidTaskKind GetTaskKind()
         {
             return kind;
         }
 
         /// <summary>价格、比例或金额</summary>
-        public double P9M4CuF4ME()
+        public double GetValue()
         {
             return value;
         }
 
         /// <summary>调价的上限（加价）或下限（降价）</summary>
-        public double y8B44kmEei()
+        public double GetLimit()
         {
             return limit;
         }
 
         /// <summary>方向：0 加价，1 降价</summary>
-        public int xTH4oYlOek()
+        public int GetDirection()
         {
             return direction;
         }

@@ -12,25 +12,25 @@ namespace KeywordBidSync
         private AccountLevel level;
 
         /// <summary>设置预算值。</summary>
-        internal void E5t4UIOunI(double value)
+        internal void SetBudget(double value)
         {
             budget = value;
         }
 
         /// <summary>预算值。</summary>
-        internal double G0S4R50LNC()
+        internal double GetBudget()
         {
             return budget;
         }
 
         /// <summary>设置修改的层级。</summary>
-        internal void qTs4NYy5Sa(AccountLevel value)
+        internal void SetLevel(AccountLevel value)
         {
             level = value;
         }
 
         /// <summary>修改的层级。</summary>
-        internal AccountLevel FEP4P4lB7q()
+        internal AccountLevel GetLevel()
         {
             return level;
         }

@@ -62,17 +62,17 @@ namespace KeywordBidSync
         internal bool StartBudgetTask(long a, List<long> b, double c, string d = "")
         {
             BidBudgetInfo mBudget = new BidBudgetInfo();
-            mBudget.E5t4UIOunI(c);
+            mBudget.SetBudget(c);
             int num = 1;
             try
             {
                 if (b == null || b.Count == 0)
                 {
-                    mBudget.qTs4NYy5Sa(AccountLevel.Account);
+                    mBudget.SetLevel(AccountLevel.Account);
                 }
                 else
                 {
-                    mBudget.qTs4NYy5Sa(AccountLevel.Plan);
+                    mBudget.SetLevel(AccountLevel.Plan);
                     num = b.Count;
                 }
 
@@ -122,12 +122,12 @@ namespace KeywordBidSync
                 mBudget = (Params[1] as BidBudgetInfo);
                 // The level stored in StartBudgetTask picks the path. The account path ignores the
                 // group list.
-                flag = ((mBudget.FEP4P4lB7q() == AccountLevel.Account) ? UpdateAccountBudget(dbKey, mBudget.G0S4R50LNC()) : UpdateGroupBudgets(dbKey, list, mBudget.G0S4R50LNC()));
+                flag = ((mBudget.GetLevel() == AccountLevel.Account) ? UpdateAccountBudget(dbKey, mBudget.GetBudget()) : UpdateGroupBudgets(dbKey, list, mBudget.GetBudget()));
             }
             catch (BidException ex)
             {
                 a.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
-                if (mBudget.FEP4P4lB7q() == AccountLevel.Account)
+                if (mBudget.GetLevel() == AccountLevel.Account)
                 {
                     BidShenmaClientLog.BidKeyword.Print.Error(StringResources.StringTable.F0bxDjJJlU(68608), ex);
                 }
@@ -147,7 +147,7 @@ namespace KeywordBidSync
                 BidShenmaClientLog.BidKeyword.Print.Error(StringResources.StringTable.F0bxDjJJlU(68744), a2);
                 Application.Current.Dispatcher.Invoke(delegate
                 {
-                    MessageDialog.Show(mBudget.FEP4P4lB7q().ToString() + StringResources.StringTable.F0bxDjJJlU(76406), StringResources.StringTable.F0bxDjJJlU(4724), MessageBoxButton.OK);
+                    MessageDialog.Show(mBudget.GetLevel().ToString() + StringResources.StringTable.F0bxDjJJlU(76406), StringResources.StringTable.F0bxDjJJlU(4724), MessageBoxButton.OK);
                 });
             }
             finally
@@ -387,9 +387,9 @@ namespace KeywordBidSync
                 // Percent and Amount read two more arguments, a bound and a direction, that
                 // FixedPrice does not use. InitialPrice and BackupPrice read none of them, and
                 // BackupPrice uses backupuuid.
-                if (commandArgs.iDK4Mjyxmu() == BidModuleCode.BidTaskKind.FixedPrice)
+                if (commandArgs.GetTaskKind() == BidModuleCode.BidTaskKind.FixedPrice)
                 {
-                    flag = SetFixedPrice(commandArgs.P9M4CuF4ME());
+                    flag = SetFixedPrice(commandArgs.GetValue());
                     if (flag)
                     {
                         OperatorLog.SetDisplayLog(StringResources.StringTable.F0bxDjJJlU(68992) + keywordIds.Count + StringResources.StringTable.F0bxDjJJlU(69002));
@@ -397,9 +397,9 @@ namespace KeywordBidSync
                 }
                 else
                 {
-                    if (commandArgs.iDK4Mjyxmu() == BidModuleCode.BidTaskKind.Percent)
+                    if (commandArgs.GetTaskKind() == BidModuleCode.BidTaskKind.Percent)
                     {
-                        flag = AdjustPricesByPercent(commandArgs.P9M4CuF4ME(), commandArgs.y8B44kmEei(), commandArgs.xTH4oYlOek());
+                        flag = AdjustPricesByPercent(commandArgs.GetValue(), commandArgs.GetLimit(), commandArgs.GetDirection());
                         if (flag)
                         {
                             OperatorLog.SetDisplayLog(StringResources.StringTable.F0bxDjJJlU(68992) + keywordIds.Count + StringResources.StringTable.F0bxDjJJlU(69002));
@@ -407,9 +407,9 @@ namespace KeywordBidSync
                     }
                     else
                     {
-                        if (commandArgs.iDK4Mjyxmu() == BidModuleCode.BidTaskKind.Amount)
+                        if (commandArgs.GetTaskKind() == BidModuleCode.BidTaskKind.Amount)
                         {
-                            flag = AdjustPricesByAmount(commandArgs.P9M4CuF4ME(), commandArgs.y8B44kmEei(), commandArgs.xTH4oYlOek());
+                            flag = AdjustPricesByAmount(commandArgs.GetValue(), commandArgs.GetLimit(), commandArgs.GetDirection());
                             if (flag)
                             {
                                 OperatorLog.SetDisplayLog(StringResources.StringTable.F0bxDjJJlU(68992) + keywordIds.Count + StringResources.StringTable.F0bxDjJJlU(69002));
@@ -417,7 +417,7 @@ namespace KeywordBidSync
                         }
                         else
                         {
-                            if (commandArgs.iDK4Mjyxmu() == BidModuleCode.BidTaskKind.InitialPrice)
+                            if (commandArgs.GetTaskKind() == BidModuleCode.BidTaskKind.InitialPrice)
                             {
                                 flag = RestoreInitialPrices();
                                 if (flag)
@@ -427,7 +427,7 @@ namespace KeywordBidSync
                             }
                             else
                             {
-                                if (commandArgs.iDK4Mjyxmu() == BidModuleCode.BidTaskKind.BackupPrice)
+                                if (commandArgs.GetTaskKind() == BidModuleCode.BidTaskKind.BackupPrice)
                                 {
                                     flag = RestoreBackupPrices(commandArgs.backupuuid);
                                     if (flag)
@@ -435,7 +435,7 @@ namespace KeywordBidSync
                                         OperatorLog.SetDisplayLog(StringResources.StringTable.F0bxDjJJlU(69020) + keywordIds.Count + StringResources.StringTable.F0bxDjJJlU(69002));
                                     }
                                 }
-                                else if (commandArgs.iDK4Mjyxmu() == BidModuleCode.BidTaskKind.PriceBackup)
+                                else if (commandArgs.GetTaskKind() == BidModuleCode.BidTaskKind.PriceBackup)
                                 {
                                     flag = CreatePriceBackup(commandArgs.backupuuid);
                                 }
