@@ -11,7 +11,7 @@ using Pro.BidShenma.Common;
 using Pro.BidShenma.Bll.Config;
 using Pro.BidShenma.Model.Config;
 
-namespace VrMEW05ohkcDsMG9JU
+namespace AccountCookieConfigs
 {
   /// <summary>
   /// 账户 cookie 配置
