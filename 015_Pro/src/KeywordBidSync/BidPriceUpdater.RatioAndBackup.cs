@@ -32,28 +32,28 @@ namespace KeywordBidSync
         }
 
         /// <summary>
-        /// 出价系数（SyncTaskRunner）：所选关键词按系数类型 b 出价，进度报到 a：默认为下载时的出价（InitMobilePrice），
-        /// 固定为 c，按比例为下载时的出价 × c（两位小数，四舍五入）；照常发往平台并存入本地。
+        /// 出价系数（SyncTaskRunner）：所选关键词按系数类型 ratioType 出价，进度报到 command：默认为下载时的出价（InitMobilePrice），
+        /// 固定为 ratio，按比例为下载时的出价 × ratio（两位小数，四舍五入）；照常发往平台并存入本地。
         /// </summary>
-        internal bool SetPriceRatio(TaskCommand a, ShenmaEnum.PriceRatioType b, double c)
+        internal bool SetPriceRatio(TaskCommand command, ShenmaEnum.PriceRatioType ratioType, double ratio)
         {
-            taskCommand = a;
+            taskCommand = command;
             LoadKeywordCache();
             return UpdateKeywordPrices(dbKey, keywordCache.Values.Select(k => new KeywordEdit { KeywordId = k.KeywordID,
-                Price = b == ShenmaEnum.PriceRatioType.FixedPrice ? c : b == ShenmaEnum.PriceRatioType.Radio ? (double)Math.Round((decimal)k.InitMobilePrice * (decimal)c, 2, MidpointRounding.AwayFromZero) : k.InitMobilePrice }).ToList(), keywordCache);
+                Price = ratioType == ShenmaEnum.PriceRatioType.FixedPrice ? ratio : ratioType == ShenmaEnum.PriceRatioType.Radio ? (double)Math.Round((decimal)k.InitMobilePrice * (decimal)ratio, 2, MidpointRounding.AwayFromZero) : k.InitMobilePrice }).ToList(), keywordCache);
         }
 
         /// <summary>
         /// 价格备份（历史价格）：把选中关键词当前的出价存为一份本地的出价备份，备份名为创建时间；
-        /// a 为空时新建备份 id。没有可备份的关键词或写入失败为 false。
+        /// backupId 为空时新建备份 id。没有可备份的关键词或写入失败为 false。
         /// </summary>
-        private bool CreatePriceBackup(string a)
+        private bool CreatePriceBackup(string backupId)
         {
             DateTime now = DateTime.Now;
             string name = now.ToString("yyyy-MM-dd HH:mm:ss");
             MKPriceBackup backup = new MKPriceBackup
             {
-                Backupuuid = string.IsNullOrEmpty(a) ? MyTools.NewGuid() : a,
+                Backupuuid = string.IsNullOrEmpty(backupId) ? MyTools.NewGuid() : backupId,
                 BackupName = name,
                 Pinyin = PinYinConverter.GetFirst(name),
                 Descript = string.Empty,

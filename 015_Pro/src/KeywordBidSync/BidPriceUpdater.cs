@@ -41,15 +41,15 @@ namespace KeywordBidSync
         /// </summary>
         private static TaskCommand taskCommand = null;
 
-        internal BidPriceUpdater(DBKey a, List<long> b)
+        internal BidPriceUpdater(DBKey key, List<long> ids)
         {
             // The floor used when lowering a price is read once, here, so a later change to
             // AppGlobal.MinPrice does not reach this instance.
             minPrice = AppGlobal.MinPrice;
             dbKey = null;
             keywordIds = new List<long>();
-            dbKey = a;
-            keywordIds = b;
+            dbKey = key;
+            keywordIds = ids;
             // Must run after keywordIds is set. The cache is loaded lazily and only when it is
             // empty, so without this clear a later instance would price the previous selection.
             keywordCache.Clear();
@@ -59,24 +59,24 @@ namespace KeywordBidSync
         /// With a null or empty group list the budget goes to the whole account and the progress
         /// total is 1. Otherwise it goes to each listed group and the total is the group count.
         /// </summary>
-        internal bool StartBudgetTask(long a, List<long> b, double c, string d = "")
+        internal bool StartBudgetTask(long accountId, List<long> planIds, double budget, string title = "")
         {
             BidBudgetInfo mBudget = new BidBudgetInfo();
-            mBudget.SetBudget(c);
+            mBudget.SetBudget(budget);
             int num = 1;
             try
             {
-                if (b == null || b.Count == 0)
+                if (planIds == null || planIds.Count == 0)
                 {
                     mBudget.SetLevel(AccountLevel.Account);
                 }
                 else
                 {
                     mBudget.SetLevel(AccountLevel.Plan);
-                    num = b.Count;
+                    num = planIds.Count;
                 }
 
-                taskCommand = CmdManager.CreateTaskCommand(MyTools.NewGuid(), d, StringResources.StringTable.F0bxDjJJlU(68596) + d + StringResources.StringTable.F0bxDjJJlU(68060), new TaskCommand.CommandFunEventHandler(ExecuteBudgetTask), isOperLog: true);
+                taskCommand = CmdManager.CreateTaskCommand(MyTools.NewGuid(), title, StringResources.StringTable.F0bxDjJJlU(68596) + title + StringResources.StringTable.F0bxDjJJlU(68060), new TaskCommand.CommandFunEventHandler(ExecuteBudgetTask), isOperLog: true);
                 if (taskCommand == null)
                 {
                     Application.Current.Dispatcher.Invoke(delegate
@@ -86,11 +86,11 @@ namespace KeywordBidSync
                     return false;
                 }
 
-                taskCommand.Report(0.0, num, StringResources.StringTable.F0bxDjJJlU(68596) + d + StringResources.StringTable.F0bxDjJJlU(68060));
-                taskCommand.Excute(b, mBudget);
+                taskCommand.Report(0.0, num, StringResources.StringTable.F0bxDjJJlU(68596) + title + StringResources.StringTable.F0bxDjJJlU(68060));
+                taskCommand.Excute(planIds, mBudget);
                 // The modal progress dialog appears only for more than one group. A single group
                 // or an account update runs without it.
-                if (b != null && b.Count > 1)
+                if (planIds != null && planIds.Count > 1)
                 {
                     EditorProgressBar editorProgressBar = new EditorProgressBar(taskCommand, 500, null);
                     editorProgressBar.ShowDialog();
@@ -105,16 +105,16 @@ namespace KeywordBidSync
             }
         }
 
-        private void ExecuteBudgetTask(TaskCommand a, params object[] Params)
+        private void ExecuteBudgetTask(TaskCommand command, params object[] Params)
         {
             bool flag = false;
             BidBudgetInfo mBudget = new BidBudgetInfo();
             try
             {
                 // A cancelled task completes with a null result and sends no budget request.
-                if (a.IsCancel)
+                if (command.IsCancel)
                 {
-                    a.Complate(null, null, StringResources.StringTable.F0bxDjJJlU(44284));
+                    command.Complate(null, null, StringResources.StringTable.F0bxDjJJlU(44284));
                     return;
                 }
 
@@ -126,7 +126,7 @@ namespace KeywordBidSync
             }
             catch (BidException ex)
             {
-                a.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
+                command.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
                 if (mBudget.GetLevel() == AccountLevel.Account)
                 {
                     BidShenmaClientLog.BidKeyword.Print.Error(StringResources.StringTable.F0bxDjJJlU(68608), ex);
@@ -143,7 +143,7 @@ namespace KeywordBidSync
             }
             catch (Exception a2)
             {
-                a.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
+                command.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
                 BidShenmaClientLog.BidKeyword.Print.Error(StringResources.StringTable.F0bxDjJJlU(68744), a2);
                 Application.Current.Dispatcher.Invoke(delegate
                 {
@@ -156,29 +156,29 @@ namespace KeywordBidSync
                 // exception.
                 if (flag)
                 {
-                    a.Complate(true, null, StringResources.StringTable.F0bxDjJJlU(37330));
+                    command.Complate(true, null, StringResources.StringTable.F0bxDjJJlU(37330));
                 }
                 else
                 {
-                    a.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
+                    command.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
                 }
             }
         }
 
-        private bool UpdateAccountBudget(DBKey a, double b)
+        private bool UpdateAccountBudget(DBKey key, double budget)
         {
             // A missing key counts as success with nothing sent.
-            if (a == null)
+            if (key == null)
             {
                 return true;
             }
 
             int num = 0;
             int num2 = 1;
-            if (EditAccountBudget(a.Key.ToLong(), new AccountEdit
+            if (EditAccountBudget(key.Key.ToLong(), new AccountEdit
             {
-                AccountId = a.Key.ToLong(),
-                Budget = b
+                AccountId = key.Key.ToLong(),
+                Budget = budget
             }))
             {
                 // The 200 ms pause follows only a successful edit and spaces out calls to the
@@ -191,19 +191,19 @@ namespace KeywordBidSync
             return true;
         }
 
-        private bool EditAccountBudget(long a, AccountEdit b)
+        private bool EditAccountBudget(long accountId, AccountEdit edit)
         {
             // A non-positive account id is rejected before any remote call.
-            if (!(a > 0))
+            if (!(accountId > 0))
             {
-                throw new Exception(StringResources.StringTable.F0bxDjJJlU(68812) + a);
+                throw new Exception(StringResources.StringTable.F0bxDjJJlU(68812) + accountId);
             }
 
             // The lambda returns the response paired with a flag that is false only when the first
             // failure has code -3. It and the count 3 go to OperManager.ExecuteAutoRetry, which
             // decides whether to call again.
             Return<AccountInfo> @return = OperManager.ExecuteAutoRetry(() => {
-                Return<AccountInfo> @return2 = Account.Edit(a, b);
+                Return<AccountInfo> @return2 = Account.Edit(accountId, edit);
                 bool item = true;
                 if (@return2.Status != EStatus.Success)
                 {
@@ -235,36 +235,36 @@ namespace KeywordBidSync
             // The local account row is written from the values that were sent, not from the
             // returned AccountInfo. It is stored under the account's bid database key, as the page reads it.
             MAccount mAccount = new MAccount();
-            mAccount.SetAccountID(b.AccountId);
-            mAccount.SetBudget(b.Budget);
+            mAccount.SetAccountID(edit.AccountId);
+            mAccount.SetBudget(edit.Budget);
             mAccount.IsBudget = true;
             return BAccountBase.Update(new DBKey
             {
                 Type = DBType.日志账号,
-                Key = a.ToString()
+                Key = accountId.ToString()
             }, mAccount);
         }
 
-        private bool UpdateGroupBudgets(DBKey a, List<long> b, double c)
+        private bool UpdateGroupBudgets(DBKey key, List<long> groupIds, double budget)
         {
-            if (b == null || !(b.Count > 0))
+            if (groupIds == null || !(groupIds.Count > 0))
             {
                 return true;
             }
 
             int num = 0;
-            int num2 = b.Count;
+            int num2 = groupIds.Count;
             // Group ids are split by the keyword edit quantity limit for HuiChuan. For example,
             // 1200 ids with a limit of 500 make batches of 500, 500 and 200.
             int quantityLimit = OperManager.GetQuantityLimit(EPlatform.HuiChuan, EMaterialType.Keyword, EOperationType.Edit);
-            List<List<long>> list = ListSplitHelper<long>.SplitByCount(b, quantityLimit);
+            List<List<long>> list = ListSplitHelper<long>.SplitByCount(groupIds, quantityLimit);
             foreach (List<long> item in list)
             {
-                // Each batch sends the same budget c for all of its group ids.
-                if (EditGroupBudget(a.Key.ToLong(), new HcBudgetEdit
+                // Each batch sends the same budget for all of its group ids.
+                if (EditGroupBudget(key.Key.ToLong(), new HcBudgetEdit
                 {
                     Ids = item.ToArray(),
-                    Budget = c
+                    Budget = budget
                 }))
                 {
                     Thread.Sleep(200);
@@ -276,21 +276,21 @@ namespace KeywordBidSync
             return true;
         }
 
-        private bool EditGroupBudget(long a, HcBudgetEdit b)
+        private bool EditGroupBudget(long accountId, HcBudgetEdit edit)
         {
-            if (!(a > 0))
+            if (!(accountId > 0))
             {
                 // A non-positive account id is rejected before any remote call.
-                throw new Exception(StringResources.StringTable.F0bxDjJJlU(68376) + a);
+                throw new Exception(StringResources.StringTable.F0bxDjJJlU(68376) + accountId);
             }
 
-            if (b == null)
+            if (edit == null)
             {
                 return true;
             }
 
             ReturnArray<GroupInfo> returnArray = OperManager.ExecuteAutoRetry(() => {
-                ReturnArray<GroupInfo> returnArray2 = Group.EditBudget(a, b);
+                ReturnArray<GroupInfo> returnArray2 = Group.EditBudget(accountId, edit);
                 bool item = true;
                 if (returnArray2.Status != EStatus.Success)
                 {
@@ -332,23 +332,23 @@ namespace KeywordBidSync
             return BPlanBase.Update(new DBKey
             {
                 Type = DBType.日志账号,
-                Key = a.ToString()
+                Key = accountId.ToString()
             }, plans);
         }
 
         /// <summary>
         /// An empty title falls back to a default string.
         /// </summary>
-        internal bool StartBidTask(BidCommandArgs a, string b = "")
+        internal bool StartBidTask(BidCommandArgs args, string title = "")
         {
             try
             {
-                if (string.IsNullOrEmpty(b))
+                if (string.IsNullOrEmpty(title))
                 {
-                    b = StringResources.StringTable.F0bxDjJJlU(68948);
+                    title = StringResources.StringTable.F0bxDjJJlU(68948);
                 }
 
-                taskCommand = CmdManager.CreateTaskCommand(MyTools.NewGuid(), b, StringResources.StringTable.F0bxDjJJlU(68966), new TaskCommand.CommandFunEventHandler(ExecuteBidTask), isOperLog: true);
+                taskCommand = CmdManager.CreateTaskCommand(MyTools.NewGuid(), title, StringResources.StringTable.F0bxDjJJlU(68966), new TaskCommand.CommandFunEventHandler(ExecuteBidTask), isOperLog: true);
                 if (taskCommand == null)
                 {
                     Application.Current.Dispatcher.Invoke(delegate {
@@ -361,7 +361,7 @@ namespace KeywordBidSync
                 // task from the start. It is shown for every bid task, whatever the count.
                 EditorProgressBar editorProgressBar = new EditorProgressBar(taskCommand, 500, null);
                 taskCommand.Report(0.0, keywordIds.Count, StringResources.StringTable.F0bxDjJJlU(68966));
-                taskCommand.Excute(a);
+                taskCommand.Excute(args);
                 editorProgressBar.ShowDialog();
                 return true;
             }
@@ -372,14 +372,14 @@ namespace KeywordBidSync
             }
         }
 
-        private void ExecuteBidTask(TaskCommand a, params object[] Params)
+        private void ExecuteBidTask(TaskCommand command, params object[] Params)
         {
             bool flag = false;
             try
             {
-                if (a.IsCancel)
+                if (command.IsCancel)
                 {
-                    a.Complate(null, null, StringResources.StringTable.F0bxDjJJlU(44284));
+                    command.Complate(null, null, StringResources.StringTable.F0bxDjJJlU(44284));
                     return;
                 }
 
@@ -452,7 +452,7 @@ namespace KeywordBidSync
             }
             catch (BidException ex)
             {
-                a.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
+                command.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
                 BidShenmaClientLog.BidKeyword.Print.Error(StringResources.StringTable.F0bxDjJJlU(69030), ex);
                 Application.Current.Dispatcher.Invoke(delegate {
                     MessageDialog.Show(ex.Message, StringResources.StringTable.F0bxDjJJlU(4724), MessageBoxButton.OK);
@@ -461,7 +461,7 @@ namespace KeywordBidSync
             catch (Exception ex2)
             {
                 BidShenmaClientLog.BidKeyword.Print.Error(StringResources.StringTable.F0bxDjJJlU(69114), ex2);
-                a.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
+                command.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
                 Application.Current.Dispatcher.Invoke(delegate {
                     MessageDialog.Show(StringResources.StringTable.F0bxDjJJlU(76366), StringResources.StringTable.F0bxDjJJlU(4724), MessageBoxButton.OK);
                 });
@@ -470,32 +470,32 @@ namespace KeywordBidSync
             {
                 if (flag)
                 {
-                    a.Complate(true, null, StringResources.StringTable.F0bxDjJJlU(37330));
+                    command.Complate(true, null, StringResources.StringTable.F0bxDjJJlU(37330));
                 }
                 else
                 {
-                    a.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
+                    command.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
                 }
             }
         }
 
-        private bool UpdateKeywordPrices(DBKey a, List<KeywordEdit> b, Dictionary<long, MBidKeyword> c)
+        private bool UpdateKeywordPrices(DBKey key, List<KeywordEdit> edits, Dictionary<long, MBidKeyword> cache)
         {
-            if (b == null || !(b.Count > 0))
+            if (edits == null || !(edits.Count > 0))
             {
                 return true;
             }
 
             int num = 0;
-            int num2 = b.Count;
+            int num2 = edits.Count;
             int quantityLimit = OperManager.GetQuantityLimit(EPlatform.HuiChuan, EMaterialType.Keyword, EOperationType.Edit);
             // The edits are copied, then cut into batches of the platform's keyword edit limit.
-            List<List<KeywordEdit>> list = ListSplitHelper<KeywordEdit>.SplitByCount(b.ToList(), quantityLimit);
+            List<List<KeywordEdit>> list = ListSplitHelper<KeywordEdit>.SplitByCount(edits.ToList(), quantityLimit);
             foreach (List<KeywordEdit> item in list)
             {
                 // The same cache goes to every batch. The local save uses only the edits in that
                 // batch.
-                if (EditKeywordPrices(a.Key.ToLong(), item, c))
+                if (EditKeywordPrices(key.Key.ToLong(), item, cache))
                 {
                     Thread.Sleep(200);
                 }
@@ -506,20 +506,20 @@ namespace KeywordBidSync
             return true;
         }
 
-        private bool EditKeywordPrices(long a, List<KeywordEdit> b, Dictionary<long, MBidKeyword> c)
+        private bool EditKeywordPrices(long accountId, List<KeywordEdit> edits, Dictionary<long, MBidKeyword> cache)
         {
-            if (!(a > 0))
+            if (!(accountId > 0))
             {
-                throw new Exception(StringResources.StringTable.F0bxDjJJlU(68518) + a);
+                throw new Exception(StringResources.StringTable.F0bxDjJJlU(68518) + accountId);
             }
 
-            if (b == null || !(b.Count > 0))
+            if (edits == null || !(edits.Count > 0))
             {
                 return true;
             }
 
             ReturnArray<KeywordInfo> returnArray = OperManager.ExecuteAutoRetry(() => {
-                ReturnArray<KeywordInfo> returnArray2 = Keyword.Edit(a, b.ToArray());
+                ReturnArray<KeywordInfo> returnArray2 = Keyword.Edit(accountId, edits.ToArray());
                 bool item = true;
                 if (returnArray2.Status != EStatus.Success)
                 {
@@ -549,7 +549,7 @@ namespace KeywordBidSync
             // price is stored as 0. Only rows whose IsMobilePrice is true after the price is set
             // are saved.
             List<MBidKeyword> list = new List<MBidKeyword>();
-            foreach (KeywordEdit item in b)
+            foreach (KeywordEdit item in edits)
             {
                 MBidKeyword mBidKeyword = new MBidKeyword();
                 mBidKeyword.SetKeywordID(item.KeywordId ?? 0L);
@@ -563,11 +563,11 @@ namespace KeywordBidSync
             return BBidKeywordBase.Update(new DBKey
             {
                 Type = DBType.日志账号,
-                Key = a.ToString()
+                Key = accountId.ToString()
             }, list);
         }
 
-        private bool SetFixedPrice(double a)
+        private bool SetFixedPrice(double price)
         {
             List<KeywordEdit> list = new List<KeywordEdit>();
             // The cache is loaded only when it is empty, which is the state right after
@@ -591,7 +591,7 @@ namespace KeywordBidSync
             {
                 KeywordEdit keywordEdit = new KeywordEdit();
                 keywordEdit.KeywordId = item;
-                keywordEdit.Price = a;
+                keywordEdit.Price = price;
                 list.Add(keywordEdit);
             }
 
@@ -599,21 +599,21 @@ namespace KeywordBidSync
         }
 
         /// <summary>
-        /// d = 0 raises and d = 1 lowers. Any other d returns a unchanged. b is a fraction: 0.1
-        /// means 10 %. c is a bound only when it is above 0.
+        /// direction = 0 raises and direction = 1 lowers. Any other direction returns price unchanged. percent is a fraction: 0.1
+        /// means 10 %. bound is a bound only when it is above 0.
         /// </summary>
-        private double AdjustByPercent(double a, double b, double c, int d)
+        private double AdjustByPercent(double price, double percent, double bound, int direction)
         {
-            switch (d)
+            switch (direction)
             {
                 case 0:
                     {
-                        // Raise example: a = 2.0 and b = 0.1 give 2.2. With c = 2.1 the result is
+                        // Raise example: price = 2.0 and percent = 0.1 give 2.2. With bound = 2.1 the result is
                         // capped to 2.1. Nothing goes above 999.
-                        double num = a + a * b;
-                        if (num > c && c > 0.0)
+                        double num = price + price * percent;
+                        if (num > bound && bound > 0.0)
                         {
-                            num = c;
+                            num = bound;
                         }
 
                         if (num > 999.0)
@@ -625,12 +625,12 @@ namespace KeywordBidSync
                     }
                 case 1:
                     {
-                        // Lower example: a = 2.0 and b = 0.1 give 1.8. With c = 1.9 the result is
-                        // raised to 1.9. minPrice is applied last, so it wins over a smaller c.
-                        double num2 = a - a * b;
-                        if (num2 < c && c > 0.0)
+                        // Lower example: price = 2.0 and percent = 0.1 give 1.8. With bound = 1.9 the result is
+                        // raised to 1.9. minPrice is applied last, so it wins over a smaller bound.
+                        double num2 = price - price * percent;
+                        if (num2 < bound && bound > 0.0)
                         {
-                            num2 = c;
+                            num2 = bound;
                         }
 
                         if (num2 < minPrice)
@@ -642,10 +642,10 @@ namespace KeywordBidSync
                     }
             }
 
-            return a;
+            return price;
         }
 
-        private bool AdjustPricesByPercent(double a, double b, int c)
+        private bool AdjustPricesByPercent(double percent, double bound, int direction)
         {
             if (!(keywordCache.Count > 0))
             {
@@ -668,14 +668,14 @@ namespace KeywordBidSync
                 MBidKeyword value = item.Value;
                 KeywordEdit keywordEdit = new KeywordEdit();
                 keywordEdit.KeywordId = value.KeywordID;
-                keywordEdit.Price = AdjustByPercent(value.MobilePrice, a, b, c);
+                keywordEdit.Price = AdjustByPercent(value.MobilePrice, percent, bound, direction);
                 list.Add(keywordEdit);
             }
 
             return UpdateKeywordPrices(dbKey, list, keywordCache);
         }
 
-        private bool AdjustPricesByAmount(double a, double b, int c)
+        private bool AdjustPricesByAmount(double amount, double bound, int direction)
         {
             if (!(keywordCache.Count > 0))
             {
@@ -698,7 +698,7 @@ namespace KeywordBidSync
                 MBidKeyword value = item.Value;
                 KeywordEdit keywordEdit = new KeywordEdit();
                 keywordEdit.KeywordId = value.KeywordID;
-                keywordEdit.Price = AdjustByAmount(value.MobilePrice, a, b, c);
+                keywordEdit.Price = AdjustByAmount(value.MobilePrice, amount, bound, direction);
                 list.Add(keywordEdit);
             }
 
@@ -706,19 +706,19 @@ namespace KeywordBidSync
         }
 
         /// <summary>
-        /// Same bounds as AdjustByPercent, but b is an absolute amount. For example, a = 2.0 and b
-        /// = 0.5 give 2.5 when raised and 1.5 when lowered, before c, 999 and minPrice are applied.
+        /// Same bounds as AdjustByPercent, but amount is an absolute amount. For example, price = 2.0 and amount
+        /// = 0.5 give 2.5 when raised and 1.5 when lowered, before bound, 999 and minPrice are applied.
         /// </summary>
-        private double AdjustByAmount(double a, double b, double c, int d)
+        private double AdjustByAmount(double price, double amount, double bound, int direction)
         {
-            switch (d)
+            switch (direction)
             {
                 case 0:
                     {
-                        double num = a + b;
-                        if (num > c && c > 0.0)
+                        double num = price + amount;
+                        if (num > bound && bound > 0.0)
                         {
-                            num = c;
+                            num = bound;
                         }
 
                         if (num > 999.0)
@@ -730,10 +730,10 @@ namespace KeywordBidSync
                     }
                 case 1:
                     {
-                        double num2 = a - b;
-                        if (num2 < c && c > 0.0)
+                        double num2 = price - amount;
+                        if (num2 < bound && bound > 0.0)
                         {
-                            num2 = c;
+                            num2 = bound;
                         }
 
                         if (num2 < minPrice)
@@ -745,7 +745,7 @@ namespace KeywordBidSync
                     }
             }
 
-            return a;
+            return price;
         }
 
         private bool RestoreInitialPrices()
@@ -780,7 +780,7 @@ namespace KeywordBidSync
             return UpdateKeywordPrices(dbKey, list, keywordCache);
         }
 
-        private bool RestoreBackupPrices(string a)
+        private bool RestoreBackupPrices(string backupId)
         {
             List<KeywordEdit> list = new List<KeywordEdit>();
             if (!(keywordCache.Count > 0))
@@ -797,7 +797,7 @@ namespace KeywordBidSync
             }
 
             // Backup prices are read for the selected ids under the given backup id.
-            Dictionary<long, MKPriceBackupDetail> detaillDic = BKPriceBackupDetail.GetDetaillDic(dbKey, a, keywordIds);
+            Dictionary<long, MKPriceBackupDetail> detaillDic = BKPriceBackupDetail.GetDetaillDic(dbKey, backupId, keywordIds);
             foreach (long item in keywordIds)
             {
                 // A keyword is restored only when it is both cached and present in the backup. Any
