@@ -210,7 +210,7 @@ namespace Ipc {
                 }
                 // Only accounts whose platform is 8, as in AddAgent, go on to refresh the list; any other
                 // platform returns here with no change and no error.
-                if (((int)account.Plat != 8)) {
+                if ((account.Plat != Jw.Common.EPlatform.Shenma)) {
                     return;
                 }
                 // Read before the refresh for the same reason as in AddAgent, so that a first add

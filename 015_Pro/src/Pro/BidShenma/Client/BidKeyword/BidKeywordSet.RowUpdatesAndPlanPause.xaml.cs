@@ -60,7 +60,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         /// Tracking module and click codes sent with the folder menu actions. They only label
         /// analytics events and are not passed to the folder operations.
         /// </summary>
-        private const EBiddingModuleCodeV2 FolderMenuModule = (EBiddingModuleCodeV2)5;
+        private const EBiddingModuleCodeV2 FolderMenuModule = EBiddingModuleCodeV2.列表功能;
         private const long FolderEditByIdCode = 3001000L;
         private const long FolderDeleteCode = 3002000L;
         private const long FolderEditCode = 3003000L;
