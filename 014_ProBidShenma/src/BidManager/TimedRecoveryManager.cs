@@ -51,7 +51,7 @@ namespace Pro.BidShenma.BidManager
         /// Keeps timerTaskList sorted by ascending TotalMinute so GetPopModel only has to look at
         /// index 0.
         /// </summary>
-        private static void AddModel(TimedRecoveryTaskModel c)
+        private static void AddModel(TimedRecoveryTaskModel model)
         {
             lock (objLock)
             {
@@ -61,7 +61,7 @@ namespace Pro.BidShenma.BidManager
                 }
                 if (timerTaskList.Count <= 0)
                 {
-                    timerTaskList.Add(c);
+                    timerTaskList.Add(model);
                     return;
                 }
                 var isAdd = false;
@@ -71,9 +71,9 @@ namespace Pro.BidShenma.BidManager
                 {
                     // For an equal minute, backups are appended only for accounts the existing
                     // slot already holds.
-                    if (c.TotalMinute == timerTaskList[a].TotalMinute)
+                    if (model.TotalMinute == timerTaskList[a].TotalMinute)
                     {
-                        foreach (var item in c.MKPriceBackupDic)
+                        foreach (var item in model.MKPriceBackupDic)
                         {
                             if (timerTaskList[a].MKPriceBackupDic.TryGetValue(item.Key, out var value))
                             {
@@ -82,16 +82,16 @@ namespace Pro.BidShenma.BidManager
                         }
                         isAdd = true;
                     }
-                    else if (c.TotalMinute > timerTaskList[a].TotalMinute)
+                    else if (model.TotalMinute > timerTaskList[a].TotalMinute)
                     {
-                        timerTaskList.Insert(a + 1, c);
+                        timerTaskList.Insert(a + 1, model);
                         isAdd = true;
                         break;
                     }
                 }
                 if (!isAdd)
                 {
-                    timerTaskList.Insert(0, c);
+                    timerTaskList.Insert(0, model);
                 }
             }
         }
@@ -370,7 +370,7 @@ namespace Pro.BidShenma.BidManager
                 }
             }
         }
-        private static void TimeoutFunc(object c)
+        private static void TimeoutFunc(object state)
         {
             TimedRecoveryTaskModel model = null;
             try

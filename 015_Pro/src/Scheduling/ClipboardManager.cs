@@ -56,9 +56,9 @@ namespace Scheduling
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetStartTicks(long a)
+		public void SetStartTicks(long value)
 		{
-			startTicks = a;
+			startTicks = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -68,9 +68,9 @@ namespace Scheduling
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetTimeSlot(TimeSlot a)
+		public void SetTimeSlot(TimeSlot value)
 		{
-			timeSlot = a;
+			timeSlot = value;
 		}
 
 		public int device
@@ -94,9 +94,9 @@ namespace Scheduling
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetSequence(int a)
+		public void SetSequence(int value)
 		{
-			sequence = a;
+			sequence = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -106,9 +106,9 @@ namespace Scheduling
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetSlotKey(AudienceKind a)
+		public void SetSlotKey(AudienceKind value)
 		{
-			slotKey = a;
+			slotKey = value;
 		}
     }
 }

@@ -161,12 +161,12 @@ namespace Pro.BidShenma.Dal.BidData
         /// <summary>
         /// 新增数据
         /// </summary>
-        /// <param name="c">连接对象</param>
+        /// <param name="connection">连接对象</param>
         /// <param name="keyWordId">关键词Id</param>
         /// <param name="region">默认地域</param>
         /// <returns>插入命令</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal ICommand GetKeyWordInsertCommand(DbConnection c, long keyWordId, int region)
+        internal ICommand GetKeyWordInsertCommand(DbConnection connection, long keyWordId, int region)
         {
             // This insert is built by hand instead of through the base class. That lets it use the
             // conflict clause, which keeps a second call for the same keyword from adding a
@@ -311,7 +311,7 @@ namespace Pro.BidShenma.Dal.BidData
             sQLiteParameters.Add(new SQLiteParameter { ParameterName = MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.CreateTime), Value = name.CreateTime });
             sQLiteParameters.Add(new SQLiteParameter { ParameterName = MBidKeywordRules.GetColumnString(ColumnName.EBidKeywordRules.UpdateTime), Value = name.UpdateTime });
 
-            var iCommand = new ICommand { Connection = c, SqlText = mysqlString.ToString() };
+            var iCommand = new ICommand { Connection = connection, SqlText = mysqlString.ToString() };
             iCommand.Parameters = sQLiteParameters.ToArray();
             return iCommand;
         }
@@ -321,11 +321,11 @@ namespace Pro.BidShenma.Dal.BidData
         /// <summary>
         /// 获取单次出价
         /// </summary>
-        /// <param name="c"></param>
+        /// <param name="connection"></param>
         /// <param name="price"></param>
         /// <returns>是否存在</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal bool GetOneBidPriceByKeywordId(DbConnection c, out decimal price)
+        internal bool GetOneBidPriceByKeywordId(DbConnection connection, out decimal price)
         {
             // -1 marks "no price found". A stored price of exactly -1 is reported the same as a
             // missing row: it returns false with price -1.
@@ -335,13 +335,13 @@ namespace Pro.BidShenma.Dal.BidData
             // There is no WHERE clause, so every row of OneBid is read, whatever keyword the
             // method name suggests.
             mysqlString.Append("SELECT Price FROM OneBid");
-            var iCommand = new ICommand { Connection = c, SqlText = mysqlString.ToString() };
+            var iCommand = new ICommand { Connection = connection, SqlText = mysqlString.ToString() };
 
             // A separate instance is created only to run GetDataReader. It holds no state used
             // afterwards.
             DBidKeywordRules dBidOneBid = new DBidKeywordRules();
 
-            dBidOneBid.GetDataReader(c, iCommand, (reader) =>
+            dBidOneBid.GetDataReader(connection, iCommand, (reader) =>
             {
                 // Each non-null Price overwrites the previous one, so the last non-null row read
                 // wins. For example, rows 3.50, NULL, 2.00 give 2.00. With no rows, or only NULLs,

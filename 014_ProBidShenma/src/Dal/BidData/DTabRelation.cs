@@ -75,11 +75,11 @@ namespace Pro.BidShenma.Dal.BidData
         /// Builds the lookup for a relation linked to every tab in the list; tab IDs are written
         /// into the SQL text, not bound as parameters.
         /// </summary>
-        internal ICommand GetTabRelationByTabsCommand(DbConnection c, List<long> e)
+        internal ICommand GetTabRelationByTabsCommand(DbConnection connection, List<long> tabIdList)
         {
             List<SQLiteParameter> m = new List<SQLiteParameter>();
             var tabIDs = new MySqlString();
-            tabIDs.Append(SqlVaulesConvert.GetSqlVaules(e.ToArray()));
+            tabIDs.Append(SqlVaulesConvert.GetSqlVaules(tabIdList.ToArray()));
             tabIDs.RemoveLast(",");
             var sql = new MySqlString();
             sql.Append(" select * ");
@@ -88,26 +88,26 @@ namespace Pro.BidShenma.Dal.BidData
             // relation that also has other tabs still matches (GetTabRelationByTabs keeps only a
             // relation of exactly these tabs).
             sql.Append(" from tbTabRelation where " + ColumnName.ETabRelation.TabRelationID.ToString()
-                + string.Format(" in (select TabRelationID from tbTabRelation where TabID in ({1}) group by TabRelationID having count(1)={0})", e.Count, tabIDs.ToString()));
+                + string.Format(" in (select TabRelationID from tbTabRelation where TabID in ({1}) group by TabRelationID having count(1)={0})", tabIdList.Count, tabIDs.ToString()));
             var command = new ICommand()
             {
-                Connection = c,
+                Connection = connection,
                 SqlText = sql.ToString(),
                 Parameters = m.ToArray()
             };
             return command;
         }
-        internal ICommand GetTabRelationsByTabCommand(DbConnection c, long e, List<int> m)
+        internal ICommand GetTabRelationsByTabCommand(DbConnection connection, long tabRelationId, List<int> tabIdList)
         {
             var tabIDs = string.Empty;
-            foreach (int tabid in m)
+            foreach (int tabid in tabIdList)
             {
                 tabIDs += " and (" + MTabRelationBase.GetColumnString(ColumnName.ETabRelation.TabRelationID) + ", " + MTabRelationBase.GetColumnString(ColumnName.ETabRelation.TabID)
-                    + ") = (" + e + "," + tabid + " )";
+                    + ") = (" + tabRelationId + "," + tabid + " )";
             }
             return new ICommand()
             {
-                Connection = c,
+                Connection = connection,
                 SqlText = tabIDs
             };
         }
@@ -115,12 +115,12 @@ namespace Pro.BidShenma.Dal.BidData
         /// Computing MAX+1 leaves a gap between the read and the insert, so two writers on one
         /// database could get the same ID.
         /// </summary>
-        private ICommand GetNewIDCommand(DbConnection c)
+        private ICommand GetNewIDCommand(DbConnection connection)
         {
             string sql = "select  Max(TabRelationID)+1 as \'newid\'  from tbTabRelation  ";
             return new ICommand()
             {
-                Connection = c,
+                Connection = connection,
                 SqlText = sql
             };
         }

@@ -88,7 +88,7 @@ namespace Pro.BidShenma.Client.BidSystem
             ListView_Account.SelectionChanged += ListView_Account_SelectionChanged;
         }
 
-        private void Button_AddAccount_Click(object a, System.Windows.RoutedEventArgs b)
+        private void Button_AddAccount_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             // Tracking is sent before the selection check, so a click with nothing selected is
             // still counted.
@@ -114,7 +114,7 @@ namespace Pro.BidShenma.Client.BidSystem
             }
         }
 
-        private void ListView_Account_SelectionChanged(object a, System.Windows.Controls.SelectionChangedEventArgs b)
+        private void ListView_Account_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         { 
         
         }

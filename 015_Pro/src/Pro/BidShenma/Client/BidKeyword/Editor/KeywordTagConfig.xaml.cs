@@ -119,7 +119,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             e.Handled = true;
         }
 
-        private void rowClick(object a, RoutedEventArgs e)
+        private void rowClick(object sender, RoutedEventArgs e)
         {
             // GotFocus on a name box or delete button sets this flag. The click that focused them
             // is swallowed here, so editing or deleting does not also toggle the row's tick.
@@ -183,13 +183,13 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
         /// <summary>
         /// 点击标签名称textbox的焦点事件
         /// </summary>
-        /// <param name="a"></param>
+        /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void tab_textbox_LostFocus(object a, RoutedEventArgs e)
+        private void tab_textbox_LostFocus(object sender, RoutedEventArgs e)
         {
             try
             {
-                var textBox = a as TextBox;
+                var textBox = sender as TextBox;
                 if (textBox != null)
                 {
                     var _tabID = MyConvert.ToLong(textBox.Tag);
@@ -240,7 +240,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             isRowChanged = true;
         }
         #region 标签名称变更逻辑
-        private void Btn_AddTab_Click(object a, RoutedEventArgs e)
+        private void Btn_AddTab_Click(object sender, RoutedEventArgs e)
         {
             var newTab = BTabs.GetNewTabs(mkey, IsExistsColor, IsExistsColor_New);
             if (newTab == null)
@@ -252,26 +252,26 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             NewBtn_Click(newTab);
         }
 
-        private void Btn_DelTab_Click(object a, RoutedEventArgs e)
+        private void Btn_DelTab_Click(object sender, RoutedEventArgs e)
         {
-            Button Btn_Del = a as Button;
+            Button Btn_Del = sender as Button;
             if (Btn_Del == null) return;
             var tab = Btn_Del.Tag as MTabs;
             if(tab != null) DelBtn_Click(tab);
         }
 
-        private void DataGridRow_MouseEnter(object a,System.Windows.Input.MouseEventArgs e)
+        private void DataGridRow_MouseEnter(object sender,System.Windows.Input.MouseEventArgs e)
         {
-            DataGridRow dataGridRow = a as DataGridRow;
+            DataGridRow dataGridRow = sender as DataGridRow;
             var tabid = (long)(dataGridRow.Tag);
             var _tab = SetMainManager.FindInObservableCollection(mMTabs, tab => tab.TabID == tabid) as MTabs;
             // Rows with TabID 0 never show the delete button.
             if (_tab == null || _tab.TabID == 0) return;
             _tab.DelVisiable = Visibility.Visible;
         }
-        private void DataGridRow_MouseLeave(object a,System.Windows.Input.MouseEventArgs e)
+        private void DataGridRow_MouseLeave(object sender,System.Windows.Input.MouseEventArgs e)
         {
-            DataGridRow dataGridRow = a as DataGridRow;
+            DataGridRow dataGridRow = sender as DataGridRow;
             var tabid = (long)(dataGridRow.Tag);
             var _tab = SetMainManager.FindInObservableCollection(mMTabs, tab => tab.TabID == tabid) as MTabs;
             if (_tab == null || _tab.TabID == 0) return;

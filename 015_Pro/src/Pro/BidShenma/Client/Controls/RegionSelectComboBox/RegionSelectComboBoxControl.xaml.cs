@@ -300,11 +300,11 @@ namespace Pro.BidShenma.Client.Controls.RegionSelectComboBox
         /// <summary>
         /// 搜索框文本变化，筛选区域列表
         /// </summary>
-        /// <param name="a"></param>
-        /// <param name="b"></param>
-        private void textSearch_TextChanged(object a, TextChangedEventArgs b)
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void textSearch_TextChanged(object sender, TextChangedEventArgs e)
         {
-            var txtSearch = a as TextBox;
+            var txtSearch = sender as TextBox;
             if (txtSearch == null)
                 return;
           
@@ -318,9 +318,9 @@ namespace Pro.BidShenma.Client.Controls.RegionSelectComboBox
         /// <summary>
         /// 确定
         /// </summary>
-        /// <param name="a"></param>
-        /// <param name="b"></param>
-        private void textSearch_Clicked(object a, RoutedEventArgs b)
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void textSearch_Clicked(object sender, RoutedEventArgs e)
         {
             OkCheckedView();
         }
@@ -328,9 +328,9 @@ namespace Pro.BidShenma.Client.Controls.RegionSelectComboBox
         /// <summary>
         /// 取消-关闭下拉框
         /// </summary>
-        /// <param name="a"></param>
-        /// <param name="b"></param>
-        private void btnCancel_Click(object a, RoutedEventArgs b)
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
             RegionComboBox_Default.IsDropDownOpen = false;
         }
