@@ -186,11 +186,11 @@ namespace KeywordReportDownload
                             {
                                 byte[] bArr = new byte[1024];
                                 long LLen = 0;
-                                int size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                                int size = responseStream.Read(bArr, 0, bArr.Length);
                                 while (size > 0)
                                 {
                                     _FileStream.Write(bArr, 0, size);
-                                    size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                                    size = responseStream.Read(bArr, 0, bArr.Length);
                                     LLen = LLen + size;
 
                                 }
@@ -508,11 +508,11 @@ namespace KeywordReportDownload
                         {
                             byte[] bArr = new byte[1024];
                             long LLen = 0;
-                            int size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                            int size = responseStream.Read(bArr, 0, bArr.Length);
                             while (size > 0)
                             {
                                 _FileStream.Write(bArr, 0, size);
-                                size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                                size = responseStream.Read(bArr, 0, bArr.Length);
                                 LLen = LLen + size;
 
                             }

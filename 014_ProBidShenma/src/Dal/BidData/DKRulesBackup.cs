@@ -153,7 +153,7 @@ namespace Pro.BidShenma.Dal.BidData
                     MKRulesBackupDetail backupDetail = new MKRulesBackupDetail();
                     // Each column is checked against DBNull first; a NULL leaves the model's
                     // default for that field in place.
-                    object obj = (object)null;
+                    object obj = null;
                     // Backupuuid, CreateTime and UpdateTime are read by literal name and the other
                     // columns through the column helpers, so renaming either side breaks these
                     // lookups.

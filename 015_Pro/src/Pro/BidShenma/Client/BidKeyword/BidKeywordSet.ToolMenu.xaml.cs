@@ -35,7 +35,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         #region 计划预算调整
         private void OpenPlanBudgetEdit(object sender, RoutedEventArgs e)
         {
-            TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_account, (long)1007000L, "操作-计划预算调整", "");
+            TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_account, 1007000L, "操作-计划预算调整", "");
             // GetSelectedTreeIds can return null or an empty list, and either one ends the handler
             // without opening the dialog.
             var ids = GetSelectedTreeIds(false);
@@ -69,7 +69,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         {
             try
             {
-                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_account, (long)1008000L, "操作-账户地域推广", "");
+                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_account, 1008000L, "操作-账户地域推广", "");
                 var ids = GetSelectedTreeIds(false);
                 if (ids == null || ids.Count == 0) return;
                 var dialog = new AccountRegionEdit(CurrentDbKey, ids);
@@ -110,7 +110,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         {
             try
             {
-                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, (long)4002000L, "操作-暂停-工具菜单", "");
+                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, 4002000L, "操作-暂停-工具菜单", "");
                 // The account check runs before the selection is read, so an invalid account
                 // returns without prompting for keywords.
                 if (!BidGetAccountInf.ValidAccount(CurrentDbKey.Key.ToLong())) return;
@@ -131,7 +131,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         {
             try
             {
-                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, (long)4003000L, "操作-上线-工具菜单", "");
+                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, 4003000L, "操作-上线-工具菜单", "");
                 if (!BidGetAccountInf.ValidAccount(CurrentDbKey.Key.ToLong())) return;
                 List<long> ids = new List<long>();
                 if (!TryGetSelectedKeywordIds(out ids)) return;
@@ -153,7 +153,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         {
             try
             {
-                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, (long)4004000L, "操作-关键词替换", "");
+                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, 4004000L, "操作-关键词替换", "");
                 List<long> ids = new List<long>();
                 if (!TryGetSelectedKeywordIds(out ids)) return;
 
@@ -182,7 +182,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         {
             try
             {
-                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, (long)5002000L, "操作-创建历史-关键词-工具菜单", "");
+                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, 5002000L, "操作-创建历史-关键词-工具菜单", "");
                 List<long> ids = new List<long>();
                 if (!TryGetSelectedKeywordIds(out ids)) return;
 
@@ -227,7 +227,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         {
             try
             {
-                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, (long)8002000L, "操作-关键词降价比设置", "");
+                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, 8002000L, "操作-关键词降价比设置", "");
                 List<long> ids = new List<long>();
                 if (!TryGetSelectedKeywordIds(out ids)) return;
 
@@ -400,7 +400,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         {
             try
             {
-                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, (long)5004000L, "操作-关键词--历史价格-工具菜单", "");
+                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, 5004000L, "操作-关键词--历史价格-工具菜单", "");
                 List<long> ids = new List<long>();
                 if (!TryGetSelectedKeywordIds(out ids)) return;
                 KeywordPriceBackup dialog = new KeywordPriceBackup(CurrentDbKey, ids);
@@ -417,7 +417,7 @@ namespace Pro.BidShenma.Client.BidKeyword
         {
             try
             {
-                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, (long)5003000L, "操作-关键词-历史价格-工具菜单", "");
+                TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, 5003000L, "操作-关键词-历史价格-工具菜单", "");
                 KeywordPriceBackupDetail dialog = new KeywordPriceBackupDetail(CurrentDbKey);
                 dialog.Owner = SetMainManager.MainForm;
                 dialog.ShowDialog();
@@ -496,7 +496,7 @@ namespace Pro.BidShenma.Client.BidKeyword
                 // exports are not counted.
                 if (BidExportProcess.Export(CurrentDbKey, ids, movePath))
                 {
-                    TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, (long)2002000L, "操作-实际导出报表", "");
+                    TrackBiddingManager.ClickV2Async(EBiddingModuleCodeV2.source_keyword, 2002000L, "操作-实际导出报表", "");
                     if (MessageDialog.Show("文件导出完成，是否要查看？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                     {
                         System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(movePath) { UseShellExecute = true });
