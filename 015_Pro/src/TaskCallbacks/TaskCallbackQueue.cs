@@ -98,8 +98,7 @@ namespace TaskCallbacks
                     List<Res_Task_Info> lists = Queue.ToArray().ToList();
                     if (lists != null && lists.Count > 0)
                     {
-                        string json = MyJson.SerializeObject(lists);
-                        return json;
+                        return MyJson.SerializeObject(lists);
                     }
                     else
                     {

@@ -39,8 +39,7 @@ namespace Pro.BidShenma.Bll.BidData
                 // Any failure, including one while getting the connection, ends in the catch and
                 // returns null. A null result means failure, not an empty rule list.
                 DbConnection connection = ManagerConnection.GetSQLiteConnection(key);
-                List<MBidTimeIntervalRules> result = mDBidTimeIntervalRules.GetList(connection, wheres, sorts, group, limit, columns);
-                return result;
+                return mDBidTimeIntervalRules.GetList(connection, wheres, sorts, group, limit, columns);
             }
             catch (Exception ex)
             {

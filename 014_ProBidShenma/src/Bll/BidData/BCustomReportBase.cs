@@ -47,8 +47,7 @@ namespace Pro.BidShenma.Bll.BidData
             try
             {
                 DbConnection dbConnection = ManagerConnection.GetSQLiteConnection(key);
-                List<MCustomReport> result = mDCustomReport.GetList(dbConnection, wheres, sorts, group, limit, columns);
-                return result;
+                return mDCustomReport.GetList(dbConnection, wheres, sorts, group, limit, columns);
             }
             catch (Exception ex)
             {

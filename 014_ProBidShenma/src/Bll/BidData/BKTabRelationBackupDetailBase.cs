@@ -276,8 +276,7 @@ namespace Pro.BidShenma.Bll.BidData
 					ICommand mCommond = mDKTabRelationBackupDetail.GetUpdateCommand(conn, mKTabRelationBackupDetail, null);
                     mCommonds.Add(mCommond);
                 }
-                bool result = mDKTabRelationBackupDetail.SynchroExec(conn, mCommonds, callback, cancle);
-                return result;
+                return mDKTabRelationBackupDetail.SynchroExec(conn, mCommonds, callback, cancle);
             }
 			catch (Exception exc) 
 			{ 

@@ -33,8 +33,7 @@ namespace Pro.BidShenma.Bll.BidData
                 // The connection is chosen by key. The query runs on it, and the result comes back
                 // as a list of rows.
                 DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
-                List<MKTabRuleBackupDetail> list = mDKTabRuleBackupDetail.GetList(conn, wheres, sorts,group, limit, columns);
-                return list;
+                return mDKTabRuleBackupDetail.GetList(conn, wheres, sorts,group, limit, columns);
             }
             catch (Exception ex)
             {
@@ -465,8 +464,7 @@ namespace Pro.BidShenma.Bll.BidData
 
                 // Only the first column of the first row matching the filters, order, group and
                 // limit is returned.
-                object value = mDKTabRuleBackupDetail.ExecuteScalar(conn, wheres, sorts, group, limit, searchvalue);
-                return value;
+                return mDKTabRuleBackupDetail.ExecuteScalar(conn, wheres, sorts, group, limit, searchvalue);
             }
             catch (Exception ex)
             {

@@ -41,8 +41,7 @@ public class BNotBidKeywordPriceBase
         try
         {
             DbConnection sqConnection = Bidding.SQLite.ManagerConnection.GetSQLiteConnection(key);
-            List<Model.MNotBidKeywordPrice>? mNotBidKeywordPrices = mDNotBidKeywordPrice!.GetList(sqConnection, wheres, sorts, group, limit, columns);
-            return mNotBidKeywordPrices;
+            return mDNotBidKeywordPrice!.GetList(sqConnection, wheres, sorts, group, limit, columns);
         }
         catch (Exception ex)
         {

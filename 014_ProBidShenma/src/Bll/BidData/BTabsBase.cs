@@ -133,8 +133,7 @@ namespace Pro.BidShenma.Bll.BidData
                     cmds.Add(cmd);
                 }
 
-                bool resualt = mDTabs.SynchroExec(conn, cmds, callback, cancle);
-                return resualt;
+                return mDTabs.SynchroExec(conn, cmds, callback, cancle);
             }
             catch (Exception error)
             {
@@ -267,8 +266,7 @@ namespace Pro.BidShenma.Bll.BidData
 
                 // As with the batch Insert, the callback and cancel token are passed to
                 // execution here, so progress, completion and cancellation are reported by it.
-                bool resualt = mDTabs.SynchroExec(conn, cmds, callback, cancle);
-                return resualt;
+                return mDTabs.SynchroExec(conn, cmds, callback, cancle);
             }
             catch (Exception error)
             {

@@ -37,8 +37,7 @@ namespace Pro.BidShenma.Bll.BidReport
             try
             {
                 DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
-                List<MDBVersion> list = mDDBVersion.GetList(conn, wheres, sorts, group, limit, columns);
-                return list;
+                return mDDBVersion.GetList(conn, wheres, sorts, group, limit, columns);
             }
             catch (Exception e)
             {

@@ -49,8 +49,7 @@ namespace Pro.BidShenma.Bll.BidReport
                 DbConnection connection = ManagerConnection.GetSQLiteConnection(key);
                 // The columns choose which properties are filled in. Per the summary, passing (*)
                 // overrides any custom column list.
-                List<MKeywordDayConvReport> rs = mDKeywordDayConvReport.GetList(connection, wheres, sorts, group, limit, columns);
-                return rs;
+                return mDKeywordDayConvReport.GetList(connection, wheres, sorts, group, limit, columns);
             }
             catch (Exception ex)
             {

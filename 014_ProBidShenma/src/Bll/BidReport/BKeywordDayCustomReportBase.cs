@@ -37,8 +37,7 @@ namespace Pro.BidShenma.Bll.BidReport
             try
             {
                 DbConnection cnn = ManagerConnection.GetSQLiteConnection(key);
-                List<MKeywordDayCustomReport> mKeywordDayCustomReportList = mDKeywordDayCustomReport.GetList(cnn, wheres, sorts, group, limit, columns);
-                return mKeywordDayCustomReportList;
+                return mDKeywordDayCustomReport.GetList(cnn, wheres, sorts, group, limit, columns);
             }
             catch (Exception ex)
             {

@@ -42,8 +42,7 @@ namespace Pro.BidShenma.Bll.BidReport
                 // not close it.
                 DbConnection conn = ManagerConnection.GetSQLiteConnection(key);
                 // If columns is empty, every column of the table is read.
-                List<MKeywordDayLandingPageReport> list = mDKeywordDayLandingPageReport.GetList(conn, wheres, sorts, group, limit, columns);
-                return list;
+                return mDKeywordDayLandingPageReport.GetList(conn, wheres, sorts, group, limit, columns);
             }
             catch (Exception ex)
             {

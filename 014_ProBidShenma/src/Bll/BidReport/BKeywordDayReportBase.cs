@@ -27,8 +27,7 @@ namespace Pro.BidShenma.Bll.BidReport
 			try
 			{
 				DbConnection connection = ManagerConnection.GetSQLiteConnection(key);
-				List<MKeywordDayReport> MKeywordDayReports = mDKeywordDayReport.GetList(connection, wheres, sorts, group, limit, columns);
-				return MKeywordDayReports;
+				return mDKeywordDayReport.GetList(connection, wheres, sorts, group, limit, columns);
 			}
 			catch (Exception ex)
 			{
@@ -63,8 +62,7 @@ namespace Pro.BidShenma.Bll.BidReport
 					throw new Exception("未定义模型，获取不到要插入的数据信息");
 				DbConnection connection = ManagerConnection.GetSQLiteConnection(dbKey);
 				ICommand command = mDKeywordDayReport.GetInsertCommand(connection, mKeywordDayReport);
-				bool res = mDKeywordDayReport.SynchroExec(connection, command);
-				return res;
+				return mDKeywordDayReport.SynchroExec(connection, command);
 			}
 			catch (Exception ex)
 			{
@@ -100,8 +98,7 @@ namespace Pro.BidShenma.Bll.BidReport
 					ICommand command = mDKeywordDayReport.GetInsertCommand(connection, mKeywordDayReport);
 					commands.Add(command);
 				}
-				bool res = mDKeywordDayReport.SynchroExec(connection, commands, callback, cancle);
-				return res;
+				return mDKeywordDayReport.SynchroExec(connection, commands, callback, cancle);
 			}
 			catch (Exception ex)
 			{
@@ -179,8 +176,7 @@ namespace Pro.BidShenma.Bll.BidReport
 					callback?.Invoke(new DBNonQueryEvent { State = EQueryState.Cancle, AllCount = mKeywordDayReports.Count });
 					return false;
 				}
-				bool res = mDKeywordDayReport.SynchroExec(connection, command, callback, cancle);
-				return res;
+				return mDKeywordDayReport.SynchroExec(connection, command, callback, cancle);
 			}
 			catch (Exception ex)
 			{
@@ -216,8 +212,7 @@ namespace Pro.BidShenma.Bll.BidReport
 					throw new Exception("未定义模型，获取不到要更新的数据信息");
 				DbConnection connection = ManagerConnection.GetSQLiteConnection(dbKey);
 				ICommand command = mDKeywordDayReport.GetUpdateCommand(connection, mKeywordDayReport, wheres);
-				bool res = mDKeywordDayReport.SynchroExec(connection, command);
-				return res;
+				return mDKeywordDayReport.SynchroExec(connection, command);
 			}
 			catch (Exception ex)
 			{
@@ -252,8 +247,7 @@ namespace Pro.BidShenma.Bll.BidReport
 					ICommand command = mDKeywordDayReport.GetUpdateCommand(connection, mKeywordDayReport);
 					commands.Add(command);
 				}
-				bool res = mDKeywordDayReport.SynchroExec(connection, commands, callback, cancle);
-				return res;
+				return mDKeywordDayReport.SynchroExec(connection, commands, callback, cancle);
 			}
 			catch (Exception ex)
 			{
@@ -329,8 +323,7 @@ namespace Pro.BidShenma.Bll.BidReport
 			{
 				DbConnection connection = ManagerConnection.GetSQLiteConnection(dbKey);
 				ICommand command = mDKeywordDayReport.GetDeleteCommand(connection, wheres);
-				bool res = mDKeywordDayReport.SynchroExec(connection, command);
-				return res;
+				return mDKeywordDayReport.SynchroExec(connection, command);
 			}
 			catch (Exception ex)
 			{

@@ -99,8 +99,7 @@ namespace Pro.BidShenma.Dal.BidData
             parameters.Add(new SQLiteParameter() { ParameterName = MBidTimeIntervalRules.GetColumnString(ColumnName.EBidTimeIntervalRules.MinBidType), Value = model.MinBidType });
             // The returned command holds the caller's connection, and the caller keeps ownership
             // of it.
-            ICommand command = new ICommand() { Connection = connection, SqlText = sql, Parameters = parameters.ToArray() };
-            return command;
+            return new ICommand() { Connection = connection, SqlText = sql, Parameters = parameters.ToArray() };
         }
         #endregion
 
@@ -289,8 +288,7 @@ namespace Pro.BidShenma.Dal.BidData
             // IntervalEnd 540, minutes 480 through 540 all match. Only rows with type 1 and Device
             // 1 are returned.
             sql = $@"SELECT KeywordID FROM EBidTimeIntervalRules  where KeywordID in ({string.Join(",",wckwids)}) and type ==1 and IntervalStart<={currminute}  and IntervalEnd>={currminute} and Device = 1 ;";
-            ICommand command = new ICommand() { Connection = connection, SqlText = sql, Parameters = parameters.ToArray() };
-            return command;
+            return new ICommand() { Connection = connection, SqlText = sql, Parameters = parameters.ToArray() };
         }
         /// <summary>
         /// 筛选移动端规则

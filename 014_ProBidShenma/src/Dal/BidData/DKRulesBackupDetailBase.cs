@@ -277,8 +277,7 @@ namespace    Pro.BidShenma.Dal.BidData
             }
             // Drops the comma left by the last value group.
             sb.Remove(sb.Length - 1, 1);
-            ICommand pCommand = new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = lstParam.ToArray() };
-            return pCommand;
+            return new ICommand { Connection = connection, SqlText = sb.ToString(), Parameters = lstParam.ToArray() };
         }
 
         /// <summary>

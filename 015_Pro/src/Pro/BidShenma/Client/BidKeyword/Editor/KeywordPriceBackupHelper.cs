@@ -1449,8 +1449,7 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
 
         private static SqlGroup GetSqlGroup()
         {
-            SqlGroup sqlGroup = new SqlGroup();
-            return sqlGroup;
+            return new SqlGroup();
         }
 
         #endregion
