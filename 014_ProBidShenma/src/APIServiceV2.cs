@@ -132,14 +132,14 @@ namespace Pro.BidShenma
         /// <summary>
         /// BidShenma办证
         /// </summary>
-        /// <param name="c"></param>
+        /// <param name="appSet"></param>
         /// <returns></returns>
-        internal static Result<ResSoftWolong> GetNewSoftVersion(SoftAppSetWl c)
+        internal static Result<ResSoftWolong> GetNewSoftVersion(SoftAppSetWl appSet)
         {
             try
             {
                 var muserResSession = _SoftService
-                                                  .AppSetWolong(c);
+                                                  .AppSetWolong(appSet);
 
                 return muserResSession;
             }
@@ -1086,14 +1086,14 @@ namespace Pro.BidShenma
         /// Maps the SDK header to the older header type: Code becomes s, Msg becomes des, Opr is
         /// kept; a null header stays null.
         /// </summary>
-        private static Jwsem.MainSDK.V2.ResultHeader ToResultHeader(Jw.SDK.Xiaolu.V4.ResultHeader c)
+        private static Jwsem.MainSDK.V2.ResultHeader ToResultHeader(Jw.SDK.Xiaolu.V4.ResultHeader header)
         {
-            if (null == c) return null;
+            if (null == header) return null;
             return new Jwsem.MainSDK.V2.ResultHeader
             {
-                s = c.Code,
-                des = c.Msg,
-                opr = c.Opr
+                s = header.Code,
+                des = header.Msg,
+                opr = header.Opr
             };
         }
     }

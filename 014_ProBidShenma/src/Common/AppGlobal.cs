@@ -178,23 +178,23 @@ namespace Pro.BidShenma.Common
             return true;
         }
 
-        private static MBidAccount ConvertResultaccount2MBidAccount(ResAccList a)
+        private static MBidAccount ConvertResultaccount2MBidAccount(ResAccList account)
         {
-            if (a == null)
+            if (account == null)
                 return null;
-            if (a.Aid <= 0)
+            if (account.Aid <= 0)
             {
                 BidShenmaLog.BidShenma.Print.Error("账户ID信息有错");
                 return null;
             }
             return new MBidAccount
             {
-                AccountId = a.Aid,
-                AccountInnerId = a.Id,
-                AccountName = a.AName,
-                LoginName = a.LName,
-                Password = a.LPwd,
-                AccessToken = a.AToken
+                AccountId = account.Aid,
+                AccountInnerId = account.Id,
+                AccountName = account.AName,
+                LoginName = account.LName,
+                Password = account.LPwd,
+                AccessToken = account.AToken
             };
         }
 

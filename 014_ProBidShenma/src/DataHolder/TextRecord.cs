@@ -75,9 +75,9 @@ namespace DataHolder {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetAlphaText(string c)
+		public void SetAlphaText(string value)
 		{
-			alphaText = c;
+			alphaText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -89,9 +89,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetBetaText(string c)
+		public void SetBetaText(string value)
 		{
-			betaText = c;
+			betaText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -103,9 +103,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetGammaText(string c)
+		public void SetGammaText(string value)
 		{
-			gammaText = c;
+			gammaText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -117,9 +117,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetDeltaText(string c)
+		public void SetDeltaText(string value)
 		{
-			deltaText = c;
+			deltaText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -131,9 +131,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetEpsilonText(string c)
+		public void SetEpsilonText(string value)
 		{
-			epsilonText = c;
+			epsilonText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -145,9 +145,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetZetaText(string c)
+		public void SetZetaText(string value)
 		{
-			zetaText = c;
+			zetaText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -159,9 +159,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetEtaText(string c)
+		public void SetEtaText(string value)
 		{
-			etaText = c;
+			etaText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -173,9 +173,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetThetaText(string c)
+		public void SetThetaText(string value)
 		{
-			thetaText = c;
+			thetaText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -187,9 +187,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetIotaText(string c)
+		public void SetIotaText(string value)
 		{
-			iotaText = c;
+			iotaText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -201,9 +201,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetKappaText(string c)
+		public void SetKappaText(string value)
 		{
-			kappaText = c;
+			kappaText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -215,9 +215,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetLambdaText(string c)
+		public void SetLambdaText(string value)
 		{
-			lambdaText = c;
+			lambdaText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -229,9 +229,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetMuText(string c)
+		public void SetMuText(string value)
 		{
-			muText = c;
+			muText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -243,9 +243,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetNuText(string c)
+		public void SetNuText(string value)
 		{
-			nuText = c;
+			nuText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -257,9 +257,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetXiText(string c)
+		public void SetXiText(string value)
 		{
-			xiText = c;
+			xiText = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -271,9 +271,9 @@ namespace DataHolder {
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public void SetOmicronText(string c)
+		public void SetOmicronText(string value)
 		{
-			omicronText = c;
+			omicronText = value;
 		}
 	}
 }

@@ -75,9 +75,9 @@ namespace Profiles
 		/// WPF data binding do not see them.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Username(string c)
+		public void Username(string value)
 		{
-			username = c;
+			username = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -87,9 +87,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void DisplayName(string c)
+		public void DisplayName(string value)
 		{
-			displayName = c;
+			displayName = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -99,9 +99,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Email(string c)
+		public void Email(string value)
 		{
-			email = c;
+			email = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -111,9 +111,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Region(string c)
+		public void Region(string value)
 		{
-			region = c;
+			region = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -123,9 +123,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Locale(string c)
+		public void Locale(string value)
 		{
-			locale = c;
+			locale = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -135,9 +135,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void TimeZone(string c)
+		public void TimeZone(string value)
 		{
-			timeZone = c;
+			timeZone = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -147,9 +147,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void AvatarUrl(string c)
+		public void AvatarUrl(string value)
 		{
-			avatarUrl = c;
+			avatarUrl = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -159,9 +159,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Biography(string c)
+		public void Biography(string value)
 		{
-			biography = c;
+			biography = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -171,9 +171,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Nickname(string c)
+		public void Nickname(string value)
 		{
-			nickname = c;
+			nickname = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -183,9 +183,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void PhoneNumber(string c)
+		public void PhoneNumber(string value)
 		{
-			phoneNumber = c;
+			phoneNumber = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -195,9 +195,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Department(string c)
+		public void Department(string value)
 		{
-			department = c;
+			department = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -207,9 +207,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void JobTitle(string c)
+		public void JobTitle(string value)
 		{
-			jobTitle = c;
+			jobTitle = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -219,9 +219,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Company(string c)
+		public void Company(string value)
 		{
-			company = c;
+			company = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -231,9 +231,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Website(string c)
+		public void Website(string value)
 		{
-			website = c;
+			website = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -243,9 +243,9 @@ namespace Profiles
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void Address(string c)
+		public void Address(string value)
 		{
-			address = c;
+			address = value;
 		}
 	}
 }

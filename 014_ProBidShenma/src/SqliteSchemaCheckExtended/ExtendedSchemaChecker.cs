@@ -40,9 +40,9 @@ namespace SqliteSchemaCheckExtended
         /// </summary>
         /// <returns>返回需要执行的语句列表</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-	  private static List<string> CheckSchema(Pro.Bidding.SQLite.DBKey c)
+	  private static List<string> CheckSchema(Pro.Bidding.SQLite.DBKey key)
 	  {
-		    System.Data.SQLite.SQLiteConnection sQLiteConnection = Pro.Bidding.SQLite.ManagerConnection.GetSQLiteConnection(c);
+		    System.Data.SQLite.SQLiteConnection sQLiteConnection = Pro.Bidding.SQLite.ManagerConnection.GetSQLiteConnection(key);
 		    DBSqliteManager dBSqliteManager = new DBSqliteManager();
         List<string> statements = new List<string>();
         ICommand select = new ICommand{

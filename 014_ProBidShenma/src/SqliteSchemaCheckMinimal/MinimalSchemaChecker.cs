@@ -42,9 +42,9 @@ namespace SqliteSchemaCheckMinimal
         /// </summary>
         /// <returns>返回需要执行的语句列表</returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private static List<string> CheckSchema(Pro.Bidding.SQLite.DBKey c)
+		private static List<string> CheckSchema(Pro.Bidding.SQLite.DBKey key)
 		{
-			SQLiteConnection connection = Pro.Bidding.SQLite.ManagerConnection.GetSQLiteConnection(c);
+			SQLiteConnection connection = Pro.Bidding.SQLite.ManagerConnection.GetSQLiteConnection(key);
 			DBSqliteManager dBSqliteManager = new DBSqliteManager();
 
             // Only the column probe runs here; this checker queues no table or index creation.

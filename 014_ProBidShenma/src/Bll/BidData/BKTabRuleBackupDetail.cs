@@ -761,7 +761,7 @@ namespace Pro.BidShenma.Bll.BidData
                 return null;
             }
         }
-        private static List<MKTabRuleBackupDetailItem> GetDetaillItemList(DBKey keys,string backupuuid, List<long> v)
+        private static List<MKTabRuleBackupDetailItem> GetDetaillItemList(DBKey keys,string backupuuid, List<long> keywordIds)
         {
             List<SqlWhere> wheres = new List<SqlWhere>()
             {
@@ -776,7 +776,7 @@ namespace Pro.BidShenma.Bll.BidData
                             ColumnName ="TRD."+ ColumnName.EKTabRuleBackupDetail.KeywordID.ToString(),
                             Search= SearchSign.IN,
                             Connection = ConnectionSign.And,
-                            Value=v.ToArray()
+                            Value=keywordIds.ToArray()
                         }
                     };
             List<MKTabRuleBackupDetail> data = BKTabRuleBackupDetail.GetListJoinKeyword(keys, wheres);//加入backupuuid条件

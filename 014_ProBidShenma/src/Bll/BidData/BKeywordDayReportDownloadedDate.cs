@@ -85,13 +85,13 @@ namespace Pro.BidShenma.Bll.BidData
         /// <summary>
         /// 转换为模型列表
         /// </summary>
-        /// <param name="c"></param>
+        /// <param name="dates"></param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static List<MKeywordDayReportDownloadedDate> ToModelList(List<DateTime> c)
+        private static List<MKeywordDayReportDownloadedDate> ToModelList(List<DateTime> dates)
         {
             List<MKeywordDayReportDownloadedDate> ms = [];
-            foreach (var cc in c)
+            foreach (var cc in dates)
                 ms.Add(new MKeywordDayReportDownloadedDate()
                 {
                     ReportDate = cc

@@ -151,12 +151,12 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             return title.ToString();
         }
 
-        private static string GetCsvRow2(MKPriceBackup a)
+        private static string GetCsvRow2(MKPriceBackup backup)
         {
             StringBuilder row = new StringBuilder(50);
-            row.Append(a.Backupuuid);
+            row.Append(backup.Backupuuid);
             row.Append("\t");
-            row.Append(a.Descript);
+            row.Append(backup.Descript);
             return row.ToString();
         }
 
@@ -206,40 +206,40 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
         /// them back with Convert, which uses the same culture, so a backup made under one culture
         /// may not parse under another.
         /// </summary>
-        private static string GetCsvRow1(MKPriceBackupDetail a)
+        private static string GetCsvRow1(MKPriceBackupDetail detail)
         {
             StringBuilder row = new StringBuilder(30);
-            row.Append(a.Backupuuid);
+            row.Append(detail.Backupuuid);
             row.Append("\t");
-            row.Append(a.KeywordID);
+            row.Append(detail.KeywordID);
             row.Append("\t");
-            row.Append(a.AccountID);
+            row.Append(detail.AccountID);
             row.Append("\t");
-            row.Append(a.PlanID);
+            row.Append(detail.PlanID);
             row.Append("\t");
-            row.Append(a.GroupID);
+            row.Append(detail.GroupID);
             row.Append("\t");
-            row.Append(a.Keyword);
+            row.Append(detail.Keyword);
             row.Append("\t");
-            row.Append(a.PCPrice);
+            row.Append(detail.PCPrice);
             row.Append("\t");
-            row.Append(a.MBPrice);
+            row.Append(detail.MBPrice);
             row.Append("\t");
-            row.Append(a.PriceRatioType);
+            row.Append(detail.PriceRatioType);
             row.Append("\t");
-            row.Append(a.PriceRatio);
+            row.Append(detail.PriceRatio);
             row.Append("\t");
-            row.Append(a.AccountName);
+            row.Append(detail.AccountName);
             row.Append("\t");
-            row.Append(a.PlanName);
+            row.Append(detail.PlanName);
             row.Append("\t");
-            row.Append(a.GroupName);
+            row.Append(detail.GroupName);
             row.Append("\t");
-            row.Append(a.Pinyin);
+            row.Append(detail.Pinyin);
             row.Append("\t");
-            row.Append(a.CreateTime);
+            row.Append(detail.CreateTime);
             row.Append("\t");
-            row.Append(a.UpdateTime);
+            row.Append(detail.UpdateTime);
             return row.ToString();
         }
 

@@ -105,11 +105,11 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
     {
       KeywordRulesBackupHelper.SyncSelectionFromIndex();
     }
-    private void SelectRow_Checked_ForHead(object a, RoutedEventArgs b)
+    private void SelectRow_Checked_ForHead(object sender, RoutedEventArgs e)
     {
       KeywordRulesBackupHelper.SyncSelectionFromIndex();
     }
-    private void SelectRow_Unchecked_ForHead(object a, RoutedEventArgs b)
+    private void SelectRow_Unchecked_ForHead(object sender, RoutedEventArgs e)
     {
       KeywordRulesBackupHelper.RemoveSelectTrueHandler();
     }

@@ -266,16 +266,16 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
         /// The four leading commas leave the placeholder columns empty. The tab JSON is appended
         /// without quoting, so its own commas are part of the line as written.
         /// </summary>
-        private static string GetLineString(NewTabsBackupType a)
+        private static string GetLineString(NewTabsBackupType row)
         {
             StringBuilder builder = new StringBuilder(10);
             builder.Append(",");
             builder.Append(",");
             builder.Append(",");
             builder.Append(",");
-            builder.Append(a.KeywordID);
+            builder.Append(row.KeywordID);
             builder.Append(",");
-            builder.Append(a.MKTabBackupModelIVar.TabModelJson);
+            builder.Append(row.MKTabBackupModelIVar.TabModelJson);
             return builder.ToString();
         }
 

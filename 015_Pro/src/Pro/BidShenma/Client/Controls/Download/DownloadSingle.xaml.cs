@@ -62,7 +62,7 @@ public partial class DownloadSingle : UserControlPopup, IResultFilter<object>
     /// Queues the download as a tracked task. Nothing happens when Result.Data is null, i.e. when
     /// validation failed or produced no selection.
     /// </summary>
-    private void sure(UserControlPopup.ButtonType a, UserControlPopup b)
+    private void sure(UserControlPopup.ButtonType buttonType, UserControlPopup popup)
     {
         if (Result.Data == null) return;
         var para = Result.Data as DownloadPara;

@@ -45,17 +45,17 @@ namespace Pro.BidShenma.Client.Controls.ProgressBar
             };
         }
 
-        private void OnReported(TaskCommand c)
+        private void OnReported(TaskCommand command)
         {
             Dispatcher.BeginInvoke(new Action(() =>
             {
-                text.Text = c.ReportText;
-                bar.Maximum = c.TotalValue > 0 ? c.TotalValue : 1;
-                bar.Value = c.TotalValue > 0 ? c.CurrentValue : 0;
+                text.Text = command.ReportText;
+                bar.Maximum = command.TotalValue > 0 ? command.TotalValue : 1;
+                bar.Value = command.TotalValue > 0 ? command.CurrentValue : 0;
             }));
         }
 
-        private void OnComplated(TaskCommand c)
+        private void OnComplated(TaskCommand command)
         {
             Dispatcher.BeginInvoke(new Action(() => { if (IsLoaded) Close(); }));
         }

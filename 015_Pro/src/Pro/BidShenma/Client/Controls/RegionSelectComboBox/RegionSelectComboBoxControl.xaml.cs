@@ -448,9 +448,9 @@ namespace Pro.BidShenma.Client.Controls.RegionSelectComboBox
         /// <summary>
         /// 初始化数据
         /// </summary>
-        /// <param name="a"></param>
+        /// <param name="selectedCodes"></param>
         /// <returns></returns>
-        private MBidRegionItemViews GetRegionTreeList(List<int> a)
+        private MBidRegionItemViews GetRegionTreeList(List<int> selectedCodes)
         {
             MBidRegionItemViews result = new MBidRegionItemViews();
 
@@ -471,7 +471,7 @@ namespace Pro.BidShenma.Client.Controls.RegionSelectComboBox
                     MBidRegionItemView province = new MBidRegionItemView();
                     province.RegionCode = areacode;
                     province.RegionText = areaname;
-                    if (a.Contains(areacode))
+                    if (selectedCodes.Contains(areacode))
                         province.IsSelected = true;
 
                     // 查找本省下所有市的区域代码
@@ -484,7 +484,7 @@ namespace Pro.BidShenma.Client.Controls.RegionSelectComboBox
                             city.ParentItem = province;
                             city.RegionCode = item.areacode.ToInt();
                             city.RegionText = item.areaname;
-                            if (a.Contains(city.RegionCode))
+                            if (selectedCodes.Contains(city.RegionCode))
                             {
                                 city.IsSelected = true;
                                 // Selecting a city also marks its province as selected in this
