@@ -141,10 +141,10 @@ namespace KeywordBidSync
                     MessageDialog.Show(ex.Message, StringResources.StringTable.F0bxDjJJlU(4724), MessageBoxButton.OK);
                 });
             }
-            catch (Exception a2)
+            catch (Exception ex)
             {
                 command.Complate(false, null, StringResources.StringTable.F0bxDjJJlU(59956));
-                BidShenmaClientLog.BidKeyword.Print.Error(StringResources.StringTable.F0bxDjJJlU(68744), a2);
+                BidShenmaClientLog.BidKeyword.Print.Error(StringResources.StringTable.F0bxDjJJlU(68744), ex);
                 Application.Current.Dispatcher.Invoke(delegate
                 {
                     MessageDialog.Show(mBudget.GetLevel().ToString() + StringResources.StringTable.F0bxDjJJlU(76406), StringResources.StringTable.F0bxDjJJlU(4724), MessageBoxButton.OK);
