@@ -1385,7 +1385,7 @@ namespace BidReportSync
             try
             {
                 // Landing-page rows get no LastUpdateTime, unlike the conv and custom parsers.
-                ChannelState channelState = new ChannelState();
+                LandingPageReportColumnIndexes columnIndexes = new LandingPageReportColumnIndexes();
                 List<MKeywordDayLandingPageReport> pageReportList = new List<MKeywordDayLandingPageReport>();
                 using (StreamReader reader = new StreamReader(filePath))
                 {
@@ -1400,59 +1400,59 @@ namespace BidReportSync
                             {
                                 string header = fieldHeaders[index];
                                 if (header == StringTable.cGtGgej2Uo(75304))
-                                    channelState.Lane01 = index;
+                                    columnIndexes.AccountIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75326))
-                                    channelState.Lane02 = index;
+                                    columnIndexes.PlanIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75350))
-                                    channelState.Lane03 = index;
+                                    columnIndexes.GroupIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75372))
-                                    channelState.Lane04 = index;
+                                    columnIndexes.KeywordIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75394))
-                                    channelState.Lane05 = index;
+                                    columnIndexes.IdeaIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(70834))
-                                    channelState.Lane06 = index;
+                                    columnIndexes.SearchwordIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(42080))
-                                    channelState.Lane07 = index;
+                                    columnIndexes.DeviceIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75290))
-                                    channelState.Lane08 = index;
+                                    columnIndexes.ReportDateIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43146))
-                                    channelState.Lane09 = index;
+                                    columnIndexes.ClickWxIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43164))
-                                    channelState.Lane10 = index;
+                                    columnIndexes.ClickBtnWxIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43188))
-                                    channelState.Lane11 = index;
+                                    columnIndexes.CopyWxIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43204))
-                                    channelState.Lane12 = index;
+                                    columnIndexes.OpenWxIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43220))
-                                    channelState.Lane13 = index;
+                                    columnIndexes.ScanWxIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43236))
-                                    channelState.Lane14 = index;
+                                    columnIndexes.SubmitIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43252))
-                                    channelState.Lane15 = index;
+                                    columnIndexes.PhoneIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43266))
-                                    channelState.Lane16 = index;
+                                    columnIndexes.DownloadIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43286))
-                                    channelState.Lane17 = index;
+                                    columnIndexes.RegisterIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43306))
-                                    channelState.Lane18 = index;
+                                    columnIndexes.LoginIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43320))
-                                    channelState.Lane19 = index;
+                                    columnIndexes.DialogueIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43340))
-                                    channelState.Lane20 = index;
+                                    columnIndexes.CartIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43352))
-                                    channelState.Lane21 = index;
+                                    columnIndexes.OrderIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43366))
-                                    channelState.Lane22 = index;
+                                    columnIndexes.PaymentIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43384))
-                                    channelState.Lane23 = index;
+                                    columnIndexes.SignupIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43400))
-                                    channelState.Lane24 = index;
+                                    columnIndexes.ActivityIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(43420))
-                                    channelState.Lane25 = index;
+                                    columnIndexes.TConv1Index = index;
                                 else if (header == StringTable.cGtGgej2Uo(43436))
-                                    channelState.Lane26 = index;
+                                    columnIndexes.TConv2Index = index;
                                 else if (header == StringTable.cGtGgej2Uo(43452))
-                                    channelState.Lane27 = index;
+                                    columnIndexes.TConv3Index = index;
                             }
                         }
 
@@ -1460,7 +1460,7 @@ namespace BidReportSync
                         {
                             string[] strArray = new string[csvReader.FieldCount];
                             csvReader.CopyCurrentRecordTo(strArray);
-                            MKeywordDayLandingPageReport landingPageReport = ParseLandingPageReportRow(strArray, channelState);
+                            MKeywordDayLandingPageReport landingPageReport = ParseLandingPageReportRow(strArray, columnIndexes);
                             if (landingPageReport == null)
                                 continue;
                             pageReportList.Add(landingPageReport);
@@ -1483,18 +1483,18 @@ namespace BidReportSync
         /// </summary>
         private static MKeywordDayLandingPageReport ParseLandingPageReportRow(
   string[] fields,
-  ChannelState channelState)
+  LandingPageReportColumnIndexes columnIndexes)
         {
             try
             {
                 MKeywordDayLandingPageReport landingPageReport = new MKeywordDayLandingPageReport();
-                landingPageReport.AccountId = fields[channelState.Lane01].ToLong();
-                landingPageReport.PlanId = fields[channelState.Lane02].ToLong();
-                landingPageReport.GroupId = fields[channelState.Lane03].ToLong();
-                landingPageReport.KeywordId = fields[channelState.Lane04].ToLong();
-                landingPageReport.IdeaId = fields[channelState.Lane05].ToLong();
-                landingPageReport.Searchword = fields[channelState.Lane06];
-                int deviceCode = fields[channelState.Lane07].ToInt();
+                landingPageReport.AccountId = fields[columnIndexes.AccountIdIndex].ToLong();
+                landingPageReport.PlanId = fields[columnIndexes.PlanIdIndex].ToLong();
+                landingPageReport.GroupId = fields[columnIndexes.GroupIdIndex].ToLong();
+                landingPageReport.KeywordId = fields[columnIndexes.KeywordIdIndex].ToLong();
+                landingPageReport.IdeaId = fields[columnIndexes.IdeaIdIndex].ToLong();
+                landingPageReport.Searchword = fields[columnIndexes.SearchwordIndex];
+                int deviceCode = fields[columnIndexes.DeviceIndex].ToInt();
                 switch (deviceCode)
                 {
                     case 1:
@@ -1508,26 +1508,26 @@ namespace BidReportSync
                         break;
                 }
 
-                landingPageReport.ReportDate = fields[channelState.Lane08].ToDatetime();
-                landingPageReport.ClickWx = fields[channelState.Lane09].ToLong();
-                landingPageReport.ClickBtnWx = fields[channelState.Lane10].ToLong();
-                landingPageReport.CopyWx = fields[channelState.Lane11].ToLong();
-                landingPageReport.OpenWx = fields[channelState.Lane12].ToLong();
-                landingPageReport.ScanWx = fields[channelState.Lane13].ToLong();
-                landingPageReport.Submit = fields[channelState.Lane14].ToLong();
-                landingPageReport.Phone = fields[channelState.Lane15].ToLong();
-                landingPageReport.Download = fields[channelState.Lane16].ToLong();
-                landingPageReport.Register = fields[channelState.Lane17].ToLong();
-                landingPageReport.Login = fields[channelState.Lane18].ToLong();
-                landingPageReport.Dialogue = fields[channelState.Lane19].ToLong();
-                landingPageReport.Cart = fields[channelState.Lane20].ToLong();
-                landingPageReport.Order = fields[channelState.Lane21].ToLong();
-                landingPageReport.Payment = fields[channelState.Lane22].ToLong();
-                landingPageReport.Signup = fields[channelState.Lane23].ToLong();
-                landingPageReport.Activity = fields[channelState.Lane24].ToLong();
-                landingPageReport.TConv1 = fields[channelState.Lane25].ToLong();
-                landingPageReport.TConv2 = fields[channelState.Lane26].ToLong();
-                landingPageReport.TConv3 = fields[channelState.Lane27].ToLong();
+                landingPageReport.ReportDate = fields[columnIndexes.ReportDateIndex].ToDatetime();
+                landingPageReport.ClickWx = fields[columnIndexes.ClickWxIndex].ToLong();
+                landingPageReport.ClickBtnWx = fields[columnIndexes.ClickBtnWxIndex].ToLong();
+                landingPageReport.CopyWx = fields[columnIndexes.CopyWxIndex].ToLong();
+                landingPageReport.OpenWx = fields[columnIndexes.OpenWxIndex].ToLong();
+                landingPageReport.ScanWx = fields[columnIndexes.ScanWxIndex].ToLong();
+                landingPageReport.Submit = fields[columnIndexes.SubmitIndex].ToLong();
+                landingPageReport.Phone = fields[columnIndexes.PhoneIndex].ToLong();
+                landingPageReport.Download = fields[columnIndexes.DownloadIndex].ToLong();
+                landingPageReport.Register = fields[columnIndexes.RegisterIndex].ToLong();
+                landingPageReport.Login = fields[columnIndexes.LoginIndex].ToLong();
+                landingPageReport.Dialogue = fields[columnIndexes.DialogueIndex].ToLong();
+                landingPageReport.Cart = fields[columnIndexes.CartIndex].ToLong();
+                landingPageReport.Order = fields[columnIndexes.OrderIndex].ToLong();
+                landingPageReport.Payment = fields[columnIndexes.PaymentIndex].ToLong();
+                landingPageReport.Signup = fields[columnIndexes.SignupIndex].ToLong();
+                landingPageReport.Activity = fields[columnIndexes.ActivityIndex].ToLong();
+                landingPageReport.TConv1 = fields[columnIndexes.TConv1Index].ToLong();
+                landingPageReport.TConv2 = fields[columnIndexes.TConv2Index].ToLong();
+                landingPageReport.TConv3 = fields[columnIndexes.TConv3Index].ToLong();
                 return landingPageReport;
             }
             catch (Exception ex)
