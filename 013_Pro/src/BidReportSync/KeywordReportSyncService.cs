@@ -1018,7 +1018,7 @@ namespace BidReportSync
             try
             {
                 DateTime now = DateTime.Now;
-                IndexState indexState = new IndexState();
+                ConvReportColumnIndexes columnIndexes = new ConvReportColumnIndexes();
                 List<MKeywordDayConvReport> keywordDayConvReportList = new List<MKeywordDayConvReport>();
                 using (StreamReader reader = new StreamReader(filePath))
                 {
@@ -1033,23 +1033,23 @@ namespace BidReportSync
                             {
                                 string header = fieldHeaders[index];
                                 if (header == StringTable.cGtGgej2Uo(75290))
-                                    indexState.FirstIndex = index;
+                                    columnIndexes.ReportDateIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75304))
-                                    indexState.SecondIndex = index;
+                                    columnIndexes.Column02 = index;
                                 else if (header == StringTable.cGtGgej2Uo(75326))
-                                    indexState.ThirdIndex = index;
+                                    columnIndexes.PlanIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75350))
-                                    indexState.FourthIndex = index;
+                                    columnIndexes.GroupIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75372))
-                                    indexState.FifthIndex = index;
+                                    columnIndexes.KeywordIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75394))
-                                    indexState.SeventhIndex = index;
+                                    columnIndexes.Column07 = index;
                                 else if (header == StringTable.cGtGgej2Uo(42080))
-                                    indexState.NinthIndex = index;
+                                    columnIndexes.DeviceIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(70834))
-                                    indexState.EighthIndex = index;
+                                    columnIndexes.Column08 = index;
                                 else if (header == StringTable.cGtGgej2Uo(42736))
-                                    indexState.SixthIndex = index;
+                                    columnIndexes.ConvIndex = index;
                             }
                         }
 
@@ -1057,7 +1057,7 @@ namespace BidReportSync
                         {
                             string[] strArray = new string[csvReader.FieldCount];
                             csvReader.CopyCurrentRecordTo(strArray);
-                            MKeywordDayConvReport keywordDayConvReport = ParseConvReportRow(strArray, indexState);
+                            MKeywordDayConvReport keywordDayConvReport = ParseConvReportRow(strArray, columnIndexes);
                             // A row that fails to parse is logged and skipped, and the other rows
                             // are still kept.
                             if (keywordDayConvReport == null)
@@ -1085,15 +1085,15 @@ namespace BidReportSync
         /// </summary>
         private static MKeywordDayConvReport ParseConvReportRow(
   string[] fields,
-  IndexState indexState)
+  ConvReportColumnIndexes columnIndexes)
         {
             try
             {
                 MKeywordDayConvReport dayConvReport = new MKeywordDayConvReport();
-                dayConvReport.PlanID = fields[indexState.ThirdIndex].ToLong();
-                dayConvReport.GroupID = fields[indexState.FourthIndex].ToLong();
-                dayConvReport.KeywordID = fields[indexState.FifthIndex].ToLong();
-                int deviceCode = fields[indexState.NinthIndex].ToInt();
+                dayConvReport.PlanID = fields[columnIndexes.PlanIdIndex].ToLong();
+                dayConvReport.GroupID = fields[columnIndexes.GroupIdIndex].ToLong();
+                dayConvReport.KeywordID = fields[columnIndexes.KeywordIdIndex].ToLong();
+                int deviceCode = fields[columnIndexes.DeviceIndex].ToInt();
                 switch (deviceCode)
                 {
                     case 1:
@@ -1107,8 +1107,8 @@ namespace BidReportSync
                         break;
                 }
 
-                dayConvReport.ReportDate = Convert.ToDateTime(fields[indexState.FirstIndex]);
-                dayConvReport.Conv = fields[indexState.SixthIndex].ToLong();
+                dayConvReport.ReportDate = Convert.ToDateTime(fields[columnIndexes.ReportDateIndex]);
+                dayConvReport.Conv = fields[columnIndexes.ConvIndex].ToLong();
                 return dayConvReport;
             }
             catch (Exception ex)
