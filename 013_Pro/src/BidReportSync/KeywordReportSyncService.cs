@@ -1198,7 +1198,7 @@ namespace BidReportSync
                                 if (header == StringTable.cGtGgej2Uo(75290))
                                     columnIndexes.ReportDateIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75304))
-                                    columnIndexes.BufferTail = index;
+                                    columnIndexes.Column02 = index;
                                 else if (header == StringTable.cGtGgej2Uo(75326))
                                     columnIndexes.PlanIdIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75350))
@@ -1208,9 +1208,9 @@ namespace BidReportSync
                                 else if (header == StringTable.cGtGgej2Uo(42080))
                                     columnIndexes.DeviceIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75394))
-                                    columnIndexes.BufferEpoch = index;
+                                    columnIndexes.Column12 = index;
                                 else if (header == StringTable.cGtGgej2Uo(70834))
-                                    columnIndexes.BufferCursor = index;
+                                    columnIndexes.Column13 = index;
                                 else if (header == StringTable.cGtGgej2Uo(43320))
                                     columnIndexes.UsefulConversationIndex = index;
                                 else if (header == StringTable.cGtGgej2Uo(75476))

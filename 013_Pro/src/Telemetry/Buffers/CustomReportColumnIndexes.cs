@@ -14,8 +14,9 @@ using System.Runtime.CompilerServices;
 namespace Telemetry.Buffers
 {
     /// <summary>
-    /// Fourteen independent integer fields all starting at -1, so code reading them must treat -1
-    /// as unset rather than as a real column index.
+    /// Fifteen column positions of the custom-report headers, all starting at -1, so code reading
+    /// them must treat -1 as unset rather than as a real column index. Column02, Column12 and
+    /// Column13 are set from their headers but never read; BufferLength is neither set nor read.
     /// </summary>
     internal class CustomReportColumnIndexes
     {
@@ -25,7 +26,7 @@ namespace Telemetry.Buffers
         /// observe one changed without the other.
         /// </summary>
         internal volatile int ReportDateIndex = -1;
-        internal volatile int BufferTail = -1;
+        internal volatile int Column02 = -1;
         internal volatile int PlanIdIndex = -1;
         internal volatile int BufferLength = -1;
         internal volatile int KeywordIdIndex = -1;
@@ -35,8 +36,8 @@ namespace Telemetry.Buffers
         internal volatile int SumCustomerIndex = -1;
         internal volatile int MessageIndex = -1;
         internal volatile int SumMessageIndex = -1;
-        internal volatile int BufferEpoch = -1;
-        internal volatile int BufferCursor = -1;
+        internal volatile int Column12 = -1;
+        internal volatile int Column13 = -1;
         internal volatile int DeviceIndex = -1;
         internal volatile int GroupIdIndex = -1;
     }
