@@ -534,7 +534,7 @@ namespace BidReportSync
         /// Each slot produces 7 tasks: one keyword task with device 0, then conv, customer and
         /// landing-page tasks for each of devices 1 and 2. For example, 2 slots give 14 tasks.
         /// </summary>
-        private static List<SlotRecord> BuildDownloadTasks(
+        private static List<ReportDownloadTask> BuildDownloadTasks(
   long accountId,
   List<TimeSlot> timeSlots)
         {
@@ -543,41 +543,39 @@ namespace BidReportSync
                 1,
                 2
               };
-            List<SlotRecord> downloadTasks = new List<SlotRecord>();
+            List<ReportDownloadTask> downloadTasks = new List<ReportDownloadTask>();
             foreach (TimeSlot timeSlot in timeSlots)
             {
-                SlotRecord keywordTask = new SlotRecord();
-                // SetStartTicks carries the account id. RunDownloadTasks reads it back through
-                // GetStartTicks as the account for the download calls.
-                keywordTask.SetStartTicks(accountId);
+                ReportDownloadTask keywordTask = new ReportDownloadTask();
+                keywordTask.SetAccountId(accountId);
                 keywordTask.device = 0;
-                keywordTask.SetSession(TrackedEntity.Keyword);
-                // The channel index is passed on to the download methods as their level argument.
+                keywordTask.SetReportKind(ReportKind.Keyword);
+                // The level is passed on to the download methods as their level argument.
                 // Keyword uses 1, conv 0, customer 1 and landing page 2.
-                keywordTask.SetChannelIndex(1);
+                keywordTask.SetLevel(1);
                 keywordTask.SetSlot(timeSlot);
                 downloadTasks.Add(keywordTask);
                 foreach (int device in devices)
                 {
-                    SlotRecord convTask = new SlotRecord();
-                    convTask.SetStartTicks(accountId);
+                    ReportDownloadTask convTask = new ReportDownloadTask();
+                    convTask.SetAccountId(accountId);
                     convTask.device = device;
-                    convTask.SetSession(TrackedEntity.Conv);
-                    convTask.SetChannelIndex(0);
+                    convTask.SetReportKind(ReportKind.Conv);
+                    convTask.SetLevel(0);
                     convTask.SetSlot(timeSlot);
                     downloadTasks.Add(convTask);
-                    SlotRecord customerTask = new SlotRecord();
-                    customerTask.SetStartTicks(accountId);
+                    ReportDownloadTask customerTask = new ReportDownloadTask();
+                    customerTask.SetAccountId(accountId);
                     customerTask.device = device;
-                    customerTask.SetSession(TrackedEntity.Customer);
-                    customerTask.SetChannelIndex(1);
+                    customerTask.SetReportKind(ReportKind.Customer);
+                    customerTask.SetLevel(1);
                     customerTask.SetSlot(timeSlot);
                     downloadTasks.Add(customerTask);
-                    SlotRecord landingPageTask = new SlotRecord();
-                    landingPageTask.SetStartTicks(accountId);
+                    ReportDownloadTask landingPageTask = new ReportDownloadTask();
+                    landingPageTask.SetAccountId(accountId);
                     landingPageTask.device = device;
-                    landingPageTask.SetSession(TrackedEntity.LandingPage);
-                    landingPageTask.SetChannelIndex(2);
+                    landingPageTask.SetReportKind(ReportKind.LandingPage);
+                    landingPageTask.SetLevel(2);
                     landingPageTask.SetSlot(timeSlot);
                     downloadTasks.Add(landingPageTask);
                 }
@@ -590,10 +588,10 @@ namespace BidReportSync
         /// that have not started yet return without downloading, but tasks already running still
         /// finish.
         /// </summary>
-        private static bool RunDownloadTasks(List<SlotRecord> tasks)
+        private static bool RunDownloadTasks(List<ReportDownloadTask> tasks)
         {
             bool isSuccess = true;
-            Parallel.ForEach<SlotRecord>(tasks, task =>
+            Parallel.ForEach<ReportDownloadTask>(tasks, task =>
             {
                 // Cancellation stops only tasks that have not started, and makes the result false.
                 if (taskCommand.IsCancel)
@@ -603,28 +601,28 @@ namespace BidReportSync
                 }
                 if (!isSuccess)
                     return;
-                // A session value outside these four cases leaves isSuccess unchanged, so such a
+                // A report kind outside these four cases leaves isSuccess unchanged, so such a
                 // task counts as success.
-                switch (task.GetSession())
+                switch (task.GetReportKind())
                 {
-                    case TrackedEntity.Keyword:
-                        if (!DownloadKeywordReports(task.GetStartTicks(), task.GetSlot(), task.device,
-                            task.GetChannelIndex()))
+                    case ReportKind.Keyword:
+                        if (!DownloadKeywordReports(task.GetAccountId(), task.GetSlot(), task.device,
+                            task.GetLevel()))
                             isSuccess = false;
                         break;
-                    case TrackedEntity.Conv:
-                        if (!DownloadConvReports(task.GetStartTicks(), task.GetSlot(), task.device,
-                            task.GetChannelIndex()))
+                    case ReportKind.Conv:
+                        if (!DownloadConvReports(task.GetAccountId(), task.GetSlot(), task.device,
+                            task.GetLevel()))
                             isSuccess = false;
                         break;
-                    case TrackedEntity.Customer:
-                        if (!DownloadCustomReports(task.GetStartTicks(), task.GetSlot(), task.device,
-                            task.GetChannelIndex()))
+                    case ReportKind.Customer:
+                        if (!DownloadCustomReports(task.GetAccountId(), task.GetSlot(), task.device,
+                            task.GetLevel()))
                             isSuccess = false;
                         break;
-                    case TrackedEntity.LandingPage:
-                        if (!DownloadLandingPageReports(task.GetStartTicks(), task.GetSlot(), task.device,
-                            task.GetChannelIndex()))
+                    case ReportKind.LandingPage:
+                        if (!DownloadLandingPageReports(task.GetAccountId(), task.GetSlot(), task.device,
+                            task.GetLevel()))
                             isSuccess = false;
                         break;
                 }

@@ -9,15 +9,16 @@ namespace Telemetry.Slots
 {
     /// <summary>
     /// Plain mutable holder with no validation or locking; each getter returns exactly what the
-    /// matching setter last stored, and unset fields keep their defaults (0, null).
+    /// matching setter last stored, and unset fields keep their defaults (0, null). One task
+    /// downloads one kind of report for one account, time slot, device and level.
     /// </summary>
-    internal class SlotRecord
+    internal class ReportDownloadTask
     {
-        long startTicks;
+        long accountId;
 
-        public long GetStartTicks() => startTicks;
+        public long GetAccountId() => accountId;
 
-        public void SetStartTicks(long value) => startTicks = value;
+        public void SetAccountId(long value) => accountId = value;
 
         TimeSlot slot;
 
@@ -31,16 +32,16 @@ namespace Telemetry.Slots
         /// </summary>
         public int device { get; set; }
 
-        int channelIndex;
+        int level;
 
-        public int GetChannelIndex() => channelIndex;
+        public int GetLevel() => level;
 
-        public void SetChannelIndex(int value) => channelIndex = value;
+        public void SetLevel(int value) => level = value;
 
-        TrackedEntity session;
+        ReportKind reportKind;
 
-        public TrackedEntity GetSession() => session;
+        public ReportKind GetReportKind() => reportKind;
 
-        public void SetSession(TrackedEntity value) => session = value;
+        public void SetReportKind(ReportKind value) => reportKind = value;
     }
 }
