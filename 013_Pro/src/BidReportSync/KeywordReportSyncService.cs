@@ -29,11 +29,11 @@ using Pro.Common;
 using ReportLevel = Pro.API.QH360.MyEnum.ReportLevel;
 using ReportDeviceType = Pro.API.QH360.MyEnum.ReportDeviceType;
 using ResourceStrings;
-using Telemetry.Buffers;
-using Telemetry.Channels;
-using Telemetry.Indexes;
-using Telemetry.Sessions;
-using Telemetry.Slots;
+using KeywordReports.CustomReportHeaders;
+using KeywordReports.LandingPageReportHeaders;
+using KeywordReports.ConvReportHeaders;
+using KeywordReports.ReportKinds;
+using KeywordReports.DownloadTasks;
 
 namespace BidReportSync
 {

@@ -6,7 +6,7 @@ using Pro.BidQH360.AccountManager.Report.Model;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace Telemetry.Channels
+namespace KeywordReports.LandingPageReportHeaders
 {
     /// <summary>
     /// Column positions of the twenty-seven landing-page report headers, one per report property,

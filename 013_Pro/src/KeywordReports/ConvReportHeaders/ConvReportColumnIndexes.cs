@@ -1,4 +1,4 @@
-namespace Telemetry.Indexes
+namespace KeywordReports.ConvReportHeaders
 {
     /// <summary>
     /// Column positions of the nine conversion-report headers; -1 marks a header not yet found.

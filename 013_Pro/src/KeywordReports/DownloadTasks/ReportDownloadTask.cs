@@ -3,9 +3,9 @@ using Pro.BidQH360.AccountManager;
 using System.Collections.Concurrent;
 using Pro.Common;
 using Pro.BidQH360.AccountManager.Report.Model;
-using Telemetry.Sessions;
+using KeywordReports.ReportKinds;
 
-namespace Telemetry.Slots
+namespace KeywordReports.DownloadTasks
 {
     /// <summary>
     /// Plain mutable holder with no validation or locking; each getter returns exactly what the

@@ -1,4 +1,4 @@
-namespace Telemetry.Sessions
+namespace KeywordReports.ReportKinds
 {
     /// <summary>
     /// The kind of 360 keyword report a download task fetches. There is no zero member, so a

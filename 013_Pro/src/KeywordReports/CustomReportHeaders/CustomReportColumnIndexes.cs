@@ -11,7 +11,7 @@ using System.Windows.Media.Animation;
 using System.Runtime.CompilerServices;
 
 
-namespace Telemetry.Buffers
+namespace KeywordReports.CustomReportHeaders
 {
     /// <summary>
     /// Fifteen column positions of the custom-report headers, all starting at -1, so code reading
