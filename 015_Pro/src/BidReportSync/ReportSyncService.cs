@@ -1,7 +1,7 @@
 using Audience;
 using Jw.SDK;
 using Jw.SDK.Feed.Huichuan.Model;
-using MetricCounters;
+using ShenmaLandingPageReportHeaders;
 using Pro.Bidding;
 using Pro.Bidding.BidHandler;
 using Pro.Bidding.Common;
@@ -20,8 +20,8 @@ using Pro.BidShenma.Model.BidData;
 using Pro.BidShenma.Model.BidReport;
 using Pro.Common;
 using Scheduling;
-using StatusCounters;
-using SyncCounters;
+using ShenmaCustomReportHeaders;
+using ShenmaConvReportHeaders;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -799,7 +799,7 @@ namespace BidReportSync
             try
             {
                 DateTime now = DateTime.Now;
-                SyncCounterBlock headIndex = new SyncCounterBlock();
+                ConvReportColumns headIndex = new ConvReportColumns();
                 List<MKeywordDayConvReport> list = new List<MKeywordDayConvReport>();
                 using (StreamReader reader = new StreamReader(csv))
                 using (CsvReader.CsvReader csvReader = new CsvReader.CsvReader(reader, true, '\t'))
@@ -815,31 +815,31 @@ namespace BidReportSync
                             switch (headers[i])
                             {
                                 case "日期":
-                                    headIndex.Sync1 = i;
+                                    headIndex.ReportDate = i;
                                     break;
                                 case "账户ID":
-                                    headIndex.Sync2 = i;
+                                    headIndex.Column02 = i;
                                     break;
                                 case "推广计划ID":
-                                    headIndex.Sync3 = i;
+                                    headIndex.PlanId = i;
                                     break;
                                 case "推广单元ID":
-                                    headIndex.Sync4 = i;
+                                    headIndex.GroupId = i;
                                     break;
                                 case "关键词ID":
-                                    headIndex.Sync5 = i;
+                                    headIndex.KeywordId = i;
                                     break;
                                 case "创意ID":
-                                    headIndex.Sync7 = i;
+                                    headIndex.Column07 = i;
                                     break;
                                 case "终端":
-                                    headIndex.Sync9 = i;
+                                    headIndex.Device = i;
                                     break;
                                 case "搜索词":
-                                    headIndex.Sync8 = i;
+                                    headIndex.Column08 = i;
                                     break;
                                 case "转化数":
-                                    headIndex.Sync6 = i;
+                                    headIndex.Conv = i;
                                     break;
                             }
                         }
@@ -874,15 +874,15 @@ namespace BidReportSync
         /// Converts one row using the column positions found from the headers. Any conversion error
         /// yields null.
         /// </summary>
-        private static MKeywordDayConvReport BuildConvReport(string[] ValuesArry, SyncCounterBlock head)
+        private static MKeywordDayConvReport BuildConvReport(string[] ValuesArry, ConvReportColumns head)
         {
             try
             {
                 MKeywordDayConvReport r = new MKeywordDayConvReport();
-                r.PlanID = ValuesArry[head.Sync3].ToLong();
-                r.GroupID = ValuesArry[head.Sync4].ToLong();
-                r.KeywordID = ValuesArry[head.Sync5].ToLong();
-                int device = ValuesArry[head.Sync9].ToInt();
+                r.PlanID = ValuesArry[head.PlanId].ToLong();
+                r.GroupID = ValuesArry[head.GroupId].ToLong();
+                r.KeywordID = ValuesArry[head.KeywordId].ToLong();
+                int device = ValuesArry[head.Device].ToInt();
                 // The device code in the file is mapped to a stored DeviceType: 1 becomes 0, 2
                 // becomes 1, and any other value becomes -1.
                 switch (device)
@@ -899,8 +899,8 @@ namespace BidReportSync
                 }
                 // A date that Convert cannot parse throws an exception here. Only this row is then
                 // dropped.
-                r.ReportDate = Convert.ToDateTime(ValuesArry[head.Sync1]);
-                r.Conv = ValuesArry[head.Sync6].ToLong();
+                r.ReportDate = Convert.ToDateTime(ValuesArry[head.ReportDate]);
+                r.Conv = ValuesArry[head.Conv].ToLong();
 
                 return r;
             }
@@ -985,7 +985,7 @@ namespace BidReportSync
             try
             {
                 DateTime now = DateTime.Now;
-                StatusCounterBlock headIndex = new StatusCounterBlock();
+                CustomReportColumns headIndex = new CustomReportColumns();
                 List<MKeywordDayCustomReport> list = new List<MKeywordDayCustomReport>();
                 using (StreamReader reader = new StreamReader(csv))
                 using (CsvReader.CsvReader csvReader = new CsvReader.CsvReader(reader, true, '\t'))
@@ -1002,46 +1002,46 @@ namespace BidReportSync
                             switch (headers[i])
                             {
                                 case "日期":
-                                    headIndex.Status1 = i;
+                                    headIndex.ReportDate = i;
                                     break;
                                 case "账户ID":
-                                    headIndex.Status2 = i;
+                                    headIndex.Column02 = i;
                                     break;
                                 case "推广计划ID":
-                                    headIndex.Status3 = i;
+                                    headIndex.PlanId = i;
                                     break;
                                 case "推广单元ID":
-                                    headIndex.Status4 = i;
+                                    headIndex.GroupId = i;
                                     break;
                                 case "关键词ID":
-                                    headIndex.Status5 = i;
+                                    headIndex.KeywordId = i;
                                     break;
                                 case "终端":
-                                    headIndex.Status14 = i;
+                                    headIndex.Device = i;
                                     break;
                                 case "创意ID":
-                                    headIndex.Status12 = i;
+                                    headIndex.Column12 = i;
                                     break;
                                 case "搜索词":
-                                    headIndex.Status13 = i;
+                                    headIndex.Column13 = i;
                                     break;
                                 case "有效对话数":
-                                    headIndex.Status6 = i;
+                                    headIndex.UsefulConversation = i;
                                     break;
                                 case "累计对话数":
-                                    headIndex.Status7 = i;
+                                    headIndex.SumConversation = i;
                                     break;
                                 case "有效客户信息数":
-                                    headIndex.Status8 = i;
+                                    headIndex.UsefulCustomer = i;
                                     break;
                                 case "累计客户信息数":
-                                    headIndex.Status9 = i;
+                                    headIndex.SumCustomer = i;
                                     break;
                                 case "留言数":
-                                    headIndex.Status10 = i;
+                                    headIndex.Message = i;
                                     break;
                                 case "累计留言数":
-                                    headIndex.Status11 = i;
+                                    headIndex.SumMessage = i;
                                     break;
                             }
                         }
@@ -1071,15 +1071,15 @@ namespace BidReportSync
         /// <summary>
         /// Converts one contact row. Any conversion error yields null, so that row is skipped.
         /// </summary>
-        private static MKeywordDayCustomReport BuildCustomReport(string[] ValuesArry, StatusCounterBlock head)
+        private static MKeywordDayCustomReport BuildCustomReport(string[] ValuesArry, CustomReportColumns head)
         {
             try
             {
                 MKeywordDayCustomReport model = new MKeywordDayCustomReport();
-                model.PlanID = ValuesArry[head.Status3].ToLong();
-                model.GroupID = ValuesArry[head.Status4].ToLong();
-                model.KeywordID = ValuesArry[head.Status5].ToLong();
-                int device = ValuesArry[head.Status14].ToInt();
+                model.PlanID = ValuesArry[head.PlanId].ToLong();
+                model.GroupID = ValuesArry[head.GroupId].ToLong();
+                model.KeywordID = ValuesArry[head.KeywordId].ToLong();
+                int device = ValuesArry[head.Device].ToInt();
                 switch (device)
                 {
                     case 1:
@@ -1092,13 +1092,13 @@ namespace BidReportSync
                         model.DeviceType = -1;
                         break;
                 }
-                model.ReportDate = ValuesArry[head.Status1].ToDatetime();
-                model.UsefulConversation = ValuesArry[head.Status6].ToLong();
-                model.SumConversation = ValuesArry[head.Status7].ToLong();
-                model.UsefulCustomer = ValuesArry[head.Status8].ToLong();
-                model.SumCustomer = ValuesArry[head.Status9].ToLong();
-                model.Message = ValuesArry[head.Status10].ToLong();
-                model.SumMessage = ValuesArry[head.Status11].ToLong();
+                model.ReportDate = ValuesArry[head.ReportDate].ToDatetime();
+                model.UsefulConversation = ValuesArry[head.UsefulConversation].ToLong();
+                model.SumConversation = ValuesArry[head.SumConversation].ToLong();
+                model.UsefulCustomer = ValuesArry[head.UsefulCustomer].ToLong();
+                model.SumCustomer = ValuesArry[head.SumCustomer].ToLong();
+                model.Message = ValuesArry[head.Message].ToLong();
+                model.SumMessage = ValuesArry[head.SumMessage].ToLong();
 
                 // Columns 12 to 17, when present, are read by fixed position rather than by
                 // header. Integer and decimal reserved fields alternate, and shorter rows leave
@@ -1210,7 +1210,7 @@ namespace BidReportSync
             try
             {
                 DateTime now = DateTime.Now;
-                MetricCounterBlock headIndex = new MetricCounterBlock();
+                LandingPageReportColumns headIndex = new LandingPageReportColumns();
                 List<MKeywordDayLandingPageReport> list = new List<MKeywordDayLandingPageReport>();
                 using (StreamReader reader = new StreamReader(csv))
                 using (CsvReader.CsvReader csvReader = new CsvReader.CsvReader(reader, true, '\t'))
@@ -1225,85 +1225,85 @@ namespace BidReportSync
                             switch (headers[i])
                             {
                                 case "账户ID":
-                                    headIndex.Metric1 = i;
+                                    headIndex.AccountId = i;
                                     break;
                                 case "推广计划ID":
-                                    headIndex.Metric2 = i;
+                                    headIndex.PlanId = i;
                                     break;
                                 case "推广单元ID":
-                                    headIndex.Metric3 = i;
+                                    headIndex.GroupId = i;
                                     break;
                                 case "关键词ID":
-                                    headIndex.Metric4 = i;
+                                    headIndex.KeywordId = i;
                                     break;
                                 case "创意ID":
-                                    headIndex.Metric5 = i;
+                                    headIndex.IdeaId = i;
                                     break;
                                 case "搜索词":
-                                    headIndex.Metric6 = i;
+                                    headIndex.Searchword = i;
                                     break;
                                 case "终端":
-                                    headIndex.Metric7 = i;
+                                    headIndex.Device = i;
                                     break;
                                 case "日期":
-                                    headIndex.Metric8 = i;
+                                    headIndex.ReportDate = i;
                                     break;
                                 case "复制微信号":
-                                    headIndex.Metric9 = i;
+                                    headIndex.ClickWx = i;
                                     break;
                                 case "点击微信按钮":
-                                    headIndex.Metric10 = i;
+                                    headIndex.ClickBtnWx = i;
                                     break;
                                 case "复制微信按钮":
-                                    headIndex.Metric11 = i;
+                                    headIndex.CopyWx = i;
                                     break;
                                 case "打开微信":
-                                    headIndex.Metric12 = i;
+                                    headIndex.OpenWx = i;
                                     break;
                                 case "扫描微信":
-                                    headIndex.Metric13 = i;
+                                    headIndex.ScanWx = i;
                                     break;
                                 case "表单提交量":
-                                    headIndex.Metric14 = i;
+                                    headIndex.Submit = i;
                                     break;
                                 case "拨打电话":
-                                    headIndex.Metric15 = i;
+                                    headIndex.Phone = i;
                                     break;
                                 case "下载APP":
-                                    headIndex.Metric16 = i;
+                                    headIndex.Download = i;
                                     break;
                                 case "注册信息":
-                                    headIndex.Metric17 = i;
+                                    headIndex.Register = i;
                                     break;
                                 case "登录成功数":
-                                    headIndex.Metric18 = i;
+                                    headIndex.Login = i;
                                     break;
                                 case "有效对话数":
-                                    headIndex.Metric19 = i;
+                                    headIndex.Dialogue = i;
                                     break;
                                 case "加入购物车":
-                                    headIndex.Metric20 = i;
+                                    headIndex.Cart = i;
                                     break;
                                 case "生成订单":
-                                    headIndex.Metric21 = i;
+                                    headIndex.Order = i;
                                     break;
                                 case "订单支付成功":
-                                    headIndex.Metric22 = i;
+                                    headIndex.Payment = i;
                                     break;
                                 case "注册会员数":
-                                    headIndex.Metric23 = i;
+                                    headIndex.Signup = i;
                                     break;
                                 case "有效表单数":
-                                    headIndex.Metric24 = i;
+                                    headIndex.Activity = i;
                                     break;
                                 case "通目标指标1转化数":
-                                    headIndex.Metric25 = i;
+                                    headIndex.TConv1 = i;
                                     break;
                                 case "通目标指标2转化数":
-                                    headIndex.Metric26 = i;
+                                    headIndex.TConv2 = i;
                                     break;
                                 case "通目标指标3转化数":
-                                    headIndex.Metric27 = i;
+                                    headIndex.TConv3 = i;
                                     break;
                             }
                         }
@@ -1334,19 +1334,19 @@ namespace BidReportSync
         /// <summary>
         /// Converts one landing-page row. Any conversion error yields null.
         /// </summary>
-        private static MKeywordDayLandingPageReport BuildLandingPageReport(string[] ValuesArry, MetricCounterBlock head)
+        private static MKeywordDayLandingPageReport BuildLandingPageReport(string[] ValuesArry, LandingPageReportColumns head)
         {
             try
             {
                 MKeywordDayLandingPageReport model = new MKeywordDayLandingPageReport();
-                model.AccountId = ValuesArry[head.Metric1].ToLong();
-                model.PlanId = ValuesArry[head.Metric2].ToLong();
-                model.GroupId = ValuesArry[head.Metric3].ToLong();
-                model.KeywordId = ValuesArry[head.Metric4].ToLong();
-                model.IdeaId = ValuesArry[head.Metric5].ToLong();
+                model.AccountId = ValuesArry[head.AccountId].ToLong();
+                model.PlanId = ValuesArry[head.PlanId].ToLong();
+                model.GroupId = ValuesArry[head.GroupId].ToLong();
+                model.KeywordId = ValuesArry[head.KeywordId].ToLong();
+                model.IdeaId = ValuesArry[head.IdeaId].ToLong();
                 // The search word is kept as raw text and is not converted.
-                model.Searchword = ValuesArry[head.Metric6];
-                int device = ValuesArry[head.Metric7].ToInt();
+                model.Searchword = ValuesArry[head.Searchword];
+                int device = ValuesArry[head.Device].ToInt();
                 // The device code maps to PC for 1 and XM for 2. Any other value maps to None.
                 switch (device)
                 {
@@ -1360,26 +1360,26 @@ namespace BidReportSync
                         model.Device = BidEnum.EDeviceType.None;
                         break;
                 }
-                model.ReportDate = ValuesArry[head.Metric8].ToDatetime();
-                model.ClickWx = ValuesArry[head.Metric9].ToLong();
-                model.ClickBtnWx = ValuesArry[head.Metric10].ToLong();
-                model.CopyWx = ValuesArry[head.Metric11].ToLong();
-                model.OpenWx = ValuesArry[head.Metric12].ToLong();
-                model.ScanWx = ValuesArry[head.Metric13].ToLong();
-                model.Submit = ValuesArry[head.Metric14].ToLong();
-                model.Phone = ValuesArry[head.Metric15].ToLong();
-                model.Download = ValuesArry[head.Metric16].ToLong();
-                model.Register = ValuesArry[head.Metric17].ToLong();
-                model.Login = ValuesArry[head.Metric18].ToLong();
-                model.Dialogue = ValuesArry[head.Metric19].ToLong();
-                model.Cart = ValuesArry[head.Metric20].ToLong();
-                model.Order = ValuesArry[head.Metric21].ToLong();
-                model.Payment = ValuesArry[head.Metric22].ToLong();
-                model.Signup = ValuesArry[head.Metric23].ToLong();
-                model.Activity = ValuesArry[head.Metric24].ToLong();
-                model.TConv1 = ValuesArry[head.Metric25].ToLong();
-                model.TConv2 = ValuesArry[head.Metric26].ToLong();
-                model.TConv3 = ValuesArry[head.Metric27].ToLong();
+                model.ReportDate = ValuesArry[head.ReportDate].ToDatetime();
+                model.ClickWx = ValuesArry[head.ClickWx].ToLong();
+                model.ClickBtnWx = ValuesArry[head.ClickBtnWx].ToLong();
+                model.CopyWx = ValuesArry[head.CopyWx].ToLong();
+                model.OpenWx = ValuesArry[head.OpenWx].ToLong();
+                model.ScanWx = ValuesArry[head.ScanWx].ToLong();
+                model.Submit = ValuesArry[head.Submit].ToLong();
+                model.Phone = ValuesArry[head.Phone].ToLong();
+                model.Download = ValuesArry[head.Download].ToLong();
+                model.Register = ValuesArry[head.Register].ToLong();
+                model.Login = ValuesArry[head.Login].ToLong();
+                model.Dialogue = ValuesArry[head.Dialogue].ToLong();
+                model.Cart = ValuesArry[head.Cart].ToLong();
+                model.Order = ValuesArry[head.Order].ToLong();
+                model.Payment = ValuesArry[head.Payment].ToLong();
+                model.Signup = ValuesArry[head.Signup].ToLong();
+                model.Activity = ValuesArry[head.Activity].ToLong();
+                model.TConv1 = ValuesArry[head.TConv1].ToLong();
+                model.TConv2 = ValuesArry[head.TConv2].ToLong();
+                model.TConv3 = ValuesArry[head.TConv3].ToLong();
 
                 return model;
             }

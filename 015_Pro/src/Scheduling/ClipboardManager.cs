@@ -113,196 +113,199 @@ namespace Scheduling
     }
 }
 
-namespace SyncCounters
+namespace ShenmaConvReportHeaders
 {
     /// <summary>
-    /// Every counter starts at -1 rather than 0. Fields are volatile so reads and writes from other
-    /// threads see the latest value, but compound updates are not atomic.
+    /// Nine column indexes of the conversion report, found by header text. Every index starts at -1
+    /// rather than 0. Fields are volatile so reads and writes from other threads see the latest value,
+    /// but compound updates are not atomic.
     /// </summary>
-    class SyncCounterBlock
+    class ConvReportColumns
     {
     	[MethodImpl(MethodImplOptions.NoInlining)]
-		public SyncCounterBlock()
+		public ConvReportColumns()
 		{
-			Sync1 = -1;
-			Sync2 = -1;
-			Sync3 = -1;
-			Sync4 = -1;
-			Sync5 = -1;
-			Sync6 = -1;
-			Sync7 = -1;
-			Sync8 = -1;
-			Sync9 = -1;
+			ReportDate = -1;
+			Column02 = -1;
+			PlanId = -1;
+			GroupId = -1;
+			KeywordId = -1;
+			Conv = -1;
+			Column07 = -1;
+			Column08 = -1;
+			Device = -1;
 		}
 
-		internal volatile int Sync1;
+		internal volatile int ReportDate;
 
-		internal volatile int Sync2;
+		internal volatile int Column02;
 
-		internal volatile int Sync3;
+		internal volatile int PlanId;
 
-		internal volatile int Sync4;
+		internal volatile int GroupId;
 
-		internal volatile int Sync5;
+		internal volatile int KeywordId;
 
-		internal volatile int Sync6;
+		internal volatile int Conv;
 
-		internal volatile int Sync7;
+		internal volatile int Column07;
 
-		internal volatile int Sync8;
+		internal volatile int Column08;
 
-		internal volatile int Sync9;
+		internal volatile int Device;
     }
 }
 
-namespace StatusCounters
+namespace ShenmaCustomReportHeaders
 {
     /// <summary>
-    /// Same pattern as SyncCounterBlock: each field starts at -1.
+    /// Fourteen column indexes of the customer-contact report, same pattern as ConvReportColumns:
+    /// each field starts at -1.
     /// </summary>
-    class StatusCounterBlock
+    class CustomReportColumns
     {
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public StatusCounterBlock()
+		public CustomReportColumns()
 		{
-			Status1 = -1;
-			Status2 = -1;
-			Status3 = -1;
-			Status4 = -1;
-			Status5 = -1;
-			Status6 = -1;
-			Status7 = -1;
-			Status8 = -1;
-			Status9 = -1;
-			Status10 = -1;
-			Status11 = -1;
-			Status12 = -1;
-			Status13 = -1;
-			Status14 = -1;
+			ReportDate = -1;
+			Column02 = -1;
+			PlanId = -1;
+			GroupId = -1;
+			KeywordId = -1;
+			UsefulConversation = -1;
+			SumConversation = -1;
+			UsefulCustomer = -1;
+			SumCustomer = -1;
+			Message = -1;
+			SumMessage = -1;
+			Column12 = -1;
+			Column13 = -1;
+			Device = -1;
 		}
 
-		internal volatile int Status1;
+		internal volatile int ReportDate;
 
-		internal volatile int Status2;
+		internal volatile int Column02;
 
-		internal volatile int Status3;
+		internal volatile int PlanId;
 
-		internal volatile int Status4;
+		internal volatile int GroupId;
 
-		internal volatile int Status5;
+		internal volatile int KeywordId;
 
-		internal volatile int Status6;
+		internal volatile int UsefulConversation;
 
-		internal volatile int Status7;
+		internal volatile int SumConversation;
 
-		internal volatile int Status8;
+		internal volatile int UsefulCustomer;
 
-		internal volatile int Status9;
+		internal volatile int SumCustomer;
 
-		internal volatile int Status10;
+		internal volatile int Message;
 
-		internal volatile int Status11;
+		internal volatile int SumMessage;
 
-		internal volatile int Status12;
+		internal volatile int Column12;
 
-		internal volatile int Status13;
+		internal volatile int Column13;
 
-		internal volatile int Status14;
+		internal volatile int Device;
     }
 }
 
-namespace MetricCounters
+namespace ShenmaLandingPageReportHeaders
 {
     /// <summary>
-    /// Same pattern as SyncCounterBlock: each field starts at -1.
+    /// Twenty-seven column indexes of the landing-page report, same pattern as ConvReportColumns:
+    /// each field starts at -1.
     /// </summary>
-    class MetricCounterBlock
+    class LandingPageReportColumns
     {
     	[MethodImpl(MethodImplOptions.NoInlining)]
-		public MetricCounterBlock()
+		public LandingPageReportColumns()
 		{
-			Metric1 = -1;
-			Metric2 = -1;
-			Metric3 = -1;
-			Metric4 = -1;
-			Metric5 = -1;
-			Metric6 = -1;
-			Metric7 = -1;
-			Metric8 = -1;
-			Metric9 = -1;
-			Metric10 = -1;
-			Metric11 = -1;
-			Metric12 = -1;
-			Metric13 = -1;
-			Metric14 = -1;
-			Metric15 = -1;
-			Metric16 = -1;
-			Metric17 = -1;
-			Metric18 = -1;
-			Metric19 = -1;
-			Metric20 = -1;
-			Metric21 = -1;
-			Metric22 = -1;
-			Metric23 = -1;
-			Metric24 = -1;
-			Metric25 = -1;
-			Metric26 = -1;
-			Metric27 = -1;
+			AccountId = -1;
+			PlanId = -1;
+			GroupId = -1;
+			KeywordId = -1;
+			IdeaId = -1;
+			Searchword = -1;
+			Device = -1;
+			ReportDate = -1;
+			ClickWx = -1;
+			ClickBtnWx = -1;
+			CopyWx = -1;
+			OpenWx = -1;
+			ScanWx = -1;
+			Submit = -1;
+			Phone = -1;
+			Download = -1;
+			Register = -1;
+			Login = -1;
+			Dialogue = -1;
+			Cart = -1;
+			Order = -1;
+			Payment = -1;
+			Signup = -1;
+			Activity = -1;
+			TConv1 = -1;
+			TConv2 = -1;
+			TConv3 = -1;
 		}
 
-		internal volatile int Metric1;
+		internal volatile int AccountId;
 
-		internal volatile int Metric2;
+		internal volatile int PlanId;
 
-		internal volatile int Metric3;
+		internal volatile int GroupId;
 
-		internal volatile int Metric4;
+		internal volatile int KeywordId;
 
-		internal volatile int Metric5;
+		internal volatile int IdeaId;
 
-		internal volatile int Metric6;
+		internal volatile int Searchword;
 
-		internal volatile int Metric7;
+		internal volatile int Device;
 
-		internal volatile int Metric8;
+		internal volatile int ReportDate;
 
-		internal volatile int Metric9;
+		internal volatile int ClickWx;
 
-		internal volatile int Metric10;
+		internal volatile int ClickBtnWx;
 
-		internal volatile int Metric11;
+		internal volatile int CopyWx;
 
-		internal volatile int Metric12;
+		internal volatile int OpenWx;
 
-		internal volatile int Metric13;
+		internal volatile int ScanWx;
 
-		internal volatile int Metric14;
+		internal volatile int Submit;
 
-		internal volatile int Metric15;
+		internal volatile int Phone;
 
-		internal volatile int Metric16;
+		internal volatile int Download;
 
-		internal volatile int Metric17;
+		internal volatile int Register;
 
-		internal volatile int Metric18;
+		internal volatile int Login;
 
-		internal volatile int Metric19;
+		internal volatile int Dialogue;
 
-		internal volatile int Metric20;
+		internal volatile int Cart;
 
-		internal volatile int Metric21;
+		internal volatile int Order;
 
-		internal volatile int Metric22;
+		internal volatile int Payment;
 
-		internal volatile int Metric23;
+		internal volatile int Signup;
 
-		internal volatile int Metric24;
+		internal volatile int Activity;
 
-		internal volatile int Metric25;
+		internal volatile int TConv1;
 
-		internal volatile int Metric26;
+		internal volatile int TConv2;
 
-		internal volatile int Metric27;
+		internal volatile int TConv3;
     }
 }
 
