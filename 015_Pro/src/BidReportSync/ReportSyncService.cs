@@ -523,7 +523,7 @@ namespace BidReportSync
 
         public static bool EnsureDaysDownloaded(DBKey dbKey, List<TimeSlot> slots)
         {
-            List<DeviceSchedule> schedules = BuildSchedules(dbKey.Key.ToLong(), slots);
+            List<ReportDownloadSchedule> schedules = BuildSchedules(dbKey.Key.ToLong(), slots);
 
             // With no slots there are no schedules, and this counts as a failure rather than an
             // empty success.
@@ -544,43 +544,43 @@ namespace BidReportSync
             return false;
         }
 
-        private static List<DeviceSchedule> BuildSchedules(long accountId, List<TimeSlot> slots)
+        private static List<ReportDownloadSchedule> BuildSchedules(long accountId, List<TimeSlot> slots)
         {
             // Each time slot produces four schedules, in this order: keyword traffic, conversions,
-            // customer contacts and landing-page actions. The sequence and device values set on
+            // customer contacts and landing-page actions. The report type and device values set on
             // each are passed unchanged to the matching download method.
-            List<DeviceSchedule> schedules = new List<DeviceSchedule>();
+            List<ReportDownloadSchedule> schedules = new List<ReportDownloadSchedule>();
 
             foreach (TimeSlot slot in slots)
             {
-                DeviceSchedule keywordSchedule = new DeviceSchedule();
-                keywordSchedule.SetStartTicks(accountId);
-                keywordSchedule.SetSlotKey(AudienceKind.Keyword);
-                keywordSchedule.SetSequence(14);
+                ReportDownloadSchedule keywordSchedule = new ReportDownloadSchedule();
+                keywordSchedule.SetAccountId(accountId);
+                keywordSchedule.SetReportKind(AudienceKind.Keyword);
+                keywordSchedule.SetReportType(14);
                 keywordSchedule.SetTimeSlot(slot);
                 schedules.Add(keywordSchedule);
 
-                DeviceSchedule convSchedule = new DeviceSchedule();
-                convSchedule.SetStartTicks(accountId);
+                ReportDownloadSchedule convSchedule = new ReportDownloadSchedule();
+                convSchedule.SetAccountId(accountId);
                 convSchedule.device = 2;
-                convSchedule.SetSlotKey(AudienceKind.Conv);
-                convSchedule.SetSequence(0);
+                convSchedule.SetReportKind(AudienceKind.Conv);
+                convSchedule.SetReportType(0);
                 convSchedule.SetTimeSlot(slot);
                 schedules.Add(convSchedule);
 
-                DeviceSchedule customerSchedule = new DeviceSchedule();
-                customerSchedule.SetStartTicks(accountId);
+                ReportDownloadSchedule customerSchedule = new ReportDownloadSchedule();
+                customerSchedule.SetAccountId(accountId);
                 customerSchedule.device = 2;
-                customerSchedule.SetSlotKey(AudienceKind.Customer);
-                customerSchedule.SetSequence(1);
+                customerSchedule.SetReportKind(AudienceKind.Customer);
+                customerSchedule.SetReportType(1);
                 customerSchedule.SetTimeSlot(slot);
                 schedules.Add(customerSchedule);
 
-                DeviceSchedule landingSchedule = new DeviceSchedule();
-                landingSchedule.SetStartTicks(accountId);
+                ReportDownloadSchedule landingSchedule = new ReportDownloadSchedule();
+                landingSchedule.SetAccountId(accountId);
                 landingSchedule.device = 2;
-                landingSchedule.SetSlotKey(AudienceKind.LandingPage);
-                landingSchedule.SetSequence(2);
+                landingSchedule.SetReportKind(AudienceKind.LandingPage);
+                landingSchedule.SetReportType(2);
                 landingSchedule.SetTimeSlot(slot);
                 schedules.Add(landingSchedule);
             }
@@ -588,7 +588,7 @@ namespace BidReportSync
             return schedules;
         }
 
-        private static bool DownloadAll(List<DeviceSchedule> schedules)
+        private static bool DownloadAll(List<ReportDownloadSchedule> schedules)
         {
             bool success = true;
             // The schedules run concurrently. Each one returns early once the user cancels or once
@@ -604,29 +604,29 @@ namespace BidReportSync
                 if (success == false)
                     return;
 
-                switch (param.GetSlotKey())
+                switch (param.GetReportKind())
                 {
                     case AudienceKind.Keyword:
                         {
-                            if (!DownloadKeywordReport(param.GetStartTicks(), param.GetTimeSlot(), param.GetSequence()))
+                            if (!DownloadKeywordReport(param.GetAccountId(), param.GetTimeSlot(), param.GetReportType()))
                                 success = false;
                             break;
                         }
                     case AudienceKind.Conv:
                         {
-                            if (!DownloadConvReport(param.GetStartTicks(), param.GetTimeSlot(), param.device, param.GetSequence()))
+                            if (!DownloadConvReport(param.GetAccountId(), param.GetTimeSlot(), param.device, param.GetReportType()))
                                 success = false;
                             break;
                         }
                     case AudienceKind.Customer:
                         {
-                            if (!DownloadCustomReport(param.GetStartTicks(), param.GetTimeSlot(), param.device, param.GetSequence()))
+                            if (!DownloadCustomReport(param.GetAccountId(), param.GetTimeSlot(), param.device, param.GetReportType()))
                                 success = false;
                             break;
                         }
                     case AudienceKind.LandingPage:
                         {
-                            if (!DownloadLandingPageReport(param.GetStartTicks(), param.GetTimeSlot(), param.device, param.GetSequence()))
+                            if (!DownloadLandingPageReport(param.GetAccountId(), param.GetTimeSlot(), param.device, param.GetReportType()))
                                 success = false;
                             break;
                         }
@@ -722,7 +722,7 @@ namespace BidReportSync
         /// Downloads a conversion report file for one slot, parses it, stores it by slice, and then
         /// deletes the temporary file.
         /// </summary>
-        public static bool DownloadConvReport(long accountId, TimeSlot slot, int device, int sequence)
+        public static bool DownloadConvReport(long accountId, TimeSlot slot, int device, int reportType)
         {
             try
             {
@@ -731,7 +731,7 @@ namespace BidReportSync
                 if (AppGlobal.IsConv == false)
                     return true;
 
-                string online = BKeywordDayConvReport.BuildReport(accountId, slot.StartTime, slot.EndTime, device, sequence, 3);
+                string online = BKeywordDayConvReport.BuildReport(accountId, slot.StartTime, slot.EndTime, device, reportType, 3);
 
                 // An empty address from BuildReport counts as a failed download.
                 if (string.IsNullOrEmpty(online))
@@ -915,7 +915,7 @@ namespace BidReportSync
         /// Downloads the customer-contact report for one slot. It follows the same flow as
         /// DownloadConvReport.
         /// </summary>
-        public static bool DownloadCustomReport(long accountId, TimeSlot slot, int device, int sequence)
+        public static bool DownloadCustomReport(long accountId, TimeSlot slot, int device, int reportType)
         {
             try
             {
@@ -923,8 +923,8 @@ namespace BidReportSync
                     return true;
 
                 // The customer-contact report uses the same report builder as conversions, with
-                // its own sequence value from the schedule.
-                string online = BKeywordDayConvReport.BuildReport(accountId, slot.StartTime, slot.EndTime, device, sequence, 3);
+                // its own report type from the schedule.
+                string online = BKeywordDayConvReport.BuildReport(accountId, slot.StartTime, slot.EndTime, device, reportType, 3);
 
                 if (string.IsNullOrEmpty(online))
                     return false;
@@ -1141,7 +1141,7 @@ namespace BidReportSync
         /// Downloads the landing-page action report for one slot. It follows the same flow as the
         /// conversion download.
         /// </summary>
-        public static bool DownloadLandingPageReport(long accountId, TimeSlot slot, int device, int sequence)
+        public static bool DownloadLandingPageReport(long accountId, TimeSlot slot, int device, int reportType)
         {
             try
             {
@@ -1150,7 +1150,7 @@ namespace BidReportSync
 
                 // The landing-page report passes a different final argument to BuildReport than
                 // the conversion and contact reports do.
-                string online = BKeywordDayConvReport.BuildReport(accountId, slot.StartTime, slot.EndTime, device, sequence, 12);
+                string online = BKeywordDayConvReport.BuildReport(accountId, slot.StartTime, slot.EndTime, device, reportType, 12);
 
                 if (string.IsNullOrEmpty(online))
                     return false;

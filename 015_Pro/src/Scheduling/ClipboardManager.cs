@@ -29,13 +29,14 @@ using TabsBackupItem = Pro.BidShenma.AccountManager.Backup.TabsBackupItem;
 namespace Scheduling
 {
     /// <summary>
-    /// Plain data holder with explicit get and set accessor methods. Nothing here validates the
-    /// values.
+    /// One report download to run: the account, time slot, device, report type and which report
+    /// (AudienceKind) to fetch, held with explicit get and set accessor methods. Nothing here
+    /// validates the values.
     /// </summary>
-    class DeviceSchedule
+    class ReportDownloadSchedule
     {
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private long startTicks;
+		private long accountId;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private TimeSlot timeSlot;
@@ -44,21 +45,21 @@ namespace Scheduling
 		private int deviceValue;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private int sequence;
+		private int reportType;
 
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private AudienceKind slotKey;
+		private AudienceKind reportKind;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public long GetStartTicks()
+		public long GetAccountId()
 		{
-			return startTicks;
+			return accountId;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetStartTicks(long value)
+		public void SetAccountId(long value)
 		{
-			startTicks = value;
+			accountId = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -88,27 +89,27 @@ namespace Scheduling
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public int GetSequence()
+		public int GetReportType()
 		{
-			return sequence;
+			return reportType;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetSequence(int value)
+		public void SetReportType(int value)
 		{
-			sequence = value;
+			reportType = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public AudienceKind GetSlotKey()
+		public AudienceKind GetReportKind()
 		{
-			return slotKey;
+			return reportKind;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SetSlotKey(AudienceKind value)
+		public void SetReportKind(AudienceKind value)
 		{
-			slotKey = value;
+			reportKind = value;
 		}
     }
 }
