@@ -500,6 +500,7 @@ namespace Pro.DalSqlite.Common
 
                 var tempKeyStr = tempKey.ToString();
 
+                bool isOwner = false;
                 lock (mutexDicUniqueToken)
                 {
                     ConnThreadTag tempPThreadTag = new ConnThreadTag();
@@ -511,11 +512,9 @@ namespace Pro.DalSqlite.Common
                         var tempCurrentThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
                         if (tempPThreadTag.ThreadID == tempCurrentThreadId)
                         {
-                            if (SetConnType(oldconn, AcquireType.Write))
-                            {
-                                return true;
-                            }
-                            throw new Exception();
+                            // SetConnType takes mutexConnHashCode, which ReleaseWrite holds while it
+                            // takes mutexDicUniqueToken, so it runs after this lock is left.
+                            isOwner = true;
                         }
                         else
                         {
@@ -525,6 +524,14 @@ namespace Pro.DalSqlite.Common
                         }
                     } 
                 } 
+                if (isOwner)
+                {
+                    if (SetConnType(oldconn, AcquireType.Write))
+                    {
+                        return true;
+                    }
+                    throw new Exception();
+                }
 
                 // This path is also taken when no thread holds the write right, because connInfo
                 // is still the looked-up entry only when the owner check matched; otherwise it is
