@@ -88,9 +88,9 @@ namespace Pro.GallaLor.Logic
                     {
                         _Collection.Add(si.AccountID, new BAccountReportBothDown(si));
                     }
+                    _bothDown = _Collection[si.AccountID];
+                    return _bothDown; 
                 }
-                _bothDown = _Collection[si.AccountID];
-                return _bothDown; 
             }
             set 
             {
