@@ -155,10 +155,11 @@ namespace Pro.GallaLor.Window
                 case 14000://河南省':
                     type = EProvince.HeHan;
                     break;
-                // Both codes fall through to the same map province.
                 case 16000://湖北省':
-                case 17000://湖南省':
                     type = EProvince.HuBei;
+                    break;
+                case 17000://湖南省':
+                    type = EProvince.HuNan;
                     break;
                 case 4000://广东省':
                     type = EProvince.GuangDong;
