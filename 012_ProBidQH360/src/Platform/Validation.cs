@@ -53,11 +53,6 @@ namespace Pro.BidQH360.Platform
                 if (string.IsNullOrEmpty(url))
                     return string.Empty;
 
-                // Input that already contains a scheme is returned as is and is not reduced to a
-                // host.
-                if (url.IndexOf("http://") >= 0 || url.IndexOf("https://") >= 0)
-                    return url;
-
                 string showHosturl = string.Empty;
                 url = url.ToLower();
                 //百度域名太特殊
