@@ -130,14 +130,14 @@ namespace BidSync
                 }
 
                 EditorProgressBar Edit_Bar = new EditorProgressBar(MBidKeywordCommand, 500, null);
-                // The progress dialog is shown only when more than one plan is updated.
-                if (planIDList != null && planIDList.Count > 1)
-                    Edit_Bar.ShowDialog();
 
                 MBidKeywordCommand.Report(0, maxCount, "修改" + name + "限额", null);
                 // The argument order here must match the indexes read in UpdateBudgetTask: plan
                 // IDs at 0, budget settings at 1, progress bar at 2.
                 MBidKeywordCommand.Excute(planIDList, mbudget, Edit_Bar);
+                // The progress dialog is shown only when more than one plan is updated.
+                if (planIDList != null && planIDList.Count > 1)
+                    Edit_Bar.ShowDialog();
 
                 return true;
             }
