@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.Bll.BidData;
+using Pro.BidQH360.Client.BidKeyword.Editor;
 using Pro.BidQH360.DBFactory;
 using Pro.BidQH360.Model.BidData;
 using Pro.BidSqlite;
 using Xunit;
+using static Pro.Bidding.Enum.BidEnum;
 
 namespace Pro.Tests.QH360
 {
@@ -24,6 +28,32 @@ namespace Pro.Tests.QH360
 
             Assert.True(BKRulesBackup.DeleteRulesBackup(key, backup.Backupuuid));
             Assert.Null(BKRulesBackup.GetRulesBackup(key, backup.Backupuuid));
+        }
+
+        /// <summary>
+        /// The snapshot window writes its file before the snapshot is stored: the selected keywords' current rules,
+        /// read through KeywordRulesBackupHelper.GenRuleByPage with the selection set, as GenerateFile sets it.
+        /// </summary>
+        [Fact]
+        public void ASnapshotFileOfSelectedKeywordsHoldsTheirCurrentRules()
+        {
+            long accountId = AccountTests.NewAccountId();
+            DBKey key = BidDBFactory.GetBidDBKey(accountId);
+            Assert.True(BidDBFactory.InitDataBase(key));
+            foreach (long id in new long[] { 31, 32, 33 })
+            {
+                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, AccountName = "shop", PlanID = 21, PlanName = "鲜花", GroupID = 11, GroupName = "盆栽", Keyword = "玫瑰" + id }));
+                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MaxBid = id / 10.0, AdRankBegin = 1, AdRankEnd = 3 }));
+            }
+            var backup = new MKRulesBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "周末", pinyin = "zm", CreateTime = DateTime.Now, UpdateTime = DateTime.Now, SelKeywordIds = new List<long> { 31, 32 } };
+
+            List<MKRulesBackupDetail> read = new List<MKRulesBackupDetail>();
+            Assert.Equal(2, KeywordRulesBackupHelper.GenRuleByPage(key, backup, read.Add));
+
+            Assert.Equal(new long[] { 31, 32 }, read.Select(d => d.KeywordID).OrderBy(k => k));
+            MKRulesBackupDetail rose = read.Single(d => d.KeywordID == 32);
+            Assert.Equal((backup.Backupuuid, "玫瑰32", "鲜花", "盆栽"), (rose.Backupuuid, rose.Keyword, rose.PlanName, rose.GroupName));
+            Assert.Equal((EDeviceType.PC, 3.2, 0.30, 3), (rose.Device, rose.MaxBid, rose.MinBid, rose.AdRankEnd));
         }
     }
 }

@@ -111,14 +111,37 @@ namespace Pro.BidQH360.Dal.BidData
         }
 
         /// <summary>
-        /// Runs the command from GetBackupRulesCommon and maps each returned row to a
+        /// Builds a SELECT of the keywords' current rules, each with its keyword's names and the
+        /// model's Backupuuid, so they read as detail rows of that backup. The conditions in wheres
+        /// apply to the rule rows (r).
+        /// </summary>
+        public virtual ICommand GetTempRulesCommon(DbConnection connection, MKRulesBackup model, List<SqlWhere> wheres)
+        {
+            MySqlString mySqlString = new MySqlString();
+            mySqlString.Append($"SELECT @{MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid)} AS {MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid)}, r.*, ");
+            mySqlString.Append("k.Keyword, k.AccountID, k.AccountName, k.PlanID, k.PlanName, k.GroupID, k.GroupName ");
+            mySqlString.Append($"FROM {MBidKeywordRulesBase.TableName} AS r LEFT JOIN BidKeyword AS k ON k.KeywordID = r.KeyWordID");
+            List<SQLiteParameter> list = new List<SQLiteParameter>();
+            list.Add(new SQLiteParameter
+            {
+                ParameterName = MKRulesBackupBase.GetColumnString(ColumnName.EKRulesBackup.Backupuuid),
+                Value = model.Backupuuid
+            });
+            MySQLTools.GetWhere("r", wheres, ref mySqlString, ref list);
+            ICommand iCommand = new ICommand();
+            iCommand.Connection = connection;
+            iCommand.SqlText = mySqlString.ToString();
+            iCommand.Parameters = list.ToArray();
+            return iCommand;
+        }
+
+        /// <summary>
+        /// Runs the command from GetTempRulesCommon and maps each returned row to a
         /// MKRulesBackupDetail. Returns an empty list when no rows come back.
         /// </summary>
         public List<MKRulesBackupDetail> GetTempDetail(DbConnection connection, MKRulesBackup model, List<SqlWhere> wheres)
         {
-            // The command text is the UPDATE built above, so the reader only yields rows if that
-            // statement returns a result set.
-            ICommand commonCommand = GetBackupRulesCommon(connection, model, wheres);
+            ICommand commonCommand = GetTempRulesCommon(connection, model, wheres);
             List<MKRulesBackupDetail> list = new List<MKRulesBackupDetail>();
             GetDataReader(connection, commonCommand, delegate (DbDataReader reader)
             {
