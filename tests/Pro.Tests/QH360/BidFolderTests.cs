@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
 using Pro.Bidding.SQLite;
 using Pro.BidQH360.BidManager.Enum;
 using Pro.BidQH360.Bll.BidData;
+using Pro.BidQH360.Client.BidKeyword.Editor;
 using Pro.BidQH360.DBFactory;
 using Pro.BidQH360.Model.BidData;
 using Xunit;
@@ -47,6 +51,29 @@ namespace Pro.Tests.QH360
             Assert.True(BBidKeywordRules.VerRule(ways, false, new MKRulesBackupDetail { Ways = EBiddingWays.ManualPrice }));
             Assert.False(BBidKeywordRules.VerRule(ways, true, new MKRulesBackupDetail { Ways = EBiddingWays.StepPrice }));
             Assert.False(BBidKeywordRules.VerRule(ways, false, new MKRulesBackupDetail { Ways = EBiddingWays.ManualPrice, ReplaceKeyword = "替换词" }));
+        }
+
+        /// <summary>
+        /// A folder backup that keeps its rules (IsSyncRule) writes, beside the folder's own files, one rule detail row
+        /// per keyword in the folder, with the keyword's name (FolderBackupHelper.GenerateCsv).
+        /// </summary>
+        [Fact]
+        public void AFolderBackupWithItsRulesWritesEachKeywordsRule()
+        {
+            long accountId = AccountTests.NewAccountId();
+            DBKey key = BidDBFactory.GetBidDBKey(accountId);
+            Assert.True(BidDBFactory.InitDataBase(key));
+            string folderuuid = Guid.NewGuid().ToString("N");
+            foreach (long id in new long[] { 11, 12 })
+            {
+                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, PlanID = 21, GroupID = 31, Keyword = "品牌" + id }));
+                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MaxBid = 2.0, Folderuuid = folderuuid }));
+            }
+
+            List<string> files = FolderBackupHelper.GenerateCsv(key, new MBidFolder { Folderuuid = folderuuid, Name = "品牌词", IsSyncRule = true, CreateTime = DateTime.Now, UpdateTime = DateTime.Now });
+
+            string[] rules = File.ReadAllLines(files.Single(f => Path.GetFileName(f) == folderuuid + ".csv"), Encoding.Unicode);
+            Assert.Equal(new[] { folderuuid + ",11,品牌11", folderuuid + ",12,品牌12" }, rules.Skip(1).Select(l => string.Join(",", l.Split(',').Take(3))).OrderBy(l => l));
         }
     }
 }

@@ -274,7 +274,7 @@ namespace Pro.BidQH360.Bll.BidData
             // As in the list variant above, the folder id is passed as Backupuuid.
             MKRulesBackup rulesBackup = new MKRulesBackup() { Backupuuid = folderuuid };
             MKRulesBackupDetail m = null; //保存结果
-            var command = mDKRulesBackup.GetBackupRulesCommon(connection, rulesBackup, wheres);
+            var command = mDKRulesBackup.GetTempRulesCommon(connection, rulesBackup, wheres);
             // The reader callback reuses the captured variable m, but each row gets a fresh
             // instance before modelreader sees it. A caller that keeps references therefore holds
             // distinct objects, one per row.
