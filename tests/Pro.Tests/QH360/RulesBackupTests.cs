@@ -55,5 +55,32 @@ namespace Pro.Tests.QH360
             Assert.Equal((backup.Backupuuid, "玫瑰32", "鲜花", "盆栽"), (rose.Backupuuid, rose.Keyword, rose.PlanName, rose.GroupName));
             Assert.Equal((EDeviceType.PC, 3.2, 0.30, 3), (rose.Device, rose.MaxBid, rose.MinBid, rose.AdRankEnd));
         }
+
+        /// <summary>
+        /// 保存 in the snapshot window (BKRulesBackup.InsertRulesBackupDetails) stores the snapshot with the selected
+        /// keywords' rules as they were, which its detail list then shows.
+        /// </summary>
+        [Fact]
+        public void ASavedSnapshotKeepsTheSelectedKeywordsRules()
+        {
+            long accountId = AccountTests.NewAccountId();
+            DBKey key = BidDBFactory.GetBidDBKey(accountId);
+            Assert.True(BidDBFactory.InitDataBase(key));
+            foreach (long id in new long[] { 31, 32, 33 })
+            {
+                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, AccountName = "shop", PlanID = 21, PlanName = "鲜花", GroupID = 11, GroupName = "盆栽", Keyword = "玫瑰" + id }));
+                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MaxBid = id / 10.0, AdRankBegin = 1, AdRankEnd = 3 }));
+            }
+            var backup = new MKRulesBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "周末", pinyin = "zm", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+
+            Assert.True(BKRulesBackup.InsertRulesBackupDetails(key, backup, new List<long> { 31, 32 }));
+
+            Assert.Equal("周末", BKRulesBackup.GetRulesBackup(key, backup.Backupuuid).BackupName);
+            List<MKRulesBackupDetail> kept = BKRulesBackupDetail.GetDetaillList(key, backup.Backupuuid, new List<long> { 31, 32, 33 });
+            Assert.Equal(new long[] { 31, 32 }, kept.Select(d => d.KeywordID).OrderBy(k => k));
+            MKRulesBackupDetail rose = kept.Single(d => d.KeywordID == 32);
+            Assert.Equal(("玫瑰32", "鲜花", "盆栽"), (rose.Keyword, rose.PlanName, rose.GroupName));
+            Assert.Equal((EDeviceType.PC, 3.2, 0.30, 3), (rose.Device, rose.MaxBid, rose.MinBid, rose.AdRankEnd));
+        }
     }
 }

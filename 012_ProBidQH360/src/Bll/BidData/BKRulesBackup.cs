@@ -52,11 +52,19 @@ namespace Pro.BidQH360.Bll.BidData
                 };
                 var connection = ManagerConnection.GetSQLiteConnection(dbKey);
                 var command1 = mDKRulesBackup.GetInsertCommand(connection, mRulesBackup);  //插入备份
-                var command2 = mDKRulesBackup.GetInsertCommandDetails(connection, mRulesBackup, wheres);  //插入备份关键词
+                // Each selected keyword's current rule becomes a detail row under the backup's id
+                // and times.
+                var detail = new Pro.BidQH360.Dal.BidData.DKRulesBackupDetail();
+                var command2 = mDKRulesBackup.GetTempDetail(connection, mRulesBackup, wheres).Select(item =>
+                {
+                    item.CreateTime = mRulesBackup.CreateTime;
+                    item.UpdateTime = mRulesBackup.UpdateTime;
+                    return detail.GetInsertCommand(connection, item);
+                });  //插入备份关键词
                 // The backup header and its detail rows are sent to SynchroExec together, in this
                 // order. If that call reports failure, the method returns false before any
                 // time-interval data is attached.
-                bool result = mDKRulesBackup.SynchroExec(connection, new List<Pro.BidSqlite.ICommand>() { command1, command2 });
+                bool result = mDKRulesBackup.SynchroExec(connection, new List<Pro.BidSqlite.ICommand>() { command1 }.Concat(command2).ToList());
                 if (!result)
                     return false;
                 

@@ -22,7 +22,7 @@ namespace Pro.BidQH360.Model.BidData
         /// </summary>
         public List<long> SelKeywordIds { set; get; }
         /// <summary>
-        /// 扩展列 Ext1 (the table column that GetInsertCommandDetails writes)
+        /// 扩展列 Ext1 (the table column that GetInsertCommandDetails, which nothing runs, writes)
         /// </summary>
         public string Ext1 { set; get; }
 

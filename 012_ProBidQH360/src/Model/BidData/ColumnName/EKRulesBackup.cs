@@ -30,7 +30,7 @@ namespace Pro.BidQH360.Model.BidData.ColumnName
         //更新时间
         UpdateTime,
 
-        //扩展列（DKRulesBackup.GetInsertCommandDetails 写入空串）
+        //扩展列（DKRulesBackup.GetInsertCommandDetails 写入空串; nothing runs it）
         Ext1
 
 
