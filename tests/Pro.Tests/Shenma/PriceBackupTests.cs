@@ -10,7 +10,10 @@ using Pro.BidShenma.BidManager.Enum;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Bll.BidTask;
 using Pro.BidShenma.Client.BidKeyword.Editor;
+using Pro.BidShenma.Dal.BidData;
 using Pro.BidShenma.Model.BidData;
+using Pro.BidShenma.Model.BidData.ColumnName;
+using Pro.BidSqlite;
 using Xunit;
 
 namespace Pro.Tests.Shenma
@@ -55,6 +58,26 @@ namespace Pro.Tests.Shenma
             Assert.Equal("早上", header.BackupName);
             Assert.Equal("before the sale", header.Descript);
             Assert.Equal(EBackupStatus.同步, header.BackupStatus);
+        }
+
+        [Fact]
+        public void ABackupsTempDetailsAreTheChosenKeywordsCurrentPrices()
+        {
+            long accountId = AccountDownloadTests.NewAccountId();
+            DBKey key = BTask.AccountKey(accountId);
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = 31, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = "玫瑰", MobilePrice = 1.25 }));
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = 32, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = "百合", MobilePrice = 0.80 }));
+            DateTime made = new DateTime(2026, 3, 1, 9, 30, 0);
+            MKPriceBackup backup = new MKPriceBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "早上", CreateTime = made, UpdateTime = made };
+
+            List<MKPriceBackupDetail> details = new DKPriceBackup().GetTempDetail(ManagerConnection.GetSQLiteConnection(key), backup,
+                new List<SqlWhere> { new SqlWhere { ColumnName = EBidKeyword.KeywordID.ToString(), Search = SearchSign.In, Value = new long[] { 31 } } });
+
+            MKPriceBackupDetail detail = Assert.Single(details);
+            Assert.Equal(backup.Backupuuid, detail.Backupuuid);
+            Assert.Equal("玫瑰", detail.Keyword);
+            Assert.Equal(1.25, detail.MBPrice);
+            Assert.Equal(made, detail.CreateTime);
         }
     }
 }

@@ -12,8 +12,8 @@ using ColumnName = Pro.BidShenma.Model.BidData.ColumnName;
 namespace Pro.BidShenma.Dal.BidData
 {
     /// <summary>
-    /// Builds the SQLite commands that save a keyword price backup and maps backed-up rows into
-    /// MKPriceBackupDetail objects.
+    /// Builds the SQLite commands that save a keyword price backup and maps the keywords' current
+    /// prices into MKPriceBackupDetail objects of a backup.
     /// </summary>
     public class DKPriceBackup : DKPriceBackupBase
     {
@@ -72,8 +72,7 @@ namespace Pro.BidShenma.Dal.BidData
         /// <param name="wheres"></param>
         public virtual ICommand GetBackupPriceCommon(DbConnection connection, MKPriceBackup model, List<SqlWhere> wheres)
         {
-            // With no where conditions this builds the same SQL text and parameters as GetInsertCommandDetails;
-            // GetTempDetail uses this command for its reader.
+            // With no where conditions this builds the same SQL text and parameters as GetInsertCommandDetails.
             MySqlString strSql = new MySqlString();
             strSql.Append("insert into MKPriceBackup ");
             strSql.Append("(Backupuuid,UpdateTime,CreateTime)");
@@ -96,6 +95,25 @@ namespace Pro.BidShenma.Dal.BidData
 
 
         /// <summary>
+        /// Selects the keywords' current prices (the where conditions name BidKeyword columns) as
+        /// rows of this backup, with its id and times; GetTempDetail reads them.
+        /// </summary>
+        public virtual ICommand GetTempPriceCommon(DbConnection connection, MKPriceBackup model, List<SqlWhere> wheres)
+        {
+            MySqlString strSql = new MySqlString();
+            strSql.Append("select @Backupuuid as Backupuuid,KeywordID,AccountID,PlanID,GroupID,Keyword,PCPrice,MobilePrice,");
+            strSql.Append("PriceRatioType,PriceRatio,AccountName,PlanName,GroupName,Pinyin,");
+            strSql.Append("@CreateTime as CreateTime,@UpdateTime as UpdateTime");
+            strSql.Append(" from BidKeyword ");
+            List<SQLiteParameter> parameterList = new List<SQLiteParameter>();
+            parameterList.Add(new SQLiteParameter { ParameterName = MKPriceBackupBase.GetColumnString(ColumnName.EKPriceBackup.Backupuuid), Value = model.Backupuuid });
+            parameterList.Add(new SQLiteParameter { ParameterName = MKPriceBackupBase.GetColumnString(ColumnName.EKPriceBackup.UpdateTime), Value = model.UpdateTime });
+            parameterList.Add(new SQLiteParameter { ParameterName = MKPriceBackupBase.GetColumnString(ColumnName.EKPriceBackup.CreateTime), Value = model.CreateTime });
+            MySQLTools.GetWhere(wheres, ref strSql, ref parameterList);
+            return new ICommand() { Connection = connection, SqlText = strSql.ToString(), Parameters = parameterList.ToArray() };
+        }
+
+        /// <summary>
         /// 读取备份感知价格的明细（MKPriceBackupDetail）
         /// </summary>
         /// <returns></returns>
@@ -103,7 +121,7 @@ namespace Pro.BidShenma.Dal.BidData
         {
             // The command shares the caller's connection, so the caller controls when it is opened
             // and closed.
-            var command = GetBackupPriceCommon(connection, model, wheres);
+            var command = GetTempPriceCommon(connection, model, wheres);
             var list = new List<MKPriceBackupDetail>();
             // The list is filled only inside this callback. If the reader returns no rows, an
             // empty list is returned, never null.
