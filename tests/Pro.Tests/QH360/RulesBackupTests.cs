@@ -69,7 +69,7 @@ namespace Pro.Tests.QH360
             foreach (long id in new long[] { 31, 32, 33 })
             {
                 Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, AccountName = "shop", PlanID = 21, PlanName = "鲜花", GroupID = 11, GroupName = "盆栽", Keyword = "玫瑰" + id }));
-                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MaxBid = id / 10.0, AdRankBegin = 1, AdRankEnd = 3 }));
+                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MinBidType = EFixedBidType.Stable, MaxBid = id / 10.0, AdRankBegin = 1, AdRankEnd = 3 }));
             }
             var backup = new MKRulesBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "周末", pinyin = "zm", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
 
@@ -80,7 +80,7 @@ namespace Pro.Tests.QH360
             Assert.Equal(new long[] { 31, 32 }, kept.Select(d => d.KeywordID).OrderBy(k => k));
             MKRulesBackupDetail rose = kept.Single(d => d.KeywordID == 32);
             Assert.Equal(("玫瑰32", "鲜花", "盆栽"), (rose.Keyword, rose.PlanName, rose.GroupName));
-            Assert.Equal((EDeviceType.PC, 3.2, 0.30, 3), (rose.Device, rose.MaxBid, rose.MinBid, rose.AdRankEnd));
+            Assert.Equal((EDeviceType.PC, 3.2, 0.30, EFixedBidType.Stable, 3), (rose.Device, rose.MaxBid, rose.MinBid, rose.MinBidType, rose.AdRankEnd));
         }
     }
 }

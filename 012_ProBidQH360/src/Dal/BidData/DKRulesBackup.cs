@@ -11,8 +11,8 @@ using System.Data.SQLite;
 namespace Pro.BidQH360.Dal.BidData
 {
     /// <summary>
-    /// Builds the commands that record a keyword-rule backup and reads backed-up rule rows into
-    /// detail records.
+    /// Builds the commands that record a keyword-rule backup and reads the keywords' current rules
+    /// into detail records of a backup.
     /// </summary>
     public class DKRulesBackup : DKRulesBackupBase
     {
@@ -334,6 +334,11 @@ namespace Pro.BidQH360.Dal.BidData
                     if (obj != DBNull.Value)
                     {
                         mKRulesBackupDetail.SetUpdateTime(Convert.ToDateTime(obj));
+                    }
+                    obj = reader[MBidKeywordRulesBase.GetColumnString(ColumnName.EBidKeywordRules.MinBidType)];
+                    if (obj != DBNull.Value)
+                    {
+                        mKRulesBackupDetail.SetMinBidType((BidEnum.EFixedBidType)Convert.ToInt32(obj));
                     }
                     // A record is added for every row read, even when every column was null.
                     list.Add(mKRulesBackupDetail);
