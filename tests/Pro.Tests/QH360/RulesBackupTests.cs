@@ -37,14 +37,7 @@ namespace Pro.Tests.QH360
         [Fact]
         public void ASnapshotFileOfSelectedKeywordsHoldsTheirCurrentRules()
         {
-            long accountId = AccountTests.NewAccountId();
-            DBKey key = BidDBFactory.GetBidDBKey(accountId);
-            Assert.True(BidDBFactory.InitDataBase(key));
-            foreach (long id in new long[] { 31, 32, 33 })
-            {
-                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, AccountName = "shop", PlanID = 21, PlanName = "鲜花", GroupID = 11, GroupName = "盆栽", Keyword = "玫瑰" + id }));
-                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MaxBid = id / 10.0, AdRankBegin = 1, AdRankEnd = 3 }));
-            }
+            DBKey key = NewAccountWithThreeRuledKeywords();
             var backup = new MKRulesBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "周末", pinyin = "zm", CreateTime = DateTime.Now, UpdateTime = DateTime.Now, SelKeywordIds = new List<long> { 31, 32 } };
 
             List<MKRulesBackupDetail> read = new List<MKRulesBackupDetail>();
@@ -63,14 +56,7 @@ namespace Pro.Tests.QH360
         [Fact]
         public void ASavedSnapshotKeepsTheSelectedKeywordsRules()
         {
-            long accountId = AccountTests.NewAccountId();
-            DBKey key = BidDBFactory.GetBidDBKey(accountId);
-            Assert.True(BidDBFactory.InitDataBase(key));
-            foreach (long id in new long[] { 31, 32, 33 })
-            {
-                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, AccountName = "shop", PlanID = 21, PlanName = "鲜花", GroupID = 11, GroupName = "盆栽", Keyword = "玫瑰" + id }));
-                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MinBidType = EFixedBidType.Stable, MaxBid = id / 10.0, AdRankBegin = 1, AdRankEnd = 3 }));
-            }
+            DBKey key = NewAccountWithThreeRuledKeywords();
             var backup = new MKRulesBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "周末", pinyin = "zm", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
 
             Assert.True(BKRulesBackup.InsertRulesBackupDetails(key, backup, new List<long> { 31, 32 }));
@@ -81,6 +67,23 @@ namespace Pro.Tests.QH360
             MKRulesBackupDetail rose = kept.Single(d => d.KeywordID == 32);
             Assert.Equal(("玫瑰32", "鲜花", "盆栽"), (rose.Keyword, rose.PlanName, rose.GroupName));
             Assert.Equal((EDeviceType.PC, 3.2, 0.30, EFixedBidType.Stable, 3), (rose.Device, rose.MaxBid, rose.MinBid, rose.MinBidType, rose.AdRankEnd));
+        }
+
+        /// <summary>
+        /// A new 360 bid database with keywords 31-33 (玫瑰31…), each with a PC rule: lowest bid 0.30 (Stable),
+        /// highest bid id / 10, ranks 1-3.
+        /// </summary>
+        private static DBKey NewAccountWithThreeRuledKeywords()
+        {
+            long accountId = AccountTests.NewAccountId();
+            DBKey key = BidDBFactory.GetBidDBKey(accountId);
+            Assert.True(BidDBFactory.InitDataBase(key));
+            foreach (long id in new long[] { 31, 32, 33 })
+            {
+                Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = id, AccountID = accountId, AccountName = "shop", PlanID = 21, PlanName = "鲜花", GroupID = 11, GroupName = "盆栽", Keyword = "玫瑰" + id }));
+                Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = id, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MinBid = 0.30, MinBidType = EFixedBidType.Stable, MaxBid = id / 10.0, AdRankBegin = 1, AdRankEnd = 3 }));
+            }
+            return key;
         }
     }
 }
