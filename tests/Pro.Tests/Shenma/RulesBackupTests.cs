@@ -64,5 +64,28 @@ namespace Pro.Tests.Shenma
             Assert.Equal(3, count);
             Assert.Equal(new long[] { 31, 32, 33 }, read.OrderBy(i => i));
         }
+
+        [Fact]
+        public void TheBackupDetailGridListsTheStoredRules()
+        {
+            long accountId = AccountDownloadTests.NewAccountId();
+            DBKey key = BTask.AccountKey(accountId);
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = 31, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = "玫瑰" }));
+            Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = 31, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MaxBid = 1.0 }));
+            MKRulesBackup backup = new MKRulesBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "grid", pinyin = "grid", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            Assert.True(BKRulesBackup.InsertRulesBackupDetails(key, backup, new List<long> { 31 }));
+
+            // The detail window loads its grid index in the background, then asks for the shown page.
+            using var loaded = new System.Threading.ManualResetEventSlim();
+            BKRulesBackupDetail.GridUpdateSrcoll = loaded.Set;
+            try
+            {
+                BKRulesBackupDetail.AsyncGetBindingDataIndex(key, backup.Backupuuid, new List<SqlWhere>(), null, null);
+                Assert.True(loaded.Wait(TimeSpan.FromSeconds(10)));
+            }
+            finally { BKRulesBackupDetail.GridUpdateSrcoll = null; }
+            MKRulesBackupDetail shown = Assert.IsType<MKRulesBackupDetail>(Assert.Single(BKRulesBackupDetail.LoadDataByPost(0, 1)));
+            Assert.Equal("玫瑰", shown.Keyword);
+        }
     }
 }

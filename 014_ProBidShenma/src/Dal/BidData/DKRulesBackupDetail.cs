@@ -38,7 +38,7 @@ namespace Pro.BidShenma.Dal.BidData
             List<SQLiteParameter> parameters = new List<SQLiteParameter>();
             // The inner join drops backed-up rules whose keyword no longer exists in the keyword
             // table, so a backup can return fewer rows than were stored.
-            mySqlString.Append("SELECT " + (this.GetGroupColumn() + "," + ColumnName.EKRulesBackupDetail.KeywordID) + " FROM " + this.GetGroupName() + " INNER JOIN " + MTabelName.EBKeyword.GetString() + " ON " + MTabelName.EBKeyword.GetString() + "." + ColumnName.EKRulesBackupDetail.KeywordID + " = " + MKRulesBackupBase.GKRulesBackupDetailNmae + "." + ColumnName.EKRulesBackupDetail.KeywordID + " ");
+            mySqlString.Append("SELECT " + (this.GetGroupColumn() + "," + MKRulesBackupBase.GKRulesBackupDetailNmae + "." + ColumnName.EKRulesBackupDetail.KeywordID) + " FROM " + this.GetGroupName() + " INNER JOIN " + MTabelName.EBKeyword.GetString() + " ON " + MTabelName.EBKeyword.GetString() + "." + ColumnName.EKRulesBackupDetail.KeywordID + " = " + MKRulesBackupBase.GKRulesBackupDetailNmae + "." + ColumnName.EKRulesBackupDetail.KeywordID + " ");
             // The clauses must be appended in SQL order: WHERE, GROUP BY, ORDER BY, then LIMIT.
             // Moving any of them produces invalid SQL.
             MySQLTools.GetWhere(wheres, ref mySqlString, ref parameters);
