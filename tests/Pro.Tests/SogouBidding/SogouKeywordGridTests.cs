@@ -260,5 +260,25 @@ namespace Pro.Tests.SogouBidding
             Assert.Equal(1, BBidding.BiddingPause(bid, BBidding.GetList(bid, new List<string> { red.ToString() })));
             leaf(EBidding.pause, SearchSign.EqualTo, (int)EBiddingPause.Pause, new[] { red, white }, new[] { succulent });
         }
+
+        [Fact]
+        public void TheBidKeywordGridLoadsWithNoFilterNorSort()
+        {
+            long accountId = 700000000L + new Random().Next(1, 99999999);
+            Pro.Bidding.SQLite.DBKey store = new Pro.Bidding.SQLite.DBKey { Type = Pro.Bidding.SQLite.DBType.User, Key = accountId.ToString() };
+            Pro.BidSogou.Bll.BidData.BBidKeywordBase.Insert(store, new Pro.BidSogou.Model.BidData.MBidKeyword { AccountID = accountId, PlanID = 11, GroupID = 21, KeywordID = 31, Keyword = "鲜花", PCPrice = 2.5 });
+            Pro.BidSogou.Bll.BidData.BBidKeywordRulesBase.Insert(store, new Pro.BidSogou.Model.BidData.MBidKeywordRules { KeyWordID = 31 }.SetDefault());
+
+            // The grid's first load, reports hidden: no filter and no sort.
+            using var loaded = new ManualResetEventSlim();
+            Pro.BidSogou.Bll.BidData.BBidKeyword.GridUpdateSrcoll = loaded.Set;
+            try
+            {
+                Pro.BidSogou.Bll.BidData.BBidKeyword.AsyncGetBindingDataIndex(store, null, null);
+                Assert.True(loaded.Wait(TimeSpan.FromSeconds(10)));
+            }
+            finally { Pro.BidSogou.Bll.BidData.BBidKeyword.GridUpdateSrcoll = null; }
+            Assert.Equal(new List<long> { 31 }, Pro.BidSogou.Bll.BidData.BBidKeyword.BindingDataIndex.GetAll());
+        }
     }
 }

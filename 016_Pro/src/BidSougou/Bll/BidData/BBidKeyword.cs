@@ -388,6 +388,7 @@ namespace Pro.BidSogou.Bll.BidData {
                     // Lite reads only keyword columns. FullReport is chosen when a filter or sort
                     // names a report column, since those columns need the report query.
                     switch (CheckWhereOrSortHasReport(SourceWheres, sorts, IsShowReport)) {
+                        case SelectCommandType.Default:
                         case SelectCommandType.Lite:
                             cmd = mDBidKeyword.GetSelectBidKeyCommand(conn, SourceWheres, sorts);
                             break;
@@ -544,8 +545,7 @@ namespace Pro.BidSogou.Bll.BidData {
         private static SelectCommandType CheckWhereOrSortHasReport(List<SqlWhere> wheres, List<SqlSort> sorts, bool IsShowReport) {
             try {
                 // With no filter and no sort, the result is FullReport only when reports are
-                // shown. Otherwise it is Default, which the switch in AsyncGetBindingDataIndex has
-                // no case for, so the command stays null.
+                // shown. Otherwise it is Default, which AsyncGetBindingDataIndex loads as Lite.
                 if (wheres == null && sorts == null) {
                     if (IsShowReport) {
                         return SelectCommandType.FullReport;
