@@ -211,11 +211,11 @@ namespace Pro.BidShenma.Client.BidKeyword
             {
               
             });
-            // Nothing is queued when memory is low.
-            if (CheckMemoryLow()) return;
 
             try
             {
+                // Nothing is queued when memory is low.
+                if (CheckMemoryLow()) return;
                 long planid = 0;
                 // Without a numeric plan key there is no plan scope, so nothing is queued.
                 if (!long.TryParse(CurrentDbKey.Key, out planid)) return;
