@@ -368,8 +368,8 @@ namespace Pro.BidShenma.Client.BidKeyword
         private void RankComboSelectionChanged(object sender, RoutedEventArgs e)
         {
             CommonControlItem tag = ComboBox_ShowRank.SelectedItem as CommonControlItem;
-            ExControls.AttachedProperty.ExComboBox.SetLabelText(ComboBox_ShowRank, tag.Text);
             if (tag == null) return;
+            ExControls.AttachedProperty.ExComboBox.SetLabelText(ComboBox_ShowRank, tag.Text);
             EDeviceType deviceType = (EDeviceType)Enum.Parse(typeof(EDeviceType), tag.Value.ToString()); //设置排名类型  0pc  1mb
             bool isShow = tag.Id == 0;//显示或关闭实时排名
             if (tag.Id == 2)
