@@ -34,57 +34,47 @@ namespace Pro.BidSogou.ImportExport
         private static List<EBidAdapterColumn> _align = new List<EBidAdapterColumn>
                 {
                     //账户名
-                    EBidAdapterColumn.AccountName,
+                    EBidAdapterColumn.btnAccount,
                     //计划名
-                    EBidAdapterColumn.PlanName,
+                    EBidAdapterColumn.btnPlan,
                     //组名
-                    EBidAdapterColumn.GroupName,
+                    EBidAdapterColumn.btnGroup,
                     //关键词
-                    EBidAdapterColumn.KeywordName,
-                    //关键词状态
-                    EBidAdapterColumn.keyword_status,
-
-
-                    //匹配方式
-                    EBidAdapterColumn.KeywordType,
-                    //落地页
-                    EBidAdapterColumn.PatchURL,
-
-
-
-                    //调价调价方式
-                    EBidAdapterColumn.PriceRatioType,
-                    //排名系数
-                    EBidAdapterColumn.PriceRatio,
-
-
-
-                    //上线降线
-                    EBidAdapterColumn.OperationType,
-                    //操作时间
-                    EBidAdapterColumn.OptHours,
+                    EBidAdapterColumn.btnKeyword,
                     //设备
-                    EBidAdapterColumn.DeviceType,
-                    //启用关键词替换
-                    EBidAdapterColumn.ReplaceRuleOff,
-                    //替换关键词','分隔
-                    EBidAdapterColumn.ReplaceWord,
-                    //自推广词','分隔
-                    EBidAdapterColumn.AutoPlanKeyword,
-                    //开启预估排名
-                    EBidAdapterColumn.EstimatedRank,
-
-
-                    //启用停止出价
-                    EBidAdapterColumn.EffectiveTime,
+                    EBidAdapterColumn.btnDevice,
                     //出价方式
-                    EBidAdapterColumn.BidWay,
-                    //定时设置
-                    EBidAdapterColumn.OnceTime,
-                    //循环起始
-                    EBidAdapterColumn.LoopRangeDate,
-                    //循环设置
-                    EBidAdapterColumn.LoopTime,
+                    EBidAdapterColumn.btnWays,
+                    //出价状态
+                    EBidAdapterColumn.btnBiddingPause,
+                    //网站未来排名
+                    EBidAdapterColumn.btnRank,
+                    //下限价格
+                    EBidAdapterColumn.btnMinBid,
+                    //上限价格
+                    EBidAdapterColumn.btnMaxBid,
+                    //出价地域
+                    EBidAdapterColumn.btnRegion,
+                    //虚拟排名推广高度
+                    EBidAdapterColumn.btnVirtualHeight,
+                    //策略
+                    EBidAdapterColumn.btnStrategy,
+                    //恢复电脑出价
+                    EBidAdapterColumn.btnRestoreOnBid,
+                    //优先级
+                    EBidAdapterColumn.btnPriority,
+                    //消费信息是否参与计算
+                    EBidAdapterColumn.btnIsEnableEstimate,
+                    //调度间隔（秒）
+                    EBidAdapterColumn.btnScheduleInterval,
+                    //策略开始生效日期
+                    EBidAdapterColumn.btnStrategyStartDate,
+                    //策略结束生效日期
+                    EBidAdapterColumn.btnStrategyEndDate,
+                    //优化时间
+                    EBidAdapterColumn.btnOptHour,
+                    //目录
+                    EBidAdapterColumn.btnFolder,
                 };
     }
 
