@@ -30,6 +30,7 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
             InitializeComponent();
             _dbkry = dbkey;
             _Ctr = new KeywordPriceUpdater(_dbkry, null);
+            Button_Cancle.Click += Button_Cancle_Click;
             if (this._dbkry == null)
                 return;
             ApiHeader AuthHeader = AppGlobal.GetAuthHeader(_dbkry.Key.ToLong(), ETokenType.ACCOUNTTOKEN);
@@ -60,10 +61,10 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
 
             }
 
-            // Handlers are attached only after the account info is read successfully, so after
-            // either early return above the buttons and radio buttons have no handlers.
+            // The other handlers are attached only after the account info is read successfully:
+            // after either early return no budget was shown, and confirming with neither radio
+            // button checked would write 0 (no limit), so then only cancel works.
             Button_Sure.Click += Button_Sure_Click;
-            Button_Cancle.Click += Button_Cancle_Click;
             RadioButton_NoLimit.Click += RadioButton_NoLimit_Click;
             RadioButton_Day.Click += RadioButton_Day_Click;
 
