@@ -40,6 +40,12 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
             // With a null or empty list, the count label stays blank and construction stops here.
             if (m_PlanIdsDic == null || m_PlanIdsDic.Count <= 0) return;
             Label_Plan_Num.Content = planIdsDic.Count;
+            // Attached before the budget lookup, so the buttons also work when it fails (no-limit
+            // then stays unchecked, so confirming needs an entered budget).
+            Btn_PlanBudget_Cancle.Click += Btn_PlanBudget_Cancle_Click;
+            Btn_PlanBudget_Sure.Click += Btn_PlanBudget_Sure_Click;
+            //计划预算选择不限定时锁定计划预算输入框
+            PlanBudgetNoLimit.Click += PlanBudgetNoLimit_Click;
 
             //查看计划个数只有一个时查看计划是否有预算限制
             if (m_PlanIdsDic.Count == 1)
@@ -82,11 +88,6 @@ namespace Pro.BidSogou.Client.BidKeyword.Editor
                 Label_Warning.Content = "批量修改计划预算时只能添加";
                 Label_Warning.Visibility = Visibility.Visible;
             }
-
-            Btn_PlanBudget_Cancle.Click += Btn_PlanBudget_Cancle_Click;
-            Btn_PlanBudget_Sure.Click += Btn_PlanBudget_Sure_Click;
-            //计划预算选择不限定时锁定计划预算输入框
-            PlanBudgetNoLimit.Click += PlanBudgetNoLimit_Click;
         }
 
         /// <summary>
