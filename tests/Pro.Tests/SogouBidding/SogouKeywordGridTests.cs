@@ -264,7 +264,7 @@ namespace Pro.Tests.SogouBidding
         [Fact]
         public void TheBidKeywordGridLoadsWithNoFilterNorSort()
         {
-            long accountId = 700000000L + new Random().Next(1, 99999999);
+            long accountId = SogouAccountTests.NewAccountId();
             Pro.Bidding.SQLite.DBKey store = new Pro.Bidding.SQLite.DBKey { Type = Pro.Bidding.SQLite.DBType.User, Key = accountId.ToString() };
             Pro.BidSogou.Bll.BidData.BBidKeywordBase.Insert(store, new Pro.BidSogou.Model.BidData.MBidKeyword { AccountID = accountId, PlanID = 11, GroupID = 21, KeywordID = 31, Keyword = "鲜花", PCPrice = 2.5 });
             Pro.BidSogou.Bll.BidData.BBidKeywordRulesBase.Insert(store, new Pro.BidSogou.Model.BidData.MBidKeywordRules { KeyWordID = 31 }.SetDefault());
