@@ -185,9 +185,8 @@ namespace Pro.GallaLor.Window
                 case 29000://西藏自治区':
                     type = EProvince.XiZang;
                     break;
-                // This gives the same province value as case 26000.
                 case 27000://陕西省':
-                    type = EProvince.ShanXi;
+                    type = EProvince.ShaXi;
                     break;
                 case 11000://甘肃省':
                     type = EProvince.GanSu;
