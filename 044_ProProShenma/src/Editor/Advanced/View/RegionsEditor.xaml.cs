@@ -450,19 +450,21 @@ namespace Pro.ProShenma.Editor.Advanced.View
             {
                 foreach (TreeNodeView ctvCurrent in myNodesView.Children)
                 {
-                    // Matching is by display name, and only the first match among siblings is
-                    // checked. Recursion continues into the remaining siblings' subtrees, so a
-                    // name can be checked at more than one level.
+                    // Matching is by display name, and only the first match in the whole tree is
+                    // checked (the one the name stands for, as RegionManagerV3.GetRegionItemByName
+                    // reads it); the returned name tells the callers above to stop.
                     if (ctvCurrent.Name == strValue)
                     {
                         ctvCurrent.IsChecked = true;
+                        strSelectedValue = strValue;
                         break;
                     }
                     else
                     {
                         if (ctvCurrent.Children.Count > 0)
                         {
-                            SetTreeNodeValue(ctvCurrent, strValue);
+                            strSelectedValue = SetTreeNodeValue(ctvCurrent, strValue);
+                            if (strSelectedValue != "") break;
                         }
                     }
                 }
