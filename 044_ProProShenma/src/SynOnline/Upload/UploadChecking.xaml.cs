@@ -523,11 +523,8 @@ namespace Pro.ProShenma.SynOnline.Upload
             {
                 return;
             }
-            // Each call resets the plan error count and the failed-plan set, then overwrites the
-            // plan entries in UploadInfos. The state left behind therefore comes from the most
-            // recent plan validated.
-            planErrorCount = 0;
-            DicAddedPlanErrorUuids.Clear();
+            // Each call adds to the plan error count and the failed-plan set of this run, then
+            // overwrites the plan entries in UploadInfos with the plans queued so far.
             SqlWhere aSqlWhere = new SqlWhere();
             aSqlWhere.ColumnName = EPlan.Planuuid.ToString();
             aSqlWhere.Search = SearchSign.Equal;
