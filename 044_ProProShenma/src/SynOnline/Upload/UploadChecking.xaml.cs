@@ -572,10 +572,8 @@ namespace Pro.ProShenma.SynOnline.Upload
             {
                 return;
             }
-            // Resets the group error count and the failed-group set on every call, in the same way
+            // Adds to the group error count and the failed-group set of this run, in the same way
             // as PlanAddValidate.
-            groupErrorCount = 0;
-            DicAddedGroupErrorUuids.Clear();
             SqlWhere aSqlWhere = new SqlWhere();
             aSqlWhere.ColumnName = EGroup.Groupuuid.ToString();
             aSqlWhere.Search = SearchSign.Equal;
