@@ -240,7 +240,7 @@ namespace Pro.BidShenmaModel.Logical
                         CREATE TABLE IF NOT EXISTS {0}
                         AS
                         SELECT * FROM {1}
-                        WHERE   pri_date = '{2}'", newTableName, newTableName, DateTime.Now.ToString("yyyyMMdd"));
+                        WHERE   pri_date = '{2}'", newTableName, "MainDailyReport", DateTime.Now.ToString("yyyyMMdd"));
             sqls.Add(temp);
             return sqls;
         }
