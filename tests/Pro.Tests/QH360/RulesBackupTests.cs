@@ -70,6 +70,24 @@ namespace Pro.Tests.QH360
         }
 
         /// <summary>
+        /// The cloud copy of a backup is its CSV file, read back on restore: a keyword and bidding hours holding commas
+        /// come back as they were.
+        /// </summary>
+        [Fact]
+        public void ABackupFileKeepsTextWithCommas()
+        {
+            DBKey key = NewAccountWithThreeRuledKeywords();
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = 34, AccountID = 1, PlanID = 21, PlanName = "鲜花,绿植", GroupID = 11, GroupName = "盆栽", Keyword = "玫瑰,红" }));
+            Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = 34, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MaxBid = 3.4, OptHours = "[1,2,3]" }));
+            var backup = new MKRulesBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "周末", pinyin = "zm", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            Assert.True(BKRulesBackup.InsertRulesBackupDetails(key, backup, new List<long> { 34 }));
+
+            List<string> files = KeywordRulesBackupHelper.GenerateCsv(key, backup);
+            MKRulesBackupDetail read = Assert.Single(KeywordRulesBackupHelper.GetRulsBackupDetails(backup.Backupuuid, System.IO.Path.GetDirectoryName(files[0])));
+            Assert.Equal(("玫瑰,红", "鲜花,绿植", "[1,2,3]", 3.4), (read.Keyword, read.PlanName, read.OptHours, read.MaxBid));
+        }
+
+        /// <summary>
         /// A new 360 bid database with keywords 31-33 (玫瑰31…), each with a PC rule: lowest bid 0.30 (Stable),
         /// highest bid id / 10, ranks 1-3.
         /// </summary>

@@ -87,7 +87,8 @@ namespace Pro.BidQH360.Client.BidKeyword
         #region CSV
         /// <summary>
         /// 读备份的 CSV（Unicode，逗号分隔，首行为列名，备份助手写的格式）：每行按列名交给 convert，转换为 null 的行不要。
-        /// 多出的逗号归最后一列（标签备份的最后一列是 JSON）。skipHeadless 为 true 时缺少列的行也交给 convert（缺的列为空串），否则跳过这样的行。
+        /// 以引号开头的列（CsvField 写的）读到配对的引号为止，其中的逗号不分列；多出的逗号归最后一列（标签备份的最后一列是 JSON）。
+        /// skipHeadless 为 true 时缺少列的行也交给 convert（缺的列为空串），否则跳过这样的行。
         /// </summary>
         public static List<T> GetListFromCsv<T>(string csvPath, Func<Dictionary<string, string>, T> convert, bool skipHeadless) where T : class
         {
@@ -99,7 +100,7 @@ namespace Pro.BidQH360.Client.BidKeyword
             for (int i = 1; i < lines.Length; i++)
             {
                 if (string.IsNullOrEmpty(lines[i])) continue;
-                string[] cells = lines[i].Split(new[] { ',' }, head.Length);
+                string[] cells = SplitCsvLine(lines[i], head.Length);
                 if (cells.Length < head.Length && !skipHeadless) continue;
                 Dictionary<string, string> row = new Dictionary<string, string>();
                 for (int c = 0; c < head.Length; c++) row[head[c]] = c < cells.Length ? cells[c] : string.Empty;
@@ -107,6 +108,44 @@ namespace Pro.BidQH360.Client.BidKeyword
                 if (item != null) list.Add(item);
             }
             return list;
+        }
+
+        /// <summary>备份 CSV 的一个文本字段：含逗号或引号时加上引号（其中的引号写两遍），GetListFromCsv 读回原文。</summary>
+        public static string CsvField(string text)
+        {
+            if (string.IsNullOrEmpty(text) || text.IndexOfAny(new[] { ',', '"' }) < 0) return text;
+            return "\"" + text.Replace("\"", "\"\"") + "\"";
+        }
+
+        /// <summary>一行拆成至多 count 列：以引号开头的列读到配对的引号（"" 为一个引号），最后一列取余下的全部。</summary>
+        private static string[] SplitCsvLine(string line, int count)
+        {
+            List<string> cells = new List<string>();
+            int pos = 0;
+            while (cells.Count < count - 1)
+            {
+                StringBuilder cell = new StringBuilder();
+                if (pos < line.Length && line[pos] == '"')
+                {
+                    for (pos++; pos < line.Length; pos++)
+                    {
+                        if (line[pos] == '"' && (++pos >= line.Length || line[pos] != '"')) break;
+                        cell.Append(line[pos]);
+                    }
+                }
+                else
+                {
+                    int comma = line.IndexOf(',', pos);
+                    if (comma < 0) comma = line.Length;
+                    cell.Append(line, pos, comma - pos);
+                    pos = comma;
+                }
+                cells.Add(cell.ToString());
+                if (pos >= line.Length) return cells.ToArray();
+                pos++;
+            }
+            cells.Add(line.Substring(pos));
+            return cells.ToArray();
         }
         #endregion
 

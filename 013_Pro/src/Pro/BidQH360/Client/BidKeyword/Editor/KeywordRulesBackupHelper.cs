@@ -223,8 +223,8 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
         /// <summary>
         /// Builds one data row in the same column order as GenerateCsvHead. Enum fields are written
         /// as their integer values so that ConvertToRulesBackupDetail can cast them back with
-        /// Convert.ToInt32. Values are appended as they are, without quoting, so each field's text
-        /// goes straight between the commas.
+        /// Convert.ToInt32. Text fields go through SetMainManager.CsvField, which quotes one holding a
+        /// comma or a quote, so GetListFromCsv reads it back as one field.
         /// </summary>
         private static string GenerateCSV(MKRulesBackupDetail item)
         {
@@ -233,23 +233,23 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             sb.Append(",");
             sb.Append(item.KeywordID);
             sb.Append(",");
-            sb.Append(item.Keyword);
+            sb.Append(SetMainManager.CsvField(item.Keyword));
             sb.Append(",");
             sb.Append(item.AccountID);
             sb.Append(",");
-            sb.Append(item.AccountName);
+            sb.Append(SetMainManager.CsvField(item.AccountName));
             sb.Append(",");
             sb.Append(item.PlanID);
             sb.Append(",");
-            sb.Append(item.PlanName);
+            sb.Append(SetMainManager.CsvField(item.PlanName));
             sb.Append(",");
             sb.Append(item.GroupID);
             sb.Append(",");
-            sb.Append(item.GroupName);
+            sb.Append(SetMainManager.CsvField(item.GroupName));
             sb.Append(",");
             sb.Append((int)item.Device);
             sb.Append(",");
-            sb.Append(item.ReplaceKeyword);
+            sb.Append(SetMainManager.CsvField(item.ReplaceKeyword));
             sb.Append(",");
             sb.Append((int)item.BiddingPause);
             sb.Append(",");
@@ -281,7 +281,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             sb.Append(",");
             sb.Append(item.ScheduleInterval);
             sb.Append(",");
-            sb.Append(item.OptHours);
+            sb.Append(SetMainManager.CsvField(item.OptHours));
             sb.Append(",");
             sb.Append((int)item.Priority);
             sb.Append(",");
@@ -297,7 +297,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             sb.Append(",");
             sb.Append(item.UpdateTime);
             sb.Append(",");
-            sb.Append(item.TimeIntervalRules);
+            sb.Append(SetMainManager.CsvField(item.TimeIntervalRules));
             sb.Append(",");
             sb.Append((int)item.OutOfTimeInterval);
             sb.Append(",");
