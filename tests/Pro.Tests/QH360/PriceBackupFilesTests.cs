@@ -27,7 +27,7 @@ namespace Pro.Tests.QH360
             long accountId = AccountTests.NewAccountId();
             DBKey key = BidDBFactory.GetBidDBKey(accountId);
             Assert.True(BidDBFactory.InitDataBase(key));
-            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = 31, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = "玫瑰", PCPrice = 1.5, MobilePrice = 1.25, PriceRatioType = PriceRatioType.Mobile, PriceRatio = 1.2 }));
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = 31, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = "玫瑰,红", PCPrice = 1.5, MobilePrice = 1.25, PriceRatioType = PriceRatioType.Mobile, PriceRatio = 1.2 }));
             Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = 32, AccountID = accountId, PlanID = 21, GroupID = 11, Keyword = "百合", PCPrice = 0.9, MobilePrice = 0.80, PriceRatioType = PriceRatioType.PC, PriceRatio = 0.8 }));
             DateTime made = new DateTime(2026, 3, 1, 9, 30, 0);
             MKPriceBackup backup = new MKPriceBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "早上", Descript = string.Empty, CreateTime = made, UpdateTime = made };
@@ -50,7 +50,7 @@ namespace Pro.Tests.QH360
             Assert.True(KeywordPriceBackupHelper.UpdateDataBase(key, download));
 
             Dictionary<long, MKPriceBackupDetail> restored = BKPriceBackupDetail.GetDetaillDic(key, backup.Backupuuid, new List<long> { 31, 32 });
-            Assert.Equal(1.5, restored[31].PCPrice);
+            Assert.Equal(("玫瑰,红", 1.5), (restored[31].Keyword, restored[31].PCPrice));
             Assert.Equal(0.80, restored[32].MBPrice);
             // A ratio type is written to the file by its enum name and comes back as that type.
             Assert.Equal(PriceRatioType.Mobile, restored[31].PriceRatioType);

@@ -144,8 +144,8 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
                 generateCsvPath.Add(keywordPriceBackupPath);
 
                 // Encoding.Unicode writes UTF-16 with a byte order mark, so the reader of this
-                // file has to accept that encoding. Fields are joined with bare commas and never
-                // quoted, so a comma in a keyword or a name adds a column to that row.
+                // file has to accept that encoding. Fields are joined with commas; a keyword or a name
+                // holding a comma is quoted (SetMainManager.CsvField), so it stays one column.
                 using (StreamWriter writer = new StreamWriter(keywordPriceBackupDetailPath, false, Encoding.Unicode))
                 {
                     writer.WriteLine(GetKeywordPriceBackupDetailCsvTitle());
@@ -248,7 +248,7 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             builder.Append(",");
             builder.Append(a.GroupID);
             builder.Append(",");
-            builder.Append(a.Keyword);
+            builder.Append(SetMainManager.CsvField(a.Keyword));
             builder.Append(",");
             builder.Append(a.PCPrice);
             builder.Append(",");
@@ -258,11 +258,11 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             builder.Append(",");
             builder.Append(a.PriceRatio);
             builder.Append(",");
-            builder.Append(a.AccountName);
+            builder.Append(SetMainManager.CsvField(a.AccountName));
             builder.Append(",");
-            builder.Append(a.PlanName);
+            builder.Append(SetMainManager.CsvField(a.PlanName));
             builder.Append(",");
-            builder.Append(a.GroupName);
+            builder.Append(SetMainManager.CsvField(a.GroupName));
             builder.Append(",");
             builder.Append(a.Pinyin);
             builder.Append(",");
