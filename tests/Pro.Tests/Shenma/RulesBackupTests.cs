@@ -65,6 +65,24 @@ namespace Pro.Tests.Shenma
             Assert.Equal(new long[] { 31, 32, 33 }, read.OrderBy(i => i));
         }
 
+        /// <summary>
+        /// The cloud copy of a backup is its CSV file, read back on restore: its rules come back, a keyword holding a comma too.
+        /// </summary>
+        [Fact]
+        public void ABackupFileIsReadBackWithItsRules()
+        {
+            long accountId = AccountDownloadTests.NewAccountId();
+            DBKey key = BTask.AccountKey(accountId);
+            Assert.True(BBidKeywordBase.Insert(key, new MBidKeyword { KeywordID = 31, AccountID = accountId, PlanID = 21, PlanName = "plan", GroupID = 11, Keyword = "玫瑰,红" }));
+            Assert.True(BBidKeywordRulesBase.Insert(key, new MBidKeywordRules { KeyWordID = 31, Device = EDeviceType.PC, Ways = EBiddingWays.Once, MaxBid = 1.8 }));
+            MKRulesBackup backup = new MKRulesBackup { Backupuuid = Guid.NewGuid().ToString("N"), BackupName = "file", pinyin = "file", Descript = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now };
+            Assert.True(BKRulesBackup.InsertRulesBackupDetails(key, backup, new List<long> { 31 }));
+
+            List<string> files = KeywordRulesBackupHelper.GenerateCsv(key, backup);
+            MKRulesBackupDetail read = Assert.Single(KeywordRulesBackupHelper.GetRulsBackupDetails(backup.Backupuuid, System.IO.Path.GetDirectoryName(files[0])));
+            Assert.Equal(("玫瑰,红", "plan", 1.8), (read.Keyword, read.PlanName, read.MaxBid));
+        }
+
         [Fact]
         public void TheBackupDetailGridListsTheStoredRules()
         {
