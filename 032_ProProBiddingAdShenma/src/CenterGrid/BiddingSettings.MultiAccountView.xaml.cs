@@ -175,15 +175,18 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             // A fresh token is taken on the UI thread before queuing. Any worker started earlier
             // sees the mismatch and gives up, so only the latest click reaches the grid.
             _loadDataToken = MyTools.NewGuid();
-            // The UI state (exact-match flag, quick-search node, search lines) is copied into
-            // MDataView here. The worker must never touch controls off the UI thread.
+            // The UI state (exact-match flag, quick-search node, search lines, checked plans and
+            // groups) is copied into MDataView here. The worker must never touch controls or the
+            // checked lists off the UI thread, as later clicks change them.
             ThreadPool.QueueUserWorkItem(_loadMultiDataView, new MDataView()
             {
                 LoadDataToken = _loadDataToken,
                 IsExact = CheckBox_ExactSearch.IsChecked.HasValue && CheckBox_ExactSearch.IsChecked.Value,
                 Tree = item,
                 Search = LeftSearchView.SelectedItem as MyTreeViewItem,
-                SearchValue = TextBox_SearchValue.GetLines()
+                SearchValue = TextBox_SearchValue.GetLines(),
+                PlanGroups = _dicPlanGroups.ToDictionary(p => p.Key, p => new List<string>(p.Value)),
+                TreeItems = new List<MyTreeViewItem>(TreeItemList)
             });
         }
         #endregion
@@ -310,7 +313,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 
                         // Plan and group filters are added after the quick-search condition. Both
                         // are ANDed into the same list.
-                        GetCheckedWheres(singleWheres);
+                        GetCheckedWheres(data, singleWheres);
                         //文本搜索
                         if (data.SearchValue != null && data.SearchValue.Count > 0)
                         {
@@ -462,7 +465,7 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                                     break;
                             }
 
-                            GetBiddingCheckedWheres(singleWheres);
+                            GetBiddingCheckedWheres(data, singleWheres);
                             if (data.SearchValue != null && data.SearchValue.Count > 0)
                             {
                                 GetSearchValueWheres(data, singleWheres, EBidding.KeyWord.ToString());
@@ -766,10 +769,10 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 
         #region 设置账户选择组和计划
 
-        private void GetCheckedWheres(List<SqlWhere> wheres)
+        private void GetCheckedWheres(MDataView data, List<SqlWhere> wheres)
         {
             // With no plans or groups checked, nothing is added and the whole account is searched.
-            if (_dicPlanGroups == null || _dicPlanGroups.Count < 1)
+            if (data.PlanGroups == null || data.PlanGroups.Count < 1)
             {
                 return;
             }
@@ -777,15 +780,15 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             List<string> groupids = new List<string>();
             List<string> planids = new List<string>();
 
-            foreach (string key in _dicPlanGroups.Keys)
+            foreach (string key in data.PlanGroups.Keys)
             {
                 // A plan with checked groups contributes only those groups. The plan id itself is
                 // not added, so the groups narrow the plan instead of widening it.
-                if (_dicPlanGroups[key] != null && _dicPlanGroups[key].Count > 0)
+                if (data.PlanGroups[key] != null && data.PlanGroups[key].Count > 0)
                 {
-                    groupids.AddRange(_dicPlanGroups[key]);
+                    groupids.AddRange(data.PlanGroups[key]);
                 }
-                else if (TreeItemList.Exists(t => t.ItemId == key))
+                else if (data.TreeItems.Exists(t => t.ItemId == key))
                 {
                     planids.Add(key);
                 }
@@ -830,11 +833,11 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
 
         /// <summary>
         /// Same rule as GetCheckedWheres, but with bidding-table column names and an extra null
-        /// guard on TreeItemList.
+        /// guard on data.TreeItems.
         /// </summary>
-        private void GetBiddingCheckedWheres(List<SqlWhere> wheres)
+        private void GetBiddingCheckedWheres(MDataView data, List<SqlWhere> wheres)
         {
-            if (_dicPlanGroups == null || _dicPlanGroups.Count < 1)
+            if (data.PlanGroups == null || data.PlanGroups.Count < 1)
             {
                 return;
             }
@@ -842,13 +845,13 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             List<string> groupids = new List<string>();
             List<string> planids = new List<string>();
 
-            foreach (string key in _dicPlanGroups.Keys)
+            foreach (string key in data.PlanGroups.Keys)
             {
-                if (_dicPlanGroups[key] != null && _dicPlanGroups[key].Count > 0)
+                if (data.PlanGroups[key] != null && data.PlanGroups[key].Count > 0)
                 {
-                    groupids.AddRange(_dicPlanGroups[key]);
+                    groupids.AddRange(data.PlanGroups[key]);
                 }
-                else if (TreeItemList != null && TreeItemList.Count > 0 && TreeItemList.Exists(t => t.ItemId == key))
+                else if (data.TreeItems != null && data.TreeItems.Count > 0 && data.TreeItems.Exists(t => t.ItemId == key))
                 {
                     planids.Add(key);
                 }

@@ -37,6 +37,10 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
             public MyTreeViewItem Search { get; set; }
 
             public string LoadDataToken { get; set; }
+
+            public Dictionary<string, List<string>> PlanGroups { get; set; }
+
+            public List<MyTreeViewItem> TreeItems { get; set; }
         }
 
         #region 查看排名

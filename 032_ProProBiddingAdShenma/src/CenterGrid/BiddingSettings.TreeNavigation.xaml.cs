@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -696,7 +697,9 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         IsExact = CheckBox_ExactSearch.IsChecked.HasValue ? CheckBox_ExactSearch.IsChecked.Value : false,
                         Tree = TreeItemList[0],
                         Search = LeftSearchView.SelectedItem as MyTreeViewItem,
-                        SearchValue = TextBox_SearchValue.GetLines()
+                        SearchValue = TextBox_SearchValue.GetLines(),
+                        PlanGroups = _dicPlanGroups.ToDictionary(p => p.Key, p => new List<string>(p.Value)),
+                        TreeItems = new List<MyTreeViewItem>(TreeItemList)
                     };
                 }
                 else
@@ -707,7 +710,9 @@ namespace Pro.ProBiddingAd.Shenma.CenterGrid
                         IsExact = CheckBox_ExactSearch.IsChecked.HasValue ? CheckBox_ExactSearch.IsChecked.Value : false,
                         Tree = TreeItemList[0],
                         Search = LeftSearchView.SelectedItem as MyTreeViewItem,
-                        SearchValue = TextBox_SearchValue.GetLines()
+                        SearchValue = TextBox_SearchValue.GetLines(),
+                        PlanGroups = _dicPlanGroups.ToDictionary(p => p.Key, p => new List<string>(p.Value)),
+                        TreeItems = new List<MyTreeViewItem>(TreeItemList)
                     };
                 }
                 ThreadPool.QueueUserWorkItem(new WaitCallback(_loadMultiDataView), dataview);
