@@ -13,6 +13,7 @@ using Pro.ProBiddingAd.Common;
 using Pro.PromotePlatformSogou;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using System.Linq;
 using Pro.Model.TreeModels;
 using Pro.Bll.Sogou;
 using Jwsem.Tracking;
@@ -22,24 +23,24 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
 	public partial class BiddingSettings
 	{
 		/// <summary>
-		/// Builds one grouped condition from _dicPlanGroups. A plan with ad groups adds its group
-		/// IDs. A plan with no groups adds its own ID, but only if it appears in TreeItemList. For
-		/// example, A→[g1,g2] and B→[] gives KEYPLANID IN (B) OR ADGROUPID IN (g1,g2).
+		/// Builds one grouped condition from data's copy of _dicPlanGroups. A plan with ad groups adds
+		/// its group IDs. A plan with no groups adds its own ID, but only if it appears in data's copy
+		/// of TreeItemList. For example, A→[g1,g2] and B→[] gives KEYPLANID IN (B) OR ADGROUPID IN (g1,g2).
 		/// </summary>
-		private void GetBiddingCheckedWheres(List<SqlWhere> wheres)
+		private void GetBiddingCheckedWheres(MDataView data, List<SqlWhere> wheres)
 		{
-			if(_dicPlanGroups == null || _dicPlanGroups.Count <1)
+			if(data.PlanGroups == null || data.PlanGroups.Count <1)
 				return ;
 
 			List<string> listGrouped = new List<string> ();
 			List<string> listEssencePlan = new List<string> ();
 
-			foreach (string key in _dicPlanGroups.Keys) {
+			foreach (string key in data.PlanGroups.Keys) {
 
-				if (_dicPlanGroups [key]!= null && _dicPlanGroups [key].Count > 0) {
-					listGrouped.AddRange(_dicPlanGroups [key]);
+				if (data.PlanGroups [key]!= null && data.PlanGroups [key].Count > 0) {
+					listGrouped.AddRange(data.PlanGroups [key]);
 				} 
-				else if(TreeItemList != null && TreeItemList.Count > 0 && TreeItemList.Exists(t=>t.ItemId == key)){
+				else if(data.TreeItems != null && data.TreeItems.Count > 0 && data.TreeItems.Exists(t=>t.ItemId == key)){
 					listEssencePlan.Add (key);
 				}
 			}
@@ -129,7 +130,9 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
 						IsExact = CheckBox_ExactSearch.IsChecked.HasValue && CheckBox_ExactSearch.IsChecked.Value,
 						Tree = TreeItemList[0],
 						Search = LeftSearchView.SelectedItem as MyTreeViewItem,
-						SearchValue = TextBox_SearchValue.GetLines()
+						SearchValue = TextBox_SearchValue.GetLines(),
+						PlanGroups = _dicPlanGroups.ToDictionary(p => p.Key, p => new List<string>(p.Value)),
+						TreeItems = new List<MyTreeViewItem>(TreeItemList)
 					};
 				} else {
 					data = new MDataView
@@ -138,7 +141,9 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
 						IsExact = CheckBox_ExactSearch.IsChecked.HasValue && CheckBox_ExactSearch.IsChecked.Value,
 						Tree = TreeItemList[0],
 						Search = LeftSearchView.SelectedItem as MyTreeViewItem,
-						SearchValue = TextBox_SearchValue.GetLines()
+						SearchValue = TextBox_SearchValue.GetLines(),
+						PlanGroups = _dicPlanGroups.ToDictionary(p => p.Key, p => new List<string>(p.Value)),
+						TreeItems = new List<MyTreeViewItem>(TreeItemList)
 					};
 
 				}

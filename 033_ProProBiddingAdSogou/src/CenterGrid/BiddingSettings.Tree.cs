@@ -115,7 +115,7 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
                     search = mv.Search.QuickSearch;
                 }
                 var lWhere = new List<SqlWhere>();
-                GetBiddingCheckedWheres(lWhere);
+                GetBiddingCheckedWheres(mv, lWhere);
                 switch (search.Type)
                 {
                     case EQuickSearch.Quality:

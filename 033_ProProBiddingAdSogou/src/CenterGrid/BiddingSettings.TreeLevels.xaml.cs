@@ -48,6 +48,8 @@ namespace Pro.ProBiddingAd.Sogou.CenterGrid
             public MyTreeViewItem Tree { get; set; }
             public MyTreeViewItem Search { get; set; }
             public string LoadDataToken { get; set; }
+            public Dictionary<string, List<string>> PlanGroups { get; set; }
+            public List<MyTreeViewItem> TreeItems { get; set; }
         }
         /// <summary>
         /// Rebuilds the plan level under an account node. Each plan node's children are loaded on a
