@@ -465,6 +465,9 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                 // The page argument is overwritten, so every call fetches page 1 whatever page the
                 // buttons show.
                 currentpage = 1;
+                // Runs on a pool thread beside the whitelist thread and the UI thread's calls, so it
+                // takes its own server object: Result holds only the latest call's answer.
+                MyAgainstServer myAgainstServer = new MyAgainstServer();
                 MGetVisitorParams data = new MGetVisitorParams(accountid);
                 data.network = NetWork.BAIDU.ToString();
                 // 固定的日期
