@@ -518,6 +518,8 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
                     MessageDialog.Show("该IP在白名单里，不能添加到黑名单！", "提示信息", MessageBoxButton.OK);
                     return false;
                 }
+                // Runs on a pool thread from a row's click, beside other requests: own server object.
+                MyAgainstServer myAgainstServer = new MyAgainstServer();
                 MAddIpUserBlacklistParams dataparam = new MAddIpUserBlacklistParams(Convert.ToInt64(accountid));
                 dataparam.ips = ips;
                 dataparam.vid = vid;
@@ -562,6 +564,8 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
             try
             {
 
+                // Runs on a pool thread from a row's click, beside other requests: own server object.
+                MyAgainstServer myAgainstServer = new MyAgainstServer();
                 MDeleteIPFromBListParams delparam = new MDeleteIPFromBListParams(Convert.ToInt64(accountid));
                 delparam.ips = ips;
                 delparam.network = NetWork.BAIDU.ToString();
