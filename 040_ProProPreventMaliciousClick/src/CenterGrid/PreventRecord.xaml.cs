@@ -563,6 +563,9 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         {
             try
             {
+                // The page fetch, the export and the search run this on threads of their own beside
+                // the UI thread's status checks, so each call takes its own server object.
+                MyAgainstServer myAgainstServer = new MyAgainstServer();
                 MGetInterceptListParams taskParams = new MGetInterceptListParams(Convert.ToInt64(accountid));
                 // The range runs from startDate days before today up to the day after today. For
                 // example, on the 10th with startDate 2 it asks for the 8th through the 11th,
