@@ -398,6 +398,9 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         {
             try
             {
+                // The wizard's exclusion step runs this on a thread it does not wait for, beside
+                // the page's other requests, so it takes its own server object.
+                MyAgainstServer myAgainstServer = new MyAgainstServer();
                 //将输入的IP地址按行转换为List
                 ListIps.Clear();
                 List<string> deletelist = new List<string>();
@@ -644,6 +647,8 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
         {
             try
             {
+                // Runs on a pool thread beside the page's other requests: own server object.
+                MyAgainstServer myAgainstServer = new MyAgainstServer();
                 MDeleteIPFromBListParams _params = new MDeleteIPFromBListParams(Convert.ToInt64(accountid));
                 _params.ips = strIps;
                 _params.network = NetWork.BAIDU.ToString();
@@ -810,6 +815,8 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
 
         public bool DeleteIpFromWhiteList(long accountId, string ip)
         {
+            // Runs on a pool thread beside the add calls: own server object.
+            MyAgainstServer myAgainstServer = new MyAgainstServer();
             MDeleteIpFromWhiteListParams _params = new MDeleteIpFromWhiteListParams(accountId);
             _params.network = NetWork.BAIDU.ToString();
             _params.ips = ip;
@@ -830,6 +837,8 @@ namespace Pro.ProPreventMaliciousClick.CenterGrid
 
         public bool AddIpToWhiteList(long accountid, string ip)
         {
+            // Runs on a pool thread per IP, beside the delete call: own server object.
+            MyAgainstServer myAgainstServer = new MyAgainstServer();
             MAddIpToWhiteListParams _params = new MAddIpToWhiteListParams(accountid);
             _params.network = NetWork.BAIDU.ToString();
             _params.ip = ip;
