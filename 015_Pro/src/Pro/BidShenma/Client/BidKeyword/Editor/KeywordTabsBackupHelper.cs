@@ -249,32 +249,32 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
         {
             StringBuilder title = new StringBuilder(80);
             title.Append("column_1");
-            title.Append(",");
+            title.Append("\t");
             title.Append("column_2");
-            title.Append(",");
+            title.Append("\t");
             title.Append("column_3");
-            title.Append(",");
+            title.Append("\t");
             title.Append("column_4");
-            title.Append(",");
+            title.Append("\t");
             title.Append("keyword_id");
-            title.Append(",");
+            title.Append("\t");
             title.Append("tabs");
             return title.ToString();
         }
 
         /// <summary>
-        /// The four leading commas leave the placeholder columns empty. The tab JSON is appended
-        /// without quoting, so its own commas are part of the line as written.
+        /// The four leading tabs leave the placeholder columns empty. Fields are tab-separated, as
+        /// SetMainManager.GetListFromCsv splits them, so the tab JSON's own commas stay in its field.
         /// </summary>
         private static string GetLineString(NewTabsBackupType row)
         {
             StringBuilder builder = new StringBuilder(10);
-            builder.Append(",");
-            builder.Append(",");
-            builder.Append(",");
-            builder.Append(",");
+            builder.Append("\t");
+            builder.Append("\t");
+            builder.Append("\t");
+            builder.Append("\t");
             builder.Append(row.KeywordID);
-            builder.Append(",");
+            builder.Append("\t");
             builder.Append(row.MKTabBackupModelIVar.TabModelJson);
             return builder.ToString();
         }
