@@ -7,11 +7,14 @@ using System.Threading.Tasks;
 using Jwsem.sogouapi;
 using Jwsem.sogouapi.Model;
 using Pro.Bidding.Enum;
+using Pro.Bidding.Model;
 using Pro.Bidding.Model.Algorithm;
 using Pro.Bidding.Model.Common;
 using Pro.Bidding.Model.Parameter;
 using Pro.BidSogou.BidInstance;
+using Pro.BidQH360.Platform;
 using Pro.BidSogou.Common;
+using Pro.BidSogou.Common.BidOperation;
 using Pro.Bll.Sogou;
 using Pro.Model;
 using Pro.Model.Sogou;
@@ -126,6 +129,27 @@ namespace Pro.Tests.Sogou
 
             Assert.True(run.Wait(10000));
             Assert.Equal(BidEnum.ECompleteStatus.OperationIsCancle, run.Result);
+        }
+
+        [Fact]
+        public void EachRivalGroupKeepsItsOwnRank()
+        {
+            // A preview page as the preview service hands it on: two top ads, one right ad.
+            MPreviewSemAd page = new MPreviewSemAd();
+            page.left.Add(new MPreviewSemAdItem { u = "www.a.example" });
+            page.left.Add(new MPreviewSemAdItem { u = "www.b.example" });
+            page.right.Add(new MPreviewSemAdItem { u = "www.c.example" });
+            var rivals = new Dictionary<BidEnum.ECmpGroupBidType, List<string>>
+            {
+                { BidEnum.ECmpGroupBidType.OnlyBidGroup, new List<string> { "b.example" } },
+                { BidEnum.ECmpGroupBidType.FilterGroup, new List<string> { "c.example" } }
+            };
+
+            MAdPostion found = MyAdPostionOper.GetSogouAdPostion(page, rivals, false, null, false, 0);
+
+            Assert.Equal(2, found.RivalsRankDic[BidEnum.ECmpGroupBidType.OnlyBidGroup].RivalsRanking);
+            Assert.Equal(BidEnum.EPostionType.AthwartLeft_B, found.RivalsRankDic[BidEnum.ECmpGroupBidType.FilterGroup].RivalsPostion);
+            Assert.Equal(1, found.RivalsRankDic[BidEnum.ECmpGroupBidType.FilterGroup].RivalsRanking);
         }
     }
 }

@@ -133,8 +133,9 @@ namespace Pro.BidSogou.Common.BidOperation
 
 
         /// <summary>
-        /// Each group is marked found at its first matching ad and then skipped, yet adPostion is
-        /// shared, so it keeps whichever group matched the ad furthest down the page.
+        /// Each group is marked found at its first matching ad and then skipped; its position and
+        /// rank are kept in RivalsRankDic under the group. The shared Postion, Ranking and URLs keep
+        /// whichever group matched the ad furthest down the page.
         /// </summary>
         static MAdPostion GetPostion(List<MPreviewSemAdItem> lstAdItem, Dictionary<ECmpGroupBidType, List<string>> cmpTypeDic, bool isSecondUrl, int leftcount, List<string> contentRegex, bool isContentRegex, int regexType)
         {
@@ -185,6 +186,7 @@ namespace Pro.BidSogou.Common.BidOperation
                                 adPostion.Postion = EPostionType.AthwartLeft_B;
                                 adPostion.Ranking = leftRanking;
                             }
+                            adPostion.RivalsRankDic[item.Key] = new MRivalsRank { RivalsPostion = adPostion.Postion, RivalsRanking = adPostion.Ranking };
 
                             // Neighbours are taken across list boundaries, so the last left ad can
                             // get the first right ad as its next neighbour.
