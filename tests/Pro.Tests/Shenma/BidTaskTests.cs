@@ -4,9 +4,11 @@ using Jw.SDK.Feed.Huichuan.Model;
 using Pro.Bidding.BidHandler;
 using Pro.Bidding.Model;
 using Pro.Bidding.SQLite;
+using Pro.BidQH360.Platform;
 using Pro.BidShenma.BidManager;
 using Pro.BidShenma.Bll.BidData;
 using Pro.BidShenma.Bll.BidTask;
+using Pro.BidShenma.Common.BidOperation;
 using Pro.BidShenma.Model.BidData;
 using Xunit;
 using static Pro.Bidding.Enum.BidEnum;
@@ -51,6 +53,27 @@ namespace Pro.Tests.Shenma
             Assert.Equal(1.80, BBidKeyword.GetMKeyword(key, 31).PCPrice);
             // A keyword bid once has no task left.
             Assert.Empty(BTask.GetList(key));
+        }
+
+        [Fact]
+        public void EachRivalGroupKeepsItsOwnRank()
+        {
+            // A preview page: two top ads, one bottom ad.
+            MPreviewSemAd page = new MPreviewSemAd();
+            page.left.Add(new MPreviewSemAdItem { u = "www.a.example" });
+            page.left.Add(new MPreviewSemAdItem { u = "www.b.example" });
+            page.leftb.Add(new MPreviewSemAdItem { u = "www.c.example" });
+            var rivals = new Dictionary<ECmpGroupBidType, List<string>>
+            {
+                { ECmpGroupBidType.OnlyBidGroup, new List<string> { "b.example" } },
+                { ECmpGroupBidType.FilterGroup, new List<string> { "c.example" } }
+            };
+
+            MAdPostion found = MyMAdPostion.GetShenmaAdPostion(page, rivals, false, false, null, false, 0);
+
+            Assert.Equal(2, found.RivalsRankDic[ECmpGroupBidType.OnlyBidGroup].RivalsRanking);
+            Assert.Equal(EPostionType.Down, found.RivalsRankDic[ECmpGroupBidType.FilterGroup].RivalsPostion);
+            Assert.Equal(1, found.RivalsRankDic[ECmpGroupBidType.FilterGroup].RivalsRanking);
         }
     }
 }

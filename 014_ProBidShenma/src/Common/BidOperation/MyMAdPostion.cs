@@ -266,7 +266,7 @@ namespace Pro.BidShenma.Common.BidOperation
             // matching for the other types.
             Dictionary<BidEnum.ECmpGroupBidType, bool> CmpEqualDic = new Dictionary<BidEnum.ECmpGroupBidType, bool>();
             int topCount = 0, downCount = 0;
-            MAdPostion result = new MAdPostion() { Postion = BidEnum.EPostionType.None };
+            MAdPostion result = new MAdPostion() { Postion = BidEnum.EPostionType.None, RivalsRankDic = new Dictionary<BidEnum.ECmpGroupBidType, MRivalsRank>() };
             for (int i = 0; i < items.Count; i++)
             {
                 var item = items[i];
@@ -294,8 +294,9 @@ namespace Pro.BidShenma.Common.BidOperation
                                 if (!val) continue;
                             }
 
-                            // When several types match, the result reflects the last match found,
-                            // since every match overwrites position, rank and neighbours.
+                            // Each type's position and rank are kept in RivalsRankDic. When several
+                            // types match, the shared position, rank and neighbours reflect the last
+                            // match found, since every match overwrites them.
                             CmpEqualDic[keyValue.Key] = true;
                             if (i < leftIndex)
                             {
@@ -307,6 +308,7 @@ namespace Pro.BidShenma.Common.BidOperation
                                 result.Postion = BidEnum.EPostionType.Down;
                                 result.Ranking = i + 1 - leftIndex;
                             }
+                            result.RivalsRankDic[keyValue.Key] = new MRivalsRank { RivalsPostion = result.Postion, RivalsRanking = result.Ranking };
                             result.BidUrl = url;
 
                             if (i == 0 && items.Count > 1)
