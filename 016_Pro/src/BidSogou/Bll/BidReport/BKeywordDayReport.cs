@@ -74,20 +74,22 @@ namespace Pro.BidSogou.Bll.BidReport
                 var header = AppGlobal.GetAuthHeader(accountId, ETokenType.admin);
                 var api = new ReportService(header);
                 EGeneratedStaus status = EGeneratedStaus.processing;
-                // Polls every two seconds with no time limit; it leaves only when the state is
-                // success or fail, or the response lists failures.
-                while (true)
+                // Polls every two seconds, at most 600 times; it leaves when the state is success
+                // or fail, when the response lists failures, or when the attempts run out.
+                for (int attempt = 0; attempt < 600; attempt++)
                 {
                     result = api.getReportState(new reportGetReportStateReq() { reportId = reportId });
+                    if (result != null && result.body != null)
+                        status = result.body.isGenerated;
                     if (result != null && ((result.body != null && (result.body.isGenerated == EGeneratedStaus.success ||
                         result.body.isGenerated == EGeneratedStaus.fail)) || (result.failures != null && result.failures.Count > 0)))
                         break;
                     Thread.Sleep(2000);
                     continue;
                 }
-                // status is set to processing and never changed, so this branch is decided by
-                // result.status alone.
-                if (result.status != ResultStatus.success || status == EGeneratedStaus.fail)
+                // status holds the last state read, so a failed report, or one still processing
+                // when the attempts ran out, takes this branch too.
+                if (result.status != ResultStatus.success || status != EGeneratedStaus.success)
                 {
                     // Failure code 1025009 means the keyword report has no data; that is reported
                     // as success with an empty downloadUrl.
