@@ -51,9 +51,8 @@ namespace Pro.BidSogou.Model.BidTaskRecord
                 if (value != _postionuuid)
                 {
                     _postionuuid = value;
-                    // Change notices carry the lowercase column name returned by GetColumnString,
-                    // not the property name.
-                    NotifyPropertyChanged("postionuuid");
+                    // Change notices carry the property name, which bindings match exactly.
+                    NotifyPropertyChanged("Postionuuid");
                 }
             }
         }
@@ -70,7 +69,7 @@ namespace Pro.BidSogou.Model.BidTaskRecord
                 if (value != _analysisuuid)
                 {
                     _analysisuuid = value;
-                    NotifyPropertyChanged("analysisuuid");
+                    NotifyPropertyChanged("Analysisuuid");
                 }
             }
         }
@@ -87,7 +86,7 @@ namespace Pro.BidSogou.Model.BidTaskRecord
                 if (value != _analysisdetailuuid)
                 {
                     _analysisdetailuuid = value;
-                    NotifyPropertyChanged("analysisdetailuuid");
+                    NotifyPropertyChanged("AnalysisDetailuuid");
                 }
             }
         }
@@ -104,7 +103,7 @@ namespace Pro.BidSogou.Model.BidTaskRecord
                 if (value != _idearepeattag)
                 {
                     _idearepeattag = value;
-                    NotifyPropertyChanged("idearepeattag");
+                    NotifyPropertyChanged("IdeaRepeatTag");
                 }
             }
         }
@@ -121,7 +120,7 @@ namespace Pro.BidSogou.Model.BidTaskRecord
                 if (value != _keywordrepeattag)
                 {
                     _keywordrepeattag = value;
-                    NotifyPropertyChanged("keywordrepeattag");
+                    NotifyPropertyChanged("KeywordRepeatTag");
                 }
             }
         }
@@ -138,7 +137,7 @@ namespace Pro.BidSogou.Model.BidTaskRecord
                 if (value != _position)
                 {
                     _position = value;
-                    NotifyPropertyChanged("position");
+                    NotifyPropertyChanged("Position");
                 }
             }
         }
@@ -155,7 +154,7 @@ namespace Pro.BidSogou.Model.BidTaskRecord
                 if (value != _rank)
                 {
                     _rank = value;
-                    NotifyPropertyChanged("rank");
+                    NotifyPropertyChanged("Rank");
                 }
             }
         }
@@ -172,7 +171,7 @@ namespace Pro.BidSogou.Model.BidTaskRecord
                 if (value != _createtime)
                 {
                     _createtime = value;
-                    NotifyPropertyChanged("createtime");
+                    NotifyPropertyChanged("CreateTime");
                 }
             }
         }
@@ -358,8 +357,8 @@ namespace Pro.BidSogou.Model.BidTaskRecord
         }
 
         /// <summary>
-        /// Maps a column enum value to the database column name. These names are the same strings
-        /// the setters send in change notices.
+        /// Maps a column enum value to the database column name. These are the lowercase forms of
+        /// the property names the setters send in change notices.
         /// </summary>
         public static string GetColumnString(EKeywordAnalysisPostion column)
         {
