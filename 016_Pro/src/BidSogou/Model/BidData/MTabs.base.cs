@@ -50,9 +50,7 @@ namespace Pro.BidSogou.Model.BidData
                 if (value != this._uuid)
                 {
                     this._uuid = value;
-                    // The change notice uses the lower-case column name, not the property name
-                    // "UUID", so bindings listening by property name do not see it.
-                    NotifyPropertyChanged("uuid");
+                    NotifyPropertyChanged("UUID");
                 }
             }
         }
@@ -69,7 +67,7 @@ namespace Pro.BidSogou.Model.BidData
                 if (value != this._tabid)
                 {
                     this._tabid = value;
-                    NotifyPropertyChanged("tabid");
+                    NotifyPropertyChanged("TabID");
                 }
             }
         }
@@ -86,7 +84,7 @@ namespace Pro.BidSogou.Model.BidData
                 if (value != this._tabname)
                 {
                     this._tabname = value;
-                    NotifyPropertyChanged("tabname");
+                    NotifyPropertyChanged("TabName");
                 }
             }
         }
@@ -103,7 +101,7 @@ namespace Pro.BidSogou.Model.BidData
                 if (value != this._idtype)
                 {
                     this._idtype = value;
-                    NotifyPropertyChanged("idtype");
+                    NotifyPropertyChanged("IDType");
                 }
             }
         }
@@ -120,7 +118,7 @@ namespace Pro.BidSogou.Model.BidData
                 if (value != this._tabcolor)
                 {
                     this._tabcolor = value;
-                    NotifyPropertyChanged("tabcolor");
+                    NotifyPropertyChanged("TabColor");
                 }
             }
         }
@@ -225,8 +223,7 @@ namespace Pro.BidSogou.Model.BidData
             else return this.GetHashCode() == obj.GetHashCode();
         }
         /// <summary>
-        /// Maps each column to its lower-case storage name, the same names used in the change
-        /// notices. Any unlisted value throws.
+        /// Maps each column to its lower-case storage name. Any unlisted value throws.
         /// </summary>
         public static string GetColumnString(ETabs column)
         {
