@@ -300,6 +300,9 @@ namespace KeywordReportDownload
                         DirectoryHelper.DeleteFile(FileName);
                     }
                 }
+                // A report not fetched (request failed, state not finished, or the user cancelled)
+                // fails the sync, so the stored keyword figures are not zeroed.
+                else return false;
             }
             else
             {
