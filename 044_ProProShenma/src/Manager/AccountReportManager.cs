@@ -375,10 +375,10 @@ namespace Pro.ProShenma.Manager
                 //先要判断是否已经生成完成
                 //创建报表完成之后需要等待一段时间，才能获取报表准备情况
                 MyEnum.ReportState retriveValue = 0;
+                int attempts = 0;
 
-                // Polls every three seconds until the task reports FINISHED. No attempt limit
-                // exists, so a task that never finishes and never reports failure keeps the worker
-                // thread here.
+                // Polls every three seconds until the task reports FINISHED, at most 600 times; a
+                // task that has not finished by then fails the download.
                 do
                 {
 
@@ -401,7 +401,8 @@ namespace Pro.ProShenma.Manager
                         return false;
                     }
                 }
-                while (retriveValue != MyEnum.ReportState.FINISHED);
+                while (retriveValue != MyEnum.ReportState.FINISHED && ++attempts < 600);
+                if (retriveValue != MyEnum.ReportState.FINISHED) return false;
 
 
                 //获取报表下载地址
