@@ -223,6 +223,8 @@ namespace Pro.ProShenma.Manager
                     }
                 }
                 Pro.API.Shenma.MyEnum.ReportState reportState = Pro.API.Shenma.MyEnum.ReportState.WAITING;
+                int attempts = 0;
+                // Polls at most 600 times; a report not finished by then fails the download.
                 do
                 {
                     // Waits three seconds before each status query, including the first.
@@ -239,7 +241,8 @@ namespace Pro.ProShenma.Manager
                         return false;
                     }
                 }
-                while (reportState != Pro.API.Shenma.MyEnum.ReportState.FINISHED);
+                while (reportState != Pro.API.Shenma.MyEnum.ReportState.FINISHED && ++attempts < 600);
+                if (reportState != Pro.API.Shenma.MyEnum.ReportState.FINISHED) return false;
 
                 // taskId is only known once the report has finished, so the download waits for the
                 // loop.
