@@ -150,7 +150,7 @@ namespace KeywordReportDownload
                 // The report request is sent again until it succeeds with a nonzero task id.
                 // TaskId is read from the response body after each attempt.
                 for (int i = 0; (Result_GetReport == null || Result_GetReport.status != ResultStatus.SUCCEED || TaskId == 0) && i < 3; TaskId = (Result_GetReport != null && Result_GetReport.status == ResultStatus.SUCCEED && Result_GetReport.body != null) ? Result_GetReport.body.taskId : 0, i++) Result_GetReport = ReportService.getReport(ReportType);
-                while (TaskId != 0 && !(ReportTask != null && ReportTask.IsCancel))
+                for (int attempt = 0; TaskId != 0 && !(ReportTask != null && ReportTask.IsCancel) && attempt < 600; attempt++)
                 {
                     Task_GetReport = ReportService.getTaskState(TaskId);
                     if (Task_GetReport == null || Task_GetReport.status != ResultStatus.SUCCEED || Task_GetReport.body.status == CString.BidType098) break;
@@ -479,7 +479,7 @@ namespace KeywordReportDownload
             var Header = AppGlobal.GetAuthHeader(Key.Key.ToLong());
             var ReportService = new ReportingService(Header);
             for (int i = 0; (Result_GetReport == null || Result_GetReport.status != ResultStatus.SUCCEED || TaskId == 0) && i < 3; TaskId = (Result_GetReport != null && Result_GetReport.status == ResultStatus.SUCCEED && Result_GetReport.body != null) ? Result_GetReport.body.taskId : 0, i++) Result_GetReport = ReportService.getReport(ReportType);
-            while (TaskId != 0 && !(ReportTask != null && ReportTask.IsCancel))
+            for (int attempt = 0; TaskId != 0 && !(ReportTask != null && ReportTask.IsCancel) && attempt < 600; attempt++)
             {
                 Task_GetReport = ReportService.getTaskState(TaskId);
                 if (Task_GetReport == null || Task_GetReport.status != ResultStatus.SUCCEED || Task_GetReport.body.status == CString.BidType098) break;
