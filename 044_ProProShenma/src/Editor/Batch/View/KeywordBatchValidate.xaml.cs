@@ -631,8 +631,8 @@ namespace Pro.ProShenma.Editor.Batch.View
                 //动态赋值
                 if (MIsSelect)
                 {
-                    MPlanName = selectedItems[i / DocumentList.Count].Parent.Header.ToString();
-                    MGroupName = selectedItems[i / DocumentList.Count].Header.ToString();
+                    MPlanName = selectedItems.First(s => s.Uid == KeywordInsertLines[i].Groupuuid).Parent.Header.ToString();
+                    MGroupName = selectedItems.First(s => s.Uid == KeywordInsertLines[i].Groupuuid).Header.ToString();
                 }
                 MKeywordBatchData model = GetDataModel(docData, KeywordInsertLines[i].Tag);
                 model.Errormessage = errDesc;
