@@ -186,6 +186,18 @@ namespace Pro.Tests.ShenmaModule
         }
 
         [Fact]
+        public void SelectModeErrorLinesNameTheGroupTheyWereCheckedAgainst()
+        {
+            Data();
+            BGroup.Table(key).Insert(new[] { new VGroup { Groupuuid = "g2", GroupID = 22, Planuuid = "p1", PlanID = 11, GroupName = "仙人掌", Price = 1 } });
+            List<ShenmaBatchTarget> targets = new[] { "g1", "g2" }.Select(g => new ShenmaBatchTarget { Planuuid = "p1", Groupuuid = g }).ToList();
+            // As PhoneBatchValidate lists them under the ticked groups: a bad number is an error under each.
+            ShenmaBatchLines checkedLines = BPhone.PhoneBatchCheck(key, new List<string> { "12", "13800000000" }, false, targets);
+            Assert.Equal(new[] { "g1", "g2" }, checkedLines.ErrorLines.Select(l => l.Groupuuid).ToArray());
+            Assert.Equal(new[] { "g1", "g2" }, checkedLines.InsertLines.Select(l => l.Groupuuid).ToArray());
+        }
+
+        [Fact]
         public void EditedPlanRegionsAndScheduleAreUploaded()
         {
             DownloadPlanAndGroup();

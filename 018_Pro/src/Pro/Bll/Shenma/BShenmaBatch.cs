@@ -67,7 +67,7 @@ namespace Pro.Bll.Shenma
             {
                 for (int i = 0; i < lines.Count; i++)
                 {
-                    BatchHelper line = new BatchHelper { LineNum = i };
+                    BatchHelper line = new BatchHelper { LineNum = i, Planuuid = chosen == null ? null : chosen.Planuuid, Groupuuid = chosen == null ? null : chosen.Groupuuid };
                     string[] cells = reader.GetBatchLine(lines[i]) ?? new string[0];
                     if (cells.All(c => string.IsNullOrWhiteSpace(c)))
                     {

@@ -697,13 +697,12 @@ namespace Pro.ProShenma.Editor.Batch.View {
                 var value = DocumentList[ErrorLines[i].LineNum];
                 var error = ErrorLines[i].ErrorStr;
                 if (MIsSelect) {
-                    // In target mode each selected group is shown with a full copy of the
-                    // document. Row i belongs to selectedItems[i / DocumentList.Count]. For
-                    // example, with 10 lines, row 23 belongs to the third selected group. The
-                    // names are written into MPlanName and MGroupName, and GetDataModel reads
-                    // them.
-                    MPlanName = selectedItems[i/DocumentList.Count].Parent.Header.ToString();
-                    MGroupName = selectedItems[i/DocumentList.Count].Header.ToString();
+                    // In target mode the document is checked once per selected group, and each
+                    // line names the group it was checked against (Groupuuid), since only some
+                    // lines of each copy are errors. The names are written into MPlanName and
+                    // MGroupName, and GetDataModel reads them.
+                    MPlanName = selectedItems.First(s => s.Uid == ErrorLines[i].Groupuuid).Parent.Header.ToString();
+                    MGroupName = selectedItems.First(s => s.Uid == ErrorLines[i].Groupuuid).Header.ToString();
                 }
                 var p = GetDataModel(value);
                 p.Errormessage = error;
