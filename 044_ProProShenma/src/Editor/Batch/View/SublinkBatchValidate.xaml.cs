@@ -818,8 +818,8 @@ namespace Pro.ProShenma.Editor.Batch.View
 
                 if (MIsSelect)
                 {
-                    MPlanName = selectedItems[i / DocumentList.Count].Parent.Header.ToString();
-                    MGroupName = selectedItems[i / DocumentList.Count].Header.ToString();
+                    MPlanName = selectedItems.First(s => s.Uid == SublinkInsertLines[i].Groupuuid).Parent.Header.ToString();
+                    MGroupName = selectedItems.First(s => s.Uid == SublinkInsertLines[i].Groupuuid).Header.ToString();
                 }
                 var model = GetDataModel(line);
                 model.Errormessage = errorStr;
