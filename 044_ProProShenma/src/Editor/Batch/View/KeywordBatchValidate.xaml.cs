@@ -596,12 +596,10 @@ namespace Pro.ProShenma.Editor.Batch.View
                 //动态赋值
                 if (MIsSelect)
                 {
-                    // In select mode every document line is repeated once per selected tree item.
-                    // Row i therefore belongs to selectedItems[i / DocumentList.Count]. For
-                    // example, with 3 lines and 2 selected groups, row 4 maps to 4 / 3 = 1, the
-                    // second group.
-                    MPlanName = selectedItems[i / DocumentList.Count].Parent.Header.ToString();
-                    MGroupName = selectedItems[i / DocumentList.Count].Header.ToString();
+                    // In select mode every document line is checked once per selected tree item,
+                    // and each line names the group it was checked against (Groupuuid).
+                    MPlanName = selectedItems.First(s => s.Uid == ErrorLines[i].Groupuuid).Parent.Header.ToString();
+                    MGroupName = selectedItems.First(s => s.Uid == ErrorLines[i].Groupuuid).Header.ToString();
                 }
                 MKeywordBatchData model = GetDataModel(docData,ErrorLines[i].Tag);
                 model.Errormessage = errDesc;
