@@ -660,8 +660,8 @@ namespace Pro.ProShenma.Editor.Batch.View
                 //动态赋值
                 if (MIsSelect)
                 {
-                    MPlanName = selectedItems[i / DocumentList.Count].Parent.Header.ToString();
-                    MGroupName = selectedItems[i / DocumentList.Count].Header.ToString();
+                    MPlanName = selectedItems.First(s => s.Uid == KeywordUpdateLines[i].Groupuuid).Parent.Header.ToString();
+                    MGroupName = selectedItems.First(s => s.Uid == KeywordUpdateLines[i].Groupuuid).Header.ToString();
                 }
                 MKeywordBatchData model = GetDataModel(docData, KeywordUpdateLines[i].Tag);
                 model.Errormessage = errDesc;
