@@ -728,8 +728,8 @@ namespace Pro.ProShenma.Editor.Batch.View {
                 var value = DocumentList[PhoneInsertLines[i].LineNum];
                 var error = PhoneInsertLines[i].ErrorStr;
                 if (MIsSelect) {
-                    MPlanName = selectedItems[i/DocumentList.Count].Parent.Header.ToString();
-                    MGroupName = selectedItems[i/DocumentList.Count].Header.ToString();
+                    MPlanName = selectedItems.First(s => s.Uid == PhoneInsertLines[i].Groupuuid).Parent.Header.ToString();
+                    MGroupName = selectedItems.First(s => s.Uid == PhoneInsertLines[i].Groupuuid).Header.ToString();
                 }
                 var p = GetDataModel(value);
                 p.Errormessage = error;
@@ -755,8 +755,8 @@ namespace Pro.ProShenma.Editor.Batch.View {
                 var value = DocumentList[PhoneUpdateLines[i].LineNum];
                 var error = PhoneUpdateLines[i].ErrorStr;
                 if (MIsSelect) {
-                    MPlanName = selectedItems[i/DocumentList.Count].Parent.Header.ToString();
-                    MGroupName = selectedItems[i/DocumentList.Count].Header.ToString();
+                    MPlanName = selectedItems.First(s => s.Uid == PhoneUpdateLines[i].Groupuuid).Parent.Header.ToString();
+                    MGroupName = selectedItems.First(s => s.Uid == PhoneUpdateLines[i].Groupuuid).Header.ToString();
                 }
                 var p = GetDataModel(value);
                 p.Errormessage = error;
