@@ -784,8 +784,8 @@ namespace Pro.ProShenma.Editor.Batch.View
 
                 if (MIsSelect)
                 {
-                    MPlanName = selectedItems[i / DocumentList.Count].Parent.Header.ToString();
-                    MGroupName = selectedItems[i / DocumentList.Count].Header.ToString();
+                    MPlanName = selectedItems.First(s => s.Uid == ErrorLines[i].Groupuuid).Parent.Header.ToString();
+                    MGroupName = selectedItems.First(s => s.Uid == ErrorLines[i].Groupuuid).Header.ToString();
                 }
                 var model = GetDataModel(line);
                 model.Errormessage = errorStr;
@@ -852,8 +852,8 @@ namespace Pro.ProShenma.Editor.Batch.View
 
                 if (MIsSelect)
                 {
-                    MPlanName = selectedItems[i / DocumentList.Count].Parent.Header.ToString();
-                    MGroupName = selectedItems[i / DocumentList.Count].Header.ToString();
+                    MPlanName = selectedItems.First(s => s.Uid == SublinkUpdateLines[i].Groupuuid).Parent.Header.ToString();
+                    MGroupName = selectedItems.First(s => s.Uid == SublinkUpdateLines[i].Groupuuid).Header.ToString();
                 }
                 var model = GetDataModel(line);
                 model.Errormessage = errorStr;
