@@ -638,12 +638,11 @@ namespace Pro.ProShenma.Editor.Batch.View
                 string errormsg = this.ErrorLines[i].ErrorStr;
                 if (this.MIsSelect)
                 {
-                    // In select mode the line lists hold each document line once per selected
-                    // group, in group order, so the index divided by the document length picks the
-                    // group. With 3 lines and 2 groups, i = 4 gives 4 / 3 = 1, the second selected
-                    // group.
-                    this.MPlanName = selectedItems[i / DocumentList.Count].Parent.Header.ToString();
-                    this.MGroupName = selectedItems[i / DocumentList.Count].Header.ToString();
+                    // In select mode each document line is checked once per selected group, and
+                    // each line names the group it was checked against (Groupuuid), which picks
+                    // the group.
+                    this.MPlanName = selectedItems.First(s => s.Uid == this.ErrorLines[i].Groupuuid).Parent.Header.ToString();
+                    this.MGroupName = selectedItems.First(s => s.Uid == this.ErrorLines[i].Groupuuid).Header.ToString();
                 }
                 MIdeaBatchData model = GetDataModel(line);
                 model.Errormessage = errormsg;
@@ -666,10 +665,9 @@ namespace Pro.ProShenma.Editor.Batch.View
                 string errormsg = this.IdeaInsertLines[i].ErrorStr;
                 if (this.MIsSelect)
                 {
-                    // Same group lookup as in the error table: with 3 lines and 2 groups, i = 4
-                    // gives 4 / 3 = 1, the second group.
-                    this.MPlanName = selectedItems[i / DocumentList.Count].Parent.Header.ToString();
-                    this.MGroupName = selectedItems[i / DocumentList.Count].Header.ToString();
+                    // Same group lookup as in the error table.
+                    this.MPlanName = selectedItems.First(s => s.Uid == this.IdeaInsertLines[i].Groupuuid).Parent.Header.ToString();
+                    this.MGroupName = selectedItems.First(s => s.Uid == this.IdeaInsertLines[i].Groupuuid).Header.ToString();
                 }
                 MIdeaBatchData model = GetDataModel(line);
                 model.Errormessage = errormsg;
@@ -694,8 +692,8 @@ namespace Pro.ProShenma.Editor.Batch.View
                 {
                     // Same group lookup as in the error table; the names must be set before
                     // GetDataModel reads them.
-                    this.MPlanName = selectedItems[i / DocumentList.Count].Parent.Header.ToString();
-                    this.MGroupName = selectedItems[i / DocumentList.Count].Header.ToString();
+                    this.MPlanName = selectedItems.First(s => s.Uid == this.IdeaUpdateLines[i].Groupuuid).Parent.Header.ToString();
+                    this.MGroupName = selectedItems.First(s => s.Uid == this.IdeaUpdateLines[i].Groupuuid).Header.ToString();
                 }
                 MIdeaBatchData model = GetDataModel(line);
                 model.Errormessage = errormsg;
