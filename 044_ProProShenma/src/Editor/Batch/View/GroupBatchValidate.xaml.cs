@@ -598,10 +598,10 @@ namespace Pro.ProShenma.Editor.Batch.View
                 var errorstr = this.ErrorLines[m].ErrorStr;
                 if (MIsSelect)// 全选
                 {
-                    // In select mode each selected plan gets the whole document again, so the row
-                    // index divided by the document length picks the plan. For example, with 10
-                    // lines, row 23 belongs to selected item 2.
-                    this.MPlanName = selectedItems[m / DocumentList.Count].Header.ToString();
+                    // In select mode the whole document is checked again for each selected plan,
+                    // and each line names the plan it was checked against (Planuuid), which picks
+                    // the plan.
+                    this.MPlanName = selectedItems.First(s => s.Uid == this.ErrorLines[m].Planuuid).Header.ToString();
                 }
                 var mData = GetDataModel(data);
                 mData.Errormessage = errorstr;
@@ -626,9 +626,9 @@ namespace Pro.ProShenma.Editor.Batch.View
                 var errorstr = this.GroupInsertLines[m].ErrorStr;
                 if (MIsSelect)// 全选
                 {
-                    // The same plan lookup as in the error grid: row index divided by the document
-                    // line count gives the selected tree item.
-                    this.MPlanName = selectedItems[m / DocumentList.Count].Header.ToString();
+                    // The same plan lookup as in the error grid: the line's Planuuid gives the
+                    // selected tree item.
+                    this.MPlanName = selectedItems.First(s => s.Uid == this.GroupInsertLines[m].Planuuid).Header.ToString();
                 }
                 var mData = GetDataModel(data);
                 mData.Errormessage = errorstr;
@@ -652,9 +652,9 @@ namespace Pro.ProShenma.Editor.Batch.View
                 var errorstr = this.GroupUpdateLines[m].ErrorStr;
                 if (MIsSelect)// 全选
                 {
-                    // The same plan lookup as in the error grid: row index divided by the document
-                    // line count gives the selected tree item.
-                    this.MPlanName = selectedItems[m / DocumentList.Count].Header.ToString();
+                    // The same plan lookup as in the error grid: the line's Planuuid gives the
+                    // selected tree item.
+                    this.MPlanName = selectedItems.First(s => s.Uid == this.GroupUpdateLines[m].Planuuid).Header.ToString();
                 }
                 var mData = GetDataModel(data);
                 mData.Errormessage = errorstr;
