@@ -519,8 +519,11 @@ namespace Pro.DalSqlite.Common
                         else
                         {
                             // A different thread holds the write right, so clearing connInfo sends
-                            // this caller down the semaphore-wait path below.
+                            // this caller down the semaphore-wait path below. It is marked as waiting
+                            // here, under the lock ReleaseWrite takes to drop the owner, so a release
+                            // before the wait still hands the write right over.
                             connInfo = null; 
+                            DicTokenToSemaphone[tempKeyStr].Source.Release();
                         }
                     } 
                 } 
@@ -765,11 +768,10 @@ namespace Pro.DalSqlite.Common
             SemaphoreInfo semaInfo = null;
             if (DicTokenToSemaphone.TryGetValue(token, out semaInfo))
             {
-                // Source is released before waiting on Event, so a later SetRelease can see that a
-                // writer is queued. With both maximums at 1, at most one waiter is recorded at a
-                // time; a second Release while the count is already 1 throws
+                // AcquireWrite released Source when it found the owner, so a later SetRelease can
+                // see that a writer is queued. With both maximums at 1, at most one waiter is
+                // recorded at a time; a second Release while the count is already 1 throws
                 // SemaphoreFullException.
-                semaInfo.Source.Release();
                 if (semaInfo.Event.WaitOne(t))
                 {
                     return true;
