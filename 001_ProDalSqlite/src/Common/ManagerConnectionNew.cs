@@ -526,6 +526,12 @@ namespace Pro.DalSqlite.Common
                             DicTokenToSemaphone[tempKeyStr].Source.Release();
                         }
                     } 
+                    else
+                    {
+                        // No thread holds the write right: it is claimed here, under the same lock
+                        // as the check, so a second thread asking at once finds this owner and waits.
+                        DicUniqueTokenToInfo.Add(tempKeyStr, new ConnThreadTag() { ConnHashcode = key, ThreadID = System.Threading.Thread.CurrentThread.ManagedThreadId });
+                    }
                 } 
                 if (isOwner)
                 {
@@ -536,9 +542,7 @@ namespace Pro.DalSqlite.Common
                     throw new Exception();
                 }
 
-                // This path is also taken when no thread holds the write right, because connInfo
-                // is still the looked-up entry only when the owner check matched; otherwise it is
-                // null.
+                // connInfo is null here only when another thread holds the write right.
                 if (connInfo == null)
                 {
                     //约等30秒，申请写连接
@@ -574,8 +578,8 @@ namespace Pro.DalSqlite.Common
                     throw new Exception();
                 }
 
-                // connInfo is non-null here only if the earlier lookup found it and no owner entry
-                // existed for the token, so the write right is taken without touching the
+                // connInfo is non-null here only if no owner entry existed for the token and this
+                // thread claimed it above, so the write right is taken without touching the
                 // semaphores.
                 if (SetConnType(oldconn, AcquireType.Write))
                 {
@@ -600,6 +604,11 @@ namespace Pro.DalSqlite.Common
                         }
                     }
                     return true;
+                }
+                // The status could not be set (the pool was closed meanwhile): the claim is given back.
+                lock (mutexDicUniqueToken)
+                {
+                    DicUniqueTokenToInfo.Remove(tempKeyStr);
                 }
                 throw new Exception();
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Data.SQLite;
+using System.Threading;
 using System.Threading.Tasks;
 using Pro.DalSqlite.Common;
 using Pro.DalSqlite.Shenma;
@@ -43,6 +44,36 @@ namespace Pro.Tests.Data
             ManagerConnection.DeleteDataBase(first);
             ManagerConnection.DeleteDataBase(second);
             SQLiteConnection.ClearAllPools();
+        }
+
+        [Fact]
+        public void TwoThreadsAskingForTheFreeWriteRightAtOnceTakeItInTurn()
+        {
+            int ready = 0, holders = 0, overlaps = 0, runs = 0;
+            Action write = () =>
+            {
+                for (int i = 0; i < 200; i++)
+                {
+                    // As the batch saves do: a connection first, then the write right on it.
+                    SQLiteConnection conn = ManagerConnection.GetSQLiteConnection(first);
+                    Interlocked.Increment(ref ready);
+                    while (Volatile.Read(ref ready) < 2 * (i + 1)) { }
+                    ManagerConnection.AcquireWrite(conn, () =>
+                    {
+                        Interlocked.Increment(ref runs);
+                        if (Interlocked.Increment(ref holders) > 1) Interlocked.Increment(ref overlaps);
+                        Thread.Sleep(1);
+                        Interlocked.Decrement(ref holders);
+                    });
+                }
+            };
+            Task one = Task.Run(write), two = Task.Run(write);
+
+            Assert.True(Task.WaitAll(new[] { one, two }, TimeSpan.FromSeconds(60)));
+            ManagerConnection.DeleteDataBase(first);
+            SQLiteConnection.ClearAllPools();
+            Assert.Equal(0, overlaps);
+            Assert.Equal(400, runs);
         }
     }
 }
