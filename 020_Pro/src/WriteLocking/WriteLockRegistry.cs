@@ -25,8 +25,8 @@ namespace WriteLocking //DBSqlite
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static LockResult TryAcquireWriteLock(DbConnection connection, string name, int millisecondsTimeout)
         {
-            // The owner thread id and name are fixed by whichever thread first creates the state
-            // for a file; later callers reuse it.
+            // The owner thread id is fixed by whichever thread first creates the state for a file;
+            // later callers reuse it, and each one that enters records its name for the release.
             ConnectionLockState state = new ConnectionLockState(name);
             bool isSucc = true;
             lock (syncRoot)
@@ -70,9 +70,11 @@ namespace WriteLocking //DBSqlite
                     return LockResult.ENTER_FAIL;
                 }
 
-                // Reassigns the same object already stored, under syncRoot.
+                // Reassigns the same object already stored, under syncRoot, and names the holder so
+                // that its release under the same name exits the lock.
                 lock (syncRoot)
                 {
+                    state.SetName(name);
                     writeLocks[connection.DataSource] = state;
                 }
 
@@ -91,7 +93,7 @@ namespace WriteLocking //DBSqlite
         }
 
         /// <summary>
-        /// 释放写入锁，只有名称与创建时一致才释放
+        /// 释放写入锁，只有名称与获取时一致才释放
         /// </summary>
         /// <param name="connection">database connection</param>
         /// <param name="name">lock owner name</param>
@@ -113,8 +115,8 @@ namespace WriteLocking //DBSqlite
                 }
                 if (found)
                 {
-                    // The name must match the one stored when the state was created; other names
-                    // leave the lock held.
+                    // The name must match the one the holder acquired under; other names leave the
+                    // lock held.
                     if (state.GetName() == name)
                     {
                         // ExitWriteLock must run on the acquiring thread; IsWriteLockHeld is per
