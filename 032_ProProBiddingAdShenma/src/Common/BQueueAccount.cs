@@ -224,6 +224,7 @@ namespace Pro.ProBiddingAd.Shenma.Common
            
                 MAccountInf mInf = new MAccountInf(item.AccountName, item.AccountPassword, AccountChannelType.ApiAccount, AccountState.UnLogin);
                 mInf.AccountLoginType = loginType;
+                mInf.SettingItem = item; //重新登录时检查Token
                 mInf.LoginTime = DateTime.Now;
                 //判断是否已有登录的账户
                 if (comandManager.CheckAccessTokenComand(item, true))
@@ -404,10 +405,35 @@ namespace Pro.ProBiddingAd.Shenma.Common
                         myAccountInf.ErrorNumber += 1;
                     }
                 }
+                else if (myAccountInf.AccountChannelType == AccountChannelType.ApiAccount)
+                {
+                    // API accounts wait APIReLoginDelayInterval from LoginTime, check the token
+                    // again and reach ErrorLogin only after APILoginAttempt failed retries.
+                    long tims = Pro.Common.MyTools.GetDateTimeTicks(myAccountInf.LoginTime);
+                    if (tims < APIReLoginDelayInterval)
+                    {
+                        Thread.Sleep(Convert.ToInt32(APIReLoginDelayInterval - tims));  //延时
+                    }
+                    MAccountInf accountInf = GetAPILoginAccount(myAccountInf.SettingItem, myAccountInf.AccountLoginType);
+                    if (accountInf.AccountState == AccountState.Normal)
+                    {
+                        myAccountInf.AccountState = AccountState.Normal;
+                    }
+                    else
+                    {
+                        if (myAccountInf.ErrorNumber >= APILoginAttempt)
+                        {
+                            myAccountInf.AccountState = AccountState.ErrorLogin;
+                        }
+                        else
+                        {
+                            myAccountInf.AccountState = AccountState.DelayLogin;
+                        }
+                        myAccountInf.ErrorNumber += 1;
+                    }
+                }
                 else
                 {
-                    // Only web-client accounts are retried here; API accounts reaching this point
-                    // end in ErrorLogin through the catch.
                     throw new Exception("未知的登录账户类型！");
                 }
 
@@ -557,6 +583,10 @@ namespace Pro.ProBiddingAd.Shenma.Common
         /// 登录类型
         /// </summary>
         public AccountLoginType AccountLoginType { get; set; }
+        /// <summary>
+        /// API账户的设置，重新登录时检查Token
+        /// </summary>
+        public ISettingItem SettingItem { get; set; }
 
         public override string ToString()
         {

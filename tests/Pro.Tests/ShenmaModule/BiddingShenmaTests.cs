@@ -99,5 +99,35 @@ namespace Pro.Tests.ShenmaModule
             Assert.Equal(other, replaced.Keyword);
             Assert.Equal(word, kept.Keyword);
         }
+
+        /// <summary>
+        /// An API account that the rank check sets to log in again is checked again after the
+        /// re-login wait and handed out once more.
+        /// </summary>
+        [Fact]
+        public void AnApiAccountSetToLogInAgainIsHandedOutAgain()
+        {
+            long accountId = NewAccountId();
+            ISettingItem user = new ISettingItem { AccountID = accountId.ToString(), AccountName = "bid" + accountId, AccountPassword = "pw", AccessToken = "token" };
+            ShenmaLogon.SetSetting(user);
+            ProjectMain.BiddingManager.IsRankApi = true;
+            BQueueAccount.APIReLoginDelayInterval = 0;
+            BQueueAccount.AddAccount(user, AccountLoginType.CurrentAccount);
+            Func<MAccountInf> handedOut = () =>
+            {
+                // Other tests' accounts taken meanwhile go back, as the preview workers return them.
+                for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end; System.Threading.Thread.Sleep(50))
+                {
+                    MAccountInf a = BQueueAccount.GetActiveAccount();
+                    if (a != null && a.UserName == user.AccountName) return a;
+                    if (a != null) a.AccountState = AccountState.Normal;
+                }
+                return null;
+            };
+
+            BQueueAccount.SetReLoginAccount(handedOut());
+
+            Assert.NotNull(handedOut());
+        }
     }
 }
