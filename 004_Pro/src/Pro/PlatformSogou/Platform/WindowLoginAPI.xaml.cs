@@ -375,7 +375,7 @@ namespace Pro.PlatformSogou.Platform
                 string md5secret = CalcSHA1(seckey);
 
                 //组合访问URL
-                string Url = string.Format(@"https://stillfile.sogou.com/join/oauth1.9/index.php?action={0}&ct={1}&uniqueid={2}&return_url={3}&userip=127.0.0.1&token={4}", action, ct, uniqueid, System.Web.HttpUtility.UrlEncode(returnurl), token, md5secret);
+                string Url = string.Format(@"https://stillfile.sogou.com/join/oauth1.9/index.php?action={0}&ct={1}&uniqueid={2}&return_url={3}&userip=127.0.0.1&token={4}&secret={5}", action, ct, uniqueid, System.Web.HttpUtility.UrlEncode(returnurl), token, md5secret);
 
                 //异步执行操作
                 this.Dispatcher.Invoke(new Action(() =>
