@@ -597,7 +597,8 @@ namespace Pro.Bll.Shenma
 					string groupurl = MyTools.ToStringValue(dictionary8);
 					GroupInsertLines[current2.LineNum].Model.Groupurl = groupurl;
 					VGroup mModel2 = GroupInsertLines[current2.LineNum].Model;
-					string text4 = mModel2.GroupName + mModel2.Masterparentid;
+					// Keyed by plan name then group name, as the stored groups are above and as the sublink lines look them up below.
+					string text4 = mModel2.VPlanName + mModel2.GroupName;
 					long repeatTag = MyTools.GetRepeatTag(new string[]
 					{
 						text4
