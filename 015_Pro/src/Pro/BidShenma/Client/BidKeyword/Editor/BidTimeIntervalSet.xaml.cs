@@ -113,12 +113,20 @@ namespace Pro.BidShenma.Client.BidKeyword.Editor
             // 赋值： 投放时间段规则
             if (SelectedItem.Id == 40)
             {
-                // The existing settings object is taken from the item itself rather than copied. A
-                // failed cast falls back to an empty object so the later IntervalRules access does
-                // not hit null.
-                MIntervalSetItem = SelectedItem.Value as MBidTimeIntervalSetItem;
-                if (MIntervalSetItem == null)
-                    MIntervalSetItem = new MBidTimeIntervalSetItem();
+                // The settings and their rules are copied from the item, so rows deleted, bounds
+                // written back or rules edited here leave the caller's objects as they were when the
+                // dialog is cancelled. A failed cast falls back to an empty object so the later
+                // IntervalRules access does not hit null.
+                var setItem = SelectedItem.Value as MBidTimeIntervalSetItem;
+                MIntervalSetItem = new MBidTimeIntervalSetItem();
+                if (setItem != null)
+                {
+                    MIntervalSetItem.OutOfTimeInterval = setItem.OutOfTimeInterval;
+                    MIntervalSetItem.ScheduleInterval = setItem.ScheduleInterval;
+                    MIntervalSetItem.StartDate = setItem.StartDate;
+                    MIntervalSetItem.EndDate = setItem.EndDate;
+                    MIntervalSetItem.IntervalRules = setItem.IntervalRules?.ConvertAll(r => { var c = r.Copy(); c.IsDefault = r.IsDefault; c.DataStatus = r.DataStatus; return c; });
+                }
 
                 UpdateControls();
             }
