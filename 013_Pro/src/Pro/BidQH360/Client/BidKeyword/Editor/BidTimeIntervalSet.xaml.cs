@@ -626,17 +626,24 @@ namespace Pro.BidQH360.Client.BidKeyword.Editor
             if (SelectedItem.Id == (long)Pro.Bidding.Enum.BidEnum.EBiddingWays.OutDate)
             {
                 // Because this is an "as" cast, a Value of another type gives a fresh, empty
-                // settings item. LoadSettings then runs against that item's default dates.
-                _intervalSetItem =
+                // settings item. LoadSettings then runs against that item's default dates. The
+                // settings and their rules are copied, so rows deleted, bounds written back or rules
+                // edited here leave the caller's objects as they were when the dialog is cancelled.
+                var setItem =
                     SelectedItem.Value
                         as
                         BidManager.Model
                             .MBidTimeIntervalSetItem;
-                if (_intervalSetItem == null)
+                _intervalSetItem =
+                    new BidManager.Model
+                        .MBidTimeIntervalSetItem();
+                if (setItem != null)
                 {
-                    _intervalSetItem =
-                        new BidManager.Model
-                            .MBidTimeIntervalSetItem();
+                    _intervalSetItem.OutOfTimeInterval = setItem.OutOfTimeInterval;
+                    _intervalSetItem.ScheduleInterval = setItem.ScheduleInterval;
+                    _intervalSetItem.StartDate = setItem.StartDate;
+                    _intervalSetItem.EndDate = setItem.EndDate;
+                    _intervalSetItem.IntervalRules = setItem.IntervalRules?.ConvertAll(rule => { var copy = rule.Copy(); copy.IsDefault = rule.IsDefault; copy.DataStatus = rule.DataStatus; return copy; });
                 }
 
                 LoadSettings();
